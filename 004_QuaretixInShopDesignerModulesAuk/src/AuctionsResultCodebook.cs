@@ -1,0 +1,221 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using System.Windows.Forms;
+using System.ComponentModel;
+
+using Quaretix.InShop.FileProcessing;
+using Quaretix.InShop.BusinessLayer;
+using Quaretix.InShop.Designer.Codebooks;
+using Quaretix.InShop.Designer.Dialogs;
+using Quaretix.InShop.Designer.Fields;
+
+using Quaretix.InShop.Designer.GUI.Dialogs;
+using Quaretix.InShop.Designer.GUI.SearchEngine;
+using Quaretix.InShop.Designer.Modules.Print;
+
+using Quaretix.InShop.FileProcessing.Schemes;
+using Gui = Quaretix.InShop.Designer.GUI;
+using Zdata = Quaretix.InShop.Data;
+using Quaretix.InShop.Designer.GUI.Components;
+using Quaretix.InShop.Designer.GUI.Components.Grid;
+
+
+using Quaretix.InShop.Modules;
+using Quaretix.InShop.Modules.Aukro;
+using Quaretix.InShop.Designer.Modules.Aukro.Controls;
+using Quaretix.InShop.Designer.GUI.Components.HtmlTranslation;
+using Quaretix.InShop.Designer.Modules.Mediaserver;
+using Quaretix.InShop.Designer.Modules.Status;
+
+namespace Quaretix.InShop.Designer.Modules.Aukro
+{
+    /// <summary>
+    /// Read-only auction listing: no add or delete support, no grid or context menu, and the filter
+    /// toolbar is hidden.
+    /// </summary>
+    public class AuctionsResultCodebook : BaseCodebook
+    {
+        private AuctionCollection _auctions;
+
+
+        /// <summary>
+        /// The collection is filled by hand from Auctions instead of by a query. Auctions must be
+        /// set before this runs.
+        /// </summary>
+        protected override void ApplyOtherFilters()
+        {
+            DataCollection.BasicCollection.ManuallyFilled = true;
+            for (int i = 0; i < Auctions.Count; i++)
+                DataCollection.BasicCollection.Add(Auctions[i] as Auction);
+        }
+
+        public AuctionCollection Auctions
+        {
+            get { return _auctions; }
+            set { _auctions = value; }
+        }
+
+        /// <summary>
+        /// A new empty collection is created only when Auctions is assigned; otherwise the previous
+        /// collection stays. Rows are added later by ApplyOtherFilters.
+        /// </summary>
+        public override void PrepareData()
+        {
+            if (Auctions != null)
+            {
+                DataCollection = new SortedCollection(
+                    new AuctionCollection(InstanceInfo.Infrastructure.BusinessCore, "aukce"));
+
+            }
+        }
+
+        /// <summary>
+        /// Always suppresses the grid menu.
+        /// </summary>
+        protected override void GridMenuOpen(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            e.Cancel = true;
+        }
+
+        public override MasterEditForm GetMasterEditFormForEdit(EditorModes editorMode, int index)
+        {
+            AuctionCodebookEdit auctionEdit = null;
+
+            if (editorMode == EditorModes.Edit)
+            {
+                // If an editor for this row's key is already open, it is restored and brought
+                // forward. Returning null prevents a second editor for the same auction.
+                MasterEditForm host = GetOpenedMasterForm(DataCollection[index].PrimaryKey);
+
+                if (host != null)
+                {
+                    if (host.WindowState == FormWindowState.Minimized)
+                        host.WindowState = FormWindowState.Normal;
+                    host.Activate();
+                    return null;
+                }
+
+                auctionEdit = new AuctionCodebookEdit();
+
+            }
+            else
+            {
+                // udelat vyber produktu a na zaklade toho udelet create do dane kategorie!
+                System.Collections.Generic.List<BaseBusinessObject> lst =
+                    CodebookHelper.ShowCodebookForSelection(true, new ProductsCodebook(), InstanceInfo.Infrastructure,
+                        InstanceInfo.Infrastructure.InterModuleMethodInvoker,
+                        new CodebookParameter("SourceLevel", InstanceInfo.Infrastructure.BusinessCore.GetLevelRoot()));
+                // Selecting nothing opens no editor.
+                if (lst.Count == 0)
+                    return null;
+
+                // A single product opens the editor prefilled with it.
+                if (lst.Count == 1)
+                {
+                    auctionEdit = new AuctionCodebookEdit();
+                    auctionEdit.Product = lst[0] as Quaretix.InShop.BusinessLayer.Product;
+                }
+                else
+                {
+                    // Several products are turned into saved auctions in the active category
+                    // directly, without an editor. The grid is then refreshed.
+                    for (int i = 0; i < lst.Count; i++)
+                    {
+                        Auction tmpAuct = InstanceInfo.Instance.ActiveCategory.CreateNewAuction(lst[i] as Product);
+                        tmpAuct.Save();
+                    }
+                    RefreshGrid();
+                    return null;
+                }
+
+            }
+
+            AukroMasterEditForm ret = new AukroMasterEditForm(GetType().Name, Infrastructure, Infrastructure.InterModuleMethodInvoker, editorMode);
+            ret.Codebook = this;
+            ret.DataCollection = DataCollection;
+            // In Add mode there is no row yet, so Index is left unset.
+            if (editorMode != EditorModes.Add)
+                ret.Index = index;
+            ret.ClientUserControl = auctionEdit;
+
+            return ret;
+
+        }
+
+        public override void PrepareGUI()
+        {
+            base.PrepareGUI();
+
+            if (ParentForm != null)
+            {
+                ParentForm.StartPosition = FormStartPosition.CenterParent;
+                ParentForm.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(4237);
+            }
+
+            FilterToolbarControl.Visible = false;
+        }
+
+        /// <summary>
+        /// Hides the context menu. Any exception from doing so is swallowed.
+        /// </summary>
+        protected override void UpdateContextMenu()
+        {
+            try
+            {
+                ContextMenuStrip.Visible = false;
+            }
+            catch { }
+
+        }
+
+        public override bool SupportAdd()
+        {
+            return false;
+        }
+
+        public override bool SupportDelete()
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// The base refresh runs first and PrepareData then rebuilds the collection. Exceptions are
+        /// logged and not rethrown, so the grid may keep its earlier state.
+        /// </summary>
+        public override void RefreshGrid()
+        {
+            try
+            {
+                base.Refresh();
+                base.RefreshGrid();
+
+                PrepareData();
+            }
+            catch (Exception ex)
+            {
+                ProtocolSender.Instance.LogException(ex, InstanceInfo.Infrastructure);
+            }
+        }
+
+        protected override void CellValueNeeded(object sender, DataGridViewCellValueEventArgs e)
+        {
+            base.CellValueNeeded(sender, e);
+        }
+
+        public override BaseBusinessObject GetItemFromCollection(int index)
+        {
+            return base.GetItemFromCollection(index);
+        }
+
+        public override void Refresh()
+        {
+            base.Refresh();
+        }
+
+        protected override void PaintCellBitmap(object sender, PaintCellBitmapEventArgs e)
+        {
+            base.PaintCellBitmap(sender, e);
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using System.Data.Common;
+using Quaretix.InShop.DBEngine.DynSql;
+
+namespace Quaretix.InShop.BusinessLayer
+{
+    /// <summary>
+    /// Collection class that adds no members of its own.
+    /// </summary>
+    public class LoggedRequestCollection : BasicCollection
+    {
+        public LoggedRequestCollection()
+        {
+        }
+        
+    }
+}

@@ -1,0 +1,62 @@
+using System;
+using Quaretix.InShop.BusinessLayer.BusinessConfig;
+using Quaretix.InShop.BusinessLayer.DynSql;
+
+namespace Quaretix.InShop.BusinessLayer
+{
+    /// <summary>
+    /// Kolekce cen produktů pro úroveň stromu
+    /// </summary>
+    public class ProductPricesForLevel : PriceCollection
+    {
+        /// <summary>
+        /// Holds the last currency set. It is left unchanged when the filter is cleared.
+        /// </summary>
+        private int _IDCurrency;
+
+        public ProductPricesForLevel(BusinessCore inpBussinessCore, string inpName, BaseBusinessObject Owner)
+            : base(inpBussinessCore, inpName, Owner)
+        {
+        }
+
+        public ProductPricesForLevel(BasicCollection inParentCollection)
+            : base(inParentCollection)
+        {
+        }
+
+        public int IDCurrency
+        {
+            get
+            {
+                return _IDCurrency;
+            }
+            set
+            {
+                WhereFilterValue fltval;
+                if (value == Int32.MinValue)
+                {
+                    // Unlike ProductPriceCollection, this filter is applied only to the view
+                    // filter and not to the SQL query.
+                    if ((fltval = ((FilterBindOperator)ViewFilter.FilterRoot).IsAppliedConstr("IDSelectedCurrency", EnumCompareOperator.EQUAL)) != null)
+                    {
+                        ((FilterBindOperator)this.ViewFilter.FilterRoot).RemoveFilterValue(fltval);
+                    }
+                }
+                else
+                {
+                    if ((fltval = ((FilterBindOperator)ViewFilter.FilterRoot).IsAppliedConstr("IDSelectedCurrency", EnumCompareOperator.EQUAL)) != null)
+                    {
+                        fltval.Value = value;
+                    }
+                    else
+                    {
+                        fltval = ((FilterBindOperator)ViewFilter.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("IDSelectedCurrency"));
+                        fltval.CompareOperator = EnumCompareOperator.EQUAL;
+                        fltval.Value = value;
+                    }
+                    this._IDCurrency = value;
+                }
+            }
+        }
+    }
+}

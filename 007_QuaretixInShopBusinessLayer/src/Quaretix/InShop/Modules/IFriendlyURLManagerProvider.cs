@@ -1,0 +1,10 @@
+namespace Quaretix.InShop.Modules
+{
+    /// <summary>
+    /// Supplies the current manager to FriendlyURLManagerAccessor.
+    /// </summary>
+    public interface IFriendlyURLManagerProvider
+    {
+        IFriendlyURLManager Current { get; }
+    }
+}

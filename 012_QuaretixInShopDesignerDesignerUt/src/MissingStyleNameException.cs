@@ -1,0 +1,14 @@
+namespace Quaretix.InShop.Designer.DesignerUtilities
+{
+    public class MissingStyleNameException : BaseParserException
+    {
+        /// <summary>
+        /// Only the position is stored, and the message text is left to the base Exception.
+        /// </summary>
+        public MissingStyleNameException(int row,int column)
+        {
+            Row=row;
+            Column=column;
+        }
+    }
+}

@@ -1,0 +1,4 @@
+namespace Quaretix.InShop.Modules.WebAdmin
+{
+    public delegate void CellFilling(OnCellFillingArgs args);
+}

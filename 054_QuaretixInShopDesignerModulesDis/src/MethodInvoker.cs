@@ -1,0 +1,34 @@
+using Quaretix.InShop.Designer.Modules.Actions;
+using Quaretix.InShop.Designer.Modules.Menu;
+using LanguageManager;
+using System.Windows.Forms;
+using Quaretix.InShop.Designer.Modules.ButtonBar;
+using Quaretix.InShop.Designer.Modules.ModuleToolbar;
+using Quaretix.InShop.Designer.Modules.Interfaces;
+using Quaretix.InShop.Designer.Modules.AppWindows;
+using Quaretix.InShop.Designer.Modules.PropertyPage;
+using Quaretix.InShop.Designer.Modules.Dialogs.Selectors;
+using Quaretix.InShop.Designer.Modules.TreeItemProcessors;
+
+namespace Quaretix.InShop.Designer.Modules.DiscussionModule
+{
+    /// <summary>
+    /// Hosts the module's handlers, presumably found by the designer through the base invoker.
+    /// </summary>
+    public class MethodInvoker: ModuleMethodInvoker
+    {
+        /// <summary>
+        /// Left empty on purpose: this module ignores content tree selections.
+        /// </summary>
+        public void ContentTreeNodeSelected(TreeItemInfo treeItemInfo)
+        {
+        }
+
+        public void ActiveLanguageChanged(Quaretix.InShop.BusinessLayer.Language language)
+        {
+            // Instance may still be null when the language changes before the control is created.
+            if (InstanceInfo.Instance != null)
+                InstanceInfo.Instance.ChangeLanguage();
+        }
+    }
+}

@@ -1,0 +1,40 @@
+using Quaretix.InShop.BusinessLayer;
+using Quaretix.InShop.BussinessLayer;
+using Quaretix.InShop.CacheManager;
+using Quaretix.InShop.LanguageManager;
+using Quaretix.InShop.InShop4.GUI.Components;
+using Quaretix.InShop.InShop4.OfflineModules.ProductsModule;
+using Quaretix.InShop.Codebooks;
+using Quaretix.InShop.Designer.Modules.Menu;
+
+namespace Quaretix.InShop.Designer.Modules.XMLFeedsModule
+{
+    /// <summary>
+    /// Trida implementujici rozhrani IMethodInvoker. 
+    /// </summary>
+    public class MethodInvoker : Quaretix.InShop.Designer.Modules.Actions.ModuleMethodInvoker
+    {
+        #region IMethodInvoker Members
+
+        /// <summary>
+        /// Called when a content tree item is selected; the body is empty, so selection has no
+        /// effect in this module.
+        /// </summary>
+        public void ContentTreeNodeSelected(TreeItemInfo treeItemInfo)
+        {
+		}
+
+        /// <summary>
+        /// metoda IMethodInvoker rozhrani, ktera se aktivuje pri zmene aktivniho jazyka obchodu
+        /// </summary>
+        public void ActiveLanguageChanged(Language language)
+        {
+		  // Without a current instance the method returns early, so a language change has no
+		  // effect here.
+		  if (InstanceInfo.Instance == null)
+		    return;
+        }
+
+        #endregion
+    }
+}

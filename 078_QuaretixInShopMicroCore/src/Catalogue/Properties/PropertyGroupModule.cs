@@ -1,0 +1,105 @@
+using System;
+using System.Data.SqlClient;
+using Quaretix.InShop.MicroCore.Bases;
+using Quaretix.InShop.Misc.Logging;
+using Quaretix.InShop.DatabaseLayer;
+
+namespace Quaretix.InShop.MicroCore.Catalogue.Properties
+{
+	/// <summary>
+	/// PropertyGroupModule provides functions for <c>PropertyGroup</c> object manipulation
+	/// </summary>
+	/// <remarks>
+	/// Operates with objects of class <c>PropertyGroupData</c> - contains data on one ProperyGroup
+	/// </remarks>
+	public class PropertyGroupModule:BaseModule
+	{
+		/// <summary>
+		/// Class constructor - fake wrapper
+		/// </summary>
+		/// <param name="inMicroCoreModule">
+		/// The <c>MicroCore</c> class which uses this module.
+		/// </param>
+		/// <remarks>
+		/// This constructor is used by objects of the class MicroCore
+		/// </remarks>
+		public PropertyGroupModule(MicroCoreModule inMicroCoreModule):base(inMicroCoreModule)
+		{
+		}
+
+		/// <summary>
+		/// An empty parameter array is passed, so inpPropertyGroupID does not reach
+		/// sp_read_PropertyGroup. Returns 4 on success and 1 after a logged exception.
+		/// </summary>
+		private int GetPropertyGroupLangDependantID(int inpPropertyGroupID, ref int outLangDependantID) {
+			int outCall = 0;
+
+			SqlParameter[] inParams = new SqlParameter[0];
+			try {
+				SqlDataReader reader = _MicroCore.DBEngineMod.ExecuteReader("sp_read_PropertyGroup",inParams);
+
+				
+				// Closing releases the reader and its connection before the status is set.
+				reader.Close();
+
+				outCall = 4;
+			}
+			catch(Exception exc) {
+				// Exceptions are written to the error log file with priority 1 and reported as
+				// code 1 instead of being rethrown.
+				MessageLogRequest logRequest = new MessageLogRequest();
+				logRequest.Description =  exc.Source;
+				logRequest.Message = exc.Message;
+				logRequest.Priority = 1;
+				logRequest.LogFileID = LogFileIdentifier.ERROR_LOGFILE;
+				logRequest.RequestType = LogRequestType.STORE_INTO_FILE;
+
+				_MicroCore.LogObjectMod.WriteMessage(logRequest);
+
+				outCall = 1;
+			}
+			return outCall;
+		}
+
+		/// <summary>
+		/// Reads the ID of the langDependant table record for the PropertyGroup being read
+		/// </summary>
+		/// <param name="inpPropertyGroupID">
+		/// ID of the PropertyGroup whose langDependant record ID is being read.
+		/// </param>
+		/// <param name="outLangDependantID">
+		/// ID of all other attributes of the PropertyGroup.
+		/// </param>
+		/// <returns>
+		///	success or a flld in the RETURN_VALUES enum.
+		///</returns>
+		///<remarks>
+		///</remarks>
+		public int ReadPropertyGroupLangDependantID(int inpPropertyGroupID, ref int outLangDependantID) {
+			// The status returned to the caller is this local value, 0, independent of the inner
+			// call.
+			int c = 0;
+
+			GetPropertyGroupLangDependantID(inpPropertyGroupID, ref outLangDependantID);
+
+			return c;
+		}
+		private int CreatePropertyGroup() {
+			int c = 0;
+
+			return c;
+		}
+
+		private int StorePropertyGroup() {
+			int c = 0;
+
+			return c;
+		}
+
+		private int SplitPropertyGroupData() {
+			int c = 0;
+
+			return c;
+		}
+	}
+}

@@ -1,0 +1,19 @@
+using System.Data.SqlClient;
+
+using Quaretix.InShop.DatabaseLayer;
+using Quaretix.InShop.MicroCore.Users.Data;
+
+
+namespace Quaretix.InShop.MicroCore.Users.Logging
+{
+    /// <summary>
+    /// Has no members beyond the constructor.
+    /// </summary>
+    public class UserLoginModule : BaseModule
+    {
+        public UserLoginModule(MicroCoreModule inMicroCoreModule) : base(inMicroCoreModule)
+        {
+        }
+
+    }
+}

@@ -1,0 +1,30 @@
+using Quaretix.InShop.BusinessLayer;
+using System.Data.SqlClient;
+using Quaretix.InShop.BussinessLayerSqlReadQueries;
+using Quaretix.InShop.GlobalConstants;
+using Quaretix.InShop.BusinessLayer.DynSql;
+using Quaretix.InShop.ShopManager;
+using System.Web.UI;
+using Quaretix.InShop.ModuleInterface;
+using Quaretix.InShop.Taglibrary;
+
+namespace Quaretix.InShop.Modules
+{
+    /// <summary>
+    /// Item tag for component lists; its overrides only pass through to the base.
+    /// </summary>
+    [ToolboxData("<{0}:GetComponent runat=server />")]
+    public class GetComponent : InshopBaseCollectionItemProvider
+    {
+        protected override void Render(HtmlTextWriter output)
+        {
+            
+            base.Render(output);
+        }
+
+        protected override void CreateChildControls()
+        {
+            base.CreateChildControls();
+        }
+    }
+}

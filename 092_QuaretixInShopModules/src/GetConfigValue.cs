@@ -1,0 +1,34 @@
+using System.Web;
+using System.Web.UI.Design;
+using System.ComponentModel;
+using System.Web.SessionState;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+
+using Quaretix.InShop.Modules;
+using Quaretix.InShop.ShopManager;
+using Quaretix.InShop.Misc.GlobalStrings;
+using Quaretix.InShop.Misc.General;
+using Quaretix.InShop.Misc.GlobalConstants;
+using Quaretix.InShop.Modules.Misc;
+
+
+namespace Quaretix.InShop.Modules
+{
+    /// <summary>
+    /// Config names the configuration value handled by the shop engine.
+    /// </summary>
+    [ToolboxData("<{0}:GetConfigValue runat=server />")]
+    public class GetConfigValue : InShopBaseTagProvider, IPropertyListProvider
+    {
+        private string config;
+
+        [Bindable(true), ParsingTypeAttribute(ParseType.NotParseable), Category("Data")]
+        public string Config
+        {
+            get { return config; }
+            set { config = value; }
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using Quaretix.InShop.ShopManager;
+using Quaretix.InShop.TagProvider;
+
+namespace Quaretix.InShop.Modules
+{
+	/// <summary>
+	/// Marker tag with no properties. Output comes from the base provider.
+	/// </summary>
+	[ToolboxData("<{0}:GetDomainConditions runat=server />")]
+	public class GetDomainConditions : InShopBaseTagProvider
+	{
+	}
+}

@@ -1,0 +1,21 @@
+using System.Web;
+using System.Web.SessionState;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+
+using Quaretix.InShop.Misc.General;
+using Quaretix.InShop.Misc.GlobalConstants;
+using Quaretix.InShop.Misc.GlobalStrings;
+using Quaretix.InShop.Modules;
+
+namespace Quaretix.InShop.Modules
+{
+    /// <summary>
+    /// Language item taken from the enclosing collection through InshopBaseCollectionItemProvider.
+    /// </summary>
+    [ToolboxData("<{0}:GetLanguage runat=server />")]
+    public class GetLanguage : InshopBaseCollectionItemProvider
+    {
+    }
+}

@@ -1,0 +1,20 @@
+using Quaretix.InShop.BusinessLayer;
+using System.Data.SqlClient;
+using Quaretix.InShop.BussinessLayerSqlReadQueries;
+using Quaretix.InShop.GlobalConstants;
+using Quaretix.InShop.BusinessLayer.DynSql;
+using Quaretix.InShop.ShopManager;
+using System.Web.UI;
+using Quaretix.InShop.ModuleInterface;
+using Quaretix.InShop.Taglibrary;
+
+namespace Quaretix.InShop.Modules
+{
+    /// <summary>
+    /// Item tag for GetSubAccounts rows; all behaviour comes from the base item provider.
+    /// </summary>
+    [ToolboxData("<{0}:GetSubAccount runat=server />")]
+    public class GetSubAccount : InshopBaseCollectionItemProvider
+    {
+    }// class GetSubAccount
+}

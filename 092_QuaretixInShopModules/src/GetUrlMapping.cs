@@ -1,0 +1,21 @@
+using System.Web;
+using System.Web.UI;
+using Quaretix.InShop.ShopManager;
+using Quaretix.InShop.TagProvider;
+using System.ComponentModel;
+
+namespace Quaretix.InShop.Modules
+{
+    /// <summary>
+    /// URL mapping tag. RawUrl is marked for URL parsing, so it can be taken from the request.
+    /// </summary>
+    [ToolboxData("<{0}:GetUrlMapping runat=server />")]
+	public class GetUrlMapping : InShopBaseTagProvider
+	{
+		[Bindable(true), ParsingType(ParseType.Url)]
+		public string RawUrl
+		{
+			get;set;
+		}
+	}
+}

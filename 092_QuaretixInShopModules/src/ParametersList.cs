@@ -1,0 +1,30 @@
+using Quaretix.InShop.BusinessLayer;
+using System.Data.SqlClient;
+using Quaretix.InShop.BussinessLayerSqlReadQueries;
+using Quaretix.InShop.GlobalConstants;
+using Quaretix.InShop.BusinessLayer.DynSql;
+using Quaretix.InShop.ShopManager;
+using System.Web.UI;
+using Quaretix.InShop.ModuleInterface;
+using Quaretix.InShop.Taglibrary;
+
+namespace Quaretix.InShop.Modules
+{
+    /// <summary>
+    /// Parameter list that can name its product explicitly through ProductID; everything else comes
+    /// from PropertiesList.
+    /// </summary>
+    [ToolboxData("<{0}:ParametersList runat=server></{0}:ParametersList>")]
+    public class ParametersList : PropertiesList
+    {
+        private string _ProductID;
+        public string ProductID {
+            get {
+                return _ProductID;
+            }
+            set {
+                _ProductID = value;
+            }
+        }
+    }
+}
