@@ -22,6 +22,11 @@ namespace Quaretix.InShop.DatabaseLayer
         public static DateTime DATETIME_NULL_VALUE = DateTime.MinValue;
         public const int INT_NULL_VALUE = Int32.MinValue;
         public const short SMALLINT_NULL_VALUE = 0;
+        /// <summary>
+        /// Int32.MinValue marks an unset number, for ids and doubles alike, and an unset amount of money.
+        /// </summary>
+        public const int NUMBER_NULL_VALUE = Int32.MinValue;
+        public const double CURRENCY_NULL_VALUE = Int32.MinValue;
 
         /// <summary>
         /// Doubles single quotes so text can sit inside a '...' literal, e.g. O'Brien becomes
@@ -166,7 +171,7 @@ namespace Quaretix.InShop.DatabaseLayer
 
             if (logObject != null)
 
-                lastMessageID = logObject.StartAction(new SQLActionLogRequest(LogFileIdentifier.SQL, logMessagePriority, sqlquery, sqlConnection.DataSource, sqlConnection.Database, message, parameters));
+                lastMessageID = logObject.StartAction(new SQLActionLogRequest(LogFileIdentifier.DatabaseLayer, logMessagePriority, sqlquery, sqlConnection.DataSource, sqlConnection.Database, message, parameters));
         }
 
         private void LogFinishAction()
@@ -214,7 +219,7 @@ namespace Quaretix.InShop.DatabaseLayer
             if (sqlConnection == null)
             {
                 if (logObject != null)
-                    actionGuid = logObject.StartAction(new SQLActionLogRequest(LogFileIdentifier.SQL, logMessagePriority, RemovePasswordFromConnectionString(connectionString), String.Empty, String.Empty, GetType().Name + ".EstablishInternalConnection", "sqlConnection = new SqlConnection(connectionString)"));
+                    actionGuid = logObject.StartAction(new SQLActionLogRequest(LogFileIdentifier.DatabaseLayer, logMessagePriority, RemovePasswordFromConnectionString(connectionString), String.Empty, String.Empty, GetType().Name + ".EstablishInternalConnection", "sqlConnection = new SqlConnection(connectionString)"));
 
                 try
                 {
@@ -244,7 +249,7 @@ namespace Quaretix.InShop.DatabaseLayer
                 if (sqlConnection.State != ConnectionState.Open)
                 {
                     if (logObject != null)
-                        actionGuid = logObject.StartAction(new SQLActionLogRequest(LogFileIdentifier.SQL, logMessagePriority, RemovePasswordFromConnectionString(connectionString), String.Empty, String.Empty, GetType().Name + ".EstablishInternalConnection", "(sqlConnection.State != ConnectionState.Open)"));
+                        actionGuid = logObject.StartAction(new SQLActionLogRequest(LogFileIdentifier.DatabaseLayer, logMessagePriority, RemovePasswordFromConnectionString(connectionString), String.Empty, String.Empty, GetType().Name + ".EstablishInternalConnection", "(sqlConnection.State != ConnectionState.Open)"));
                     try
                     {
                         // A connection that is neither Open nor Closed, for example Broken, is

@@ -15,15 +15,20 @@ namespace Quaretix.InShop.Misc.Logging
         private class StopWatch
         {
             /// <summary>
-            /// Return values of both counter calls are ignored.
+            /// Return values of both counter calls are ignored. The high-resolution counter is read
+            /// through System.Diagnostics.Stopwatch (the same counter on Windows, and available on Mono).
             /// </summary>
-            [DllImport("kernel32.dll")]
-            [SuppressUnmanagedCodeSecurity]
-            private static extern short QueryPerformanceCounter(ref long i64);
+            private static short QueryPerformanceCounter(ref long i64)
+            {
+                i64 = System.Diagnostics.Stopwatch.GetTimestamp();
+                return 1;
+            }
 
-            [DllImport("kernel32.dll")]
-            [SuppressUnmanagedCodeSecurity]
-            private static extern short QueryPerformanceFrequency(ref long i64);
+            private static short QueryPerformanceFrequency(ref long i64)
+            {
+                i64 = System.Diagnostics.Stopwatch.Frequency;
+                return 1;
+            }
 
             private long m_Start;
             private long m_Finish;
