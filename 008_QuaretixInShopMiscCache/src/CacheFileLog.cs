@@ -25,7 +25,7 @@ namespace Quaretix.InShop.Misc.Cache
 
         // The size cap is 20,000,000 bytes (20 * 1000 * 1000), read from MAX_LOG_SIZE at
         // construction; changing the field later does not affect this log.
-        fileLog = new FileLog.FileLog(filePath, 5000, LoggingPriority.Info, MAX_LOG_SIZE);
+        fileLog = new FileLog.FileLog(filePath, 5000, LoggingPriority.NORMAL, MAX_LOG_SIZE);
       }
     }
 
