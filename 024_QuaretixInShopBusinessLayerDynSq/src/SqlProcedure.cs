@@ -24,7 +24,7 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
         private Quaretix.InShop.BusinessLayer.BusinessConfig.SqlReadQueryConfig _QueryConfig = null;
         private int _CurrentUserID = 0;
         private int _priority = 0;
-        private EnumExportMode _ExportMode = EnumExportMode.Normal;
+        private EnumExportMode _ExportMode = EnumExportMode.NONE;
         private bool _ServerMode = false;
         private string _ExchangeID;
 
@@ -173,7 +173,7 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
                 hashString.Append(_ExportFrom.ToString());
                 hashString.Append(";");
             }
-            if (_ExportMode != EnumExportMode.Normal)
+            if (_ExportMode != EnumExportMode.NONE)
             {
                 hashString.Append(_ExportMode.ToString ());
                 hashString.Append(";");
@@ -218,7 +218,7 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
                 hashString.Append(_ExportFrom.ToString());
                 hashString.Append(";");
             }
-            if (_ExportMode != EnumExportMode.Normal)
+            if (_ExportMode != EnumExportMode.NONE)
             {
                 hashString.Append(_ExportMode.ToString ());
                 hashString.Append(";");
@@ -550,7 +550,7 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
                     query.Replace("{INVALUESLIST}", "'" + filterParams + "'");
                 }
 
-                if (ExportMode == EnumExportMode.Normal || ExportMode == EnumExportMode.Full)
+                if (ExportMode == EnumExportMode.NONE || ExportMode == EnumExportMode.ALL)
                 {
                     query.Replace("{JOINCHANGETABLE}", "");
                     if (_QueryConfig.ExchangeAllCond != string.Empty)
@@ -563,7 +563,7 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
                     else
                         query.Replace("{WHEREEXCHANGECOND}", String.Empty);
                 }
-                else if (ExportMode == EnumExportMode.Changes)
+                else if (ExportMode == EnumExportMode.CHANGES)
                 {
                     string table;
                     table = "[##tmp_change_isobjects";

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Xml;
-using Quaretix.InShop.BusinessLayer.BusinessConfig.Fields;
-using Quaretix.InShop.BusinessLayer.DAO;
 
 
 namespace Quaretix.InShop.BusinessLayer.BusinessConfig

@@ -120,17 +120,16 @@ namespace Quaretix.InShop.BusinessLayer.BusinessConfig
 
             // The AND form is replaced before the WHERE form. This order matters if one tag text
             // contains the other.
-            sb.Replace(this.TAG_ANDWHERE, "\nAND " + strWhere);
-            sb.Replace(this.TAG_WHERE, "\nWHERE " + strWhere);
-            sb.Replace(this.TAG_ORDERBY, "\nORDER BY " + this.GetOrderBySql());
-            sb.Replace(this.TAG_CURRENTUSER, StoreProcedureConfig.TAG_PROC_CURRENTUSERID);
+            sb.Replace(SqlReadQueryConfig.TAG_ANDWHERE, "\nAND " + strWhere);
+            sb.Replace(SqlReadQueryConfig.TAG_WHERE, "\nWHERE " + strWhere);
+            sb.Replace(SqlReadQueryConfig.TAG_ORDERBY, "\nORDER BY " + this.GetOrderBySql());
+            sb.Replace(SqlReadQueryConfig.TAG_CURRENTUSER, StoreProcedureConfig.TAG_PROC_CURRENTUSERID);
             if (IsPageListing)
             {
-                sb.Replace(this.TAG_PAGESIZE, StoreProcedureConfig.TAG_PROC_PAGESIZE);
-                // This call replaces the page-index tag with itself, so it changes nothing.
-                sb.Replace(StoreProcedureConfig.TAG_PROC_PAGEINDEX, StoreProcedureConfig.TAG_PROC_PAGEINDEX);
+                sb.Replace(SqlReadQueryConfig.TAG_PAGESIZE, StoreProcedureConfig.TAG_PROC_PAGESIZE);
+                sb.Replace(SqlReadQueryConfig.TAG_PAGEINDEX, StoreProcedureConfig.TAG_PROC_PAGEINDEX);
             }
-            sb.Replace(this.TAG_FIELDS, this.GenerateFields());
+            sb.Replace(SqlReadQueryConfig.TAG_FIELDS, this.GenerateFields());
             sb.Insert(0, this.GetStoreProcAttrs(IsPageListing) + "\nAS\n");
             sb.Insert(0, ProcedureName + "\n");
             sb.Insert(0, "CREATE PROCEDURE ");

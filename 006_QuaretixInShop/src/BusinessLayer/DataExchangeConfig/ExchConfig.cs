@@ -3,12 +3,8 @@ namespace Quaretix.InShop.BusinessLayer.DataExchangeConfig
   using System;
   using System.Xml;
   using Quaretix.InShop.DatabaseLayer;
-  using Quaretix.InShop.DatabaseLayer.Resources;
-  using Quaretix.InShop.Interfaces;
   using Quaretix.InShop.Misc.General;
-  using Quaretix.InShop.Misc.General.Exceptions;
   using Quaretix.InShop.Misc.Xml;
-  using Quaretix.InShop.Misc.Xml.XmlTransformation;
 
   /// <summary>
   /// Reads one named item of an exchange configuration XML file and builds its tree of

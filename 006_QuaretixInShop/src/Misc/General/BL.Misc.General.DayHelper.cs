@@ -11,7 +11,7 @@ namespace Quaretix.InShop.Misc.General {
     /// Dates are stored as "dd.MM" and separated by "|". Easter Monday moves from year to year and
     /// is computed in EasterMondayOf instead.
     /// </summary>
-    private static string publicHolidays = "01.01|08.05|05.07|06.07|28.09|28.10|17.11|24.12|25.12|26.12"; //velikonoční pondělí řešeno zvlášť
+    private static string publicHolidays = "01.01|01.05|08.05|05.07|06.07|28.09|28.10|17.11|24.12|25.12|26.12"; //velikonoční pondělí řešeno zvlášť
 
     /// <summary>
     /// Vrací informaci o tom, zda předaný datum připadá na sobotu nebo neděli

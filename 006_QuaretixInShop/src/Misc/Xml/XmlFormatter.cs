@@ -75,12 +75,13 @@ namespace Quaretix.InShop.Misc.Xml
       if (valueType == typeof(double))
         return ((double)Value).ToString("R", enUSCulture);
 
+      if (valueType == typeof(float))
+        return ((float)Value).ToString("R", enUSCulture);
+
       // custom format conversions
       if (valueType == typeof(DateTime))
         return ((DateTime)Value).ToString("s", enUSCulture);
 
-      // Types not listed, such as bool or float, use the current culture. For example, a float can
-      // then be written with a comma as the decimal separator.
       return Value.ToString();
 
       #endregion
@@ -162,6 +163,9 @@ namespace Quaretix.InShop.Misc.Xml
       // custom format conversions
       if (valueType == typeof(double))
         return ((double)Value).ToString("R", enUSCulture);
+
+      if (valueType == typeof(float))
+        return ((float)Value).ToString("R", enUSCulture);
 
       // custom format conversions
       if (valueType == typeof(DateTime))

@@ -2,7 +2,6 @@ using Quaretix.InShop.DatabaseLayer;
 using System.Collections.Generic;
 using System;
 using System.Reflection;
-using Quaretix.InShop.BusinessLayer.Json;
 using System.Xml;
 using System.IO;
 
