@@ -536,6 +536,10 @@ public class EVBENIAAntiBot
         {
             // invalid challenges are treated as invalid captcha attempts
         }
+        catch (FormatException)
+        {
+            // Mono decodes the ticket as Base64 and reports a malformed challenge this way
+        }
         return null;
     }
 
