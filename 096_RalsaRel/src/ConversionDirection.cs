@@ -1,8 +1,5 @@
 using System.Data.Odbc;
 using System.Data.OleDb;
-using Inshop3Utils.CsvReader;
-using Inshop3Utils.MixedDataSetUtils;
-using Inshop3Utils.Utils;
 
 namespace RalsaRel {
 	/// <summary>

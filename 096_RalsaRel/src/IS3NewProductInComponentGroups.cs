@@ -34,9 +34,9 @@ namespace RalsaRel
 
         public object GetCataloguePrice(string sourceField, string targetField, object value, Type targetType, out bool ignored)
         {
-            // The cast throws InvalidCastException when this conversion is not a Conversions
-            // instance.
-            return ((Conversions)this.Conversion).getCataloguePrice(sourceField, targetField, value, targetType, out ignored);
+            // The cast throws InvalidCastException when this conversion is not a
+            // CSVImportConversions instance.
+            return ((CSVImportConversions)this.Conversion).getCataloguePrice(sourceField, targetField, value, targetType, out ignored);
         }
     }
 }

@@ -1,7 +1,5 @@
 using System;
 using System.Data.OleDb;
-using Inshop3Utils.CsvReader;
-using Inshop3Utils.Utils;
 
 namespace RalsaRel {
 	/// <summary>

@@ -52,7 +52,7 @@ namespace Quaretix.InShop.Designer.GUI.ExchangeProtocol
 			// only when that yields nothing is the fixed-name default from the executing assembly
 			// used.
 			Stream s = ResourceLoader.GetEmbeddedFile(languageManager,"ExchangeExceptions.xml");
-			if (s == null) s = ResourceLoader.GetEmbeddedFile(null,"Quaretix.InShop.Designer.GUI.ExchangeProtocol", "Exceptions.xml"); //fallback for non-translated load
+			if (s == null) s = ResourceLoader.GetEmbeddedFile(null,"Quaretix.InShop.Designer.GUI.ExchangeProtocol.ExchangeProtocol", "Exceptions.xml"); //fallback for non-translated load
 			XmlDocument xd = new XmlDocument();
 			// XmlDocument.Load throws on a null stream, so a missing fallback resource stops
 			// construction of the item.
@@ -170,7 +170,7 @@ namespace Quaretix.InShop.Designer.GUI.ExchangeProtocol
 			// is never tested against the loaded rules.
 			if (Description.StartsWith("EExchangeItemMissing"))
 			{
-                type = ErrorTypeEnum.EEXCHANGEITEMMISSING;
+                knownErrorType = ErrorTypeEnum.EEXCHANGEITEMMISSING;
                 // Skips the marker and one separator character; for "EExchangeItemMissing:Foo!..."
                 // descRest is "Foo!...".
                 string descRest = Description.Substring("EExchangeItemMissing".Length + 1);

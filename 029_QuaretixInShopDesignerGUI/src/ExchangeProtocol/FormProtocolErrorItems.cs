@@ -186,6 +186,9 @@ namespace Quaretix.InShop.Designer.GUI.ExchangeProtocol {
     }
 
     private void updateLastColWidth() {
+      // The grid's size events come already while the form is auto-scaled, before showValues
+      // has made the columns.
+      if(dataGridView1.Columns.Count <= 4) return;
       dataGridView1.Columns[4].Width = getLastColWidth(dataGridView1);
     }
 

@@ -214,7 +214,7 @@ namespace Quaretix.InShop.Designer.GUI.ExchangeProtocol
         {
             InitializeComponent();
             // The tip icon is set in code, not in the designer layout.
-            pictureBox1.Image = ExchangeProtocol.Properties.Resources.Information_24x24;
+            pictureBox1.Image = Properties.Resources.Information_24x24;
         }
 
         private ErrorTips _tips;
