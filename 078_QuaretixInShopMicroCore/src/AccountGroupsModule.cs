@@ -1,8 +1,6 @@
 using System.Data.SqlClient;
 using Quaretix.InShop.Misc.Logging;
-using Quaretix.InShop.MicroCore.Users.AccessCheck;
 using Quaretix.InShop.MicroCore.Users.Rights;
-using Quaretix.InShop.MicroCore.Env;
 using Quaretix.InShop.MicroCore.Bases;
 
 namespace Quaretix.InShop.MicroCore

@@ -484,7 +484,7 @@ namespace Quaretix.InShop.MicroCore
 			EnumProcedureType procType;
 			SqlParameter[] myParams;
 			SqlDataReader reader = null; 
-			string query = Procedure.ToSql(EnumProcedureType.Query, out cType, out myParams, out procType);
+			string query = Procedure.ToSql(EnumProcedureType.ALL, out cType, out myParams, out procType, 0);
 			try
 			{
 				// The list is cleared before the reader opens, so it stays empty if the query
@@ -553,7 +553,7 @@ namespace Quaretix.InShop.MicroCore
 			else if ((Procedure.IsSupportedCountMethod() && !CountMethodDisabled) && (MaxCount <= 0 || MaxCount >= MinCountForCountMethod))
 			{
 				EnumProcedureType procType;
-				query = Procedure.ToSql(EnumProcedureType.ListCount, out cType, out myParams, out procType);
+				query = Procedure.ToSql(EnumProcedureType.COUNT, out cType, out myParams, out procType, MaxCount);
 				List.UsedQuery = query;
 				try
 				{
@@ -769,7 +769,7 @@ namespace Quaretix.InShop.MicroCore
 
 			CommandType cType;
 			SqlParameter[] myParams;
-			EnumProcedureType procType = Rnd ? EnumProcedureType.Rnd:EnumProcedureType.List;
+			EnumProcedureType procType = Rnd ? EnumProcedureType.RANDOM:EnumProcedureType.PAGE;
 			// ToSql may change procType, so the type it returns, not the requested one, decides
 			// below how rows are placed.
 			string query = Procedure.ToSql(procType, shortDataRequired, out cType, out myParams, PageIndex, PageSize, out procType, MaxCount);
@@ -786,7 +786,7 @@ namespace Quaretix.InShop.MicroCore
 				index = 0;
 				// Only a plain query starts from an empty list. Paged loads keep earlier pages and
 				// placeholders in place.
-				if (procType == EnumProcedureType.Query) List.Clear();
+				if (procType == EnumProcedureType.ALL) List.Clear();
  
 				Hashtable ht = List.ColumnMapping;
 				// The column map is built only once per list and then reused for later pages.
@@ -804,7 +804,7 @@ namespace Quaretix.InShop.MicroCore
 
 				while (reader.Read())
 				{
-					index = GetListIndex((procType == EnumProcedureType.List), PageIndex, recCount, PageSize);
+					index = GetListIndex((procType == EnumProcedureType.PAGE), PageIndex, recCount, PageSize);
 					
 					BaseData rep = null;
 					AssignObjectSQLData(ref rep, reader);
@@ -814,7 +814,7 @@ namespace Quaretix.InShop.MicroCore
 					// placeholders added by ReadCollectionCount. Records beyond the current count
 					// are appended, which places them correctly only if the list is filled up to
 					// that index.
-					if ((procType == EnumProcedureType.List) && (List.Count > index))
+					if ((procType == EnumProcedureType.PAGE) && (List.Count > index))
 						List[index] = rep;
 					else
 						List.Add(rep);
@@ -823,7 +823,7 @@ namespace Quaretix.InShop.MicroCore
 				}
 				// ReadAll is set only when the whole result came from one query. A paged load
 				// leaves the list marked as partial.
-				List.ReadAll = (procType == EnumProcedureType.Query);
+				List.ReadAll = (procType == EnumProcedureType.ALL);
 				result = RESULT_STATE.FINISHED;
 
 			}

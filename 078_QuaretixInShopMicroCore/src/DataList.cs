@@ -12,7 +12,7 @@ namespace Quaretix.InShop.MicroCore
 	/// found by column index through ColumnMapping.
 	/// </summary>
 	[ Serializable() ]
-	public class DataList : ArrayList , IDiscCacheItem
+	public class DataList : ArrayList , IDiscCacheItem, System.Runtime.Serialization.ISerializable
 	{
 
        /// <summary>
@@ -38,7 +38,7 @@ namespace Quaretix.InShop.MicroCore
 
        public bool ReadAll 
        {
-           get {return _ReadAll = false;} 
+           get {return _ReadAll;} 
            set {_ReadAll = value;}
        }
 
@@ -123,6 +123,7 @@ namespace Quaretix.InShop.MicroCore
 
                 for (int j = 0; j < _ColumnMapping.Count; ++j)
                 {
+                    bd.Data.Add(null);
                     try
                     {
                         // A value that was null, or a null row, was never added, and reading it

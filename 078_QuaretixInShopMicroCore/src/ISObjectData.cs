@@ -1,10 +1,7 @@
 using System.Data.SqlClient;
 
-using Quaretix.InShop.MicroCore.Users.Charges;
-using	Quaretix.InShop.MicroCore.Users.ISObjects;
 using Quaretix.InShop.MicroCore.Users.Subjects;
 using Quaretix.InShop.MicroCore.Users.Rights;
-using Quaretix.InShop.MicroCore.Users.UserRights;
 
 namespace Quaretix.InShop.MicroCore
 {

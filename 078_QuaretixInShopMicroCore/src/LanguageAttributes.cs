@@ -1,5 +1,4 @@
 using System;
-using Quaretix.InShop.DBEngine;
 using Quaretix.InShop.MicroCore;
 using Quaretix.InShop.MicroCore.Bases;
 using Quaretix.InShop.MicroCore.Users;

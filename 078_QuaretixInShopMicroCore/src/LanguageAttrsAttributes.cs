@@ -2,7 +2,6 @@ using System;
 using System.Data.SqlClient;
 using System.Data;
 using Quaretix.InShop.Misc.Logging;
-using Quaretix.InShop.DynSql;
 
 namespace Quaretix.InShop.MicroCore
 {
@@ -100,7 +99,7 @@ namespace Quaretix.InShop.MicroCore
 	        }
 	        catch (Exception err)
 	        {
-		        _MicroCore.WriteError(err,(int)MessagePriority.MESSAGE_LOG_HIGH_PRIORITY);
+		        _MicroCore.WriteError(err,(int)LogPriority.High);
 		        outResult = RESULT_STATE.SQL_QUERY_ERROR;
 	        }
 	        finally
@@ -147,9 +146,9 @@ namespace Quaretix.InShop.MicroCore
 
                 msgRequest.Description = e.Source;
                 msgRequest.Message = e.Message;
-                msgRequest.Priority = (int)MessageLogRequest.MessagePriority.MESSAGE_LOG_HIGH_PRIORITY;
-                msgRequest.LogFileID = LogFileIdentifier.CATALOGUE_LOG;
-                msgRequest.RequestType = LogRequestType.DB_PROCEDURE;
+                msgRequest.Priority = (int)LogPriority.High;
+                msgRequest.LogFileID = LogFileIdentifier.MicroCore;
+                msgRequest.RequestType = LogRequestType.Error;
 
                 _MicroCore.LogObjectMod.WriteMessage(msgRequest);
 
@@ -216,9 +215,9 @@ namespace Quaretix.InShop.MicroCore
 
                 msgRequest.Description = e.Source;
                 msgRequest.Message = e.Message;
-                msgRequest.Priority = (int)MessageLogRequest.MessagePriority.MESSAGE_LOG_HIGH_PRIORITY;
-                msgRequest.LogFileID = LogFileIdentifier.CATALOGUE_LOG;
-                msgRequest.RequestType = LogRequestType.DB_PROCEDURE;
+                msgRequest.Priority = (int)LogPriority.High;
+                msgRequest.LogFileID = LogFileIdentifier.MicroCore;
+                msgRequest.RequestType = LogRequestType.Error;
 
                 _MicroCore.LogObjectMod.WriteMessage(msgRequest);
 
@@ -267,9 +266,9 @@ namespace Quaretix.InShop.MicroCore
 
                 msgRequest.Description = e.Source;
                 msgRequest.Message = e.Message;
-                msgRequest.Priority = (int)MessageLogRequest.MessagePriority.MESSAGE_LOG_HIGH_PRIORITY;
-                msgRequest.LogFileID = LogFileIdentifier.CATALOGUE_LOG;
-                msgRequest.RequestType = LogRequestType.DB_PROCEDURE;
+                msgRequest.Priority = (int)LogPriority.High;
+                msgRequest.LogFileID = LogFileIdentifier.MicroCore;
+                msgRequest.RequestType = LogRequestType.Error;
 
                 _MicroCore.LogObjectMod.WriteMessage(msgRequest);
 

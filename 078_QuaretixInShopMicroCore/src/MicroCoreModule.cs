@@ -244,13 +244,13 @@ namespace Quaretix.InShop.MicroCore
 		}
 
 		///<summary>Stores logging message.</summary>
-		public	void	WriteError(Exception e, int Priority)
+		public	void	WriteError(Exception e, int Priority = 1)
 		{
 			this.SetLastError(e);
 			MessageLogRequest	outMessageRequest	=
 				new	MessageLogRequest(Priority, e.Message + "\r\n"	+	e.Source, e.StackTrace);
-			outMessageRequest.LogFileID		= LogFileIdentifier.BUSINESS_ERROR;
-			outMessageRequest.RequestType	= LogRequestType.MESSAGE_LOG;
+			outMessageRequest.LogFileID		= LogFileIdentifier.BusinessLayer;
+			outMessageRequest.RequestType	= LogRequestType.Error;
 			this._LogObject.WriteMessage(outMessageRequest);			
 		}
 
@@ -260,8 +260,8 @@ namespace Quaretix.InShop.MicroCore
 			this.SetLastError(e);
 			MessageLogRequest	outMessageRequest	=
 				new	MessageLogRequest(Priority, e.Message + "\r\n"	+ e.Source + "\r\n"	+ Type, e.StackTrace);
-			outMessageRequest.LogFileID		= LogFileIdentifier.BUSINESS_ERROR;
-			outMessageRequest.RequestType	= LogRequestType.MESSAGE_LOG;
+			outMessageRequest.LogFileID		= LogFileIdentifier.BusinessLayer;
+			outMessageRequest.RequestType	= LogRequestType.Error;
 			this._LogObject.WriteMessage(outMessageRequest);			
 		}
 
@@ -272,8 +272,8 @@ namespace Quaretix.InShop.MicroCore
 			MessageLogRequest	outMessageRequest	=
 				new	MessageLogRequest(Priority,
 				    e.Message + "\r\n" + e.Source + "\r\n" + Type + "\r\n" + OtherInfo, e.StackTrace);
-			outMessageRequest.LogFileID		= LogFileIdentifier.BUSINESS_ERROR;
-			outMessageRequest.RequestType	= LogRequestType.MESSAGE_LOG;
+			outMessageRequest.LogFileID		= LogFileIdentifier.BusinessLayer;
+			outMessageRequest.RequestType	= LogRequestType.Error;
 			this._LogObject.WriteMessage(outMessageRequest);
 		}
 		

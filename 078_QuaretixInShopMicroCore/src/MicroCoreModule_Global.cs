@@ -1,12 +1,8 @@
 using System;
 using Quaretix.InShop.DatabaseLayer;
-using Quaretix.InShop.CacheManager;
 using Quaretix.InShop.Misc.General;
 using Quaretix.InShop.MicroCore.Bases;
 using Quaretix.InShop.MicroCore.Users.Accounts;
-using Quaretix.InShop.MicroCore.Users.Roles;
-using Quaretix.InShop.DynSql;
-using Quaretix.InShop.MicroCore.Authorize;
 using Quaretix.InShop.MicroCore.Users.Rights;
 
 namespace Quaretix.InShop.MicroCore

@@ -1,9 +1,7 @@
 using System;
-using CMS398CZBusinessConfig;
 using Quaretix.InShop.Misc;
 using Quaretix.InShop.Misc.Logging;
 using Quaretix.InShop.MicroCore.Bases;
-using Quaretix.InShop.MicroCore.Bases.List;
 using Quaretix.InShop.MicroCore.Catalogue.Levels;
 using Quaretix.InShop.MicroCore.Users.Accounts;
 using Quaretix.InShop.MicroCore.Users.Rights;
@@ -113,7 +111,8 @@ namespace Quaretix.InShop.MicroCore
         TAGNOTFOUND,
         TEMPLATEUSAGETYPENOTFOUND,
         PROFILENOTFOUND,
-        PRODUCTNOTFOUND
+        PRODUCTNOTFOUND,
+        FAILED
     }
     /// <summary>
     /// Value 12 is not defined, so the numbers are not consecutive.

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Data.SqlClient;
 
-using Quaretix.InShop.MicroCore.Bases.StoredProcedures;
 
 using Quaretix.InShop.Misc.Logging;
 

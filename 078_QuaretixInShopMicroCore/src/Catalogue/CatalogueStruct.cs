@@ -143,5 +143,16 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Products
         public ProductBaseData ProductBaseData;
         public URLReferenceHolderData URLReferenceHolderData;
         public ProductAttributes Product;
+
+        /// <summary>
+        /// Column ordinals of the sp_read_Product result read by ProductIDReadingModule.
+        /// </summary>
+        public enum ReadProduct
+        {
+            IDISObject = 0,
+            IDURLReferenceHolder = 1,
+            IDProductBase = 2,
+            DefaultBuyingPriceList = 3
+        }
     }
 }

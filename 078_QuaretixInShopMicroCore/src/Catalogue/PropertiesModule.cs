@@ -1,7 +1,6 @@
 using System.Data.SqlClient;
 using Quaretix.InShop.MicroCore.Bases;
 using Quaretix.InShop.MicroCore.Users;
-using Quaretix.InShop.MicroCore.Catalogue.Pricelists;
 using Quaretix.InShop.MicroCore.Catalogue.Properties;
 using Quaretix.InShop.Misc;
 

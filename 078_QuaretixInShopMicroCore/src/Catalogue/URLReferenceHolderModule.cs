@@ -44,7 +44,7 @@ namespace Quaretix.InShop.MicroCore.Catalogue {
 				MessageRequest.Description = ex.Source;
 				MessageRequest.Message = ex.Message;
 				MessageRequest.Priority = 1;
-				MessageRequest.LogFileID = LogFileIdentifier.CatalogueModuleLogID;
+				MessageRequest.LogFileID = LogFileIdentifier.MicroCore;
 				MessageRequest.RequestType = LogRequestType.Error;
 				_MicroCore.LogObjectMod.WriteMessage(MessageRequest);
 				RetVal = 1;
@@ -98,7 +98,7 @@ namespace Quaretix.InShop.MicroCore.Catalogue {
 				MessageRequest.Description = ex.Source;
 				MessageRequest.Message = ex.Message;
 				MessageRequest.Priority = 1;
-				MessageRequest.LogFileID = LogFileIdentifier.CatalogueModuleLogID;
+				MessageRequest.LogFileID = LogFileIdentifier.MicroCore;
 				MessageRequest.RequestType = LogRequestType.Error;
 				_MicroCore.LogObjectMod.WriteMessage(MessageRequest);
 				RetVal = 1;

@@ -6,9 +6,6 @@ using Quaretix.InShop.MicroCore.Bases;
 using Quaretix.InShop.MicroCore.Catalogue.Products;
 using Quaretix.InShop.DatabaseLayer;
 using Quaretix.InShop.MicroCore.Users.Rights;
-using Quaretix.InShop.MicroCore.Env;
-using Quaretix.InShop.MicroCore.Media;
-using Quaretix.InShop.MicroCore.Users.AccessCheck;
 
 namespace Quaretix.InShop.MicroCore.Catalogue
 {
@@ -60,8 +57,8 @@ namespace Quaretix.InShop.MicroCore.Catalogue
                 _LogRequest.Description = _Exception.Source;
                 _LogRequest.Message = _Exception.Message;
                 _LogRequest.Priority = 1;
-                _LogRequest.LogFileID = LogFileIdentifier.LFI_CATALOGUE;
-                _LogRequest.RequestType = LogRequestType.LRT_ERR_IN_MODULE;
+                _LogRequest.LogFileID = LogFileIdentifier.MicroCore;
+                _LogRequest.RequestType = LogRequestType.Error;
 
                 // The log is written before the FAILED code is set; if WriteMessage itself throws,
                 // that exception leaves this method.
@@ -104,8 +101,8 @@ namespace Quaretix.InShop.MicroCore.Catalogue
                 _LogRequest.Description = _Exception.Source;
                 _LogRequest.Message = _Exception.Message;
                 _LogRequest.Priority = 1;
-                _LogRequest.LogFileID = LogFileIdentifier.LFI_CATALOGUE;
-                _LogRequest.RequestType = LogRequestType.LRT_ERR_IN_MODULE;
+                _LogRequest.LogFileID = LogFileIdentifier.MicroCore;
+                _LogRequest.RequestType = LogRequestType.Error;
 
                 _MicroCore.LogObjectMod.WriteMessage( _LogRequest );
                 _outResult = ( int )AMBReturnCodes.AMB_RETURN_CODE_FUNCTION_FAILED;

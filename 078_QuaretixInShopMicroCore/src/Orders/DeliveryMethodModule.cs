@@ -2,11 +2,7 @@ using System;
 using System.Data.SqlClient;
 
 using Quaretix.InShop.MicroCore.Bases;
-using Quaretix.InShop.MicroCore.REQ;
-using Quaretix.InShop.MicroCore.REQ.Create;
-using Quaretix.InShop.MicroCore.REQ.GoodObjectChange;
 using Quaretix.InShop.MicroCore.Users.Subjects;
-using Quaretix.InShop.MicroCore.Utils;
 using Quaretix.InShop.Misc.Logging;
 
 namespace Quaretix.InShop.MicroCore.Orders
@@ -67,9 +63,9 @@ namespace Quaretix.InShop.MicroCore.Orders
                 MessageLogRequest LogRequest = new MessageLogRequest();
                 LogRequest.Description = e.Source;
                 LogRequest.Message = e.Message;
-                LogRequest.Priority = (int) LogPriority.MIDDLE;
-                LogRequest.LogFileID = LogFileIdentifier.PRODUCTS;
-                LogRequest.RequestType = LogRequestType.SerRequest;
+                LogRequest.Priority = (int) LogPriority.Standard;
+                LogRequest.LogFileID = LogFileIdentifier.MicroCore;
+                LogRequest.RequestType = LogRequestType.Error;
                 _MicroCore.LogObjectMod.WriteMessage( LogRequest );                                
                 ReturnValue = (int) Messages.MSG_DATABASE_ERROR;           
             }
@@ -118,9 +114,9 @@ namespace Quaretix.InShop.MicroCore.Orders
                 MessageLogRequest LogRequest = new MessageLogRequest();
                 LogRequest.Description = e.Source;
                 LogRequest.Message = e.Message;
-                LogRequest.Priority = (int) LogPriority.MIDDLE;
-                LogRequest.LogFileID = LogFileIdentifier.PRODUCTS;
-                LogRequest.RequestType = LogRequestType.SerRequest;
+                LogRequest.Priority = (int) LogPriority.Standard;
+                LogRequest.LogFileID = LogFileIdentifier.MicroCore;
+                LogRequest.RequestType = LogRequestType.Error;
                 _MicroCore.LogObjectMod.WriteMessage( LogRequest );                                
                 ReturnValue = (int) Messages.MSG_DATABASE_ERROR;           
             }

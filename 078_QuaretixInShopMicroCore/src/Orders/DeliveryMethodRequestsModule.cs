@@ -7,9 +7,7 @@ using Quaretix.InShop.MicroCore.Bases;
 using Quaretix.InShop.MicroCore.Catalogue;
 using Quaretix.InShop.MicroCore.Catalogue.Prices;
 using Quaretix.InShop.MicroCore.Catalogue.Products;
-using Quaretix.InShop.MicroCore.Catalogue.Products.Pricing;
 using Quaretix.InShop.MicroCore.Orders;
-using Quaretix.InShop.MicroCore.Orders.Components;
 
 namespace Quaretix.InShop.MicroCore.Orders {
 	/// <summary>

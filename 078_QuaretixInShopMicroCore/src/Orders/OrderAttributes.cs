@@ -6,8 +6,6 @@ namespace Quaretix.InShop.MicroCore.Orders
 	using Quaretix.InShop.MicroCore.Catalogue;
 	using Quaretix.InShop.MicroCore.Catalogue.Products;
 	using Quaretix.InShop.MicroCore.Catalogue.Products.Components;
-	using Quaretix.InShop.MicroCore.Catalogue.Products.Sets;
-	using Quaretix.InShop.MicroCore.Misc;
 	using Quaretix.InShop.MicroCore.Orders.OrderProducts;
 
 	/// <summary>

@@ -31,7 +31,7 @@ namespace Quaretix.InShop.MicroCore.Orders
 		/// <param name="outAccountData">získaná data</param>
 		/// <param name="ProcedureName">název SQL procedury</param>
 		public RESULT_STATE ReadOrderPaymentByVarSymbol(string inpVarSymbol, int inpPaymentID, 
-				ref  Bases.BaseData outAccountData, String ProcedureName)
+				ref  BaseData outAccountData, String ProcedureName)
 		{
 			// Every path below overwrites this. The caller gets FINISHED or the assignment result,
 			// DBITEMNOTEXISTS, or SQL_QUERY_ERROR.
@@ -162,8 +162,8 @@ namespace Quaretix.InShop.MicroCore.Orders
 				outMessageLogRequest.Description = GetOrderISObjectIDException.Source;
 				outMessageLogRequest.Message = GetOrderISObjectIDException.Message;
 				outMessageLogRequest.Priority = (int)Misc.Logging.LogPriority.Standard;
-				outMessageLogRequest.LogFileID = Misc.Logging.LogFileIdentifier.ESQLClientErrors;
-				outMessageLogRequest.RequestType = Misc.Logging.LogRequestType.LogIntoEventViewer;
+				outMessageLogRequest.LogFileID = Misc.Logging.LogFileIdentifier.DatabaseLayer;
+				outMessageLogRequest.RequestType = Misc.Logging.LogRequestType.Error;
 
 
 				//Provést zaznamenání zprávy do logu:
@@ -326,8 +326,8 @@ namespace Quaretix.InShop.MicroCore.Orders
 				outMessageLogRequest.Description = StoreOrderException.Source;
 				outMessageLogRequest.Message = StoreOrderException.Message;
 				outMessageLogRequest.Priority = (int)Misc.Logging.LogPriority.Standard;
-				outMessageLogRequest.LogFileID = Misc.Logging.LogFileIdentifier.ESQLClientErrors;
-				outMessageLogRequest.RequestType = Misc.Logging.LogRequestType.LogIntoEventViewer;
+				outMessageLogRequest.LogFileID = Misc.Logging.LogFileIdentifier.DatabaseLayer;
+				outMessageLogRequest.RequestType = Misc.Logging.LogRequestType.Error;
 
 
 				//Provést zaznamenání zprávy do logu:

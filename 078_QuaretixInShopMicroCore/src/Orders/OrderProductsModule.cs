@@ -1,4 +1,3 @@
-using Quaretix.InShop.MicroCore.Orders.Discounts;
 
 
 

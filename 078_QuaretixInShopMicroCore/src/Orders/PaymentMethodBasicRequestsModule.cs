@@ -6,9 +6,7 @@ namespace Quaretix.InShop.MicroCore.Orders
 	using Quaretix.InShop.Misc.Logging;
 
 	using Quaretix.InShop.MicroCore.Catalogue;
-	using Quaretix.InShop.MicroCore.Catalogue.FunctionClasses;
-	using Quaretix.InShop.MicroCore.LoggedRequest;
-	using Quaretix.InShop.MicroCore.Misc;
+	using static Quaretix.InShop.MicroCore.LoggedRequest;
 	using Quaretix.InShop.MicroCore.Users.Rights;
 	#endregion // Using directives
 
@@ -16,7 +14,7 @@ namespace Quaretix.InShop.MicroCore.Orders
 	/// <summary>
 	/// Module for basic payment method requests, where reads are gated by a rights check.
 	/// </summary>
-	public class PaymentMethodBasicRequestsModule : Quaretix.InShop.MicroCore.Bases.Modules.BaseModule
+	public class PaymentMethodBasicRequestsModule : Quaretix.InShop.MicroCore.BaseModule
 	{
 		
 		#region Native constructor

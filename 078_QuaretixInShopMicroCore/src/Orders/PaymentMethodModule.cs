@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
-using Quaretix.InShop.MicroCore.Databaze.StoredProcedures;
 using Quaretix.InShop.Misc.Logging;
 using Quaretix.InShop.MicroCore.Bases;
 
@@ -41,8 +40,8 @@ namespace Quaretix.InShop.MicroCore.Orders
 				logRequest.Description =  exc.Source;
 				logRequest.Message = exc.Message;
 				logRequest.Priority = 1;
-				logRequest.LogFileID = LogFileIdentifier.ERROR_LOGFILE;
-				logRequest.RequestType = LogRequestType.STORE_INTO_FILE;
+				logRequest.LogFileID = LogFileIdentifier.DefaultLog;
+				logRequest.RequestType = LogRequestType.Error;
 
 				_MicroCore.LogObjectMod.WriteMessage(logRequest);
 
@@ -83,8 +82,8 @@ namespace Quaretix.InShop.MicroCore.Orders
 				logRequest.Description =  exc.Source;
 				logRequest.Message = exc.Message;
 				logRequest.Priority = 1;
-				logRequest.LogFileID = LogFileIdentifier.ERROR_LOGFILE;
-				logRequest.RequestType = LogRequestType.STORE_INTO_FILE;
+				logRequest.LogFileID = LogFileIdentifier.DefaultLog;
+				logRequest.RequestType = LogRequestType.Error;
 
 				_MicroCore.LogObjectMod.WriteMessage(logRequest);
 
@@ -167,8 +166,8 @@ namespace Quaretix.InShop.MicroCore.Orders
 				logRequest.Description =  exc.Source;
 				logRequest.Message = exc.Message;
 				logRequest.Priority = 1;
-				logRequest.LogFileID = LogFileIdentifier.ERROR_LOGFILE;
-				logRequest.RequestType = LogRequestType.STORE_INTO_FILE;
+				logRequest.LogFileID = LogFileIdentifier.DefaultLog;
+				logRequest.RequestType = LogRequestType.Error;
 
 				_MicroCore.LogObjectMod.WriteMessage(logRequest);
 

@@ -1,4 +1,3 @@
-using Quaretix.InShop.MicroCore.Databaze.StoredProcedures;
 using Quaretix.InShop.MicroCore.Bases;
 
 namespace Quaretix.InShop.MicroCore.Orders

@@ -1,6 +1,5 @@
 using Quaretix.InShop.MicroCore;
 using Quaretix.InShop.MicroCore.Users.Logging;
-using Quaretix.InShop.MicroCore.Users.Logging.Disobligings;
 using Quaretix.InShop.DatabaseLayer;
 using Quaretix.InShop.MicroCore.Users.Accounts;
 

@@ -1,5 +1,4 @@
 using Quaretix.InShop.Misc.Logging;
-using Quaretix.InShop.Misc.Utils;
 using Quaretix.InShop.MicroCore.Users.Subjects;
 
 

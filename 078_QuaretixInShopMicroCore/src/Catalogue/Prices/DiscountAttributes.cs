@@ -1,7 +1,6 @@
 using System;
 using Quaretix.InShop.DatabaseLayer;
 
-using Quaretix.InShop.MicroCore.Databaze.StoredProcedures;
 
 using Quaretix.InShop.Misc.Logging;
 

@@ -1,5 +1,4 @@
 using System.Data.SqlClient;
-using Quaretix.InShop.MicroCore.Databaze.StoredProcedures;
 using Quaretix.InShop.MicroCore.Bases;
 using Quaretix.InShop.Misc.Logging;
 

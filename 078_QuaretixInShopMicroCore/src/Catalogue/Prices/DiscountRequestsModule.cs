@@ -1,6 +1,4 @@
 using System.Data.SqlClient;
-using MicroCore.Services.WEB.VirtualTable;
-using Quaretix.InShop.MicroCore.Catalogue.Prices.Discounts;
 using Quaretix.InShop.DatabaseLayer;
 using Quaretix.InShop.MicroCore.Bases;
 using Quaretix.InShop.MicroCore.Users.Rights;

@@ -2,11 +2,8 @@ using System;
 using System.Data.SqlClient;	// For parameter patterns...
 using System.Collections;
 
-using Quaretix.InShop.MicroCore.Users.Charges;
-using Quaretix.InShop.MicroCore.Users.ISObjects;
 using Quaretix.InShop.DatabaseLayer;
 using	Quaretix.InShop.MicroCore.Bases;
-using Quaretix.InShop.Misc.Misc;
 
 namespace Quaretix.InShop.MicroCore.Catalogue.Prices
 {	

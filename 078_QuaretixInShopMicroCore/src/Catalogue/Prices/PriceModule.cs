@@ -43,8 +43,8 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Prices
 				request.Description = e.Source;
 				request.Message = e.Message;
 				request.Priority = 1;
-				request.LogFileID = LogFileIdentifier.DatabaseCommands;
-				request.RequestType = LogRequestType.RaiseErrorEvent;
+				request.LogFileID = LogFileIdentifier.DatabaseLayer;
+				request.RequestType = LogRequestType.Error;
 				_MicroCore.LogObjectMod.WriteMessage(request);
 
 				returnValue = 1;
@@ -100,8 +100,8 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Prices
 				request.Description = e.Source;
 				request.Message = e.Message;
 				request.Priority = 1;
-				request.LogFileID = LogFileIdentifier.DatabaseCommands;
-				request.RequestType = LogRequestType.RaiseErrorEvent;
+				request.LogFileID = LogFileIdentifier.DatabaseLayer;
+				request.RequestType = LogRequestType.Error;
 				_MicroCore.LogObjectMod.WriteMessage(request);
 
 				returnState = 1;

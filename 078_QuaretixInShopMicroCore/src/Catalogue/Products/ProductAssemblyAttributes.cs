@@ -3,7 +3,6 @@ using Quaretix.InShop.MicroCore.Bases;
 using Quaretix.InShop.MicroCore.Users;
 using Quaretix.InShop.MicroCore.Catalogue;
 using Quaretix.InShop.MicroCore.Catalogue.Products;
-using Quaretix.InShop.MicroCore.Properties;
 
 namespace Quaretix.InShop.MicroCore.Catalogue.Products {
 	[Serializable]

@@ -10,11 +10,8 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Products
 	using Quaretix.InShop.MicroCore.Catalogue;
 	using Quaretix.InShop.MicroCore.Catalogue.Products;
 	using Quaretix.InShop.MicroCore.Catalogue.Products.Components;
-	using Quaretix.InShop.MicroCore.Catalogue.Products.ProductIDReading;
-	using Quaretix.InShop.MicroCore.LoggedRequest;
-	using Quaretix.InShop.MicroCore.Misc;
+	using static Quaretix.InShop.MicroCore.LoggedRequest;
 	using Quaretix.InShop.MicroCore.Users.Rights;
-	using Quaretix.InShop.MicroCore.Bases.List;
 	#endregion // Using directives
 
 	
@@ -22,7 +19,7 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Products
 	/// Module for product assemblies: reading an assembly for a product, storing assemblies, and
 	/// linking components to them behind a rights check that is always logged.
 	/// </summary>
-	public class ProductAssemblyModule : Quaretix.InShop.MicroCore.Bases.Modules.BaseModule
+	public class ProductAssemblyModule : Quaretix.InShop.MicroCore.BaseModule
 	{
 		
 		#region Native constructor
@@ -85,8 +82,8 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Products
 				info.Message = ex.Message; 
 
 				info.Priority = 1;
-				info.LogFileID = LogFileIdentifier.InshopErrorLog;		
-				info.RequestType = LogRequestType.WriteToLogFile;
+				info.LogFileID = LogFileIdentifier.DefaultLog;		
+				info.RequestType = LogRequestType.Error;
 
 				this._MicroCore.LogObjectMod.WriteMessage (info);
 
@@ -135,8 +132,8 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Products
 				info.Message = ex.Message; 
 
 				info.Priority = 1;
-				info.LogFileID = LogFileIdentifier.InshopErrorLog;		
-				info.RequestType = LogRequestType.WriteToLogFile;
+				info.LogFileID = LogFileIdentifier.DefaultLog;		
+				info.RequestType = LogRequestType.Error;
 
 				this._MicroCore.LogObjectMod.WriteMessage (info);
 
@@ -188,8 +185,8 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Products
 				info.Message = ex.Message; 
 
 				info.Priority = 1;
-				info.LogFileID = LogFileIdentifier.InshopErrorLog;		
-				info.RequestType = LogRequestType.WriteToLogFile;
+				info.LogFileID = LogFileIdentifier.DefaultLog;		
+				info.RequestType = LogRequestType.Error;
 
 				this._MicroCore.LogObjectMod.WriteMessage (info);
 
@@ -305,8 +302,8 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Products
 					info.Message = ex.Message;
 
 				info.Priority = 1;
-				info.LogFileID = LogFileIdentifier.InshopErrorLog;
-				info.RequestType = LogRequestType.WriteToLogFile;
+				info.LogFileID = LogFileIdentifier.DefaultLog;
+				info.RequestType = LogRequestType.Error;
 
 				this._MicroCore.LogObjectMod.WriteMessage(info);
 				retVal = 1;
@@ -338,8 +335,8 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Products
 				info.Message = ex.Message; 
 
 				info.Priority = 1;
-				info.LogFileID = LogFileIdentifier.InshopErrorLog;		
-				info.RequestType = LogRequestType.WriteToLogFile;
+				info.LogFileID = LogFileIdentifier.DefaultLog;		
+				info.RequestType = LogRequestType.Error;
 
 				this._MicroCore.LogObjectMod.WriteMessage (info);
 

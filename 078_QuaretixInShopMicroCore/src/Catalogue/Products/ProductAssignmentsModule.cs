@@ -4,12 +4,7 @@ using Quaretix.InShop.MicroCore.Users;
 using Quaretix.InShop.MicroCore.Bases;
 using Quaretix.InShop.MicroCore.Catalogue;
 using Quaretix.InShop.MicroCore.Catalogue.Prices;
-using Quaretix.InShop.MicroCore.Catalogue.Pricelists;
-using Quaretix.InShop.MicroCore.Catalogue.Groups;
-using Quaretix.InShop.MicroCore.Catalogue.Stocktaking;
 using Quaretix.InShop.MicroCore.Catalogue.Products;
-using Quaretix.InShop.MicroCore.VAT;
-using Quaretix.InShop.MicroCore.Storage.Warrants;
 
 namespace Quaretix.InShop.MicroCore.Catalogue.Products {
 	/// <summary>

@@ -98,8 +98,8 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Products
                 pRequest.Description = e.Source;
                 pRequest.Message = e.Message;
                 pRequest.Priority = 1;
-                pRequest.LogFileID = LogFileIdentifier.LOGID_ERROR;
-                pRequest.RequestType = LogRequestType.ADD_NEW_LOG;
+                pRequest.LogFileID = LogFileIdentifier.DefaultLog;
+                pRequest.RequestType = LogRequestType.Error;
                 _MicroCore.LogObjectMod.WriteMessage(pRequest);
                 retValue = 1;
             }
@@ -167,8 +167,8 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Products
                 pRequest.Description = e.Source;
                 pRequest.Message = e.Message;
                 pRequest.Priority = 1;
-                pRequest.LogFileID = LogFileIdentifier.LOGID_ERROR;
-                pRequest.RequestType = LogRequestType.ADD_NEW_LOG;
+                pRequest.LogFileID = LogFileIdentifier.DefaultLog;
+                pRequest.RequestType = LogRequestType.Error;
                 _MicroCore.LogObjectMod.WriteMessage(pRequest);
                 retValue = 1;
             }
@@ -218,8 +218,8 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Products
                 pRequest.Description = e.Source;
                 pRequest.Message = e.Message;
                 pRequest.Priority = 1;
-                pRequest.LogFileID = LogFileIdentifier.LOGID_ERROR;
-                pRequest.RequestType = LogRequestType.ADD_NEW_LOG;
+                pRequest.LogFileID = LogFileIdentifier.DefaultLog;
+                pRequest.RequestType = LogRequestType.Error;
                 _MicroCore.LogObjectMod.WriteMessage(pRequest);
                 retValue = 1;
             }
@@ -286,8 +286,8 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Products
                 pRequest.Description = e.Source;
                 pRequest.Message = e.Message;
                 pRequest.Priority = 1;
-                pRequest.LogFileID = LogFileIdentifier.LOGID_ERROR;
-                pRequest.RequestType = LogRequestType.ADD_NEW_LOG;
+                pRequest.LogFileID = LogFileIdentifier.DefaultLog;
+                pRequest.RequestType = LogRequestType.Error;
                 _MicroCore.LogObjectMod.WriteMessage(pRequest);
                 retValue = 1;
             }
@@ -335,8 +335,8 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Products
                 pRequest.Description = e.Source;
                 pRequest.Message = e.Message;
                 pRequest.Priority = 1;
-                pRequest.LogFileID = LogFileIdentifier.LOGID_ERROR;
-                pRequest.RequestType = LogRequestType.ADD_NEW_LOG;
+                pRequest.LogFileID = LogFileIdentifier.DefaultLog;
+                pRequest.RequestType = LogRequestType.Error;
                 _MicroCore.LogObjectMod.WriteMessage(pRequest);
                 retValue = 1;
             }

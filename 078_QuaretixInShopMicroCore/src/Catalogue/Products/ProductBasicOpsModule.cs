@@ -4,8 +4,6 @@ using System.Data;
 using Quaretix.InShop.Misc.Logging;
 using Quaretix.InShop.MicroCore.Bases;
 using Quaretix.InShop.MicroCore.Users.Rights;
-using Quaretix.InShop.MicroCore.Env;
-using Quaretix.InShop.MicroCore.Users.AccessCheck;
 
 namespace Quaretix.InShop.MicroCore.Catalogue.Products
 {
@@ -110,8 +108,8 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Products
                 _LogRequest.Description = _Exception.Source;
                 _LogRequest.Message = _Exception.Message;
                 _LogRequest.Priority = 1;
-                _LogRequest.LogFileID = LogFileIdentifier.LFI_CATALOGUE;
-                _LogRequest.RequestType = LogRequestType.LRT_ERR_IN_MODULE;
+                _LogRequest.LogFileID = LogFileIdentifier.MicroCore;
+                _LogRequest.RequestType = LogRequestType.Error;
 
                 _MicroCore.LogObjectMod.WriteMessage( _LogRequest );
                 _outResult = ( int )AMBReturnCodes.AMB_RETURN_CODE_FUNCTION_FAILED;
@@ -215,8 +213,8 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Products
                 _LogRequest.Description = _Exception.Source;
                 _LogRequest.Message = _Exception.Message;
                 _LogRequest.Priority = 1;
-                _LogRequest.LogFileID = LogFileIdentifier.LFI_CATALOGUE;
-                _LogRequest.RequestType = LogRequestType.LRT_ERR_IN_MODULE;
+                _LogRequest.LogFileID = LogFileIdentifier.MicroCore;
+                _LogRequest.RequestType = LogRequestType.Error;
 
                 _MicroCore.LogObjectMod.WriteMessage( _LogRequest );
                 _outResult = ( int )AMBReturnCodes.AMB_RETURN_CODE_FUNCTION_FAILED;
@@ -278,8 +276,8 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Products
                 _LogRequest.Description = _Exception.Source;
                 _LogRequest.Message = _Exception.Message;
                 _LogRequest.Priority = 1;
-                _LogRequest.LogFileID = LogFileIdentifier.LFI_CATALOGUE;
-                _LogRequest.RequestType = LogRequestType.LRT_ERR_IN_MODULE;
+                _LogRequest.LogFileID = LogFileIdentifier.MicroCore;
+                _LogRequest.RequestType = LogRequestType.Error;
 
                 _MicroCore.LogObjectMod.WriteMessage( _LogRequest );
                 _outResult = ( int )AMBReturnCodes.AMB_RETURN_CODE_FUNCTION_FAILED;

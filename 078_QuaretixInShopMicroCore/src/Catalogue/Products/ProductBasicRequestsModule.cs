@@ -1,10 +1,7 @@
-using MicroCore.Services.WEB.VirtualTable;
 using Quaretix.InShop.MicroCore.Users.Rights;
 using Quaretix.InShop.MicroCore.Bases;
 using Quaretix.InShop.DatabaseLayer;
 using Quaretix.InShop.MicroCore.Catalogue.Products;
-using Quaretix.InShop.Misc.DynamicSql;
-using Quaretix.InShop.Misc.VirtualTable;
 
 
 

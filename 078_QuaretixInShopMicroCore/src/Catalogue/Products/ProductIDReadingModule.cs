@@ -67,9 +67,9 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Products
                 MessageLogRequest LogRequest = new MessageLogRequest();
                 LogRequest.Description = e.Source;
                 LogRequest.Message = e.Message;
-                LogRequest.Priority = (int) LogPriority.MIDDLE;
-                LogRequest.LogFileID = LogFileIdentifier.PRODUCTS;
-                LogRequest.RequestType = LogRequestType.SerRequest;
+                LogRequest.Priority = (int) LogPriority.Standard;
+                LogRequest.LogFileID = LogFileIdentifier.MicroCore;
+                LogRequest.RequestType = LogRequestType.Error;
                 _MicroCore.LogObjectMod.WriteMessage( LogRequest );                                
                 // The database error flag is the only signal of failure; the exception does not
                 // propagate to the caller.
@@ -124,9 +124,9 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Products
                 MessageLogRequest LogRequest = new MessageLogRequest();
                 LogRequest.Description = e.Source;
                 LogRequest.Message = e.Message;
-                LogRequest.Priority = (int) LogPriority.MIDDLE;
-                LogRequest.LogFileID = LogFileIdentifier.PRODUCTS;
-                LogRequest.RequestType = LogRequestType.SerRequest;
+                LogRequest.Priority = (int) LogPriority.Standard;
+                LogRequest.LogFileID = LogFileIdentifier.MicroCore;
+                LogRequest.RequestType = LogRequestType.Error;
                 _MicroCore.LogObjectMod.WriteMessage( LogRequest );                                
                 ReturnValue = (int) Messages.MSG_DATABASE_ERROR;           
             }
@@ -177,9 +177,9 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Products
                 MessageLogRequest LogRequest = new MessageLogRequest();
                 LogRequest.Description = e.Source;
                 LogRequest.Message = e.Message;
-                LogRequest.Priority = (int) LogPriority.MIDDLE;
-                LogRequest.LogFileID = LogFileIdentifier.PRODUCTS;
-                LogRequest.RequestType = LogRequestType.SerRequest;
+                LogRequest.Priority = (int) LogPriority.Standard;
+                LogRequest.LogFileID = LogFileIdentifier.MicroCore;
+                LogRequest.RequestType = LogRequestType.Error;
                 _MicroCore.LogObjectMod.WriteMessage( LogRequest );                                
                 ReturnValue = (int) Messages.MSG_DATABASE_ERROR;           
             }
@@ -230,9 +230,9 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Products
                 MessageLogRequest LogRequest = new MessageLogRequest();
                 LogRequest.Description = e.Source;
                 LogRequest.Message = e.Message;
-                LogRequest.Priority = (int) LogPriority.MIDDLE;
-                LogRequest.LogFileID = LogFileIdentifier.PRODUCTS;
-                LogRequest.RequestType = LogRequestType.SerRequest;
+                LogRequest.Priority = (int) LogPriority.Standard;
+                LogRequest.LogFileID = LogFileIdentifier.MicroCore;
+                LogRequest.RequestType = LogRequestType.Error;
                 _MicroCore.LogObjectMod.WriteMessage( LogRequest );                                
                 ReturnValue = (int) Messages.MSG_DATABASE_ERROR;           
             }
@@ -282,9 +282,9 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Products
                 MessageLogRequest LogRequest = new MessageLogRequest();
                 LogRequest.Description = e.Source;
                 LogRequest.Message = e.Message;
-                LogRequest.Priority = (int) LogPriority.MIDDLE;
-                LogRequest.LogFileID = LogFileIdentifier.PRODUCTS;
-                LogRequest.RequestType = LogRequestType.SerRequest;
+                LogRequest.Priority = (int) LogPriority.Standard;
+                LogRequest.LogFileID = LogFileIdentifier.MicroCore;
+                LogRequest.RequestType = LogRequestType.Error;
                 _MicroCore.LogObjectMod.WriteMessage( LogRequest );                                
                 ReturnValue = (int) Messages.MSG_DATABASE_ERROR;           
             }
@@ -334,9 +334,9 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Products
                 MessageLogRequest LogRequest = new MessageLogRequest();
                 LogRequest.Description = e.Source;
                 LogRequest.Message = e.Message;
-                LogRequest.Priority = (int) LogPriority.MIDDLE;
-                LogRequest.LogFileID = LogFileIdentifier.PRODUCTS;
-                LogRequest.RequestType = LogRequestType.SerRequest;
+                LogRequest.Priority = (int) LogPriority.Standard;
+                LogRequest.LogFileID = LogFileIdentifier.MicroCore;
+                LogRequest.RequestType = LogRequestType.Error;
                 _MicroCore.LogObjectMod.WriteMessage( LogRequest );                                
                 ReturnValue = (int) Messages.MSG_DATABASE_ERROR;           
             }

@@ -2,14 +2,9 @@ using System.Data.SqlClient;
 
 using Quaretix.InShop.DatabaseLayer;
 
-using Quaretix.InShop.MicroCore.Registrations;
-using Quaretix.InShop.MicroCore.Type.Units;
 using Quaretix.InShop.MicroCore.Bases;
-using Quaretix.InShop.MicroCore.Utils;
 using Quaretix.InShop.Misc.Logging;
 
-using Quaretix.InShop.MicroCore.REQ.GoodObjectChange;
-using Quaretix.InShop.MicroCore.REQ.Read.Single;
 
 namespace Quaretix.InShop.MicroCore.Catalogue.Products
 {

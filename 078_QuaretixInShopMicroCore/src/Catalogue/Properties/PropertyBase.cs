@@ -2,8 +2,6 @@ using System;
 using System.Data;
 using System.Data.SqlClient;	// For parameter patterns...
 
-using Quaretix.InShop.Misc.Misc;
-using	Quaretix.InShop.Misc.Security;
 using Quaretix.InShop.DatabaseLayer;
 
 namespace Quaretix.InShop.MicroCore.Catalogue.Properties
@@ -92,8 +90,8 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Properties
 				logRequest.Message		= exl.Message;
 				logRequest.Priority		= 1;
 				
-				logRequest.LogFileID	= Misc.Logging.LogFileIdentifier.BUSINESS_ERROR;
-				logRequest.RequestType	= Misc.Logging.LogRequestType.MESSAGE_LOG;
+				logRequest.LogFileID	= Misc.Logging.LogFileIdentifier.BusinessLayer;
+				logRequest.RequestType	= Misc.Logging.LogRequestType.Error;
 
 				this._MicroCore.LogObjectMod.WriteMessage(logRequest);
 
@@ -178,8 +176,8 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Properties
 				logRequest.Message		= exl.Message;
 				logRequest.Priority		= 1;
 				
-				logRequest.LogFileID	= Misc.Logging.LogFileIdentifier.BUSINESS_ERROR;
-				logRequest.RequestType	= Misc.Logging.LogRequestType.MESSAGE_LOG;
+				logRequest.LogFileID	= Misc.Logging.LogFileIdentifier.BusinessLayer;
+				logRequest.RequestType	= Misc.Logging.LogRequestType.Error;
 
 				this._MicroCore.LogObjectMod.WriteMessage(logRequest);
 
@@ -225,8 +223,8 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Properties
 				logRequest.Message		= exl.Message;
 				logRequest.Priority		= 1;
 				
-				logRequest.LogFileID	= Misc.Logging.LogFileIdentifier.BUSINESS_ERROR;
-				logRequest.RequestType	= Misc.Logging.LogRequestType.MESSAGE_LOG;
+				logRequest.LogFileID	= Misc.Logging.LogFileIdentifier.BusinessLayer;
+				logRequest.RequestType	= Misc.Logging.LogRequestType.Error;
 
 				this._MicroCore.LogObjectMod.WriteMessage(logRequest);
 

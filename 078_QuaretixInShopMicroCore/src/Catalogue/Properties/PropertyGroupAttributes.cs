@@ -1,5 +1,4 @@
 using System;
-using Quaretix.InShop.MicroCore.Databaze.StoredProcedures;
 using Quaretix.InShop.Misc.Logging;
 using Quaretix.InShop.DatabaseLayer;
 

@@ -51,8 +51,8 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Properties
 				logRequest.Description =  exc.Source;
 				logRequest.Message = exc.Message;
 				logRequest.Priority = 1;
-				logRequest.LogFileID = LogFileIdentifier.ERROR_LOGFILE;
-				logRequest.RequestType = LogRequestType.STORE_INTO_FILE;
+				logRequest.LogFileID = LogFileIdentifier.DefaultLog;
+				logRequest.RequestType = LogRequestType.Error;
 
 				_MicroCore.LogObjectMod.WriteMessage(logRequest);
 

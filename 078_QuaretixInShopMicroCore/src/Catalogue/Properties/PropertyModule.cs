@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using Quaretix.InShop.MicroCore.Catalogue.Prices;
-using Quaretix.InShop.MicroCore.Databaze.StoredProcedures;
 using Quaretix.InShop.MicroCore.Bases;
 using Quaretix.InShop.Misc.Logging;
 
@@ -73,8 +72,8 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Properties
 				logRequest.Description =  exc.Source;
 				logRequest.Message = exc.Message;
 				logRequest.Priority = 1;
-				logRequest.LogFileID = LogFileIdentifier.ERROR_LOGFILE;
-				logRequest.RequestType = LogRequestType.STORE_INTO_FILE;
+				logRequest.LogFileID = LogFileIdentifier.DefaultLog;
+				logRequest.RequestType = LogRequestType.Error;
 
 				_MicroCore.LogObjectMod.WriteMessage(logRequest);
 
@@ -129,8 +128,8 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Properties
 				logRequest.Description =  exc.Source;
 				logRequest.Message = exc.Message;
 				logRequest.Priority = 1;
-				logRequest.LogFileID = LogFileIdentifier.ERROR_LOGFILE;
-				logRequest.RequestType = LogRequestType.STORE_INTO_FILE;
+				logRequest.LogFileID = LogFileIdentifier.DefaultLog;
+				logRequest.RequestType = LogRequestType.Error;
 
 				_MicroCore.LogObjectMod.WriteMessage(logRequest);
 
@@ -190,8 +189,8 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Properties
 				logRequest.Description =  exc.Source;
 				logRequest.Message = exc.Message;
 				logRequest.Priority = 1;
-				logRequest.LogFileID = LogFileIdentifier.ERROR_LOGFILE;
-				logRequest.RequestType = LogRequestType.STORE_INTO_FILE;
+				logRequest.LogFileID = LogFileIdentifier.DefaultLog;
+				logRequest.RequestType = LogRequestType.Error;
 
 				_MicroCore.LogObjectMod.WriteMessage(logRequest);
 

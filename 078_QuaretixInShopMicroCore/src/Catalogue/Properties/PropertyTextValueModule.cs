@@ -101,9 +101,9 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Properties
 
                 msgRequest.Description = e.Source;
                 msgRequest.Message = e.Message;
-                msgRequest.Priority = (int)MessageLogRequest.MessagePriority.MESSAGE_LOG_HIGH_PRIORITY;
-                msgRequest.LogFileID = LogFileIdentifier.CATALOGUE_LOG;
-                msgRequest.RequestType = LogRequestType.DB_PROCEDURE;
+                msgRequest.Priority = (int)LogPriority.High;
+                msgRequest.LogFileID = LogFileIdentifier.MicroCore;
+                msgRequest.RequestType = LogRequestType.Error;
 
                 _MicroCore.LogObjectMod.WriteMessage(msgRequest);
 
@@ -153,9 +153,9 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Properties
 
                 msgRequest.Description = e.Source;
                 msgRequest.Message = e.Message;
-                msgRequest.Priority = (int)MessageLogRequest.MessagePriority.MESSAGE_LOG_HIGH_PRIORITY;
-                msgRequest.LogFileID = LogFileIdentifier.CATALOGUE_LOG;
-                msgRequest.RequestType = LogRequestType.DB_PROCEDURE;
+                msgRequest.Priority = (int)LogPriority.High;
+                msgRequest.LogFileID = LogFileIdentifier.MicroCore;
+                msgRequest.RequestType = LogRequestType.Error;
 
                 _MicroCore.LogObjectMod.WriteMessage(msgRequest);
 

@@ -63,8 +63,8 @@ namespace Quaretix.InShop.MicroCore.Orders.OrderProducts
                 request.Description = ex.Source;
                 request.Message = ex.Message;
                 request.Priority = 1;
-                request.LogFileID = LogFileIdentifier.MICROCORE_BACKEND_ERR_LOG;
-                request.RequestType = LogRequestType.WRITE_ERROR_LOG;
+                request.LogFileID = LogFileIdentifier.MicroCore;
+                request.RequestType = LogRequestType.Error;
 
                 _MicroCore.LogObjectMod.WriteMessage(request);
 
@@ -158,8 +158,8 @@ namespace Quaretix.InShop.MicroCore.Orders.OrderProducts
                 request.Description = ex.Source;
                 request.Message = ex.Message;
                 request.Priority = 1;
-                request.LogFileID = LogFileIdentifier.MICROCORE_BACKEND_ERR_LOG;
-                request.RequestType = LogRequestType.WRITE_ERROR_LOG;
+                request.LogFileID = LogFileIdentifier.MicroCore;
+                request.RequestType = LogRequestType.Error;
 
                 _MicroCore.LogObjectMod.WriteMessage(request);
 

@@ -69,8 +69,8 @@ namespace Quaretix.InShop.MicroCore.Orders.OrderProducts
                 logRequest.Description = ex.Source;
                 logRequest.Message = ex.Message;
                 logRequest.Priority = 1;
-                logRequest.LogFileID = LogFileIdentifier.MicroCoreLog;
-                logRequest.RequestType = LogRequestType.HardLogAndTextLog;
+                logRequest.LogFileID = LogFileIdentifier.MicroCore;
+                logRequest.RequestType = LogRequestType.Error;
                 _MicroCore.LogObjectMod.WriteMessage((IMessageLogRequest)logRequest);
                 intRESULT_STATE = (Int32)RESULT_STATE.SQL_QUERY_ERROR;
             }            
@@ -109,8 +109,8 @@ namespace Quaretix.InShop.MicroCore.Orders.OrderProducts
                 logRequest.Description = ex.Source;
                 logRequest.Message = ex.Message;
                 logRequest.Priority = 1;
-                logRequest.LogFileID = LogFileIdentifier.MicroCoreLog;
-                logRequest.RequestType = LogRequestType.HardLogAndTextLog;
+                logRequest.LogFileID = LogFileIdentifier.MicroCore;
+                logRequest.RequestType = LogRequestType.Error;
                 _MicroCore.LogObjectMod.WriteMessage((IMessageLogRequest)logRequest);
                 intRESULT_STATE = (Int32)RESULT_STATE.SQL_QUERY_ERROR;
             }

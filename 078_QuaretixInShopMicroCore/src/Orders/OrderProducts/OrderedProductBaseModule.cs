@@ -73,9 +73,9 @@ namespace Quaretix.InShop.MicroCore.Orders.OrderProducts
                 MessageLogRequest LogRequest = new MessageLogRequest();
                 LogRequest.Description = e.Source;
                 LogRequest.Message = e.Message;
-                LogRequest.Priority = (int) LogPriority.MIDDLE;
-                LogRequest.LogFileID = LogFileIdentifier.PRODUCTS;
-                LogRequest.RequestType = LogRequestType.SerRequest;
+                LogRequest.Priority = (int) LogPriority.Standard;
+                LogRequest.LogFileID = LogFileIdentifier.MicroCore;
+                LogRequest.RequestType = LogRequestType.Error;
                 _MicroCore.LogObjectMod.WriteMessage( LogRequest );                                
                 ReturnValue = (int) Messages.MSG_DATABASE_ERROR;           
             }

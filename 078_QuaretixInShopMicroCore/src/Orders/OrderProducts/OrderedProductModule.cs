@@ -6,16 +6,14 @@ namespace Quaretix.InShop.MicroCore.Orders.OrderProducts
 	using Quaretix.InShop.Misc.Logging;
 	using System.Data.SqlClient;
 	using Quaretix.InShop.DatabaseLayer;
-	using Quaretix.InShop.MicroCore.Bases.List;
 	using Quaretix.InShop.MicroCore.Catalogue.Products;
-	using Quaretix.InShop.MicroCore.Catalogue.Products.Files;
 
 	#endregion // Using directives
 
 	/// <summary>
 	/// Module that stores ordered products and adds components to them.
 	/// </summary>
-	public class OrderedProductModule : Quaretix.InShop.MicroCore.Bases.Modules.BaseModule
+	public class OrderedProductModule : Quaretix.InShop.MicroCore.BaseModule
 	{
 		
 		#region Native constructor
@@ -65,8 +63,8 @@ namespace Quaretix.InShop.MicroCore.Orders.OrderProducts
 				info.Message = ex.Message; 
 
 				info.Priority = 1;
-				info.LogFileID = LogFileIdentifier.InshopErrorLog;		
-				info.RequestType = LogRequestType.WriteToLogFile;
+				info.LogFileID = LogFileIdentifier.DefaultLog;		
+				info.RequestType = LogRequestType.Error;
 
 				this._MicroCore.LogObjectMod.WriteMessage (info);
 
@@ -136,8 +134,8 @@ namespace Quaretix.InShop.MicroCore.Orders.OrderProducts
 					info.Message = ex.Message;
 
 				info.Priority = 1;
-				info.LogFileID = LogFileIdentifier.InshopErrorLog;
-				info.RequestType = LogRequestType.WriteToLogFile;
+				info.LogFileID = LogFileIdentifier.DefaultLog;
+				info.RequestType = LogRequestType.Error;
 
 				this._MicroCore.LogObjectMod.WriteMessage(info);
 				retVal = 1;

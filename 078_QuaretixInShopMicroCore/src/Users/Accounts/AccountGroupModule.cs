@@ -48,7 +48,7 @@ namespace Quaretix.InShop.MicroCore.Users.Accounts {
 				MessageRequest.Message = ex.Message;
 				MessageRequest.Priority = 1;
 				// Errors are logged to the catalogue log file, as in the other modules.
-				MessageRequest.LogFileID = LogFileIdentifier.CatalogueModuleLogID;
+				MessageRequest.LogFileID = LogFileIdentifier.MicroCore;
 				MessageRequest.RequestType = LogRequestType.Error;
 				_MicroCore.LogObjectMod.WriteMessage(MessageRequest);
 				RetVal = 1;
@@ -104,7 +104,7 @@ namespace Quaretix.InShop.MicroCore.Users.Accounts {
 				MessageRequest.Description = ex.Source;
 				MessageRequest.Message = ex.Message;
 				MessageRequest.Priority = 1;
-				MessageRequest.LogFileID = LogFileIdentifier.CatalogueModuleLogID;
+				MessageRequest.LogFileID = LogFileIdentifier.MicroCore;
 				MessageRequest.RequestType = LogRequestType.Error;
 				_MicroCore.LogObjectMod.WriteMessage(MessageRequest);
 				RetVal = 1;
@@ -148,7 +148,7 @@ namespace Quaretix.InShop.MicroCore.Users.Accounts {
 				MessageRequest.Description = ex.Source;
 				MessageRequest.Message = ex.Message;
 				MessageRequest.Priority = 1;
-				MessageRequest.LogFileID = LogFileIdentifier.CatalogueModuleLogID;
+				MessageRequest.LogFileID = LogFileIdentifier.MicroCore;
 				MessageRequest.RequestType = LogRequestType.Error;
 				_MicroCore.LogObjectMod.WriteMessage(MessageRequest);
 				RetVal = 1;
@@ -182,7 +182,7 @@ namespace Quaretix.InShop.MicroCore.Users.Accounts {
 				MessageRequest.Description = ex.Source;
 				MessageRequest.Message = ex.Message;
 				MessageRequest.Priority = 1;
-				MessageRequest.LogFileID = LogFileIdentifier.CatalogueModuleLogID;
+				MessageRequest.LogFileID = LogFileIdentifier.MicroCore;
 				MessageRequest.RequestType = LogRequestType.Error;
 				_MicroCore.LogObjectMod.WriteMessage(MessageRequest);
 				RetVal = 1;

@@ -1,13 +1,9 @@
 using System;
 using System.Data.SqlClient;
 using System.Collections;
-using CBL.DynSql;
-using CBL.DynSql.ExecutionEngines;
 using Quaretix.InShop.Misc.Logging;
 using Quaretix.InShop.MicroCore;
 using Quaretix.InShop.MicroCore.Bases;
-using Quaretix.InShop.MicroCore.Bases.List;
-using Quaretix.InShop.MicroCore.Bases.Translation;
 using Quaretix.InShop.MicroCore.Users.Accounts;
 using Quaretix.InShop.MicroCore.Users.Rights;
 using Quaretix.InShop.MicroCore.Catalogue.Products;

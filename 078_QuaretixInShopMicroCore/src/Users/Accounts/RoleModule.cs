@@ -60,8 +60,8 @@ namespace Quaretix.InShop.MicroCore.Users.Accounts
 				request.Description = e.Source;
 				request.Message = e.Message;
 				request.Priority = 1;
-				request.LogFileID = LogFileIdentifier.DatabaseCommands;
-				request.RequestType = LogRequestType.RaiseErrorEvent;
+				request.LogFileID = LogFileIdentifier.DatabaseLayer;
+				request.RequestType = LogRequestType.Error;
 				_MicroCore.LogObjectMod.WriteMessage(request);
 
 				returnState = 1;

@@ -3,7 +3,6 @@ using System.Data;
 using System.Data.SqlClient;
 
 using Quaretix.InShop.DatabaseLayer;
-using Quaretix.InShop.MicroCore.Users.Data;
 
 namespace Quaretix.InShop.MicroCore.Users.Logging
 {

@@ -2,7 +2,6 @@ using System;
 using Quaretix.InShop.MicroCore;
 using System.Data.SqlClient;
 using Quaretix.InShop.Misc.Logging;
-using Quaretix.InShop.DynSql;
 
 namespace Quaretix.InShop.MicroCore.Users.Rights
 {

@@ -119,8 +119,8 @@ namespace Quaretix.InShop.MicroCore.Users.Rights
 				_MessageLogRequest.Description = e.Source;
 				_MessageLogRequest.Message = e.Message;
 				_MessageLogRequest.Priority = 1;
-				_MessageLogRequest.LogFileID = LogFileIdentifier.SQL;
-				_MessageLogRequest.RequestType = LogRequestType.ERROR;
+				_MessageLogRequest.LogFileID = LogFileIdentifier.DatabaseLayer;
+				_MessageLogRequest.RequestType = LogRequestType.Error;
 
 				_MicroCore.LogObjectMod.WriteMessage(_MessageLogRequest);
 
@@ -161,8 +161,8 @@ namespace Quaretix.InShop.MicroCore.Users.Rights
 				_MessageLogRequest.Description = e.Source;
 				_MessageLogRequest.Message = e.Message;
 				_MessageLogRequest.Priority = 1;
-				_MessageLogRequest.LogFileID = LogFileIdentifier.SQL;
-				_MessageLogRequest.RequestType = LogRequestType.ERROR;
+				_MessageLogRequest.LogFileID = LogFileIdentifier.DatabaseLayer;
+				_MessageLogRequest.RequestType = LogRequestType.Error;
 
 				_MicroCore.LogObjectMod.WriteMessage(_MessageLogRequest);
 
@@ -214,8 +214,8 @@ namespace Quaretix.InShop.MicroCore.Users.Rights
 				_MessageLogRequest.Description = e.Source;
 				_MessageLogRequest.Message = e.Message;
 				_MessageLogRequest.Priority = 1;
-				_MessageLogRequest.LogFileID = LogFileIdentifier.SQL;
-				_MessageLogRequest.RequestType = LogRequestType.ERROR;
+				_MessageLogRequest.LogFileID = LogFileIdentifier.DatabaseLayer;
+				_MessageLogRequest.RequestType = LogRequestType.Error;
 
 				_MicroCore.LogObjectMod.WriteMessage(_MessageLogRequest);
 

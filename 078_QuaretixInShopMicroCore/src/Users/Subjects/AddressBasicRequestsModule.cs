@@ -1,12 +1,8 @@
 using System.Data.SqlTypes;
 using Quaretix.InShop.MicroCore.Users.Rights;
-using MicroCore.Services.WEB.VirtualTable;
 using Quaretix.InShop.MicroCore.Bases;
-using Quaretix.InShop.Misc.DynamicSql;
 using Quaretix.InShop.MicroCore.Catalogue.Prices;
 using Quaretix.InShop.MicroCore.Catalogue.Products;
-using Quaretix.InShop.MicroCore.Catalogue.Products.Availability;
-using Quaretix.InShop.Misc.VirtualTable;
 using Quaretix.InShop.DatabaseLayer;
 using Quaretix.InShop.MicroCore.Users.Subjects;
 

@@ -1,5 +1,4 @@
 using Quaretix.InShop.MicroCore.Bases;
-using Quaretix.InShop.MicroCore.Databaze.StoredProcedures;
 
 namespace Quaretix.InShop.MicroCore.Users.Subjects
 {

@@ -2,7 +2,6 @@ using System;
 
 using System.Data;
 using System.Data.SqlClient;
-using Quaretix.InShop.MicroCore.Databaze.StoredProcedures;
 using Quaretix.InShop.MicroCore.Bases;
 using Quaretix.InShop.Misc.Logging;
 using Quaretix.InShop.DatabaseLayer;
@@ -75,8 +74,8 @@ namespace Quaretix.InShop.MicroCore.Users.Subjects
 				logRequest.Description =  exc.Source;
 				logRequest.Message = exc.Message;
 				logRequest.Priority = 1;
-				logRequest.LogFileID = LogFileIdentifier.ERROR_LOGFILE;
-				logRequest.RequestType = LogRequestType.STORE_INTO_FILE;
+				logRequest.LogFileID = LogFileIdentifier.DefaultLog;
+				logRequest.RequestType = LogRequestType.Error;
 
 				_MicroCore.LogObjectMod.WriteMessage(logRequest);
 

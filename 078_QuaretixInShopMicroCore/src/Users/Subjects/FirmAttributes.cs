@@ -1,6 +1,5 @@
 using System;
 using Quaretix.InShop.MicroCore.Bases;
-using Quaretix.InShop.MicroCore.Databaze.StoredProcedures;
 
 namespace Quaretix.InShop.MicroCore.Users.Subjects
 {

@@ -1,7 +1,6 @@
 using System;
 
 using Quaretix.InShop.MicroCore.Bases;
-using Quaretix.InShop.MicroCore.Databaze.StoredProcedures;
 
 namespace Quaretix.InShop.MicroCore.Users.Subjects
 {

@@ -1,4 +1,3 @@
-using Quaretix.InShop.MicroCore.Databaze.StoredProcedures;
 
 namespace Quaretix.InShop.MicroCore.Users.Subjects
 {

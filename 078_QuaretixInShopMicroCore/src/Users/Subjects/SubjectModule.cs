@@ -1,4 +1,3 @@
-using Quaretix.Misc;
 using Quaretix.InShop.MicroCore.Users.Subjects;
 using Quaretix.InShop.MicroCore.Bases;
 

@@ -1,8 +1,6 @@
 using System.Data.SqlClient;	// For parameter patterns...
 
 using Quaretix.InShop.DatabaseLayer;
-using Quaretix.InShop.MicroCore.Users.ISObjects;
-using Quaretix.InShop.MicroCore.Users.Addresses;
 
 namespace Quaretix.InShop.MicroCore.Users.Subjects
 {

@@ -55,8 +55,8 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Products.Components
 				logRequest.Message		= exl.Message;
 				logRequest.Priority		= 1;
 
-				logRequest.LogFileID	= LogFileIdentifier.BUSINESS_ERROR;
-				logRequest.RequestType	= LogRequestType.MESSAGE_LOG;
+				logRequest.LogFileID	= LogFileIdentifier.BusinessLayer;
+				logRequest.RequestType	= LogRequestType.Error;
 
 				_MicroCore.LogObjectMod.WriteMessage(logRequest);
 

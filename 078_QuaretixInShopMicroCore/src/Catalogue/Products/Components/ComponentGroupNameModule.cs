@@ -5,8 +5,6 @@ using Quaretix.InShop.MicroCore.Bases;
 using Quaretix.InShop.MicroCore.Catalogue;
 using Quaretix.InShop.MicroCore.Catalogue.Prices;
 using Quaretix.InShop.MicroCore.Catalogue.Products;
-using Quaretix.InShop.MicroCore.Catalogue.Products.Pricing;
-using Quaretix.InShop.MicroCore.Catalogue.Products.Importable;
 using Quaretix.InShop.MicroCore.Catalogue.Products.Components;
 using System;
 using System.Data.SqlClient;
@@ -52,7 +50,7 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Products.Components {
 				MessageRequest.Description = ex.Source;
 				MessageRequest.Message = ex.Message;
 				MessageRequest.Priority = 1;
-				MessageRequest.LogFileID = LogFileIdentifier.CatalogueModuleLogID;
+				MessageRequest.LogFileID = LogFileIdentifier.MicroCore;
 				MessageRequest.RequestType = LogRequestType.Error;
 				_MicroCore.LogObjectMod.WriteMessage(MessageRequest);
 				RetVal = 1;

@@ -1,7 +1,5 @@
 using System;
 using System.Data;
-using CBL.DynSql;
-using CBL.DynSql.ExecutionEngines;
 using Quaretix.InShop.Misc.Logging;
 using Quaretix.InShop.MicroCore;
 using Quaretix.InShop.MicroCore.Bases;
@@ -128,8 +126,8 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Products.Components
 				lLogRequest.Description = ex.Source;
 				lLogRequest.Message = ex.Message;
 				lLogRequest.Priority = 1;
-				lLogRequest.LogFileID = Quaretix.InShop.Misc.Logging.LogFileIdentifier.EXCEPTION;
-				lLogRequest.RequestType = Quaretix.InShop.Misc.Logging.LogRequestType.REQUEST_EXCEPTION;
+				lLogRequest.LogFileID = Quaretix.InShop.Misc.Logging.LogFileIdentifier.DefaultLog;
+				lLogRequest.RequestType = Quaretix.InShop.Misc.Logging.LogRequestType.Error;
 				_MicroCore.LogObjectMod.WriteMessage(lLogRequest);
 				// Any exception, not only SQL errors, ends up as SQL_QUERY_ERROR.
 				lRetVal = (int)RESULT_STATE.SQL_QUERY_ERROR; 
@@ -209,8 +207,8 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Products.Components
 	      lLogRequest.Description = ex.Source;
 	      lLogRequest.Message = ex.Message;
 	      lLogRequest.Priority = 1;
-	      lLogRequest.LogFileID = Quaretix.InShop.Misc.Logging.LogFileIdentifier.EXCEPTION;
-	      lLogRequest.RequestType = Quaretix.InShop.Misc.Logging.LogRequestType.REQUEST_EXCEPTION;
+	      lLogRequest.LogFileID = Quaretix.InShop.Misc.Logging.LogFileIdentifier.DefaultLog;
+	      lLogRequest.RequestType = Quaretix.InShop.Misc.Logging.LogRequestType.Error;
 	      _MicroCore.LogObjectMod.WriteMessage(lLogRequest);
 	      lRetVal = (int)RESULT_STATE.SQL_QUERY_ERROR; 
 	    }
@@ -270,8 +268,8 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Products.Components
 			lLogRequest.Description = ex.Source;
 			lLogRequest.Message = ex.Message;
 			lLogRequest.Priority = 1;
-			lLogRequest.LogFileID = Quaretix.InShop.Misc.Logging.LogFileIdentifier.EXCEPTION;
-			lLogRequest.RequestType = Quaretix.InShop.Misc.Logging.LogRequestType.REQUEST_EXCEPTION;
+			lLogRequest.LogFileID = Quaretix.InShop.Misc.Logging.LogFileIdentifier.DefaultLog;
+			lLogRequest.RequestType = Quaretix.InShop.Misc.Logging.LogRequestType.Error;
 			_MicroCore.LogObjectMod.WriteMessage(lLogRequest);
 			lRetVal = (int)RESULT_STATE.SQL_QUERY_ERROR; 
 		    }
