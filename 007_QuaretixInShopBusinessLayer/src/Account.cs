@@ -6,14 +6,8 @@ using System.Data.SqlClient;
 using Quaretix.InShop.MicroCore.Users.Accounts;
 using Quaretix.InShop.MicroCore;
 using Quaretix.InShop.DatabaseLayer;
-using Quaretix.InShop.Service;
-using Quaretix.InShop.MicroCore.SaleModule.PriceTables;
 using Quaretix.InShop.BusinessLayer.BusinessConfig;
 using Quaretix.InShop.BusinessLayer.DynSql;
-using Quaretix.InShop.MicroCore.Users.AccountGroups;
-using Quaretix.InShop.Cache;
-using Quaretix.InShop.MicroCore.Defs.Enums;
-using Quaretix.InShop.BusinessLayer.PriceModule;
 using Quaretix.InShop.Modules.PriceModule;
 
 
@@ -1112,7 +1106,7 @@ namespace Quaretix.InShop.BusinessLayer
         {
 			// A new account gets its own RightsHolder up front. SaveAttrs saves it first and
 			// copies its id into IDRightsHolder.
-			_RightsHolder=new RightsHolder(_BusinessCore, EnumRightHolderType.RIGHTSHOLDER_ACCOUNT);
+			_RightsHolder=new RightsHolder(_BusinessCore, EnumRightHolderType.ACCOUNT);
 			CryptRegisterCurrentAccount();
         }
 
@@ -1146,7 +1140,7 @@ namespace Quaretix.InShop.BusinessLayer
 			// A RightsHolder is created only when the external id did not resolve to an existing
 			// record, that is, when the object will be inserted.
 			if(_SaveState==EnumSaveState.INSERTED)
-				_RightsHolder=new RightsHolder(_BusinessCore, EnumRightHolderType.RIGHTSHOLDER_ACCOUNT);
+				_RightsHolder=new RightsHolder(_BusinessCore, EnumRightHolderType.ACCOUNT);
 			
 			CryptRegisterCurrentAccount();
         }
@@ -1166,7 +1160,7 @@ namespace Quaretix.InShop.BusinessLayer
                 SimpleProcedure loadaccountbyusername = GetProcedure("UserName");
                 ret = module.ReadAccountByUsername(UserName, ref Data, loadaccountbyusername.SqlName);
                 
-                if (ret == RESULT_STATE.RESULT_STATE_FINISHED)
+                if (ret == RESULT_STATE.FINISHED)
                 {
                     _BusinessCore.DebugToDB("ReadAccountByUserName status=finished");
                     // Tables must be mapped and the prefix read before SetPrimaryKey and
@@ -1210,7 +1204,7 @@ namespace Quaretix.InShop.BusinessLayer
                 SimpleProcedure loadaccountbyproviderid = GetProcedure("Provider");
                 ret = module.ReadAccountByProvider(ProviderName, ProviderID, ref Data, loadaccountbyproviderid.SqlName);
 
-                if (ret == RESULT_STATE.RESULT_STATE_FINISHED)
+                if (ret == RESULT_STATE.FINISHED)
                 {
                     _BusinessCore.DebugToDB("ReadAccountByProvider status=finished");
                     Data.Data.Tables = loadaccountbyproviderid.MappedTables;
@@ -1294,6 +1288,8 @@ namespace Quaretix.InShop.BusinessLayer
                     _AccountInAccountGroups.SaveCollection(CheckVersion);
                 if (_BookmarkedProductsColl != null)
                     _BookmarkedProductsColl.SaveCollection(CheckVersion);
+                if (_PointsAccount != null)
+                    _PointsAccount.Save(CheckVersion);
                 
             }
 
@@ -1494,6 +1490,11 @@ namespace Quaretix.InShop.BusinessLayer
 			ACTIVE =1,
 			SUSPENDED = 2,
 			DISABLED = 3,
+			/// <summary>
+			/// Not active until the customer's orders activate it (state of accounts that are not
+			/// created automatically).
+			/// </summary>
+			WAITINGFORORDERS = 4,
 		}
 
 
@@ -1606,7 +1607,7 @@ namespace Quaretix.InShop.BusinessLayer
             AccountModule module = (AccountModule)Get_Module();
             RESULT_STATE result;
 
-            if ((result = module.DisableRequestForNewPassword(this.IDAccount)) != RESULT_STATE.RESULT_STATE_FINISHED)
+            if ((result = module.DisableRequestForNewPassword(this.IDAccount)) != RESULT_STATE.FINISHED)
                 throw _BusinessCore.GetExceptionByResult(result, module.LastException);
         }
 
@@ -1620,7 +1621,7 @@ namespace Quaretix.InShop.BusinessLayer
 
             Result = module.WriteRequestForNewPassword(code, this.IDAccount);
 
-            if (Result == RESULT_STATE.RESULT_STATE_FINISHED)
+            if (Result == RESULT_STATE.FINISHED)
                 return code;
             else
                 throw _BusinessCore.GetExceptionByResult(Result, module.LastException);
@@ -1638,10 +1639,10 @@ namespace Quaretix.InShop.BusinessLayer
             DateTime Date = new DateTime();
 
             Result = module.ReadRequestForNewPassword(this.IDAccount
-                                                    , ref tCode
-                                                    , ref Date);
+                                                    , out tCode
+                                                    , out Date);
 
-            if (Result == RESULT_STATE.RESULT_STATE_FINISHED)
+            if (Result == RESULT_STATE.FINISHED)
             {
                 // ValidityTime is counted in days from the stored request date. The code
                 // comparison ignores case, and an empty stored code never validates. A null Code

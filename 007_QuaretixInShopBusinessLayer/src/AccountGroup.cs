@@ -133,9 +133,9 @@ namespace Quaretix.InShop.BusinessLayer {
     /// </summary>
     /// <param name="inBusinessCore">Current business core.</param>
     public AccountGroup(BusinessCore inBusinessCore) :
-        base((int)BaseModules.UserAccountGroup, inBusinessCore) {
+        base((int)ISObjectTypeEnum.ACCOUNTGROUP, inBusinessCore) {
       // A new group gets its own rights holder of type ACCOUNTGROUP, which holds its discounts.
-      _RightsHolder = new RightsHolder(_BusinessCore, EnumRightHolderType.ACCOUNTGROUP);
+      _RightsHolder = new RightsHolder(_BusinessCore, EnumRightHolderType.GROUP);
     }
 
     /// <summary>
@@ -146,10 +146,10 @@ namespace Quaretix.InShop.BusinessLayer {
     /// <param name="NestID">Foreign key.</param>
     /// <param name="InvokeErrorOnMissing">If is set to true and object can not be found in database there will be EObjectNotFound exception.</param>
     public AccountGroup(BusinessCore inBusinessCore, string inExternalID, int NestID, bool InvokeErrorOnMissing) :
-      base((int)Quaretix.InShop.MicroCore.BaseModules.UserAccountGroup, inBusinessCore, inExternalID, NestID, InvokeErrorOnMissing) {
+      base((int)ISObjectTypeEnum.ACCOUNTGROUP, inBusinessCore, inExternalID, NestID, InvokeErrorOnMissing) {
       // Only a group that was not found and will be inserted gets a new rights holder.
       if (_SaveState == EnumSaveState.INSERTED)
-        _RightsHolder = new RightsHolder(_BusinessCore, EnumRightHolderType.ACCOUNTGROUP);
+        _RightsHolder = new RightsHolder(_BusinessCore, EnumRightHolderType.GROUP);
     }
     #endregion
 
@@ -196,7 +196,7 @@ namespace Quaretix.InShop.BusinessLayer {
     protected override EnumSaveState GetPropertiesState() {
       EnumSaveState state = base.GetPropertiesState();
       state = (EnumSaveState)(WriteSinglePropertyToSaveInfos(_RightsHolder, "RightsHolder") == EnumSaveState.UNCHANGED ? (int)state :
-          (int)EnumSaveState.CHANGED);
+          (int)EnumSaveState.UPDATED);
       return state;
     }
     #endregion

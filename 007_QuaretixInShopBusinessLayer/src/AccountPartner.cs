@@ -1,7 +1,5 @@
 using System;
 using Quaretix.InShop.BusinessLayer.DataExchangeConfig;
-using Quaretix.InShop.MicroCore.Logging;
-using Quaretix.InShop.MicroCore.Catalogue.Customers.Partners;
 
 namespace Quaretix.InShop.BusinessLayer
 {

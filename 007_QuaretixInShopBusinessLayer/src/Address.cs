@@ -3,7 +3,6 @@ using System.Diagnostics.CodeAnalysis;
 
 using Quaretix.InShop.MicroCore.Users.Subjects;
 using Quaretix.InShop.Misc.Xml;
-using RalsaRel;
 using Quaretix.InShop.MicroCore;
 
 namespace Quaretix.InShop.BusinessLayer
@@ -32,7 +31,7 @@ namespace Quaretix.InShop.BusinessLayer
       
     }
     public Address(BusinessCore inBusinessCore)
-      : base(Modules.ADDRESS, inBusinessCore)
+      : base((int)ISObjectTypeEnum.ADDRESS, inBusinessCore)
     {
 
     }
@@ -41,7 +40,7 @@ namespace Quaretix.InShop.BusinessLayer
     {
     }
     public Address(BusinessCore inBusinessCore, string inExternalID, int NestID, bool InvokeErrorOnMissing) :
-      base(Modules.ADDRESS, inBusinessCore, inExternalID, NestID, InvokeErrorOnMissing)
+      base((int)ISObjectTypeEnum.ADDRESS, inBusinessCore, inExternalID, NestID, InvokeErrorOnMissing)
     {
       
     }

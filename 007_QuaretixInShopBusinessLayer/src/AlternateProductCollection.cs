@@ -31,12 +31,12 @@ namespace Quaretix.InShop.BusinessLayer
         {
             WhereFilterValue whereFilterVal = ((FilterBindOperator) this._DynamicSql.FilterRoot).AddFilterValue(
                 this._BusinessCore.Config.GetConstraint("CoupledProductSignificance"));
-            whereFilterVal.CompareOperator = EnumCompareOperator.EmptyOrLessThanEqual;
+            whereFilterVal.CompareOperator = EnumCompareOperator.NOTDEFINEDWITHVALUE;
             whereFilterVal.Value = (short) 5;
 
             WhereFilterValue whereFilterVal2 = ((FilterBindOperator) this.ViewFilter.FilterRoot).AddFilterValue(
                 this._BusinessCore.Config.GetConstraint("CoupledProductSignificance"));
-            whereFilterVal2.CompareOperator = EnumCompareOperator.EmptyOrLessThanEqual;
+            whereFilterVal2.CompareOperator = EnumCompareOperator.NOTDEFINEDWITHVALUE;
             whereFilterVal2.Value = (short) 5;
         }
     }

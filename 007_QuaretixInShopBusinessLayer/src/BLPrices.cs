@@ -1,12 +1,10 @@
 using System;
 using Quaretix.InShop.BusinessLayer.BusinessConfig;
-using i3pln = Quaretix.InShop.BusinessLayer.BusinessConfig.PriceListProcedureNames;
 using Quaretix.InShop.MicroCore;
 using Quaretix.InShop.MicroCore.Catalogue.Prices;
 using Quaretix.InShop.MicroCore.Catalogue;
 using Quaretix.InShop.MicroCore.Orders;
 using System.Data.SqlClient;
-using Quaretix.InShop.Platform.Utils.Support;
 
 
 namespace Quaretix.InShop.BusinessLayer
@@ -315,7 +313,7 @@ namespace Quaretix.InShop.BusinessLayer
             if (lData.Data == null)
             {
                 BaseModule lModule = Get_Module();
-                lspGetBObject = GetProcedure(EnumProcedureTypes.Read.ToString());
+                lspGetBObject = GetProcedure(EnumProcedureTypes.READBYPRIMARYKEY.ToString());
                 string lPrimaryKeyLabel = GetPrimaryKeyLabel();
 
                 // ReadObjectRequest fills lData by reference. On success, lData.Data holds the
@@ -326,7 +324,7 @@ namespace Quaretix.InShop.BusinessLayer
                 // Any result other than RESULT_OK becomes an exception here. Because of that,
                 // nothing below runs on a failed read, so a failed read is never cached or used as
                 // a primary key.
-                if (lResult != RESULT_STATE.RESULT_OK)
+                if (lResult != RESULT_STATE.FINISHED)
                     throw _BusinessCore.GetExceptionByResult(lResult);
 
                 // The mapped tables come from the procedure definition. They are attached only on
@@ -366,7 +364,7 @@ namespace Quaretix.InShop.BusinessLayer
             // Ukládají se všechna společná data objektu do cache
             this._BusinessCore.Cache.Add(keyPrefix, Attributes.GetPrimaryKey().ToString(), Data, 
                                          0, LanguageID, 0, 0, 0, 
-                                         CACHE_ADD_OPTIONS.COPY_DATA, 
+                                         OBJECTPRIORITY, 
                                          DateTime.Now.AddMinutes(20));
         }
 

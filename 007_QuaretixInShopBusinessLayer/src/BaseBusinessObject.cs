@@ -169,7 +169,7 @@ namespace Quaretix.InShop.BusinessLayer
             : this(inBusinessCore)
         {
             _SaveState = EnumSaveState.UNREAD;
-            LoadByPrimaryKey(PrimaryKey, EnumProcedureTypes.LoadByIdLang.ToString(), inpLanguage);
+            LoadByPrimaryKey(PrimaryKey, EnumProcedureTypes.READBYPRIMARYKEY_LANGTEXTS.ToString(), inpLanguage);
         }
 
         protected BaseBusinessObject(BusinessCore inBusinessCore, int PrimaryKey)
@@ -287,10 +287,10 @@ namespace Quaretix.InShop.BusinessLayer
                     propertyInfos[i].SetValue(this, ExtIDs[i], null);
 			}
             
-            sqlQuery = GetProcedureName(EnumProcedureTypes.LoadByExtIds.ToString());            
+            sqlQuery = GetProcedureName(EnumProcedureTypes.READIDS.ToString());            
             int[] ids = null;
-            RESULT_STATE result = _BusinessCore.MicroCore.Bases.BaseModule.LoadPrimaryIDsFromExtID((string[])Props.ToArray(typeof(string)), (string[])ExtProps.ToArray(typeof(string)), sqlQuery, ref ids);            
-            if (result != RESULT_STATE.OK)
+            RESULT_STATE result = _BusinessCore.MicroCore.Bases.BaseModule.LoadPrimaryIDsFromExtID((string[])Props.ToArray(typeof(string)), (string[])ExtProps.ToArray(typeof(string)), sqlQuery, out ids);            
+            if (result != RESULT_STATE.FINISHED)
             {
                 System.Exception exception = null;
                 try { 
@@ -560,6 +560,15 @@ namespace Quaretix.InShop.BusinessLayer
                     _SaveState = EnumSaveState.UPDATED;
             }
             return Result;
+        }
+
+        /// <summary>
+        /// Typed form for callers that name the type; the value goes through the object overload,
+        /// which compares the known primitive types by value.
+        /// </summary>
+        protected T SetAttrribute<T>(T Value, T newValue)
+        {
+            return (T)SetAttrribute((object)Value, (object)newValue);
         }
 
         protected virtual BaseAttributes Attributes
@@ -848,12 +857,12 @@ namespace Quaretix.InShop.BusinessLayer
                 ex.Data.Add("this-Type", GetType().Name);
                 if (pInfo != null)
                     ex.Data.Add("PropertyType", pInfo.PropertyType.FullName);
-                _BusinessCore.MicroCore.WriteError(ex, (int)TraceType.ttError);
+                _BusinessCore.MicroCore.WriteError(ex, (int)LogPriority.High);
                 throw ex;
             }
             catch (Exception ex)
             {
-                _BusinessCore.MicroCore.WriteError(ex, (int)TraceType.ttError, string.Format("BindPropertyID :{0}", BindPropertyID));
+                _BusinessCore.MicroCore.WriteError(ex, (int)LogPriority.High, string.Format("BindPropertyID :{0}", BindPropertyID));
                 throw;
             }
         }
@@ -921,7 +930,7 @@ namespace Quaretix.InShop.BusinessLayer
                 }
                 catch (Exception ex)
                 {
-                    _BusinessCore.MicroCore.WriteError(ex, (int)TraceType.ttError);
+                    _BusinessCore.MicroCore.WriteError(ex, (int)LogPriority.High);
                     ex.Data.Add("this.PrimeryKey", this.PrimaryKey);
                     throw;
                 }
@@ -944,7 +953,7 @@ namespace Quaretix.InShop.BusinessLayer
             }
             catch (Exception ex)
             {
-                _BusinessCore.MicroCore.WriteError(ex, (int)TraceType.ttError);
+                _BusinessCore.MicroCore.WriteError(ex, (int)LogPriority.High);
                 ex.Data.Add("this.GetType()", GetType().ToString().ToUpper());
                 throw ex;
             }
@@ -1213,7 +1222,7 @@ namespace Quaretix.InShop.BusinessLayer
             catch (Exception ex)
             {
                 _BusinessCore.DBEngineMod.RollbackTransaction();
-                _BusinessCore.MicroCore.WriteError(ex.GetBaseException(), (int)TraceType.ttError);
+                _BusinessCore.MicroCore.WriteError(ex.GetBaseException(), (int)LogPriority.High);
                 throw;
             }
         }
@@ -1435,7 +1444,7 @@ namespace Quaretix.InShop.BusinessLayer
                 if (_ObjectData != null && _ObjectData.Tables != null)
                     strData = data.TablesToStr();
                 string strLog = string.Format("prefix:{0}; label:{1};tables:{2}", _Prefix, LabelName,strData);
-                _BusinessCore.MicroCore.WriteError(ex, (int)TraceType.ttError, GetType().ToString(), strLog);
+                _BusinessCore.MicroCore.WriteError(ex, (int)LogPriority.High, GetType().ToString(), strLog);
                 EAttributesMissing eAttribMiss = new EAttributesMissing("Missing PrimaryKey in RecordSet", ex);
                 eAttribMiss.Data.Add("index", index);
                 // This evaluates data[index] again inside the handler, so an index that was out of
@@ -1457,10 +1466,10 @@ namespace Quaretix.InShop.BusinessLayer
             BaseModule Module = Get_Module();
             List<MappedColumn> MappedList = CreateInsertMappedList();
 
-            string strProcedureName = GetProcedureName(EnumProcedureTypes.CreateEntity.ToString());
+            string strProcedureName = GetProcedureName(EnumProcedureTypes.INSERT.ToString());
             RESULT_STATE Result = Module.CreateObjectRequest(Data, MappedList, strProcedureName);
             
-            if (Result != RESULT_STATE.OK)
+            if (Result != RESULT_STATE.FINISHED)
             {
                 Exception ex = _BusinessCore.GetExceptionByResult(Result, Module.LastException);
                 ex.Data.Add("procedure", strProcedureName);
@@ -1479,10 +1488,10 @@ namespace Quaretix.InShop.BusinessLayer
             BaseData Data = AssignDataToMicroCore();
             BaseModule Module = Get_Module();
             List<MappedColumn> MappedList = CreateUpdateMappedList();
-            string strProcedureName = GetProcedureName(EnumProcedureTypes.UpdateEntity.ToString());
+            string strProcedureName = GetProcedureName(EnumProcedureTypes.UPDATE.ToString());
             RESULT_STATE Result = Module.UpdateObjectRequest(Data, MappedList, strProcedureName);
 
-            if (Result != RESULT_STATE.OK)
+            if (Result != RESULT_STATE.FINISHED)
             {
                 Exception ex = _BusinessCore.GetExceptionByResult(Result, Module.LastException);
                 ex.Data.Add("procedure", strProcedureName);
@@ -1593,10 +1602,10 @@ namespace Quaretix.InShop.BusinessLayer
         protected virtual void Delete(bool ForceDelete)
         {            
             BaseModule Module = Get_Module();
-            string strProcedureName = GetProcedureName(EnumProcedureTypes.DeleteEntity.ToString());
+            string strProcedureName = GetProcedureName(EnumProcedureTypes.DELETE.ToString());
             string strPrimaryKeyLabel = GetPrimaryKeyLabel();
             RESULT_STATE result = Module.DeleteObjectRequest(Attributes.GetPrimaryKey(), ForceDelete, strProcedureName, strPrimaryKeyLabel);
-            if (result == RESULT_STATE.OK)
+            if (result == RESULT_STATE.FINISHED)
             {
                 // The listener is told the config's SQL table name, which is the same string
                 // OnDeleteObject compares against AssociateTable.
@@ -1623,7 +1632,7 @@ namespace Quaretix.InShop.BusinessLayer
 
         protected void LoadByPrimaryKey(int PrimaryKey, bool useCache)
         {
-            LoadByPrimaryKey(PrimaryKey, EnumProcedureTypes.LoadById.ToString(), useCache);
+            LoadByPrimaryKey(PrimaryKey, EnumProcedureTypes.READBYPRIMARYKEY.ToString(), useCache);
         }
 
         protected void LoadByPrimaryKey(int PrimaryKey, string ProcedureName)
@@ -1651,7 +1660,7 @@ namespace Quaretix.InShop.BusinessLayer
                 SimpleProcedure SProcedure = GetProcedure(ProcedureName);
                 string PrimaryKeyLabel = GetPrimaryKeyLabel();
                 Result = Module.ReadObjectRequest(PrimaryKey, ref Data, SProcedure.SqlName, PrimaryKeyLabel);
-                if (Result != RESULT_STATE.OK)
+                if (Result != RESULT_STATE.FINISHED)
                 {
                     Exception ex = _BusinessCore.GetExceptionByResult(Result, Module.LastException);
                     ex.Data.Add("PrimaryKey", PrimaryKey);
@@ -1700,12 +1709,12 @@ namespace Quaretix.InShop.BusinessLayer
                 {
                     BaseModule Module = Get_Module();
                     if (SProcedure == null)
-                        SProcedure = GetProcedure(EnumProcedureTypes.LoadById.ToString());
+                        SProcedure = GetProcedure(EnumProcedureTypes.READBYPRIMARYKEY.ToString());
                     string PrimaryKeyLabel = GetPrimaryKeyLabel();
                     // Passes both the requested and the default language ID, so the procedure is
                     // given a language to use when no text exists in the requested one.
                     Result = Module.ReadObjectRequestWithLang(PrimaryKey, ref Data, SProcedure.SqlName, PrimaryKeyLabel, inLanguage.PrimaryKey, _BusinessCore.GetDefaultLanguageID());
-                    if (Result != RESULT_STATE.OK)
+                    if (Result != RESULT_STATE.FINISHED)
                     {
                         Exception ex = _BusinessCore.GetExceptionByResult(Result, Module.LastException);
                         ex.Data.Add("PrimaryKey", PrimaryKey);
@@ -1748,7 +1757,7 @@ namespace Quaretix.InShop.BusinessLayer
             int PrimaryKey = LoadPrimaryKeyForForeginKeysToCache(ForeignKeys, ForeignKeyValues);
             if (PrimaryKey == -1)
             {
-                Exception notExists = _BusinessCore.GetExceptionByResult(RESULT_STATE.RecordNotExists, null);
+                Exception notExists = _BusinessCore.GetExceptionByResult(RESULT_STATE.DBITEMNOTEXISTS, null);
                 notExists.Data.Add("PrimaryKey", PrimaryKey);
                 notExists.Data.Add("ForeignKeys", ForeignKeys);
                 throw notExists;
@@ -1756,11 +1765,11 @@ namespace Quaretix.InShop.BusinessLayer
             if (PrimaryKey == int.MinValue)
             {
                 BaseModule Module = Get_Module();
-                SimpleProcedure SProcedure = GetProcedure(EnumProcedureTypes.LoadByForeignKeys.ToString());
+                SimpleProcedure SProcedure = GetProcedure(EnumProcedureTypes.READBYFOREIGNKEYS.ToString());
                 Result = Module.ReadObjectRequest(ForeignKeys, ForeignKeyValues, ref Data, SProcedure.SqlName);
-                if (Result != RESULT_STATE.OK)
+                if (Result != RESULT_STATE.FINISHED)
                 {
-                    if (Result == RESULT_STATE.RecordNotExists)
+                    if (Result == RESULT_STATE.DBITEMNOTEXISTS)
                     {
                         // A miss is cached as -1 so repeated lookups of a missing combination fail
                         // without another database call until the entry expires.
@@ -1888,7 +1897,7 @@ namespace Quaretix.InShop.BusinessLayer
             }
             catch (Exception ex)
             {
-                _BusinessCore.MicroCore.WriteError(ex, (int)TraceType.ttError);
+                _BusinessCore.MicroCore.WriteError(ex, (int)LogPriority.High);
                 _ErrorOnDataLoaded = true;
                 throw new EAttributesMissing("Missing " + property + "Attribute in RecordSet", ex);
             }
@@ -2069,7 +2078,7 @@ namespace Quaretix.InShop.BusinessLayer
                 }
                 catch (Exception ex)
                 {
-                    _BusinessCore.MicroCore.WriteError(ex, (int)TraceType.ttError);
+                    _BusinessCore.MicroCore.WriteError(ex, (int)LogPriority.High);
                     // The error flag makes CheckAttributes(Name) fall back to loading single
                     // fields by name instead of repeating the full assignment.
                     _ErrorOnDataLoaded = true;
@@ -2077,7 +2086,7 @@ namespace Quaretix.InShop.BusinessLayer
                     string info = string.Format("fields:{0}; mappings:{1}; columns:{2}", ((ArrayList)inObjectData).Count, inObjectData.ColumnMapping.Count, inObjectData.ColumnsToStr());
 
                     EAttributesMissing eAttribMiss = new EAttributesMissing("Missing " + name + "Attribute in RecordSet For Object " + GetType().ToString() + " (" + inObjectData.TablesToStr() + ")\n"+info);
-                    _BusinessCore.MicroCore.WriteError(eAttribMiss, (int)TraceType.ttError);
+                    _BusinessCore.MicroCore.WriteError(eAttribMiss, (int)LogPriority.High);
                     throw eAttribMiss;
                 }
 
@@ -2289,8 +2298,8 @@ namespace Quaretix.InShop.BusinessLayer
         {
             MessageLogRequest mrg = new MessageLogRequest(LOG_PRIORITY_OF_TAG, "Function GetValue: " + Name + " : total time:" + msec.ToString());
             {
-                mrg.LogFileID = LogFileIdentifier.InShopLogFile;
-                mrg.RequestType = LogRequestType.RTManual;
+                mrg.LogFileID = LogFileIdentifier.DefaultLog;
+                mrg.RequestType = LogRequestType.Information;
                 mrg.UserID = _BusinessCore.UserSession.IDAccount;
             }
             _BusinessCore.LogModule.WriteMessage(mrg);
@@ -2588,7 +2597,7 @@ namespace Quaretix.InShop.BusinessLayer
                 }
                 catch (EPropertyNotFound ex)
                 {
-                    _BusinessCore.MicroCore.WriteError(ex, (int)TraceType.ttInfo);
+                    _BusinessCore.MicroCore.WriteError(ex, (int)LogPriority.Standard);
                 }
             }
         }
@@ -2940,10 +2949,10 @@ namespace Quaretix.InShop.BusinessLayer
                     else
                     {
                         switch (subCfg.ImportMode){
-                            case ExchConfigItem.EnumItemImportMode.IM_ALLOWTAG:
+                            case ExchConfigItem.EnumItemImportMode.ALWAYS:
                                 processItem = true;
                                 break;
-                            case ExchConfigItem.EnumItemImportMode.IM_ONLYCREATEDINIMPORT:
+                            case ExchConfigItem.EnumItemImportMode.ONLYNEW:
                                 {
                                     if (_SaveState == EnumSaveState.INSERTED)
                                         processItem = true;
@@ -2963,7 +2972,7 @@ namespace Quaretix.InShop.BusinessLayer
 
                                     break;
                                 }
-                            case ExchConfigItem.EnumItemImportMode.IM_DENYTAG:
+                            case ExchConfigItem.EnumItemImportMode.NONE:
                                 break;
                         }
                     }
@@ -3286,9 +3295,9 @@ namespace Quaretix.InShop.BusinessLayer
             {
                 BaseData baseData = AssignDataToMicroCore();
                 BaseModule module = Get_Module();
-                string procedure = GetProcedureName(EnumProcedureTypes.GetExternalIds.ToString());
+                string procedure = GetProcedureName(EnumProcedureTypes.READEXTERNALIDS.ToString());
                 RESULT_STATE state = module.GetExternalIDs(ref baseData, procedure, PrimaryKey);
-                if (state != RESULT_STATE.OK)
+                if (state != RESULT_STATE.FINISHED)
                 {
                     Exception ex = _BusinessCore.GetExceptionByResult(state, module.LastException);
                     ex.Data.Add("procedure", procedure);
@@ -3346,7 +3355,7 @@ namespace Quaretix.InShop.BusinessLayer
             return id;
         }
 
-        public virtual Quaretix.InShop.Misc.PictureInfo[] GetPictureInfos()
+        public virtual PictureInfo[] GetPictureInfos()
         {            
             return null;
         }

@@ -6,7 +6,7 @@ namespace Quaretix.InShop.BusinessLayer
     internal abstract class BaseSectionWithPictures : ISectionWithPictures
     {
         protected GlobalSettSection _section = null;
-        public abstract BusinessConfig.PictureInfo[] GetPictureInfos();
+        public abstract PictureInfo[] GetPictureInfos();
 
         public BaseSectionWithPictures(GlobalSettSection source)
         {

@@ -210,7 +210,7 @@ namespace Quaretix.InShop.BusinessLayer
             if (_BusinessCore.XmlFeedMode)
                 return false;
             return !ManuallyFilled
-                && DynamicSql.ExportMode != EnumExportMode.EXPORT
+                && DynamicSql.ExportMode != EnumExportMode.ALL
                 && (DynamicSql.RandomCount < 1
                     || (_randomCollectionCachingEnabled && _BusinessCore.UserSession.UserAccount.IsAnonymous && _BusinessCore.Cache.RandomCollectionCaching));
         }
@@ -299,7 +299,7 @@ namespace Quaretix.InShop.BusinessLayer
                         ReadCountFinishEvent(EventArgs.Empty);
                     // The finish event fires before the result is checked, so subscribers see it
                     // even when the read fails.
-                    if (result2 != RESULT_STATE.RFC_OK) {
+                    if (result2 != RESULT_STATE.FINISHED) {
                         var ex2 = _BusinessCore.GetExceptionByResult(result2, baseModule.LastException);
                         ex2.Data.Add("maxCount", maxCount);
                         ex2.Data.Add("outCount", OutCount);
@@ -393,7 +393,7 @@ namespace Quaretix.InShop.BusinessLayer
                     if (ReadItemsFinishEvent != null)
                         ReadItemsFinishEvent(EventArgs.Empty);
 
-                    if (result2 != RESULT_STATE.RFC_OK) {
+                    if (result2 != RESULT_STATE.FINISHED) {
                         var ex2 = _BusinessCore.GetExceptionByResult(result2, baseModule.LastException);
                         ex2.Data.Add("index", index);
                         if (DynamicSql != null && DynamicSql.SqlProcedure != null && DynamicSql.SqlProcedure.QueryConfig != null) ex2.Data.Add("DynamicSql-Name", DynamicSql.SqlProcedure.QueryConfig.Name);
@@ -841,7 +841,7 @@ namespace Quaretix.InShop.BusinessLayer
                 _BusinessCore.UserSession.IDAccount,
                 0, 0, 0, 0, //langID, iDSite, iDNest, index, pageSize = 0 => no index needed
                 dependencyHours, 24,
-                Quaretix.InShop.Misc.Cache.CacheType.COLLECTION_OTHER
+                Quaretix.InShop.Misc.Cache.CacheType.Memory
             );
         }
         #endregion
@@ -1070,7 +1070,7 @@ namespace Quaretix.InShop.BusinessLayer
                     objectType, hash, _ObjectDataList,
                     _BusinessCore.UserSession.IDAccount,
                     langID, 0, 0, 0, //langID, iDSite, iDNest, index, pageSize = 0 => no index needed
-                    dependency, 24, Quaretix.InShop.Misc.Cache.CacheType.COLLECTION, saveRandomInFiles
+                    dependency, 24, Quaretix.InShop.Misc.Cache.CacheType.DiskStream, saveRandomInFiles
                     );
             else {
                 Stopwatch lwatch = Stopwatch.StartNew();
@@ -1082,7 +1082,7 @@ namespace Quaretix.InShop.BusinessLayer
                         objectType + "-attrs", hash, objAttrsList,
                         _BusinessCore.UserSession.IDAccount,
                         langID, 0, 0, 0, //langID, iDSite, iDNest, index, pageSize = 0 => no index needed
-                        dependency, 24, Quaretix.InShop.Misc.Cache.CacheType.COLLECTION, saveRandomInFiles
+                        dependency, 24, Quaretix.InShop.Misc.Cache.CacheType.DiskStream, saveRandomInFiles
                         );
                 lwatch.Stop();
                 var X = lwatch.ElapsedMilliseconds.ToString();
@@ -1164,7 +1164,7 @@ namespace Quaretix.InShop.BusinessLayer
             var loadResult = false;
             _loading = true;
             try {
-                if (DynamicSql.SqlProcedure != null && !ManuallyFilled && DynamicSql.ExportMode != EnumExportMode.EXPORT && (!IsRandom || _randomCollectionCachingEnabled)) {
+                if (DynamicSql.SqlProcedure != null && !ManuallyFilled && DynamicSql.ExportMode != EnumExportMode.ALL && (!IsRandom || _randomCollectionCachingEnabled)) {
                     // An unsaved owner (negative key) never has cached children.
                     if (ParentObject != null && ParentObject.PrimaryKey < 0)
                         return false;
@@ -1879,7 +1879,7 @@ namespace Quaretix.InShop.BusinessLayer
                 var stack = StaticFunctions.StackSnapshot(2);
                 var msg2 = String.Format("Can not create instance for type {0} called by: {1}.{3}Stack trace:{3}{2}",
                     objType.FullName, stack, e.StackTrace, Environment.NewLine);
-                _BusinessCore.WriteMessage(msg2, 3, LogRequestType.ExceptionLoging);
+                _BusinessCore.WriteMessage(msg2, 3, LogRequestType.Error);
                 throw;
             }
             return coll;

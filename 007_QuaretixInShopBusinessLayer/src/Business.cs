@@ -10,40 +10,18 @@ using System.Net.Mail;
 
 using Quaretix.InShop.MicroCore;
 using Quaretix.InShop.MicroCore.Catalogue;
-using Quaretix.InShop.MicroCore.Designations;
-using Quaretix.InShop.MicroCore.Media;
 using Quaretix.InShop.MicroCore.Users;
 using Quaretix.InShop.MicroCore.Users.Rights;
-using Quaretix.InShop.MicroCore.ForEmails;
-using Quaretix.InShop.MicroCore.Stores;
-using Quaretix.InShop.MicroCore.Suppliers;
-using Quaretix.InShop.MicroCore.Finance.Orders;
-using Quaretix.InShop.MicroCore.Shops;
-using Quaretix.InShop.MicroCore.Shoppers.Orders;
-using Quaretix.InShop.MicroCore.Owners;
-using Quaretix.InShop.MicroCore.Users.CompUsers;
-using Quaretix.InShop.MicroCore.Users.Strategies;
 using Quaretix.InShop.MicroCore.Bases;
-using Quaretix.InShop.MicroCore.Bases.Configurator;
 using Quaretix.InShop.MicroCore.Catalogue.Prices;
-using Quaretix.InShop.MicroCore.Exchange;
 
 using Quaretix.InShop.DatabaseLayer;
 
 using Quaretix.InShop.Misc;
 using Quaretix.InShop.Misc.Exceptions;
-using Quaretix.InShop.Misc.Web;
-using Quaretix.InShop.Misc.Web.Localization;
-using Quaretix.InShop.Misc.Design.Shops;
-using Quaretix.InShop.Misc.Files;
-using Quaretix.InShop.Misc.Stream;
-using Quaretix.InShop.Misc.Tests;
-using Quaretix.InShop.Misc.Descriptions;
 
 using Quaretix.InShop.BusinessLayer.DynSql;
-using Quaretix.InShop.BusinessLayer.StateMachines;
 
-using Quaretix.InShop.CacheManager;
 
 namespace Quaretix.InShop.BusinessLayer
 {
@@ -969,8 +947,8 @@ namespace Quaretix.InShop.BusinessLayer
 			ArrayList arr = null;
 			int pCount = -1;
 			RESULT_STATE rState = _BusinessCore.MicroCore.Users.Rights.RightsHolder.ReadRightHolderCountRights(_BusinessCore.UserSession.IDAccount,
-																						_Attributes.IDRightsHolder, out pCount);
-			if(rState != RESULT_STATE.OK)
+																						_Attributes.IDRightsHolder, ref pCount);
+			if(rState != RESULT_STATE.FINISHED)
 				throw _BusinessCore.GetExceptionByResult(rState);
 			return pCount;
 		}
@@ -1194,7 +1172,7 @@ namespace Quaretix.InShop.BusinessLayer
 
 			// The result becomes CHANGED when the discount collection has any change, even if the
 			// holder's own attributes are unchanged.
-			s = WriteCollectionToSaveInfos(_DiscountsForRightHolder, "Discounts") == EnumSaveState.UNCHANGED ? s : EnumSaveState.CHANGED;
+			s = WriteCollectionToSaveInfos(_DiscountsForRightHolder, "Discounts") == EnumSaveState.UNCHANGED ? s : EnumSaveState.UPDATED;
 
 			return s;
 		}
@@ -1293,11 +1271,11 @@ namespace Quaretix.InShop.BusinessLayer
 			// The filter is added both to the SQL query and to the view filter, so loaded items
 			// and the items shown stay limited to significance 3.
 			lFilterValue = ((FilterBindOperator)this._DynamicSql.FilterRoot).AddFilterValue(this._BusinessCore.Config.GetConstraint("CoupledProductSignificance"));
-			lFilterValue.CompareOperator = EnumCompareOperator.EQUAL;
+			lFilterValue.CompareOperator = EnumCompareOperator.ISEQUAL;
 			lFilterValue.Value = (short)3;
 
 			lFilterValue = ((FilterBindOperator)this.ViewFilter.FilterRoot).AddFilterValue(this._BusinessCore.Config.GetConstraint("CoupledProductSignificance"));
-			lFilterValue.CompareOperator = EnumCompareOperator.EQUAL;
+			lFilterValue.CompareOperator = EnumCompareOperator.ISEQUAL;
 			lFilterValue.Value = (short)3;
 		}
 	}
@@ -1335,11 +1313,11 @@ namespace Quaretix.InShop.BusinessLayer
 			// The same pattern with significance 4: both the SQL filter and the view filter must
 			// carry it.
 			lFilterValue = ((FilterBindOperator)this._DynamicSql.FilterRoot).AddFilterValue(this._BusinessCore.Config.GetConstraint("CoupledProductSignificance"));
-			lFilterValue.CompareOperator = EnumCompareOperator.EQUAL;
+			lFilterValue.CompareOperator = EnumCompareOperator.ISEQUAL;
 			lFilterValue.Value = (short)4;
 
 			lFilterValue = ((FilterBindOperator)this.ViewFilter.FilterRoot).AddFilterValue(this._BusinessCore.Config.GetConstraint("CoupledProductSignificance"));
-			lFilterValue.CompareOperator = EnumCompareOperator.EQUAL;
+			lFilterValue.CompareOperator = EnumCompareOperator.ISEQUAL;
 			lFilterValue.Value = (short)4;
 		}
 	}

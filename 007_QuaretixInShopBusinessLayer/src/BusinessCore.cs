@@ -23,7 +23,6 @@ using Quaretix.InShop.BusinessLayer.DynSql;
 using Quaretix.InShop.MicroCore;
 using Quaretix.InShop.Modules;
 using Quaretix.InShop.Misc.Xml;
-using Interop.ZI3DELib;
 
 namespace Quaretix.InShop.BusinessLayer
 {
@@ -229,7 +228,7 @@ namespace Quaretix.InShop.BusinessLayer
                 column = cfg.FindColumn(Property);
                 if (column == null)
                     throw new EInvalidReferField(Property);
-                MicroCore.Bases.BaseModule.LoadExtIDByPropDefault(column.Name, cfg.SqlTable, ref table);
+                MicroCore.Bases.BaseModule.LoadExtIDByPropDefault(column.Name, cfg.SqlTable, out table);
             }
             else
             {
@@ -262,7 +261,7 @@ namespace Quaretix.InShop.BusinessLayer
                     else
                         columnName = column.Name;
                     // Unlike the dotted branch, a failed load here is turned into ESQLError.
-                    if (MicroCore.Bases.BaseModule.LoadExtIDByProp(columnName, proc.SqlName, ActiveLanguage.IDLanguage, ref table) != RESULT_STATE.OK)
+                    if (MicroCore.Bases.BaseModule.LoadExtIDByProp(columnName, proc.SqlName, ActiveLanguage.IDLanguage, out table) != RESULT_STATE.FINISHED)
                         throw new ESQLError(_MicroCore.LastError, _MicroCore.LastException);
                 }
                 else
@@ -292,7 +291,7 @@ namespace Quaretix.InShop.BusinessLayer
                     {
                         // For example, prefix "p" and column "strName" give "p.strName".
                         String columnName = prefix == String.Empty ? column.Name : prefix + "." + column.Name;
-                        MicroCore.Bases.BaseModule.LoadExtIDByProp(columnName, proc.SqlName, ActiveLanguage.IDLanguage, ref table);
+                        MicroCore.Bases.BaseModule.LoadExtIDByProp(columnName, proc.SqlName, ActiveLanguage.IDLanguage, out table);
                     }
                     else
                         throw new EInvalidReferField(parentProperty);
@@ -637,10 +636,10 @@ namespace Quaretix.InShop.BusinessLayer
 
             switch (result)
             {
-                case RESULT_STATE.UNKNOWN_USER_NAME:
+                case RESULT_STATE.ACCOUNTNOTFOUND:
                     BSException = new EAccountNotFound();
                     break;
-                case RESULT_STATE.ERROR:
+                case RESULT_STATE.SQL_QUERY_ERROR:
                     // An ESQLError already recorded by MicroCore is returned as is, so it is not
                     // wrapped twice.
                     if (_MicroCore.LastException is ESQLError)
@@ -648,42 +647,33 @@ namespace Quaretix.InShop.BusinessLayer
                     else
                         BSException = new ESQLError(null, _MicroCore.LastException);
                     break;
-                case RESULT_STATE.INVALID_PASSWORD:
+                case RESULT_STATE.INVALIDPASSWORD:
                     BSException = new EInvalidPassword(InnerException);
                     break;
-                case RESULT_STATE.ACCOUNT_DEACTIVATED:
+                case RESULT_STATE.DISABLEDACCOUNT:
                     BSException = new EDisabledAccount();
                     break;
-                case RESULT_STATE.ACCOUNT_HASNT_RIGHT:
+                case RESULT_STATE.NOTRIGHTS:
                     BSException = new EAccountHasNotRight();
                     break;
-                case RESULT_STATE.USER_NAME_EXIST:
+                case RESULT_STATE.ACCOUNTALREADYEXIST:
                     BSException = new EAccountAlreadyExists();
                     break;
-                case RESULT_STATE.ERROR_YELLOW_TAPE:
+                case RESULT_STATE.DUPLICATEDOBJECT:
                     BSException = new EObjectAlreadyExists();
                     break;
-                case RESULT_STATE.NO_RECORD:
+                case RESULT_STATE.DBITEMNOTEXISTS:
                     BSException = new EdbItmNotExists();
                     break;
-                case RESULT_STATE.INVALID_VERSION_ID:
+                case RESULT_STATE.OLDVERSION:
                     BSException = new EObjectOldVersion();
                     break;
-                case RESULT_STATE.ERROR_UNIQUE:
+                case RESULT_STATE.DUPLICATEDEXTERNALID:
                     // The offending external ID value is not filled in; only the inner exception
                     // is passed.
                     BSException = new EDuplicatedExternalID(null,_MicroCore.LastException);   // value is not filled - it is difficult to determine which External ID which caused problem
                     break;
-                case RESULT_STATE.ERROR_NEST_NOT_EXISTS:
-                    BSException = new EdbItmNotExists();
-                    break;
-                case RESULT_STATE.ERROR_UNKNOWN_USER_ID:
-                    BSException = new EdbItmNotExists();
-                    break;
-                case RESULT_STATE.ERROR_GROUP_NOT_EXISTS:
-                    BSException = new EdbItmNotExists();
-                    break;
-                case RESULT_STATE.USAGE_TYPE_NOT_SUPPORTED:
+                case RESULT_STATE.TEMPLATEUSAGETYPENOTFOUND:
                     BSException =new ETemplateUsageTypeNotFound();break;
                 default:
                     // Any result not listed, including OK, maps to a bare Exception.
@@ -826,7 +816,7 @@ namespace Quaretix.InShop.BusinessLayer
         {
             Int32 IDFunction = FunctionRead;
 
-            EnumRightType RightType = EnumRightType.READ;
+            EnumRightType RightType = EnumRightType.ACCESS;
             if (ForUpdate)
             {
                 IDFunction = FunctionUpdate;
@@ -894,7 +884,7 @@ namespace Quaretix.InShop.BusinessLayer
             // Any non-OK result from the rights check is raised as an exception, so false means
             // only that the right is missing.
             RESULT_STATE mcResult = _MicroCore.Users.Rights.RightsChecking.CheckRightsFunctionExecute(UserSession.IDAccount, Function, ref hasRight);
-            if (mcResult != RESULT_STATE.OK)
+            if (mcResult != RESULT_STATE.FINISHED)
                 throw GetExceptionByResult(mcResult);
             return hasRight;
         }
@@ -904,7 +894,7 @@ namespace Quaretix.InShop.BusinessLayer
             Boolean hasRight = false;
             // Same as the function check, but scoped to a single IS object.
             RESULT_STATE mcResult = _MicroCore.Users.Rights.RightsChecking.CheckRightsFunctionExecuteToISObject(UserSession.IDAccount, Function, IDISObject, ref hasRight);
-            if (mcResult != RESULT_STATE.OK)
+            if (mcResult != RESULT_STATE.FINISHED)
                 throw GetExceptionByResult(mcResult);
             return hasRight;
         }
@@ -973,7 +963,7 @@ namespace Quaretix.InShop.BusinessLayer
             // Currencies are always read with standard, non-exchange SQL, whatever the core's
             // exchange mode is.
             allEnabledCurrencies.DynamicSql.ForExchange = false;
-            allEnabledCurrencies.DynamicSql.ExportMode = EnumExportMode.Standard;
+            allEnabledCurrencies.DynamicSql.ExportMode = EnumExportMode.NONE;
             return allEnabledCurrencies;
         }
 
@@ -1026,7 +1016,7 @@ namespace Quaretix.InShop.BusinessLayer
                 // Enabled filtering goes through the view filter and returns a new view. The
                 // unfiltered collection is returned when OnlyEnabled is false.
                 WhereFilterValue filterValue = ((FilterBindOperator)PayMethods.ViewFilter.FilterRoot).AddFilterValue(constraint);
-                filterValue.CompareOperator = EnumCompareOperator.EQUAL;
+                filterValue.CompareOperator = EnumCompareOperator.ISEQUAL;
                 filterValue.Value = 1; // enabled
                 PaymentMethodCollection view = (PaymentMethodCollection)PayMethods.GetView();
                 return view;
@@ -1256,7 +1246,7 @@ namespace Quaretix.InShop.BusinessLayer
             WhereFilterValue filValue = ((FilterBindOperator)objCollection.DynamicSql.FilterRoot).AddFilterValue(Config.GetConstraint("RoleID"));
             // The role is compared as its short value.
             filValue.Value = (short)role;      
-            filValue.CompareOperator = EnumCompareOperator.EQUAL;
+            filValue.CompareOperator = EnumCompareOperator.ISEQUAL;
             return objCollection;
         }
 
@@ -1315,7 +1305,7 @@ namespace Quaretix.InShop.BusinessLayer
             {
                 ConstraintDef constraint = DelMethods.BusinessCore.Config.GetConstraint("DeliveryMethodEnabled");
                 WhereFilterValue filterValue = ((FilterBindOperator)DelMethods.ViewFilter.FilterRoot).AddFilterValue(constraint);
-                filterValue.CompareOperator = EnumCompareOperator.EQUAL;
+                filterValue.CompareOperator = EnumCompareOperator.ISEQUAL;
                 filterValue.Value = 1; // enabled
                 DeliveryMethodCollection view = (DeliveryMethodCollection)DelMethods.GetView();
                 return view;
@@ -1462,7 +1452,7 @@ namespace Quaretix.InShop.BusinessLayer
         public void WriteMessage(String Message, Int32 Priority, LogRequestType RequestType)
         {
             MessageLogRequest request = new MessageLogRequest(Priority, UserSession.IDAccount, Message);
-            request.LogFileID = LogFileIdentifier.ApplicationLogFile;
+            request.LogFileID = LogFileIdentifier.BusinessLayer;
             request.RequestType = RequestType;
             LogModule.WriteMessage(request);
         }
@@ -1477,7 +1467,7 @@ namespace Quaretix.InShop.BusinessLayer
                     return;
                 try
                 {
-                    MessageLogRequest request = new MessageLogRequest(LogFileIdentifier.DatabaseLog, 6, message, description, System.DateTime.Now, LogRequestType.Information);
+                    MessageLogRequest request = new MessageLogRequest(LogFileIdentifier.DatabaseLayer, 6, message, description, System.DateTime.Now, LogRequestType.Information);
                     LogModule.WriteMessage(request);
                 }
                 catch 
@@ -1693,7 +1683,7 @@ namespace Quaretix.InShop.BusinessLayer
             AccountGroupCollection accountGroups = new AccountGroupCollection(this, "GetAccountGroups");
             WhereFilterValue filValue=((FilterBindOperator)accountGroups.DynamicSql.FilterRoot).AddFilterValue(accountGroups.BusinessCore.Config.GetConstraint("AccountGroupType"));
             filValue.Value = (short)GroupType;
-            filValue.CompareOperator = EnumCompareOperator.EQUAL;
+            filValue.CompareOperator = EnumCompareOperator.ISEQUAL;
             return accountGroups;
         }
 
@@ -1721,7 +1711,7 @@ namespace Quaretix.InShop.BusinessLayer
             // ReleaseLevelRoot first if the root was removed in between.
             if (GetLevelRoot() == null)
             {
-                newLevel = new Level(this, (short)EnumLevelType.NORMAL);
+                newLevel = new Level(this, (short)EnumLevelType.ROOT);
                 return newLevel;
             }
             else
@@ -1738,15 +1728,15 @@ namespace Quaretix.InShop.BusinessLayer
             if (LogModule == null)
                 return false;
             // Duration logging depends on the PROFILE_FUNCTION category being enabled in the log.
-            return LogModule.CanLogActions(ActionCategories.PROFILE_FUNCTION,false);
+            return LogModule.CanLogActions((int)LogPriority.ProfileFunction,false);
         }
 
         internal void LogFunctionDuration(String Name, String Description, ref Guid mGuid)
         {
            
-            ActionLogRequest request = new ActionLogRequest(ActionCategories.PROFILE_FUNCTION, "Function: " + Name);
+            ActionLogRequest request = new ActionLogRequest((int)LogPriority.ProfileFunction, "Function: " + Name);
             request.Description = Description;
-            request.LogFileID = LogFileIdentifier.ApplicationLogFile;
+            request.LogFileID = LogFileIdentifier.BusinessLayer;
             request.RequestType = LogRequestType.Information;
             request.UserID = UserSession.IDAccount;
             // The returned Guid identifies the started action and must be passed to the finishing
@@ -1782,7 +1772,7 @@ namespace Quaretix.InShop.BusinessLayer
             WhereFilterValue wfb = ((FilterBindOperator)NewOrders.DynamicSql.FilterRoot).AddFilterValue(Config.GetConstraint("IDOrder"));
             // Returns orders with an ID strictly greater than FromNumber. For example, 100 yields
             // orders from 101 up.
-            wfb.CompareOperator = EnumCompareOperator.GREATER;
+            wfb.CompareOperator = EnumCompareOperator.HIGHER;
             wfb.Value = FromNumber;
             return NewOrders;
         }
@@ -1812,7 +1802,7 @@ namespace Quaretix.InShop.BusinessLayer
                 LanguageCollection langs = new LanguageCollection(this, "DefaultLangs");
                 WhereFilterValue filValue=((FilterBindOperator)langs.DynamicSql.FilterRoot).AddFilterValue(Config.GetConstraint("IsDefault"));
                 filValue.Value = 1;
-                filValue.CompareOperator = EnumCompareOperator.EQUAL;
+                filValue.CompareOperator = EnumCompareOperator.ISEQUAL;
                 // The first language flagged as default wins. Without any, the language with code
                 // "CS" is loaded, which throws if that code is missing too.
                 if (langs.Count > 0)
@@ -2316,7 +2306,7 @@ namespace Quaretix.InShop.BusinessLayer
             Hashtable ht;
             RESULT_STATE rs;
             // A failed ID load throws, with the config name and procedure name attached in Data.
-            if ((rs=_MicroCore.Bases.BaseModule.LoadIDs(sql, out ht))!=RESULT_STATE.OK)
+            if ((rs=_MicroCore.Bases.BaseModule.LoadIDs(sql, out ht))!=RESULT_STATE.FINISHED)
             {
                 Exception e = GetExceptionByResult(rs, _MicroCore.Bases.BaseModule.LastException);
                 e.Data.Add("config", config);
@@ -2485,7 +2475,7 @@ namespace Quaretix.InShop.BusinessLayer
         {
             Hashtable ht=null;
             BusinessObjectConfig cfg = (BusinessObjectConfig)Config.BusinessObjects[config.ToUpper()];            
-            SimpleProcedure s = cfg.FindProcedureByType(EnumProcedureTypes.READEXTIDBYID.ToString());
+            SimpleProcedure s = cfg.FindProcedureByType(EnumProcedureTypes.READEXTERNALIDS.ToString());
             // Types without a READEXTIDBYID procedure yield null. That null is cached too, so the
             // lookup is not retried.
             if (s!=null)
@@ -2493,7 +2483,7 @@ namespace Quaretix.InShop.BusinessLayer
                 String sql = s.SqlName;
                 RESULT_STATE rs;
                 // Unlike the ID loader, a failure here is only logged and null is returned.
-                if ((rs = _MicroCore.Bases.BaseModule.LoadExternalIDs(sql, out ht)) != RESULT_STATE.OK)
+                if ((rs = _MicroCore.Bases.BaseModule.LoadExternalIDs(sql, out ht)) != RESULT_STATE.FINISHED)
                 {
                     Exception e = GetExceptionByResult(rs, _MicroCore.Bases.BaseModule.LastException);
                     e.Data.Add("config", config);

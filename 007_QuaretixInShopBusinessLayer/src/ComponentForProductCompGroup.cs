@@ -1,5 +1,4 @@
 using System.Reflection;
-using BusinessLayer.TableAttributes;
 using Quaretix.InShop.Misc.Exceptions;
 using Quaretix.InShop.MicroCore;
 using Quaretix.InShop.MicroCore.Bases;

@@ -1,6 +1,7 @@
 using System;
 using Quaretix.InShop.MicroCore;
 using Quaretix.InShop.Misc;
+using Quaretix.InShop.Misc.Exceptions;
 using Quaretix.InShop.MicroCore.Catalogue.Products.Components;
 using Quaretix.InShop.BusinessLayer.DynSql;
 
@@ -172,7 +173,7 @@ namespace Quaretix.InShop.BusinessLayer
     /// Construtor.
     /// </summary>
     /// <param name="inBusinessCore">Current business core.</param>
-    public ComponentGroup(BusinessCore inBusinessCore) : base((int)Quaretix.InShop.MicroCore.BaseModules.CateProductsComponentGroup, inBusinessCore)
+    public ComponentGroup(BusinessCore inBusinessCore) : base((int)ISObjectTypeEnum.COMPONENTGROUP, inBusinessCore)
     {
       // A new group owns a fresh LanguageDependant so that language texts can be added before the
       // first save.
@@ -197,7 +198,7 @@ namespace Quaretix.InShop.BusinessLayer
     /// <param name="NestID">Foreign key.</param>
     /// <param name="InvokeErrorOnMissing">If is set to true and object can not be found in database there will be EObjectNotFound exception.</param>
     public ComponentGroup(BusinessCore inBusinessCore, string inExternalID, int NestID, bool InvokeErrorOnMissing) :
-      base((int)Quaretix.InShop.MicroCore.BaseModules.CateProductsComponentGroup, inBusinessCore, inExternalID, NestID, InvokeErrorOnMissing)
+      base((int)ISObjectTypeEnum.COMPONENTGROUP, inBusinessCore, inExternalID, NestID, InvokeErrorOnMissing)
     {
       // Only a group that was not found (and so will be inserted) gets a new LanguageDependant; an
       // existing one loads it through the key.
@@ -243,9 +244,9 @@ namespace Quaretix.InShop.BusinessLayer
       // Any changed owned object marks the whole group CHANGED; an unchanged one leaves the base
       // state as it is.
       state = (EnumSaveState)(WriteSinglePropertyToSaveInfos(_LanguageDependant, "LanguageDependant") == EnumSaveState.UNCHANGED ? (int)state :
-          (int)EnumSaveState.CHANGED);
+          (int)EnumSaveState.UPDATED);
       state = (EnumSaveState)(WriteCollectionToSaveInfos(_ComponentInComponentGroups, "ComponentInComponentGroups") == EnumSaveState.UNCHANGED ? (int)state :
-          (int)EnumSaveState.CHANGED);
+          (int)EnumSaveState.UPDATED);
       return state;
     }
     #endregion

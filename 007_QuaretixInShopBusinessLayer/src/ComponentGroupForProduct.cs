@@ -436,7 +436,7 @@ namespace Quaretix.InShop.BusinessLayer
 		{
 			EnumSaveState eState = base.GetPropertiesState();
 			// Any change in the part collection reports the whole group as MODIFIED.
-			eState = (EnumSaveState)(this.WriteCollectionToSaveInfos(_ComponentForProductCompGroups, "ComponentForProductCompGroups") == EnumSaveState.UNCHANGED ? (int)eState : (int)EnumSaveState.MODIFIED);
+			eState = (EnumSaveState)(this.WriteCollectionToSaveInfos(_ComponentForProductCompGroups, "ComponentForProductCompGroups") == EnumSaveState.UNCHANGED ? (int)eState : (int)EnumSaveState.UPDATED);
 			return eState;
 		}
 		#endregion CommonHandling

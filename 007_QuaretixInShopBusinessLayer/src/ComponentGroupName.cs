@@ -1,4 +1,3 @@
-using BridgeInner = Quaretix.InShop.MicroCore.Catalogue.Products.Components.ComponentGroupName;
 
 namespace Quaretix.InShop.BusinessLayer
 {

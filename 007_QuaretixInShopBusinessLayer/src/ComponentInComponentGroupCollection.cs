@@ -1,4 +1,3 @@
-using Quaretix.InShop.MicroCore.Catalogue.OrderedComponent;
 using Quaretix.InShop.MicroCore.Orders.OrderProducts;
 namespace Quaretix.InShop.BusinessLayer
 {

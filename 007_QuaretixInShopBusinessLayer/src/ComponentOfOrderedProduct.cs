@@ -1,9 +1,5 @@
 using System;
-using Quaretix.InShop.MicroCore.Catalogue.OrderedComponent;
-using Quaretix.InShop.MicroCore.Files.Images;
 using Quaretix.InShop.MicroCore.Users.Accounts;
-using Quaretix.InShop.MicroCore.Xml.XSD;
-using InshopPaymentPluginInterface;
 namespace Quaretix.InShop.BusinessLayer
 {
    /// <summary>
@@ -526,7 +522,7 @@ namespace Quaretix.InShop.BusinessLayer
        protected override EnumSaveState GetPropertiesState()
        {
            EnumSaveState result = base.GetPropertiesState();
-           result = ((this.WriteSinglePropertyToSaveInfos(this._OrderedProductBase, "OrderedProductBase") == EnumSaveState.UNCHANGED) ? result : EnumSaveState.MODIFIED_ATTRS);
+           result = ((this.WriteSinglePropertyToSaveInfos(this._OrderedProductBase, "OrderedProductBase") == EnumSaveState.UNCHANGED) ? result : EnumSaveState.UPDATED);
            return result;
        }
 

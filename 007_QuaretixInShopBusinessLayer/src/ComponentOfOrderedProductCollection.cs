@@ -1,5 +1,4 @@
 using Quaretix.InShop.MicroCore;
-using Module = global::Quaretix.InShop.MicroCore.Catalogue.Module;
 
 namespace Quaretix.InShop.BusinessLayer
 {

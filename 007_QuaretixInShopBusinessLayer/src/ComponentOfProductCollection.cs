@@ -1,8 +1,6 @@
 using System;
 using System.Data.SqlClient;
 using Quaretix.InShop.MicroCore;
-using Quaretix.InShop.Misc.Sq;
-using Quaretix.InShop.ErrFaceParams;
 
 namespace Quaretix.InShop.BusinessLayer
 {

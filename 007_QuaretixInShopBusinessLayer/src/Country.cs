@@ -61,7 +61,7 @@ namespace Quaretix.InShop.BusinessLayer
 
             // Any change in the language-dependent object marks the whole country as modified,
             // even when the country's own attributes are unchanged.
-            result = WriteSinglePropertyToSaveInfos(_LanguageDependant, "LanguageDependant") == EnumSaveState.UNCHANGED ? result : EnumSaveState.MODIFIED;
+            result = WriteSinglePropertyToSaveInfos(_LanguageDependant, "LanguageDependant") == EnumSaveState.UNCHANGED ? result : EnumSaveState.UPDATED;
 
 
             return result;
@@ -220,7 +220,7 @@ namespace Quaretix.InShop.BusinessLayer
         { }
 
         public Country(BusinessCore inBusinessCore)
-            : base((int)EnumISObjectType.COUNTRY, inBusinessCore)
+            : base((int)ISObjectTypeEnum.COUNTRY, inBusinessCore)
         {
             // A brand-new country gets a fresh language-dependent object so that names can be set
             // before the first save.
@@ -233,7 +233,7 @@ namespace Quaretix.InShop.BusinessLayer
         { }
 
         public Country(BusinessCore inBusinessCore, string inExternalID, int NestID, bool InvokeErrorOnMissing)
-            : base((int)EnumISObjectType.COUNTRY, inBusinessCore, inExternalID, NestID, InvokeErrorOnMissing)
+            : base((int)ISObjectTypeEnum.COUNTRY, inBusinessCore, inExternalID, NestID, InvokeErrorOnMissing)
         {
             // Only a newly inserted record gets a new language-dependent object; a record that was
             // found keeps the stored one, loaded on demand.
@@ -327,7 +327,7 @@ namespace Quaretix.InShop.BusinessLayer
         {
             get
             {
-                return LanguageDependant.LanguageAttrs;
+                return (LanguageAttrsCollection)LanguageDependant.LanguageAttrs;
             }
         }
 

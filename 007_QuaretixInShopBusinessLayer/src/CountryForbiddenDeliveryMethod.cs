@@ -163,7 +163,7 @@ namespace Quaretix.InShop.BusinessLayer
             this._Attributes.IDDeliveryMethod = inDeliveryMethod.IDDeliveryMethod;
             this._Attributes.IDCountry = inCountry.IDCountry;
             // Marked INSERTED so the next save inserts the row.
-            this._SaveState = MicroCore.EnumSaveState.INSERTED;
+            this._SaveState = EnumSaveState.INSERTED;
         }
     }
 }

@@ -2,7 +2,6 @@ using System.Reflection;
 
 using Quaretix.InShop.MicroCore;
 using Quaretix.InShop.Misc.Exceptions;
-using Quaretix.InShop.Misc.SpecExceptions;
 using Quaretix.InShop.MicroCore.Users.Subjects;
 
 namespace Quaretix.InShop.BusinessLayer

@@ -1,7 +1,6 @@
 using Quaretix.InShop.MicroCore;
 using System.Reflection;
 using Quaretix.InShop.DatabaseLayer;
-using Quaretix.InShop.CacheManager;
 
 namespace Quaretix.InShop.BusinessLayer
 {

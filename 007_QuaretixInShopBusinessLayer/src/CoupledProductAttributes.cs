@@ -4,7 +4,6 @@ using Quaretix.InShop.Misc;
 using Quaretix.InShop.Misc.Exceptions;
 using Quaretix.InShop.MicroCore.Users;
 using Quaretix.InShop.BusinessLayer.BusinessConfig;
-using Quaretix.InShop.MicroCore.Catalogue.ProductsMan.CoupledProductsMan;
 
 namespace Quaretix.InShop.BusinessLayer
 {

@@ -56,11 +56,11 @@ namespace Quaretix.InShop.BusinessLayer
             // The same equality filter goes on both the SQL filter root and the view filter, so
             // both carry the auto-grouped restriction. The value is boxed as short, not int.
             WhereFilterValue Filter = _DynamicSql.FilterRoot.AddFilterValue(Constraint);
-            Filter.CompareOperator = EnumCompareOperator.Equal;
+            Filter.CompareOperator = EnumCompareOperator.ISEQUAL;
             Filter.Value = (short)7;
 
             Filter = ViewFilter.FilterRoot.AddFilterValue(Constraint);
-            Filter.CompareOperator = EnumCompareOperator.Equal;
+            Filter.CompareOperator = EnumCompareOperator.ISEQUAL;
             Filter.Value = (short)7;
         }
 

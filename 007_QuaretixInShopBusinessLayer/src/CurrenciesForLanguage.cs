@@ -2,13 +2,10 @@ namespace Quaretix.InShop.BusinessLayer
 {
     using System;
 
-    using Quaretix.DbSynchronization;
     using Quaretix.InShop.BusinessLayer.BusinessConfig;
-    using Quaretix.InShop.BusinessLayer.DBDefinition;
     using Quaretix.InShop.BusinessLayer.DynSql;
     using Quaretix.InShop.MicroCore;
     using Quaretix.InShop.Misc.Exceptions;
-    using Quaretix.InShop.Misc.Exceptions.Processors;
     using Quaretix.InShop.Misc.General;
 
     /// <summary>

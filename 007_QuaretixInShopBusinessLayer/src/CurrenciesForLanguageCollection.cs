@@ -1,13 +1,10 @@
 using System;
 
 using Quaretix.InShop.BusinessLayer.BusinessConfig;
-using Quaretix.InShop.BusinessLayer.DBDefinition;
 using Quaretix.InShop.BusinessLayer.DynSql;
 using Quaretix.InShop.MicroCore;
 using Quaretix.InShop.Misc.Exceptions;
 using Quaretix.InShop.Misc.General;
-using Quaretix.InShop.BusinessLayer.DatabaseOptimalization;
-using Module = global::Quaretix.InShop.MicroCore.Catalogue.Module;
 
 namespace Quaretix.InShop.BusinessLayer
 {

@@ -5,8 +5,6 @@ namespace Quaretix.InShop.BusinessLayer
     using Quaretix.InShop.MicroCore;
     using Quaretix.InShop.MicroCore.Catalogue.Prices;
 
-    using MicroPriceCurrency = Quaretix.InShop.MicroCore.Catalogue.Prices.Currency;
-    using Quaretix.InShop.Misc.Query;
 
     public class Currency : ISObjectBase, IEquatable<Currency>
     {
@@ -42,7 +40,7 @@ namespace Quaretix.InShop.BusinessLayer
         /// <summary>
         /// A brand-new currency always gets its own LanguageDependant.
         /// </summary>
-        public Currency(BusinessCore inBusinessCore) : base((int)ECoreModulesID.CURRENCY, inBusinessCore) // const
+        public Currency(BusinessCore inBusinessCore) : base((int)ISObjectTypeEnum.CURRENCY, inBusinessCore) // const
         {
             _LanguageDependant = new LanguageDependant(inBusinessCore);// const
         }
@@ -194,7 +192,7 @@ namespace Quaretix.InShop.BusinessLayer
 
             // Any change in the language texts marks the whole currency as SET, even when none of
             // its own attributes changed.
-            State = (WriteSinglePropertyToSaveInfos(_LanguageDependant, "LanguageDependant") == EnumSaveState.UNCHANGED ? State : EnumSaveState.SET);
+            State = (WriteSinglePropertyToSaveInfos(_LanguageDependant, "LanguageDependant") == EnumSaveState.UNCHANGED ? State : EnumSaveState.UPDATED);
 
             return State;
         }

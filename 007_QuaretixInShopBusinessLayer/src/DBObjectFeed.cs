@@ -6,10 +6,6 @@ using Quaretix.InShop.MicroCore;
 using Quaretix.InShop.Misc;
 
 using Quaretix.InShop.BusinessLayer;
-using Quaretix.InShop.Webdesign;
-using Quaretix.InShop.Bussiness;
-using Quaretix.InShop.Xml.WebDesign;
-using Quaretix.InShop.Web.Macros;
 
 #endregion
 

@@ -4,7 +4,6 @@ namespace Quaretix.InShop.BusinessLayer
     using System.IO;
 
     using Quaretix.InShop.Misc.Exceptions;
-    using Quaretix.InShop.Misc.Exceptions.Processors;
     using Quaretix.InShop.Misc.General;
 
     /// <summary>

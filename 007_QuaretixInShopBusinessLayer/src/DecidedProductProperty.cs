@@ -249,18 +249,18 @@ namespace Quaretix.InShop.BusinessLayer
         {
             get
             {
-                // Type holds a Property.PropertyTypeCode value stored as a short; the enum is cast
+                // Type holds an EnumPropertyType value stored as a short; the enum is cast
                 // to int so it can be compared.
                 switch (Type)
                 {
                     // Both date type codes return the same DateTime field.
-                    case (int)MicroCore.Catalogue.Property.PropertyTypeCode.tcDatetimeOnly: return ChosenDateValue;
-                    case (int)MicroCore.Catalogue.Property.PropertyTypeCode.tcDatetime: return ChosenDateValue;
-                    case (int)MicroCore.Catalogue.Property.PropertyTypeCode.tcBool: return ChosenBoolValue;
-                    case (int)MicroCore.Catalogue.Property.PropertyTypeCode.tcFloat: return ChosenFloatValue;
-                    case (int)MicroCore.Catalogue.Property.PropertyTypeCode.tcNumbreFloatingPoint: return ChosenFloatValue;
-                    case (int)MicroCore.Catalogue.Property.PropertyTypeCode.tcString: return ChosenStringValueForMerch;
-                    case (int)MicroCore.Catalogue.Property.PropertyTypeCode.tcText: return ChosenStringValueForMerch;
+                    case (int)EnumPropertyType.DATETIME: return ChosenDateValue;
+                    case (int)EnumPropertyType.DATETIMEINTERVAL: return ChosenDateValue;
+                    case (int)EnumPropertyType.LOGICAL: return ChosenBoolValue;
+                    case (int)EnumPropertyType.NUMERIC: return ChosenFloatValue;
+                    case (int)EnumPropertyType.NUMERICINTERVAL: return ChosenFloatValue;
+                    case (int)EnumPropertyType.STRING: return ChosenStringValueForMerch;
+                    case (int)EnumPropertyType.VALUELIST: return ChosenStringValueForMerch;
                     // An unknown or unset type returns an empty string, not null, so callers
                     // always get an object.
                     default:
@@ -280,13 +280,13 @@ namespace Quaretix.InShop.BusinessLayer
                 // other type returns the same field as ValueForMerch.
                 switch (Type)
                 {
-                    case (int)MicroCore.Catalogue.Property.PropertyTypeCode.tcDatetimeOnly: return ChosenDateValue;
-                    case (int)MicroCore.Catalogue.Property.PropertyTypeCode.tcDatetime: return ChosenDateValue;
-                    case (int)MicroCore.Catalogue.Property.PropertyTypeCode.tcBool: return ChosenBoolValue;
-                    case (int)MicroCore.Catalogue.Property.PropertyTypeCode.tcFloat: return ChosenFloatValue;
-                    case (int)MicroCore.Catalogue.Property.PropertyTypeCode.tcNumbreFloatingPoint: return ChosenFloatValue;
-                    case (int)MicroCore.Catalogue.Property.PropertyTypeCode.tcString: return ChosenStringValueForCust;
-                    case (int)MicroCore.Catalogue.Property.PropertyTypeCode.tcText: return ChosenStringValueForCust;
+                    case (int)EnumPropertyType.DATETIME: return ChosenDateValue;
+                    case (int)EnumPropertyType.DATETIMEINTERVAL: return ChosenDateValue;
+                    case (int)EnumPropertyType.LOGICAL: return ChosenBoolValue;
+                    case (int)EnumPropertyType.NUMERIC: return ChosenFloatValue;
+                    case (int)EnumPropertyType.NUMERICINTERVAL: return ChosenFloatValue;
+                    case (int)EnumPropertyType.STRING: return ChosenStringValueForCust;
+                    case (int)EnumPropertyType.VALUELIST: return ChosenStringValueForCust;
                     default:
                         return string.Empty;
                 }
@@ -361,7 +361,7 @@ namespace Quaretix.InShop.BusinessLayer
         /// <param name="inExternalID"></param>
         /// <param name="NestID"></param>
         /// <param name="InvokeErrorOnMissing"></param>
-        public DecidedProductProperty(BusinessCore inBusinessCore, string inExternalID, int NestID, bool InvokeErrorOnMissing) : base((int)BusinessCore.ModuleList.modDecidedProductProperty, inBusinessCore, inExternalID, NestID, InvokeErrorOnMissing) { }
+        public DecidedProductProperty(BusinessCore inBusinessCore, string inExternalID, int NestID, bool InvokeErrorOnMissing) : base((int)ISObjectTypeEnum.DECIDEDPROPERTY, inBusinessCore, inExternalID, NestID, InvokeErrorOnMissing) { }
 
         /// <summary>
         /// DecidedProductProperty standard constructor
@@ -371,7 +371,7 @@ namespace Quaretix.InShop.BusinessLayer
         /// <param name="Property">Property where data object change will send MsgEvent</param>
         public DecidedProductProperty(BusinessCore inBusinessCore, ObjectData Data, string Property) : base(inBusinessCore, Data, Property) { }
 
-        internal DecidedProductProperty(BusinessCore inBusinessCore) : base((int)BusinessCore.ModuleList.modDecidedProductProperty, inBusinessCore) { }
+        internal DecidedProductProperty(BusinessCore inBusinessCore) : base((int)ISObjectTypeEnum.DECIDEDPROPERTY, inBusinessCore) { }
 
         /// <summary>
         /// Creates a new property that is already bound to its ordered product, so the foreign key

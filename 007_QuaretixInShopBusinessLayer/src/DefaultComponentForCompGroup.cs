@@ -1,6 +1,5 @@
 using System;
 using System.Reflection;
-using BusinessLayer.TableAttributes;
 using Quaretix.InShop.Misc.Exceptions;
 using Quaretix.InShop.MicroCore;
 using Quaretix.InShop.MicroCore.Bases;

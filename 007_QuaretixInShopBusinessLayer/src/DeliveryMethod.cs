@@ -421,7 +421,7 @@ namespace Quaretix.InShop.BusinessLayer
             if (_PaymentDeliveryCombos != null) this._PaymentDeliveryCombos.SaveCollection(CheckVersion);
             if (_DeliveryMethodMerchantAttrs != null) this._DeliveryMethodMerchantAttrs.SaveCollection(CheckVersion);
         }
-        protected override MicroCore.EnumSaveState GetPropertiesState()
+        protected override EnumSaveState GetPropertiesState()
         {
             /*Zjisti stav podobjektu. Je-li nektery podobjekt zmenen, vraci se UPDATED.*/
             EnumSaveState ret = base.GetPropertiesState();
@@ -614,7 +614,7 @@ namespace Quaretix.InShop.BusinessLayer
             return ret;
         }
 
-        public bool IsEnabledForAccountType(Quaretix.InShop.MicroCore.Users.EnumAccountType type)
+        public bool IsEnabledForAccountType(EnumAccountType type)
         {
             // AccountType is a bit mask, and 0 allows every account type. For example, AccountType
             // 3 and type 2 give 2 & 3 = 2, so the type is allowed; AccountType 4 and type 2 give
@@ -765,7 +765,7 @@ namespace Quaretix.InShop.BusinessLayer
         public CalcPrice GetPostagePrice(double Weight, double Price, double PriceWithVat, double PackingCount)
         {
             bool floor = this._BusinessCore.DeliverySettings.Floor;
-            PriceCalculationLevel plevel = (PriceCalculationLevel)(this._BusinessCore.PriceModule.PriceCalculationLevels.FindByPrimaryKey((int)Misc.Constants.PriceCalculationLevelID.PostagePackingComputing));
+            PriceCalculationLevel plevel = (PriceCalculationLevel)(this._BusinessCore.PriceModule.PriceCalculationLevels.FindByPrimaryKey((int)EnumCalculationLevel.POSTAGE));
 
             CountryVATRate crate = this._BusinessCore.PriceModule.ActiveVatCountry.CountryVATRates.FindValueByVATRate(this.IDPostageVATRate);
             // With no VAT rate configured for the active VAT country, a default rate object for
@@ -800,11 +800,11 @@ namespace Quaretix.InShop.BusinessLayer
                     // price in the default branch.
                     case 0: //hodnotou poctu polozek
                         interval = this.PostageIntervals.FindPostageInterval(PackingCount, floor); break;
-                    case (int)EnumPostageIntervalsBy.PRICE: //hodnotou ceny bez DPH
+                    case (int)EnumDeliveryInterval.PRICE: //hodnotou ceny bez DPH
                         interval = this.PostageIntervals.FindPostageInterval(Price, floor); break;
-                    case (int)EnumPostageIntervalsBy.PRICEWITHVAT: //Hodnotou Celkove ceny s DPH
+                    case (int)EnumDeliveryInterval.PRICEWITHVAT: //Hodnotou Celkove ceny s DPH
                         interval = this.PostageIntervals.FindPostageInterval(PriceWithVat, floor); break;
-                    case (int)EnumPostageIntervalsBy.WEIGHT: //Hodnotou vahy
+                    case (int)EnumDeliveryInterval.WEIGHT: //Hodnotou vahy
                         interval = this.PostageIntervals.FindPostageInterval(Weight, floor); break;
                     default: //hodnotou ceny bez DPH
                         interval = this.PostageIntervals.FindPostageInterval(Price, floor); break;
@@ -873,7 +873,7 @@ namespace Quaretix.InShop.BusinessLayer
         private void CalculateMinFreePrice()
         {
             PostageInterval interval = null;
-            PriceCalculationLevel plevel = (PriceCalculationLevel)(this._BusinessCore.PriceModule.PriceCalculationLevels.FindByPrimaryKey((int)Misc.Constants.PriceCalculationLevelID.PostagePackingComputing));
+            PriceCalculationLevel plevel = (PriceCalculationLevel)(this._BusinessCore.PriceModule.PriceCalculationLevels.FindByPrimaryKey((int)EnumCalculationLevel.POSTAGE));
                         
             CalcPrice LumpPrice;
             CountryVATRate crate = this._BusinessCore.PriceModule.ActiveVatCountry.CountryVATRates.FindValueByVATRate(this.IDPostageVATRate);
@@ -902,8 +902,8 @@ namespace Quaretix.InShop.BusinessLayer
                 // item-count modes leave it null, so the public getters return int.MinValue.
                 switch (PostageIntervalsBy)
                 {
-                    case (int)EnumPostageIntervalsBy.PRICE:
-                    case (int)EnumPostageIntervalsBy.PRICEWITHVAT:
+                    case (int)EnumDeliveryInterval.PRICE:
+                    case (int)EnumDeliveryInterval.PRICEWITHVAT:
                         for (int i = 0; i < PostageIntervals.Count; i++)
                         {
                             interval = (PostageInterval)PostageIntervals[i];

@@ -3,7 +3,6 @@ namespace Quaretix.InShop.BusinessLayer
     using Quaretix.InShop.BusinessLayer.BusinessConfig;
     using Quaretix.InShop.BusinessLayer.DynSql;
     using Quaretix.InShop.MicroCore;
-    using Module = global::Quaretix.InShop.MicroCore.Catalogue.Module;
 
     /// <summary>
     /// Delivery methods filtered by order price, weight and account type; each setter keeps the
@@ -40,30 +39,30 @@ namespace Quaretix.InShop.BusinessLayer
                 // getter still returns the previous price.
                 if (value == int.MinValue)
                 {
-                    if ((filter = ViewFilter.FilterRoot.IsAppliedConstr("MaxPrice", EnumCompareOperator.LessThanOrEqualTo)) != null)
+                    if ((filter = ViewFilter.FilterRoot.IsAppliedConstr("MaxPrice", EnumCompareOperator.LESSEQUAL)) != null)
                         ViewFilter.FilterRoot.RemoveFilterValue(filter);
-                    if ((filter = ViewFilter.FilterRoot.IsAppliedConstr("MinPrice", EnumCompareOperator.GreaterThanOrEqualTo)) != null)
+                    if ((filter = ViewFilter.FilterRoot.IsAppliedConstr("MinPrice", EnumCompareOperator.HIGHEREQUAL)) != null)
                         ViewFilter.FilterRoot.RemoveFilterValue(filter);
                 }
                 else
                 {
                     // An existing constraint is updated in place so repeated sets never stack
                     // duplicate filters.
-                    if ((filter = ViewFilter.FilterRoot.IsAppliedConstr("MaxPrice", EnumCompareOperator.LessThanOrEqualTo)) != null)
+                    if ((filter = ViewFilter.FilterRoot.IsAppliedConstr("MaxPrice", EnumCompareOperator.LESSEQUAL)) != null)
                         filter.Value = value;
                     else
                     {
                         filter = ViewFilter.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("MaxPrice"));
-                        filter.CompareOperator = EnumCompareOperator.LessThanOrEqualTo;
+                        filter.CompareOperator = EnumCompareOperator.LESSEQUAL;
                         filter.Value = value;
                     }
 
-                    if ((filter = ViewFilter.FilterRoot.IsAppliedConstr("MinPrice", EnumCompareOperator.GreaterThanOrEqualTo)) != null)
+                    if ((filter = ViewFilter.FilterRoot.IsAppliedConstr("MinPrice", EnumCompareOperator.HIGHEREQUAL)) != null)
                         filter.Value = value;
                     else
                     {
                         filter = ViewFilter.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("MinPrice"));
-                        filter.CompareOperator = EnumCompareOperator.GreaterThanOrEqualTo;
+                        filter.CompareOperator = EnumCompareOperator.HIGHEREQUAL;
                         filter.Value = value;
                     }
 
@@ -81,12 +80,12 @@ namespace Quaretix.InShop.BusinessLayer
             set
             {
                 WhereFilterValue filter;
-                if ((filter = ViewFilter.FilterRoot.IsAppliedConstr("AccountType", EnumCompareOperator.Has)) != null)
+                if ((filter = ViewFilter.FilterRoot.IsAppliedConstr("AccountType", EnumCompareOperator.BITWISEANDEQUAL)) != null)
                     filter.Value = (short)value;
                 else
                 {
                     filter = ViewFilter.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("AccountType"));
-                    filter.CompareOperator = EnumCompareOperator.Has;
+                    filter.CompareOperator = EnumCompareOperator.BITWISEANDEQUAL;
                     filter.Value = (short)value;
                 }
                 _AccountType = value;
@@ -104,28 +103,28 @@ namespace Quaretix.InShop.BusinessLayer
                 WhereFilterValue filter;
                 if (value == int.MinValue)
                 {
-                    if ((filter = ViewFilter.FilterRoot.IsAppliedConstr("MaxWeight", EnumCompareOperator.LessThanOrEqualTo)) != null)
+                    if ((filter = ViewFilter.FilterRoot.IsAppliedConstr("MaxWeight", EnumCompareOperator.LESSEQUAL)) != null)
                         ViewFilter.FilterRoot.RemoveFilterValue(filter);
-                    if ((filter = ViewFilter.FilterRoot.IsAppliedConstr("MinWeight", EnumCompareOperator.GreaterThanOrEqualTo)) != null)
+                    if ((filter = ViewFilter.FilterRoot.IsAppliedConstr("MinWeight", EnumCompareOperator.HIGHEREQUAL)) != null)
                         ViewFilter.FilterRoot.RemoveFilterValue(filter);
                 }
                 else
                 {
-                    if ((filter = ViewFilter.FilterRoot.IsAppliedConstr("MaxWeight", EnumCompareOperator.LessThanOrEqualTo)) != null)
+                    if ((filter = ViewFilter.FilterRoot.IsAppliedConstr("MaxWeight", EnumCompareOperator.LESSEQUAL)) != null)
                         filter.Value = value;
                     else
                     {
                         filter = ViewFilter.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("MaxWeight"));
-                        filter.CompareOperator = EnumCompareOperator.LessThanOrEqualTo;
+                        filter.CompareOperator = EnumCompareOperator.LESSEQUAL;
                         filter.Value = value;
                     }
 
-                    if ((filter = ViewFilter.FilterRoot.IsAppliedConstr("MinWeight", EnumCompareOperator.GreaterThanOrEqualTo)) != null)
+                    if ((filter = ViewFilter.FilterRoot.IsAppliedConstr("MinWeight", EnumCompareOperator.HIGHEREQUAL)) != null)
                         filter.Value = value;
                     else
                     {
                         filter = ViewFilter.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("MinWeight"));
-                        filter.CompareOperator = EnumCompareOperator.GreaterThanOrEqualTo;
+                        filter.CompareOperator = EnumCompareOperator.HIGHEREQUAL;
                         filter.Value = value;
                     }
 

@@ -1,6 +1,5 @@
 using System.Collections;
 using Quaretix.InShop.MicroCore;
-using Quaretix.InShop.MicroTypes;
 using Quaretix.InShop.MicroCore.Catalogue;
 using Quaretix.InShop.Modules;
 using Quaretix.InShop.BusinessLayer.DynSql;
@@ -42,16 +41,16 @@ namespace Quaretix.InShop.BusinessLayer {
       // old value, so the getter can still report the removed filter.
       set {
         if (value == null) { // remove filter
-          WhereFilterValue wf = ((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("DiscountType", EnumCompareOperator.Equal);
+          WhereFilterValue wf = ((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("DiscountType", EnumCompareOperator.ISEQUAL);
           if (wf != null)
             ((FilterBindOperator)DynamicSql.FilterRoot).RemoveFilterValue(wf);
         } else {
-          WhereFilterValue wf = ((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("DiscountType", EnumCompareOperator.Equal);
+          WhereFilterValue wf = ((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("DiscountType", EnumCompareOperator.ISEQUAL);
           if (wf != null)
             wf.Value = (int)value.Value;
           else {
             wf = ((FilterBindOperator)DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("DiscountType"));
-            wf.CompareOperator = EnumCompareOperator.Equal;
+            wf.CompareOperator = EnumCompareOperator.ISEQUAL;
             wf.Value = (int)value.Value;
           }
           _DiscountType = value;
@@ -73,16 +72,16 @@ namespace Quaretix.InShop.BusinessLayer {
       // the stored field unchanged.
       set {
         if (value == int.MinValue) { // remove filter
-          WhereFilterValue wf = ((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("DiscountType", EnumCompareOperator.LessThan);
+          WhereFilterValue wf = ((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("DiscountType", EnumCompareOperator.LESS);
           if (wf != null)
             ((FilterBindOperator)DynamicSql.FilterRoot).RemoveFilterValue(wf);
         } else {
-          WhereFilterValue wf = ((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("DiscountType", EnumCompareOperator.LessThan);
+          WhereFilterValue wf = ((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("DiscountType", EnumCompareOperator.LESS);
           if (wf != null)
             wf.Value = value;
           else {
             wf = ((FilterBindOperator)DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("DiscountType"));
-            wf.CompareOperator = EnumCompareOperator.LessThan;
+            wf.CompareOperator = EnumCompareOperator.LESS;
             wf.Value = value;
           }
           _DiscountTypeHigher = value;
@@ -106,7 +105,7 @@ namespace Quaretix.InShop.BusinessLayer {
     /// </summary>
     public Discount GetApplicableDiscount(EnumDiscountType DiscountType) {
       // upravena funkce maxima pro specialni slevy
-      if (DiscountType == EnumDiscountType.SPECIAL && _BusinessCore.PriceModule.SpecialDiscountWay == PriceModule.EnumSpecialDiscountWay.MAX) {
+      if (DiscountType == EnumDiscountType.SPECIAL && _BusinessCore.PriceModule.SpecialDiscountWay == Modules.PriceModule.EnumSpecialDiscountWay.MAX) {
         return GetMaxApplicableDiscount(DiscountType);
       }
 
@@ -229,16 +228,16 @@ namespace Quaretix.InShop.BusinessLayer {
         if (value == int.MinValue) { // remove filter
           // Price bounds act on the view filter rather than the SQL filter, so they narrow items
           // already loaded.
-          WhereFilterValue wf = ((FilterBindOperator)ViewFilter.FilterRoot).IsAppliedConstr("MinPrice", EnumCompareOperator.GreaterThanOrEqual);
+          WhereFilterValue wf = ((FilterBindOperator)ViewFilter.FilterRoot).IsAppliedConstr("MinPrice", EnumCompareOperator.HIGHEREQUAL);
           if (wf != null)
             ((FilterBindOperator)ViewFilter.FilterRoot).RemoveFilterValue(wf);
         } else {
-          WhereFilterValue wf = ((FilterBindOperator)ViewFilter.FilterRoot).IsAppliedConstr("MinPrice", EnumCompareOperator.GreaterThanOrEqual);
+          WhereFilterValue wf = ((FilterBindOperator)ViewFilter.FilterRoot).IsAppliedConstr("MinPrice", EnumCompareOperator.HIGHEREQUAL);
           if (wf != null)
             wf.Value = value;
           else {
             wf = ((FilterBindOperator)ViewFilter.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("MinPrice"));
-            wf.CompareOperator = EnumCompareOperator.GreaterThanOrEqual;
+            wf.CompareOperator = EnumCompareOperator.HIGHEREQUAL;
             wf.Value = value;
           }
           _MinPrice = value;
@@ -254,16 +253,16 @@ namespace Quaretix.InShop.BusinessLayer {
       }
       set {
         if (value == int.MinValue) { // remove filter
-          WhereFilterValue wf = ((FilterBindOperator)ViewFilter.FilterRoot).IsAppliedConstr("MaxPrice", EnumCompareOperator.LessThanOrEqual);
+          WhereFilterValue wf = ((FilterBindOperator)ViewFilter.FilterRoot).IsAppliedConstr("MaxPrice", EnumCompareOperator.LESSEQUAL);
           if (wf != null)
             ((FilterBindOperator)ViewFilter.FilterRoot).RemoveFilterValue(wf);
         } else {
-          WhereFilterValue wf = ((FilterBindOperator)ViewFilter.FilterRoot).IsAppliedConstr("MaxPrice", EnumCompareOperator.LessThanOrEqual);
+          WhereFilterValue wf = ((FilterBindOperator)ViewFilter.FilterRoot).IsAppliedConstr("MaxPrice", EnumCompareOperator.LESSEQUAL);
           if (wf != null)
             wf.Value = value;
           else {
             wf = ((FilterBindOperator)ViewFilter.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("MaxPrice"));
-            wf.CompareOperator = EnumCompareOperator.LessThanOrEqual;
+            wf.CompareOperator = EnumCompareOperator.LESSEQUAL;
             wf.Value = value;
           }
           _MaxPrice = value;

@@ -1,11 +1,8 @@
 using Quaretix.InShop.MicroCore;
 using Quaretix.InShop.Misc;
-using Quaretix.InShop.Misc.LangAttrs;
 using Quaretix.InShop.MicroCore.Users;
 using Quaretix.InShop.Misc.Exceptions;
-using Constants = Quaretix.InShop.BusinessLayer.Constants;
 
-using Quaretix.InShop.MicroCore.Orders.DiscountsMan;
 
 namespace Quaretix.InShop.BusinessLayer
 {

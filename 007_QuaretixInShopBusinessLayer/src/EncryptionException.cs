@@ -1,5 +1,4 @@
 using System;
-using Quaretix.InShop.MicroCore.Exceptions;
 
 namespace Quaretix.InShop.BusinessLayer
 {

@@ -85,7 +85,7 @@ namespace Quaretix.InShop.BusinessLayer {
                 BaseData Data = AssignDataToMicroCore();
                 SimpleProcedure Procedure = GetProcedure("SUBSECTION");
                 RESULT_STATE result = _BusinessCore.MicroCore.GlobalSettings.ReadSubSectionByName(Section, SubSection, ref Data, Procedure.SqlName);
-                if (result == RESULT_STATE.OK) {
+                if (result == RESULT_STATE.FINISHED) {
                     // Tables must be mapped before the prefix and primary key are read from the
                     // data, so this assignment has to come first.
                     Data.Data.Tables = Procedure.MappedTables;

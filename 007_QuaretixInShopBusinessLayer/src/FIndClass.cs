@@ -72,7 +72,7 @@ namespace Quaretix.InShop.BusinessLayer
             }
             set
             {
-                _Product = (Product)SetProperty(_Product, value, ref _Attributes.IDProduct, value != null ? value.IDProduct : NULLINT);
+                _Product = (Product)SetProperty(_Product, value, ref _Attributes.IDProduct, value != null ? value.IDProduct : int.MinValue);
             }
         }
 
@@ -89,7 +89,7 @@ namespace Quaretix.InShop.BusinessLayer
             }
             set
             {
-                _ComponentGroup = (ComponentGroup)SetProperty(_ComponentGroup, value, ref _Attributes.IDComponentGroup, value != null ? value.IDComponentGroup : NULLINT);
+                _ComponentGroup = (ComponentGroup)SetProperty(_ComponentGroup, value, ref _Attributes.IDComponentGroup, value != null ? value.IDComponentGroup : int.MinValue);
             }
         }
         #endregion
@@ -124,7 +124,7 @@ namespace Quaretix.InShop.BusinessLayer
 
             // A lookup by foreign keys is possible only when both sides already have IDs; unsaved
             // objects go straight to creation.
-            if (inProduct.IDProduct != NULLINT  && inComponentGroup.IDComponentGroup != NULLINT)
+            if (inProduct.IDProduct != int.MinValue  && inComponentGroup.IDComponentGroup != int.MinValue)
             {
                 string[] lookingForAttrsNames = new string[] { "intIDComponentGroup", "intIDProduct" };
                 object[] lookingForAttrsValues = new object[] { inComponentGroup.IDComponentGroup, inProduct.IDProduct };
@@ -217,7 +217,7 @@ namespace Quaretix.InShop.BusinessLayer
         {
             for (int i = 0; i < Count; i++)
             {
-                if (this[i].Type == (int)EnumAccountGroupTypes.SLEVA)
+                if (this[i].Type == (int)AccountGroup.EnumAccountGroupType.PRICEACCOUNT)
                 {
 
                     if (this[i].AccountGroupDiscount == Discount)

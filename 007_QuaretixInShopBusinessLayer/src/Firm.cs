@@ -90,7 +90,7 @@ namespace Quaretix.InShop.BusinessLayer
         /// </summary>
         /// <param name="inBusinessCore"></param>
         public Firm(BusinessCore inBusinessCore)
-            : base((int)GlobalSys.GlobalSySc.Firm, inBusinessCore)
+            : base((int)ISObjectTypeEnum.FIRM, inBusinessCore)
         {
 
         }
@@ -103,7 +103,7 @@ namespace Quaretix.InShop.BusinessLayer
         /// <param name="inExternalID">Externí string identifikátor pro naètení z XML</param>
         /// <param name="InvokeErrorOnMissing">TRUE - pokud není polozka nalezena, vyvolej chybu, FALSE - pokud není polozka nalezena, pouze skonci</param>
         public Firm(BusinessCore inBusinessCore, String inExternalID, int NestID, Boolean InvokeErrorOnMissing)
-            : base((int)GlobalSys.GlobalSySc.Firm, inBusinessCore, inExternalID, NestID, InvokeErrorOnMissing)
+            : base((int)ISObjectTypeEnum.FIRM, inBusinessCore, inExternalID, NestID, InvokeErrorOnMissing)
         {
 
         }

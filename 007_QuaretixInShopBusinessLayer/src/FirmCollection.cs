@@ -1,8 +1,6 @@
 using System.Data.SqlClient;
 using Quaretix.InShop.Misc.Exceptions;
 using Quaretix.InShop.MicroCore;
-using Quaretix.InShop.Misc.Sq;
-using Quaretix.InShop.ErrFaceParams;
 using Quaretix.InShop.Misc;
 
 namespace Quaretix.InShop.BusinessLayer

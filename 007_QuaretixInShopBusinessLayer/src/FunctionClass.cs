@@ -92,7 +92,7 @@ namespace Quaretix.InShop.BusinessLayer
         /// Passes the FunctionClass object type id to the base, for a new object.
         /// </summary>
         internal FunctionClass(BusinessCore inBusinessCore)
-            : base((int)SecurityModule.ObjectTypesEnum.FunctionClass, inBusinessCore)
+            : base((int)ISObjectTypeEnum.FUNCTION, inBusinessCore)
         { }
     }
 }

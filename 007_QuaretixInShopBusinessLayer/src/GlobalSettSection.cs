@@ -4,7 +4,6 @@ using System.Resources;
 
 using Quaretix.InShop.BusinessLayer.BusinessConfig;
 using Quaretix.InShop.MicroCore;
-using Quaretix.InShop.MicroODBC;
 
 namespace Quaretix.InShop.BusinessLayer {
   /// <summary>
@@ -59,7 +58,7 @@ namespace Quaretix.InShop.BusinessLayer {
       public GlobalSettSection(BusinessCore inBusinessCore, int PrimaryKey) : base(inBusinessCore, PrimaryKey) {
       } // GlobalSettSection
 
-      public GlobalSettSection(BusinessCore inBusinessCore) : base(EnumObjectType.GlobalSettSection, inBusinessCore) { } // GlobalSettSection
+      public GlobalSettSection(BusinessCore inBusinessCore) : base((int)ISObjectTypeEnum.GLOBALSETTSECTION, inBusinessCore) { } // GlobalSettSection
 
       public GlobalSettSection(BusinessCore inBusinessCore
                                , Quaretix.InShop.MicroCore.ObjectData Data, string Property
@@ -70,7 +69,7 @@ namespace Quaretix.InShop.BusinessLayer {
                                 , string inExternalID, int NestID
                                 , bool InvokeErrorOnMissing
                               )
-          : base(EnumObjectType.GlobalSettSection, inBusinessCore, inExternalID, NestID, InvokeErrorOnMissing) {
+          : base((int)ISObjectTypeEnum.GLOBALSETTSECTION, inBusinessCore, inExternalID, NestID, InvokeErrorOnMissing) {
 
       } // GlobalSettSection
       #endregion
@@ -100,7 +99,7 @@ namespace Quaretix.InShop.BusinessLayer {
 
         Result = module.ReadSectionByName(Section, ref Data, procedure.SqlName);
 
-        if (Result == Quaretix.InShop.MicroCore.RESULT_STATE.SUCCESS) {
+        if (Result == Quaretix.InShop.MicroCore.RESULT_STATE.FINISHED) {
           Data.Data.Tables = procedure.MappedTables;
           _Prefix = GetDataPrefix(Data);
           // The key must be set before SavePrimaryKeyForSectionToCache, because that method reads
@@ -313,7 +312,7 @@ namespace Quaretix.InShop.BusinessLayer {
           EnumSaveState ret = base.GetPropertiesState();
           // Any change in the subsection collection marks the whole section CHANGED.
           ret = WriteCollectionToSaveInfos(_GlobalSettSubSectionCollection, "GlobalSettSubSectionCollection")
-              == EnumSaveState.UNCHANGED ? ret : EnumSaveState.CHANGED;
+              == EnumSaveState.UNCHANGED ? ret : EnumSaveState.UPDATED;
           return ret;
       } // GetPropertiesState
       #endregion

@@ -121,7 +121,7 @@ namespace Quaretix.InShop.BusinessLayer
                 GlobalSettingsModule module = _BusinessCore.MicroCore.GlobalSettings;
                 BusinessConfig.SimpleProcedure procedure = GetProcedure("KEYNAME");
                 res = module.ReadSettingByKey(Section, SubSection, Key, ref data, procedure.SqlName);
-                if (res == RESULT_STATE.OK)
+                if (res == RESULT_STATE.FINISHED)
                 {
                     // The mapped tables must be set before the prefix and primary key are taken
                     // from the data.

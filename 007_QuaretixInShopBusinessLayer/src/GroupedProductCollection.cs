@@ -3,7 +3,6 @@ using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.BusinessLayer.DynSql;
 using Quaretix.InShop.BusinessLayer.BusinessConfig;
 
-using CacheManager;
 
 namespace Quaretix.InShop.BusinessLayer
 {
@@ -32,11 +31,11 @@ namespace Quaretix.InShop.BusinessLayer
             FilterBindOperator filterOper = (_DynamicSql.FilterRoot as FilterBindOperator).AddFilterOperator(EnumBindOperator.OR);
             WhereFilterValue whereValue = filterOper.AddFilterValue(_BusinessCore.Config.GetConstraint("CoupledProductSignificance"));
 
-            whereValue.CompareOperator = EnumCompareOperator.Equal;
+            whereValue.CompareOperator = EnumCompareOperator.ISEQUAL;
             whereValue.Value = (short)6;
 
             whereValue = filterOper.AddFilterValue(_BusinessCore.Config.GetConstraint("CoupledProductSignificance"));
-            whereValue.CompareOperator = EnumCompareOperator.Equal;
+            whereValue.CompareOperator = EnumCompareOperator.ISEQUAL;
             whereValue.Value = (short)7;
 
 
@@ -44,12 +43,12 @@ namespace Quaretix.InShop.BusinessLayer
             filterOper = (ViewFilter.FilterRoot as FilterBindOperator).AddFilterOperator(EnumBindOperator.OR);
 
             whereValue = filterOper.AddFilterValue(_BusinessCore.Config.GetConstraint("CoupledProductSignificance"));
-            whereValue.CompareOperator = EnumCompareOperator.Equal;
+            whereValue.CompareOperator = EnumCompareOperator.ISEQUAL;
             whereValue.Value = (short)6;
 
 
             whereValue = filterOper.AddFilterValue(_BusinessCore.Config.GetConstraint("CoupledProductSignificance"));
-            whereValue.CompareOperator = EnumCompareOperator.Equal;
+            whereValue.CompareOperator = EnumCompareOperator.ISEQUAL;
             whereValue.Value = (short)7;
         }
 

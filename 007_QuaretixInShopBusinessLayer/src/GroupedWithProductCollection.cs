@@ -3,7 +3,6 @@ using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.BusinessLayer.DynSql;
 using Quaretix.InShop.BusinessLayer.BusinessConfig;
 
-using CacheManager;
 
 namespace Quaretix.InShop.BusinessLayer
 {
@@ -33,11 +32,11 @@ namespace Quaretix.InShop.BusinessLayer
             FilterBindOperator filterOper = (_DynamicSql.FilterRoot as FilterBindOperator).AddFilterOperator(EnumBindOperator.OR);
             WhereFilterValue whereValue = filterOper.AddFilterValue(_BusinessCore.Config.GetConstraint("CoupledProductSignificance"));
 
-            whereValue.CompareOperator = EnumCompareOperator.Equal;
+            whereValue.CompareOperator = EnumCompareOperator.ISEQUAL;
             whereValue.Value = (short)6;
 
             whereValue = filterOper.AddFilterValue(_BusinessCore.Config.GetConstraint("CoupledProductSignificance"));
-            whereValue.CompareOperator = EnumCompareOperator.Equal;
+            whereValue.CompareOperator = EnumCompareOperator.ISEQUAL;
             whereValue.Value = (short)7;
 
 
@@ -45,12 +44,12 @@ namespace Quaretix.InShop.BusinessLayer
             filterOper = (ViewFilter.FilterRoot as FilterBindOperator).AddFilterOperator(EnumBindOperator.OR);
 
             whereValue = filterOper.AddFilterValue(_BusinessCore.Config.GetConstraint("CoupledProductSignificance"));
-            whereValue.CompareOperator = EnumCompareOperator.Equal;
+            whereValue.CompareOperator = EnumCompareOperator.ISEQUAL;
             whereValue.Value = (short)6;
 
 
             whereValue = filterOper.AddFilterValue(_BusinessCore.Config.GetConstraint("CoupledProductSignificance"));
-            whereValue.CompareOperator = EnumCompareOperator.Equal;
+            whereValue.CompareOperator = EnumCompareOperator.ISEQUAL;
             whereValue.Value = (short)7;
 
         }

@@ -57,6 +57,12 @@ namespace Quaretix.InShop.BusinessLayer
         EXTRAPAY_3 = 103,
         EXTRAPAY_4 = 104,
         EXTRAPAY_5 = 105,
+
+        //Kept when discounts of a product are switched off
+        DELIVERY = 11,
+        VOUCHER = 12,
+        COUPON = 13,
+        COUPONFORUSEOFFER = 14,
     }
 
 	public enum EnumExchangeType : int
@@ -166,5 +172,10 @@ namespace Quaretix.InShop.BusinessLayer
 		DELETED = 3,
 		FORCEDELETED = 4,
 		UNCHANGED = 5,
+		/// <summary>
+		/// Compared against by callers that skip objects which cannot be saved; no state
+		/// computed here is INVALID.
+		/// </summary>
+		INVALID = 6,
 	}
 }

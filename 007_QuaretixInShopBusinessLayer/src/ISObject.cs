@@ -9,8 +9,6 @@ using Quaretix.InShop.Misc.Exceptions;
 using Quaretix.InShop.BusinessLayer.BusinessConfig;
 using Quaretix.InShop.BusinessLayer.DynSql;
 
-using ISObjectsCache = Quaretix.InShop.CacheManager.ISObjectsObjCache;
-using CommonDataCache = Quaretix.InShop.CacheManager.CommonDataObjCache;
 
 
 namespace Quaretix.InShop.BusinessLayer
@@ -336,14 +334,14 @@ namespace Quaretix.InShop.BusinessLayer
             BaseData Data = AssignDataToMicroCore();
             BaseModule Module = Get_Module();
             List<MappedColumn> UpdateMappedList = CreateUpdateMappedList();
-            string ProcedureName = GetProcedureName(EnumProcedureTypes.UPDATE_ISOBJECT_REQUEST.ToString());
+            string ProcedureName = GetProcedureName(EnumProcedureTypes.UPDATE.ToString());
 
             int NewVersionID;
             RESULT_STATE result = this._BusinessCore.MicroCore.Bases.ISObject.UpdateISObjectRequest(Data, UpdateMappedList, ProcedureName, out NewVersionID);
 
             // State is reset only after a successful request, so a failure leaves the object still
             // marked as changed.
-            if (result != RESULT_STATE.ALL_IS_OK)
+            if (result != RESULT_STATE.FINISHED)
                 throw _BusinessCore.GetExceptionByResult(result);
             _SaveState = EnumSaveState.UNCHANGED;
             // Takes the version the update request returned, so a later save compares against the
@@ -627,21 +625,21 @@ namespace Quaretix.InShop.BusinessLayer
                     //next area adds filters on default view and default where. see bug #2921
                     FilterBindOperator filterOr = _DescriptionFiles.DynamicSql.FilterRoot.AddFilterOperator(EnumBindOperator.OR);
                     WhereFilterValue fValueDF = filterOr.AddFilterValue(_BusinessCore.Config.GetConstraint("ReferenceType"));
-                    fValueDF.CompareOperator = EnumCompareOperator.EQUAL;
-                    fValueDF.Value = (int)URLReference.EnumUrlReferenceType.DEFAULTPAGE;
+                    fValueDF.CompareOperator = EnumCompareOperator.ISEQUAL;
+                    fValueDF.Value = (int)URLReference.EnumUrlReferenceType.DESCRIPTIONFILES;
 
                     WhereFilterValue fValueDI = filterOr.AddFilterValue(_BusinessCore.Config.GetConstraint("ReferenceType"));
-                    fValueDI.CompareOperator = EnumCompareOperator.EQUAL;
-                    fValueDI.Value = (int)URLReference.EnumUrlReferenceType.DCINICIAL;
+                    fValueDI.CompareOperator = EnumCompareOperator.ISEQUAL;
+                    fValueDI.Value = (int)URLReference.EnumUrlReferenceType.ENHDESCRIPTIONFILES;
 
                     filterOr = _DescriptionFiles.ViewFilter.FilterRoot.AddFilterOperator(EnumBindOperator.OR);
                     fValueDF = filterOr.AddFilterValue(_BusinessCore.Config.GetConstraint("ReferenceType"));
-                    fValueDF.CompareOperator = EnumCompareOperator.EQUAL;
-                    fValueDF.Value = (int)URLReference.EnumUrlReferenceType.DEFAULTPAGE;
+                    fValueDF.CompareOperator = EnumCompareOperator.ISEQUAL;
+                    fValueDF.Value = (int)URLReference.EnumUrlReferenceType.DESCRIPTIONFILES;
 
                     fValueDI = filterOr.AddFilterValue(_BusinessCore.Config.GetConstraint("ReferenceType"));
-                    fValueDI.CompareOperator = EnumCompareOperator.EQUAL;
-                    fValueDI.Value = (int)URLReference.EnumUrlReferenceType.DCINICIAL;
+                    fValueDI.CompareOperator = EnumCompareOperator.ISEQUAL;
+                    fValueDI.Value = (int)URLReference.EnumUrlReferenceType.ENHDESCRIPTIONFILES;
                 }
                 return _DescriptionFiles;
             }
@@ -657,22 +655,22 @@ namespace Quaretix.InShop.BusinessLayer
                     // the load query and once in the view filter.
                     _OtherUrlReferences = new URLReferenceCollection(_BusinessCore, "OtherUrlReferences", this);
                     WhereFilterValue fValueDF = _OtherUrlReferences.DynamicSql.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("ReferenceType"));
-                    fValueDF.CompareOperator = EnumCompareOperator.NOT_EQUAL;
-                    fValueDF.Value = (int)URLReference.EnumUrlReferenceType.DEFAULTPAGE;
+                    fValueDF.CompareOperator = EnumCompareOperator.NONEQUAL;
+                    fValueDF.Value = (int)URLReference.EnumUrlReferenceType.DESCRIPTIONFILES;
 
                     WhereFilterValue fValueDI = _OtherUrlReferences.DynamicSql.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("ReferenceType"));
-                    fValueDI.CompareOperator = EnumCompareOperator.NOT_EQUAL;
-                    fValueDI.Value = (int)URLReference.EnumUrlReferenceType.DCINICIAL;
+                    fValueDI.CompareOperator = EnumCompareOperator.NONEQUAL;
+                    fValueDI.Value = (int)URLReference.EnumUrlReferenceType.ENHDESCRIPTIONFILES;
 
 
                    
                     fValueDF = _OtherUrlReferences.ViewFilter.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("ReferenceType"));
-                    fValueDF.CompareOperator = EnumCompareOperator.NOT_EQUAL;
-                    fValueDF.Value = (int)URLReference.EnumUrlReferenceType.DEFAULTPAGE;
+                    fValueDF.CompareOperator = EnumCompareOperator.NONEQUAL;
+                    fValueDF.Value = (int)URLReference.EnumUrlReferenceType.DESCRIPTIONFILES;
 
                     fValueDI = _OtherUrlReferences.ViewFilter.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("ReferenceType"));
-                    fValueDI.CompareOperator = EnumCompareOperator.NOT_EQUAL;
-                    fValueDI.Value = (int)URLReference.EnumUrlReferenceType.DCINICIAL;
+                    fValueDI.CompareOperator = EnumCompareOperator.NONEQUAL;
+                    fValueDI.Value = (int)URLReference.EnumUrlReferenceType.ENHDESCRIPTIONFILES;
                 }
                 return _OtherUrlReferences;
             }

@@ -335,7 +335,7 @@ namespace Quaretix.InShop.BusinessLayer
                 // stamps ServerUpdating equal to ChangedOn, so ChangedAndNotSend stays false and
                 // the imported data is not sent back.
                 if (!this._BusinessCore.ServerMode &&
-                    this._BusinessCore.ExportMode != EnumExportMode.Normal)
+                    this._BusinessCore.ExportMode != EnumExportMode.NONE)
                 {
                     if (this._BusinessCore.ImportFromServer)
                         ISObject.ServerUpdating = ISObject.ChangedOn;
@@ -434,11 +434,11 @@ namespace Quaretix.InShop.BusinessLayer
             {
                 BaseData d = AssignDataToMicroCore();
                 ISObjectModule obj = _BusinessCore.MicroCore.Bases.ISObject;
-                SimpleProcedure proc = GetProcedure(EnumProcedureTypes.Normal.ToString());
+                SimpleProcedure proc = GetProcedure(EnumProcedureTypes.READBYEXTERNALID.ToString());
                 state = obj.ReadObjectRequestByExternalID(ExternalID, NestID, ref d, proc.SqlName);
                 switch (state)
                 {
-                    case RESULT_STATE.OK:
+                    case RESULT_STATE.FINISHED:
                         // The order matters: tables and prefix must be set before SetPrimaryKey
                         // reads the data, and the key must exist before it is cached by external
                         // ID.
@@ -449,7 +449,7 @@ namespace Quaretix.InShop.BusinessLayer
                         this.SaveDataToCache(d.Data);
                         break;
 
-                    case RESULT_STATE.OBJECT_NOT_FOUND:
+                    case RESULT_STATE.DBITEMNOTEXISTS:
                         if (InvokeErrorOnMissing)
                             throw _BusinessCore.GetExceptionByResult(state);
                         else
@@ -534,7 +534,7 @@ namespace Quaretix.InShop.BusinessLayer
         {
             RESULT_STATE res;
             int vers;
-            if ((res = _BusinessCore.MicroCore.Bases.ISObject.GetObjectVersion(this.IDISObject, out vers)) == RESULT_STATE.OK)
+            if ((res = _BusinessCore.MicroCore.Bases.ISObject.GetObjectVersion(this.IDISObject, out vers)) == RESULT_STATE.FINISHED)
             {
                 // Returns false on a version mismatch; only a failed read throws.
                 return (this.ISObject.VersionID == vers);
@@ -546,7 +546,7 @@ namespace Quaretix.InShop.BusinessLayer
         private void CheckObjectVersionEx()
         {
             RESULT_STATE res = _BusinessCore.MicroCore.Bases.ISObject.CheckObjectVersion(this.IDISObject, this.ISObject.VersionID);
-            if (res != RESULT_STATE.OK)
+            if (res != RESULT_STATE.FINISHED)
                 throw _BusinessCore.GetExceptionByResult(res);
         }
 
@@ -647,7 +647,7 @@ namespace Quaretix.InShop.BusinessLayer
                 States,
                 ((ObjectBaseConfig)this.GetConfig()).Name);
 
-            if (res != RESULT_STATE.OK)
+            if (res != RESULT_STATE.FINISHED)
                 throw _BusinessCore.GetExceptionByResult(res);
         }
 
@@ -953,10 +953,10 @@ namespace Quaretix.InShop.BusinessLayer
         {
             switch (isobjecttype)
             {
-                case (int)EnumISObjectTypes.IS_TYPE_ARTICLE:
-                case (int)EnumISObjectTypes.IS_TYPE_CATEGORY:
-                case (int)EnumISObjectTypes.IS_TYPE_COMPONENTARTICLE:
-                case (int)EnumISObjectTypes.IS_TYPE_IMGCONFIGITEM:
+                case (int)ISObjectTypeEnum.PRODUCT:
+                case (int)ISObjectTypeEnum.LEVEL:
+                case (int)ISObjectTypeEnum.COMPONENTGROUP:
+                case (int)ISObjectTypeEnum.IMAGE:
                     return true;
                 default:
                     return false;
@@ -1031,10 +1031,10 @@ namespace Quaretix.InShop.BusinessLayer
                             {
                                 file = item;
 
-                                if (reference.ReferenceType == (int)EnumURLReferenceType.Bmp
-                                    || reference.ReferenceType == (int)EnumURLReferenceType.Flash)
+                                if (reference.ReferenceType == (int)URLReference.EnumUrlReferenceType.DESCRIPTIONFILES
+                                    || reference.ReferenceType == (int)URLReference.EnumUrlReferenceType.ENHDESCRIPTIONFILES)
                                 {
-                                    // For Bmp and Flash references the key and file lookup use the
+                                    // For description and enhanced description files the key and file lookup use the
                                     // name without its extension, while Path keeps the full file
                                     // name.
                                     file = Path.GetFileNameWithoutExtension(item);

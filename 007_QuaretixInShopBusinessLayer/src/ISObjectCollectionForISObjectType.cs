@@ -1,7 +1,5 @@
 using Quaretix.InShop.MicroCore;
 using Quaretix.InShop.Misc.Exceptions;
-using Quaretix.InShop.Misc.SpecExceptions;
-using Quaretix.InShop.BusinessLayer.DynamicAttributeConst;
 
 
 namespace Quaretix.InShop.BusinessLayer

@@ -1,7 +1,5 @@
 using Quaretix.InShop.MicroCore;
 using Quaretix.InShop.MicroCore.Bases;
-using Quaretix.InShop.IDs;
-using Quaretix.InShop.MicroCore.Configuration;
 using Quaretix.InShop.Misc.Exceptions;
 using Quaretix.InShop.MicroCore.Users.Subjects;
 using Quaretix.InShop.MicroCore.Catalogue;
@@ -134,7 +132,7 @@ namespace Quaretix.InShop.BusinessLayer {
 
             MicroCore.Bases.ISObjectTypeModule objModule = _BusinessCore.MicroCore.Bases.ISObjectType;
             reta = objModule.ReadISObjectTypeByname(Name, ref objData, procedure.SqlName);
-            if (reta == RESULT_STATE.OK) {
+            if (reta == RESULT_STATE.FINISHED) {
                 // Table mapping, prefix and primary key are set only after a successful read; any
                 // other result becomes an exception.
                 objData.Data.Tables = procedure.MappedTables;

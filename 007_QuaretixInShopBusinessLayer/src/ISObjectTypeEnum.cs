@@ -210,7 +210,11 @@ namespace Quaretix.InShop.BusinessLayer
         /// <summary>
         /// TagGroups object
         /// </summary>
-        TAGGROUPS = 5021
+        TAGGROUPS = 5021,
 		#endregion
+        /// <summary>
+        /// AuctionProvider object (auction module)
+        /// </summary>
+        AUCTIONPROVIDER = 7001
 	}
 }

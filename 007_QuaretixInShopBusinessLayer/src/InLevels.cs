@@ -3,7 +3,6 @@ using System.Reflection;
 using Quaretix.InShop.MicroCore.Catalogue;
 using Quaretix.InShop.MicroCore.Catalogue.Levels;
 using Quaretix.InShop.Misc.Exceptions;
-using Quaretix.InShop.Misc.Exceptions.EBusinessLayerExceptions;
 
 namespace Quaretix.InShop.BusinessLayer
 {

@@ -2,8 +2,6 @@ using System;
 using System.Data.SqlClient;
 using Quaretix.InShop.Misc.Exceptions;
 using Quaretix.InShop.MicroCore;
-using Quaretix.InShop.Misc.Sq;
-using Quaretix.InShop.Misc.Integrity;
 using Quaretix.InShop.Misc;
 
 namespace Quaretix.InShop.BusinessLayer
@@ -151,7 +149,7 @@ namespace Quaretix.InShop.BusinessLayer
 		}
 
 		public Language(BusinessCore inBusinessCore)
-			: base((int)GlobalSys.GlobalSySc.Language, inBusinessCore)
+			: base((int)ISObjectTypeEnum.LANGUAGE, inBusinessCore)
 		{
 		}
 
@@ -161,7 +159,7 @@ namespace Quaretix.InShop.BusinessLayer
 		}
 
 		public Language(BusinessCore inBusinessCore, String inExternalID, int NestID, Boolean InvokeErrorOnMissing)
-			: base((int)GlobalSys.GlobalSySc.Language, inBusinessCore, inExternalID, NestID, InvokeErrorOnMissing)
+			: base((int)ISObjectTypeEnum.LANGUAGE, inBusinessCore, inExternalID, NestID, InvokeErrorOnMissing)
 		{
 		}
 
@@ -199,7 +197,7 @@ namespace Quaretix.InShop.BusinessLayer
 
 			// Any change in EnabledCurrencies marks the whole language as CHANGED even when its
 			// own attributes are unchanged.
-			retState = (WriteCollectionToSaveInfos(_EnabledCurrencies, "EnabledCurrencies") == EnumSaveState.UNCHANGED)?retState:EnumSaveState.CHANGED;
+			retState = (WriteCollectionToSaveInfos(_EnabledCurrencies, "EnabledCurrencies") == EnumSaveState.UNCHANGED)?retState:EnumSaveState.UPDATED;
 
 			return retState;
 		}

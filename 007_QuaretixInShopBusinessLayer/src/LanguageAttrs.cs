@@ -3,8 +3,6 @@ using System.Data.SqlClient;
 using Quaretix.InShop.Misc.Exceptions;
 using Quaretix.InShop.MicroCore;
 using System.Reflection;
-using Quaretix.InShop.Misc.Sq;
-using Quaretix.InShop.Misc.Integrity;
 
 namespace Quaretix.InShop.BusinessLayer
 {

@@ -3,8 +3,6 @@ using Quaretix.InShop.BusinessLayer.DynSql;
 
 using Quaretix.InShop.MicroCore;
 using Quaretix.InShop.Misc.Exceptions;
-using Quaretix.InShop.BusinessLayer.Exceptions;
-using Quaretix.InShop.BusinessLayer.Interfaces;
 
 namespace Quaretix.InShop.BusinessLayer
 {

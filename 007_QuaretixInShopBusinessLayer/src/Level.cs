@@ -6,15 +6,11 @@ using System.Collections.Generic;
 using System.Text;
 using Quaretix.InShop.BusinessLayer.DynSql;
 using Quaretix.InShop.BusinessLayer.BusinessConfig;
-using Quaretix.InShop.DBEngine;
 using Quaretix.InShop.MicroCore;
 using Quaretix.InShop.MicroCore.Catalogue.Levels;
 using Quaretix.InShop.Misc.Exceptions;
-using Quaretix.InShop.CacheHandle;
 using System.IO;
 using System.Collections.Specialized;
-using Quaretix.InShop.Logging;
-using Quaretix.InShop.Modules.DataBase.SQLFileSystem;
 using Quaretix.InShop.Modules;
 using Quaretix.InShop.Misc.General;
 
@@ -324,7 +320,7 @@ namespace Quaretix.InShop.BusinessLayer
 					_LevelLangAttrs = new LevelLangAttrsCollection(_BusinessCore, "LangAttrsForLevel", this);
 					WhereFilterValue LevelID = (WhereFilterValue)((FilterBindOperator)_LevelLangAttrs.DynamicSql.FilterRoot).AddFilterValue((ConstraintDef)_BusinessCore.Config.Constraints["SELECTEDLEVELID"]);
 					LevelID.Value = IDLevel;
-					LevelID.CompareOperator = EnumCompareOperator.Equal;
+					LevelID.CompareOperator = EnumCompareOperator.ISEQUAL;
 				}
 				return _LevelLangAttrs;
 			}
@@ -875,7 +871,7 @@ namespace Quaretix.InShop.BusinessLayer
 		/// Inits new object with given LevelType.
 		/// </summary>
 		/// <param name="inBusinessCore">Link to the business core.</param>
-		internal Level(BusinessCore inBusinessCore, short LevelType) : base((int)EnumISMObjectType.Level, inBusinessCore)
+		internal Level(BusinessCore inBusinessCore, short LevelType) : base((int)ISObjectTypeEnum.LEVEL, inBusinessCore)
 		{
 			_Attributes.Type = LevelType;
 		}
@@ -894,7 +890,7 @@ namespace Quaretix.InShop.BusinessLayer
 		/// Inits new object.
 		/// </summary>
 		/// <param name="inBusinessCore">Link to the business core.</param>
-		public Level(BusinessCore inBusinessCore): base((int)EnumISMObjectType.Level, inBusinessCore)	{ }
+		public Level(BusinessCore inBusinessCore): base((int)ISObjectTypeEnum.LEVEL, inBusinessCore)	{ }
 
         /// <summary>
         /// Loads the root level, from the cache when possible.
@@ -909,7 +905,7 @@ namespace Quaretix.InShop.BusinessLayer
                 SimpleProcedure aProc = GetProcedure("RootLevel");
                 int aIDLanguage = _BusinessCore.ActiveLanguage != null ? _BusinessCore.ActiveLanguage.IDLanguage : 0;
                 RESULT_STATE aResult = aModule.ReadRootLevel(aIDLanguage, ref aData, aProc.SqlName, _BusinessCore.GetDefaultLanguageID());
-                if (aResult == RESULT_STATE.OK)
+                if (aResult == RESULT_STATE.FINISHED)
                 {
                     // The mapped tables must be assigned before the prefix and the primary key are
                     // read from the data.
@@ -946,7 +942,7 @@ namespace Quaretix.InShop.BusinessLayer
         {
             string aTypeName = this.GetType().ToString().ToUpper();
             string aKey = string.Format("$$__{0}_RootLevel_&_", aTypeName);
-            _BusinessCore.Cache.Add(aKey, "RootLevel", Attributes.GetPrimaryKey(), 0, 0, 0, 0, 0, (int)EnumCacheTypes.Business, DateTime.Now.AddMinutes(20));
+            _BusinessCore.Cache.Add(aKey, "RootLevel", Attributes.GetPrimaryKey(), 0, 0, 0, 0, 0, OBJECTPRIORITY, DateTime.Now.AddMinutes(20));
         }
 
         /// <summary>
@@ -968,7 +964,7 @@ namespace Quaretix.InShop.BusinessLayer
 		/// </summary>
 		/// <param name="inBusinessCore">Link to the business core.</param>
 		/// <param name="ParentLevel">Parent level.</param>
-		internal Level(BusinessCore inBusinessCore, Level ParentLevel) : base((int)EnumISMObjectType.Level, inBusinessCore)
+		internal Level(BusinessCore inBusinessCore, Level ParentLevel) : base((int)ISObjectTypeEnum.LEVEL, inBusinessCore)
 		{
 			if(ParentLevel.SaveState == EnumSaveState.INSERTED) throw new EObjectNotInserted("Parent Level not saved!");
 
@@ -976,17 +972,17 @@ namespace Quaretix.InShop.BusinessLayer
 			_Attributes.IDParentLevel = ParentLevel.IDLevel;
             switch (ParentLevel.Type)
             {
-                case (short)EnumLevelTypes.ISHOP_LEVELTYPE_ROOT:
-                    _Attributes.Type = (short)EnumLevelTypes.ISHOP_LEVELTYPE_DEPARTMENT;
+                case (short)EnumLevelType.ROOT:
+                    _Attributes.Type = (short)EnumLevelType.DEPARTMENT;
                     break;
-                case (short)EnumLevelTypes.ISHOP_LEVELTYPE_DEPARTMENT:
-                    _Attributes.Type = (short)EnumLevelTypes.ISHOP_LEVELTYPE_CATEGORIZATION;
+                case (short)EnumLevelType.DEPARTMENT:
+                    _Attributes.Type = (short)EnumLevelType.CATEGORIZATION;
                     break;
-                case (short)EnumLevelTypes.ISHOP_LEVELTYPE_CATEGORIZATION:
-                    _Attributes.Type = (short)EnumLevelTypes.ISHOP_LEVELTYPE_SELLLEVEL;
+                case (short)EnumLevelType.CATEGORIZATION:
+                    _Attributes.Type = (short)EnumLevelType.CATEGORY;
                     break;
-                case (short)EnumLevelTypes.ISHOP_LEVELTYPE_SELLLEVEL:
-                    _Attributes.Type = (short)EnumLevelTypes.ISHOP_LEVELTYPE_SELLLEVEL;
+                case (short)EnumLevelType.CATEGORY:
+                    _Attributes.Type = (short)EnumLevelType.CATEGORY;
                     break;
                 default:
                     _Attributes.Type = ParentLevel.Type;
@@ -997,7 +993,7 @@ namespace Quaretix.InShop.BusinessLayer
         internal Level(BusinessCore inBusinessCore, int PrimaryKey, Language Language)
 			: base(inBusinessCore, PrimaryKey, Language)	{}
         public Level(BusinessCore inBusinessCore, string inExternalID, Int32 NestID, bool InvokeErrorOnMissing)
-			: base((int)EnumISMObjectType.Level, inBusinessCore, inExternalID, NestID, InvokeErrorOnMissing)	{}
+			: base((int)ISObjectTypeEnum.LEVEL, inBusinessCore, inExternalID, NestID, InvokeErrorOnMissing)	{}
 
 		#region Saving
 
@@ -1314,7 +1310,7 @@ namespace Quaretix.InShop.BusinessLayer
 					Level level = ParentLevels[i] as Level;
 					switch (level.Type)
 					{
-						case (short)EnumLevelTypes.ISHOP_LEVELTYPE_ROOT:
+						case (short)EnumLevelType.ROOT:
 							if (withRoot)
 							{
 								if (fullname.Length > 0) fullname.Append(separator);
@@ -1326,7 +1322,7 @@ namespace Quaretix.InShop.BusinessLayer
 							else
 								_BusinessCore.Container[prefix + level.IDLevel] = string.Empty;
 							break;
-						case (short)EnumLevelTypes.ISHOP_LEVELTYPE_DEPARTMENT:
+						case (short)EnumLevelType.DEPARTMENT:
 							if (IncludeLevel(IncludeDepartment, DepartmentNameIncluded()))
 							{
 								if (fullname.Length > 0) fullname.Append(separator);
@@ -1338,7 +1334,7 @@ namespace Quaretix.InShop.BusinessLayer
 							else
 								_BusinessCore.Container[prefix + level.IDLevel] = fullname.ToString();
 							break;
-						case (short)EnumLevelTypes.ISHOP_LEVELTYPE_CATEGORIZATION:
+						case (short)EnumLevelType.CATEGORIZATION:
 							if (IncludeLevel(IncludeCategorization, CategorizationNameIncluded()))
 							{
 								if (fullname.Length > 0) fullname.Append(separator);
@@ -1367,13 +1363,13 @@ namespace Quaretix.InShop.BusinessLayer
 				bool addflag = true;
 				switch (Type)
 				{
-					case (short)EnumLevelTypes.ISHOP_LEVELTYPE_ROOT:
+					case (short)EnumLevelType.ROOT:
 						if (!withRoot) addflag = false;
 						break;
-					case (short)EnumLevelTypes.ISHOP_LEVELTYPE_DEPARTMENT:
+					case (short)EnumLevelType.DEPARTMENT:
 						if (!DepartmentNameIncluded()) addflag = false;
 						break;
-					case (short)EnumLevelTypes.ISHOP_LEVELTYPE_CATEGORIZATION:
+					case (short)EnumLevelType.CATEGORIZATION:
 						if (!CategorizationNameIncluded()) addflag = false;
 						break;
 				}
@@ -1448,7 +1444,7 @@ namespace Quaretix.InShop.BusinessLayer
 			{
 				for (int i = ParentLevels.Count-1; i >=0; i--)
 				{
-					if ((ParentLevels[i] as Level).Type == (short) EnumLevelTypes.ISHOP_LEVELTYPE_SELLLEVEL)
+					if ((ParentLevels[i] as Level).Type == (short) EnumLevelType.CATEGORY)
 					{
 						return ParentLevels[i] as Level;
 					}
@@ -1468,13 +1464,13 @@ namespace Quaretix.InShop.BusinessLayer
 			{
 				if (_Department == null)
 				{
-					if (Type == (short)EnumLevelTypes.ISHOP_LEVELTYPE_CATEGORIZATION ||
-						Type == (short)EnumLevelTypes.ISHOP_LEVELTYPE_SELLLEVEL)
+					if (Type == (short)EnumLevelType.CATEGORIZATION ||
+						Type == (short)EnumLevelType.CATEGORY)
 					{
 						for (int i = 0; i < ParentLevels.Count; i++)
 						{
 							Level level = (Level)ParentLevels[i];
-							if (level.Type == (short)EnumLevelTypes.ISHOP_LEVELTYPE_DEPARTMENT)
+							if (level.Type == (short)EnumLevelType.DEPARTMENT)
 							{
 								_Department = level;
 								break;
@@ -1535,12 +1531,12 @@ namespace Quaretix.InShop.BusinessLayer
 			{
 				if (_Categorization == null)
 				{
-					if (Type == (short)EnumLevelTypes.ISHOP_LEVELTYPE_SELLLEVEL)
+					if (Type == (short)EnumLevelType.CATEGORY)
 					{
 						for (int i = 0; i < ParentLevels.Count; i++)
 						{
 							Level level = (Level)ParentLevels[i];
-							if (level.Type == (short)EnumLevelTypes.ISHOP_LEVELTYPE_CATEGORIZATION)
+							if (level.Type == (short)EnumLevelType.CATEGORIZATION)
 							{
 								_Categorization = level;
 								break;
@@ -1654,14 +1650,14 @@ namespace Quaretix.InShop.BusinessLayer
 			ChildLevels.Add(aLevel);
 			switch (Type)
 			{
-				case (short)EnumLevelTypes.ISHOP_LEVELTYPE_ROOT:
-					aLevel.Type = (short)EnumLevelTypes.ISHOP_LEVELTYPE_DEPARTMENT;
+				case (short)EnumLevelType.ROOT:
+					aLevel.Type = (short)EnumLevelType.DEPARTMENT;
 					break;
-				case (short)EnumLevelTypes.ISHOP_LEVELTYPE_DEPARTMENT:
-					aLevel.Type = (short)EnumLevelTypes.ISHOP_LEVELTYPE_CATEGORIZATION;
+				case (short)EnumLevelType.DEPARTMENT:
+					aLevel.Type = (short)EnumLevelType.CATEGORIZATION;
 					break;
 				default:
-					aLevel.Type = (short) EnumLevelTypes.ISHOP_LEVELTYPE_SELLLEVEL;
+					aLevel.Type = (short) EnumLevelType.CATEGORY;
 					break;
 			}
 			return aLevel;
@@ -1683,13 +1679,13 @@ namespace Quaretix.InShop.BusinessLayer
 			else
 			{
 				WhereFilterValue isDiscount = (WhereFilterValue)((FilterBindOperator)aList.ViewFilter.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("IsDiscount"));
-				isDiscount.CompareOperator = EnumCompareOperator.IsNotNull;
+				isDiscount.CompareOperator = EnumCompareOperator.ISNOTNULL;
 				WhereFilterValue Id = (WhereFilterValue)((FilterBindOperator)aList.ViewFilter.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("IDLevel"));
-				Id.CompareOperator = EnumCompareOperator.Equal;
+				Id.CompareOperator = EnumCompareOperator.ISEQUAL;
 				Id.Value = PrimaryKey;
 				WhereFilterValue dType = (WhereFilterValue)((FilterBindOperator)aList.ViewFilter.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("DiscountType"));
-				dType.CompareOperator = EnumCompareOperator.Equal;
-				dType.Value = (short)EnumAccountGroupDiscount.LEVELDISCOUNT;
+				dType.CompareOperator = EnumCompareOperator.ISEQUAL;
+				dType.Value = (short)EnumDiscountType.SPECIAL;
 				aList = aList.GetView() as AccountCollection;
 			}
 			return aList;
@@ -1712,13 +1708,13 @@ namespace Quaretix.InShop.BusinessLayer
 			else
 			{
 				WhereFilterValue isDiscount = (WhereFilterValue)((FilterBindOperator)aList.ViewFilter.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("IsDiscount"));
-				isDiscount.CompareOperator = EnumCompareOperator.IsNotNull;
+				isDiscount.CompareOperator = EnumCompareOperator.ISNOTNULL;
 				WhereFilterValue Id = (WhereFilterValue)((FilterBindOperator)aList.ViewFilter.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("IDLevel"));
-				Id.CompareOperator = EnumCompareOperator.Equal;
+				Id.CompareOperator = EnumCompareOperator.ISEQUAL;
 				Id.Value = PrimaryKey;
 				WhereFilterValue dType = (WhereFilterValue)((FilterBindOperator)aList.ViewFilter.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("DiscountType"));
-				dType.CompareOperator = EnumCompareOperator.Equal;
-				dType.Value = (short)EnumAccountGroupDiscount.LEVELDISCOUNT;
+				dType.CompareOperator = EnumCompareOperator.ISEQUAL;
+				dType.Value = (short)EnumDiscountType.SPECIAL;
 				aList = aList.GetView() as AccountGroupCollection;
 			}
 			return aList;
@@ -1967,7 +1963,7 @@ namespace Quaretix.InShop.BusinessLayer
         public override int GetPictureLevel(string Property)
         {
             if (IsFilesProp(Property)) return base.GetPictureLevel(Property);
-            else return (int)SQLFile.FileLevel.Category;
+            else return (int)PictureLevel.Category;
         }
 
         public override bool ThumbIsDisabled(string property)
@@ -2191,30 +2187,30 @@ namespace Quaretix.InShop.BusinessLayer
             for (int i = 0; i < ParentLevels.Count; i++)
             {
                 Level level = ParentLevels[i] as Level;
-                if (level.Type == (short)EnumLevelTypes.ISHOP_LEVELTYPE_CATEGORIZATION && !level.Hidden)
+                if (level.Type == (short)EnumLevelType.CATEGORIZATION && !level.Hidden)
                 {
                     catCheck = true;
                 }
-                if (level.Type == (short)EnumLevelTypes.ISHOP_LEVELTYPE_DEPARTMENT && !level.Hidden)
+                if (level.Type == (short)EnumLevelType.DEPARTMENT && !level.Hidden)
                 {
                     depCheck = true;
                 }
-                if (level.Type == (short)EnumLevelTypes.ISHOP_LEVELTYPE_ROOT && !level.Hidden)
+                if (level.Type == (short)EnumLevelType.ROOT && !level.Hidden)
                 {
                     rootCheck = true;
                 }
             }
             switch (Type)
             {
-                case (short)EnumLevelTypes.ISHOP_LEVELTYPE_ROOT:
+                case (short)EnumLevelType.ROOT:
                     depCheck = true;
                     catCheck = true;
                     rootCheck = true;
                     break;
-                case (short)EnumLevelTypes.ISHOP_LEVELTYPE_CATEGORIZATION:
+                case (short)EnumLevelType.CATEGORIZATION:
                     catCheck = true;
                     break;
-                case (short)EnumLevelTypes.ISHOP_LEVELTYPE_DEPARTMENT:
+                case (short)EnumLevelType.DEPARTMENT:
                     depCheck = true;
                     catCheck = true;
                     break;

@@ -93,12 +93,12 @@ namespace Quaretix.InShop.BusinessLayer {
         if (_Hidden != value) {
           WhereFilterValue wfv = null;
           if (value) {
-            wfv = ViewFilter.FilterRoot.IsAppliedConstr("hidden", EnumCompareOperator.Equal);
+            wfv = ViewFilter.FilterRoot.IsAppliedConstr("hidden", EnumCompareOperator.ISEQUAL);
             if (wfv == null) wfv = ViewFilter.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("Hidden"));
-            wfv.CompareOperator = EnumCompareOperator.Equal;
+            wfv.CompareOperator = EnumCompareOperator.ISEQUAL;
             wfv.Value = "1";
           } else {
-            wfv = ViewFilter.FilterRoot.IsAppliedConstr("hidden", EnumCompareOperator.Equal);
+            wfv = ViewFilter.FilterRoot.IsAppliedConstr("hidden", EnumCompareOperator.ISEQUAL);
             if (wfv != null) ViewFilter.FilterRoot.RemoveFilterValue(wfv);
           }
           _Hidden = value;
@@ -115,13 +115,13 @@ namespace Quaretix.InShop.BusinessLayer {
         if (_DisableLevelWithoutLangAttrs != value) {
           WhereFilterValue wfv;
           if (value) {
-            wfv = ViewFilter.FilterRoot.IsAppliedConstr("IDLevelLangAttrs", EnumCompareOperator.IsNotNull);
+            wfv = ViewFilter.FilterRoot.IsAppliedConstr("IDLevelLangAttrs", EnumCompareOperator.ISNOTNULL);
             // This reuses the "Hidden" constraint definition and changes only its operator to
             // IsNotNull.
             if (wfv == null) wfv = ViewFilter.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("Hidden"));
-            wfv.CompareOperator = EnumCompareOperator.IsNotNull;
+            wfv.CompareOperator = EnumCompareOperator.ISNOTNULL;
           } else {
-            wfv = ViewFilter.FilterRoot.IsAppliedConstr("IDLevelLangAttrs", EnumCompareOperator.IsNotNull);
+            wfv = ViewFilter.FilterRoot.IsAppliedConstr("IDLevelLangAttrs", EnumCompareOperator.ISNOTNULL);
             if (wfv != null) ViewFilter.FilterRoot.RemoveFilterValue(wfv);
           }
           _DisableLevelWithoutLangAttrs = value;
@@ -142,7 +142,7 @@ namespace Quaretix.InShop.BusinessLayer {
         // The IDLevel value is applied through the constraint named "IDLanguage".
         Quaretix.InShop.BusinessLayer.DynSql.WhereFilterValue wfv = _LevelLangAttrs.DynamicSql.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("IDLanguage"));
         wfv.Value = IDLevel;
-        wfv.CompareOperator = EnumCompareOperator.Equal;
+        wfv.CompareOperator = EnumCompareOperator.ISEQUAL;
         return _LevelLangAttrs;
       }
     }

@@ -3,16 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Quaretix.InShop.BusinessLayer.BusinessConfig;
-using Quaretix.InShop.BusinessLayer.Constants.ManagersConstants;
 using Quaretix.InShop.Misc;
 using Quaretix.InShop.Misc.Exceptions;
-using Quaretix.InShop.Misc.LangAttrs;
 using Quaretix.InShop.MicroCore;
-using Quaretix.InShop.MicroCore.Catalogue.DocumentsMan;
 using Quaretix.InShop.MicroCore.Catalogue.Levels;
-using Quaretix.InShop.MicroCore.Catalogue.PictureAliasesMan;
-using Quaretix.InShop.MicroCore.ModuleOperations;
-using Constants = Quaretix.InShop.BusinessLayer.Constants;
 using Attributes = Quaretix.InShop.MicroCore.Catalogue.Levels.LevelLangAttributes;
 
 
@@ -420,7 +414,7 @@ namespace Quaretix.InShop.BusinessLayer
         /// <param name="CreateNewIfNotExists">Creates a new instance if none exists.</param>
         private void LoadByBindObjects(Level inLevel, Language inLanguage, bool CreateNewIfNotExists)
             {
-			RESULT_STATE state = RESULT_STATE.ERROR_INTERNAL;
+			RESULT_STATE state = RESULT_STATE.FAILED;
             // The cache maps (level, language) to a primary key, so a repeat call loads by key and
             // skips the lookup procedure.
             int priKeyFromCache = this.LoadPrimaryKeyForBindsFromCache(inLevel.IDLevel, inLanguage.IDLanguage);
@@ -431,7 +425,7 @@ namespace Quaretix.InShop.BusinessLayer
                 SimpleProcedure procedure = this.GetProcedure("ByBindObjects");
 				state=module.ReadLevelLangAttrsByLevelAndLanguage(inLevel.IDLevel, inLanguage.IDLanguage, procedure.SqlName, dataMicroCore);
 
-				if (state==RESULT_STATE.OK)
+				if (state==RESULT_STATE.FINISHED)
 					{
 					// The procedure's table mapping has to be in place before the prefix and
 					// primary key are read from the result.
@@ -445,7 +439,7 @@ namespace Quaretix.InShop.BusinessLayer
 					this.SavePrimaryKeyForBindsFromCache(inLevel.IDLevel, inLanguage.IDLanguage);
 					this.SaveDataToCache(dataMicroCore.Data);
 					}
-				else if (state==RESULT_STATE.EDB_ITEM_NOT_EXISTS && CreateNewIfNotExists)
+				else if (state==RESULT_STATE.DBITEMNOTEXISTS && CreateNewIfNotExists)
 					this.CreateNew(inLevel,inLanguage);
 				else
 					throw  _BusinessCore.GetExceptionByResult (state);

@@ -1,7 +1,6 @@
 using Quaretix.InShop.BusinessLayer.DynSql;
 
 using Quaretix.InShop.MicroCore;
-using Quaretix.InShop.MicroCore.Products;
 using Quaretix.InShop.Modules.PriceModule;
 using Quaretix.InShop.Misc.Exceptions;
 

@@ -1,5 +1,4 @@
 using System.Data.Common;
-using Quaretix.InShop.DBEngine.DynSql;
 
 namespace Quaretix.InShop.BusinessLayer
 {

@@ -3,7 +3,6 @@ using Quaretix.InShop.BusinessLayer.BusinessConfig;
 using Quaretix.InShop.MicroCore;
 using Quaretix.InShop.Misc.Exceptions;
 using Quaretix.InShop.MicroCore.Users.Logging;
-using Quaretix.InShop.Misc.TextTransformations;
 using System.Drawing.Imaging;
 
 namespace Quaretix.InShop.BusinessLayer

@@ -54,7 +54,7 @@ namespace Quaretix.InShop.BusinessLayer
                     _Attributes.Active = true;
                     // Marking the object as inserted before Save makes the session be stored as a
                     // new row.
-                    this._SaveState = Quaretix.InShop.BusinessLayer.BaseBusinessObject.EnumSaveState.INSERTED;
+                    this._SaveState = EnumSaveState.INSERTED;
                     this.Save();
                     this._BusinessCore.DebugToDB("session saved");
                 }

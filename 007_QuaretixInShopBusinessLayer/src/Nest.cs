@@ -152,7 +152,7 @@ namespace Quaretix.InShop.BusinessLayer {
                 , procedure.SqlName
             );
 
-            if (Result == Quaretix.InShop.MicroCore.RESULT_STATE.SUCCESS) {
+            if (Result == Quaretix.InShop.MicroCore.RESULT_STATE.FINISHED) {
                 Data.Data.Tables = procedure.MappedTables;
                 _Prefix = GetDataPrefix(Data);
                 SetPrimaryKey(Data.Data);

@@ -1,13 +1,9 @@
 using System;
 using Quaretix.InShop.MicroCore;
 using Quaretix.InShop.DatabaseLayer;
-using Quaretix.InShop.Logging;
 using Quaretix.InShop.Modules;
-using Quaretix.InShop.Modules.Tracing;
 using Quaretix.InShop.MicroCore.Orders;
 using Quaretix.InShop.Modules.PriceModule;
-using Quaretix.InShop.Modules.ShippingModule;
-using Quaretix.InShop.Misc.Common;
 using System.Linq;
 
 namespace Quaretix.InShop.BusinessLayer
@@ -41,7 +37,7 @@ namespace Quaretix.InShop.BusinessLayer
       : base(inBusinessCore, PrimaryKey) { }
 
     public Order(BusinessCore inBusinessCore, string inExternalID, int NestID, bool InvokeErrorOnMissing)
-      : base((int)EnumBuisinessObjectType.Order, inBusinessCore, inExternalID, NestID, InvokeErrorOnMissing) { }
+      : base((int)ISObjectTypeEnum.ORDER, inBusinessCore, inExternalID, NestID, InvokeErrorOnMissing) { }
 
     public Order(BusinessCore inBusinessCore, Quaretix.InShop.MicroCore.ObjectData Data, string Property)
       : base(inBusinessCore, Data, Property) { }
@@ -50,14 +46,14 @@ namespace Quaretix.InShop.BusinessLayer
     /// Vytvoří nový prázdný order
     /// </summary>
     public Order(BusinessCore inBusinessCore)
-      : base((int)EnumBuisinessObjectType.Order, inBusinessCore) { }
+      : base((int)ISObjectTypeEnum.ORDER, inBusinessCore) { }
 
     /// <summary>
     /// Vytvoří order pro zadaný účet.
     /// !!! Uchovává pouze PK v atributech, netknout se !!!
     /// </summary>
     internal Order(BusinessCore inBusinessCore, Account account)
-      : base((int)EnumBuisinessObjectType.Order, inBusinessCore)
+      : base((int)ISObjectTypeEnum.ORDER, inBusinessCore)
     {
       this.OrderingAccount = account;
     }
@@ -66,7 +62,7 @@ namespace Quaretix.InShop.BusinessLayer
     /// Vytvoří order pro zadaný účet, s daným partnerem
     /// </summary>
     internal Order(BusinessCore inBusinessCore, Account account, Account partner)
-      : base((int)EnumBuisinessObjectType.Order, inBusinessCore)
+      : base((int)ISObjectTypeEnum.ORDER, inBusinessCore)
     {
       this.OrderingAccount = account;
       this.AccountPartner = partner;
@@ -1684,7 +1680,7 @@ namespace Quaretix.InShop.BusinessLayer
         {
           if (this.IDAuctionProvider > 0)
           {
-            this._AuctionProvider = this._BusinessCore.GetISObjectByType((int)EnumISObjectType.AuctionProvider, this.IDAuctionProvider) as Quaretix.InShop.BusinessLayer.ISObjectBase;
+            this._AuctionProvider = this._BusinessCore.GetISObjectByType((int)ISObjectTypeEnum.AUCTIONPROVIDER, this.IDAuctionProvider) as Quaretix.InShop.BusinessLayer.ISObjectBase;
           }
           return this._AuctionProvider;
         }
@@ -1706,7 +1702,7 @@ namespace Quaretix.InShop.BusinessLayer
           AuctionProvider = null;
         else
         {
-          ISObjectType type = _BusinessCore.GetISObjectType((int)EnumISObjectType.AuctionProvider);
+          ISObjectType type = _BusinessCore.GetISObjectType((int)ISObjectTypeEnum.AUCTIONPROVIDER);
           AuctionProvider = _BusinessCore.GetISObjectByExternalID(type, value);
         }
       }

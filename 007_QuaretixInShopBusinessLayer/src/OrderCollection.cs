@@ -5,7 +5,6 @@ using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.BusinessLayer.DynSql;
 using Quaretix.InShop.BusinessLayer.BusinessConfig;
 
-using CacheManager;
 
 namespace Quaretix.InShop.BusinessLayer
 {
@@ -57,19 +56,19 @@ namespace Quaretix.InShop.BusinessLayer
                 {
                     //Do
 
-                    if ((filterValue = (ViewFilter.FilterRoot as FilterBindOperator).IsAppliedConstr("DateCreated",EnumCompareOperator.LesserThan)) == null)
+                    if ((filterValue = (ViewFilter.FilterRoot as FilterBindOperator).IsAppliedConstr("DateCreated",EnumCompareOperator.LESS)) == null)
                         filterValue = (ViewFilter.FilterRoot as FilterBindOperator).AddFilterValue(_BusinessCore.Config.GetConstraint("DateCreated"));
                     
-                    filterValue.CompareOperator = EnumCompareOperator.LesserThan;
+                    filterValue.CompareOperator = EnumCompareOperator.LESS;
                     // The upper bound is 31 December 23:59:59 of the year, compared with
                     // LesserThan, so a creation time in the last second of the year is excluded.
                     filterValue.Value = new DateTime((int)value, 12, 31, 23, 59, 59);
 
                     //Od
-                    if ((filterValue = (ViewFilter.FilterRoot as FilterBindOperator).IsAppliedConstr("DateCreated",EnumCompareOperator.GreaterThan)) == null)
+                    if ((filterValue = (ViewFilter.FilterRoot as FilterBindOperator).IsAppliedConstr("DateCreated",EnumCompareOperator.HIGHER)) == null)
                         filterValue = (ViewFilter.FilterRoot as FilterBindOperator).AddFilterValue(_BusinessCore.Config.GetConstraint("DateCreated"));
 
-                    filterValue.CompareOperator = EnumCompareOperator.GreaterThan;
+                    filterValue.CompareOperator = EnumCompareOperator.HIGHER;
                     // The lower bound is midnight on 1 January, compared with GreaterThan, so an
                     // order created exactly at midnight is excluded; for 2015 the window is
                     // 2015-01-01 00:00:00 to 2015-12-31 23:59:59, both ends open.
@@ -80,35 +79,35 @@ namespace Quaretix.InShop.BusinessLayer
 
                     //Do
 
-                    if ((filterValue = (DynamicSql.FilterRoot as FilterBindOperator).IsAppliedConstr("DateCreated",EnumCompareOperator.LesserThan)) == null)
+                    if ((filterValue = (DynamicSql.FilterRoot as FilterBindOperator).IsAppliedConstr("DateCreated",EnumCompareOperator.LESS)) == null)
                         filterValue = (DynamicSql.FilterRoot as FilterBindOperator).AddFilterValue(_BusinessCore.Config.GetConstraint("DateCreated"));
 
                     // The same bounds are repeated on DynamicSql because LoadSumOfPrices builds
                     // its query from DynamicSql filters, so the sums follow the year filter too.
-                    filterValue.CompareOperator = EnumCompareOperator.LesserThan;
+                    filterValue.CompareOperator = EnumCompareOperator.LESS;
                     filterValue.Value = new DateTime((int)value, 12, 31, 23, 59, 59);
 
                     //Od
-                    if ((filterValue = (DynamicSql.FilterRoot as FilterBindOperator).IsAppliedConstr("DateCreated", EnumCompareOperator.GreaterThan)) == null)
+                    if ((filterValue = (DynamicSql.FilterRoot as FilterBindOperator).IsAppliedConstr("DateCreated", EnumCompareOperator.HIGHER)) == null)
                         filterValue = (DynamicSql.FilterRoot as FilterBindOperator).AddFilterValue(_BusinessCore.Config.GetConstraint("DateCreated"));
 
-                    filterValue.CompareOperator = EnumCompareOperator.GreaterThan;
+                    filterValue.CompareOperator = EnumCompareOperator.HIGHER;
                     filterValue.Value = new DateTime((int)value, 1, 1);
                 }
                 else
                 {
-                    if ((filterValue = (ViewFilter.FilterRoot as FilterBindOperator).IsAppliedConstr("DateCreated", EnumCompareOperator.LesserThan)) != null)
+                    if ((filterValue = (ViewFilter.FilterRoot as FilterBindOperator).IsAppliedConstr("DateCreated", EnumCompareOperator.LESS)) != null)
                        (ViewFilter.FilterRoot as FilterBindOperator).RemoveFilterValue(filterValue);
 
-                    if ((filterValue = (ViewFilter.FilterRoot as FilterBindOperator).IsAppliedConstr("DateCreated", EnumCompareOperator.GreaterThan)) != null)
+                    if ((filterValue = (ViewFilter.FilterRoot as FilterBindOperator).IsAppliedConstr("DateCreated", EnumCompareOperator.HIGHER)) != null)
                           (ViewFilter.FilterRoot as FilterBindOperator).RemoveFilterValue(filterValue);
 
                     //------- POUZE PRO EXPORT - jinak nemame nejake filtry v paramsFilter ----------
 
-                    if ((filterValue = (DynamicSql.FilterRoot as FilterBindOperator).IsAppliedConstr("DateCreated", EnumCompareOperator.LesserThan)) != null)
+                    if ((filterValue = (DynamicSql.FilterRoot as FilterBindOperator).IsAppliedConstr("DateCreated", EnumCompareOperator.LESS)) != null)
                         (DynamicSql.FilterRoot as FilterBindOperator).RemoveFilterValue(filterValue);
 
-                    if ((filterValue = (DynamicSql.FilterRoot as FilterBindOperator).IsAppliedConstr("DateCreated", EnumCompareOperator.GreaterThan)) != null)
+                    if ((filterValue = (DynamicSql.FilterRoot as FilterBindOperator).IsAppliedConstr("DateCreated", EnumCompareOperator.HIGHER)) != null)
                         (DynamicSql.FilterRoot as FilterBindOperator).RemoveFilterValue(filterValue);
                 }
                 // The backing field is stored only after the filters are updated, so Year reads

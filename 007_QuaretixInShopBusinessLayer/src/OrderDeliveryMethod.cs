@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections;
 
 using Quaretix.InShop.MicroCore;
-using Quaretix.InShop.MicroCore.ISAssembly;
 
 namespace Quaretix.InShop.BusinessLayer
 {
@@ -251,15 +250,15 @@ namespace Quaretix.InShop.BusinessLayer
         private   DeliveryMethod _DeliveryMethod = null;
 
         public   OrderDeliveryMethod(BusinessCore inBusinessCore, int PrimaryKey) : base(inBusinessCore, PrimaryKey) { }
-        public   OrderDeliveryMethod(BusinessCore inBusinessCore, string inExternalID, int NestID, bool InvokeErrorOnMissing) : base(DatabaseEntities.OrderDeliveryMethod, inBusinessCore, inExternalID, NestID, InvokeErrorOnMissing) { }
+        public   OrderDeliveryMethod(BusinessCore inBusinessCore, string inExternalID, int NestID, bool InvokeErrorOnMissing) : base((int)ISObjectTypeEnum.ORDERDELIVERYMETHOD, inBusinessCore, inExternalID, NestID, InvokeErrorOnMissing) { }
         public   OrderDeliveryMethod(BusinessCore inBusinessCore, ObjectData Data, string Property) : base(inBusinessCore, Data, Property) { }
-        public   OrderDeliveryMethod(BusinessCore inBusinessCore) : base(DatabaseEntities.OrderDeliveryMethod, inBusinessCore) { }
+        public   OrderDeliveryMethod(BusinessCore inBusinessCore) : base((int)ISObjectTypeEnum.ORDERDELIVERYMETHOD, inBusinessCore) { }
 
         /// <summary>
         /// Both assignments go through the property setters, so IDOrder and IDDeliveryMethod are
         /// filled as well.
         /// </summary>
-        internal   OrderDeliveryMethod(BusinessCore inBusinessCore, Order order, DeliveryMethod deliveryMethod) : base(DatabaseEntities.OrderDeliveryMethod, inBusinessCore)
+        internal   OrderDeliveryMethod(BusinessCore inBusinessCore, Order order, DeliveryMethod deliveryMethod) : base((int)ISObjectTypeEnum.ORDERDELIVERYMETHOD, inBusinessCore)
         {
             Order = order;
             DeliveryMethod = deliveryMethod;        
@@ -591,7 +590,7 @@ namespace Quaretix.InShop.BusinessLayer
             if (ParentCollectionExpiration > DateTime.MinValue) {
                 //changed since filter
                 DynSql.WhereFilterValue changedSince = ((DynSql.FilterBindOperator)DynamicSql.FilterRoot).AddFilterValue(BusinessCore.Config.GetConstraint("ObjectChanged"));
-                changedSince.CompareOperator = DynSql.EnumCompareOperator.MORE;
+                changedSince.CompareOperator = DynSql.EnumCompareOperator.HIGHER;
                 changedSince.Value = ParentCollectionExpiration;
             }
             // Any failure while reading or applying is swallowed. The collection then keeps

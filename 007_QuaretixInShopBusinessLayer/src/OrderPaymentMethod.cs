@@ -320,12 +320,12 @@ namespace Quaretix.InShop.BusinessLayer {
       BaseData _Data = AssignDataToMicroCore();
 
       Quaretix.InShop.MicroCore.Orders.OrderModule _OrderModule = _BusinessCore.MicroCore.Orders.Order;
-      SimpleProcedure _Procedure = GetProcedure(EObjectProc.VarSymbol);
+      SimpleProcedure _Procedure = GetProcedure("VarSymbol");
       // On success, _Data is replaced by the data the procedure returns. Any other result throws
       // the exception that matches it.
-      _Res = _OrderModule.ReadOrderPaymentByVarSymbol(VarSymbol, IDPayment, out _Data, _Procedure.SqlName);
+      _Res = _OrderModule.ReadOrderPaymentByVarSymbol(VarSymbol, IDPayment, ref _Data, _Procedure.SqlName);
 
-      if (_Res == RESULT_STATE.OK) {
+      if (_Res == RESULT_STATE.FINISHED) {
         _Data.Data.Tables = _Procedure.MappedTables;
         // The prefix and primary key are taken from the loaded data before it is cached.
         _Prefix = GetDataPrefix(_Data);

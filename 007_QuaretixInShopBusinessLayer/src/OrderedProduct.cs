@@ -229,8 +229,8 @@ namespace Quaretix.InShop.BusinessLayer
 
 			// Any change in the base object or in the component collection marks the whole line
 			// CHANGED, even when its own fields are unchanged.
-			state = WriteSinglePropertyToSaveInfos (_OrderedProductBase, "OrderedProductBase") == EnumSaveState.UNCHANGED ?  state  : EnumSaveState.CHANGED;
-			state = WriteCollectionToSaveInfos(_ComponentOfOrderedProducts , "ComponentOfOrderedProducts") == EnumSaveState.UNCHANGED ? state : EnumSaveState.CHANGED;
+			state = WriteSinglePropertyToSaveInfos (_OrderedProductBase, "OrderedProductBase") == EnumSaveState.UNCHANGED ?  state  : EnumSaveState.UPDATED;
+			state = WriteCollectionToSaveInfos(_ComponentOfOrderedProducts , "ComponentOfOrderedProducts") == EnumSaveState.UNCHANGED ? state : EnumSaveState.UPDATED;
 			return state;
 		}
 

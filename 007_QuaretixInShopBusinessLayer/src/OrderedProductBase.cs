@@ -1,10 +1,8 @@
 using System;
-using Quaretix.InShop.Domain.Payment;
 using Quaretix.InShop.MicroCore.Catalogue;
 using Quaretix.InShop.MicroCore.Catalogue.Products;
 using Quaretix.InShop.MicroCore.Orders.OrderProducts;
 using Quaretix.InShop.Misc.Exceptions;
-using Quaretix.InShop.Modules.PriceModule.Price;
 
 namespace Quaretix.InShop.BusinessLayer
 {
@@ -60,7 +58,7 @@ namespace Quaretix.InShop.BusinessLayer
             returnValue = (WriteCollectionToSaveInfos(_DecidedProductProperties, ("DecidedProductProperties")) ==
                            EnumSaveState.UNCHANGED
                                ? returnValue
-                               : EnumSaveState.MODIFIED);
+                               : EnumSaveState.UPDATED);
             return returnValue;
         }
 

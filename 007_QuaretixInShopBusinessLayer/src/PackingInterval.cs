@@ -1,7 +1,6 @@
 using System.Web;
 
 using Quaretix.InShop.MicroCore;
-using Quaretix.Util;
 using Quaretix.InShop.BusinessLayer;
 
 namespace Quaretix.InShop.BusinessLayer

@@ -1,6 +1,5 @@
 using System.Runtime.CompilerServices;
 using Quaretix.InShop.MicroCore;
-using Quaretix.Util;
 using Quaretix.InShop.BusinessLayer;
 
 namespace Quaretix.InShop.BusinessLayer

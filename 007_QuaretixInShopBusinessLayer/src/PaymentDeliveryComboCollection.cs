@@ -1,6 +1,5 @@
 using System;
 using System.Data.Common;
-using Quaretix.InShop.DBEngine.DynSql;
 
 namespace Quaretix.InShop.BusinessLayer
 {

@@ -7,8 +7,6 @@ using Quaretix.InShop.MicroCore.Orders;
 using Quaretix.InShop.Modules.PriceModule;
 using Quaretix.InShop.Misc.Exceptions;
 using Quaretix.InShop.MicroCore.Users;
-using Quaretix.InShop.BusinessLayer.Costs;
-using Quaretix.InShop.BusinessLayer.Exceptions;
 using Quaretix.InShop.Misc;
 
 namespace Quaretix.InShop.BusinessLayer

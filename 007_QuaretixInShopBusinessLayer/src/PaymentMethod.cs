@@ -5,24 +5,10 @@ using System.Xml;
 
 using Quaretix.InShop.Misc;
 using Quaretix.InShop.Misc.Exceptions;
-using Quaretix.InShop.Misc.Routines;
 using Quaretix.InShop.MicroCore;
-using Quaretix.InShop.MicroCore.Orders.TaxGroupsMan;
 using Quaretix.InShop.BusinessLayer.DataExchangeConfig;
-using Quaretix.InShop.MicroCore.Orders.CurrenciesMan;
-using Quaretix.InShop.MicroCore.Web;
-using Quaretix.InShop.MicroCore.Orders.ShippingMethodMan;
-using Quaretix.InShop.MicroCore.Orders.PaymentMethodMan;
-using Quaretix.InShop.MicroCore.Orders.PaymentMethodMan.MerchantAttrsMan;
-using Quaretix.InShop.MicroCore.Orders.OrderMan;
 using Quaretix.InShop.MicroCore.Catalogue.Levels;
-using Quaretix.InShop.MicroCore.Orders.OrderOptionalFieldsMan;
-using Quaretix.InShop.MicroCore.Orders.OrderStatusMan;
 using Quaretix.InShop.BusinessLayer.BusinessConfig;
-using Quaretix.InShop.MicroCore.Users.UsersAttributes.RegistersMan;
-using Quaretix.InShop.MicroCore.Web.InShopFilesMan;
-using Quaretix.InShop.Misc.Parameters;
-using Quaretix.InShop.MicroCore.Orders.ShippingMethodMan.ShippingAttrsMan;
 
 namespace Quaretix.InShop.BusinessLayer
 {

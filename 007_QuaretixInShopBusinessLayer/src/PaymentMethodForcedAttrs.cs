@@ -12,10 +12,10 @@ namespace Quaretix.InShop.BusinessLayer
     internal class PaymentMethodForcedAttrsAttributes : BaseAttributes
     {
 
-        public int IDRow = NULLINT;
+        public int IDRow = int.MinValue;
         public string Name = string.Empty;
         public string Value = string.Empty;
-        public int IDPaymentMethod = NULLINT;
+        public int IDPaymentMethod = int.MinValue;
 
         public override int GetPrimaryKey()
         {
@@ -104,9 +104,9 @@ namespace Quaretix.InShop.BusinessLayer
             }
             set
             {
-                // Setting null clears the foreign key to NULLINT; otherwise the key follows the
+                // Setting null clears the foreign key to int.MinValue; otherwise the key follows the
                 // assigned payment method.
-                _PaymentMethod = (PaymentMethod)SetProperty(_PaymentMethod, value, ref _Attributes.IDPaymentMethod, value != null ? value.IDPaymentMethod : NULLINT);
+                _PaymentMethod = (PaymentMethod)SetProperty(_PaymentMethod, value, ref _Attributes.IDPaymentMethod, value != null ? value.IDPaymentMethod : int.MinValue);
             }
         }
         #endregion

@@ -2,8 +2,6 @@ using System;
 using System.Data.SqlClient;
 using Quaretix.InShop.Misc.Exceptions;
 using Quaretix.InShop.MicroCore;
-using Quaretix.InShop.Misc.Sq;
-using Quaretix.InShop.ErrFaceParams;
 using Quaretix.InShop.Misc;
 
 namespace Quaretix.InShop.BusinessLayer

@@ -579,14 +579,14 @@ namespace Quaretix.InShop.BusinessLayer
 		/// Return state for one property
 		/// </summary>
 		/// <returns>Value to indicate whether this property had been changed</returns>
-		protected override MicroCore.EnumSaveState GetPropertiesState()
+		protected override EnumSaveState GetPropertiesState()
 		{
             EnumSaveState Res = base.GetPropertiesState();
 
 			// Any changed child collection forces the whole object to UPDATE, even if its own
 			// attributes are unchanged.
-			Res = WriteCollectionToSaveInfos( _PostageIntervalLumpPriceToCountries, "postageIntervalLumpPriceToCountries" ) == EnumSaveState.UNCHANGED ? Res : EnumSaveState.UPDATE;
-			Res = WriteCollectionToSaveInfos( _WeightIntervals, "WeightIntervals" ) == EnumSaveState.UNCHANGED ? Res : EnumSaveState.UPDATE;
+			Res = WriteCollectionToSaveInfos( _PostageIntervalLumpPriceToCountries, "postageIntervalLumpPriceToCountries" ) == EnumSaveState.UNCHANGED ? Res : EnumSaveState.UPDATED;
+			Res = WriteCollectionToSaveInfos( _WeightIntervals, "WeightIntervals" ) == EnumSaveState.UNCHANGED ? Res : EnumSaveState.UPDATED;
 			return Res;
 		}
 		#endregion

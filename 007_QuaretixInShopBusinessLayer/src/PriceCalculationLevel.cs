@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using Quaretix.InShop.MicroCore;
-using Quaretix.InShop.MicroCore.ISAssembly;
 using Quaretix.InShop.Modules.InshopPaymentPluginInterface;
 
 namespace Quaretix.InShop.BusinessLayer

@@ -1,9 +1,7 @@
 using System;
 
-using Quaretix.InShop.BusinessLayer.ORM;
 using Quaretix.InShop.BusinessLayer.DataExchangeConfig;
 using Quaretix.InShop.BusinessLayer.DynSql;
-using Quaretix.InShop.Logging;
 using Quaretix.InShop.MicroCore;
 
 namespace Quaretix.InShop.BusinessLayer

@@ -45,16 +45,16 @@ namespace Quaretix.InShop.BusinessLayer
             : base(inpBussinessCore, inpName, Owner)
         {
             this._IDDefaultPriceList = ((FilterBindOperator)_DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("IDDefaultPriceList"));
-            this._IDDefaultPriceList.CompareOperator = EnumCompareOperator.EQUAL;
+            this._IDDefaultPriceList.CompareOperator = EnumCompareOperator.ISEQUAL;
             // Each filter starts at 0 until the matching property sets the real id.
             this._IDDefaultPriceList.Value = 0;
 
             this._IDSelectedCurrency = ((FilterBindOperator)_DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("IDSelectedCurrency"));
-            this._IDSelectedCurrency.CompareOperator = EnumCompareOperator.EQUAL;
+            this._IDSelectedCurrency.CompareOperator = EnumCompareOperator.ISEQUAL;
             this._IDSelectedCurrency.Value = 0;
             
             this._IDDefaultCurrency = ((FilterBindOperator)_DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("IDDefaultCurrency"));
-            this._IDDefaultCurrency.CompareOperator = EnumCompareOperator.EQUAL;
+            this._IDDefaultCurrency.CompareOperator = EnumCompareOperator.ISEQUAL;
             this._IDDefaultCurrency.Value = 0;
             // Also selects the basic price type so that FindPriceByConstraint can read it.
             _DynamicSql.SelectedFields.Add(_BusinessCore.Config.GetConstraint("BasicPriceType"));

@@ -2154,7 +2154,7 @@ namespace Quaretix.InShop.BusinessLayer
 				MCProducts.ProductModule module = _BusinessCore.MicroCore.Catalogue.Products.Product;
 				BusinessConfig.SimpleProcedure proc = GetProcedure("CatalogueNumber");
 				rs = module.ReadProductByCatalogueNumber(CatalogueNumber, ref baseData, proc.SqlName);
-				if (rs == MicroCore.RESULT_STATE.OK)
+				if (rs == MicroCore.RESULT_STATE.FINISHED)
 				{
 					baseData.Data.Tables = proc.MappedTables;
 					_Prefix = GetDataPrefix(baseData);
@@ -2482,9 +2482,9 @@ namespace Quaretix.InShop.BusinessLayer
 					  		
 			// Pending imported tiers count as a change even when no collection reports one, so the
 			// save is not skipped.
-			if (propertiesState == Quaretix.InShop.Misc.EnumSaveState.UNCHANGED)
+			if (propertiesState == EnumSaveState.UNCHANGED)
 				if (_importedAmountPrices != null)
-					propertiesState = Quaretix.InShop.Misc.EnumSaveState.UPDATED;
+					propertiesState = EnumSaveState.UPDATED;
 
 			return propertiesState;
 		}
@@ -2921,9 +2921,9 @@ namespace Quaretix.InShop.BusinessLayer
 				for(int i=0; i < PriceLists.Count; i++)
 				{
 					// When several lists share a type, the last one wins.
-					if (PriceLists[i].Type == ((int)ModPriceModule.PriceModule.EnumPriceListType.ENDSALE)) EndPriceList = PriceLists[i];
-					if (PriceLists[i].Type == ((int)ModPriceModule.PriceModule.EnumPriceListType.RECOMMENDED)) RecommendedPriceList = PriceLists[i];
-					if (PriceLists[i].Type == ((int)ModPriceModule.PriceModule.EnumPriceListType.BUYING)) BuyingPriceList = PriceLists[i];
+					if (PriceLists[i].Type == ((int)PriceList.EnumPriceListType.ENDRICELIST)) EndPriceList = PriceLists[i];
+					if (PriceLists[i].Type == ((int)PriceList.EnumPriceListType.RECOMMENDEDPRICELIST)) RecommendedPriceList = PriceLists[i];
+					if (PriceLists[i].Type == ((int)PriceList.EnumPriceListType.BUYINGPRICELIST)) BuyingPriceList = PriceLists[i];
                     
 				}
 	  
@@ -3454,8 +3454,8 @@ namespace Quaretix.InShop.BusinessLayer
 			}
 			switch (Property.ToLower())
 			{
-				case PICTURES_PROPERTY: return (int)MCProducts.ProductModule.PICTURETYPE.DEFAULT_PICTURE;
-				case THUMBS_PROPERTY: return (int)MCProducts.ProductModule.PICTURETYPE.BIG_THUMBNAIL;
+				case PICTURES_PROPERTY: return (int)PictureType.Picture;
+				case THUMBS_PROPERTY: return (int)PictureType.Thumbnail;
 				default: return -1;
 			}		
 		}
@@ -3476,14 +3476,14 @@ namespace Quaretix.InShop.BusinessLayer
 			{
 				return base.GetPictureLevel(Property);
 			}
-			return (int)MCCatalogue.CatalogueModule.PICTURELEVEL.PRODUCT;
+			return (int)PictureLevel.Product;
 		}
 
 		public Image GetBigImage()
 		{
 			// Loads the stored default picture by its ID and product key. It returns null when
 			// nothing is stored.
-			byte[] imgdata = _BusinessCore.GetSQLData(IDPicture, (int)MCProducts.ProductModule.PICTURETYPE.DEFAULT_PICTURE, PrimaryKey);
+			byte[] imgdata = _BusinessCore.GetSQLData(IDPicture, (int)PictureType.Picture, PrimaryKey);
 			
 			if (imgdata != null)
 			{
@@ -4337,7 +4337,7 @@ namespace Quaretix.InShop.BusinessLayer
 			// under the new record's hash and read from the old one's.
 			param.Add(new SqlParameter("@newHash", (guid + fileName).GetHashCode()));
 			param.Add(new SqlParameter("@oldHash", (oldGuid + fileName).GetHashCode()));
-			param.Add(new SqlParameter("@level", (int)MCCatalogue.CatalogueModule.PICTURELEVEL.FILES));
+			param.Add(new SqlParameter("@level", (int)PictureLevel.Files));
             _BusinessCore.DBEngineMod.ExecuteNonQuery(System.Data.CommandType.StoredProcedure,
                 "[DSG_SQLFS_File_Clone]", param.ToArray());
         }
@@ -4601,11 +4601,11 @@ namespace Quaretix.InShop.BusinessLayer
                 for(int i = 0; i < ProductLevels.Count; i++)
                 {   
                     l = ProductLevels[i] as Level;
-                    if (l.Type != (Int32)Level.EnumLevelType.TEMPMENU)
+                    if (l.Type != (Int32)EnumLevelType.ROOT)
                     {
-                        if (l.Type == (Int32)Level.EnumLevelType.DEPARTMENT)
+                        if (l.Type == (Int32)EnumLevelType.DEPARTMENT)
                         {
-                            if (_BusinessCore.LevelRootForSEO != null && _BusinessCore.LevelRootForSEO.Type != (Int32)Level.EnumLevelType.TEMPMENU)
+                            if (_BusinessCore.LevelRootForSEO != null && _BusinessCore.LevelRootForSEO.Type != (Int32)EnumLevelType.ROOT)
                             {
                                 if ((l.IDLevel == _BusinessCore.LevelRootForSEO.IDLevel) || (l.ParentLevels.FindByPrimaryKey(_BusinessCore.LevelRootForSEO.IDLevel) != null))
                                 {
@@ -4735,10 +4735,10 @@ namespace Quaretix.InShop.BusinessLayer
 					}
 					lev = inLevel.Level;
 					okToPickBoss = !inLevel.Inherited;
-					if (okToPickBoss && lev.Type == (int)Level.EnumLevelType.DEPARTMENT) break;
+					if (okToPickBoss && lev.Type == (int)EnumLevelType.DEPARTMENT) break;
 				}
 				if (lev == null) return string.Empty;
-				if (lev.Type == (int)Level.EnumLevelType.TEMPMENU)
+				if (lev.Type == (int)EnumLevelType.ROOT)
 					return string.Empty;
 				System.Collections.Generic.List<string> names = new List<string>();
 				names.Add(lev.Name);
@@ -4746,7 +4746,7 @@ namespace Quaretix.InShop.BusinessLayer
 				if (par == null) return string.Empty;
 				foreach (Level parent in par)
 				{
-					if (parent.Type == (int)Level.EnumLevelType.TEMPMENU) continue;
+					if (parent.Type == (int)EnumLevelType.ROOT) continue;
 					names.Add(parent.Name);
 				}
 				// The parents are added after the level, so reversing gives a root-first path such
@@ -4762,7 +4762,7 @@ namespace Quaretix.InShop.BusinessLayer
 					// With AssignOnlyNew, existing products keep their levels. The flag is set
 					// only to stop the save-time drop.
 					if (_BusinessCore.SpecialProductImport.AssignOnlyNew
-						&& SaveState != Quaretix.InShop.Misc.EnumSaveState.INSERTED)
+						&& SaveState != EnumSaveState.INSERTED)
 					{
 						LevelPathAssigned = true;
 					}
@@ -5164,7 +5164,7 @@ namespace Quaretix.InShop.BusinessLayer
 				}
 				// A category level gets one generated child to attach to. It is reused when any
 				// child exists: the first child, whatever it is.
-				if (level.Type == (int)Level.EnumLevelType.CATEGORY && ignoreCategorization)
+				if (level.Type == (int)EnumLevelType.CATEGORY && ignoreCategorization)
 				{
 					if (level.ChildLevels.Count == 0)
 					{

@@ -2,7 +2,6 @@ using Quaretix.InShop.BusinessLayer.DynSql;
 
 using Quaretix.InShop.Misc.Exceptions;
 using Quaretix.InShop.MicroCore;
-using Quaretix.InShop.BusinessLayer.Interfaces;
 
 namespace Quaretix.InShop.BusinessLayer
 {

@@ -8,13 +8,13 @@ namespace Quaretix.InShop.BusinessLayer {
       : base(inpBussinessCore, inpName) {
 
       DynSql.WhereFilterValue wv = this.DynamicSql.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("InLevelsInherited"));
-      wv.Value = 0; wv.CompareOperator = DynSql.EnumCompareOperator.Equal;
+      wv.Value = 0; wv.CompareOperator = DynSql.EnumCompareOperator.ISEQUAL;
     }
 
     public ProductLevelCollection(BusinessCore inpBussinessCore, string inpName, Product Owner)
       : base(inpBussinessCore, inpName, Owner) {
       DynSql.WhereFilterValue wv = this.DynamicSql.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("InLevelsInherited"));
-      wv.Value = 0; wv.CompareOperator = DynSql.EnumCompareOperator.Equal;
+      wv.Value = 0; wv.CompareOperator = DynSql.EnumCompareOperator.ISEQUAL;
     }
     #endregion Constructors
 

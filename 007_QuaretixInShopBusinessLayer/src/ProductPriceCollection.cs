@@ -56,14 +56,14 @@ namespace Quaretix.InShop.BusinessLayer
                 // removes it from the view filter, and _IDCurrency keeps its old value.
                 if( value == Int32.MinValue)
 				{
-					if( (fltval = ((FilterBindOperator) DynamicSql.FilterRoot).IsAppliedConstr( "IDSelectedCurrency", EnumCompareOperator.EQUAL)) != null)
+					if( (fltval = ((FilterBindOperator) DynamicSql.FilterRoot).IsAppliedConstr( "IDSelectedCurrency", EnumCompareOperator.ISEQUAL)) != null)
 					{
 						((FilterBindOperator) this.ViewFilter.FilterRoot).RemoveFilterValue( fltval);
 					}
 				}
 				else
 				{
-                    if ((fltval = ((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("IDSelectedCurrency", EnumCompareOperator.EQUAL)) != null)
+                    if ((fltval = ((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("IDSelectedCurrency", EnumCompareOperator.ISEQUAL)) != null)
                     {
                         fltval.Value = value;
                     }
@@ -72,7 +72,7 @@ namespace Quaretix.InShop.BusinessLayer
                         // A filter value is added only once; later sets overwrite the existing
                         // value.
                         fltval = ((FilterBindOperator)DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("IDSelectedCurrency"));
-                        fltval.CompareOperator = EnumCompareOperator.EQUAL;
+                        fltval.CompareOperator = EnumCompareOperator.ISEQUAL;
                         fltval.Value = value;
                     }
 					this._IDCurrency = value;
@@ -95,21 +95,21 @@ namespace Quaretix.InShop.BusinessLayer
 				{
 					// Same scheme as IDCurrency: int.MinValue removes the filter and keeps the old
 					// _IDPriceList.
-					if( (fltval = ((FilterBindOperator) DynamicSql.FilterRoot).IsAppliedConstr( "IDPriceList", EnumCompareOperator.EQUAL)) != null)
+					if( (fltval = ((FilterBindOperator) DynamicSql.FilterRoot).IsAppliedConstr( "IDPriceList", EnumCompareOperator.ISEQUAL)) != null)
 					{
 						((FilterBindOperator) this.ViewFilter.FilterRoot).RemoveFilterValue( fltval);
 					}
 				}
 				else
 				{
-					if( (fltval = ((FilterBindOperator) DynamicSql.FilterRoot).IsAppliedConstr( "IDPriceList", EnumCompareOperator.EQUAL)) != null)
+					if( (fltval = ((FilterBindOperator) DynamicSql.FilterRoot).IsAppliedConstr( "IDPriceList", EnumCompareOperator.ISEQUAL)) != null)
 					{
 						fltval.Value = value;
 					}
 					else
 					{
 						fltval = ((FilterBindOperator) DynamicSql.FilterRoot).AddFilterValue( _BusinessCore.Config.GetConstraint( "IDPriceList"));
-						fltval.CompareOperator = EnumCompareOperator.EQUAL;
+						fltval.CompareOperator = EnumCompareOperator.ISEQUAL;
 						fltval.Value = value;
 					}
 					this._IDPriceList = value;
@@ -131,11 +131,11 @@ namespace Quaretix.InShop.BusinessLayer
                 WhereFilterValue fltval;
 				// Both MinAmount conditions are removed before a new one is added, so at most one
 				// of them applies. null leaves the prices unfiltered by amount.
-				if( (fltval = ((FilterBindOperator) DynamicSql.FilterRoot).IsAppliedConstr( "MinAmount", EnumCompareOperator.LARGER)) != null)
+				if( (fltval = ((FilterBindOperator) DynamicSql.FilterRoot).IsAppliedConstr( "MinAmount", EnumCompareOperator.HIGHER)) != null)
 				{
 					((FilterBindOperator) DynamicSql.FilterRoot).RemoveFilterValue( fltval);
 				}
-				if( (fltval = ((FilterBindOperator) DynamicSql.FilterRoot).IsAppliedConstr( "MinAmount", EnumCompareOperator.EQUAL)) != null)
+				if( (fltval = ((FilterBindOperator) DynamicSql.FilterRoot).IsAppliedConstr( "MinAmount", EnumCompareOperator.ISEQUAL)) != null)
 				{
 					((FilterBindOperator) DynamicSql.FilterRoot).RemoveFilterValue( fltval);
 				}
@@ -148,13 +148,13 @@ namespace Quaretix.InShop.BusinessLayer
                     if (fltr)
                     {
                         fltval = ((FilterBindOperator)DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("MinAmount"));
-                        fltval.CompareOperator = EnumCompareOperator.LARGER;
+                        fltval.CompareOperator = EnumCompareOperator.HIGHER;
                         fltval.Value = 0;
                     }
                     else
                     {
                         fltval = ((FilterBindOperator)DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("MinAmount"));
-                        fltval.CompareOperator = EnumCompareOperator.EQUAL;
+                        fltval.CompareOperator = EnumCompareOperator.ISEQUAL;
                         fltval.Value = 0;
                     }
                     this._AmountPriceFilter = value;

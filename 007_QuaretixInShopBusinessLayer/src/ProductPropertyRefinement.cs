@@ -6,7 +6,6 @@ using Quaretix.InShop.Misc.Exceptions;
 using Quaretix.InShop.DatabaseLayer;
 using System.Collections;
 using Quaretix.InShop.Misc.General;
-using Quaretix.InShop.MicroCore.Shop.Language;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.Misc.Xml;
 
@@ -335,7 +334,7 @@ namespace Quaretix.InShop.BusinessLayer
                 // other property type the collection is marked as filled by hand, and this flag is
                 // set again on each read.
                 _ProductPropertyTextValueRefinements.ManuallyFilled =
-                    Property.Type != (int)EnumPropertyType_id.List && Property.Type != (int)EnumPropertyType_id.MultipleList;
+                    Property.Type != (int)EnumPropertyType.STRING && Property.Type != (int)EnumPropertyType.VALUELIST;
                 return _ProductPropertyTextValueRefinements;
             }
         }
@@ -435,19 +434,19 @@ namespace Quaretix.InShop.BusinessLayer
             {
                 switch (Property.Type)
                 {
-                    case (int)EnumPropertyType_id.Date:
+                    case (int)EnumPropertyType.DATETIME:
                         return GetDefaultDateValue();
-                    case (int)EnumPropertyType_id.DateInterval:
+                    case (int)EnumPropertyType.DATETIMEINTERVAL:
                         return GetDefaultDateValue();
-                    case (int)EnumPropertyType_id.Logic:
+                    case (int)EnumPropertyType.LOGICAL:
                         return GetDefaultLogValue();
-                    case (int)EnumPropertyType_id.Number:
+                    case (int)EnumPropertyType.NUMERIC:
                         return GetDefaultNumberValue();
-                    case (int)EnumPropertyType_id.NumberInterval:
+                    case (int)EnumPropertyType.NUMERICINTERVAL:
                         return GetDefaultNumberValue();
-                    case (int)EnumPropertyType_id.List:
+                    case (int)EnumPropertyType.STRING:
                         return GetDefaultTextValue();
-                    case (int)EnumPropertyType_id.MultipleList:
+                    case (int)EnumPropertyType.VALUELIST:
                         return GetDefaultTextValue();
                     default:
                         return string.Empty;
@@ -467,8 +466,8 @@ namespace Quaretix.InShop.BusinessLayer
                     _strValues = new List<string>();
                     switch (Property.Type)
                     {
-                        case (int)EnumPropertyType_id.List:
-                        case (int)EnumPropertyType_id.MultipleList:
+                        case (int)EnumPropertyType.STRING:
+                        case (int)EnumPropertyType.VALUELIST:
                             for (int i = 0; i < ProductPropertyTextValueRefinements.Count; i++)
                             {
                                 _strValues.Add(ProductPropertyTextValueRefinements[i].PropertyTextValue.Value);
@@ -542,8 +541,8 @@ namespace Quaretix.InShop.BusinessLayer
                     _strValuesWithLabel = new Dictionary<string, string>();
                     switch (Property.Type)
                     {
-                        case (int)EnumPropertyType_id.List:
-                        case (int)EnumPropertyType_id.MultipleList:
+                        case (int)EnumPropertyType.STRING:
+                        case (int)EnumPropertyType.VALUELIST:
                             for (int i = 0; i < ProductPropertyTextValueRefinements.Count; i++)
                             {
                                 _strValuesWithLabel[ProductPropertyTextValueRefinements[i].PropertyTextValue.UniqueID] = ProductPropertyTextValueRefinements[i].PropertyTextValue.Value;
@@ -671,14 +670,14 @@ namespace Quaretix.InShop.BusinessLayer
             PropertyTextValue ote;
             switch (Property.Type)
             {
-                case (int)EnumPropertyType_id.List:
+                case (int)EnumPropertyType.STRING:
                     ote = Property.AddNewPropertyTextValueToProperty();
                     if (Value != null) ote.Value = Value;
                     ote.Save();
                     ote.PrefillValues();
                     AddProductPropertyTextValueRefinement(ote);
                     break;
-                case (int)EnumPropertyType_id.MultipleList:
+                case (int)EnumPropertyType.VALUELIST:
                     ote = Property.PropertyTextValues.FindByTextValue(Value);
                     if (ote == null) ote = Property.AddNewPropertyTextValueToProperty();
                     ote.Value = Value;
@@ -693,7 +692,7 @@ namespace Quaretix.InShop.BusinessLayer
             PropertyTextValue ote;
             switch (Property.Type)
             {
-                case (int)EnumPropertyType_id.List:
+                case (int)EnumPropertyType.STRING:
                     ote = Property.AddNewPropertyTextValueToProperty();
                     if (!string.IsNullOrEmpty(UniqueID)) ote.ISObject.ExternalID = UniqueID;
                     if (Value != null) ote.Value = Value;
@@ -701,7 +700,7 @@ namespace Quaretix.InShop.BusinessLayer
                     ote.PrefillValues();
                     AddProductPropertyTextValueRefinement(ote);
                     break;
-                case (int)EnumPropertyType_id.MultipleList:
+                case (int)EnumPropertyType.VALUELIST:
                     ote = Property.PropertyTextValues.FindByUniqueID(UniqueID);
                     if (ote == null)
                     {
@@ -721,21 +720,21 @@ namespace Quaretix.InShop.BusinessLayer
             {
                 switch (Property.Type)
                 {
-                    case (int)EnumPropertyType_id.Date:
+                    case (int)EnumPropertyType.DATETIME:
                         // Unlike DefaultValue, ParamValue returns only the product's own value,
                         // giving null when it is unset and never falling back to the property.
                         return DB_DefaultDate == DBEngine.DATETIME_NULL_VALUE ? null : (object)DB_DefaultDate;
-                    case (int)EnumPropertyType_id.DateInterval:
+                    case (int)EnumPropertyType.DATETIMEINTERVAL:
                         return DB_DefaultDate == DBEngine.DATETIME_NULL_VALUE ? null : (object)DB_DefaultDate;
-                    case (int)EnumPropertyType_id.Logic:
+                    case (int)EnumPropertyType.LOGICAL:
                         return DB_DefaultBool;
-                    case (int)EnumPropertyType_id.Number:
+                    case (int)EnumPropertyType.NUMERIC:
                         return DB_DefaultNumber == int.MinValue ? null : (object)DB_DefaultNumber;
-                    case (int)EnumPropertyType_id.NumberInterval:
+                    case (int)EnumPropertyType.NUMERICINTERVAL:
                         return DB_DefaultNumber == int.MinValue ? null : (object)DB_DefaultNumber;
-                    case (int)EnumPropertyType_id.List:
+                    case (int)EnumPropertyType.STRING:
                         return DefaultPropertyTextValue == null ? null : DefaultPropertyTextValue.Value;
-                    case (int)EnumPropertyType_id.MultipleList:
+                    case (int)EnumPropertyType.VALUELIST:
                         return DefaultPropertyTextValue == null ? null : DefaultPropertyTextValue.Value;
                     default:
                         return string.Empty;
@@ -747,22 +746,22 @@ namespace Quaretix.InShop.BusinessLayer
                 {
                     switch (Property.Type)
                     {
-                        case (int)EnumPropertyType_id.Date:
+                        case (int)EnumPropertyType.DATETIME:
                             DB_DefaultDate = (DateTime)XmlFormatter.Parse(value.ToString(), typeof(DateTime));
                             break;
-                        case (int)EnumPropertyType_id.DateInterval:
+                        case (int)EnumPropertyType.DATETIMEINTERVAL:
                             DB_DefaultDate = (DateTime)XmlFormatter.Parse(value.ToString(), typeof(DateTime));
                             break;
-                        case (int)EnumPropertyType_id.Logic:
+                        case (int)EnumPropertyType.LOGICAL:
                             DB_DefaultBool = (Boolean)XmlFormatter.Parse(value.ToString(), typeof(Boolean));
                             break;
-                        case (int)EnumPropertyType_id.Number:
+                        case (int)EnumPropertyType.NUMERIC:
                             DB_DefaultNumber = (double)XmlFormatter.Parse(value.ToString(), typeof(double));
                             break;
-                        case (int)EnumPropertyType_id.NumberInterval:
+                        case (int)EnumPropertyType.NUMERICINTERVAL:
                             DB_DefaultNumber = (double)XmlFormatter.Parse(value.ToString(), typeof(double));
                             break;
-                        case (int)EnumPropertyType_id.List:
+                        case (int)EnumPropertyType.STRING:
                             // For List types each product owns its default text value, so an
                             // existing one is edited in place rather than replaced.
                             if (DefaultPropertyTextValue == null)
@@ -777,7 +776,7 @@ namespace Quaretix.InShop.BusinessLayer
                             break;
                         // MultipleList reuses a property text value whose text matches, ignoring
                         // case, before creating a new one.
-                        case (int)EnumPropertyType_id.MultipleList:
+                        case (int)EnumPropertyType.VALUELIST:
                             bool hit = false;
                             for (int i = 0; i < Property.PropertyTextValues.Count; i++)
                             {
@@ -802,28 +801,28 @@ namespace Quaretix.InShop.BusinessLayer
                 {
                     switch (Property.Type)
                     {
-                        case (int)EnumPropertyType_id.Date:
+                        case (int)EnumPropertyType.DATETIME:
                             DB_DefaultDate = DBEngine.DATETIME_NULL_VALUE;
                             break;
-                        case (int)EnumPropertyType_id.DateInterval:
+                        case (int)EnumPropertyType.DATETIMEINTERVAL:
                             DB_DefaultDate = DBEngine.DATETIME_NULL_VALUE;
                             break;
-                        case (int)EnumPropertyType_id.Logic:
+                        case (int)EnumPropertyType.LOGICAL:
                             DB_DefaultBool = null;
                             break;
-                        case (int)EnumPropertyType_id.Number:
+                        case (int)EnumPropertyType.NUMERIC:
                             DB_DefaultNumber = int.MinValue;
                             break;
-                        case (int)EnumPropertyType_id.NumberInterval:
+                        case (int)EnumPropertyType.NUMERICINTERVAL:
                             DB_DefaultNumber = int.MinValue;
                             break;
-                        case (int)EnumPropertyType_id.List:
+                        case (int)EnumPropertyType.STRING:
                             // Before a List default is cleared, its product-owned text value is
                             // marked as deleted.
                             if (DefaultPropertyTextValue != null) DefaultPropertyTextValue.SignedAsDeleted(false);
                             DefaultPropertyTextValue = null;
                             break;
-                        case (int)EnumPropertyType_id.MultipleList:
+                        case (int)EnumPropertyType.VALUELIST:
                             DefaultPropertyTextValue = null;
                             break;
                     }
@@ -836,9 +835,9 @@ namespace Quaretix.InShop.BusinessLayer
             {
                 switch (Property.Type)
                 {
-                    case (int)EnumPropertyType_id.DateInterval:
+                    case (int)EnumPropertyType.DATETIMEINTERVAL:
                         return DateFrom == DBEngine.DATETIME_NULL_VALUE ? null : (object)DateFrom;
-                    case (int)EnumPropertyType_id.NumberInterval:
+                    case (int)EnumPropertyType.NUMERICINTERVAL:
                         return NumberFrom == int.MinValue ? null : (object)NumberFrom;
                     default:
                         return string.Empty;
@@ -850,10 +849,10 @@ namespace Quaretix.InShop.BusinessLayer
                 {
                     switch (Property.Type)
                     {
-                        case (int)EnumPropertyType_id.DateInterval:
+                        case (int)EnumPropertyType.DATETIMEINTERVAL:
                             DB_DateFrom = (DateTime)XmlFormatter.Parse(value.ToString(), typeof(DateTime));
                             break;
-                        case (int)EnumPropertyType_id.NumberInterval:
+                        case (int)EnumPropertyType.NUMERICINTERVAL:
                             DB_NumberFrom = (double)XmlFormatter.Parse(value.ToString(), typeof(double));
                             break;
                     }
@@ -862,10 +861,10 @@ namespace Quaretix.InShop.BusinessLayer
                 {
                     switch (Property.Type)
                     {
-                        case (int)EnumPropertyType_id.DateInterval:
+                        case (int)EnumPropertyType.DATETIMEINTERVAL:
                             DB_DateFrom = DBEngine.DATETIME_NULL_VALUE;
                             break;
-                        case (int)EnumPropertyType_id.NumberInterval:
+                        case (int)EnumPropertyType.NUMERICINTERVAL:
                             DB_NumberFrom = int.MinValue;
                             break;
                     }
@@ -878,9 +877,9 @@ namespace Quaretix.InShop.BusinessLayer
             {
                 switch (Property.Type)
                 {
-                    case (int)EnumPropertyType_id.DateInterval:
+                    case (int)EnumPropertyType.DATETIMEINTERVAL:
                         return DateTo == DBEngine.DATETIME_NULL_VALUE ? null : (object)DateTo;
-                    case (int)EnumPropertyType_id.NumberInterval:
+                    case (int)EnumPropertyType.NUMERICINTERVAL:
                         return NumberTo == int.MinValue ? null : (object)NumberTo;
                     default:
                         return string.Empty;
@@ -892,10 +891,10 @@ namespace Quaretix.InShop.BusinessLayer
                 {
                     switch (Property.Type)
                     {
-                        case (int)EnumPropertyType_id.DateInterval:
+                        case (int)EnumPropertyType.DATETIMEINTERVAL:
                             DB_DateTo = (DateTime)XmlFormatter.Parse(value.ToString(), typeof(DateTime));
                             break;
-                        case (int)EnumPropertyType_id.NumberInterval:
+                        case (int)EnumPropertyType.NUMERICINTERVAL:
                             DB_NumberTo = (double)XmlFormatter.Parse(value.ToString(), typeof(double));
                             break;
                     }
@@ -904,10 +903,10 @@ namespace Quaretix.InShop.BusinessLayer
                 {
                     switch (Property.Type)
                     {
-                        case (int)EnumPropertyType_id.DateInterval:
+                        case (int)EnumPropertyType.DATETIMEINTERVAL:
                             DB_DateTo = DBEngine.DATETIME_NULL_VALUE;
                             break;
-                        case (int)EnumPropertyType_id.NumberInterval:
+                        case (int)EnumPropertyType.NUMERICINTERVAL:
                             DB_NumberTo = int.MinValue;
                             break;
                     }
@@ -1096,7 +1095,7 @@ namespace Quaretix.InShop.BusinessLayer
         /// </summary>
         public ProductPropertyTextValueRefinement AddNewDefaultTextValue(string Value, bool useExisting)
         {
-            if (DefaultPropertyTextValue != null && Property.Type == (int)EnumPropertyType_id.List)
+            if (DefaultPropertyTextValue != null && Property.Type == (int)EnumPropertyType.STRING)
             {
                 DefaultPropertyTextValue.SignedAsDeleted(false);
                 DefaultPropertyTextValue.Save();
@@ -1136,7 +1135,7 @@ namespace Quaretix.InShop.BusinessLayer
 
             // For List types the clone receives its own new text value holding the same text,
             // rather than sharing the source's value.
-            if (Property.Type == (int)EnumPropertyType_id.List)
+            if (Property.Type == (int)EnumPropertyType.STRING)
             {
                 PropertyTextValue newVal = newPropRef.Property.AddNewPropertyTextValueToProperty();
                 if (Default_PropertyTextValue != null)
@@ -1151,7 +1150,7 @@ namespace Quaretix.InShop.BusinessLayer
 
             // For MultipleList types the shared property text values are linked into the clone,
             // and each refinement's settings are cloned onto the new entry.
-            if (Property.Type == (int)EnumPropertyType_id.MultipleList)
+            if (Property.Type == (int)EnumPropertyType.VALUELIST)
             {
                 for (int i = 0; i < ProductPropertyTextValueRefinements.Count; i++)
                 {
@@ -1172,7 +1171,7 @@ namespace Quaretix.InShop.BusinessLayer
             // property as the source.
             newPropRef.Property = Property;
 
-            if (Property.Type == (int)EnumPropertyType_id.List)
+            if (Property.Type == (int)EnumPropertyType.STRING)
             {
                 PropertyTextValue curval = newPropRef.Default_PropertyTextValue;
                 bool newval = false;
@@ -1203,7 +1202,7 @@ namespace Quaretix.InShop.BusinessLayer
                     newPropRef.DefaultPropertyTextValue = null;
             }
 
-            if (Property.Type == (int)EnumPropertyType_id.MultipleList)
+            if (Property.Type == (int)EnumPropertyType.VALUELIST)
             {
                 // processed starts with all of the target's refinements keyed by primary key. Each
                 // one matched in the source is taken out, and those still in it are removed from

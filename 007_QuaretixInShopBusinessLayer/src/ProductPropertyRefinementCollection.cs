@@ -38,12 +38,12 @@ namespace Quaretix.InShop.BusinessLayer
         private void AddFilterForAutoCreated()
         {
             WhereFilterValue filtr = ((FilterBindOperator)_DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("AutoCreated"));
-            filtr.CompareOperator = EnumCompareOperator.coEQ;
+            filtr.CompareOperator = EnumCompareOperator.ISEQUAL;
             filtr.Value = 0;
 
 
             filtr = ((FilterBindOperator)ViewFilter.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("AutoCreated"));
-            filtr.CompareOperator = EnumCompareOperator.coEQ;
+            filtr.CompareOperator = EnumCompareOperator.ISEQUAL;
             filtr.Value = 0;
         }
 
@@ -121,11 +121,11 @@ namespace Quaretix.InShop.BusinessLayer
                 WhereFilterValue filtr;
                 if (!value.HasValue)
                 {
-                    filtr = ((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("Selectable", EnumCompareOperator.coEQ);
+                    filtr = ((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("Selectable", EnumCompareOperator.ISEQUAL);
                     if (filtr != null)
                         ((FilterBindOperator)DynamicSql.FilterRoot).RemoveFilterValue(filtr);
 
-                    filtr = ((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("Selectable", EnumCompareOperator.coNEQ);
+                    filtr = ((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("Selectable", EnumCompareOperator.NONEQUAL);
                     if (filtr != null)
                         ((FilterBindOperator)DynamicSql.FilterRoot).RemoveFilterValue(filtr);
 
@@ -134,31 +134,31 @@ namespace Quaretix.InShop.BusinessLayer
 
                 // An existing condition, whichever operator it has, is reused and only its
                 // operator flipped, so repeated sets never stack conditions.
-                filtr = ((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("Selectable", EnumCompareOperator.coNEQ);
+                filtr = ((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("Selectable", EnumCompareOperator.NONEQUAL);
                 if (filtr != null)
                 {
                     if (value.Value)
-                        filtr.CompareOperator = EnumCompareOperator.coEQ;
+                        filtr.CompareOperator = EnumCompareOperator.ISEQUAL;
                     else
-                        filtr.CompareOperator = EnumCompareOperator.coNEQ;
+                        filtr.CompareOperator = EnumCompareOperator.NONEQUAL;
                 }
                 else
                 {
-                    filtr = ((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("Selectable", EnumCompareOperator.coEQ);
+                    filtr = ((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("Selectable", EnumCompareOperator.ISEQUAL);
                     if (filtr != null)
                     {
                         if (value.Value)
-                            filtr.CompareOperator = EnumCompareOperator.coEQ;
+                            filtr.CompareOperator = EnumCompareOperator.ISEQUAL;
                         else
-                            filtr.CompareOperator = EnumCompareOperator.coNEQ;
+                            filtr.CompareOperator = EnumCompareOperator.NONEQUAL;
                     }
                     else
                     {
                         filtr = ((FilterBindOperator)DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("Selectable"));
                         if (value.Value)
-                            filtr.CompareOperator = EnumCompareOperator.coEQ;
+                            filtr.CompareOperator = EnumCompareOperator.ISEQUAL;
                         else
-                            filtr.CompareOperator = EnumCompareOperator.coNEQ;
+                            filtr.CompareOperator = EnumCompareOperator.NONEQUAL;
                         filtr.Value = 1;
                     }
 

@@ -271,7 +271,7 @@ namespace Quaretix.InShop.BusinessLayer
 		private PropertyTextValue _DefaultPropertyTextValue;
 		private PropertyTextValueLangAttrs _SelectedDefaultTextValue;
 		private PropertyTextValueLangAttrs _DefaultDefaultTextValue;
-		private PropertyAttributes _Attributes = new PropertyAttributes();
+		private MCore.Catalogue.Properties.PropertyAttributes _Attributes = new MCore.Catalogue.Properties.PropertyAttributes();
 		protected override BaseAttributes Attributes
 		{
 			get
@@ -297,7 +297,7 @@ namespace Quaretix.InShop.BusinessLayer
 		/// <param name="inBusinessCore">Objekt businesscore</param>
 		/// <param name="inExternalID">Externi ID objektu</param>
 		public Property(BusinessCore inBusinessCore, string inExternalID, int NestID, bool InvokeErrorOnMissing)
-			: base(UsedProperties.Property, inBusinessCore, inExternalID, NestID, InvokeErrorOnMissing)
+			: base((int)ISObjectTypeEnum.PROPERTY, inBusinessCore, inExternalID, NestID, InvokeErrorOnMissing)
 		{
 			// An object newly created through the external ID gets its own language-dependant
 			// record, which SaveAttrs saves and links before the property row.
@@ -319,7 +319,7 @@ namespace Quaretix.InShop.BusinessLayer
 		/// </summary>
 		/// <param name="inBusinessCore">Objekt businesscore</param>
 		public Property(BusinessCore inBusinessCore)
-			: base(UsedProperties.Property, inBusinessCore)
+			: base((int)ISObjectTypeEnum.PROPERTY, inBusinessCore)
 		{
 			// A new property always owns a fresh language-dependant record, so LanguageAttrs and
 			// AddLanguageAttrs work before the first save.
@@ -385,7 +385,7 @@ namespace Quaretix.InShop.BusinessLayer
 		{
 			get
 			{
-				return this.LanguageDependant.LanguageAttrs;
+				return (LanguageAttrsCollection)this.LanguageDependant.LanguageAttrs;
 			}
 		}
 		/// <summary>
@@ -678,11 +678,11 @@ namespace Quaretix.InShop.BusinessLayer
 
 			// Any changed child makes the whole property CHANGED. An unchanged child keeps the
 			// state from the base.
-			state = WriteSinglePropertyToSaveInfos(_LanguageDependant, "LanguageDependant") == EnumSaveState.UNCHANGED ? state : EnumSaveState.CHANGED;
+			state = WriteSinglePropertyToSaveInfos(_LanguageDependant, "LanguageDependant") == EnumSaveState.UNCHANGED ? state : EnumSaveState.UPDATED;
 
-			state = WriteCollectionToSaveInfos(_PropertyInPropertyGroups, "PropertyInPropertyGroups") == EnumSaveState.UNCHANGED ? state : EnumSaveState.CHANGED;
+			state = WriteCollectionToSaveInfos(_PropertyInPropertyGroups, "PropertyInPropertyGroups") == EnumSaveState.UNCHANGED ? state : EnumSaveState.UPDATED;
 
-			state = WriteCollectionToSaveInfos(_PropertyTextValues, "PropertyTextValues") == EnumSaveState.UNCHANGED ? state : EnumSaveState.CHANGED;
+			state = WriteCollectionToSaveInfos(_PropertyTextValues, "PropertyTextValues") == EnumSaveState.UNCHANGED ? state : EnumSaveState.UPDATED;
 
 			return state;
 		}

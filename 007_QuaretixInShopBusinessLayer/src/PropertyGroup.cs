@@ -1,7 +1,4 @@
-using Quaretix.InShop.MicroCore.Catalogue.Groups;
 using Quaretix.InShop.MicroCore.Catalogue.Properties;
-using Quaretix.InShop.MicroCore.Languages;
-using Quaretix.InShop.MicroCore.XSD;
 namespace Quaretix.InShop.BusinessLayer
 {
     /// <summary>
@@ -158,8 +155,8 @@ namespace Quaretix.InShop.BusinessLayer
        protected override EnumSaveState GetPropertiesState()
        {
            EnumSaveState result = base.GetPropertiesState();
-           result = ((this.WriteSinglePropertyToSaveInfos(this._LanguageDependant, "LanguageDependant") == EnumSaveState.UNCHANGED) ? result : EnumSaveState.MODIFIED_ATTRS);
-           result = ((this.WriteCollectionToSaveInfos(this._PropertiesInPropertyGroup, "PropertiesInPropertyGroup") == EnumSaveState.UNCHANGED) ? result : EnumSaveState.MODIFIED_ATTRS);
+           result = ((this.WriteSinglePropertyToSaveInfos(this._LanguageDependant, "LanguageDependant") == EnumSaveState.UNCHANGED) ? result : EnumSaveState.UPDATED);
+           result = ((this.WriteCollectionToSaveInfos(this._PropertiesInPropertyGroup, "PropertiesInPropertyGroup") == EnumSaveState.UNCHANGED) ? result : EnumSaveState.UPDATED);
            return result;
        }
 

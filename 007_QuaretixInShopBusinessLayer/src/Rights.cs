@@ -161,7 +161,7 @@ namespace Quaretix.InShop.BusinessLayer {
                 ref Data, procedure.SqlName
             );
 
-            if(Result == Quaretix.InShop.MicroCore.RESULT_STATE.SUCCESS) {
+            if(Result == Quaretix.InShop.MicroCore.RESULT_STATE.FINISHED) {
                 // Table names must be remapped before the attributes are copied out of the data.
                 Data.Data.Tables = procedure.MappedTables;
                 AssignDataFromMicroCore(Data);

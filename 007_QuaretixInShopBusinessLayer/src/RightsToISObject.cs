@@ -1,5 +1,4 @@
 using Quaretix.InShop.MicroCore;
-using Quaretix.InShop.MicroCore.Security;
 using Quaretix.InShop.DatabaseLayer;
 using Quaretix.InShop.BusinessLayer.BusinessConfig;
 using Quaretix.InShop.Misc.Exceptions;

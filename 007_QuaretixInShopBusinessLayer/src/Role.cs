@@ -43,7 +43,7 @@ namespace Quaretix.InShop.BusinessLayer
     /// <param name="NestID">Foreign key.</param>
     /// <param name="InvokeErrorOnMissing">If is set to true and object can not be found in database there will be EObjectNotFound exception.</param>
     public Role(BusinessCore inBusinessCore, string inExternalID, int NestID, bool InvokeErrorOnMissing) :
-      base((int)Quaretix.InShop.MicroCore.BaseModules.UserRole, inBusinessCore, inExternalID, NestID, InvokeErrorOnMissing)
+      base((int)ISObjectTypeEnum.ROLE, inBusinessCore, inExternalID, NestID, InvokeErrorOnMissing)
     {
     }
 
@@ -89,7 +89,7 @@ namespace Quaretix.InShop.BusinessLayer
     protected override EnumSaveState GetPropertiesState() {
       EnumSaveState state = base.GetPropertiesState();
       state = (EnumSaveState)(WriteSinglePropertyToSaveInfos(_RightsHolder, "RightsHolder") == EnumSaveState.UNCHANGED ? (int)state :
-          (int)EnumSaveState.CHANGED);
+          (int)EnumSaveState.UPDATED);
       return state;
     }
     #endregion

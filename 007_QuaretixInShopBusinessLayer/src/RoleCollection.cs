@@ -1,6 +1,4 @@
 using Quaretix.InShop.MicroCore.Users.Accounts;
-using Quaretix.InShop.MicroCore.Xml.XSD;
-using Quaretix.InShop.MicroCore.Users.AccountGroups;
 namespace Quaretix.InShop.BusinessLayer
 {
     /// <summary>

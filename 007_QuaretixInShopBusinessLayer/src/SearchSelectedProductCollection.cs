@@ -3,7 +3,6 @@ using System.Collections;
 using Quaretix.InShop.BusinessLayer.DynSql;
 using Quaretix.InShop.MicroCore;
 using Quaretix.InShop.BusinessLayer.BusinessConfig;
-using Quaretix.InShop.Localization;
 
 namespace Quaretix.InShop.BusinessLayer
 {

@@ -86,11 +86,11 @@ namespace Quaretix.InShop.BusinessLayer
       if (tblData != null)
       {
         this._Prefix = tblData.Prefix;
-        this.tblName = PropertyName;
+        this._PropertyName = PropertyName;
         this._ObjectData = Data;
         if (this._Prefix != string.Empty)
           PropPrefix = this._Prefix + ".";
-        this._Attributes.IDSelectedItem = Convert.ToInt32(this.GetConstraintValue(this._BusinessCore.Config.GetConstraint(BusinessConfigConstraintsTypeName.RowNumber)));
+        this._Attributes.IDSelectedItem = Convert.ToInt32(this.GetConstraintValue(this._BusinessCore.Config.GetConstraint("RowNumber")));
         PropPrefix += "ComponentOfProduct";
         tblData = Data.FindTable(PropPrefix);
         if (tblData != null)

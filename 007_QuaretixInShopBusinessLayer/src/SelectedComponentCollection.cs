@@ -48,7 +48,7 @@ namespace Quaretix.InShop.BusinessLayer
     /// Reuses the cached query only for selected components; otherwise a fresh query is built and
     /// returned without being stored.
     /// </summary>
-    public SubQueryPageCollection GetPrices(Quaretix.InShop.Modules.PriceModule.Currency inSelectedCurrency,bool isSelectedComponent)
+    public SubQueryPageCollection GetPrices(Currency inSelectedCurrency,bool isSelectedComponent)
     {
       if ( (this._QueryPrices == null) || (!isSelectedComponent) )
       {
@@ -68,16 +68,16 @@ namespace Quaretix.InShop.BusinessLayer
 
           // Filters restrict rows to the default price list, the selected currency and the default
           // currency.
-          WhereFilterValue NewFilterValue = QueryPrices.DynamicSql.FilterRoot.AddFilterValue(this._BusinessCore.Config.GetConstraint(BusinessConfigConstraintsTypeName.IDDefaultPriceList));
-          NewFilterValue.CompareOperator = EnumCompareOperator.EQUAL;
+          WhereFilterValue NewFilterValue = QueryPrices.DynamicSql.FilterRoot.AddFilterValue(this._BusinessCore.Config.GetConstraint("IDDefaultPriceList"));
+          NewFilterValue.CompareOperator = EnumCompareOperator.ISEQUAL;
           NewFilterValue.Value = this._BusinessCore.PriceModule.IDDefaultPriceList;
-          NewFilterValue = QueryPrices.DynamicSql.FilterRoot.AddFilterValue(this._BusinessCore.Config.GetConstraint(BusinessConfigConstraintsTypeName.IDSelectedCurrency));
-          NewFilterValue.CompareOperator = EnumCompareOperator.EQUAL;
+          NewFilterValue = QueryPrices.DynamicSql.FilterRoot.AddFilterValue(this._BusinessCore.Config.GetConstraint("IDSelectedCurrency"));
+          NewFilterValue.CompareOperator = EnumCompareOperator.ISEQUAL;
           NewFilterValue.Value = inSelectedCurrency.IDCurrency;
-          NewFilterValue = QueryPrices.DynamicSql.FilterRoot.AddFilterValue(this._BusinessCore.Config.GetConstraint(BusinessConfigConstraintsTypeName.IDDefaultCurrency));
-          NewFilterValue.CompareOperator = EnumCompareOperator.EQUAL;
+          NewFilterValue = QueryPrices.DynamicSql.FilterRoot.AddFilterValue(this._BusinessCore.Config.GetConstraint("IDDefaultCurrency"));
+          NewFilterValue.CompareOperator = EnumCompareOperator.ISEQUAL;
           NewFilterValue.Value = this._BusinessCore.PriceModule.DefaultCurrency.IDCurrency;
-          QueryPrices.DynamicSql.SelectedFields.Add(this._BusinessCore.Config.GetConstraint(BusinessConfigConstraintsTypeName.BasicPriceType));
+          QueryPrices.DynamicSql.SelectedFields.Add(this._BusinessCore.Config.GetConstraint("BasicPriceType"));
 
           return QueryPrices;
         };
@@ -164,7 +164,7 @@ namespace Quaretix.InShop.BusinessLayer
     /// </summary>
     protected override void AddBasicConditions()
     {      
-      this._DynamicSql.SelectedFields.Add(this._BusinessCore.Config.GetConstraint(BusinessConfigConstraintsTypeName.RowNumber));
+      this._DynamicSql.SelectedFields.Add(this._BusinessCore.Config.GetConstraint("RowNumber"));
     }
     /// <summary>
     /// Vrací položku dané komponenty kolekce na zadaném indexu

@@ -1,6 +1,5 @@
 using System;
 using Quaretix.InShop.MicroCore;
-using Quaretix.InShop.CacheManager;
 using Quaretix.InShop.BusinessLayer.DynSql;
 using Quaretix.InShop.DatabaseLayer;
 using Quaretix.InShop.Modules.PriceModule;
@@ -82,7 +81,7 @@ namespace Quaretix.InShop.BusinessLayer
             {
                if (_recPrice == null)
                {
-                  _recPrice = new CalcPrice(_BusinessCore, (double)this.Product.ReccomendedPrice, _BusinessCore.PriceModule.ActiveVatCountry.CountryVATRates.FindValueByVATRate(Product.IDVATRate));
+                  _recPrice = new CalcPrice(_BusinessCore, this.Product.ReccomendedPrice, _BusinessCore.PriceModule.ActiveVatCountry.CountryVATRates.FindValueByVATRate(Product.IDVATRate));
                   _recPrice.ExchangeCurrency(_BusinessCore.PriceModule.ActiveCurrency);
                }
                return _recPrice.Value;
@@ -99,7 +98,7 @@ namespace Quaretix.InShop.BusinessLayer
             {
                if (_recPrice == null)
                {
-                  _recPrice = new CalcPrice(_BusinessCore, (double)this.Product.ReccomendedPrice, _BusinessCore.PriceModule.ActiveVatCountry.CountryVATRates.FindValueByVATRate(Product.IDVATRate));
+                  _recPrice = new CalcPrice(_BusinessCore, this.Product.ReccomendedPrice, _BusinessCore.PriceModule.ActiveVatCountry.CountryVATRates.FindValueByVATRate(Product.IDVATRate));
                   _recPrice.ExchangeCurrency(_BusinessCore.PriceModule.ActiveCurrency);
                }
                return _recPrice.ValueWithVat;
@@ -266,7 +265,7 @@ namespace Quaretix.InShop.BusinessLayer
                // read, VAT is recomputed and the active currency is reapplied before the value is
                // returned. With no price it returns 0.
                if (Product.PriceAForSelCurrency != null)
-                  _PriceA = new CalcPrice(_BusinessCore, (double)Product.PriceAForSelCurrency, _BusinessCore.PriceModule.ActiveVatCountry.CountryVATRates.FindValueByVATRate(Product.IDVATRate));
+                  _PriceA = new CalcPrice(_BusinessCore, Product.PriceAForSelCurrency, _BusinessCore.PriceModule.ActiveVatCountry.CountryVATRates.FindValueByVATRate(Product.IDVATRate));
             }
 
             if (_PriceA != null)
@@ -289,7 +288,7 @@ namespace Quaretix.InShop.BusinessLayer
             if (_PriceA == null)
             {
                if (Product.PriceAForSelCurrency != null)
-                  _PriceA = new CalcPrice(_BusinessCore, (double)Product.PriceAForSelCurrency, _BusinessCore.PriceModule.ActiveVatCountry.CountryVATRates.FindValueByVATRate(Product.IDVATRate));
+                  _PriceA = new CalcPrice(_BusinessCore, Product.PriceAForSelCurrency, _BusinessCore.PriceModule.ActiveVatCountry.CountryVATRates.FindValueByVATRate(Product.IDVATRate));
             }
 
             if (_PriceA != null)
@@ -420,10 +419,10 @@ namespace Quaretix.InShop.BusinessLayer
          fOperator.EnumOperator = EnumBindOperator.AND;
          WhereFilterValue fValue = fOperator.AddFilterValue(this._BusinessCore.Config.GetConstraint("IsGroupPart"));
          fValue.Value = 1;
-         fValue.CompareOperator = EnumCompareOperator.EQUALS;
+         fValue.CompareOperator = EnumCompareOperator.ISEQUAL;
 
          fValue = fOperator.AddFilterValue(this._BusinessCore.Config.GetConstraint("DefaultCompInGroup"));
-         fValue.CompareOperator = EnumCompareOperator.NOT_EQUAL;
+         fValue.CompareOperator = EnumCompareOperator.NONEQUAL;
       }
       
 
@@ -894,7 +893,7 @@ namespace Quaretix.InShop.BusinessLayer
             // round type is used, not the level's own type.
             PriceCalculationLevel calcLevel = (PriceCalculationLevel)_BusinessCore.PriceModule.PriceCalculationLevels.FindByPrimaryKey(5);
             //param ve zprave ohledne sne
-            if (calcLevel.RoundingType != PriceCalculationLevel.EnumRoundingType.NONE)
+            if (calcLevel.RoundingType != (int)CalcPrice.EnumRounding.NOTROUNDING)
                totalPrice =
                   CalcPrice.RoundValueEx(totalPrice, _BusinessCore.PriceModule.RoundType,
                                          _BusinessCore.PriceModule.ActiveCurrency.RoundProductPrice);
@@ -946,7 +945,7 @@ namespace Quaretix.InShop.BusinessLayer
 
             PriceCalculationLevel calcLevel = _BusinessCore.PriceModule.PriceCalculationLevels.FindByPrimaryKey(5) as PriceCalculationLevel;
             //param ve zprave ohledne sne
-            if (calcLevel.RoundingType != PriceCalculationLevel.EnumRoundingType.NONE)
+            if (calcLevel.RoundingType != (int)CalcPrice.EnumRounding.NOTROUNDING)
                totalPrice = CalcPrice.RoundValueEx(totalPrice, _BusinessCore.PriceModule.RoundType,
                                          _BusinessCore.PriceModule.ActiveCurrency.RoundProductPrice);
 

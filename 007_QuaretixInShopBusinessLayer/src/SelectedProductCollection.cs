@@ -4,8 +4,6 @@ using System.Xml;
 using Quaretix.InShop.BusinessLayer.BusinessConfig;
 using Quaretix.InShop.BusinessLayer.DataExchangeConfig;
 using Quaretix.InShop.BusinessLayer.DynSql;
-using Quaretix.InShop.BusinessLayer.ORM;
-using Quaretix.InShop.Localization;
 using Quaretix.InShop.MicroCore;
 using Quaretix.InShop.Modules;
 
@@ -131,7 +129,7 @@ namespace Quaretix.InShop.BusinessLayer
 				FilterBindOperator DummyFilterComponentOfProduct = (FilterBindOperator)this._QueryGetPartsOfGroup.DynamicSql.FilterRoot;
 				WhereFilterValue whDummyComponentOfProduct = DummyFilterComponentOfProduct.AddFilterValue(this._BusinessCore.Config.GetConstraint("IsGroupPart"));
 				this._QueryGetPartsOfGroup.DynamicSql.ForCurrentLang = true;
-				whDummyComponentOfProduct.CompareOperator = EnumCompareOperator.Equal;
+				whDummyComponentOfProduct.CompareOperator = EnumCompareOperator.ISEQUAL;
 				whDummyComponentOfProduct.Value = "1";
 				_QueryGetPartsOfGroup.SqlColumn = "intIDProductAssembly";
 				_QueryGetPartsOfGroup.InPropertyIndex = "Product.IDProduct";
@@ -230,15 +228,15 @@ namespace Quaretix.InShop.BusinessLayer
 				FilterBindOperator FilterPrices = (FilterBindOperator)this._QueryCompPrices.DynamicSql.FilterRoot;
 
 				WhereFilterValue whIDDefPriceList = FilterPrices.AddFilterValue(_BusinessCore.Config.GetConstraint("IDDefaultPriceList"));
-				whIDDefPriceList.CompareOperator = EnumCompareOperator.Equal;
+				whIDDefPriceList.CompareOperator = EnumCompareOperator.ISEQUAL;
 				whIDDefPriceList.Value = this._BusinessCore.PriceModule.IDDefaultPriceList;
 
 				WhereFilterValue whIDSelCurrency = FilterPrices.AddFilterValue(_BusinessCore.Config.GetConstraint("IDSelectedCurrency"));
-				whIDSelCurrency.CompareOperator = EnumCompareOperator.Equal;
+				whIDSelCurrency.CompareOperator = EnumCompareOperator.ISEQUAL;
 				whIDSelCurrency.Value = inSelectedCurrency.IDCurrency;
 
 				WhereFilterValue whIDDefCurrency = FilterPrices.AddFilterValue(_BusinessCore.Config.GetConstraint("IDDefaultCurrency"));
-				whIDDefCurrency.CompareOperator = EnumCompareOperator.Equal;
+				whIDDefCurrency.CompareOperator = EnumCompareOperator.ISEQUAL;
 				whIDDefCurrency.Value = this._BusinessCore.PriceModule.DefaultCurrency.IDCurrency;
 				
 				this._QueryCompPrices.DynamicSql.SelectedFields.Add(this._BusinessCore.Config.GetConstraint("BasicPriceType"));
@@ -262,15 +260,15 @@ namespace Quaretix.InShop.BusinessLayer
 				FilterBindOperator FilterPrices = (FilterBindOperator)this._QueryPrices.DynamicSql.FilterRoot;
 
 				WhereFilterValue whIDDefPriceList = FilterPrices.AddFilterValue(_BusinessCore.Config.GetConstraint("IDDefaultPriceList"));
-				whIDDefPriceList.CompareOperator = EnumCompareOperator.Equal;
+				whIDDefPriceList.CompareOperator = EnumCompareOperator.ISEQUAL;
 				whIDDefPriceList.Value = this._BusinessCore.PriceModule.IDDefaultPriceList;
 
 				WhereFilterValue whIDSelCurrency = FilterPrices.AddFilterValue(_BusinessCore.Config.GetConstraint("IDSelectedCurrency"));
-				whIDSelCurrency.CompareOperator = EnumCompareOperator.Equal;
+				whIDSelCurrency.CompareOperator = EnumCompareOperator.ISEQUAL;
 				whIDSelCurrency.Value = inSelectedCurrency.IDCurrency;
 
 				WhereFilterValue whIDDefCurrency = FilterPrices.AddFilterValue(_BusinessCore.Config.GetConstraint("IDDefaultCurrency"));
-				whIDDefCurrency.CompareOperator = EnumCompareOperator.Equal;
+				whIDDefCurrency.CompareOperator = EnumCompareOperator.ISEQUAL;
 				whIDDefCurrency.Value = this._BusinessCore.PriceModule.DefaultCurrency.IDCurrency;
 
 				this._QueryPrices.DynamicSql.SelectedFields.Add(this._BusinessCore.Config.GetConstraint("BasicPriceType"));
@@ -418,7 +416,7 @@ namespace Quaretix.InShop.BusinessLayer
 				// category placements assigned to it directly.
 				WhereFilterValue whProductLevelInherited = ((FilterBindOperator)this._productLevelsSubquery.DynamicSql.FilterRoot).AddFilterValue(this._BusinessCore.Config.GetConstraint("InLevelsInherited"));
 				whProductLevelInherited.Value = 0;
-				whProductLevelInherited.CompareOperator=EnumCompareOperator.Equal;				
+				whProductLevelInherited.CompareOperator=EnumCompareOperator.ISEQUAL;				
 				this._productLevelsSubquery.SqlColumn = "Inlevels_intIDProduct";
 			}
 			return (ProductLevelCollection)this._productLevelsSubquery.FindValuesByID(selProduct.CollectionIndex, string.Empty, true);

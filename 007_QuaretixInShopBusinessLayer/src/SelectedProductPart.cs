@@ -51,7 +51,7 @@ namespace Quaretix.InShop.BusinessLayer
 			if (ts != null)
 			{
 				_Prefix = ts.Prefix;
-				base.PropertyName = PropertyName;
+				base._PropertyName = PropertyName;
 				
 				_ObjectData = Data;
                 if (_Prefix != String.Empty) PrefixProduct = _Prefix + ".";
@@ -211,7 +211,7 @@ namespace Quaretix.InShop.BusinessLayer
 				// The Selectable = 0 filter limits this to the non-selectable parameters.
 				// Selectable = 1 is used for the properties the customer picks.
 				WhereFilterValue wfv = ((FilterBindOperator)spp.DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("Selectable"));
-				wfv.CompareOperator = EnumCompareOperator.EQ;
+				wfv.CompareOperator = EnumCompareOperator.ISEQUAL;
 				wfv.Value = 0;
 				// Inside a SelectedProductCollection, properties for all items are read by one
 				// shared subquery. This item's rows are picked out by its CollectionIndex, so the
@@ -238,7 +238,7 @@ namespace Quaretix.InShop.BusinessLayer
 					    SubQueryPageCollection spp = ((SelectedProductCollection)_ParentCollection).GetProperties();
 					    spp.DynamicSql.Ordering.Add(new Ordering(_BusinessCore.Config.GetConstraint("Ordering")));
 					    WhereFilterValue wfv = ((FilterBindOperator)spp.DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("Selectable"));
-					    wfv.CompareOperator = EnumCompareOperator.EQ;
+					    wfv.CompareOperator = EnumCompareOperator.ISEQUAL;
 					    wfv.Value = 0;
 					    _Parameters = (ProductPropertyRefinementCollection)spp.FindValuesByID(this.CollectionIndex);
 				    }
@@ -279,7 +279,7 @@ namespace Quaretix.InShop.BusinessLayer
 					if (_ParentCollection is SelectedProductCollection) {
 						SubQueryPageCollection spp = ((SelectedProductCollection)_ParentCollection).GetProperties();
 						WhereFilterValue wfv = ((FilterBindOperator)spp.DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("Selectable"));
-						wfv.CompareOperator = EnumCompareOperator.EQ;
+						wfv.CompareOperator = EnumCompareOperator.ISEQUAL;
 						wfv.Value = 1;
 						SelectablePropertyValues = (ProductPropertyRefinementCollection)spp.FindValuesByID(this.CollectionIndex);
 					} else {
@@ -820,7 +820,7 @@ namespace Quaretix.InShop.BusinessLayer
 				double Ret = 0;
 				for (int i = 0; i < ExtraPay.Count; i++)
 				{
-					if (ExtraPay[i].ExtraPayDef.DiscountType == (int)EnumDiscountType.SETTLING_PAY)
+					if (ExtraPay[i].ExtraPayDef.DiscountType == (int)EnumDiscountType.EXTRAPAY_1)
 					{
 						Ret += ExtraPay[i].Value;
 					}
@@ -840,7 +840,7 @@ namespace Quaretix.InShop.BusinessLayer
 				if (ExtraPay == null) RecalculatePrice(true);
 				for (int i = 0; i < ExtraPay.Count; i++)
 				{
-					if (ExtraPay[i].ExtraPayDef.DiscountType == (int)EnumDiscountType.SETTLING_PAY)
+					if (ExtraPay[i].ExtraPayDef.DiscountType == (int)EnumDiscountType.EXTRAPAY_1)
 					{
 						Ret += ExtraPay[i].ValueWithVat;
 					}
@@ -859,7 +859,7 @@ namespace Quaretix.InShop.BusinessLayer
 				double Ret = 0;
 				for (int i = 0; i < ExtraPay.Count; i++)
 				{
-					if (ExtraPay[i].ExtraPayDef.DiscountType == (int)EnumDiscountType.AUTOR_PAY)
+					if (ExtraPay[i].ExtraPayDef.DiscountType == (int)EnumDiscountType.EXTRAPAY_2)
 					{
 						Ret += ExtraPay[i].Value;
 					}
@@ -896,7 +896,7 @@ namespace Quaretix.InShop.BusinessLayer
 				double Ret = 0;
 				for (int i = 0; i < ExtraPay.Count; i++)
 				{
-					if (ExtraPay[i].ExtraPayDef.DiscountType == (int)EnumDiscountType.AUTOR_PAY)
+					if (ExtraPay[i].ExtraPayDef.DiscountType == (int)EnumDiscountType.EXTRAPAY_2)
 					{
 						Ret += ExtraPay[i].ValueWithVat;
 					}
@@ -915,7 +915,7 @@ namespace Quaretix.InShop.BusinessLayer
 				double Ret = 0;
 				for (int i = 0; i < ExtraPay.Count; i++)
 				{
-					if (ExtraPay[i].ExtraPayDef.DiscountType == (int)EnumDiscountType.USER_PAY_1)
+					if (ExtraPay[i].ExtraPayDef.DiscountType == (int)EnumDiscountType.EXTRAPAY_3)
 					{
 						Ret += ExtraPay[i].Value;
 					}
@@ -934,7 +934,7 @@ namespace Quaretix.InShop.BusinessLayer
 				double Ret = 0;
 				for (int i = 0; i < ExtraPay.Count; i++)
 				{
-					if (ExtraPay[i].ExtraPayDef.DiscountType == (int)EnumDiscountType.USER_PAY_1)
+					if (ExtraPay[i].ExtraPayDef.DiscountType == (int)EnumDiscountType.EXTRAPAY_3)
 					{
 						Ret += ExtraPay[i].ValueWithVat;
 					}
@@ -953,7 +953,7 @@ namespace Quaretix.InShop.BusinessLayer
 				double Ret = 0;
 				for (int i = 0; i < ExtraPay.Count; i++)
 				{
-					if (ExtraPay[i].ExtraPayDef.DiscountType == (int)EnumDiscountType.USER_PAY_2)
+					if (ExtraPay[i].ExtraPayDef.DiscountType == (int)EnumDiscountType.EXTRAPAY_4)
 					{
 						Ret += ExtraPay[i].Value;
 					}
@@ -972,7 +972,7 @@ namespace Quaretix.InShop.BusinessLayer
 				double Ret = 0;
 				for (int i = 0; i < ExtraPay.Count; i++)
 				{
-					if (ExtraPay[i].ExtraPayDef.DiscountType == (int)EnumDiscountType.USER_PAY_2)
+					if (ExtraPay[i].ExtraPayDef.DiscountType == (int)EnumDiscountType.EXTRAPAY_4)
 					{
 						Ret += ExtraPay[i].ValueWithVat;
 					}
@@ -991,7 +991,7 @@ namespace Quaretix.InShop.BusinessLayer
 				double Ret = 0;
 				for (int i = 0; i < ExtraPay.Count; i++)
 				{
-					if (ExtraPay[i].ExtraPayDef.DiscountType == (int)EnumDiscountType.USER_PAY_3)
+					if (ExtraPay[i].ExtraPayDef.DiscountType == (int)EnumDiscountType.EXTRAPAY_5)
 					{
 						Ret += ExtraPay[i].Value;
 					}
@@ -1010,7 +1010,7 @@ namespace Quaretix.InShop.BusinessLayer
                 double Ret = 0;
                 for (int i = 0; i < ExtraPay.Count; i++)
                 {
-                    if (ExtraPay[i].ExtraPayDef.DiscountType == (int)EnumDiscountType.USER_PAY_3)
+                    if (ExtraPay[i].ExtraPayDef.DiscountType == (int)EnumDiscountType.EXTRAPAY_5)
                     {
                         Ret += ExtraPay[i].ValueWithVat;
                     }

@@ -6,7 +6,6 @@ using Quaretix.InShop.MicroCore;
 using Quaretix.InShop.MicroCore.Catalogue;
 using Quaretix.InShop.MicroCore.Catalogue.Products;
 using Quaretix.InShop.Misc;
-using Quaretix.InShop.BusinessLayer.Misc;
 using Quaretix.InShop.Modules.PriceModule;
 
 namespace Quaretix.InShop.BusinessLayer
@@ -114,13 +113,13 @@ namespace Quaretix.InShop.BusinessLayer
                 Double _dInitPrice;
                 switch (_ProductPropertyRefinement.Property.Type)
                 {
-                    case (int) ProductPropertyTypeEnum.Number:
+                    case (int)EnumPropertyType.NUMERIC:
                         _dInitPrice = _ProductPropertyRefinement.InitialCharge;
                         break;
-                    case (int)ProductPropertyTypeEnum.NumberInterval:
+                    case (int)EnumPropertyType.NUMERICINTERVAL:
                         _dInitPrice = GetExtraPayForNumericInterval();
                         break;
-                    case (int) ProductPropertyTypeEnum.SelectItem:
+                    case (int)EnumPropertyType.VALUELIST:
                         _dInitPrice = _ProductPropertyTextValue.ExtraCharge;
 
                         break;

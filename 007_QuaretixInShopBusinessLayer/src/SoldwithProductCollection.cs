@@ -1,6 +1,5 @@
 using Quaretix.InShop.MicroCore;
 using Quaretix.InShop.Misc;
-using Quaretix.InShop.MicroCore.Catalogue.SoldwithsMan;
 using Quaretix.InShop.BusinessLayer.DataExchangeConfig;
 
 namespace Quaretix.InShop.BusinessLayer

@@ -1,7 +1,6 @@
 namespace Quaretix.InShop.BusinessLayer
 {
     using Quaretix.InShop.MicroCore;
-    using Quaretix.InShop.MicroCore.Documents.Folders;
     using System;
 
     [Serializable]

@@ -46,22 +46,22 @@ namespace Quaretix.InShop.BusinessLayer
 
                     if (value != null)
                     {
-                        if ((filterValue = DynamicSql.FilterRoot.IsAppliedConstr("RoleID", DynSql.EnumCompareOperator.Equal)) == null)
+                        if ((filterValue = DynamicSql.FilterRoot.IsAppliedConstr("RoleID", DynSql.EnumCompareOperator.ISEQUAL)) == null)
                             filterValue = DynamicSql.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("RoleID"));
-                        filterValue.CompareOperator = DynSql.EnumCompareOperator.Equal;
+                        filterValue.CompareOperator = DynSql.EnumCompareOperator.ISEQUAL;
                         // Stored as the integer value of the role enum.
                         filterValue.Value = (int)value.Value;
 
-                        if ((filterValue = ViewFilter.FilterRoot.IsAppliedConstr("RoleID", DynSql.EnumCompareOperator.Equal)) == null)
+                        if ((filterValue = ViewFilter.FilterRoot.IsAppliedConstr("RoleID", DynSql.EnumCompareOperator.ISEQUAL)) == null)
                             filterValue = ViewFilter.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("RoleID"));
-                        filterValue.CompareOperator = DynSql.EnumCompareOperator.Equal;
+                        filterValue.CompareOperator = DynSql.EnumCompareOperator.ISEQUAL;
                         filterValue.Value = (int)value.Value;
                     }
                     else
                     {
-                        if ((filterValue = DynamicSql.FilterRoot.IsAppliedConstr("RoleID", DynSql.EnumCompareOperator.Equal)) != null)
+                        if ((filterValue = DynamicSql.FilterRoot.IsAppliedConstr("RoleID", DynSql.EnumCompareOperator.ISEQUAL)) != null)
                             DynamicSql.FilterRoot.RemoveFilterValue(filterValue);
-                        if ((filterValue = ViewFilter.FilterRoot.IsAppliedConstr("RoleID", DynSql.EnumCompareOperator.Equal)) != null)
+                        if ((filterValue = ViewFilter.FilterRoot.IsAppliedConstr("RoleID", DynSql.EnumCompareOperator.ISEQUAL)) != null)
                             ViewFilter.FilterRoot.RemoveFilterValue(filterValue);
                     }
 
@@ -87,22 +87,22 @@ namespace Quaretix.InShop.BusinessLayer
 
                     if (value != null)
                     {
-                        if ((filterValue = DynamicSql.FilterRoot.IsAppliedConstr("AccountBuiltIn", DynSql.EnumCompareOperator.Equal)) == null)
+                        if ((filterValue = DynamicSql.FilterRoot.IsAppliedConstr("AccountBuiltIn", DynSql.EnumCompareOperator.ISEQUAL)) == null)
                             filterValue = DynamicSql.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("AccountBuiltIn"));
-                        filterValue.CompareOperator = DynSql.EnumCompareOperator.Equal;
+                        filterValue.CompareOperator = DynSql.EnumCompareOperator.ISEQUAL;
                         // true and false are stored as 1 and 0.
                         filterValue.Value = (value.Value ? 1 : 0);
 
-                        if ((filterValue = ViewFilter.FilterRoot.IsAppliedConstr("AccountBuiltIn", DynSql.EnumCompareOperator.Equal)) == null)
+                        if ((filterValue = ViewFilter.FilterRoot.IsAppliedConstr("AccountBuiltIn", DynSql.EnumCompareOperator.ISEQUAL)) == null)
                             filterValue = ViewFilter.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("AccountBuiltIn"));
-                        filterValue.CompareOperator = DynSql.EnumCompareOperator.Equal;
+                        filterValue.CompareOperator = DynSql.EnumCompareOperator.ISEQUAL;
                         filterValue.Value = (value.Value ? 1 : 0);
                     }
                     else
                     {
-                        if ((filterValue = DynamicSql.FilterRoot.IsAppliedConstr("AccountBuiltIn", DynSql.EnumCompareOperator.Equal)) != null)
+                        if ((filterValue = DynamicSql.FilterRoot.IsAppliedConstr("AccountBuiltIn", DynSql.EnumCompareOperator.ISEQUAL)) != null)
                             DynamicSql.FilterRoot.RemoveFilterValue(filterValue);
-                        if ((filterValue = ViewFilter.FilterRoot.IsAppliedConstr("AccountBuiltIn", DynSql.EnumCompareOperator.Equal)) != null)
+                        if ((filterValue = ViewFilter.FilterRoot.IsAppliedConstr("AccountBuiltIn", DynSql.EnumCompareOperator.ISEQUAL)) != null)
                             ViewFilter.FilterRoot.RemoveFilterValue(filterValue);
                     }
 
@@ -152,7 +152,7 @@ namespace Quaretix.InShop.BusinessLayer
             // filtr pro ParentAccount
             DynSql.WhereFilterValue filterValue = DynamicSql.FilterRoot.AddFilterValue((BusinessConfig.ConstraintDef)this._BusinessCore.Config.Constraints["PARENTACCOUNTID"]);
             filterValue.Value = IDParentAccount;
-            filterValue.CompareOperator = DynSql.EnumCompareOperator.Equal;
+            filterValue.CompareOperator = DynSql.EnumCompareOperator.ISEQUAL;
 
             DynSql.Ordering Ord = new DynSql.Ordering((BusinessConfig.ConstraintDef)_BusinessCore.Config.Constraints["ACCOUNTUSERNAME"]);
             DynamicSql.Ordering.Add(Ord);

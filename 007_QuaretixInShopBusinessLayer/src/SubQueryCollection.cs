@@ -3,14 +3,12 @@ using System.Text;
 using System.Collections;
 
 using Quaretix.InShop.BusinessLayer;
-using Quaretix.InShop.Misc.Log;
 using Quaretix.InShop.Misc.Exceptions;
 using Quaretix.InShop.BusinessLayer.BusinessConfig;
 using Quaretix.InShop.BusinessLayer.DynSql;
 using Quaretix.InShop.MicroCore;
 using Quaretix.InShop.Misc;
 using Quaretix.InShop.Misc.Cache;
-using Quaretix.InShop.Misc.Auth;
 
 namespace Quaretix.InShop.BusinessLayer
 {
@@ -153,7 +151,7 @@ namespace Quaretix.InShop.BusinessLayer
                 // accesses do not retry the query.
                 this._IsRead = true;
 
-                if (tmpResult != RESULT_STATE.OBJECT_EXISTS)
+                if (tmpResult != RESULT_STATE.FINISHED)
                     throw this._BusinessCore.GetExceptionByResult(tmpResult);
 
                 this._ObjectDataList.DataLoadedFromDBTime = ttt;
@@ -366,7 +364,7 @@ namespace Quaretix.InShop.BusinessLayer
 				uca.Add(	collCache,
 								idscompl,
 								this._ObjectDataList,this._BusinessCore.UserSession.IDAccount, 
-								0,0,0,0, Priority, 24, CacheType.DataCacheForever);
+								0,0,0,0, Priority, 24, CacheType.DiskStream);
 			}
 
 

@@ -4,10 +4,7 @@ namespace Quaretix.InShop.BusinessLayer
     using System.Collections.Generic;
     using Quaretix.InShop.MicroCore;
     using StringInt = System.Collections.Generic.KeyValuePair<string, int>;
-    using Quaretix.InShop.MicroCore.Documents.Folders;
-    using Quaretix.InShop.MicroCore.Documents.Items;
     using Quaretix.InShop.MicroCore.Users.Subjects;
-    using Quaretix.InShop.MicroCore.Documents;
     
     
     /// <summary>
@@ -258,7 +255,7 @@ namespace Quaretix.InShop.BusinessLayer
         {
         }
         public Subject(BusinessCore inBusinessCore)
-            : base((int)Base.objects.Subject, inBusinessCore)
+            : base((int)ISObjectTypeEnum.SUBJECT, inBusinessCore)
         {
         }
         /// <summary>
@@ -269,7 +266,7 @@ namespace Quaretix.InShop.BusinessLayer
         {
         }
         public Subject(BusinessCore inBusinessCore, string inExternalID, int NestID, bool InvokeErrorOnMissing)
-            : base((int)Base.objects.Subject, inBusinessCore, inExternalID, NestID, InvokeErrorOnMissing)
+            : base((int)ISObjectTypeEnum.SUBJECT, inBusinessCore, inExternalID, NestID, InvokeErrorOnMissing)
         { }
 
         
@@ -353,12 +350,12 @@ namespace Quaretix.InShop.BusinessLayer
             // Any change in the optional field collection marks the whole subject as changed, even
             // when the base properties are unchanged.
             if (WriteCollectionToSaveInfos(_SubjectOptionalFields, "SubjectOptionalFields") != EnumSaveState.UNCHANGED)
-                result = EnumSaveState.CHANGED;
+                result = EnumSaveState.UPDATED;
 
             return result;
         }
 
-        internal override bool CanSaveInLoadFromXml(Quaretix.InShop.MicroCore.BaseBusinessObject parent)
+        internal override bool CanSaveInLoadFromXml(BaseBusinessObject parent)
         {
 
             // When loaded from XML as part of an Account, the subject is not saved on its own

@@ -1,18 +1,12 @@
 using System.Xml.XPath;
-using Quaretix.InShop.BusinessLayer.Intranet;
 using Quaretix.InShop.BusinessLayer.BusinessConfig;
 using Quaretix.InShop.BusinessLayer;
-using DAS = Quaretix.InShop.BusinessLayer.DefaultAddressSelector;
-using DLV = Quaretix.InShop.BusinessLayer.DynSql.Constraints;
 using DBC = Quaretix.InShop.BusinessLayer.BusinessConfig;
 using Quaretix.InShop.BusinessLayer.DynSql;
 using Quaretix.InShop.Misc.Exceptions;
 using Quaretix.InShop.Misc;
 using Quaretix.InShop.MicroCore;
 using Quaretix.InShop.MicroCore.Orders;
-using Quaretix.InShop.BusinessLayer.BusinessConfig.Validators;
-using Quaretix.InShop.Misc.Tools;
-using Quaretix.InShop.BusinessLayer.PackageHandler;
 
 
 

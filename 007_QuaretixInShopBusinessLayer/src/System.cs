@@ -317,10 +317,10 @@ namespace Quaretix.InShop.BusinessLayer
 			EnumSaveState state = base.GetPropertiesState();
 
 			if (WriteSinglePropertyToSaveInfos(_SelectedProductLangAttrs, "SelectedProductLangAttrs") != EnumSaveState.UNCHANGED)
-				state = EnumSaveState.CHANGED;
+				state = EnumSaveState.UPDATED;
 
 			if (WriteCollectionToSaveInfos(_ProductBaseLangAttrs, "ProductBaseLangAttrs") != EnumSaveState.UNCHANGED)
-				state = EnumSaveState.CHANGED;
+				state = EnumSaveState.UPDATED;
 
 			return state;
 		}
@@ -571,7 +571,7 @@ namespace Quaretix.InShop.BusinessLayer {
 				_ProductLangAttrs = new SubQueryPageCollection(this, typeof(LevelLangAttrsCollection) , "IDLevel");
 				BDyn.WhereFilterValue WFVal = ((BDyn.FilterBindOperator)_ProductLangAttrs.DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("IDLanguage"));
 				WFVal.Value = IDProduct;
-				WFVal.CompareOperator = BDyn.EnumCompareOperator.Equal;
+				WFVal.CompareOperator = BDyn.EnumCompareOperator.ISEQUAL;
 
 				return _ProductLangAttrs;
 			}
@@ -594,24 +594,24 @@ namespace Quaretix.InShop.BusinessLayer {
 				if (value != String.Empty && value != null)
 				{
 					// URCENO JEN PRO FULLTEXTOVE HLEDANI VE VIEWERU! ostatni se chova viz. dot. pozn.
-					if ((tfv = ((BDyn.FilterBindOperator)this.ViewFilter.FilterRoot).IsAppliedConstr("ProductName", BDyn.EnumCompareOperator.Like)) == null)
+					if ((tfv = ((BDyn.FilterBindOperator)this.ViewFilter.FilterRoot).IsAppliedConstr("ProductName", BDyn.EnumCompareOperator.LIKE)) == null)
 						tfv = ((BDyn.FilterBindOperator)this.ViewFilter.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("ProductName"));
-					tfv.CompareOperator = BDyn.EnumCompareOperator.Like;
+					tfv.CompareOperator = BDyn.EnumCompareOperator.LIKE;
 					tfv.Value = value + "%";
 
 					//POZOR: pokud bude prochazet view kolekce rest view pres sestaveni DM (kdy se vola metoda generedatamodel pro kolekci, tak se budou provadet filtry pro 
 					//viewy zadane jen do DynSql objektu ViewFilter!!! bez duplikace do hlavniho DM objektu. Toto ma za nasledek, kdyz se bude volat view Collection.Add, tak u behu 
 					//GenereteDataModel se dojde k tomu, ze objekt se bude vkladat s ne natazenymi techto hodnotami
-					if ((tfv = ((BDyn.FilterBindOperator)this.DynamicSql.FilterRoot).IsAppliedConstr("ProductName",BDyn.EnumCompareOperator.Like)) == null)
+					if ((tfv = ((BDyn.FilterBindOperator)this.DynamicSql.FilterRoot).IsAppliedConstr("ProductName",BDyn.EnumCompareOperator.LIKE)) == null)
 						tfv = ((BDyn.FilterBindOperator)this.DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("ProductName"));
-					tfv.CompareOperator = BDyn.EnumCompareOperator.Like;
+					tfv.CompareOperator = BDyn.EnumCompareOperator.LIKE;
 					tfv.Value = value + "%";
 				}
 				else
 				{
-					if ((tfv = ((BDyn.FilterBindOperator)this.ViewFilter.FilterRoot).IsAppliedConstr("ProductName",BDyn.EnumCompareOperator.Like)) != null)
+					if ((tfv = ((BDyn.FilterBindOperator)this.ViewFilter.FilterRoot).IsAppliedConstr("ProductName",BDyn.EnumCompareOperator.LIKE)) != null)
 						((BDyn.FilterBindOperator)this.ViewFilter.FilterRoot).RemoveFilterValue(tfv);
-					if ((tfv = ((BDyn.FilterBindOperator)this.DynamicSql.FilterRoot).IsAppliedConstr("ProductName",BDyn.EnumCompareOperator.Like)) != null)
+					if ((tfv = ((BDyn.FilterBindOperator)this.DynamicSql.FilterRoot).IsAppliedConstr("ProductName",BDyn.EnumCompareOperator.LIKE)) != null)
 						((BDyn.FilterBindOperator)this.DynamicSql.FilterRoot).RemoveFilterValue(tfv);
 				}
 				_StartsWith = value;
@@ -631,21 +631,21 @@ namespace Quaretix.InShop.BusinessLayer {
 				if (value != String.Empty && value != null)
 				{
 					// URCENO JEN PRO FULLTEXTOVE HLEDANI VE VIEWERU! ostatni se chova viz. dot. pozn.
-					if ((tfv = ((BDyn.FilterBindOperator)this.ViewFilter.FilterRoot).IsAppliedConstr("ProductCatalogueNumber",BDyn.EnumCompareOperator.Like)) == null)
+					if ((tfv = ((BDyn.FilterBindOperator)this.ViewFilter.FilterRoot).IsAppliedConstr("ProductCatalogueNumber",BDyn.EnumCompareOperator.LIKE)) == null)
 						tfv = ((BDyn.FilterBindOperator)this.ViewFilter.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("ProductCatalogueNumber"));
-					tfv.CompareOperator = BDyn.EnumCompareOperator.Like;
+					tfv.CompareOperator = BDyn.EnumCompareOperator.LIKE;
 					tfv.Value = value + "%";
 
-					if ((tfv = ((BDyn.FilterBindOperator)this.DynamicSql.FilterRoot).IsAppliedConstr("ProductCatalogueNumber", BDyn.EnumCompareOperator.Like)) == null)
+					if ((tfv = ((BDyn.FilterBindOperator)this.DynamicSql.FilterRoot).IsAppliedConstr("ProductCatalogueNumber", BDyn.EnumCompareOperator.LIKE)) == null)
 						tfv = ((BDyn.FilterBindOperator)this.DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("ProductCatalogueNumber"));
-					tfv.CompareOperator = BDyn.EnumCompareOperator.Like;
+					tfv.CompareOperator = BDyn.EnumCompareOperator.LIKE;
 					tfv.Value = value + "%";
 				}
 				else
 				{
-					if ((tfv = ((BDyn.FilterBindOperator)this.ViewFilter.FilterRoot).IsAppliedConstr("ProductCatalogueNumber",BDyn.EnumCompareOperator.Like)) != null)
+					if ((tfv = ((BDyn.FilterBindOperator)this.ViewFilter.FilterRoot).IsAppliedConstr("ProductCatalogueNumber",BDyn.EnumCompareOperator.LIKE)) != null)
 						((BDyn.FilterBindOperator)this.ViewFilter.FilterRoot).RemoveFilterValue(tfv);
-					if ((tfv = ((BDyn.FilterBindOperator)this.DynamicSql.FilterRoot).IsAppliedConstr("ProductCatalogueNumber",BDyn.EnumCompareOperator.Like)) != null)
+					if ((tfv = ((BDyn.FilterBindOperator)this.DynamicSql.FilterRoot).IsAppliedConstr("ProductCatalogueNumber",BDyn.EnumCompareOperator.LIKE)) != null)
 						((BDyn.FilterBindOperator)this.DynamicSql.FilterRoot).RemoveFilterValue(tfv);
 				}
 				_CatNumStartsWith = value;
@@ -666,23 +666,23 @@ namespace Quaretix.InShop.BusinessLayer {
 				BDyn.WhereFilterValue tfv;
 				if (value) // constraint se v sql pri generovani prevede na spravnou podminku
 				{
-					if ((tfv = ((BDyn.FilterBindOperator)this.ViewFilter.FilterRoot).IsAppliedConstr("UnSorted",BDyn.EnumCompareOperator.Special)) == null)
+					if ((tfv = ((BDyn.FilterBindOperator)this.ViewFilter.FilterRoot).IsAppliedConstr("UnSorted",BDyn.EnumCompareOperator.NOTDEFINED)) == null)
 						tfv = ((BDyn.FilterBindOperator)this.ViewFilter.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("UnSorted"));
-					tfv.CompareOperator = BDyn.EnumCompareOperator.Special;
+					tfv.CompareOperator = BDyn.EnumCompareOperator.NOTDEFINED;
 					// The value is an empty string because the condition comes from the constraint
 					// itself, not from the value.
 					tfv.Value = string.Empty;
 
-					if ((tfv = ((BDyn.FilterBindOperator)this.DynamicSql.FilterRoot).IsAppliedConstr("UnSorted", BDyn.EnumCompareOperator.Special)) == null)
+					if ((tfv = ((BDyn.FilterBindOperator)this.DynamicSql.FilterRoot).IsAppliedConstr("UnSorted", BDyn.EnumCompareOperator.NOTDEFINED)) == null)
 						tfv = ((BDyn.FilterBindOperator)this.DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("UnSorted"));
-					tfv.CompareOperator = BDyn.EnumCompareOperator.Special;
+					tfv.CompareOperator = BDyn.EnumCompareOperator.NOTDEFINED;
 					tfv.Value = string.Empty;
 				}
 				else
 				{
-					if ((tfv = ((BDyn.FilterBindOperator)this.ViewFilter.FilterRoot).IsAppliedConstr("UnSorted",BDyn.EnumCompareOperator.Special)) != null)
+					if ((tfv = ((BDyn.FilterBindOperator)this.ViewFilter.FilterRoot).IsAppliedConstr("UnSorted",BDyn.EnumCompareOperator.NOTDEFINED)) != null)
 						((BDyn.FilterBindOperator)this.ViewFilter.FilterRoot).RemoveFilterValue(tfv);
-					if ((tfv = ((BDyn.FilterBindOperator)this.DynamicSql.FilterRoot).IsAppliedConstr("UnSorted",BDyn.EnumCompareOperator.Special)) != null)
+					if ((tfv = ((BDyn.FilterBindOperator)this.DynamicSql.FilterRoot).IsAppliedConstr("UnSorted",BDyn.EnumCompareOperator.NOTDEFINED)) != null)
 						((BDyn.FilterBindOperator)this.DynamicSql.FilterRoot).RemoveFilterValue(tfv);
 				}
 				_ShowUnSorted = value;
@@ -702,21 +702,21 @@ namespace Quaretix.InShop.BusinessLayer {
 				BDyn.WhereFilterValue tfv;
 				if (value)
 				{
-					if ((tfv = ((BDyn.FilterBindOperator)this.ViewFilter.FilterRoot).IsAppliedConstr("ChangedAndNotSend", BDyn.EnumCompareOperator.NotLike)) == null)
+					if ((tfv = ((BDyn.FilterBindOperator)this.ViewFilter.FilterRoot).IsAppliedConstr("ChangedAndNotSend", BDyn.EnumCompareOperator.NONEQUAL)) == null)
 						tfv = ((BDyn.FilterBindOperator)this.ViewFilter.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("ChangedAndNotSend"));
-					tfv.CompareOperator = BDyn.EnumCompareOperator.NotLike;
+					tfv.CompareOperator = BDyn.EnumCompareOperator.NONEQUAL;
 					tfv.Value = 1;
 
-					if ((tfv = ((BDyn.FilterBindOperator)this.DynamicSql.FilterRoot).IsAppliedConstr("ChangedAndNotSend", BDyn.EnumCompareOperator.NotLike)) == null)
+					if ((tfv = ((BDyn.FilterBindOperator)this.DynamicSql.FilterRoot).IsAppliedConstr("ChangedAndNotSend", BDyn.EnumCompareOperator.NONEQUAL)) == null)
 						tfv = ((BDyn.FilterBindOperator)this.DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("ChangedAndNotSend"));
-					tfv.CompareOperator = BDyn.EnumCompareOperator.NotLike;
+					tfv.CompareOperator = BDyn.EnumCompareOperator.NONEQUAL;
 					tfv.Value = 1;
 				}
 				else
 				{
-					if ((tfv = ((BDyn.FilterBindOperator)this.ViewFilter.FilterRoot).IsAppliedConstr("ChangedAndNotSend", BDyn.EnumCompareOperator.NotLike)) != null)
+					if ((tfv = ((BDyn.FilterBindOperator)this.ViewFilter.FilterRoot).IsAppliedConstr("ChangedAndNotSend", BDyn.EnumCompareOperator.NONEQUAL)) != null)
 						((BDyn.FilterBindOperator)this.ViewFilter.FilterRoot).RemoveFilterValue(tfv);
-					if ((tfv = ((BDyn.FilterBindOperator)this.DynamicSql.FilterRoot).IsAppliedConstr("ChangedAndNotSend", BDyn.EnumCompareOperator.NotLike)) != null)
+					if ((tfv = ((BDyn.FilterBindOperator)this.DynamicSql.FilterRoot).IsAppliedConstr("ChangedAndNotSend", BDyn.EnumCompareOperator.NONEQUAL)) != null)
 						((BDyn.FilterBindOperator)this.DynamicSql.FilterRoot).RemoveFilterValue(tfv);
 				}
 				_ShowChangedAndNotSent = value;
@@ -751,7 +751,7 @@ namespace Quaretix.InShop.BusinessLayer {
 			{
 				_EndPrices = new ProductPricesForLevel(_BusinessCore, "ProductPricesForLevel", this.ParentObject);
 				BDyn.WhereFilterValue WFV = (BDyn.WhereFilterValue)((BDyn.FilterBindOperator)_EndPrices.DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("IDSelectedCurrency"));
-				WFV.CompareOperator = BDyn.EnumCompareOperator.Equal;
+				WFV.CompareOperator = BDyn.EnumCompareOperator.ISEQUAL;
 				WFV.Value = IDCurrency;
 				WFV = (BDyn.WhereFilterValue)((BDyn.FilterBindOperator)_EndPrices.DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("OnlyEndPrices"));
 			}

@@ -4,17 +4,9 @@ using System.Linq;
 using System.Reflection;
 using Quaretix.InShop.Misc;
 using Quaretix.InShop.Misc.Exceptions;
-using Quaretix.InShop.Misc.LangAttrs;
 using Quaretix.InShop.MicroCore;
 using Quaretix.InShop.MicroCore.Catalogue;
-using Quaretix.InShop.MicroCore.Catalogue.ExchMan;
-using Quaretix.InShop.MicroCore.Catalogue.ProducersMan;
-using Quaretix.InShop.MicroCore.Catalogue.ProductAssesMan;
-using Quaretix.InShop.MicroCore.Catalogue.ProductsMan;
-using Quaretix.InShop.MicroCore.Orders.CurrenciesMan;
-using Quaretix.InShop.MicroCore.URLReferences;
 using Quaretix.InShop.MicroCore.Users;
-using Quaretix.InShop.MicroCore.Web;
 using Quaretix.InShop.BusinessLayer.BusinessConfig;
 
 namespace Quaretix.InShop.BusinessLayer

@@ -1,4 +1,5 @@
 using System;
+using Quaretix.InShop.MicroCore;
 using Quaretix.InShop.MicroCore.Bases;
 
 namespace Quaretix.InShop.BusinessLayer

@@ -1,4 +1,3 @@
-using Quaretix.InShop.BusinessLayer.ExceptionsImpl;
 
 namespace Quaretix.InShop.BusinessLayer
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Quaretix.InShop.MicroCore;
 using Quaretix.InShop.Misc;
-using Quaretix.InShop.MicroCore.MetInfor;
 
 namespace Quaretix.InShop.BusinessLayer {
   /// <summary>

@@ -124,7 +124,7 @@ namespace Quaretix.InShop.BusinessLayer
        protected override EnumSaveState GetPropertiesState()
        {
            EnumSaveState result = base.GetPropertiesState();
-           result = ((this.WriteCollectionToSaveInfos(this._CountryVATRates, "CountryVatRate") == EnumSaveState.UNCHANGED) ? result : EnumSaveState.MODIFIED_ATTRS);
+           result = ((this.WriteCollectionToSaveInfos(this._CountryVATRates, "CountryVatRate") == EnumSaveState.UNCHANGED) ? result : EnumSaveState.UPDATED);
            return result;
        }
 

@@ -17,7 +17,7 @@ namespace Quaretix.InShop.BusinessLayer
         /// Returns an empty array when the BASIC subsection is missing or its Enabled flag is off;
         /// otherwise at most one entry per FULL, THUMB and SMALL subsection, in that order.
         /// </summary>
-        public override BusinessConfig.PictureInfo[] GetPictureInfos()
+        public override PictureInfo[] GetPictureInfos()
         {
             bool enabled = false;
 
@@ -28,14 +28,14 @@ namespace Quaretix.InShop.BusinessLayer
             }
 
             if (!enabled) //pokud jsou watermarky  vypnuty, zadny obrazek
-                return new BusinessConfig.PictureInfo[0];
+                return new PictureInfo[0];
 
             //postupne zjistim zda nejaka z podsekci ma definovany Watermark (ze predchozi kontrole u detailnich sekci nevime)
             //pokud ano, vratime jeho info
-            List<BusinessConfig.PictureInfo> infos = new List<BusinessConfig.PictureInfo>();
+            List<PictureInfo> infos = new List<PictureInfo>();
 
             subSection = _section.FindSubSection("FULL");
-            BusinessConfig.PictureInfo inf;
+            PictureInfo inf;
             if (subSection != null)
             {
                 inf = getPictureInfo(subSection);
@@ -66,7 +66,7 @@ namespace Quaretix.InShop.BusinessLayer
         /// A subsection yields info only when it is enabled (default true), has UseLogo set
         /// (default false), and both LogoID and LogoFileName are non-empty; otherwise null.
         /// </summary>
-        private BusinessConfig.PictureInfo getPictureInfo(GlobalSettSubSection subsection)
+        private PictureInfo getPictureInfo(GlobalSettSubSection subsection)
         {
             bool enabled = this.asBool(subsection.GetSettValue("Enabled", true), true);
             bool useLogo = this.asBool(subsection.GetSettValue("UseLogo", false), false);
@@ -78,7 +78,7 @@ namespace Quaretix.InShop.BusinessLayer
                 string fileName = (string)subsection.GetSettValue("LogoFileName", string.Empty);
                 if (!string.IsNullOrEmpty(guid) && !string.IsNullOrEmpty(fileName))
                 {
-                    BusinessConfig.PictureInfo pi = new BusinessConfig.PictureInfo();
+                    PictureInfo pi = new PictureInfo();
                     pi.ExternalID = _section.UniqueID;
                     pi.IDISObjectType = _section.ISObject.IDISObjectType;
                     pi.PictureID = guid;

@@ -4,7 +4,6 @@ using Quaretix.InShop.BusinessLayer.BusinessConfig;
 using Quaretix.InShop.BusinessLayer.DynSql;
 using Quaretix.InShop.MicroCore;
 using Quaretix.InShop.Misc;
-using Quaretix.InShop.Misc.Log;
 
 namespace Quaretix.InShop.BusinessLayer
 {
@@ -213,7 +212,7 @@ namespace Quaretix.InShop.BusinessLayer
 			EnumSaveState tmpResult=base.GetPropertiesState() ;
             // Any change in the child prices marks the whole object MODIFIED even when its own
             // attributes are unchanged.
-            tmpResult = ((this.WriteCollectionToSaveInfos(_WeightIntervalPriceToCountries, "WeightIntervalPriceToCountries") == EnumSaveState.UNCHANGED) ? tmpResult : EnumSaveState.MODIFIED);
+            tmpResult = ((this.WriteCollectionToSaveInfos(_WeightIntervalPriceToCountries, "WeightIntervalPriceToCountries") == EnumSaveState.UNCHANGED) ? tmpResult : EnumSaveState.UPDATED);
             return tmpResult;
 		}
 

@@ -1,5 +1,4 @@
 using Quaretix.InShop.MicroCore.Orders;
-using Quaretix.InShop.MicroCore.Orders.PaymentMethods;
 namespace Quaretix.InShop.BusinessLayer
 {
 	/// <summary>

@@ -1,7 +1,6 @@
 using Quaretix.InShop.MicroCore;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.MicroCore.Catalogue.Prices;
-using Quaretix.InShop.MicroCore.Misc.Interfaces;
 using Quaretix.InShop.Misc.Exceptions;
 
 

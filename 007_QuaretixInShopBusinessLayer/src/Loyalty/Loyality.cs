@@ -441,9 +441,9 @@ namespace Quaretix.InShop.BusinessLayer.Loyalty
         {
             switch (ItemsRange)
             {
-                case BuyingItemsRangeEnum.AllItems: return ((productSetting == CanBuyForPointsEnum.INHERIT) || (productSetting == CanBuyForPointsEnum.ENABLED));
+                case BuyingItemsRangeEnum.AllItems: return ((productSetting == CanBuyForPointsEnum.UNSPECIFIED) || (productSetting == CanBuyForPointsEnum.ENABLED));
                 case BuyingItemsRangeEnum.OnlyMarkedItems: return (productSetting == CanBuyForPointsEnum.ENABLED);
-                case BuyingItemsRangeEnum.InSelectedDepartment: return ((productSetting == CanBuyForPointsEnum.INHERIT) || (productSetting == CanBuyForPointsEnum.ENABLED));
+                case BuyingItemsRangeEnum.InSelectedDepartment: return ((productSetting == CanBuyForPointsEnum.UNSPECIFIED) || (productSetting == CanBuyForPointsEnum.ENABLED));
                 default: return false;
             }
         }

@@ -2,9 +2,6 @@ using System;
 
 
 using Quaretix.InShop.MicroCore;
-using Quaretix.InShop.MicroCore.Zbozi.Exceptions;
-using Quaretix.InShop.MicroCore.Zbozi.Attributes;
-using Quaretix.InShop.MicroCore.Zbozi;
 
 using Quaretix.InShop.BusinessLayer;
 
@@ -12,7 +9,6 @@ using Quaretix.InShop.BusinessLayer.Loyalty;
 
 using Quaretix.InShop.Misc.Exceptions;
 using Quaretix.InShop.Misc.Logging;
-using Quaretix.InShop.BusinessLayer.BaseBusinessObjects.Global;
 
 namespace Quaretix.InShop.BusinessLayer.Loyalty
 {

@@ -2,13 +2,10 @@ using System;
 
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.BusinessLayer.BusinessConfig;
-using Quaretix.InShop.BusinessLayer.DBDefinition;
 using Quaretix.InShop.BusinessLayer.DynSql;
-using Quaretix.InShop.BusinessLayer.MicroCore;
 using Quaretix.InShop.Misc.General;
 using Quaretix.InShop.MicroCore;
 using System.Reflection;
-using Module = global::Quaretix.InShop.MicroCore.Catalogue.Discount.Module;
 
 namespace Quaretix.InShop.BusinessLayer.Loyalty
 {
@@ -90,7 +87,7 @@ namespace Quaretix.InShop.BusinessLayer.Loyalty
                 if (filter is FilterBindOperator)
                 {
                     FilterBindOperator op = filter as FilterBindOperator;
-                    if (op.EnumOperator == EnumBindOperator.OpOr)
+                    if (op.EnumOperator == EnumBindOperator.OR)
                     {
                         statusBindOp = op;
                         statusBindOp.ChildItems.Clear();
@@ -99,7 +96,7 @@ namespace Quaretix.InShop.BusinessLayer.Loyalty
                 }
             }
             if (statusBindOp == null)
-                statusBindOp = this.ViewFilter.FilterRoot.AddFilterOperator(EnumBindOperator.OpOr);
+                statusBindOp = this.ViewFilter.FilterRoot.AddFilterOperator(EnumBindOperator.OR);
 
             // Each enabled flag adds one status equality inside the OR group, so Committed and
             // Prepared alone yield status = Committed OR status = Prepared.
@@ -107,26 +104,26 @@ namespace Quaretix.InShop.BusinessLayer.Loyalty
             if (_committed)
             {
                 WhereFilterValue valueWhere = statusBindOp.AddFilterValue(def);
-                valueWhere.CompareOperator = EnumCompareOperator.ValueEquals;
-                valueWhere.Value = (int)EnumTransactionStatus.Committed;
+                valueWhere.CompareOperator = EnumCompareOperator.ISEQUAL;
+                valueWhere.Value = (int)EnumPointsTransactionState.COMMITTED;
             }
             if (_cancelled)
             {
                 WhereFilterValue valueWhere = statusBindOp.AddFilterValue(def);
-                valueWhere.CompareOperator = EnumCompareOperator.ValueEquals;
-                valueWhere.Value = (int)EnumTransactionStatus.Cancelled;
+                valueWhere.CompareOperator = EnumCompareOperator.ISEQUAL;
+                valueWhere.Value = (int)EnumPointsTransactionState.CANCELED;
             }
             if (_prepared)
             {
                 WhereFilterValue valueWhere = statusBindOp.AddFilterValue(def);
-                valueWhere.CompareOperator = EnumCompareOperator.ValueEquals;
-                valueWhere.Value = (int)EnumTransactionStatus.Prepared;
+                valueWhere.CompareOperator = EnumCompareOperator.ISEQUAL;
+                valueWhere.Value = (int)EnumPointsTransactionState.PREPARED;
             }
             if (_invalid)
             {
                 WhereFilterValue valueWhere = statusBindOp.AddFilterValue(def);
-                valueWhere.CompareOperator = EnumCompareOperator.ValueEquals;
-                valueWhere.Value = (int)EnumTransactionStatus.Invalid;
+                valueWhere.CompareOperator = EnumCompareOperator.ISEQUAL;
+                valueWhere.Value = (int)EnumPointsTransactionState.NOT_VALID;
             }
             // All flags false throws after the group has been emptied, leaving the filter with an
             // empty OR group and the last flag already stored.
@@ -144,7 +141,7 @@ namespace Quaretix.InShop.BusinessLayer.Loyalty
         {
             while (true)
             {
-                WhereFilterValue stateFilter = this.ViewFilter.FilterRoot.IsAppliedConstr("Status", EnumCompareOperator.ValueEquals);
+                WhereFilterValue stateFilter = this.ViewFilter.FilterRoot.IsAppliedConstr("Status", EnumCompareOperator.ISEQUAL);
                 if (stateFilter != null)
                     this.ViewFilter.FilterRoot.RemoveFilterValue(stateFilter);
                 else

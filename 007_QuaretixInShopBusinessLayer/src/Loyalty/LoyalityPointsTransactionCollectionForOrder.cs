@@ -1,11 +1,8 @@
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.BusinessLayer.BusinessConfig;
-using Quaretix.InShop.BusinessLayer.DBDefinition;
 using Quaretix.InShop.BusinessLayer.DynSql;
-using Quaretix.InShop.BusinessLayer.MicroCore;
 using Quaretix.InShop.Misc.General;
 using Quaretix.InShop.MicroCore;
-using Module = global::Quaretix.InShop.MicroCore.Catalogue.Discount.Module;
 
 namespace Quaretix.InShop.BusinessLayer.Loyalty
 {

@@ -1,11 +1,8 @@
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.BusinessLayer.BusinessConfig;
-using Quaretix.InShop.BusinessLayer.DBDefinition;
 using Quaretix.InShop.BusinessLayer.DynSql;
-using Quaretix.InShop.BusinessLayer.MicroCore;
 using Quaretix.InShop.Misc.General;
 using Quaretix.InShop.MicroCore;
-using Module = global::Quaretix.InShop.MicroCore.Catalogue.Discount.Module;
 
 
 namespace Quaretix.InShop.BusinessLayer.Loyalty
@@ -31,11 +28,11 @@ namespace Quaretix.InShop.BusinessLayer.Loyalty
         /// </summary>
         public LoyalityPointsTransactionCollectionForPointAccount GetPreparedTransaction()
         {
-            FilterBindOperator statusBindOp = ViewFilter.FilterRoot.AddFilterOperator(EnumBindOperator.OpAnd);
+            FilterBindOperator statusBindOp = ViewFilter.FilterRoot.AddFilterOperator(EnumBindOperator.AND);
             WhereFilterValue statusWhere = statusBindOp.AddFilterValue(_BusinessCore.Config.GetConstraint("status"));
 
-            statusWhere.Value = (int)EnumTransactionStatus.Prepared;
-            statusWhere.CompareOperator = EnumCompareOperator.ValueEquals;
+            statusWhere.Value = (int)EnumPointsTransactionState.PREPARED;
+            statusWhere.CompareOperator = EnumCompareOperator.ISEQUAL;
 
             return GetView() as LoyalityPointsTransactionCollectionForPointAccount;
         }

@@ -25,7 +25,7 @@ namespace Quaretix.InShop.BusinessLayer.Loyalty
         public Account.EnumPointsAccountState DefaultLoyaltyAccountState
         {
             // Auto-created accounts start as Accepted; otherwise they wait for orders.
-            get { return AutoCreateAccount ? Account.EnumPointsAccountState.Accepted : Account.EnumPointsAccountState.WaitingForOrders; }
+            get { return AutoCreateAccount ? Account.EnumPointsAccountState.ACTIVE : Account.EnumPointsAccountState.WAITINGFORORDERS; }
             
         }
 

@@ -5,14 +5,8 @@ using System.Data.SqlClient;
 using System.Data;
 
 using Quaretix.InShop.DatabaseLayer;
-using Quaretix.InShop.BasicTypes;
-using Quaretix.InShop.Global.ExceptionManagement;
-using Quaretix.InShop.CacheManager;
-using Quaretix.InShop.UrlParts;
 
-using RestrictionTable = System.Collections.Generic.Dictionary<string, Quaretix.InShop.Licensing.RestrictionValue>;
-using Quaretix.InShop.Logging;
-using Quaretix.InShop.Licensing;
+using RestrictionTable = System.Collections.Generic.Dictionary<string, Quaretix.InShop.Global.RestrictionValue>;
 using Quaretix.InShop.Misc.Xml;
 
 namespace Quaretix.InShop.Global

@@ -4,7 +4,6 @@ using System.Collections;
 
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.DatabaseLayer;
-using Quaretix.InShop.MicroCore.Logging;
 
 namespace Quaretix.InShop.Modules
 {

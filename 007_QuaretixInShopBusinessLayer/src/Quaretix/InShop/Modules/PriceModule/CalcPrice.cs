@@ -240,7 +240,7 @@ namespace Quaretix.InShop.Modules.PriceModule
                     else
                     {
                         if (CountryVatRate == null || CountryVatRate.IDVATRate != inCountryVatRate.IDVATRate || ValueWithVat == int.MinValue)
-                            ValueWithVat = Value * (1 + inCountryVatRate.Rate * 0.01) / (1 + (CountryVatRate == null ? 0 : (CountryVatRate.Rate * 0.01)));
+                            ValueWithVat = ValueWithVat * (1 + inCountryVatRate.Rate * 0.01) / (1 + (CountryVatRate == null ? 0 : (CountryVatRate.Rate * 0.01)));
                     }
                 }
             }

@@ -87,7 +87,7 @@ namespace Quaretix.InShop.Modules.PriceModule
         /// </summary>
         public CalcPrice ApplyDiscount(CalcPrice Price, Discount Discount, PriceCalculationLevel CalculationLevelObject)
         {
-            if (Discount != null && Discount.DiscountType < (int)EnumDiscountType.EXTRAPAY)
+            if (Discount != null && Discount.DiscountType < (int)EnumDiscountType.EXTRAPAY_1)
             {
                 // The switch has no default, so an apply-way value other than BASEPRICE or
                 // CURRENTRICE leaves this null and the call below throws.
@@ -97,7 +97,7 @@ namespace Quaretix.InShop.Modules.PriceModule
                     case (int)EnumDiscountApplyWayOnPrice.BASEPRICE:
                         MarkUpBase = this.BasePrice;
                         break;
-                    case (int)EnumDiscountApplyWayOnPrice.CURRENTRICE:
+                    case (int)EnumDiscountApplyWayOnPrice.LEVELPRICE:
                         MarkUpBase = Price;
                         break;
                 }
@@ -254,13 +254,13 @@ namespace Quaretix.InShop.Modules.PriceModule
                 // USERANGE applies the single largest applicable discount, ONLYPRIORITYONE applies
                 // the first applicable one in list order, and EACHVSEACH applies them all. Any
                 // other value applies no discount.
-                case (int)EnumDiscountApplicationType.USERANGE:
+                case (int)EnumDiscountApplicationType.MAX:
                     Price =  this.ApplyDiscount(Price, GetMaxDiscount(Price, discountTypes), CalculationLevelObject);
                     break;
-                case (int)EnumDiscountApplicationType.ONLYPRIORITYONE:
+                case (int)EnumDiscountApplicationType.PRIORITY:
                     Price = this.ApplyDiscount(Price, this.GetDiscountWithHighestPriority(discountTypes), CalculationLevelObject);
                     break;
-                case (int)EnumDiscountApplicationType.EACHVSEACH:
+                case (int)EnumDiscountApplicationType.SUM:
                     Price = this.ApplyDiscounts(discountTypes, Price, CalculationLevelObject);
                     break;
             }
@@ -365,10 +365,10 @@ namespace Quaretix.InShop.Modules.PriceModule
         {
             switch (CalculationLevelObject.RoundingType)
             {
-                case (int)EnumPriceCalculationLevelRounding.ROUND:
+                case (int)global::Quaretix.InShop.Modules.PriceModule.CalcPrice.EnumRounding.ORDERROUNDING:
                     Price.RoundPrice(false, _RoundType);
                     break;
-                case (int)EnumPriceCalculationLevelRounding.ROUNDUP:
+                case (int)global::Quaretix.InShop.Modules.PriceModule.CalcPrice.EnumRounding.PRODUCTROUNDING:
                     Price.RoundPrice(true, _RoundType);
                     break;
             }
@@ -401,7 +401,7 @@ namespace Quaretix.InShop.Modules.PriceModule
             Discount ReturnDiscount = null;
             for (int i = 0; i < discountTypes.Length; i++)
             {
-                if (discountTypes[i].IDDiscountType < (int)EnumDiscountType.EXTRAPAY)
+                if (discountTypes[i].IDDiscountType < (int)EnumDiscountType.EXTRAPAY_1)
                 {
                     ReturnDiscount = this._Discounts.GetApplicableDiscount((EnumDiscountType)(discountTypes[i].IDDiscountType));
                     if (ReturnDiscount != null) return ReturnDiscount;
@@ -422,7 +422,7 @@ namespace Quaretix.InShop.Modules.PriceModule
             Discount TestDiscount;
             double retVal = InitPrice.Value;
             for (int i = 0; i < discountTypes.Length; i++)
-                if (discountTypes[i].IDDiscountType < (int)EnumDiscountType.EXTRAPAY)
+                if (discountTypes[i].IDDiscountType < (int)EnumDiscountType.EXTRAPAY_1)
                 {
                     if (ReturnDiscount == null)
                         ReturnDiscount = this._Discounts.GetApplicableDiscount((EnumDiscountType)(discountTypes[i].IDDiscountType));
@@ -444,7 +444,7 @@ namespace Quaretix.InShop.Modules.PriceModule
 
             for (int i = 0; i < discountTypes.Length; i++)
             {
-                if ((discountTypes[i] != null) && (discountTypes[i].IDDiscountType < (int)EnumDiscountType.EXTRAPAY))
+                if ((discountTypes[i] != null) && (discountTypes[i].IDDiscountType < (int)EnumDiscountType.EXTRAPAY_1))
                 {
                     ReturnVal.Add(discountTypes[i]);
                 }
@@ -465,7 +465,7 @@ namespace Quaretix.InShop.Modules.PriceModule
                 case (int)EnumDiscountApplyWayOnPrice.BASEPRICE:
                     MarkUpBase = this._BasePrice;
                     break;
-                case (int)EnumDiscountApplyWayOnPrice.CURRENTRICE:
+                case (int)EnumDiscountApplyWayOnPrice.LEVELPRICE:
                     MarkUpBase = Price;
                     break;
                 default:
@@ -478,7 +478,7 @@ namespace Quaretix.InShop.Modules.PriceModule
             CalcDiscount tmpCalcDiscount=null;
             CalcPrice CalcPriceOfDiscounts = new CalcPrice(this._BusinessCore, this._Currency, this._CountryVatRate);
             for (int i = 0; i < discountTypes.Length; i++)
-                if (discountTypes[i].PrimaryKey < (int)EnumDiscountType.EXTRAPAY)
+                if (discountTypes[i].PrimaryKey < (int)EnumDiscountType.EXTRAPAY_1)
                 {
                     tmpDiscount = _Discounts.GetApplicableDiscount((EnumDiscountType)(discountTypes[i].IDDiscountType));
                     if (tmpDiscount != null)

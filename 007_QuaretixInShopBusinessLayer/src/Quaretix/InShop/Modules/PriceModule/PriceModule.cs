@@ -1,15 +1,11 @@
 using System;
 using System.Collections.Generic;
 using Quaretix.InShop.BusinessLayer;
-using CalcPrice = Quaretix.BusinessLayer.CalcPrice;
 using Quaretix.InShop.Misc;
 using Quaretix.InShop.Misc.Exceptions;
 using System.Collections;
-using Quaretix.InShop.WebModulesInterface;
 using Quaretix.InShop.Modules.InshopPaymentPluginInterface;
 using System.Data;
-using Quaretix.InShop.ExtComponent;
-using Quaretix.InShop.ExtCore.Diagnostics;
 
 namespace Quaretix.InShop.Modules.PriceModule {
   /// <summary>

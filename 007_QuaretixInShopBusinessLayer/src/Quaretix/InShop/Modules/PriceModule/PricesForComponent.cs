@@ -1,7 +1,6 @@
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.MicroCore;
 using Quaretix.InShop.Misc;
-using Quaretix.InShop.MicroCore.Logging;
 using Quaretix.InShop.BusinessLayer.DynSql;
 using Quaretix.InShop.BusinessLayer.DataExchangeConfig;
 using Quaretix.InShop.Modules.PriceModule;

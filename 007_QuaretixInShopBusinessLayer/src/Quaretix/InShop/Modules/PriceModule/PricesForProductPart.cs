@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.BusinessLayer.BusinessConfig;
-using Quaretix.Util;
 using System.Reflection;
 
 namespace Quaretix.InShop.Modules.PriceModule
@@ -136,11 +135,11 @@ namespace Quaretix.InShop.Modules.PriceModule
                 coll.ManuallyFilled = true;
                 for (int i = 0; i < _ProductDiscounts.Count; i++)
                 {
-                    if ((_ProductDiscounts[i].DiscountType == EnumDiscountType.DELIVERY) ||
+                    if ((_ProductDiscounts[i].DiscountType == (short)EnumDiscountType.DELIVERY) ||
                         ((int)_ProductDiscounts[i].DiscountType > 99) ||
-                        (_ProductDiscounts[i].DiscountType == EnumDiscountType.VOUCHER) ||
-                        (_ProductDiscounts[i].DiscountType == EnumDiscountType.COUPONFORUSEOFFER)||
-                        (_ProductDiscounts[i].DiscountType == EnumDiscountType.COUPON))
+                        (_ProductDiscounts[i].DiscountType == (short)EnumDiscountType.VOUCHER) ||
+                        (_ProductDiscounts[i].DiscountType == (short)EnumDiscountType.COUPONFORUSEOFFER)||
+                        (_ProductDiscounts[i].DiscountType == (short)EnumDiscountType.COUPON))
                         coll.Add(_ProductDiscounts[i]);
                 }
                 _ProductDiscounts = coll;
@@ -248,7 +247,7 @@ namespace Quaretix.InShop.Modules.PriceModule
                         {
                             discounts.Add(_ProductDiscounts[i]);
                         } else
-                            if (_ProductDiscounts[i].DiscountType == EnumDiscountType.CUSTOMERDISCOUNT)
+                            if (_ProductDiscounts[i].DiscountType == (short)EnumDiscountType.PERSONAL)
                                 discounts.Add(_ProductDiscounts[i]);
                     }
                     _ProductDiscounts = discounts;
@@ -608,6 +607,7 @@ namespace Quaretix.InShop.Modules.PriceModule
             newPrice.ExchangeCurrency(_BusinessCore.PriceModule.ActiveCurrency);
             for (int i = 0; i < _ExtraPays.Count; i++)
             {
+                _ExtraPays[i].Amount = _Amount;
                 _ExtraPays[i].CalcInitPrice(newPrice);
             }
             return newPrice;

@@ -1,0 +1,97 @@
+using System;
+using System.Reflection;
+using System.Xml;
+using Quaretix.InShop.BusinessLayer;
+using Quaretix.InShop.BusinessLayer.EventListener;
+using Quaretix.InShop.MicroCore;
+using Xunit;
+
+namespace InShop.Tests.BusinessLayer
+{
+	/// <summary>
+	/// Change tracking of business objects restored from cached attributes, filled from exchange
+	/// XML and created new.
+	/// </summary>
+	public class ChangeStateTests
+	{
+		private readonly BusinessCore _Core = CoreFixture.NewCore();
+
+		private Inlevels Cached()
+		{
+			InLevelsAttributes a = new InLevelsAttributes();
+			a.Hidden = false;
+			return new Inlevels(_Core, new ObjectAttributes(a));
+		}
+
+		[Fact]
+		public void OnlyARealChangeMarksAnObjectUpdated()
+		{
+			Inlevels link = Cached();
+			Assert.Equal(EnumSaveState.UNCHANGED, link.GetTotalSaveState());
+
+			link.Hidden = false;
+			Assert.Equal(EnumSaveState.UNCHANGED, link.GetTotalSaveState());
+
+			link.Hidden = true;
+			Assert.Equal(EnumSaveState.UPDATED, link.GetTotalSaveState());
+		}
+
+		[Fact]
+		public void NewObjectStaysInsertedWhenChanged()
+		{
+			CountryVATRate rate = CoreFixture.VatRate(_Core, 1, 21);
+			Assert.Equal(EnumSaveState.INSERTED, rate.GetTotalSaveState());
+
+			rate.Rate = 15;
+			Assert.Equal(EnumSaveState.INSERTED, rate.GetTotalSaveState());
+		}
+
+		[Fact]
+		public void ExchangeXmlFillsTheProperties()
+		{
+			Inlevels link = Cached();
+			XmlDocument doc = new XmlDocument();
+			doc.LoadXml("<Inlevels><Hidden>true</Hidden><SaleForbidden>true</SaleForbidden></Inlevels>");
+
+			link.LoadFromXml(doc.DocumentElement, null);
+
+			Assert.True(link.Hidden);
+			Assert.True(link.SaleForbidden);
+			Assert.Equal(EnumSaveState.UPDATED, link.GetTotalSaveState());
+		}
+
+		[Fact]
+		public void ExchangeXmlWithAnUnknownPropertyIsRefused()
+		{
+			Inlevels link = Cached();
+			XmlDocument doc = new XmlDocument();
+			doc.LoadXml("<Inlevels><NoSuchProperty>1</NoSuchProperty></Inlevels>");
+
+			Assert.ThrowsAny<Exception>(() => link.LoadFromXml(doc.DocumentElement, null));
+			Assert.Equal(EnumSaveState.UNCHANGED, link.GetTotalSaveState());
+		}
+	}
+
+	public class EventListenerTests
+	{
+		private readonly BusinessCore _Core = CoreFixture.NewCore();
+
+		[Fact]
+		public void RegisteredObjectsAreCapped()
+		{
+			_Core.EventListenerEnabled = true;
+			EventListener listener = _Core.EventListener;
+
+			CountryVATRate first = CoreFixture.VatRate(_Core, 1, 21);
+			listener.RegisterObject(first);
+			listener.RegisterObject(first);
+			for (int i = 0; i < 100; i++)
+				listener.RegisterObject(CoreFixture.VatRate(_Core, 1, 21));
+
+			Assert.Throws<EMaxRegCountOverStep>(() => listener.RegisterObject(CoreFixture.VatRate(_Core, 1, 21)));
+
+			listener.UnRegisterAll();
+			listener.RegisterObject(first);
+		}
+	}
+}
