@@ -77,6 +77,7 @@ namespace Quaretix.InShop.Designer.Languages
 	"[ExchangeProtocol.ErrorItems.colErrorTypeHeader]=Druh chyby",
 	"[ExchangeProtocol.ErrorItems.colErrorDescriptionHeader]=Popis",
 	"[ExchangeProtocol.ErrorItems.colIDHeader]=ID",
+	"[ExchangeProtocol.ErrorItems.colErrorDetailHeader]=Detail",
 	"[ExchangeProtocol.ErrorItems.captionTip]=TIP:",
 	"[ExchangeProtocol.ErrorItems.WindowCaption]=Chybně importované položky",
 	"[ExchangeProtocol.ErrorItems.ButtonClose]=Zavřít",

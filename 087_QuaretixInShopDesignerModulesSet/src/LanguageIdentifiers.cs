@@ -1,0 +1,105 @@
+namespace Quaretix.InShop.Designer.Codebooks
+{
+	/// <summary>
+	/// Čísla textů jazykové mutace pro LanguageManager.GetString; každé číslo má svůj text v tabulce CzechStringTable.
+	/// </summary>
+	internal static class LanguageIdentifiers
+	{
+		public const int MODULE_INFO_SETTINGS_SEOSETTINGS = 5320;
+		public const int SETTINGS_FriendlyURLSetting_ApplicationDirIsNotValid = 5321;
+		public const int SETTINGS_FriendlyURLSetting_ExampleURL = 5322;
+		public const int SETTINGS_FriendlyURLSetting_RedirectionToFriendlyUrlHttpStatusIsNotValid = 5323;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabAddress = 5324;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabAddress_ActualInLevelsInURL = 5325;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabAddress_ApplicationDir = 5326;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabAddress_DepartmentInURL = 5327;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabAddress_Description = 5328;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabAddress_ExcludeDefaultDepartment = 5329;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabAddress_ExcludeDefaultSubdivision = 5330;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabAddress_Hint = 5331;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabAddress_LevelsAsDirectories = 5332;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabAddress_LevelsStructure = 5333;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabAddress_LevelsStructure0 = 5334;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabAddress_LevelsStructure1 = 5335;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabAddress_LevelsStructure2 = 5336;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabAddress_LevelsStructure3 = 5337;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabAddress_PreferCustomNames = 5338;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabAddress_SubdivisionInURL = 5339;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabLanguage = 5340;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabLanguages_AppendCatalogueNumberToCustomFriendlyName = 5341;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabLanguages_Description = 5342;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabLanguages_InFriendlyURL = 5343;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabLanguages_InFriendlyURL0 = 5344;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabLanguages_InFriendlyURL1 = 5345;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabLanguages_InFriendlyURL2 = 5346;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabLanguages_TabLanguages_Brackets = 5347;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabLanguages_TabLanguages_Brackets0 = 5348;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabLanguages_TabLanguages_Brackets1 = 5349;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabLanguages_TabLanguages_Brackets2 = 5350;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabLanguages_TabLanguages_Brackets3 = 5351;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabLanguages_TabLanguages_Format = 5352;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabLanguages_TabLanguages_Format1 = 5353;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabLanguages_TabLanguages_Format2 = 5354;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabLanguages_TabLanguages_Format3 = 5355;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabLanguages_TabLanguages_Format4 = 5356;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabLanguages_TabLanguages_Format5 = 5357;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabLanguages_TabLanguages_LanguageInQueryStringParamName = 5358;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabLanguages_TabLanguages_LanguageTextIdentifier = 5359;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabName = 5360;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabName_Extension = 5361;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabName_ExtensionForLevels = 5362;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabName_ExtensionForProducts = 5363;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabName_Hint = 5364;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabName_LowercaseAll = 5365;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabName_RemoveDiacritics = 5366;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabName_SpecialCharacters = 5367;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabName_SpecialCharacters0 = 5368;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabName_SpecialUntouchedNormalChars = 5369;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabName_ToolTip_SpecialUntouchedNormalChars = 5370;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabName_ToolTip_gForbiddenChars = 5371;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabName_ToolTip_gForbiddenChars_SubstituteFor = 5372;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabName_ToolTip_gOtherChars = 5373;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabName_WordSeparator = 5374;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabName_gForbiddenChars = 5375;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabName_gForbiddenChars_Omitting = 5376;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabName_gForbiddenChars_SubstituteFor = 5377;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabName_gOtherChars = 5378;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabProduct = 5379;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabProduct_Brackets = 5380;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabProduct_Brackets0 = 5381;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabProduct_Brackets1 = 5382;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabProduct_Brackets2 = 5383;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabProduct_Brackets3 = 5384;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabProduct_Format = 5385;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabProduct_Format0 = 5386;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabProduct_Format1 = 5387;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabProduct_Format2 = 5388;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabProduct_Format3 = 5389;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabProduct_ProductIDInQueryStringParamName = 5390;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabProduct_ProductIDTextIdentifier = 5391;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabRedirection = 5392;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabRedirection_DomainRedirection = 5393;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabRedirection_DomainRedirection0 = 5394;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabRedirection_DomainRedirection1 = 5395;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabRedirection_DomainRedirection2 = 5396;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabRedirection_DomainRedirection3 = 5397;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabRedirection_Hint = 5398;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabRedirection_RedirectInvalidLetterCase = 5399;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabRedirection_RedirectInvalidLetterCase_ToolTip = 5400;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabRedirection_RedirectMalformedFriendlyURL = 5401;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabRedirection_RedirectMalformedFriendlyURL_ToolTip = 5402;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabRedirection_RedirectToFriendlyUrl = 5403;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabRedirection_RedirectToFriendlyUrl_ToolTip = 5404;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabRedirection_RedirectToLastFoundCategory = 5405;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabRedirection_RedirectToLastFoundCategory_ToolTip = 5406;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabRedirection_RedirectToPreferredInLevel = 5407;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabRedirection_RedirectToPreferredInLevel_ToolTip = 5408;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabRedirection_RedirectToPreferredName = 5409;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabRedirection_RedirectToPreferredName_ToolTip = 5410;
+		public const int SETTINGS_FriendlyURLSetting_Tab_TabRedirection_RedirectionType = 5411;
+		public const int SETTINGS_FriendlyURLSetting_TargetDomainIsEmpty = 5412;
+		public const int SETTINGS_FriendlyURLSetting_TargetDomainIsNotValid = 5413;
+		public const int SETTINGS_FriendlyURLSetting_alreadyExistsChar = 5414;
+		public const int SETTINGS_FriendlyURLSetting_doesntExistChar = 5415;
+	}
+}
