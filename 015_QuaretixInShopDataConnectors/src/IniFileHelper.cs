@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using Quaretix.InShop.DataConnectors.Exceptions;
-using Quaretix.Properties;
 
 namespace Quaretix.InShop.DataConnectors
 {

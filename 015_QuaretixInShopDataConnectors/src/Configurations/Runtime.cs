@@ -2,14 +2,11 @@ using System.Xml;
 using System.Xml.Serialization;
 using System.Xml.Schema;
 using System.CodeDom;
-using Quaretix.Core.Data;
 using Quaretix.InShop.DataConnectors.Relations;
 using Quaretix.InShop.DataConnectors.Exceptions;
-using Quaretix.Core.BussinesLayer.Caching;
 using Quaretix.InShop.DataConnectors.DataExchangeLayer;
 using Quaretix.InShop.DataConnectors.DataTransformLayer;
 using Quaretix.InShop.DataConnectors.Log.File;
-using Quaretix.InShop.ErrorHandling;
 using Quaretix.InShop.DataConnectors.Utils;
 using Quaretix.InShop.DataConnectors.Configurations;
 

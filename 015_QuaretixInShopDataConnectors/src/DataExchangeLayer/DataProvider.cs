@@ -4,7 +4,7 @@ using System.Data;
 using System.Linq;
 using System.Text;
 
-using DBEngine;
+using static Quaretix.InShop.DatabaseLayer.DBEngine;
 
 using Quaretix.InShop.DataConnectors.Configurations;
 using Quaretix.InShop.DataConnectors.Exceptions;
@@ -129,7 +129,7 @@ namespace Quaretix.InShop.DataConnectors.DataExchangeLayer
                 paraResults = parameters.Where(par => par.Identifier == identifier).ToList();
 
                 if (paraResults.Count == 0)
-                    throw new ParseQueryStringException(string.Format(Quaretix.Properties.ExceptionsMessages.ParseQueryStringException, query, identifier));
+                    throw new ParseQueryStringException(string.Format(ExceptionsMessages.ParseQueryStringException, query, identifier));
 
                 // Narrows to the current mode; more than one match is ambiguous and throws, none
                 // falls back to the overridable handler.
@@ -140,7 +140,7 @@ namespace Quaretix.InShop.DataConnectors.DataExchangeLayer
                 else if (paraResults.Count == 1)
                     para = paraResults[0];
                 else
-                    throw new ParseQueryStringException(string.Format(Quaretix.Properties.ExceptionsMessages.ParseQueryStringException, query, identifier));
+                    throw new ParseQueryStringException(string.Format(ExceptionsMessages.ParseQueryStringException, query, identifier));
 
                 // Non-empty values are always emitted; otherwise Always emits even null/empty,
                 // IfNotNull emits an empty string but not null.

@@ -37,7 +37,7 @@ namespace Quaretix.InShop.DataConnectors.DataExchangeLayer
 
                 // Only properties of type Mode may carry the attribute; any other type throws.
                 if (pi.PropertyType != typeof(Mode))
-                    throw new ExchangeEntityMapperException(string.Format(ExceptionsMessages.ExchangeEntityMapperExceptionPropertyInvalidType, pi.Name, typeof(Mode)));
+                    throw new ExchangeEntityMapperException(string.Format(ExceptionsMessages.ExchangeEntityMapperExceptionPropertyInvalidType, pi.PropertyType, pi.Name, source.GetType()));
                 ExchangeEntityMapperAttribute attr = (ExchangeEntityMapperAttribute)attributes[0];
                 // If the attribute has no entity name, the property name is used. Two properties
                 // mapping to the same name make Add throw.

@@ -9,7 +9,6 @@ using Quaretix.InShop.DataConnectors.Configurations;
 using Quaretix.InShop.DataConnectors.Exceptions;
 using Quaretix.InShop.DataConnectors.Log;
 using Quaretix.InShop.DataConnectors.Relations;
-using Quaretix.InShop.DataConnectors.Utilities.IO;
 
 
 namespace Quaretix.InShop.DataConnectors.DataExchangeLayer

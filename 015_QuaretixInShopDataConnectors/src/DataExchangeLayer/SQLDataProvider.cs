@@ -7,6 +7,7 @@ using Quaretix.InShop.DataConnectors.DataExchangeLayer.SQLObjects;
 using Quaretix.InShop.DatabaseLayer;
 using Quaretix.InShop.Misc.Exceptions;
 using Quaretix.InShop.DataConnectors.Configurations;
+using Column = Quaretix.InShop.DataConnectors.DataExchangeLayer.SQLObjects.Column;
 
 namespace Quaretix.InShop.DataConnectors.DataExchangeLayer
 {

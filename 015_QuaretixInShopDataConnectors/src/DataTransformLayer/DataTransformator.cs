@@ -463,6 +463,19 @@ namespace Quaretix.InShop.DataConnectors.DataTransformLayer
             }
         }
 
+        public void ReportTransformProgress(object sender, int position, int count)
+        {
+            ReportTransformProgress(sender, position, count, null);
+        }
+
+        /// <summary>
+        /// Progress without a known total (MaxCount 0).
+        /// </summary>
+        public void ReportTransformProgress(object sender, int position)
+        {
+            ReportTransformProgress(sender, position, 0, null);
+        }
+
         public static void LoadStylesheet(XslCompiledTransform xsl, Route route, ref string stylesheet, DataTransformator dataTranformator, bool BackupStylesheet)
         {
             if (string.IsNullOrEmpty(route.StylesheetFile))

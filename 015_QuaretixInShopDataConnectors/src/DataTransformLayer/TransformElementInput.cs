@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using Quaretix.InShop.DataConnectors.Configurations;
-using Quaretix.InShop.DataConnectors.DataSourceDispatchLayer;
 using Quaretix.InShop.DataConnectors.Exceptions;
-using Quaretix.InShop.DataConnectors.DataConnectorLayer;
 
 namespace Quaretix.InShop.DataConnectors.DataTransformLayer
 {

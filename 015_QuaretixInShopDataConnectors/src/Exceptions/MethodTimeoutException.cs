@@ -1,5 +1,4 @@
 using System;
-using Quaretix.InShop.ErrorHandling;
 
 namespace Quaretix.InShop.DataConnectors.Exceptions
 {

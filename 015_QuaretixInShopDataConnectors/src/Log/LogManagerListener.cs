@@ -1,9 +1,7 @@
 using System;
 using Quaretix.InShop.DataConnectors.Configurations;
-using Quaretix.InShop.DataConnectors.DataProviderLayer;
 using Quaretix.InShop.DataConnectors.DataTransformLayer;
 using Quaretix.InShop.DataConnectors.Log.File;
-using Quaretix.InShop.DataConnectors.ReferenceResolveLayer;
 
 namespace Quaretix.InShop.DataConnectors.Log
 {

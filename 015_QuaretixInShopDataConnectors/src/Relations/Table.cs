@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Xml;
 using System.Xml.Serialization;
 
-using DBEngine;
+using static Quaretix.InShop.DatabaseLayer.DBEngine;
 
 namespace Quaretix.InShop.DataConnectors.Relations
 {

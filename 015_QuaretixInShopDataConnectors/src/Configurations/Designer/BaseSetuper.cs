@@ -1,11 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Quaretix.InShop.DataConnectors.Configurations;
-using Quaretix.InShop.DataConnectors.Configurations.Designer.DirectAccesses;
-using Quaretix.InShop.DataConnectors.Configurations.Executions;
-using Quaretix.InShop.DataConnectors.Configurations.Designer.Exceptions;
 using Quaretix.InShop.DataConnectors.Exceptions;
-using Quaretix.InShop.DataConnectors.Configurations.Designer.Utils;
 
 namespace Quaretix.InShop.DataConnectors.Configurations.Designer
 {

@@ -8,7 +8,7 @@ namespace Quaretix.InShop.Utils
 {
     public static class ExtensionMethods
     {
-        public static void Clear(String path)
+        public static void Clear(this String path)
         {
             DirectoryInfo sourceDirectory = new DirectoryInfo(path);
             Clear(sourceDirectory);
@@ -19,7 +19,7 @@ namespace Quaretix.InShop.Utils
         /// cleared first because FileInfo.Delete fails on read-only files. The first failure throws
         /// and stops the loop.
         /// </summary>
-        public static void Clear(DirectoryInfo directory)
+        public static void Clear(this DirectoryInfo directory)
         {
             foreach (FileInfo file in directory.GetFiles())
             {
@@ -31,7 +31,7 @@ namespace Quaretix.InShop.Utils
             }
         }
 
-        public static void Clear(DirectoryInfo directory, String searchPattern)
+        public static void Clear(this DirectoryInfo directory, String searchPattern)
         {
             foreach (FileInfo file in directory.GetFiles(searchPattern))
             {
@@ -46,7 +46,7 @@ namespace Quaretix.InShop.Utils
         /// <summary>
         /// Clear directory. No exception is thrown.
         /// </summary>
-        public static void TryClear(String path)
+        public static void TryClear(this String path)
         {
             // Any error, such as an invalid path, is swallowed, so callers cannot tell whether
             // anything was deleted.
@@ -61,7 +61,7 @@ namespace Quaretix.InShop.Utils
         /// <summary>
         /// Clear directory. No exception is thrown.
         /// </summary>
-        public static void TryClear(DirectoryInfo directory)
+        public static void TryClear(this DirectoryInfo directory)
         {
             // TryDelete is used for each file, so a locked file is skipped and the rest are still
             // tried. Read-only files are not unlocked here, unlike in Clear.
@@ -78,7 +78,7 @@ namespace Quaretix.InShop.Utils
         /// <summary>
         /// Clears directory. No exception is thrown.
         /// </summary>
-        public static void TryClear(DirectoryInfo directory, String searchPattern)
+        public static void TryClear(this DirectoryInfo directory, String searchPattern)
         {
             try
             {
@@ -94,7 +94,7 @@ namespace Quaretix.InShop.Utils
         /// <summary>
         /// Delete file. No exception is thrown.
         /// </summary>
-        public static void TryDelete(String path)
+        public static void TryDelete(this String path)
         {
             Boolean result;
             TryDelete(path, out result);
@@ -103,7 +103,7 @@ namespace Quaretix.InShop.Utils
         /// <summary>
         /// Delete file. No exception is thrown.
         /// </summary>
-        public static void TryDelete(String path, out Boolean result)
+        public static void TryDelete(this String path, out Boolean result)
         {
             try
             {
@@ -169,7 +169,7 @@ namespace Quaretix.InShop.Utils
       /// gives "a", "", "b". A quoted field has its outer quotes removed and "" turned into ".
       /// Example: "x""y",z gives x"y and z.
       /// </summary>
-      public static List<string> SplitCSV(string value)
+      public static List<string> SplitCSV(this string value)
       {
         List<string> l_ret = new List<string>();
         if (!string.IsNullOrEmpty(value))
