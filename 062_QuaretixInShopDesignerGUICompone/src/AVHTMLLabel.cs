@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
-using Quaretix.Utils;
+using Quaretix.InShop.Designer.DesignerUtilities;
 using System.Resources;
 using System.Reflection;
 using System.IO;
@@ -992,7 +992,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
             do
             {
                 actToken = tok.Next();
-                if( actToken.Kind == TokenKind.Eof )
+                if( actToken.Kind == TokenKind.EOF )
                 {
                     break;
                 }
@@ -1027,7 +1027,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
                 }
                 prevToken = actToken;
             }
-            while( actToken.Kind != TokenKind.Eof );
+            while( actToken.Kind != TokenKind.EOF );
 
             return tag;
         }

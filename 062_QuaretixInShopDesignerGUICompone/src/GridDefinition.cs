@@ -988,7 +988,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
         InitializeComponent();
         // Theming runs after InitializeComponent so that it reaches every control the designer
         // created.
-        Utils.ThemeColorManager.ThemeForm(this);
+        ThemeColorManager.ThemeForm(this);
     }
 
     private void LabeledEdit_Leave(object sender, EventArgs e)

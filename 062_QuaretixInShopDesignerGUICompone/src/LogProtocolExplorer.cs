@@ -704,10 +704,10 @@ namespace Quaretix.InShop.Designer.GUI.Components
         private static bool getIsLogDirEmpty(DirectoryInfo di)
         {
             bool emptyDir = false;
-            string backupFolder = Path.Combine(di.FullName, BackupFolder.backup.ToString());
+            string backupFolder = Path.Combine(di.FullName, BackupFolder.Miscellaneously.ToString());
             if (di.GetFiles("LogProtocol.xml").Length == 0 &&
                 (!Directory.Exists(backupFolder) ||
-                    di.GetFiles(Path.Combine(BackupFolder.backup.ToString(), "Protocol-*.xml")).Length == 0
+                    di.GetFiles(Path.Combine(BackupFolder.Miscellaneously.ToString(), "Protocol-*.xml")).Length == 0
                     ))
                 emptyDir = true;
             return emptyDir;
@@ -841,7 +841,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
         /// </summary>
         private int getProtocolStateIndex(Quaretix.InShop.DataConnectors.Log.File.Header header, String dir, bool includeExchangeProtocols)
         {
-            States stt = States.OK;
+            States stt = States.Success;
             if (header != null)
             {
                 stt = header.ResultState;
@@ -850,7 +850,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
             if (includeExchangeProtocols)
             {
                 loadExchangeProtocolFiles =
-                    (stt == States.OK || stt == States.Warning || stt == States.Question);
+                    (stt == States.Success || stt == States.SuccessWithWarnings || stt == States.Uknow);
             }
             else loadExchangeProtocolFiles = false;
             if (loadExchangeProtocolFiles)
@@ -860,12 +860,12 @@ namespace Quaretix.InShop.Designer.GUI.Components
                 {
                     if (ex.WasError)
                     {
-                        stt = States.Error;
+                        stt = States.Failed;
                         break;
                     }
                     if (ex.WithErrorItems)
                     {
-                        stt = States.PartOK;
+                        stt = States.WithErrors;
                     }
                 }
             }
@@ -880,13 +880,13 @@ namespace Quaretix.InShop.Designer.GUI.Components
         {
             switch (state)
             {
-                case States.Warning:
+                case States.SuccessWithWarnings:
                     return 1;
-                case States.Error:
+                case States.Failed:
                     return 2;
-                case States.PartOK:
+                case States.WithErrors:
                     return 3;
-                case States.Question:
+                case States.Uknow:
                     return 4;
                 default: return 0;
             }
@@ -895,7 +895,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
         List<ExchangeProtocol.ExchangeProtocol> loadExchangeProtocols(String dir)
         {
             List<ExchangeProtocol.ExchangeProtocol> exchangeProtocols = new List<ExchangeProtocol.ExchangeProtocol>();
-            String[] files = Directory.GetFiles(Path.Combine(dir, BackupFolder.backup.ToString()), "Protocol*.xml");
+            String[] files = Directory.GetFiles(Path.Combine(dir, BackupFolder.Miscellaneously.ToString()), "Protocol*.xml");
             foreach (String fileName in files)
             {
                 ExchangeProtocol.ExchangeProtocol exchange = new ExchangeProtocol.ExchangeProtocol(fileName, _LanguageManager);

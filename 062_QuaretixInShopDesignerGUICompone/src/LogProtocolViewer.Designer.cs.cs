@@ -637,7 +637,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
             _stateLabel[Quaretix.InShop.DataConnectors.States.Success] = "Dokončeno úspěšně";
             _stateLabel[Quaretix.InShop.DataConnectors.States.SuccessWithWarnings] = "Dokončeno s varováním";
             _stateLabel[Quaretix.InShop.DataConnectors.States.WithErrors] = "Některé položky nebyly importovány!";
-            _stateLabel[Quaretix.InShop.DataConnectors.States.Unknown] = "Stav neznámý";
+            _stateLabel[Quaretix.InShop.DataConnectors.States.Uknow] = "Stav neznámý";
             _stateLabel[Quaretix.InShop.DataConnectors.States.Undefine] = "Stav nedefinován";
             _stateLabel[Quaretix.InShop.DataConnectors.States.Ignored] = "Ignorováno";
         }
@@ -771,7 +771,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
                     // Exchange protocol files can only worsen a success-like state; Failed,
                     // WithErrors, Undefine and the rest are kept as read. Undefine stays when
                     // LogProtocol.xml is missing, so the icon then falls to the question mark.
-                    if (resultState == Quaretix.InShop.DataConnectors.States.Success || resultState == Quaretix.InShop.DataConnectors.States.SuccessWithWarnings || resultState == Quaretix.InShop.DataConnectors.States.Unknown)
+                    if (resultState == Quaretix.InShop.DataConnectors.States.Success || resultState == Quaretix.InShop.DataConnectors.States.SuccessWithWarnings || resultState == Quaretix.InShop.DataConnectors.States.Uknow)
                     {
                         if (protocols.Count > 0)
                         {
@@ -860,7 +860,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
             // Old protocol tabs are removed first so repeated loads never pile up tabs from
             // earlier folders.
             removeExchangeProtocolTabs();
-            string[] exchangeProtocolFiles = System.IO.Directory.GetFiles(System.IO.Path.Combine(logServiceFolder, Quaretix.InShop.DataConnectors.Log.BackupFolder.ExchangeProtocol.ToString()), "Protocol*.xml");
+            string[] exchangeProtocolFiles = System.IO.Directory.GetFiles(System.IO.Path.Combine(logServiceFolder, Quaretix.InShop.DataConnectors.Log.BackupFolder.Miscellaneously.ToString()), "Protocol*.xml");
             foreach (string fileName in exchangeProtocolFiles)
             {
                 System.Windows.Forms.TabPage newPage = new System.Windows.Forms.TabPage();
@@ -1054,11 +1054,11 @@ namespace Quaretix.InShop.Designer.GUI.Components
                 UIItemTransform item = (UIItemTransform)dgwTransfromLog.CurrentRow.DataBoundItem;
                 string fileName = null;
                 if (tag == "stylesheet" && !string.IsNullOrEmpty(item.Stylesheet))
-                    fileName = System.IO.Path.Combine(System.IO.Path.Combine(logServiceFolder, Quaretix.InShop.DataConnectors.Log.BackupFolder.Stylesheet.ToString()), item.Stylesheet);
+                    fileName = System.IO.Path.Combine(System.IO.Path.Combine(logServiceFolder, Quaretix.InShop.DataConnectors.Log.BackupFolder.StyleSheet.ToString()), item.Stylesheet);
                 else if (tag == "targetfile" && !string.IsNullOrEmpty(item.TargetFile))
-                    fileName = System.IO.Path.Combine(System.IO.Path.Combine(logServiceFolder, Quaretix.InShop.DataConnectors.Log.BackupFolder.TransformTarget.ToString()), item.TargetFile);
+                    fileName = System.IO.Path.Combine(System.IO.Path.Combine(logServiceFolder, Quaretix.InShop.DataConnectors.Log.BackupFolder.TargetFiles.ToString()), item.TargetFile);
                 else if (!string.IsNullOrEmpty(item.SourceFile))
-                    fileName = System.IO.Path.Combine(System.IO.Path.Combine(logServiceFolder, Quaretix.InShop.DataConnectors.Log.BackupFolder.TransformSource.ToString()), item.SourceFile);
+                    fileName = System.IO.Path.Combine(System.IO.Path.Combine(logServiceFolder, Quaretix.InShop.DataConnectors.Log.BackupFolder.SourceFiles.ToString()), item.SourceFile);
 
                 // Missing backups are skipped without a message; the file then opens with the
                 // shell's default program for its type.
@@ -1154,7 +1154,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
                 _stateLabel[Quaretix.InShop.DataConnectors.States.Success] = getText("transferstatus_success");
                 _stateLabel[Quaretix.InShop.DataConnectors.States.SuccessWithWarnings] = getText("transferstatus_successwithwarnings");
                 _stateLabel[Quaretix.InShop.DataConnectors.States.WithErrors] = getText("transferstatus_witherrors");
-                _stateLabel[Quaretix.InShop.DataConnectors.States.Unknown] = getText("transferstatus_unknown");
+                _stateLabel[Quaretix.InShop.DataConnectors.States.Uknow] = getText("transferstatus_unknown");
                 _stateLabel[Quaretix.InShop.DataConnectors.States.Undefine] = getText("transferstatus_undefine");
                 _stateLabel[Quaretix.InShop.DataConnectors.States.Ignored] = getText("transferstatus_ignored");
                 // Cancelled gets a label only here; without a manager getResultStateDescription

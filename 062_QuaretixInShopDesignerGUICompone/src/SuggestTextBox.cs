@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Collections;
 using System.Windows.Forms;
-using LanguageManager;
 
 using Quaretix.InShop.Designer;
 
