@@ -142,6 +142,12 @@ namespace SqlServerStandIn
 				case "sp_reset_connection":
 					Reset();
 					return 0;
+				case "sp_xml_preparedocument":
+					PrepareXmlDocument(args);
+					return 0;
+				case "sp_xml_removedocument":
+					RemoveXmlDocument(args);
+					return 0;
 			}
 			RoutineInfo routine = Routine(baseName);
 			if (routine == null || routine.Type != "P")

@@ -129,7 +129,7 @@ namespace SqlServerStandIn
 			Server.Unregister(Spid);
 		}
 
-		/// <summary>A pooled connection taken again: no transaction, no temporary tables, the login's database.</summary>
+		/// <summary>A pooled connection taken again: no transaction, no temporary tables, no XML documents, the login's database.</summary>
 		public void Reset()
 		{
 			if (TranCount > 0)
@@ -143,6 +143,7 @@ namespace SqlServerStandIn
 			if (temporary || !string.Equals(Database, loginDatabase, StringComparison.OrdinalIgnoreCase))
 				Open(loginDatabase);
 			NoCount = false;
+			xmlDocuments.Clear();
 			LastIdentity = null;
 			RowCount = 0;
 			LastError = 0;

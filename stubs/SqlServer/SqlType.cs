@@ -97,6 +97,52 @@ namespace SqlServerStandIn
 			return b.Precedence > a.Precedence ? b : a;
 		}
 
+		/// <summary>
+		/// The result type of CASE, COALESCE and IIF over two branch types: the one of higher precedence, long enough
+		/// for both (nvarchar(max) over nvarchar(4000)); decimals with the digits of both sides.
+		/// </summary>
+		public static SqlType Common(SqlType a, SqlType b)
+		{
+			SqlType higher = Higher(a, b);
+			if (a == null || b == null)
+				return higher;
+			if ((higher.IsString && a.IsString && b.IsString) || (higher.IsBinary && a.IsBinary && b.IsBinary))
+			{
+				if (higher.Length < 0)
+					return higher;
+				int length = a.Length < 0 || b.Length < 0 ? -1 : Math.Max(a.Length, b.Length);
+				if (length > (higher.IsUnicode ? 4000 : 8000))
+					length = -1;
+				return length == higher.Length ? higher : new SqlType(higher.Kind, length);
+			}
+			if (higher.Kind == SqlKind.Decimal && (a.IsDecimal || a.IsInteger) && (b.IsDecimal || b.IsInteger))
+			{
+				int scale = Math.Max(a.DecimalScale, b.DecimalScale);
+				int digits = Math.Max(a.DecimalPrecision - a.DecimalScale, b.DecimalPrecision - b.DecimalScale);
+				return new SqlType(SqlKind.Decimal, 0, (byte)Math.Min(38, digits + scale), (byte)scale);
+			}
+			return higher;
+		}
+
+		/// <summary>Precision of a decimal or integer type as decimal(p, s) (int is decimal(10,0), money decimal(19,4)).</summary>
+		int DecimalPrecision
+		{
+			get
+			{
+				switch (Kind)
+				{
+					case SqlKind.Decimal: return Precision;
+					case SqlKind.Money: case SqlKind.BigInt: return 19;
+					case SqlKind.SmallMoney: case SqlKind.Int: return 10;
+					case SqlKind.SmallInt: return 5;
+					case SqlKind.TinyInt: return 3;
+					default: return 1;
+				}
+			}
+		}
+
+		int DecimalScale { get { return Kind == SqlKind.Decimal ? Scale : IsDecimal ? 4 : 0; } }
+
 		public string Name
 		{
 			get

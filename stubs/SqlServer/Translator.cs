@@ -462,6 +462,8 @@ namespace SqlServerStandIn
 				}
 				case SchemaObjectFunctionTableReference function:
 					return TableFunction(function);
+				case OpenXmlTableReference openXml:
+					return OpenXml(openXml);
 			}
 			throw SqlError.NotSupported("the table source " + reference.GetType().Name);
 		}
@@ -820,21 +822,21 @@ namespace SqlServerStandIn
 				case SearchedCaseExpression searched:
 				{
 					SqlType type = null;
-					foreach (var w in searched.WhenClauses) type = SqlType.Higher(type, TypeOf(w.ThenExpression));
-					return SqlType.Higher(type, searched.ElseExpression == null ? null : TypeOf(searched.ElseExpression));
+					foreach (var w in searched.WhenClauses) type = SqlType.Common(type, TypeOf(w.ThenExpression));
+					return SqlType.Common(type, searched.ElseExpression == null ? null : TypeOf(searched.ElseExpression));
 				}
 				case SimpleCaseExpression simple:
 				{
 					SqlType type = null;
-					foreach (var w in simple.WhenClauses) type = SqlType.Higher(type, TypeOf(w.ThenExpression));
-					return SqlType.Higher(type, simple.ElseExpression == null ? null : TypeOf(simple.ElseExpression));
+					foreach (var w in simple.WhenClauses) type = SqlType.Common(type, TypeOf(w.ThenExpression));
+					return SqlType.Common(type, simple.ElseExpression == null ? null : TypeOf(simple.ElseExpression));
 				}
 				case IIfCall iif:
-					return SqlType.Higher(TypeOf(iif.ThenExpression), TypeOf(iif.ElseExpression));
+					return SqlType.Common(TypeOf(iif.ThenExpression), TypeOf(iif.ElseExpression));
 				case CoalesceExpression coalesce:
 				{
 					SqlType type = null;
-					foreach (ScalarExpression e in coalesce.Expressions) type = SqlType.Higher(type, TypeOf(e));
+					foreach (ScalarExpression e in coalesce.Expressions) type = SqlType.Common(type, TypeOf(e));
 					return type;
 				}
 				case NullIfExpression nullIf:

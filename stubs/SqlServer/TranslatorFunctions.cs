@@ -276,7 +276,7 @@ namespace SqlServerStandIn
 				case "coalesce":
 				{
 					SqlType type = null;
-					foreach (ScalarExpression e in p) type = SqlType.Higher(type, TypeOf(e));
+					foreach (ScalarExpression e in p) type = SqlType.Common(type, TypeOf(e));
 					return type;
 				}
 				case "nullif":
