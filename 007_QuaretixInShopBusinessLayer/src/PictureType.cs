@@ -19,5 +19,17 @@ namespace Quaretix.InShop.BusinessLayer
         Category = 1,
         Product = 2,
         Files = 5,
+        /// <summary>
+        /// Files of the layout schemata (style sheets and their images)
+        /// </summary>
+        Schemes = 4,
+    }
+
+    /// <summary>
+    /// Sub-level of the file tables (DSG_SQLFS_File.intSubLevelID) for files that aren't stored per object.
+    /// </summary>
+    public enum PictureSubLevel
+    {
+        Schemes = 0,
     }
 }

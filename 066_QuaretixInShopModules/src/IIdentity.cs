@@ -10,7 +10,7 @@ namespace Quaretix.InShop.Modules
 		/// Identification of the user that can be saved to a common logging tools.
 		/// </summary>
 		/// <returns>Structured string that defibes the identifier of the user</returns>
-		[ParsingType(ParseType.HTML_ATTRIBUTE)]
+		[ParsingType(ParseType.TEXT)]
 		string Identifier { get;}
 	}
 }

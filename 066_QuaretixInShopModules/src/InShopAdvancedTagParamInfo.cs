@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Quaretix.DBEngine.Data;
-using Quaretix.DBEngine.Utils;
 
 namespace Quaretix.InShop.Modules
 {

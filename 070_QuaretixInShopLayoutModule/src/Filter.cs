@@ -52,7 +52,7 @@ namespace Quaretix.InShop.LayoutModule
         protected override EnumSaveState GetPropertiesState()
         {
             EnumSaveState result = base.GetPropertiesState();
-            result = WriteSinglePropertyToSaveInfos(_SelectConditionNode, "SelectConditionNode") == EnumSaveState.WITHOBJ ? result : EnumSaveState.NOTHING;
+            result = WriteSinglePropertyToSaveInfos(_SelectConditionNode, "SelectConditionNode") == EnumSaveState.UNCHANGED ? result : EnumSaveState.UPDATED;
             return result;
         }
 

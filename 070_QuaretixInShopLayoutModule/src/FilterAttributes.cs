@@ -4,7 +4,6 @@ using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.MicroCore;
 using Quaretix.InShop.BusinessLayer.DynSql;
 
-using Pub.DataTypes;
 
 
 

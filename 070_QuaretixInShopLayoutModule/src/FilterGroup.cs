@@ -38,14 +38,14 @@ namespace Quaretix.InShop.LayoutModule
         { }
 
         public FilterGroup(BusinessCore inBusinessCore, string inExternalID, int NestID, bool InvokeErrorOnMissing)
-            : base((int)DefaultIDISObjectType.FilterGroup, inBusinessCore, inExternalID, NestID, InvokeErrorOnMissing)
+            : base((int)ISObjectTypeEnum.FILTERGROUP, inBusinessCore, inExternalID, NestID, InvokeErrorOnMissing)
         { }
 
         public FilterGroup(BusinessCore inBusinessCore, ObjectData Data, string Property)
             : base(inBusinessCore, Data, Property)
         { }
 
-        public FilterGroup(BusinessCore inBusinessCore) : base((int)DefaultIDISObjectType.FilterGroup, inBusinessCore) { }
+        public FilterGroup(BusinessCore inBusinessCore) : base((int)ISObjectTypeEnum.FILTERGROUP, inBusinessCore) { }
 
         #endregion
 

@@ -2,7 +2,6 @@ using System;
 using Quaretix.InShop.Misc;
 
 using Quaretix.InShop.MicroCore;
-using Quaretix.InShop.DBEngine;
 using Quaretix.InShop.BusinessLayer;
 
 namespace Quaretix.InShop.LayoutModule
@@ -42,9 +41,9 @@ namespace Quaretix.InShop.LayoutModule
     private ImageAttributes _Attributes = new ImageAttributes();
 
     public Image(BusinessCore inBusinessCore, int PrimaryKey) : base(inBusinessCore, PrimaryKey) { }
-    public Image(BusinessCore inBusinessCore, string inExternalID, int NestID, bool InvokeErrorOnMissing) : base((int)EnumISObjectType.Image, inBusinessCore, inExternalID, NestID, InvokeErrorOnMissing) { }
+    public Image(BusinessCore inBusinessCore, string inExternalID, int NestID, bool InvokeErrorOnMissing) : base((int)ISObjectTypeEnum.IMAGE, inBusinessCore, inExternalID, NestID, InvokeErrorOnMissing) { }
     public Image(BusinessCore inBusinessCore, ObjectData Data, string Property) : base(inBusinessCore, Data, Property) { }
-    public Image(BusinessCore inBusinessCore) : base((int)EnumISObjectType.Image, inBusinessCore) { }
+    public Image(BusinessCore inBusinessCore) : base((int)ISObjectTypeEnum.IMAGE, inBusinessCore) { }
 
     protected override BaseAttributes Attributes
     {
@@ -68,7 +67,7 @@ namespace Quaretix.InShop.LayoutModule
       EnumSaveState SaveState = base.GetPropertiesState();
       // Any change in the usage collection marks the whole image Dirty, even when its own fields
       // are unchanged.
-      SaveState = WriteCollectionToSaveInfos(_ImageUsages, "ImageUsages") == EnumSaveState.Unchanged ? SaveState : EnumSaveState.Dirty;
+      SaveState = WriteCollectionToSaveInfos(_ImageUsages, "ImageUsages") == EnumSaveState.UNCHANGED ? SaveState : EnumSaveState.UPDATED;
       return SaveState;
     }
 
@@ -192,15 +191,15 @@ namespace Quaretix.InShop.LayoutModule
     }
     public override int GetPictureLevel(string Property)
     {
-      return (int)EnumPictureLevels.Schemes;
+      return (int)PictureLevel.Schemes;
     }
 
     public override int GetPictureSubLevel(string Property)
     {
-      return (int)EnumPictureSubLevels.Schemes;
+      return (int)PictureSubLevel.Schemes;
     }
 
-    public override int GetPictureType(string Property) { return (int)EnumPictureTypes.Images; }
+    public override int GetPictureType(string Property) { return (int)PictureType.Picture; }
     /// <summary>
     /// Goes through the Guid setter, so the change is tracked and saved.
     /// </summary>

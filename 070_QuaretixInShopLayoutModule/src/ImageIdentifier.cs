@@ -322,16 +322,16 @@ namespace Quaretix.InShop.LayoutModule
             // cache entry.
             if (iPk == -1)
             {
-                throw _BusinessCore.GetExceptionByResult(RESULT_STATE.OBJECT_NOT_EXISTS);
+                throw _BusinessCore.GetExceptionByResult(RESULT_STATE.DBITEMNOTEXISTS);
             }
             else
             if (iPk == Int32.MinValue)
             {
                 BaseData inAndOutParams = base.AssignDataToMicroCore();
                 Quaretix.InShop.MicroCore.LayoutModule LayoutModule = new Quaretix.InShop.MicroCore.LayoutModule(_BusinessCore.MicroCore);
-                BusinessConfig.SimpleProcedure proc = base.GetProcedure("ImageIdentName");
+                BusinessLayer.BusinessConfig.SimpleProcedure proc = base.GetProcedure("ImageIdentName");
                 result = LayoutModule.ReadImageIdentByName(ImageIdentName, ref inAndOutParams, proc.SqlName);
-                if (result == RESULT_STATE.SUCCESS)
+                if (result == RESULT_STATE.FINISHED)
                 {
                     inAndOutParams.Data.Tables = proc.MappedTables;
                     _Prefix = GetDataPrefix(inAndOutParams);
@@ -343,7 +343,7 @@ namespace Quaretix.InShop.LayoutModule
                 }
                 else
                 {
-                    if (result == RESULT_STATE.DB_ITEM_NOT_EXISTS)
+                    if (result == RESULT_STATE.DBITEMNOTEXISTS)
                     {
                         SavePrimaryKeyForImageIdentNameToCache(ImageIdentName, -1);
                     }
@@ -392,7 +392,7 @@ namespace Quaretix.InShop.LayoutModule
         {
             this.logObject = this._BusinessCore.LogModule;
             if (this.logObject != null)
-                this.lastMessageID = this.logObject.StartAction(new SQLActionLogRequest(LogFileIdentifier.MicroCoreMessage, (int)Quaretix.InShop.Misc.Logging.LogMessageType.ProcessingDataBase,
+                this.lastMessageID = this.logObject.StartAction(new SQLActionLogRequest(LogFileIdentifier.MicroCore, (int)Quaretix.InShop.Misc.Logging.LogPriority.ProcessingDataBase,
                                 sqlquery, string.Empty, string.Empty, message, parameters));
         }
 

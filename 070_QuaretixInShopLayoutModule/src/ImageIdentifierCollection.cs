@@ -94,29 +94,29 @@ namespace Quaretix.InShop.LayoutModule
                         // An existing Equals filter on Priority is reused, not added again.
                         // Repeated sets with different values therefore keep one filter, not
                         // several.
-                        fv = ((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("Priority", EnumCompareOperator.Equals);
+                        fv = ((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("Priority", EnumCompareOperator.ISEQUAL);
                         if (fv == null)
                             fv = ((FilterBindOperator)DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("Priority"));
-                        fv.CompareOperator = EnumCompareOperator.Equals;
+                        fv.CompareOperator = EnumCompareOperator.ISEQUAL;
                         fv.Value = value;
 
                         // ViewFilter gets the same change as DynamicSql, so both stay filtered on
                         // the same priority.
-                        fv = ((FilterBindOperator)ViewFilter.FilterRoot).IsAppliedConstr("Priority", EnumCompareOperator.Equals);
+                        fv = ((FilterBindOperator)ViewFilter.FilterRoot).IsAppliedConstr("Priority", EnumCompareOperator.ISEQUAL);
                         if (fv == null)
                             fv = ((FilterBindOperator)ViewFilter.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("Priority"));
-                        fv.CompareOperator = EnumCompareOperator.Equals;
+                        fv.CompareOperator = EnumCompareOperator.ISEQUAL;
                         fv.Value = value;
                     }
                     else
                     {
                         // Resetting to int.MinValue removes the Priority filter from both
                         // DynamicSql and ViewFilter, if it is present.
-                        fv = ((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("Priority", EnumCompareOperator.Equals);
+                        fv = ((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("Priority", EnumCompareOperator.ISEQUAL);
                         if (fv != null)
                             ((FilterBindOperator)DynamicSql.FilterRoot).RemoveFilterValue(fv);
 
-                        fv = ((FilterBindOperator)ViewFilter.FilterRoot).IsAppliedConstr("Priority", EnumCompareOperator.Equals);
+                        fv = ((FilterBindOperator)ViewFilter.FilterRoot).IsAppliedConstr("Priority", EnumCompareOperator.ISEQUAL);
                         if (fv != null)
                             ((FilterBindOperator)ViewFilter.FilterRoot).RemoveFilterValue(fv);
                     }

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 using Quaretix.InShop.BusinessLayer;
-using LayoutModule;
 
 namespace Quaretix.InShop.LayoutModule
 {

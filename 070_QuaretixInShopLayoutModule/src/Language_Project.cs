@@ -9,9 +9,7 @@ namespace Quaretix.InShop.LayoutModule
 
     using Quaretix.InShop.Modules;
 
-    using LayoutModule;
 
-    using ErrorLogger;
 
     /// <summary>
     /// Attribute bag for LayLanguage; IDLanguage is its primary key, and Int32.MinValue marks a

@@ -159,21 +159,21 @@ namespace Quaretix.InShop.LayoutModule
         {
             List<InShopModuleTagInfo> tags = new List<InShopModuleTagInfo>();
 
-            InShopModuleTagInfo info = new InShopModuleTagInfo("IncludeImage", "Začlení do šablony obrázek na základě identifikátoru, skinu a jazyka.", InShopModuleTagType.InfoTag, InShopModulePrecompilableType.Parse);
+            InShopModuleTagInfo info = new InShopModuleTagInfo("IncludeImage", "Začlení do šablony obrázek na základě identifikátoru, skinu a jazyka.", InShopModuleTagType.Process, InShopModulePrecompilableType.NeedToRender);
             info.TagParameters.Add(new InShopModuleTagInfoParam("ImageIdentifier","Identifikátor obrázku.","",false));
             info.TagParameters.Add(new InShopModuleTagInfoParam("Alt", "Alternativni popis.","",false));
             info.TagParameters.Add(new InShopModuleTagInfoParam("Height","Výška obrázku.",0,false));
             info.TagParameters.Add(new InShopModuleTagInfoParam("Width", "Šířka obrázku.",0,false));
             tags.Add(info);
 
-            info = new InShopModuleTagInfo("IncludeButton", "Začlení do šablony tlačítko (obrázek) na základě identifikátoru, skinu a jazyka.", InShopModuleTagType.InfoTag, InShopModulePrecompilableType.None);
+            info = new InShopModuleTagInfo("IncludeButton", "Začlení do šablony tlačítko (obrázek) na základě identifikátoru, skinu a jazyka.", InShopModuleTagType.Process, InShopModulePrecompilableType.NotPrecompilable);
             info.TagParameters.Add(new InShopModuleTagInfoParam("ImageIdentifier", "Identifikátor tlačítka (obrázku).", "", false));
             info.TagParameters.Add(new InShopModuleTagInfoParam("Alt", "Alternativni popis.", "", false));
             info.TagParameters.Add(new InShopModuleTagInfoParam("Action", "Identifikátor požadované akce.", "", false));
             info.TagParameters.Add(new InShopModuleTagInfoParam("Src", "Explicitne zadana cesta k obrazku.", "", false));
             tags.Add(info);
 
-            info = new InShopModuleTagInfo("IncludeLinkedImage", "Začlení do šablony obrázek, ktery slouzi jako odkaz.", InShopModuleTagType.InfoTag, InShopModulePrecompilableType.None);
+            info = new InShopModuleTagInfo("IncludeLinkedImage", "Začlení do šablony obrázek, ktery slouzi jako odkaz.", InShopModuleTagType.Process, InShopModulePrecompilableType.NotPrecompilable);
             info.TagParameters.Add(new InShopModuleTagInfoParam("ImageIdentifier", "Identifikátor obrázku.", "", false));
             info.TagParameters.Add(new InShopModuleTagInfoParam("AltImageIdentifier", "Identifikátor alternativního obrázku.", "", false));
             info.TagParameters.Add(new InShopModuleTagInfoParam("Alt", "Alternativni popis.", "", false));
@@ -181,88 +181,88 @@ namespace Quaretix.InShop.LayoutModule
             info.TagParameters.Add(new InShopModuleTagInfoParam("Width", "Šířka obrázku.", 0, false));
             tags.Add(info);
 
-            info = new InShopModuleTagInfo("LanguageSelect", "Zobrazi prepinac jazyku.", InShopModuleTagType.InfoTag, InShopModulePrecompilableType.None);
+            info = new InShopModuleTagInfo("LanguageSelect", "Zobrazi prepinac jazyku.", InShopModuleTagType.Process, InShopModulePrecompilableType.NotPrecompilable);
             info.TagParameters.Add(new InShopModuleTagInfoParam("ShowMode", "Zpusob zobrazeni seznamu (Odkazy, rozbalovací seznam, radiová tlačítka).", "link", true));
             info.TagParameters.Add(new InShopModuleTagInfoParam("ItemMode", "Zpusob zobrazeni prvků (Kód jazyka;Název jazyka;Obrázek (vlajka);Obrázek a kód jazyka;Obrázek a název jazyka).", "code", true));
             tags.Add(info);
 
-            info = new InShopModuleTagInfo("CurrencySelect", "Zobrazi prepinac meny.", InShopModuleTagType.InfoTag, InShopModulePrecompilableType.None);
+            info = new InShopModuleTagInfo("CurrencySelect", "Zobrazi prepinac meny.", InShopModuleTagType.Process, InShopModulePrecompilableType.NotPrecompilable);
             tags.Add(info);
 
-            info = new InShopModuleTagInfo("GetCurrency", "Zobrazi aktualni menu.", InShopModuleTagType.InfoTag, InShopModulePrecompilableType.None);
+            info = new InShopModuleTagInfo("GetCurrency", "Zobrazi aktualni menu.", InShopModuleTagType.Process, InShopModulePrecompilableType.NotPrecompilable);
             tags.Add(info);
 
-            info = new InShopModuleTagInfo("GetLanguage", "Zobrazi aktualni jazyk.", InShopModuleTagType.InfoTag, InShopModulePrecompilableType.None);
+            info = new InShopModuleTagInfo("GetLanguage", "Zobrazi aktualni jazyk.", InShopModuleTagType.Process, InShopModulePrecompilableType.NotPrecompilable);
             tags.Add(info);
 
-            info = new InShopModuleTagInfo("GetItemsCount", "Zobrazi celkovy pocet prvku aktualni kolekce.", InShopModuleTagType.InfoTag, InShopModulePrecompilableType.None);
+            info = new InShopModuleTagInfo("GetItemsCount", "Zobrazi celkovy pocet prvku aktualni kolekce.", InShopModuleTagType.Process, InShopModulePrecompilableType.NotPrecompilable);
             tags.Add(info);
 
-            info = new InShopModuleTagInfo("GetUsedQuery", "Zobrazi dotaz pouzity  pro vyber kolekce.", InShopModuleTagType.InfoTag, InShopModulePrecompilableType.None);
+            info = new InShopModuleTagInfo("GetUsedQuery", "Zobrazi dotaz pouzity  pro vyber kolekce.", InShopModuleTagType.Process, InShopModulePrecompilableType.NotPrecompilable);
             tags.Add(info);
 
-            info = new InShopModuleTagInfo("GetCollectionTime", "Zobrazi cas otevirani kolekce.", InShopModuleTagType.InfoTag, InShopModulePrecompilableType.None);
+            info = new InShopModuleTagInfo("GetCollectionTime", "Zobrazi cas otevirani kolekce.", InShopModuleTagType.Process, InShopModulePrecompilableType.NotPrecompilable);
             tags.Add(info);
 
-            info = new InShopModuleTagInfo("GetItemIndex", "Zobrazi index aktualne zobrazeneho prvku kolekce.", InShopModuleTagType.InfoTag, InShopModulePrecompilableType.None);
+            info = new InShopModuleTagInfo("GetItemIndex", "Zobrazi index aktualne zobrazeneho prvku kolekce.", InShopModuleTagType.Process, InShopModulePrecompilableType.NotPrecompilable);
             tags.Add(info);
 
-            info = new InShopModuleTagInfo("GetItemIndexOnPage", "Zobrazi index aktualne zobrazeneho prvku kolekce na strance.", InShopModuleTagType.InfoTag, InShopModulePrecompilableType.None);
+            info = new InShopModuleTagInfo("GetItemIndexOnPage", "Zobrazi index aktualne zobrazeneho prvku kolekce na strance.", InShopModuleTagType.Process, InShopModulePrecompilableType.NotPrecompilable);
             tags.Add(info);
 
-            info = new InShopModuleTagInfo("GetPageSize", "Zobrazi strankovani kolekce.", InShopModuleTagType.InfoTag, InShopModulePrecompilableType.None);
+            info = new InShopModuleTagInfo("GetPageSize", "Zobrazi strankovani kolekce.", InShopModuleTagType.Process, InShopModulePrecompilableType.NotPrecompilable);
             tags.Add(info);
 
-            info = new InShopModuleTagInfo("GetPageCount", "Zobrazi pocet stranek pro zobrazenou kolekce.", InShopModuleTagType.InfoTag, InShopModulePrecompilableType.None);
+            info = new InShopModuleTagInfo("GetPageCount", "Zobrazi pocet stranek pro zobrazenou kolekce.", InShopModuleTagType.Process, InShopModulePrecompilableType.NotPrecompilable);
             tags.Add(info);
 
 
-            info = new InShopModuleTagInfo("GetSchema", "Vrátí schéma.", InShopModuleTagType.InfoTag, InShopModulePrecompilableType.None);
+            info = new InShopModuleTagInfo("GetSchema", "Vrátí schéma.", InShopModuleTagType.Process, InShopModulePrecompilableType.NotPrecompilable);
             tags.Add(info);
 
-            info = new InShopModuleTagInfo("GetConfigValue", "Vrati hodnotu konfiguracniho parametru.", InShopModuleTagType.InfoTag, InShopModulePrecompilableType.Fixed);
+            info = new InShopModuleTagInfo("GetConfigValue", "Vrati hodnotu konfiguracniho parametru.", InShopModuleTagType.Process, InShopModulePrecompilableType.Processable);
             info.TagParameters.Add(new InShopModuleTagInfoParam("Config", "Jmeno konfiguracniho parametru.", "", false));
             info.TagParameters.Add(new InShopModuleTagInfoParam("Property", "Jmeno vlastnosti parametru.", "", false));
             tags.Add(info);
 
-            info = new InShopModuleTagInfo("GetText", "Vrati jazykovou mutaci textu.", InShopModuleTagType.InfoTag, InShopModulePrecompilableType.Fixed);
+            info = new InShopModuleTagInfo("GetText", "Vrati jazykovou mutaci textu.", InShopModuleTagType.Process, InShopModulePrecompilableType.Processable);
             info.TagParameters.Add(new InShopModuleTagInfoParam("TextID", "Identifikator textu.", "", false));
             tags.Add(info);
 
-            info = new InShopModuleTagInfo("GetTemplateParameter", "Vrati hodnotu parametru pouziteho v tagu CallTemplate.", InShopModuleTagType.InfoTag, InShopModulePrecompilableType.None);
+            info = new InShopModuleTagInfo("GetTemplateParameter", "Vrati hodnotu parametru pouziteho v tagu CallTemplate.", InShopModuleTagType.Process, InShopModulePrecompilableType.NotPrecompilable);
             info.TagParameters.Add(new InShopModuleTagInfoParam("Parameter", "Nazev parametru.", "", false));
             tags.Add(info);
 
-            info = new InShopModuleTagInfo("ErrorMessages", "Zobrazi jazykove zavisly textovy popis posledni chyby.", InShopModuleTagType.InfoTag, InShopModulePrecompilableType.None);
+            info = new InShopModuleTagInfo("ErrorMessages", "Zobrazi jazykove zavisly textovy popis posledni chyby.", InShopModuleTagType.Process, InShopModulePrecompilableType.NotPrecompilable);
             info.TagParameters.Add(new InShopModuleTagInfoParam("Property", "Typ chyby.", "", false));
             info.TagParameters.Add(new InShopModuleTagInfoParam("Message", "Pridavny zobrazovany text.", "", false));
             info.TagParameters.Add(new InShopModuleTagInfoParam("Exception", "Explicitne zadana kontrolovana vyjimka.", "", false));
             tags.Add(info);
 
-            info = new InShopModuleTagInfo("Head", "Upravi atributy (title, meta, link, style) v tagu <HEAD> v hlavnim layoutu.", InShopModuleTagType.InfoTag, InShopModulePrecompilableType.None);
+            info = new InShopModuleTagInfo("Head", "Upravi atributy (title, meta, link, style) v tagu <HEAD> v hlavnim layoutu.", InShopModuleTagType.Process, InShopModulePrecompilableType.NotPrecompilable);
             tags.Add(info);
 
-            info = new InShopModuleTagInfo("DefineBlock", "Definuje  blok HTML kodu, ktery je pak v sablone zobrazen InsertBlock", InShopModuleTagType.InfoTag, InShopModulePrecompilableType.None);
+            info = new InShopModuleTagInfo("DefineBlock", "Definuje  blok HTML kodu, ktery je pak v sablone zobrazen InsertBlock", InShopModuleTagType.Process, InShopModulePrecompilableType.NotPrecompilable);
             info.TagParameters.Add(new InShopModuleTagInfoParam("BlockName", "Jmeno bloku kodu", "", false));
             tags.Add(info);
 
-            info = new InShopModuleTagInfo("InsertBlock", "Vlozi  blok HTML kodu, ktery je predtim v sablone definovan DefineBlock", InShopModuleTagType.InfoTag, InShopModulePrecompilableType.None);
+            info = new InShopModuleTagInfo("InsertBlock", "Vlozi  blok HTML kodu, ktery je predtim v sablone definovan DefineBlock", InShopModuleTagType.Process, InShopModulePrecompilableType.NotPrecompilable);
             info.TagParameters.Add(new InShopModuleTagInfoParam("BlockName", "Jmeno bloku kodu", "", false));
             tags.Add(info);
 
-            info = new InShopModuleTagInfo("PageLayout", "Zobrazi aktualne zvolene rozlozeni stranky.", InShopModuleTagType.InfoTag, InShopModulePrecompilableType.Fixed);
+            info = new InShopModuleTagInfo("PageLayout", "Zobrazi aktualne zvolene rozlozeni stranky.", InShopModuleTagType.Process, InShopModulePrecompilableType.Processable);
             tags.Add(info);
 
-            info = new InShopModuleTagInfo("GetDomainConditions", "Vrací informace o restrikcích vázaných s názvem domény", InShopModuleTagType.InfoTag, InShopModulePrecompilableType.None);
+            info = new InShopModuleTagInfo("GetDomainConditions", "Vrací informace o restrikcích vázaných s názvem domény", InShopModuleTagType.Process, InShopModulePrecompilableType.NotPrecompilable);
             tags.Add(info);
 
-            info = new InShopModuleTagInfo("CurrencyList", "Seznam dostupných měn pro jazyk", InShopModuleTagType.CollectionTag, InShopModulePrecompilableType.None);
+            info = new InShopModuleTagInfo("CurrencyList", "Seznam dostupných měn pro jazyk", InShopModuleTagType.Collection, InShopModulePrecompilableType.NotPrecompilable);
             tags.Add(info);
             
-            info = new InShopModuleTagInfo("LanguageList", "Seznam dostupných jazyků", InShopModuleTagType.CollectionTag, InShopModulePrecompilableType.None);
+            info = new InShopModuleTagInfo("LanguageList", "Seznam dostupných jazyků", InShopModuleTagType.Collection, InShopModulePrecompilableType.NotPrecompilable);
             tags.Add(info);
 
-            info = new InShopModuleTagInfo("ColumnEnabled", "Vrací zdali je sloupec povolen", InShopModuleTagType.InfoTag, InShopModulePrecompilableType.None);
+            info = new InShopModuleTagInfo("ColumnEnabled", "Vrací zdali je sloupec povolen", InShopModuleTagType.Process, InShopModulePrecompilableType.NotPrecompilable);
             tags.Add(info);
             
             return tags;
@@ -1565,7 +1565,7 @@ namespace Quaretix.InShop.LayoutModule
                             fman = FriendlyURLManagerAccessor.Current;
                             if (fman != null && infrastructure.BaseShopManager.ActualDetailedProduct != null)
                             {
-                                redi = fman.CreateFriendlyURLForObject(((SelectedProductPart)infrastructure.BaseShopManager.ActualDetailedProduct).Product, true, null, id, infrastructure, false, true, ref fres);
+                                redi = fman.CreateFriendlyURLForObject(((SelectedProductPart)infrastructure.BaseShopManager.ActualDetailedProduct).Product, true, null, id, infrastructure, false, true, out fres);
                                 if (redi)
                                 {
                                     ret.Redirected = true;
@@ -1578,7 +1578,7 @@ namespace Quaretix.InShop.LayoutModule
                             fman = FriendlyURLManagerAccessor.Current;
                             if (fman != null && infrastructure.BaseShopManager.ActualLevelID > 0)
                             {
-                                redi = fman.CreateFriendlyURLForObject(infrastructure.BusinessCore.GetLevel(infrastructure.BaseShopManager.ActualLevelID, false), true, null, id, infrastructure, false, true, ref fres);
+                                redi = fman.CreateFriendlyURLForObject(infrastructure.BusinessCore.GetLevel(infrastructure.BaseShopManager.ActualLevelID, false), true, null, id, infrastructure, false, true, out fres);
                                 if (redi)
                                 {
                                     ret.Redirected = true;
@@ -1957,7 +1957,7 @@ namespace Quaretix.InShop.LayoutModule
             else
             {// Hledame oddeleni - defaultni typ urovne nad produktama
                 Level undefinedLevel = infrastructure.BusinessCore.GetLevelRoot();
-                oLevel = GetFirstLevelByTypeRek(undefinedLevel, 0, EnumLevelType.Department);
+                oLevel = GetFirstLevelByTypeRek(undefinedLevel, 0, EnumLevelType.DEPARTMENT);
 
                 if (oLevel != null && oLevel.SelectedLevelLangAttrs != null)
                     return oLevel;
@@ -1974,7 +1974,7 @@ namespace Quaretix.InShop.LayoutModule
             if (RootLevel.Type > (short)LevelType)
             {
                 if (RootLevel.ChildLevels.Count > 0)
-                    return GetFirstLevelByType(RootLevel.ChildLevels[0], LevelType);
+                    return GetFirstLevelByType((Level)RootLevel.ChildLevels[0], LevelType);
             }
 
             return null;
@@ -1994,7 +1994,7 @@ namespace Quaretix.InShop.LayoutModule
                     if (CurrentLevel.ParentLevel != null && CurrentLevel.ParentLevel.ChildLevels.Count > 1)
                     {// musime se podivat do dalsiho pripadneho Levelu
                         int odkaz = index + 1;
-                        return GetFirstLevelByTypeRek(CurrentLevel.ParentLevel.ChildLevels[odkaz], odkaz, LevelType);
+                        return GetFirstLevelByTypeRek((Level)CurrentLevel.ParentLevel.ChildLevels[odkaz], odkaz, LevelType);
                     }
                     else
                     {// vsechny podrizene jiz byly prohledany - stop
@@ -2013,14 +2013,14 @@ namespace Quaretix.InShop.LayoutModule
                 {
                     if (CurrentLevel.ChildLevels.Count > 0)
                     {
-                        return GetFirstLevelByTypeRek(CurrentLevel.ChildLevels[0], 0, LevelType);
+                        return GetFirstLevelByTypeRek((Level)CurrentLevel.ChildLevels[0], 0, LevelType);
                     }
                     else
                     {// neni zadna podrizena - hledame jeste v nadrizene (teoreticky v cyklu)
                         if (CurrentLevel.ParentLevel != null && CurrentLevel.ParentLevel.ChildLevels.Count > 1)
                         {// musime se podivat do dalsiho pripadneho Levelu
                             int odkaz = index + 1;
-                            return GetFirstLevelByTypeRek(CurrentLevel.ParentLevel.ChildLevels[odkaz], odkaz, LevelType);
+                            return GetFirstLevelByTypeRek((Level)CurrentLevel.ParentLevel.ChildLevels[odkaz], odkaz, LevelType);
                         }
                         else
                         {// vsechny podrizene jiz byly prohledany - stop
@@ -2054,7 +2054,7 @@ namespace Quaretix.InShop.LayoutModule
                 {// neni videt
                     if (CurrentLevel.ParentLevel != null && CurrentLevel.ParentLevel.ChildLevels.Count > odkaz)
                     {// musime se podivat do dalsiho pripadneho Levelu
-                        return GetFirstLevelByTypeRek(CurrentLevel.ParentLevel.ChildLevels[odkaz], odkaz, LevelType);
+                        return GetFirstLevelByTypeRek((Level)CurrentLevel.ParentLevel.ChildLevels[odkaz], odkaz, LevelType);
                     }
                 }
             }
@@ -2065,13 +2065,13 @@ namespace Quaretix.InShop.LayoutModule
                 {
                     if (CurrentLevel.ChildLevels.Count > 0 && !CurrentLevel.Hidden)
                     {
-                        return GetFirstLevelByTypeRek(CurrentLevel.ChildLevels[0], 0, LevelType);
+                        return GetFirstLevelByTypeRek((Level)CurrentLevel.ChildLevels[0], 0, LevelType);
                     }
                     else
                     {// neni zadna podrizena - hledame jeste v nadrizene (teoreticky v cyklu)
                         if (CurrentLevel.ParentLevel != null && CurrentLevel.ParentLevel.ChildLevels.Count > odkaz)
                         {// musime se podivat do dalsiho pripadneho Levelu
-                            return GetFirstLevelByTypeRek(CurrentLevel.ParentLevel.ChildLevels[odkaz], odkaz, LevelType);
+                            return GetFirstLevelByTypeRek((Level)CurrentLevel.ParentLevel.ChildLevels[odkaz], odkaz, LevelType);
                         }
                     }
                 }
@@ -2389,7 +2389,7 @@ namespace Quaretix.InShop.LayoutModule
                     internalPath += ".ascx";
 
                 if (internalPath.IndexOf("/") == -1)
-                    templateRetVal.Path = GetTemplatePath(path, GlobalConstants.TemplatePosition.MainBar, infrastructure.BaseShopManager.ActualTemplateSetDirectory); //relative path
+                    templateRetVal.Path = GetTemplatePath(path, GlobalConstants.TemplatePosition.MAINBAR, infrastructure.BaseShopManager.ActualTemplateSetDirectory); //relative path
                 else
                 {
                     if (!IsTemplateLocation(internalPath))
@@ -2460,17 +2460,17 @@ namespace Quaretix.InShop.LayoutModule
             //Pokud zadana startovni strana, pouzijeme ji jako telo
             if (actionResult.HasPageIdentifier("welcome") && !string.IsNullOrEmpty(startPage))
             {
-                if (startPagePosition == BusinessLayer.URLReference.EnumUrlWindowPosition.InFrame)
+                if (startPagePosition == BusinessLayer.URLReference.EnumUrlWindowPosition.MAINFRAME)
                 {
                     GetLayoutInfoFromPageIdentifier(ref layInfoResult, tempSet, actionResult);
-                    GetLayoutInfoFromStartPageReference(ref layInfoResult, GlobalConstants.TemplatePosition.StartPage, startPage);
+                    GetLayoutInfoFromStartPageReference(ref layInfoResult, GlobalConstants.TemplatePosition.MAINBAR, startPage);
                 }
                 else
                 {//Startovni stranku integrujem do LAYOUT-like souboru
                     // This writes the layout slot straight into TemplatesPath, so LayoutInfo must
                     // create that table before it is used.
-                    layInfoResult.TemplatesPath.Add("LAYOUT", GetTemplatePath("LayoutWithoutFrame", GlobalConstants.TemplatePosition.StartPage, tempSet.Directory));
-                    GetLayoutInfoFromStartPageReference(ref layInfoResult, GlobalConstants.TemplatePosition.StartPage, startPage);
+                    layInfoResult.TemplatesPath.Add("LAYOUT", GetTemplatePath("LayoutWithoutFrame", GlobalConstants.TemplatePosition.MAINBAR, tempSet.Directory));
+                    GetLayoutInfoFromStartPageReference(ref layInfoResult, GlobalConstants.TemplatePosition.MAINBAR, startPage);
                 }
             }
             else
@@ -2502,11 +2502,11 @@ namespace Quaretix.InShop.LayoutModule
             TemplateUsageCollection templAllUCol = new TemplateUsageCollection(infrastructure.BusinessCore, "TemplateUsageCollection");
 
             BusinessLayer.DynSql.WhereFilterValue val = templAllUCol.ViewFilter.FilterRoot.AddFilterValue(infrastructure.BusinessCore.Config.GetConstraint("TemplateSetID"));
-            val.CompareOperator = BusinessLayer.DynSql.EnumCompareOperator.Equals;
+            val.CompareOperator = BusinessLayer.DynSql.EnumCompareOperator.ISEQUAL;
             val.Value = tempSet.IDTemplateSet;
 
             val = templAllUCol.ViewFilter.FilterRoot.AddFilterValue(infrastructure.BusinessCore.Config.GetConstraint("PageIdentID"));
-            val.CompareOperator = BusinessLayer.DynSql.EnumCompareOperator.Equals;
+            val.CompareOperator = BusinessLayer.DynSql.EnumCompareOperator.ISEQUAL;
             val.Value = pageIden.IDPageIdentifier;
 
             TemplateUsage templateUsage = null;
@@ -2645,7 +2645,7 @@ namespace Quaretix.InShop.LayoutModule
                 // Email templates are looked for under "emails/" in the template directories
                 // unless the path already points there. The precompiled paths above were built
                 // before this step and do not get the prefix.
-                if (TemplatePosition == GlobalConstants.TemplatePosition.Emails)
+                if (TemplatePosition == GlobalConstants.TemplatePosition.EMAIL)
                 {
                     if (Path.GetDirectoryName(newPath).ToLower() != ("emails").ToLower())
                         newPath = UrlPath.SimpleCombine("emails", newPath);
@@ -2797,7 +2797,7 @@ namespace Quaretix.InShop.LayoutModule
         {
             try
             {
-                return new TextGroup(infrastructure.BusinessCore, ExternalID, (int)BusinessLayer.EnumInheritSearch.NextLangAndParents, true);
+                return new TextGroup(infrastructure.BusinessCore, ExternalID, infrastructure.BusinessCore.UserSession.UserNest.IDNest, true);
             }
             catch (Exception)
             {
@@ -2846,7 +2846,7 @@ namespace Quaretix.InShop.LayoutModule
         {
             try
             {
-                return new TagGroups(infrastructure.BusinessCore, ExternalID, (int)BusinessLayer.EnumInheritSearch.NextLang, true);
+                return new TagGroups(infrastructure.BusinessCore, ExternalID, infrastructure.BusinessCore.UserSession.UserNest.IDNest, true);
             }
             catch
             {
@@ -2972,7 +2972,7 @@ namespace Quaretix.InShop.LayoutModule
         {
             try
             {
-                return new Image(infrastructure.BusinessCore, ExternalID, (int)BusinessLayer.EnumInheritSearch.NextLang, true);
+                return new Image(infrastructure.BusinessCore, ExternalID, infrastructure.BusinessCore.UserSession.UserNest.IDNest, true);
             }
             catch (EdbItmNotExists)
             {
@@ -3174,7 +3174,7 @@ namespace Quaretix.InShop.LayoutModule
                 BusinessLayer.DynSql.WhereFilterValue val = userTexts.DynamicSql.FilterRoot.AddFilterValue(infrastructure.BusinessCore.Config.GetConstraint("TextGroupPriority"));
                 val.Value = priority;
                 // Only groups with a priority strictly greater than the given one are kept.
-                val.CompareOperator = BusinessLayer.DynSql.EnumCompareOperator.More;
+                val.CompareOperator = BusinessLayer.DynSql.EnumCompareOperator.HIGHER;
             }
             catch (Exception e)
             {

@@ -124,9 +124,9 @@ namespace Quaretix.InShop.LayoutModule
             {
                 BaseData inAndOutParams = base.AssignDataToMicroCore();
                 Quaretix.InShop.MicroCore.LayoutModule LayoutModule = new Quaretix.InShop.MicroCore.LayoutModule(_BusinessCore.MicroCore);
-                BusinessConfig.SimpleProcedure proc = base.GetProcedure("PageIdentName");
+                BusinessLayer.BusinessConfig.SimpleProcedure proc = base.GetProcedure("PageIdentName");
                 result = LayoutModule.ReadPageIdentByName(PageIdentName, ref inAndOutParams, proc.SqlName);
-                if (result == RESULT_STATE.SUCCESS)
+                if (result == RESULT_STATE.FINISHED)
                 {
                     // The key is set from the data before it is cached, because
                     // SavePrimaryKeyForPageIdentNameToCache reads the key from the attributes.
@@ -154,9 +154,9 @@ namespace Quaretix.InShop.LayoutModule
             {
                 BaseData inAndOutParams = base.AssignDataToMicroCore();
                 Quaretix.InShop.MicroCore.LayoutModule LayoutModule = new Quaretix.InShop.MicroCore.LayoutModule(_BusinessCore.MicroCore);
-                BusinessConfig.SimpleProcedure proc = base.GetProcedure("DefaultBit");
+                BusinessLayer.BusinessConfig.SimpleProcedure proc = base.GetProcedure("DefaultBit");
                 result = LayoutModule.ReadPageIdentByDefaultBit(DefaultBit, ref inAndOutParams, proc.SqlName);
-                if (result == RESULT_STATE.SUCCESS)
+                if (result == RESULT_STATE.FINISHED)
                 {
                     inAndOutParams.Data.Tables = proc.MappedTables;
                     _Prefix = GetDataPrefix(inAndOutParams);

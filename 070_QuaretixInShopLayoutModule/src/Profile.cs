@@ -8,9 +8,7 @@ using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.BusinessLayer.BusinessConfig;
 using Quaretix.InShop.BusinessLayer.DynSql;
 using Quaretix.InShop.MicroCore;
-using Quaretix.InShop.MicroCore.SharedTypes.MicroCore;
 using Quaretix.InShop.Modules;
-using MicroCore;
 
 namespace Quaretix.InShop.LayoutModule
 {
@@ -126,8 +124,8 @@ namespace Quaretix.InShop.LayoutModule
         protected override EnumSaveState GetPropertiesState()
         {
             EnumSaveState state = base.GetPropertiesState();
-            state = WriteCollectionToSaveInfos(_AllSkinUsageConditions, "AllSkinUsageConditions") == EnumSaveState.NoAction ? state : EnumSaveState.Wait;
-            state = WriteCollectionToSaveInfos(_ProfileLanguages, "ProfileLanguages") == EnumSaveState.NoAction ? state : EnumSaveState.Wait;
+            state = WriteCollectionToSaveInfos(_AllSkinUsageConditions, "AllSkinUsageConditions") == EnumSaveState.UNCHANGED ? state : EnumSaveState.UPDATED;
+            state = WriteCollectionToSaveInfos(_ProfileLanguages, "ProfileLanguages") == EnumSaveState.UNCHANGED ? state : EnumSaveState.UPDATED;
             return state;
         }
 
@@ -182,7 +180,7 @@ namespace Quaretix.InShop.LayoutModule
                 Quaretix.InShop.MicroCore.LayoutModule layoutModule = new Quaretix.InShop.MicroCore.LayoutModule(_BusinessCore.MicroCore);
                 SimpleProcedure procedure = GetProcedure("DefaultBit");
                 result = layoutModule.ReadProfileByDefaultBit(DefaultBit, ref data, procedure.SqlName);
-                if (result == RESULT_STATE.OK)
+                if (result == RESULT_STATE.FINISHED)
                 {
                     // Tables must be mapped before the prefix and primary key are read from the
                     // data.
@@ -380,7 +378,7 @@ namespace Quaretix.InShop.LayoutModule
         {
             WhereFilterValue val = DynamicSql.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("SkinID"));
             val.Value = ((Skin)_BusinessCore.ActiveSkin).IDSkin;
-            val.CompareOperator = EnumCompareOperator.Equal;
+            val.CompareOperator = EnumCompareOperator.ISEQUAL;
         }
 
         /// <summary>
@@ -443,7 +441,7 @@ namespace Quaretix.InShop.LayoutModule
                     _SelectedSkinUsageConditions = new SkinUsageConditionCollection(_BusinessCore, "SkinUsageConditions", this);
                     WhereFilterValue val = _SelectedSkinUsageConditions.DynamicSql.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("SkinID"));
                     val.Value = ((Skin)_BusinessCore.ActiveSkin).IDSkin;
-                    val.CompareOperator = EnumCompareOperator.Equal;
+                    val.CompareOperator = EnumCompareOperator.ISEQUAL;
                     _SelectedSkinUsageConditions.OnResetConditions += new BasicCollection.AddCollectionCondition(_SelectedSkinUsageConditions_OnResetConditions);
                     _SelectedSkinUsageConditions.SkinID = ((Skin)_BusinessCore.ActiveSkin).IDSkin;
 
@@ -759,7 +757,7 @@ namespace Quaretix.InShop.LayoutModule
         {
             get
             {
-                URLReference.EnumUrlWindowPosition retval = URLReference.EnumUrlWindowPosition.Default;
+                URLReference.EnumUrlWindowPosition retval = URLReference.EnumUrlWindowPosition.MAINFRAME;
                 if (IsOwnPage(this.DefaultPage))
                 {
                     URLReference urlRef = this.ISObject.GetDefaultPage();

@@ -3,7 +3,6 @@ using System.Reflection;
 using Quaretix.InShop.MicroCore;
 using Quaretix.InShop.BusinessLayer;
 
-using LayoutModule;
 
 namespace Quaretix.InShop.LayoutModule
 {

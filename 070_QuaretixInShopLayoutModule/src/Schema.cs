@@ -33,14 +33,14 @@ namespace Quaretix.InShop.LayoutModule
         { }
 
         public Schema(BusinessCore inBusinessCore, string inExternalID, int NestID, bool InvokeErrorOnMissing)
-            : base((int)DefaultIDISObjectType.LayoutSchema, inBusinessCore, inExternalID, NestID, InvokeErrorOnMissing)
+            : base((int)ISObjectTypeEnum.SCHEMA, inBusinessCore, inExternalID, NestID, InvokeErrorOnMissing)
         { }
 
         public Schema(BusinessCore inBusinessCore, ObjectData Data, string Property)
             : base(inBusinessCore, Data, Property)
         { }
 
-        public Schema(BusinessCore inBusinessCore) : base((int)DefaultIDISObjectType.LayoutSchema, inBusinessCore) { }
+        public Schema(BusinessCore inBusinessCore) : base((int)ISObjectTypeEnum.SCHEMA, inBusinessCore) { }
         #endregion
         protected override BaseAttributes Attributes
         {
@@ -509,7 +509,7 @@ namespace Quaretix.InShop.LayoutModule
                             foreach (string str in strs)
                             {
                                 bool curr;
-                                curr = XmlFormatter.BoolParse(str);
+                                curr = (bool)XmlFormatter.BoolParse(str);
                                 _InsertedCssEnabled.Add(curr);
                             }
                         }

@@ -3,7 +3,6 @@ using Quaretix.InShop.Misc;
 using System.Data;
 
 using Quaretix.InShop.MicroCore;
-using Quaretix.InShop.DBEngine;
 using Quaretix.InShop.BusinessLayer;
 
 namespace Quaretix.InShop.LayoutModule

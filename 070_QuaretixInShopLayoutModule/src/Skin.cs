@@ -2,8 +2,6 @@ using System.Web.UI;
 using Quaretix.InShop.MicroCore;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.BusinessLayer.DynSql;
-using Quaretix.InShop.BusinessLayer.XmlUtils;
-using Quaretix.InShop.BusinessLayer.Utilities;
 
 namespace Quaretix.InShop.LayoutModule
 {
@@ -180,7 +178,7 @@ namespace Quaretix.InShop.LayoutModule
 					// instance returns conditions of whichever skin is active when first read.
 					WhereFilterValue wFV  = ((FilterBindOperator)this._SelectedSkinUsageConditions.DynamicSql.FilterRoot).AddFilterValue(this._BusinessCore.Config.GetConstraint("SkinID"));
 					wFV.Value           = ((Skin)this._BusinessCore.ActiveSkin).IDSkin;
-					wFV.CompareOperator = EnumCompareOperator.Equal;
+					wFV.CompareOperator = EnumCompareOperator.ISEQUAL;
 				}
 				return this._SelectedSkinUsageConditions;
 			}

@@ -2,7 +2,6 @@ using System;
 using Quaretix.InShop.Misc;
 
 using Quaretix.InShop.MicroCore;
-using Quaretix.InShop.DBEngine;
 using Quaretix.InShop.BusinessLayer;
 
 namespace Quaretix.InShop.LayoutModule

@@ -102,9 +102,9 @@ namespace Quaretix.InShop.LayoutModule {
       if (PrimaryKey == Int32.MinValue) {
         BaseData BaseData = AssignDataToMicroCore();
         MicroCore.LayoutModule TagObj = new MicroCore.LayoutModule(_BusinessCore.MicroCore);
-        BusinessConfig.SimpleProcedure Procedure = GetProcedure("TagName");
+        BusinessLayer.BusinessConfig.SimpleProcedure Procedure = GetProcedure("TagName");
         Status = TagObj.ReadTagByName(TagName, ref BaseData, Procedure.SqlName);
-        if (Status == RESULT_STATE.RESULT_OK) {
+        if (Status == RESULT_STATE.FINISHED) {
           // The mapped tables must be set on the data before the prefix and key are taken from it.
           BaseData.Data.Tables = Procedure.MappedTables;
           _Prefix = GetDataPrefix(BaseData);
@@ -204,7 +204,7 @@ namespace Quaretix.InShop.LayoutModule {
     protected override EnumSaveState GetPropertiesState() {
       EnumSaveState Result = base.GetPropertiesState();
       // Any change in the property collection marks the whole tag as dirty.
-      Result = WriteCollectionToSaveInfos(this._TagProperties, "TagProperties") == EnumSaveState.NotDirty ? Result : EnumSaveState.Dirty;
+      Result = WriteCollectionToSaveInfos(this._TagProperties, "TagProperties") == EnumSaveState.UNCHANGED ? Result : EnumSaveState.UPDATED;
       return Result;
     }
 

@@ -114,22 +114,22 @@ namespace Quaretix.InShop.LayoutModule
                         // Both DynamicSql and ViewFilter are updated so that the query and the
                         // view filter agree; an existing equal-filter is reused, so repeated sets
                         // never stack duplicates.
-                        if ((FilterValue = DynamicSql.FilterRoot.IsAppliedConstr("Using", EnumCompareOperator.equal)) == null)
+                        if ((FilterValue = DynamicSql.FilterRoot.IsAppliedConstr("Using", EnumCompareOperator.ISEQUAL)) == null)
                             FilterValue = DynamicSql.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("Using"));
-                        FilterValue.CompareOperator = EnumCompareOperator.equal;
+                        FilterValue.CompareOperator = EnumCompareOperator.ISEQUAL;
                         FilterValue.Value = value;
 
-                        if ((FilterValue = ViewFilter.FilterRoot.IsAppliedConstr("Using", EnumCompareOperator.equal)) == null)
+                        if ((FilterValue = ViewFilter.FilterRoot.IsAppliedConstr("Using", EnumCompareOperator.ISEQUAL)) == null)
                             FilterValue = ViewFilter.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("Using"));
-                        FilterValue.CompareOperator = EnumCompareOperator.equal;
+                        FilterValue.CompareOperator = EnumCompareOperator.ISEQUAL;
                         FilterValue.Value = value;
                     }
                     else
                     {
-                        if ((FilterValue = DynamicSql.FilterRoot.IsAppliedConstr("Using", EnumCompareOperator.equal)) != null)
+                        if ((FilterValue = DynamicSql.FilterRoot.IsAppliedConstr("Using", EnumCompareOperator.ISEQUAL)) != null)
                             DynamicSql.FilterRoot.RemoveFilterValue(FilterValue);
 
-                        if ((FilterValue = ViewFilter.FilterRoot.IsAppliedConstr("Using", EnumCompareOperator.equal)) != null)
+                        if ((FilterValue = ViewFilter.FilterRoot.IsAppliedConstr("Using", EnumCompareOperator.ISEQUAL)) != null)
                             ViewFilter.FilterRoot.RemoveFilterValue(FilterValue);
                     }
 
@@ -153,22 +153,22 @@ namespace Quaretix.InShop.LayoutModule
                     WhereFilterValue FilterValue;
                     if (value != Int32.MinValue)
                     {
-                        if ((FilterValue = DynamicSql.FilterRoot.IsAppliedConstr("Hidden", EnumCompareOperator.equal)) == null)
+                        if ((FilterValue = DynamicSql.FilterRoot.IsAppliedConstr("Hidden", EnumCompareOperator.ISEQUAL)) == null)
                             FilterValue = DynamicSql.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("Hidden"));
-                        FilterValue.CompareOperator = EnumCompareOperator.equal;
+                        FilterValue.CompareOperator = EnumCompareOperator.ISEQUAL;
                         FilterValue.Value = value;
 
-                        if ((FilterValue = ViewFilter.FilterRoot.IsAppliedConstr("Hidden", EnumCompareOperator.equal)) == null)
+                        if ((FilterValue = ViewFilter.FilterRoot.IsAppliedConstr("Hidden", EnumCompareOperator.ISEQUAL)) == null)
                             FilterValue = ViewFilter.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("Hidden"));
-                        FilterValue.CompareOperator = EnumCompareOperator.equal;
+                        FilterValue.CompareOperator = EnumCompareOperator.ISEQUAL;
                         FilterValue.Value = value;
                     }
                     else
                     {
-                        if ((FilterValue = DynamicSql.FilterRoot.IsAppliedConstr("Hidden", EnumCompareOperator.equal)) != null)
+                        if ((FilterValue = DynamicSql.FilterRoot.IsAppliedConstr("Hidden", EnumCompareOperator.ISEQUAL)) != null)
                             DynamicSql.FilterRoot.RemoveFilterValue(FilterValue);
 
-                        if ((FilterValue = ViewFilter.FilterRoot.IsAppliedConstr("Hidden", EnumCompareOperator.equal)) != null)
+                        if ((FilterValue = ViewFilter.FilterRoot.IsAppliedConstr("Hidden", EnumCompareOperator.ISEQUAL)) != null)
                             ViewFilter.FilterRoot.RemoveFilterValue(FilterValue);
                     }
 

@@ -188,7 +188,7 @@ namespace Quaretix.InShop.LayoutModule
             // Only a Modified result from the Tags collection keeps the base state. Any other
             // result from WriteCollectionToSaveInfos, including one for a null collection, gives
             // ModifiedIO.
-            ExisState=((WriteCollectionToSaveInfos(_Tags,"Tags")==EnumSaveState.Modified))?ExisState:EnumSaveState.ModifiedIO;
+            ExisState=((WriteCollectionToSaveInfos(_Tags,"Tags")==EnumSaveState.UNCHANGED))?ExisState:EnumSaveState.UPDATED;
             return ExisState;
         }
         

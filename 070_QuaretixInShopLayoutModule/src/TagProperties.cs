@@ -6,8 +6,6 @@ using System.Text;
 using System.Reflection;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.MicroCore;
-using Quaretix.InShop.Misc.Assembler;
-using Quaretix.InShop.DBEngine;
 using Quaretix.InShop.Misc.General;
 
 namespace Quaretix.InShop.LayoutModule
@@ -502,11 +500,11 @@ namespace Quaretix.InShop.LayoutModule
         {
             EnumSaveState state = base.GetPropertiesState();
 
-            if (WriteCollectionToSaveInfos(_TagPropertiesValues, "TagPropertiesValues") != EnumSaveState.NoAction)
-                state = EnumSaveState.InternalChanges;
+            if (WriteCollectionToSaveInfos(_TagPropertiesValues, "TagPropertiesValues") != EnumSaveState.UNCHANGED)
+                state = EnumSaveState.UPDATED;
 
-            if (WriteCollectionToSaveInfos(_TagPropertyLangValues, "TagPropertyLangValues") != EnumSaveState.NoAction)
-                state = EnumSaveState.InternalChanges;
+            if (WriteCollectionToSaveInfos(_TagPropertyLangValues, "TagPropertyLangValues") != EnumSaveState.UNCHANGED)
+                state = EnumSaveState.UPDATED;
 
             return state;
         }

@@ -100,26 +100,26 @@ namespace Quaretix.InShop.LayoutModule
                         // The same filter goes into both DynamicSql and ViewFilter. Both must be
                         // updated, or the SQL query and the in-memory view will filter
                         // differently.
-                        hiddenFilter = ((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("Hidden", EnumCompareOperator.Equal);
+                        hiddenFilter = ((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("Hidden", EnumCompareOperator.ISEQUAL);
                         if (hiddenFilter == null)
                             hiddenFilter = ((FilterBindOperator)DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("Hidden"));
-                        hiddenFilter.CompareOperator = EnumCompareOperator.Equal;
+                        hiddenFilter.CompareOperator = EnumCompareOperator.ISEQUAL;
                         hiddenFilter.Value = value;
 
-                        hiddenFilter = ((FilterBindOperator)ViewFilter.FilterRoot).IsAppliedConstr("Hidden", EnumCompareOperator.Equal);
+                        hiddenFilter = ((FilterBindOperator)ViewFilter.FilterRoot).IsAppliedConstr("Hidden", EnumCompareOperator.ISEQUAL);
                         if (hiddenFilter == null)
                             hiddenFilter = ((FilterBindOperator)ViewFilter.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("Hidden"));
-                        hiddenFilter.CompareOperator = EnumCompareOperator.Equal;
+                        hiddenFilter.CompareOperator = EnumCompareOperator.ISEQUAL;
                         hiddenFilter.Value = value;
                     }
                     else
                     {
                         // Clearing removes the "Hidden" equality filter from both roots, if one is
                         // there.
-                        if ((hiddenFilter = ((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("Hidden", EnumCompareOperator.Equal)) != null)
+                        if ((hiddenFilter = ((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("Hidden", EnumCompareOperator.ISEQUAL)) != null)
                             ((FilterBindOperator)DynamicSql.FilterRoot).RemoveFilterValue(hiddenFilter);
 
-                        if ((hiddenFilter = ((FilterBindOperator)ViewFilter.FilterRoot).IsAppliedConstr("Hidden", EnumCompareOperator.Equal)) != null)
+                        if ((hiddenFilter = ((FilterBindOperator)ViewFilter.FilterRoot).IsAppliedConstr("Hidden", EnumCompareOperator.ISEQUAL)) != null)
                             ((FilterBindOperator)ViewFilter.FilterRoot).RemoveFilterValue(hiddenFilter);
 
                     }
@@ -147,24 +147,24 @@ namespace Quaretix.InShop.LayoutModule
                     // removes the filter.
                     if (value != int.MinValue)
                     {
-                        whereFilter = ((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("Using", EnumCompareOperator.Equal);
+                        whereFilter = ((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("Using", EnumCompareOperator.ISEQUAL);
                         if (whereFilter == null)
                             whereFilter = ((FilterBindOperator)DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("Using"));
-                        whereFilter.CompareOperator = EnumCompareOperator.Equal;
+                        whereFilter.CompareOperator = EnumCompareOperator.ISEQUAL;
                         whereFilter.Value = value;
 
-                        whereFilter = ((FilterBindOperator)ViewFilter.FilterRoot).IsAppliedConstr("Using", EnumCompareOperator.Equal);
+                        whereFilter = ((FilterBindOperator)ViewFilter.FilterRoot).IsAppliedConstr("Using", EnumCompareOperator.ISEQUAL);
                         if (whereFilter == null)
                             whereFilter = ((FilterBindOperator)ViewFilter.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("Using"));
-                        whereFilter.CompareOperator = EnumCompareOperator.Equal;
+                        whereFilter.CompareOperator = EnumCompareOperator.ISEQUAL;
                         whereFilter.Value = value;
                     }
                     else
                     {
-                        if ((whereFilter = ((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("Using", EnumCompareOperator.Equal)) != null)
+                        if ((whereFilter = ((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("Using", EnumCompareOperator.ISEQUAL)) != null)
                             ((FilterBindOperator)DynamicSql.FilterRoot).RemoveFilterValue(whereFilter);
 
-                        if ((whereFilter = ((FilterBindOperator)ViewFilter.FilterRoot).IsAppliedConstr("Using", EnumCompareOperator.Equal)) != null)
+                        if ((whereFilter = ((FilterBindOperator)ViewFilter.FilterRoot).IsAppliedConstr("Using", EnumCompareOperator.ISEQUAL)) != null)
                             ((FilterBindOperator)ViewFilter.FilterRoot).RemoveFilterValue(whereFilter);
                     }
                     _Using = value;

@@ -1,7 +1,6 @@
 using Quaretix.InShop.Misc;
 
 using Quaretix.InShop.MicroCore;
-using Quaretix.InShop.DBEngine;
 using Quaretix.InShop.BusinessLayer;
 
 namespace Quaretix.InShop.LayoutModule

@@ -2,7 +2,6 @@ using System;
 using Quaretix.InShop.Misc;
 
 using Quaretix.InShop.MicroCore;
-using Quaretix.InShop.DBEngine;
 using Quaretix.InShop.BusinessLayer;
 
 
@@ -55,7 +54,7 @@ namespace Quaretix.InShop.LayoutModule
           _Attributes.IDProfile = IDProfile;
           _Attributes.IDTagProperties = IDTagProperties;
           // Marking Create makes the next save insert a new row rather than update one.
-          _SaveState = EnumSaveState.Create;
+          _SaveState = EnumSaveState.INSERTED;
         }
         else throw ex;
       }

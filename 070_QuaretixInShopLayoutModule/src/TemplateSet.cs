@@ -40,14 +40,14 @@ namespace Quaretix.InShop.LayoutModule
         { }
 
         public TemplateSet(BusinessCore inBusinessCore, string inExternalID, int NestID, bool InvokeErrorOnMissing)
-            : base((int)DefaultIDISObjectType.LayoutTemplateSet, inBusinessCore, inExternalID, NestID, InvokeErrorOnMissing)
+            : base((int)ISObjectTypeEnum.TEMPLATESET, inBusinessCore, inExternalID, NestID, InvokeErrorOnMissing)
         { }
 
         public TemplateSet(BusinessCore inBusinessCore, ObjectData Data, string Property)
             : base(inBusinessCore, Data, Property)
         { }
 
-        public TemplateSet(BusinessCore inBusinessCore) : base((int)DefaultIDISObjectType.LayoutTemplateSet, inBusinessCore) { }
+        public TemplateSet(BusinessCore inBusinessCore) : base((int)ISObjectTypeEnum.TEMPLATESET, inBusinessCore) { }
 
         #endregion
 

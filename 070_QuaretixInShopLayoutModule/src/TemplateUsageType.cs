@@ -115,11 +115,11 @@ namespace Quaretix.InShop.LayoutModule
 
                 Quaretix.InShop.MicroCore.LayoutModule module = new Quaretix.InShop.MicroCore.LayoutModule(_BusinessCore.MicroCore);
 
-                BusinessConfig.SimpleProcedure proc = GetProcedure("TemplateUsageTypeName");
+                BusinessLayer.BusinessConfig.SimpleProcedure proc = GetProcedure("TemplateUsageTypeName");
 
                 result = module.ReadTemplateUsageTypeByName(TemplateUsageTypeName, ref Data, proc.SqlName);
 
-                if (result == RESULT_STATE.OK)
+                if (result == RESULT_STATE.FINISHED)
                 {
                     _Prefix = GetDataPrefix(Data);
                     Data.Data.Tables = proc.MappedTables;

@@ -132,8 +132,8 @@ namespace Quaretix.InShop.LayoutModule
             // For each collection, only a Modified result keeps the current state. Any other
             // result gives ModifiedIO. The second line applies the same rule to the result of the
             // first.
-            ExisState=((WriteCollectionToSaveInfos(_UserTextInTextGroups,"UserTextInTextGroups")==EnumSaveState.Modified))?ExisState:EnumSaveState.ModifiedIO;
-            ExisState=((WriteCollectionToSaveInfos(_BuiltUserTextInTextGroups,"BuiltUserTextInTextGroups")==EnumSaveState.Modified))?ExisState:EnumSaveState.ModifiedIO;
+            ExisState=((WriteCollectionToSaveInfos(_UserTextInTextGroups,"UserTextInTextGroups")==EnumSaveState.UNCHANGED))?ExisState:EnumSaveState.UPDATED;
+            ExisState=((WriteCollectionToSaveInfos(_BuiltUserTextInTextGroups,"BuiltUserTextInTextGroups")==EnumSaveState.UNCHANGED))?ExisState:EnumSaveState.UPDATED;
             return ExisState;
         }
         
@@ -314,10 +314,10 @@ namespace Quaretix.InShop.LayoutModule
                     // active language ID.
                     fv = ((FilterBindOperator)_SelectedUserTexts.DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("IDProfile"));
                     fv.Value = ((Profile)_BusinessCore.ActiveProfile).IDProfile;
-                    fv.CompareOperator = EnumCompareOperator.Equals;
+                    fv.CompareOperator = EnumCompareOperator.ISEQUAL;
                     fv = ((FilterBindOperator)_SelectedUserTexts.DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("IDLanguage"));
                     fv.Value = _BusinessCore.ActiveLanguage.IDLanguage;
-                    fv.CompareOperator = EnumCompareOperator.Equals;
+                    fv.CompareOperator = EnumCompareOperator.ISEQUAL;
                 }
                 return _SelectedUserTexts;
             }

@@ -3,7 +3,6 @@ using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.BusinessLayer.DynSql;
 using Quaretix.InShop.BusinessLayer.BusinessConfig;
 using Quaretix.InShop.MicroCore;
-using Quaretix.InShop.MicroCore.SharedTypes.MicroCore;
 
 namespace Quaretix.InShop.LayoutModule
 {

@@ -84,7 +84,7 @@ namespace Quaretix.InShop.LayoutModule
 
             // The state is kept only when the collection reports WasChanged; any other result
             // turns it into DependentWasChanged.
-            _res = WriteCollectionToSaveInfos(_AllUserLanguageTexts, "AllUserLanguageTexts") == EnumSaveState.WasChanged ? _res : EnumSaveState.DependentWasChanged;
+            _res = WriteCollectionToSaveInfos(_AllUserLanguageTexts, "AllUserLanguageTexts") == EnumSaveState.UNCHANGED ? _res : EnumSaveState.UPDATED;
 
             return _res; ;
         }
@@ -411,7 +411,7 @@ namespace Quaretix.InShop.LayoutModule
             // -1 is a cached negative result, so an identifier already known to be missing fails
             // without a database call.
             if (_id == -1)
-                throw _BusinessCore.GetExceptionByResult(RESULT_STATE.ItemNotExists);
+                throw _BusinessCore.GetExceptionByResult(RESULT_STATE.DBITEMNOTEXISTS);
 
             // Int32.MinValue means a cache miss, so the row is read through the stored procedure.
             if (_id == Int32.MinValue)
@@ -423,7 +423,7 @@ namespace Quaretix.InShop.LayoutModule
 
                 _resultState = _layoutModule.ReadUserTextByIdent(UserTextIdent, ref _baseData, _sp.SqlName);
 
-                if (_resultState == RESULT_STATE.DataLoaded)
+                if (_resultState == RESULT_STATE.FINISHED)
                 {
                     _baseData.Data.Tables = _sp.MappedTables;
                   
@@ -437,7 +437,7 @@ namespace Quaretix.InShop.LayoutModule
                 }
                 else
                 {
-                    if (_resultState == RESULT_STATE.ItemNotExists)
+                    if (_resultState == RESULT_STATE.DBITEMNOTEXISTS)
                     {
                         // Only ItemNotExists is cached as -1; other failures are not cached, so
                         // they are retried on the next call.
@@ -497,7 +497,7 @@ namespace Quaretix.InShop.LayoutModule
         {
             logObject = _BusinessCore.LogModule;
             if (logObject != null)
-                lastMessageID = logObject.StartAction(new SQLActionLogRequest(LogFileIdentifier.IS, 8, sqlquery, string.Empty, string.Empty, message, parameters));
+                lastMessageID = logObject.StartAction(new SQLActionLogRequest(LogFileIdentifier.DefaultLog, 8, sqlquery, string.Empty, string.Empty, message, parameters));
         }
 
         private void LogFinishAction()

@@ -2,7 +2,6 @@ using System;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.MicroCore;
 using Quaretix.InShop.BusinessLayer.DynSql;
-using Quaretix.InShop.BusinessLayer.ContentBase;
 using System.Data;
 
 namespace Quaretix.InShop.LayoutModule
@@ -164,29 +163,29 @@ namespace Quaretix.InShop.LayoutModule
                     if (value != int.MinValue)
                     {
                         WhereFilterValue wfv;
-                        wfv = ((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("TextCategory", EnumCompareOperator.EqualTo);
+                        wfv = ((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("TextCategory", EnumCompareOperator.ISEQUAL);
                         if (wfv == null)
                             wfv = (((FilterBindOperator)DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("TextCategory")));
-                        wfv.CompareOperator = EnumCompareOperator.EqualTo;
+                        wfv.CompareOperator = EnumCompareOperator.ISEQUAL;
                         wfv.Value = value;
 
-                        wfv = (((FilterBindOperator)ViewFilter.FilterRoot).IsAppliedConstr("TextCategory", EnumCompareOperator.EqualTo));
+                        wfv = (((FilterBindOperator)ViewFilter.FilterRoot).IsAppliedConstr("TextCategory", EnumCompareOperator.ISEQUAL));
                         if (wfv == null)
                             wfv = (((FilterBindOperator)ViewFilter.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("TextCategory")));
 
-                        wfv.CompareOperator = EnumCompareOperator.EqualTo;
+                        wfv.CompareOperator = EnumCompareOperator.ISEQUAL;
                         wfv.Value = value;
                     }
                     else
                     {
                         ///reset hodnoty
-                        WhereFilterValue wfv = ((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("TextCategory", EnumCompareOperator.EqualTo);
+                        WhereFilterValue wfv = ((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("TextCategory", EnumCompareOperator.ISEQUAL);
                         // int.MinValue removes the TextCategory equality filter from both places,
                         // wherever it is present.
                         if (wfv != null)
                             ((FilterBindOperator)DynamicSql.FilterRoot).RemoveFilterValue(wfv);
 
-                        wfv = ((FilterBindOperator)ViewFilter.FilterRoot).IsAppliedConstr("TextCategory", EnumCompareOperator.EqualTo);
+                        wfv = ((FilterBindOperator)ViewFilter.FilterRoot).IsAppliedConstr("TextCategory", EnumCompareOperator.ISEQUAL);
                         if (wfv != null)
                             ((FilterBindOperator)ViewFilter.FilterRoot).RemoveFilterValue(wfv);
                     }

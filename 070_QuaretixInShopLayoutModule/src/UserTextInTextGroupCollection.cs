@@ -82,7 +82,7 @@ namespace Quaretix.InShop.LayoutModule
             WhereFilterValue wfv;
             wfv = ((FilterBindOperator)DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("BuiltIn"));
             wfv.Value = 1;
-            wfv.CompareOperator = EnumCompareOperator.EqualTo;
+            wfv.CompareOperator = EnumCompareOperator.ISEQUAL;
         }
 
         /// <summary>

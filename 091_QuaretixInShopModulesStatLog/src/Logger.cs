@@ -447,7 +447,7 @@ namespace Quaretix.InShop.Modules.StatLog
             }
             catch (Exception ex)
             {
-                fInfrastructure.BaseShopManager.SetLastError(new Error(ex, "Error in LogAction"));
+                fInfrastructure.BaseShopManager.SetLastError(new Error(ex, "Error in LogAction", null));
             }
         }
         #endregion
