@@ -123,7 +123,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
             Space
         }
 
-        List<TokenInfo> tokens;
+        List<TokenInfo> tokens = new List<TokenInfo>();
         Paragraphs paragraphs;
 
         #region Private members

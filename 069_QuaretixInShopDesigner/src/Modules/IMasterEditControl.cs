@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 
 using Quaretix.InShop.BusinessLayer;
-using Quaretix.InShop.BusinessConfig;
 
 
 namespace Quaretix.InShop.Designer.Modules

@@ -10,9 +10,7 @@ using System.Runtime.Remoting;
 using System.Resources;
 using System.Security.Cryptography;
 using Quaretix.InShop.Designer.Languages;
-using Quaretix.InShop.Designer.Config;
 using Quaretix.InShop.Designer.GUI.Components;
-using Quaretix.InShop.Designer.Logging;
 using System.ComponentModel;
 using System.Drawing.Drawing2D;
 using Quaretix.InShop.BusinessLayer;
@@ -21,7 +19,6 @@ using System.Data;
 using System.Linq;
 using Quaretix.InShop.Modules.Scheduler;
 using Quaretix.InShop.Misc.Configuration;
-using Quaretix.InShop.Components.Updater.Service;
 
 namespace Quaretix.InShop.Designer.Modules
 {
@@ -221,15 +218,8 @@ namespace Quaretix.InShop.Designer.Modules
             ToolStripButton button;
             if (OwnerModuleInfo.ModuleInstance is IDesignerModuleEx)
             {
+                // the module keeps its own Tag on these buttons (its click handlers read it)
                 toolStripButtons = (OwnerModuleInfo.ModuleInstance as IDesignerModuleEx).CreateUnDockedButtons();
-                if (toolStripButtons != null)
-                {
-                    foreach (ToolStripButton b in toolStripButtons)
-                    {
-                        button = b;
-                        button.Tag = this;
-                    }
-                }
             }
 
             if (layoutType == DesignerModuleLayoutType.DockPanelLeft || layoutType == DesignerModuleLayoutType.DockPanelRight)
@@ -945,7 +935,15 @@ namespace Quaretix.InShop.Designer.Modules
         /// <summary>
         /// Modul chce pouze zaregistrovat nový toolstrip
         /// </summary>
-        NoLayout
+        NoLayout,
+        /// <summary>
+        /// Modul se zobrazí ve vlastním (nemodálním) okně
+        /// </summary>
+        WindowsForm,
+        /// <summary>
+        /// Modul se zobrazí ve vlastním modálním okně
+        /// </summary>
+        ModalForm
     }
 
 
