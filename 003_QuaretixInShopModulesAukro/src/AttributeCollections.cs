@@ -96,24 +96,24 @@ namespace Quaretix.InShop.Modules.Aukro
                         // An existing "Using" equality filter is reused rather than added again.
                         // This way the query never holds two conflicting conditions on the same
                         // constraint.
-                        w = (WhereFilterValue)((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("Using", EnumCompareOperator.eq);
+                        w = (WhereFilterValue)((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("Using", EnumCompareOperator.ISEQUAL);
                         if (w == null) w = ((FilterBindOperator)DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("Using"));
-                        w.CompareOperator = EnumCompareOperator.eq;
+                        w.CompareOperator = EnumCompareOperator.ISEQUAL;
                         w.Value = value;
                         // ViewFilter is updated the same way as DynamicSql, so both filter trees
                         // stay in step. Changing one without the other would let them disagree.
-                        w = (WhereFilterValue)((FilterBindOperator)ViewFilter.FilterRoot).IsAppliedConstr("Using", EnumCompareOperator.eq);
+                        w = (WhereFilterValue)((FilterBindOperator)ViewFilter.FilterRoot).IsAppliedConstr("Using", EnumCompareOperator.ISEQUAL);
                         if (w == null) w = ((FilterBindOperator)ViewFilter.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("Using"));
-                        w.CompareOperator = EnumCompareOperator.eq;
+                        w.CompareOperator = EnumCompareOperator.ISEQUAL;
                         w.Value = value;
                     }
                     else
                     {
                         // Removal only happens if a matching equality filter exists, so clearing
                         // an unset filter does nothing.
-                        w = (WhereFilterValue)((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("Using", EnumCompareOperator.eq);
+                        w = (WhereFilterValue)((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("Using", EnumCompareOperator.ISEQUAL);
                         if (w != null) ((FilterBindOperator)DynamicSql.FilterRoot).RemoveFilterValue(w);
-                        w = (WhereFilterValue)((FilterBindOperator)ViewFilter.FilterRoot).IsAppliedConstr("Using", EnumCompareOperator.eq);
+                        w = (WhereFilterValue)((FilterBindOperator)ViewFilter.FilterRoot).IsAppliedConstr("Using", EnumCompareOperator.ISEQUAL);
                         if (w != null) ((FilterBindOperator)ViewFilter.FilterRoot).RemoveFilterValue(w);
                     }
                     _Using = value;
@@ -141,20 +141,20 @@ namespace Quaretix.InShop.Modules.Aukro
                     {
                         // The existing "Hidden" equality filter is reused if present, and both
                         // DynamicSql and ViewFilter receive the same value.
-                        w = (WhereFilterValue)((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("Hidden", EnumCompareOperator.eq);
+                        w = (WhereFilterValue)((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("Hidden", EnumCompareOperator.ISEQUAL);
                         if (w == null) w = ((FilterBindOperator)DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("Hidden"));
-                        w.CompareOperator = EnumCompareOperator.eq;
+                        w.CompareOperator = EnumCompareOperator.ISEQUAL;
                         w.Value = value;
-                        w = (WhereFilterValue)((FilterBindOperator)ViewFilter.FilterRoot).IsAppliedConstr("Hidden", EnumCompareOperator.eq);
+                        w = (WhereFilterValue)((FilterBindOperator)ViewFilter.FilterRoot).IsAppliedConstr("Hidden", EnumCompareOperator.ISEQUAL);
                         if (w == null) w = ((FilterBindOperator)ViewFilter.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("Hidden"));
-                        w.CompareOperator = EnumCompareOperator.eq;
+                        w.CompareOperator = EnumCompareOperator.ISEQUAL;
                         w.Value = value;
                     }
                     else
                     {
-                        w = (WhereFilterValue)((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("Hidden", EnumCompareOperator.eq);
+                        w = (WhereFilterValue)((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("Hidden", EnumCompareOperator.ISEQUAL);
                         if (w != null) ((FilterBindOperator)DynamicSql.FilterRoot).RemoveFilterValue(w);
-                        w = (WhereFilterValue)((FilterBindOperator)ViewFilter.FilterRoot).IsAppliedConstr("Hidden", EnumCompareOperator.eq);
+                        w = (WhereFilterValue)((FilterBindOperator)ViewFilter.FilterRoot).IsAppliedConstr("Hidden", EnumCompareOperator.ISEQUAL);
                         if (w != null) ((FilterBindOperator)ViewFilter.FilterRoot).RemoveFilterValue(w);
                     }
                     _Priority = value;
@@ -278,20 +278,20 @@ namespace Quaretix.InShop.Modules.Aukro
                     {
                         // An existing equality filter is updated in place to avoid duplicates, and
                         // DynamicSql and ViewFilter are kept identical.
-                        w = (WhereFilterValue)((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("Using", EnumCompareOperator.eq);
+                        w = (WhereFilterValue)((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("Using", EnumCompareOperator.ISEQUAL);
                         if (w == null) w = ((FilterBindOperator)DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("Using"));
-                        w.CompareOperator = EnumCompareOperator.eq;
+                        w.CompareOperator = EnumCompareOperator.ISEQUAL;
                         w.Value = value;
-                        w = (WhereFilterValue)((FilterBindOperator)ViewFilter.FilterRoot).IsAppliedConstr("Using", EnumCompareOperator.eq);
+                        w = (WhereFilterValue)((FilterBindOperator)ViewFilter.FilterRoot).IsAppliedConstr("Using", EnumCompareOperator.ISEQUAL);
                         if (w == null) w = ((FilterBindOperator)ViewFilter.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("Using"));
-                        w.CompareOperator = EnumCompareOperator.eq;
+                        w.CompareOperator = EnumCompareOperator.ISEQUAL;
                         w.Value = value;
                     }
                     else
                     {
-                        w = (WhereFilterValue)((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("Using", EnumCompareOperator.eq);
+                        w = (WhereFilterValue)((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("Using", EnumCompareOperator.ISEQUAL);
                         if (w != null) ((FilterBindOperator)DynamicSql.FilterRoot).RemoveFilterValue(w);
-                        w = (WhereFilterValue)((FilterBindOperator)ViewFilter.FilterRoot).IsAppliedConstr("Using", EnumCompareOperator.eq);
+                        w = (WhereFilterValue)((FilterBindOperator)ViewFilter.FilterRoot).IsAppliedConstr("Using", EnumCompareOperator.ISEQUAL);
                         if (w != null) ((FilterBindOperator)ViewFilter.FilterRoot).RemoveFilterValue(w);
                     }
                     _Using = value;
@@ -319,20 +319,20 @@ namespace Quaretix.InShop.Modules.Aukro
                     {
                         // The "Hidden" equality filter is reused if present, and both filter trees
                         // are set together.
-                        w = (WhereFilterValue)((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("Hidden", EnumCompareOperator.eq);
+                        w = (WhereFilterValue)((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("Hidden", EnumCompareOperator.ISEQUAL);
                         if (w == null) w = ((FilterBindOperator)DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("Hidden"));
-                        w.CompareOperator = EnumCompareOperator.eq;
+                        w.CompareOperator = EnumCompareOperator.ISEQUAL;
                         w.Value = value;
-                        w = (WhereFilterValue)((FilterBindOperator)ViewFilter.FilterRoot).IsAppliedConstr("Hidden", EnumCompareOperator.eq);
+                        w = (WhereFilterValue)((FilterBindOperator)ViewFilter.FilterRoot).IsAppliedConstr("Hidden", EnumCompareOperator.ISEQUAL);
                         if (w == null) w = ((FilterBindOperator)ViewFilter.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("Hidden"));
-                        w.CompareOperator = EnumCompareOperator.eq;
+                        w.CompareOperator = EnumCompareOperator.ISEQUAL;
                         w.Value = value;
                     }
                     else
                     {
-                        w = (WhereFilterValue)((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("Hidden", EnumCompareOperator.eq);
+                        w = (WhereFilterValue)((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("Hidden", EnumCompareOperator.ISEQUAL);
                         if (w != null) ((FilterBindOperator)DynamicSql.FilterRoot).RemoveFilterValue(w);
-                        w = (WhereFilterValue)((FilterBindOperator)ViewFilter.FilterRoot).IsAppliedConstr("Hidden", EnumCompareOperator.eq);
+                        w = (WhereFilterValue)((FilterBindOperator)ViewFilter.FilterRoot).IsAppliedConstr("Hidden", EnumCompareOperator.ISEQUAL);
                         if (w != null) ((FilterBindOperator)ViewFilter.FilterRoot).RemoveFilterValue(w);
                     }
                     _Priority = value;

@@ -1,7 +1,6 @@
 using System;
 
 using Quaretix.InShop.BusinessLayer;
-using MicroCore.BusinessConfig;
 using Quaretix.InShop.MicroCore;
 
 using Quaretix.InShop.BusinessLayer.DynSql;

@@ -1,10 +1,6 @@
 using System;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.BusinessLayer.BusinessConfig;
-using Quaretix.InShop.BusinessLayer.OSEnvironmentInfo;
-using Quaretix.InShop.BusinessLayer.SecurityFoundation;
-using Quaretix.InShop.Cores.SecurityFoundation;
-using Quaretix.InShop.Cores.BusinessLayer;
 using Quaretix.InShop.MicroCore;
 using Quaretix.InShop.Misc.General;
 using System.Data.SqlClient;
@@ -104,6 +100,12 @@ namespace Quaretix.InShop.Modules.Aukro
         /// </summary>
         public const int AUCTIONPARAM_VALUE_PERSON = 1;
         public const int AUCTIONPARAM_VALUE_EMAIL = 2;
+
+        //stavy aukce (Status)
+        public const int STATUSPREPARING = (int)EnumAuctionStatus.New;
+        public const int STATUSWATING = (int)EnumAuctionStatus.Draft;
+        public const int STATUSPUBLISHED = (int)EnumAuctionStatus.Started;
+        public const int STATUSFINISHED = (int)EnumAuctionStatus.Finished;
 
         #endregion
 
@@ -636,7 +638,7 @@ namespace Quaretix.InShop.Modules.Aukro
 
                 // Any state other than READ_FINISHED becomes an exception built from the module's
                 // last error, so nothing is cached on failure.
-                if (state == RESULT_STATE.READ_FINISHED)
+                if (state == RESULT_STATE.FINISHED)
                 {
                     _BusinessCore.DebugToDB("ReadAccountByUserName status=finished");
                     // The procedure's mapped tables are attached before the data prefix and
@@ -730,7 +732,7 @@ namespace Quaretix.InShop.Modules.Aukro
             // values. The order is product data, then provider defaults, then category attribute
             // defaults. A category default therefore overrides any earlier value stored under the
             // same parameter id.
-            if (_SaveState == EnumSaveState.New)
+            if (_SaveState == EnumSaveState.INSERTED)
             {
                 this.Status = 0;
 

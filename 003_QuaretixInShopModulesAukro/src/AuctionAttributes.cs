@@ -1,11 +1,8 @@
 using System;
 using System.Xml.Serialization;
-using DynSql;
 
-using BusinessConfig;
 
 using Quaretix.InShop.Misc.Xml;
-using BussinesLayer;
 
 namespace Quaretix.InShop.Modules.Aukro
 {

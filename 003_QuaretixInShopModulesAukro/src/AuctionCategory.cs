@@ -1,10 +1,7 @@
 using System;
 
-using Quaretix.InShop.BussinesHelpers;
 using Quaretix.InShop.MicroCore;
-using Quaretix.InShop.MicroCore.DataAccess;
 using Quaretix.InShop.BusinessLayer;
-using MicroCore.BusinessConfig;
 
 using System.Data.SqlClient;
 
@@ -182,7 +179,7 @@ namespace Quaretix.InShop.Modules.Aukro
                 BaseData Data = base.AssignDataToMicroCore();
                 BaseModule ModuleBase = _BusinessCore.MicroCore.Bases.BaseModule;
                 // Reads through the "ROOTCATEGORY" procedure, keyed only by provider id.
-                BusinessConfig.SimpleProcedure objectprocedure = GetProcedure("ROOTCATEGORY");
+                Quaretix.InShop.BusinessLayer.BusinessConfig.SimpleProcedure objectprocedure = GetProcedure("ROOTCATEGORY");
                 SqlParameter[] SQLParams = new SqlParameter[1];
 
                 SQLParams[0] = new SqlParameter("@intIDProvider", IDProvider);

@@ -2,7 +2,6 @@ using System;
 
 using Quaretix.InShop.BusinessLayer;
 
-using MicroCore.BusinessConfig;
 using Quaretix.InShop.MicroCore;
 using System.Data.SqlClient;
 

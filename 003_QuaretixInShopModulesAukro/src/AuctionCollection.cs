@@ -4,7 +4,6 @@ using System.Data.SqlClient;
 
 using Quaretix.InShop.MicroCore;
 
-using MicroCore.BusinessConfig;
 using Quaretix.InShop.BusinessLayer.DynSql;
 
 namespace Quaretix.InShop.Modules.Aukro
@@ -29,36 +28,40 @@ namespace Quaretix.InShop.Modules.Aukro
 
         /// <summary>
         /// Adds an And group testing the "status" constraint for New and returns the filtered view;
-        /// each call adds a further condition to ViewFilter.
+        /// the group is taken off ViewFilter again, so the next view starts from the same filter.
         /// </summary>
         public AuctionCollectionForProvider GetNewAuctions()
         {
-            Quaretix.InShop.BusinessLayer.DynSql.FilterBindOperator ConditionRoot = ViewFilter.FilterRoot.AddFilterOperator(Quaretix.InShop.BusinessLayer.DynSql.EnumBindOperator.And);
+            Quaretix.InShop.BusinessLayer.DynSql.FilterBindOperator ConditionRoot = ViewFilter.FilterRoot.AddFilterOperator(Quaretix.InShop.BusinessLayer.DynSql.EnumBindOperator.AND);
             WhereFilterValue ConditionValue = ConditionRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("status"));
             ConditionValue.Value = (int)EnumAuctionStatus.New;
-            ConditionValue.CompareOperator = Quaretix.InShop.BusinessLayer.DynSql.EnumCompareOperator.Equal;
+            ConditionValue.CompareOperator = Quaretix.InShop.BusinessLayer.DynSql.EnumCompareOperator.ISEQUAL;
 
-            return GetView() as AuctionCollectionForProvider;
+            AuctionCollectionForProvider view = GetView() as AuctionCollectionForProvider;
+            ViewFilter.FilterRoot.ChildItems.Remove(ConditionRoot);
+            return view;
         }
 
 
 
         /// <summary>
-        /// Two status conditions, Draft and Started, are placed in one And group, so how the rows
-        /// are matched depends on that operator, not on the method name.
+        /// Two status conditions, Draft and Started, are placed in one Or group: an auction in
+        /// either state is published.
         /// </summary>
         public AuctionCollectionForProvider GetPublishedAuctions()
         {
 
-            Quaretix.InShop.BusinessLayer.DynSql.FilterBindOperator ConditionRoot = ViewFilter.FilterRoot.AddFilterOperator(Quaretix.InShop.BusinessLayer.DynSql.EnumBindOperator.And);
+            Quaretix.InShop.BusinessLayer.DynSql.FilterBindOperator ConditionRoot = ViewFilter.FilterRoot.AddFilterOperator(Quaretix.InShop.BusinessLayer.DynSql.EnumBindOperator.OR);
             WhereFilterValue ConditionValue = ConditionRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("status"));
             ConditionValue.Value = (int)EnumAuctionStatus.Draft;
-            ConditionValue.CompareOperator = Quaretix.InShop.BusinessLayer.DynSql.EnumCompareOperator.Equal;            
+            ConditionValue.CompareOperator = Quaretix.InShop.BusinessLayer.DynSql.EnumCompareOperator.ISEQUAL;            
             ConditionValue = ConditionRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("status"));
             ConditionValue.Value = (int)EnumAuctionStatus.Started;
-            ConditionValue.CompareOperator = Quaretix.InShop.BusinessLayer.DynSql.EnumCompareOperator.Equal;
+            ConditionValue.CompareOperator = Quaretix.InShop.BusinessLayer.DynSql.EnumCompareOperator.ISEQUAL;
 
-            return GetView() as AuctionCollectionForProvider;
+            AuctionCollectionForProvider view = GetView() as AuctionCollectionForProvider;
+            ViewFilter.FilterRoot.ChildItems.Remove(ConditionRoot);
+            return view;
         }
 
     }

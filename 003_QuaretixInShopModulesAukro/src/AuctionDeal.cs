@@ -1,9 +1,7 @@
 using System;
 
 using Quaretix.InShop.BusinessLayer;
-using MicroCore.BusinessConfig;
 using Quaretix.InShop.MicroCore;
-using Quaretix.InShop.MicroCore.DataAccess;
 using System.Data.SqlClient;
 
 
@@ -310,7 +308,7 @@ namespace Quaretix.InShop.Modules.Aukro
             {
                 BaseData Data = base.AssignDataToMicroCore();
                 BaseModule ModuleBase = _BusinessCore.MicroCore.Bases.BaseModule;
-                BusinessConfig.SimpleProcedure objectprocedure = this.GetProcedure("READBYPROVIDER");
+                Quaretix.InShop.BusinessLayer.BusinessConfig.SimpleProcedure objectprocedure = this.GetProcedure("READBYPROVIDER");
                 SqlParameter[] SQLParams = new SqlParameter[2];
 
                 SQLParams[0] = new SqlParameter("@intIDProvider", IDProvider);

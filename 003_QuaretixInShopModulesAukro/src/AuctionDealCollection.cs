@@ -3,10 +3,7 @@ using System;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.MicroCore;
 using Quaretix.InShop.BusinessLayer.DynSql;
-using MicroCore.BusinessConfig;
 using System.Data.SqlClient;
-using Quaretix.InShop.MicroCore.DataAccess;
-using Quaretix.InShop.BussinesHelpers;
 
 namespace Quaretix.InShop.Modules.Aukro
 {

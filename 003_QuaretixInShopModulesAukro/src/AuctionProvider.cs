@@ -275,7 +275,7 @@ namespace Quaretix.InShop.Modules.Aukro
                 // The filter is added to the shared Categories collection's ViewFilter, so each
                 // call adds another root filter to that collection.
                 Quaretix.InShop.BusinessLayer.DynSql.WhereFilterValue fv = Categories.ViewFilter.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("ParentLevelID"));
-                fv.CompareOperator = Quaretix.InShop.BusinessLayer.DynSql.EnumCompareOperator.IsNull;
+                fv.CompareOperator = Quaretix.InShop.BusinessLayer.DynSql.EnumCompareOperator.ISNULL;
                 fv.Value = 0;
                 view = Categories.GetView() as ProviderAuctionCategoryCollection;
             }
@@ -292,7 +292,7 @@ namespace Quaretix.InShop.Modules.Aukro
             try
             {
                 Quaretix.InShop.BusinessLayer.DynSql.WhereFilterValue fv = Aukro_Attributes.ViewFilter.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("ParentLevelID"));
-                fv.CompareOperator = Quaretix.InShop.BusinessLayer.DynSql.EnumCompareOperator.IsNull;
+                fv.CompareOperator = Quaretix.InShop.BusinessLayer.DynSql.EnumCompareOperator.ISNULL;
                 fv.Value = 0;
                 view = Aukro_Attributes.GetView() as ProviderAuctionAttributeCollection;
             }

@@ -39,17 +39,16 @@ namespace Quaretix.InShop.Modules.Aukro
         }
 
         /// <summary>
-        /// Free way: Value is this way's bit in FREEPAYMENTS. The property setters here run while
-        /// IsFree is still false, so with a null prefix they write keys such as "_FIRST" before the
-        /// free mode is switched on.
+        /// Free way: Value is this way's bit in FREEPAYMENTS. Free mode is on before the property
+        /// setters run, so they write no prefixed keys.
         /// </summary>
         public AukroPrefferedDeliveryWay(GlobalSettSubSection subSection, int Value)
         {
             _SubSection = subSection;
+            IsFree = true;
             FirstPrice = 0;
             NextPrice = 0;
             PackingCount = 1;
-            IsFree = true;
             this.Value = Value;
         }
 
