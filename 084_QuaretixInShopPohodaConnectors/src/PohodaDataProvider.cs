@@ -88,12 +88,12 @@ namespace Quaretix.InShop.PohodaConnectors
 
                 // Any expected source data file that is missing fails the whole Select with a
                 // DataProviderException.
-                if (!CheckFiles(CheckFilesMethod.CheckSourceDataFiles, GetSourceDataFiles(channel, channel.Entites)))
+                if (!CheckFiles(CheckFilesMethod.Exists, GetSourceDataFiles(channel, channel.Entites)))
                 {
                     throw new DataProviderException("Aplikace Pohoda nevygenerovala požadované datové soubory.");
                 }
 
-                OnSelectCompleted(new EventArgs<States>(States.Ok));
+                OnSelectCompleted(new EventArgs<States>(States.Success));
             }
             catch (Exception e)
             {
@@ -151,7 +151,7 @@ namespace Quaretix.InShop.PohodaConnectors
             try
             {
                 debugMessage("starting Update");
-                States result = States.Ok;
+                States result = States.Success;
                 String logDirectory = PohodaSetuper.GetLogPath(channel.Binding.Address);
                 debugMessage(String.Format("Update: logDirectory: {0}", logDirectory));
                 if (!String.IsNullOrEmpty(logDirectory))
@@ -160,7 +160,7 @@ namespace Quaretix.InShop.PohodaConnectors
                 }
 
                 // When nothing was exported, Pohoda is not started and the update still completes
-                // with States.Ok.
+                // with States.Success.
                 if (channel.getAreDataExported())
                 {
                     debugMessage("Update: data are exported");
@@ -174,7 +174,7 @@ namespace Quaretix.InShop.PohodaConnectors
                     // A non-Ok result is logged but still completes normally, so the per-record
                     // states set during the analysis stay available to the caller.
                     result = AnalyzeUpdateResult(channel);
-                    if( result != States.Ok)
+                    if( result != States.Success)
                     {
                         Quaretix.InShop.DataConnectors.Log.LogManager.DataProviderMessage(Quaretix.InShop.DataConnectors.Log.MessageType.Error, String.Format("PRI ANALYZE VYSTUPNICH DAT POHODY SE NEPODARILO OVERIT USPESNE ULOZENI VSECH EXPORTOVANZCH POLOZEK."));                            
                     }
@@ -182,7 +182,7 @@ namespace Quaretix.InShop.PohodaConnectors
                 else
                 {
                     debugMessage("Update: data are NOT exported, Pohoda nebude spustena");
-                    Quaretix.InShop.DataConnectors.Log.LogManager.DataProviderMessage(Quaretix.InShop.DataConnectors.Log.MessageType.Information, String.Format("NEBYLA VYEXPORTOVÁNA ŽÁDNÁ DATA, VYNECHÁVÁ SE SPUŠTĚNÍ POHODY."));
+                    Quaretix.InShop.DataConnectors.Log.LogManager.DataProviderMessage(Quaretix.InShop.DataConnectors.Log.MessageType.Info, String.Format("NEBYLA VYEXPORTOVÁNA ŽÁDNÁ DATA, VYNECHÁVÁ SE SPUŠTĚNÍ POHODY."));
                 }
                 debugMessage("Update: finished, calling OnUpdateCompleted");
                 OnUpdateCompleted(new EventArgs<States>(result));
@@ -215,13 +215,13 @@ namespace Quaretix.InShop.PohodaConnectors
         /// </summary>
         /// <returns>
         /// States.OK - nothing process or process without problem.
-        /// States.Warning - process has some errors in reposne xml.
+        /// States.SuccessWithWarnings - process has some errors in reposne xml.
         /// </returns>
         protected override States AnalyzeUpdateResult(Channel channel)
         {
             // Starts at Ok and can only drop to Warning; one invalid response pack is enough for
             // the whole result.
-            States state = States.Ok;
+            States state = States.Success;
 
             foreach (ExchangeEntity entity in channel.Entites)
             {
@@ -236,7 +236,7 @@ namespace Quaretix.InShop.PohodaConnectors
                         // The response is read from the request folder under the route's target
                         // file name.
                         String sReqPath = Path.Combine(channel.Locations.RequestLocation, route.TargetDataFile);
-                        LogManager.BackupFile(BackupFolder.DataProvider, sReqPath);
+                        LogManager.BackupFile(BackupFolder.Miscellaneously, sReqPath);
 
                         ResponsePack pack = ResponseParser.Parse(sReqPath);
 
@@ -258,20 +258,20 @@ namespace Quaretix.InShop.PohodaConnectors
                                 switch (item.Response.State)
                                 {
                                     case ResponseResultState.Ok:
-                                        tr.TransferState = States.Ok;
+                                        tr.TransferState = States.Success;
                                         break;
                                     case ResponseResultState.Warning:
-                                        tr.TransferState = States.Warning;
+                                        tr.TransferState = States.SuccessWithWarnings;
                                         break;
                                     case ResponseResultState.Error:
-                                        tr.TransferState = States.Error;
+                                        tr.TransferState = States.Failed;
                                         tr.ExternalID = null; // u zaznamu s chybou nemusi byt externi identifikator korektni
                                         break;
                                 }
                             }
                             else
                             {
-                                tr.TransferState = States.Error;
+                                tr.TransferState = States.Failed;
                                 tr.ExternalID = null; // u zaznamu s chybou nemusi byt externi identifikator korektni
                                 // A failed item replaces any earlier message with the item's note
                                 // instead of appending to it.
@@ -279,7 +279,7 @@ namespace Quaretix.InShop.PohodaConnectors
                             }
 
                             // ulozime zanam do relacni databaze, ale jen pokud se to povedlo. U zaznamu s chybou nemusi byt externi identifikator platny.
-                            if ((tr.TransferState == States.Ok || tr.TransferState == States.Warning) && !String.IsNullOrEmpty(tr.InShopID) && !String.IsNullOrEmpty(tr.ExternalID) && !String.IsNullOrEmpty(tr.Table))
+                            if ((tr.TransferState == States.Success || tr.TransferState == States.SuccessWithWarnings) && !String.IsNullOrEmpty(tr.InShopID) && !String.IsNullOrEmpty(tr.ExternalID) && !String.IsNullOrEmpty(tr.Table))
                             {
                                 RelationDatabase.Insert(tr.InShopID, tr.ExternalID, tr.Table);
                                 RelationDatabase.UpdateLastTransferTime(tr.InShopID, tr.ExternalID, tr.Table, DateTime.Now);
@@ -290,7 +290,7 @@ namespace Quaretix.InShop.PohodaConnectors
                         // an otherwise invalid pack are still recorded.
                         if (!pack.IsValid())
                         {
-                            state = States.Warning;
+                            state = States.SuccessWithWarnings;
                             if(pack.State != ResponseResultState.Ok)
                                 LogManager.DataProviderMessage(MessageType.Error, String.Format("{0} : {1} {2} ", entity.Name, Path.GetFileName(sReqPath), pack.Note));
                         }
@@ -312,7 +312,7 @@ namespace Quaretix.InShop.PohodaConnectors
             {
                 if (File.Exists(sLogFileName))
                 {
-                    LogManager.BackupFile(BackupFolder.DataProvider, sLogFileName);
+                    LogManager.BackupFile(BackupFolder.Miscellaneously, sLogFileName);
                     pack = ResponseParser.Parse(sLogFileName);
                     File.Delete(sLogFileName);
                 }
@@ -362,8 +362,8 @@ namespace Quaretix.InShop.PohodaConnectors
                 }
                 // Written in code page 1250 (Central European Windows encoding).
                 file.SaveAs(sFilePath, Encoding.GetEncoding(1250));
-                LogManager.DataProviderMessage(MessageType.Information, String.Format("Vygenerován INI soubor {0}.", sFilePath));
-                LogManager.BackupFile(BackupFolder.DataProvider, sFilePath);
+                LogManager.DataProviderMessage(MessageType.Info, String.Format("Vygenerován INI soubor {0}.", sFilePath));
+                LogManager.BackupFile(BackupFolder.Miscellaneously, sFilePath);
                 debugMessage(String.Format("Vygenerován INI soubor {0}.", sFilePath));
             }
             catch (Exception e)
@@ -411,9 +411,9 @@ namespace Quaretix.InShop.PohodaConnectors
                                 loadedStylesheet.Transform(new XmlDocument().CreateNavigator(), args, writer);
                                 requestFileNames.Add(String.Format("{0}.xml", parameter.Value));
                             }
-                            LogManager.BackupFile(BackupFolder.DataProvider, sResultXmlFilePath);
+                            LogManager.BackupFile(BackupFolder.Miscellaneously, sResultXmlFilePath);
                             debugMessage(String.Format("Vygenerovan pozadavek jako soubor '{0}'", sResultXmlFilePath));
-                            LogManager.DataProviderMessage(MessageType.Information, String.Format("Vygenerovan požadavek jako soubor {0}.", sResultXmlFilePath));
+                            LogManager.DataProviderMessage(MessageType.Info, String.Format("Vygenerovan požadavek jako soubor {0}.", sResultXmlFilePath));
                         }
 
                     }

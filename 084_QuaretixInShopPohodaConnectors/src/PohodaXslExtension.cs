@@ -397,12 +397,12 @@ namespace Quaretix.InShop.PohodaConnectors
 
             double result = coefficient * price;
 
-            if (result != double.NaN)
+            if (!double.IsNaN(result))
             {
                 // Rounds to three decimal places. For example, 1.2345 × 2 = 2.469.
                 result = Math.Round(result * 1000) / 1000;
             }
-            if (result != double.NaN)
+            if (!double.IsNaN(result))
             { return result; }
             return 0.0;
         }
@@ -942,10 +942,10 @@ namespace Quaretix.InShop.PohodaConnectors
 
         public bool IsChangeExchangeMode()
         {
-            if (this.Mode == Mode.Changes ||
-                this.Mode == Mode.DeferredChanges ||
-                this.Mode == Mode.DeferredChangesVerifier ||
-                this.Mode == Mode.ChangesVerifier)
+            if (this.Mode == Mode.OnlyChange ||
+                this.Mode == Mode.OnlyChangeMirror ||
+                this.Mode == Mode.OnlyChangeWithFilesMirror ||
+                this.Mode == Mode.OnlyChangeWithFiles)
                 return true;
             else
                 return false;

@@ -1,6 +1,5 @@
 using System;
 using System.Xml.XPath;
-using Quaretix.InShop.DataConnectors.DataObjects;
 using Quaretix.InShop.DataConnectors.Utils;
 
 namespace Quaretix.InShop.PohodaConnectors.Utils

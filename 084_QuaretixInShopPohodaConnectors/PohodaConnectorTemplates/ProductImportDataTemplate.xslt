@@ -1,0 +1,37 @@
+<?xml version="1.0" encoding="utf-8"?>
+<!-- Zásoby Pohody jako produkty InShopu (Product.xml). -->
+<xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform" xmlns:ext="xslExtension"
+  xmlns:rsp="http://www.stormware.cz/schema/version_2/response.xsd"
+  xmlns:lStk="http://www.stormware.cz/schema/version_2/list_stock.xsd"
+  xmlns:stk="http://www.stormware.cz/schema/version_2/stock.xsd"
+  xmlns:typ="http://www.stormware.cz/schema/version_2/type.xsd"
+  exclude-result-prefixes="ext rsp lStk stk typ">
+  <xsl:output method="xml" indent="yes" />
+  <xsl:template match="/">
+    <PRODUCTLIST Mode="{ext:GetProductModeAsXmlModeValue()}">
+      <xsl:apply-templates select="rsp:responsePack/rsp:responsePackItem/lStk:listStock/lStk:stock/stk:stockHeader" />
+    </PRODUCTLIST>
+  </xsl:template>
+  <xsl:template match="stk:stockHeader">
+    <PRODUCT ID="{ext:TranslateExternalID(string(stk:id))}" EXTERNALID="{stk:id}">
+      <CATALOGUENUMBER>
+        <xsl:choose>
+          <xsl:when test="ext:CatalogueNumberFrom() = 1"><xsl:value-of select="stk:EAN" /></xsl:when>
+          <xsl:when test="ext:CatalogueNumberFrom() = 2"><xsl:value-of select="stk:PLU" /></xsl:when>
+          <xsl:otherwise><xsl:value-of select="stk:code" /></xsl:otherwise>
+        </xsl:choose>
+      </CATALOGUENUMBER>
+      <NAME><xsl:value-of select="ext:GetNameFrom(string(stk:name), string(stk:nameComplement), string(stk:shortName))" /></NAME>
+      <DESCRIPTION><xsl:value-of select="ext:GetDescriptionFrom(string(stk:description), string(stk:description2), string(stk:note))" /></DESCRIPTION>
+      <ENHANCEDDESCRIPTION><xsl:value-of select="ext:GetEnhancedDescriptionFrom(string(stk:description), string(stk:description2), string(stk:note))" /></ENHANCEDDESCRIPTION>
+      <UNIT><xsl:value-of select="stk:unit" /></UNIT>
+      <PRICE WITHVAT="{ext:WithVat(string(stk:sellingPrice/@payVAT))}"><xsl:value-of select="stk:sellingPrice" /></PRICE>
+      <VATRATE><xsl:value-of select="ext:TranslateExternalRateType(string(stk:sellingRateVAT))" /></VATRATE>
+      <COUNT><xsl:value-of select="ext:GetComputedCount(sum(stk:count), sum(stk:countReceivedOrders), sum(stk:reservation))" /></COUNT>
+      <VISIBLE><xsl:value-of select="stk:isInternet = 'true'" /></VISIBLE>
+      <xsl:if test="ext:GetUseStorageTreeAsLevels() and string(stk:storage/typ:ids)">
+        <LEVEL ID="{ext:TranslateExternalID(string(ext:GetLevels(string(stk:storage/typ:ids))[last()]/@id), 'Levels')}" />
+      </xsl:if>
+    </PRODUCT>
+  </xsl:template>
+</xsl:stylesheet>

@@ -1,0 +1,15 @@
+<?xml version="1.0" encoding="utf-8"?>
+<!-- Žádost o seznam účetních jednotek (entita ListAccountingUnit). -->
+<xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform" xmlns:ext="xslExtension"
+  xmlns:dat="http://www.stormware.cz/schema/version_2/data.xsd"
+  xmlns:lst="http://www.stormware.cz/schema/version_2/list.xsd"
+  exclude-result-prefixes="ext">
+  <xsl:output method="xml" indent="yes" />
+  <xsl:template match="/">
+    <dat:dataPack id="AccountingUnitImportRequestTemplate" ico="{ext:GetIco()}" application="InShop" version="2.0" note="Seznam účetních jednotek">
+      <dat:dataPackItem id="AccountingUnit" version="2.0">
+        <lst:listAccountingUnitRequest version="2.0" />
+      </dat:dataPackItem>
+    </dat:dataPack>
+  </xsl:template>
+</xsl:stylesheet>
