@@ -1,8 +1,12 @@
+using System;
+using System.IO;
 using System.Net;
 using System.Net.Cache;
 using System.Web;
-using LoyaltyConnector.LoyaltyService;
-using LoyaltyService = LoyaltyConnector.LoyaltyService;
+using Quaretix.InShop.BusinessLayer;
+using Quaretix.InShop.Misc.Configuration;
+using Quaretix.InShop.Designer.Modules.Loyalty.LoyaltyService;
+using LoyaltyService = Quaretix.InShop.Designer.Modules.Loyalty.LoyaltyService;
 
 
 
@@ -18,10 +22,11 @@ namespace Quaretix.InShop.Designer.Modules.Loyalty
         private string _ServerPassword = string.Empty;
 
         private string _ShopDomain = string.Empty;
+        private bool _Connected = false;
 
         /// <summary>
-        /// Signs in as soon as the connector is built. The login result is not checked, so a failed
-        /// login does not stop construction and only shows up when later calls fail.
+        /// Signs in as soon as the connector is built. A failed login does not stop construction;
+        /// Connected tells it, and later calls fail.
         /// </summary>
         public LoyaltyConnector(string shopUrl, string user, string password)
         {
@@ -33,8 +38,53 @@ namespace Quaretix.InShop.Designer.Modules.Loyalty
             this.url = shopUrl;
             
             RequestResult loginResult = this._LoyaltyService.Login(user, password);
-            
+            _Connected = loginResult.Result;
                                     
+        }
+
+        /// <summary>
+        /// Connector of the shop of the warehouse selected in the Designer's settings (Config\config.xml in
+        /// the folder above the program's: Shop.BusinessLayer.Login SelectedWarehouse, then
+        /// Shop.Connection.N WWWAddress, ServerUser and ServerPassword), for the edit tabs that build it
+        /// before they get the infrastructure. A shop that is not set or can't be reached leaves
+        /// Connected false.
+        /// </summary>
+        public LoyaltyConnector()
+        {
+            _LoyaltyService.CookieContainer = new System.Net.CookieContainer();
+
+            string root = Path.GetDirectoryName(AppDomain.CurrentDomain.BaseDirectory.TrimEnd('\\', '/'));
+            string configFileName = Path.Combine(Path.Combine(root, "Config"), "config.xml");
+            if (!File.Exists(configFileName))
+                return;
+
+            ConfigManager config = new ConfigManager();
+            config.LoadConfig(configFileName);
+            int warehouseIndex;
+            if (!int.TryParse(config.ReadValue("Shop.BusinessLayer.Login", "SelectedWarehouse"), out warehouseIndex))
+                warehouseIndex = 0;
+            string shopDomain = config.GetShopDomain(warehouseIndex);
+            if (string.IsNullOrEmpty(shopDomain))
+                return;
+
+            this.url = shopDomain;
+            try
+            {
+                RequestResult loginResult = this._LoyaltyService.Login(config.ReadValue("Shop.Connection." + warehouseIndex.ToString(), "ServerUser"),
+                                                                       config.ReadValue("Shop.Connection." + warehouseIndex.ToString(), "ServerPassword"));
+                _Connected = loginResult.Result;
+            }
+            catch (WebException)
+            {
+            }
+        }
+
+        /// <summary>
+        /// The service accepted the login.
+        /// </summary>
+        public bool Connected
+        {
+            get { return _Connected; }
         }
 
         public string url
@@ -58,16 +108,13 @@ namespace Quaretix.InShop.Designer.Modules.Loyalty
             return filterSetting;
         }
 
-        /// <summary>
-        /// cancelWaiting is not used. The service is always sent true in its place.
-        /// </summary>
         public LoyaltyAccountRequestResult[] setValues(string[] uniqueIDs, double value, bool cancelWaiting, string remark)
         {
             LoyaltyAccountRequestResult[] results = this._LoyaltyService.setAccountsPointsValues(
                 uniqueIDs,
                 value,
                 remark,
-                true,
+                cancelWaiting,
                 this.getTransactionsFilterSetting());
 
             return results;
@@ -95,6 +142,21 @@ namespace Quaretix.InShop.Designer.Modules.Loyalty
         {
             LoyaltyRequestResult[] results = this._LoyaltyService.ResumeAccounts(uniqueIDs, remark);
             return results;
+        }
+
+        public LoyaltyOrderRequestResult getOrderTransactions(Order order)
+        {
+            return this._LoyaltyService.getOrderTransactions(order.IDOrder);
+        }
+
+        public LoyaltyOrderRequestResult commitOrderTransactions(Order order)
+        {
+            return this._LoyaltyService.commitOrderTransactions(order.IDOrder);
+        }
+
+        public LoyaltyOrderRequestResult cancelOrderTransactions(Order order)
+        {
+            return this._LoyaltyService.cancelOrderTransactions(order.IDOrder);
         }
         
     }
