@@ -86,7 +86,7 @@ namespace Quaretix.InShop.MoneyS5Connectors
         private DataTransformator _transformator = null;
         private PrecompiledDataTransformElement _precompiledTranform = null;
 
-        private Mode _modeDataRead = null;
+        private Mode _modeDataRead = Mode.None;
         private TransformElement _myTransformElement = null;
 
         private int _loadedCount = 0;
@@ -720,16 +720,16 @@ namespace Quaretix.InShop.MoneyS5Connectors
                 if (_reader.CurrentTransferEntity != null)
                 {
                     Quaretix.InShop.DataConnectors.Mode importMode = ImportProduct;
-                    // If the product import mode includes Delete, deletion is always allowed.
-                    if (importMode == (Quaretix.InShop.DataConnectors.Mode.Insert | Quaretix.InShop.DataConnectors.Mode.Delete)
-                        || importMode == (Quaretix.InShop.DataConnectors.Mode.Insert | Quaretix.InShop.DataConnectors.Mode.Update | Quaretix.InShop.DataConnectors.Mode.Delete))
+                    // In the mirror modes deletion is always allowed.
+                    if (importMode == Quaretix.InShop.DataConnectors.Mode.AllMirror
+                        || importMode == Quaretix.InShop.DataConnectors.Mode.AllWithFilesMirror)
                     {
                         return true;
                     }
-                    // For Insert and Insert|Update, only products already known in the relation
-                    // database may be deleted. Any other import mode forbids deletion.
-                    if (importMode == Quaretix.InShop.DataConnectors.Mode.Insert
-                        || importMode == (Quaretix.InShop.DataConnectors.Mode.Insert | Quaretix.InShop.DataConnectors.Mode.Update))
+                    // In the All modes only products already known in the relation database may
+                    // be deleted. Any other import mode forbids deletion.
+                    if (importMode == Quaretix.InShop.DataConnectors.Mode.All
+                        || importMode == Quaretix.InShop.DataConnectors.Mode.AllWithFiles)
                     {
                         string uniqueId = (item as ISObjectBase).UniqueID;
                         bool exists = relationDatabase.ExistsByInShopID(uniqueId, "Products");
@@ -846,9 +846,9 @@ namespace Quaretix.InShop.MoneyS5Connectors
             MoneyS5PreferenceWraper prefW = new MoneyS5PreferenceWraper(Configuration.PreferenceWraper);
             // The Temp folder is placed two path levels above the log folder. For example,
             // "C:\App\Log\Run" becomes "C:\App\Log", then "C:\App", and the result is
-            // "C:\App\Temp". The path must contain a backslash at that level, or Substring throws.
+            // "C:\App\Temp". The path must contain a separator at that level, or Substring throws.
             string tempDir = Path.GetDirectoryName(this.Configuration.LogService.Folder);
-            tempDir = tempDir.Substring(0,tempDir.LastIndexOf('\\'));
+            tempDir = tempDir.Substring(0,tempDir.LastIndexOf(Path.DirectorySeparatorChar));
             tempDir = Path.Combine(tempDir,"Temp");
             if (!Directory.Exists(tempDir))
             {

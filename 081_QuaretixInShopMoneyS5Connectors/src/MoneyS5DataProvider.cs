@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 
 using Quaretix.InShop.DataConnectors;
-using Quaretix.InShop.DataConnectors.Logging;
 using Quaretix.InShop.DataConnectors.Exceptions;
 using Quaretix.InShop.DataConnectors.DataExchangeLayer;
 using Quaretix.InShop.DataConnectors.Configurations;
@@ -27,26 +26,26 @@ namespace Quaretix.InShop.MoneyS5Connectors
         /// </summary>
         public override void Select(Channel channel)
         {
-            States state = States.Successful;
+            States state = States.Success;
 
             OnSelectCompleted(new EventArgs<States>(state));
         }
 
         public override void Update(Channel channel)
         {
-            States state = States.Successful;
+            States state = States.Success;
 
             OnUpdateCompleted(new EventArgs<States>(state));
         }
 
         protected override States AnalyzeSelectResult(Channel channel)
         {
-            return States.Successful;
+            return States.Success;
         }
 
         protected override States AnalyzeUpdateResult(Channel channel)
         {
-            States state = States.Successful;
+            States state = States.Success;
             
             return state;
         }

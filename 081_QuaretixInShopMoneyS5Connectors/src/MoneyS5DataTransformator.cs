@@ -4,7 +4,6 @@ using Quaretix.InShop.DataConnectors.DataExchangeLayer;
 using Quaretix.InShop.DataConnectors.Exceptions;
 using Quaretix.InShop.DataConnectors.Relations;
 
-using Quaretix.InShop.DataConnectors.XmlExtensions;
 using Quaretix.InShop.DataConnectors.DataTransformLayer;
 
 namespace Quaretix.InShop.MoneyS5Connectors

@@ -119,8 +119,8 @@ namespace Quaretix.InShop.MoneyS5Connectors
         /// </summary>
         public string MoneyLogFile
         {
-            get { return Configuration.Channels.Export.Binding.GetMetadata(DataConnectors.DataExchangeLayer.MetadataTypes.GENERIC_OTHER_CONFIGURATION_1).Value; }
-            set { Configuration.Channels.Export.Binding.GetMetadata(DataConnectors.DataExchangeLayer.MetadataTypes.GENERIC_OTHER_CONFIGURATION_1).Value = value; }
+            get { return Configuration.Channels.Export.Binding.GetMetadata(DataConnectors.DataExchangeLayer.MetadataTypes.LogFile).Value; }
+            set { Configuration.Channels.Export.Binding.GetMetadata(DataConnectors.DataExchangeLayer.MetadataTypes.LogFile).Value = value; }
         }
 
         /// <summary>

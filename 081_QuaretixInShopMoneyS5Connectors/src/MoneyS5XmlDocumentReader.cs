@@ -10,7 +10,6 @@ using System.Data.SqlTypes;
 using Quaretix.InShop.DataConnectors.DataExchangeLayer;
 using Quaretix.InShop.DataConnectors.DataTransformLayer;
 using Quaretix.InShop.DataConnectors.Log;
-using Quaretix.InShop.DatabaseLayer.SqlProviders;
 
 namespace Quaretix.InShop.MoneyS5Connectors
 {
@@ -65,7 +64,7 @@ namespace Quaretix.InShop.MoneyS5Connectors
 			_connector = connector;
 			_entityTransfer = null;
 			_myChannel = null;
-			_state = States.Disconnect;
+			_state = States.Undefine;
 
 			_filename = string.Empty;
 			_xmlDoc = new XmlDocument();
@@ -187,7 +186,7 @@ namespace Quaretix.InShop.MoneyS5Connectors
 				case "STORESTATES":
 					transformEntityName = "ImportStoreState";
 					_outerStateIsChange = true;
-					_modeDataRead = Mode.BindOnly;
+					_modeDataRead = Mode.OnlyChange;
 					_importType = "importdisabled";
 					break;
 				case "PROPERTY":
@@ -204,11 +203,11 @@ namespace Quaretix.InShop.MoneyS5Connectors
 				case "CONVERT_PRODUCT":
 				case "CONVERT_ORDER":
 					transformEntityName = "Convert";
-					_modeDataRead = Mode.Convert;
+					_modeDataRead = Mode.AllMirror;
 					break;
 				case "PRICELIST":
 					transformEntityName = "ImportPriceList";
-					_modeDataRead = Mode.BindOnly;
+					_modeDataRead = Mode.OnlyChange;
 					break;
 				default:
 					break;
@@ -244,7 +243,7 @@ namespace Quaretix.InShop.MoneyS5Connectors
 						// Only the change-based modes read the stored last transfer time. Every
 						// other mode uses SqlDateTime.MinValue, so a query filtering on
 						// @LastTransfer returns all rows.
-						if (_modeDataRead == Mode.BindOnly || _modeDataRead == Mode.ImportChanges || _modeDataRead == Mode.BindOnlyWithFiles || _modeDataRead == Mode.ImportChangesWithFiles)
+						if (_modeDataRead == Mode.OnlyChange || _modeDataRead == Mode.OnlyChangeWithFiles)
 						{
 							if (_modeDataRead.ToString().Contains("WithFiles"))
 							{
@@ -282,11 +281,11 @@ namespace Quaretix.InShop.MoneyS5Connectors
 					// Clearing the entity makes RecordNodes return an empty list and makes Release
 					// skip ExecuteImportElementEnd after a failed Load.
 					_entityTransfer = null;
-					_state = States.Notify;
+					_state = States.Failed;
 
 					ActionsIdentifier action = ActionsIdentifier.Import;
 					if (E is SqlException)
-						action = ActionsIdentifier.ImportSQL;
+						action = ActionsIdentifier.DataProviderSelectData;
 
 					_connector.ExecuteImportElementFailed(action, _myChannel, E);
 				}
@@ -353,8 +352,8 @@ namespace Quaretix.InShop.MoneyS5Connectors
 			string OuterMode = string.Empty;
 			switch (_modeDataRead)
 			{
-				case Mode.Convert:
-				case Mode.ConvertChanges:
+				case Mode.AllMirror:
+				case Mode.OnlyChangeMirror:
 					if (_isBind)
 					{
 						OuterMode = "bind";
@@ -367,8 +366,8 @@ namespace Quaretix.InShop.MoneyS5Connectors
 					}
 
 					break;
-				case Mode.ConvertOnly:
-				case Mode.ConvertOnlyWithFiles:
+				case Mode.All:
+				case Mode.AllWithFiles:
 					if (_isBind)
 					{
 						OuterMode = "bind";
@@ -378,10 +377,8 @@ namespace Quaretix.InShop.MoneyS5Connectors
 						OuterMode = "all";
 					}
 					break;
-				case Mode.BindOnly:
-				case Mode.BindOnlyWithFiles:
-				case Mode.ImportChanges:
-				case Mode.ImportChangesWithFiles:
+				case Mode.OnlyChange:
+				case Mode.OnlyChangeWithFiles:
 					if (_isBind) OuterMode = "bind_changes";
 					else OuterMode = "changes";
 					break;
@@ -466,7 +463,7 @@ namespace Quaretix.InShop.MoneyS5Connectors
 								// CUSTOMER, and just info otherwise.
 								if (table.Columns.Count == 0 && !string.IsNullOrEmpty(query2))
 								{
-									if ((_modeDataRead == Mode.Convert || _modeDataRead == Mode.ConvertOnly || _modeDataRead == Mode.ConvertChanges || _modeDataRead == Mode.ConvertOnlyWithFiles)
+									if ((_modeDataRead == Mode.AllMirror || _modeDataRead == Mode.All || _modeDataRead == Mode.OnlyChangeMirror || _modeDataRead == Mode.AllWithFiles)
 										&& (((Transform)_myTransformElement).SourceDataFile.ToUpper() == "PRODUCT" || ((Transform)_myTransformElement).SourceDataFile.ToUpper() == "CUSTOMER"))
 										LogManager.LogMessage(MessageType.Warning, String.Format("Dotaz na {0} nevrací žádná data.", ((Transform)_myTransformElement).SourceDataFile));
 									else LogManager.LogMessage(MessageType.Info, String.Format("Dotaz na {0} nevrací žádná data.", ((Transform)_myTransformElement).SourceDataFile));
@@ -510,7 +507,7 @@ namespace Quaretix.InShop.MoneyS5Connectors
 
 									if (table.Columns.Count > 0 && _nodeList.Count == 0)
 									{
-										if ((_modeDataRead == Mode.Convert || _modeDataRead == Mode.ConvertOnly || _modeDataRead == Mode.ConvertChanges || _modeDataRead == Mode.ConvertOnlyWithFiles)
+										if ((_modeDataRead == Mode.AllMirror || _modeDataRead == Mode.All || _modeDataRead == Mode.OnlyChangeMirror || _modeDataRead == Mode.AllWithFiles)
 											&& (((Transform)_myTransformElement).SourceDataFile.ToUpper() == "PRODUCT" || ((Transform)_myTransformElement).SourceDataFile.ToUpper() == "CUSTOMER"))
 											LogManager.LogMessage(MessageType.Warning, String.Format("Dotaz na {0} vrací {1} záznamů, ale po transformaci je seznam prázdný.", ((Transform)_myTransformElement).SourceDataFile, table.Columns.Count.ToString()));
 										else LogManager.LogMessage(MessageType.Info, String.Format("Dotaz na {0} vrací {1} záznamů, ale po transformaci je seznam prázdný.", ((Transform)_myTransformElement).SourceDataFile, table.Columns.Count.ToString()));
@@ -523,11 +520,11 @@ namespace Quaretix.InShop.MoneyS5Connectors
 					}
 					catch (Exception ex)
 					{
-						_state = States.Notify;
+						_state = States.Failed;
 						ActionsIdentifier action = ActionsIdentifier.Import;
 						if (ex is SqlException)
 						{
-							action = ActionsIdentifier.ImportSQL;
+							action = ActionsIdentifier.DataProviderSelectData;
 						}
 
 						_connector.ExecuteImportElementFailed(action, _myChannel, ex);
@@ -597,19 +594,19 @@ namespace Quaretix.InShop.MoneyS5Connectors
 							mS5.Seek(0, SeekOrigin.Begin);
 
 							System.IO.StreamReader reader = new System.IO.StreamReader(mS5);
-							LogManager.TransformMessage(Log.MessageType.Error, String.Format("Input SqlObj: {0}", reader.ReadToEnd()));
+							LogManager.TransformMessage(Quaretix.InShop.DataConnectors.Log.MessageType.Error, String.Format("Input SqlObj: {0}", reader.ReadToEnd()));
 						}
 					}
 					else
 					{
-						LogManager.TransformMessage(Log.MessageType.Error, String.Format("Failed to load HashNode: {0}", _myNodes.getHashNode(index)));
+						LogManager.TransformMessage(Quaretix.InShop.DataConnectors.Log.MessageType.Error, String.Format("Failed to load HashNode: {0}", _myNodes.getHashNode(index)));
 					}
 					
 					ActionsIdentifier action = ActionsIdentifier.Import;
 					if (ex is SqlException)
-						action = ActionsIdentifier.ImportSQL;
+						action = ActionsIdentifier.DataProviderSelectData;
 
-					_state = States.Notify;
+					_state = States.Failed;
 
 					_connector.ExecuteImportElementFailed(action, _myChannel, ex);
 

@@ -35,7 +35,7 @@ namespace Quaretix.InShop.MoneyS5Connectors
             _connector = connector;
             _entityTransfer = null;
             _myChannel  =null;
-            _state = States.Ready;
+            _state = States.Success;
             _xmlDoc = new XmlDocument();
             _Count = 0;
             _sqlOptionParams = new List<SqlParameter>();
@@ -112,7 +112,7 @@ namespace Quaretix.InShop.MoneyS5Connectors
                 _state = _connector.ExecuteExportElementBegin(_myChannel, firstTrans);
 
                 LogManager.AddExchangeEntityInfo(new ExchangeEntityInfo() { Name = entityName, Mode = _entityTransfer.Mode });
-                LogManager.LogMessage(MessageType.INFO, string.Format("TransformEntity: \"{0}\"", entityName));
+                LogManager.LogMessage(MessageType.Info, string.Format("TransformEntity: \"{0}\"", entityName));
 
                 try
                 {
@@ -145,7 +145,7 @@ namespace Quaretix.InShop.MoneyS5Connectors
         {
             // Once the state is not Ready, further nodes are refused only when continuing on error
             // is off; by default it stays on.
-            if (_state != States.Ready && !_canContinueOnError)
+            if (_state != States.Success && !_canContinueOnError)
             {
                 return false;
             }
@@ -287,16 +287,16 @@ namespace Quaretix.InShop.MoneyS5Connectors
                     _xmlDoc.RemoveChild(node);
                     ms.Seek(0, SeekOrigin.Begin);
                     StreamReader sr = new StreamReader(ms);
-                    LogManager.TransformMessage(MessageType.ERROR, String.Format("Input node: {0}", sr.ReadToEnd()));
+                    LogManager.TransformMessage(MessageType.Error, String.Format("Input node: {0}", sr.ReadToEnd()));
 
                     _state = States.Failed;
-                    ActionsIdentifier failedStateID = ActionsIdentifier.FailedExportElementE;
+                    ActionsIdentifier failedStateID = ActionsIdentifier.TransformData;
 
                     if (ex is SqlException)
                     {
                         // Database errors are reported with a separate action identifier from
                         // other transform failures.
-                        failedStateID = ActionsIdentifier.FailedElementProcessingDbAccesException;
+                        failedStateID = ActionsIdentifier.DataProviderUpdateData;
                     }
 
 
@@ -305,7 +305,7 @@ namespace Quaretix.InShop.MoneyS5Connectors
                         _connector.ExecuteExportElementFailed(failedStateID, _myChannel, ex);
                         throw;
                     }
-                     LogManager.TransformMessage(MessageType.ERROR, ex.GetBaseException().Message, ex);
+                     LogManager.TransformMessage(MessageType.Error, ex.GetBaseException().Message, ex);
                     result = false;
                 }
             }

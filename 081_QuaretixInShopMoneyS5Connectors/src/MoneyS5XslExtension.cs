@@ -9,15 +9,11 @@ using System.IO;
 
 using Quaretix.InShop.DataConnectors.Configurations;
 using Quaretix.InShop.DataConnectors.Exceptions;
-using Quaretix.InShop.DataConnectors.IO;
-using Quaretix.InShop.DataConnectors.IO.XMLData;
 using Quaretix.InShop.DataConnectors.Relations;
 using Quaretix.InShop.DataConnectors.DataExchangeLayer;
-using Quaretix.InShop.DataConnectors.DataTransformLayer.Metadata;
 using Quaretix.InShop.DataConnectors.Log;
 using Quaretix.InShop.MoneyS5Connectors.Utils;
 using System.Data;
-using Quaretix.InShop.Business_Config;
 
 namespace Quaretix.InShop.MoneyS5Connectors
 {
@@ -423,7 +419,7 @@ namespace Quaretix.InShop.MoneyS5Connectors
 
         private string LookupMS5DeliveryPayment(string MS5DeliveryID, string MS5PaymentID)
         {
-            LookupTable table = this.getLookupTable(MS5LookupEnum.DeliveryPayment, LookupDirection.InShopToExternal);
+            LookupTable table = this.getLookupTable(MS5LookupEnum.DeliveryPayment, LookupDirection.Forward);
             // The key joins the Money delivery and payment IDs with ';', matching the two key
             // columns of the default DeliveryPayment lookup, e.g. "D1;P1".
             string key = MS5DeliveryID + ";" + MS5PaymentID;
@@ -504,7 +500,7 @@ namespace Quaretix.InShop.MoneyS5Connectors
             {
                 case MS5LookupEnum.DeliveryPayment:
                     if (string.IsNullOrEmpty(table.sql))
-                        table.sql = "select * from SJET_SCS5_ViewDopravaPlatba";
+                        table.sql = "select * from S5JET_SCS5_ViewDopravaPlatba";
                     if (table.keys == null || table.keys.Count == 0)
                         table.keys = new List<Column> { new Column("ZpusobDopravy_ID"), new Column("ZpusobPlatby_ID") };
                     if (table.values == null || table.values.Count == 0)
@@ -517,7 +513,7 @@ namespace Quaretix.InShop.MoneyS5Connectors
 
             // For the reverse direction keys and values are swapped, so the same query serves both
             // directions.
-            if (lookupDirection == LookupDirection.ExternalToInShop)
+            if (lookupDirection == LookupDirection.Reverse)
             {
                 List<Column> cols = table.keys;
                 table.keys = table.values;

@@ -161,7 +161,13 @@ namespace Microsoft.ApplicationBlocks.Data
 			try
 			{
 				// a connection opened here is closed together with the reader
-				return command.ExecuteReader(mustClose ? behavior | CommandBehavior.CloseConnection : behavior);
+				SqlDataReader reader = command.ExecuteReader(mustClose ? behavior | CommandBehavior.CloseConnection : behavior);
+				// input-only parameters are detached, so the caller may pass them to another command
+				bool canClear = true;
+				foreach (SqlParameter parameter in command.Parameters)
+					if (parameter.Direction != ParameterDirection.Input) canClear = false;
+				if (canClear) command.Parameters.Clear();
+				return reader;
 			}
 			catch
 			{

@@ -8,7 +8,7 @@ namespace mon2kdbe
     /// The Guid and DispId values must match the type library exactly; changing one breaks late
     /// binding to the table object.
     /// </summary>
-    [ComImport, Guid("68CD566F-6739-4842-9883-76F5F673850E"), TypeIdentifier]
+    [ComImport, Guid("68CD566F-6739-4842-9883-76F5F673850E")]
     public interface IBFTable8 : IBFTable7, IBFTable6, IBFTable5, IBFTable4, IBFTable3, IBFTable2, IBFTable
     {
         [DispId(2)]
@@ -33,7 +33,7 @@ namespace mon2kdbe
         /// both accessors share DispId 17.
         /// </summary>
         [IndexerName("Value")]
-        object this[[In, MarshalAs(UnmanagedType.BStr)] string Index]
+        dynamic this[[In, MarshalAs(UnmanagedType.BStr)] string Index]
         {
             [DispId(17)]
             [return: MarshalAs(UnmanagedType.Struct)]

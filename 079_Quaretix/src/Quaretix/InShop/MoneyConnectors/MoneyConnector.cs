@@ -54,13 +54,13 @@ namespace Quaretix.InShop.MoneyConnectors
       // The import source location is cleared before the incoming file is archived, so each import
       // starts from an empty location and the backup holds only the file of this exchange.
       Configuration.Channels.Import.Locations.SourceFileLocation.TryClear();
-      LogManager.BackupFile(BackupFolder.Archive, Configuration.Channels.Import.Binding.GetMetadata(MetadataTypes.Default).Value);
+      LogManager.BackupFile(BackupFolder.Miscellaneously, Configuration.Channels.Import.Binding.GetMetadata(MetadataTypes.Uknow).Value);
     }
 
     protected override void BeforeExecuteExport(IEnumerable<ExchangeEntity> items)
     {
       // Export only archives the exchange file; no location is cleared, unlike import.
-      LogManager.BackupFile(BackupFolder.Archive, Configuration.Channels.Export.Binding.GetMetadata(MetadataTypes.Default).Value);
+      LogManager.BackupFile(BackupFolder.Miscellaneously, Configuration.Channels.Export.Binding.GetMetadata(MetadataTypes.Uknow).Value);
     }
   }
 }

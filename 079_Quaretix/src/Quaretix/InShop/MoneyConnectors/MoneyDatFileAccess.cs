@@ -246,9 +246,9 @@ namespace Quaretix.InShop.MoneyConnectors
             }
             else    //nenašel se ini soubor, načte se dat soubor
             {
-                var directory = Path.GetDirectoryName(iniFile);
-                var datFile = Path.GetFileNameWithoutExtension(iniFile) + ".dat";
-                string fileName = Path.Combine(directory, datFile);
+                var directory = System.IO.Path.GetDirectoryName(iniFile);
+                var datFile = System.IO.Path.GetFileNameWithoutExtension(iniFile) + ".dat";
+                string fileName = System.IO.Path.Combine(directory, datFile);
                 LoadDat(fileName);
             }
         }

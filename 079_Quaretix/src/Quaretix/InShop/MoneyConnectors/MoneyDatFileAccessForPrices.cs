@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Xbase;
 
 namespace Quaretix.InShop.MoneyConnectors
 {
@@ -11,7 +10,7 @@ namespace Quaretix.InShop.MoneyConnectors
         {
             // The first two columns must be shortcut and name, in that order, or the file is
             // rejected.
-            if (DatTable.ColCount < 2 || DatTable.ColName[0] != "Zkrat" || DatTable.ColName[1] != "Nazev")
+            if (DatTable.ColCount < 2 || DatTable.get_ColName(0) != "Zkrat" || DatTable.get_ColName(1) != "Nazev")
                 throw new FormatException(string.Format("Soubor {0} nemá správný 'DATPrices' formát.", fileName));
         }
 

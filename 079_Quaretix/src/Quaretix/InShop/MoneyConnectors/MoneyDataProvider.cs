@@ -18,7 +18,7 @@ namespace Quaretix.InShop.MoneyConnectors
 
         public override void Select(Channel channel)
         {
-            States completed = States.None;
+            States completed = States.Undefine;
 
             try
             {
@@ -36,7 +36,7 @@ namespace Quaretix.InShop.MoneyConnectors
                 }
 
                 //kontrola výstupa ISPC
-                if (!CheckFiles(CheckFilesMethod.Select, GetSourceDataFiles(channel, channel.Entites)))
+                if (!CheckFiles(CheckFilesMethod.Exists, GetSourceDataFiles(channel, channel.Entites)))
                     throw new Quaretix.InShop.DataConnectors.Exceptions.DataProviderException("Aplikace Money nevyexportovala požadované datové soubory.");
 
                 // Any failure raises OnSelectFailed, and OnSelectCompleted is then still raised,
@@ -77,7 +77,7 @@ namespace Quaretix.InShop.MoneyConnectors
 
         public override void Update(Channel channel)
         {
-            States completed = States.None;
+            States completed = States.Undefine;
 
             try
             {
@@ -88,9 +88,9 @@ namespace Quaretix.InShop.MoneyConnectors
                 completed = AnalyzeUpdateResult(channel);
 
                 //kontrola
-                if (!CheckFiles(CheckFilesMethod.Update, GetTargetDataFiles(channel, channel.Entites)))
+                if (!CheckFiles(CheckFilesMethod.NotExists, GetTargetDataFiles(channel, channel.Entites)))
                 {
-                    completed = States.CompletedWithError;
+                    completed = States.WithErrors;
                     // When the check fails, only OnUpdateFailed is raised, not OnUpdateCompleted.
                     throw new Quaretix.InShop.DataConnectors.Exceptions.DataProviderException("Aplikace Money nenaimportovala požadované datové soubory.");
                 }
@@ -105,34 +105,34 @@ namespace Quaretix.InShop.MoneyConnectors
         protected override States AnalyzeSelectResult(Channel channel)
         {
             //zatím není známo, jestli se při selectu sejde něco, co je třeba ohlásit
-            return States.Ok;
+            return States.Success;
         }
 
         protected override States AnalyzeUpdateResult(Channel channel)
         {
-            States state = States.None;
+            States state = States.Undefine;
 
             //smaže log soubor, zachová zálohu
-            string logFilePath = channel.Binding.GetMetadata(MetadataTypes.LogMoneyFilePath).Value;
+            string logFilePath = channel.Binding.GetMetadata(MetadataTypes.LogFile).Value;
             if (System.IO.File.Exists(logFilePath))
             {
                 // The old log is backed up before it is deleted.
-                Quaretix.InShop.DataConnectors.Log.LogManager.BackupFile(BackupFolder.Log, logFilePath);
+                Quaretix.InShop.DataConnectors.Log.LogManager.BackupFile(BackupFolder.Miscellaneously, logFilePath);
                 logFilePath.TryDelete();
             }
 
             //kontrola všech souborů, které jsou uvedeny v parametru Import s výstupními výsledky
-            string resultsDirectory = channel.Binding.GetMetadata(MetadataTypes.MoneyOutputFilesLocation).Value;
+            string resultsDirectory = channel.Binding.GetMetadata(MetadataTypes.LogFolder).Value;
             // If the results folder is missing, the result stays None.
             if (System.IO.Directory.Exists(resultsDirectory))
             {
-                state = States.Ok;
+                state = States.Success;
                 string[] files = System.IO.Directory.GetFiles(resultsDirectory, "*.xml");
                 foreach (string filePath in files)
                 {
                     // Each report is backed up before it is parsed, because the folder is cleared
                     // afterwards.
-                    Quaretix.InShop.DataConnectors.Log.LogManager.BackupFile(BackupFolder.Log, filePath);
+                    Quaretix.InShop.DataConnectors.Log.LogManager.BackupFile(BackupFolder.Miscellaneously, filePath);
 
                     try
                     {
@@ -147,7 +147,7 @@ namespace Quaretix.InShop.MoneyConnectors
 
                         // Once Error is set it is kept for later files. A FatalError status in any
                         // report sets it.
-                        state = (state == States.Error) ? state : (resultNav.SelectSingleNode("/MoneyReport/Status").Value == "FatalError") ? States.Error : state; //chybové stavy
+                        state = (state == States.Failed) ? state : (resultNav.SelectSingleNode("/MoneyReport/Status").Value == "FatalError") ? States.Failed : state; //chybové stavy
                         XPathNavigator Data = resultNav.SelectSingleNode("/MoneyReport/*[last()]");
                         if (Data == null)
                             return state;
@@ -157,7 +157,7 @@ namespace Quaretix.InShop.MoneyConnectors
                         string dataType = (Data.Name == "SeznamObjPrij") ? "Orders" : "Customers";
 
                         //zpracování objednávek nebo adresáře
-                        States tempState = States.None;
+                        States tempState = States.Undefine;
                         TransferRecord record = null;
                         XPathNodeIterator nodes = resultNav.Select("/MoneyReport/*[last()]/*");
                         if (nodes == null)
@@ -172,7 +172,7 @@ namespace Quaretix.InShop.MoneyConnectors
 
                             // Any status text that contains "Error" marks the record
                             // CompletedWithError. Every other status counts as Ok.
-                            tempState = statNode.Value.Contains("Error") ? States.CompletedWithError : States.Ok;
+                            tempState = statNode.Value.Contains("Error") ? States.WithErrors : States.Success;
 
                             //vyhledám příslušný záznam v InShop IDs a zapíšu stav a zprávu
                             record = null;
@@ -201,7 +201,7 @@ namespace Quaretix.InShop.MoneyConnectors
                             if (record != null)
                             {
                                 record.TransferState = tempState;
-                                if (tempState == States.CompletedWithError)
+                                if (tempState == States.WithErrors)
                                 {
                                     // The error text is taken from the record's own ErrorInfo, or
                                     // else from its Osoba element. If neither exists, the message
@@ -229,7 +229,7 @@ namespace Quaretix.InShop.MoneyConnectors
                     {
                         // A report that cannot be parsed is logged and sets the result to None,
                         // and the next file is still processed.
-                        state = States.None;
+                        state = States.Undefine;
                         Quaretix.InShop.DataConnectors.Log.LogManager.LogMessage(MessageType.Error, "Analýza výsledku: " + ex.Message, ex);
                     }
                 }
@@ -258,7 +258,7 @@ namespace Quaretix.InShop.MoneyConnectors
                     {
                         // If a wildcard has no match, Select fails. Update passes at once, and the
                         // remaining paths are not checked.
-                        return (method == CheckFilesMethod.Select) ? false : true;
+                        return (method == CheckFilesMethod.Exists) ? false : true;
                     }
                     // Only the first match is passed on for the base check.
                     newFiles.Add(existingFiles[0].FullName);

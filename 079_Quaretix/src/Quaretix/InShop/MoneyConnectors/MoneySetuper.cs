@@ -4,10 +4,8 @@ using System.Text;
 using Quaretix.InShop.DataConnectors;
 using Quaretix.InShop.DataConnectors.Configurations;
 using Quaretix.InShop.DataConnectors.Configurations.Designer;
-using Quaretix.InShop.DataConnectors.Configurations.Wraper;
 using System.IO;
 using Quaretix.InShop.MoneyConnectors.Utils;
-using Quaretix.InShop.DataConnectors.Logging;
 using Quaretix.InShop.DataConnectors.DataExchangeLayer;
 
 namespace Quaretix.InShop.MoneyConnectors
@@ -83,8 +81,8 @@ namespace Quaretix.InShop.MoneyConnectors
 
         public string MoneyLogFile
         {
-            get { return Configuration.Channels.Export.Binding.GetMetadata(MetadataTypes.Settings_AppDebugLogFile).Value; }
-            set { Configuration.Channels.Export.Binding.GetMetadata(MetadataTypes.Settings_AppDebugLogFile).Value = value; }
+            get { return Configuration.Channels.Export.Binding.GetMetadata(MetadataTypes.LogFile).Value; }
+            set { Configuration.Channels.Export.Binding.GetMetadata(MetadataTypes.LogFile).Value = value; }
         }
 
 
@@ -185,9 +183,9 @@ namespace Quaretix.InShop.MoneyConnectors
             // settings file is touched, when the agenda has neither an INI nor a DAT file.
             var fileIni = GetAgendaIniFile(AppPath, Agenda);
 
-            Configuration.Channels.Export.Binding.GetMetadata(MetadataTypes.Settings_IniFile).Value = fileIni;
+            Configuration.Channels.Export.Binding.GetMetadata(MetadataTypes.IniFile).Value = fileIni;
 
-            Configuration.Channels.Import.Binding.GetMetadata(MetadataTypes.Settings_IniFile).Value = fileIni;
+            Configuration.Channels.Import.Binding.GetMetadata(MetadataTypes.IniFile).Value = fileIni;
 
             var logFile = MoneyLogFile;
             // Unlike the other path builders this one inserts a backslash after DataRoot, so it
@@ -196,8 +194,8 @@ namespace Quaretix.InShop.MoneyConnectors
             var priceFile = string.Format("{0}\\eShops\\Agenda.{1}\\Documents\\Report\\", new MoneyIniFileHelper(AppPath).DataRoot, Agenda);
 
 
-            Configuration.Channels.Export.Binding.GetMetadata(MetadataTypes.Settings_AppDebugLogFile).Value = logFile;
-            Configuration.Channels.Export.Binding.GetMetadata(MetadataTypes.Settings_DirectorySettingsFile).Value = priceFile;
+            Configuration.Channels.Export.Binding.GetMetadata(MetadataTypes.LogFile).Value = logFile;
+            Configuration.Channels.Export.Binding.GetMetadata(MetadataTypes.LogFolder).Value = priceFile;
 
             // The exchange folders written here come from the channel locations, with the export
             // target becoming the program's import folder and the import sources its export

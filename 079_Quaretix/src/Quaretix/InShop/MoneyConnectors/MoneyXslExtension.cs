@@ -518,10 +518,9 @@ namespace Quaretix.InShop.MoneyConnectors
 
         public string ComputeVatRate(double price, double priceWithVAT)
         {
-            // The result is the percentage of priceWithVAT taken up by VAT, truncated: 100 and 121
-            // give 17, not 21. A zero priceWithVAT gives a division result that casts to an
-            // undefined int.
-            return ((int)(100 - 100 * price / priceWithVAT)).ToString();
+            // The rate is the VAT added to price in percent, rounded to a whole number: 100 and 121
+            // give 21. A zero price gives a division result that casts to an undefined int.
+            return ((int)Math.Round(100 * priceWithVAT / price - 100)).ToString();
         }
 
         public string ComputeVatRateIfNotExists(string rate, double price, double priceWithVAT)

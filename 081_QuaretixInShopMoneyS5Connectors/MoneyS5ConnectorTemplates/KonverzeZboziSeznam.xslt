@@ -1,0 +1,12 @@
+<?xml version="1.0" encoding="utf-8"?>
+<!-- Konverze: seznam artiklů e-shopu k párování s obchodem (bez zápisu do vztahových tabulek). -->
+<xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform" xmlns:ext="xslExtension" exclude-result-prefixes="ext">
+  <xsl:output method="xml" encoding="utf-8" indent="no" />
+  <xsl:template match="Table">
+    <LIST>
+      <xsl:for-each select="Columns/Column">
+        <PRODUCT UniqueID="{ext:GetAsInShopGUID(@Value)}" />
+      </xsl:for-each>
+    </LIST>
+  </xsl:template>
+</xsl:stylesheet>

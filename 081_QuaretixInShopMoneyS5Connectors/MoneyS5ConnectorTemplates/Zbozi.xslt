@@ -1,0 +1,29 @@
+<?xml version="1.0" encoding="utf-8"?>
+<!-- Řádek pohledu S5JET_SCS5_ViewZbozi do zboží obchodu. Cena je v Money S5 s DPH nebo bez ní podle
+     typu cen e-shopu. -->
+<xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform" xmlns:ext="xslExtension" exclude-result-prefixes="ext">
+  <xsl:output method="xml" encoding="utf-8" indent="no" />
+  <xsl:template match="Table">
+    <xsl:variable name="c" select="Columns/Column" />
+    <xsl:variable name="price" select="number($c[@Name='Cena']/@Value)" />
+    <xsl:variable name="rate" select="number($c[@Name='SazbaDPH']/@Value)" />
+    <PRODUCT UniqueID="{ext:TranslateExternalID($c[@Name='ID']/@Value, 'Products')}">
+      <xsl:value-of select="ext:ReportProgress()" />
+      <CATALOGUENUMBER><xsl:value-of select="$c[@Name='Kod']/@Value" /></CATALOGUENUMBER>
+      <NAME><xsl:value-of select="$c[@Name='Nazev']/@Value" /></NAME>
+      <DESCRIPTION><xsl:value-of select="$c[@Name='Popis']/@Value" /></DESCRIPTION>
+      <xsl:choose>
+        <xsl:when test="ext:GetShopPricesWithVat()">
+          <PRICE><xsl:value-of select="round($price * 10000 div (100 + $rate)) div 100" /></PRICE>
+          <PRICEWITHVAT><xsl:value-of select="$price" /></PRICEWITHVAT>
+        </xsl:when>
+        <xsl:otherwise>
+          <PRICE><xsl:value-of select="$price" /></PRICE>
+          <PRICEWITHVAT><xsl:value-of select="round($price * (100 + $rate)) div 100" /></PRICEWITHVAT>
+        </xsl:otherwise>
+      </xsl:choose>
+      <VATRATE><xsl:value-of select="$rate" /></VATRATE>
+      <DELIVERYTIME><xsl:value-of select="ext:GetDeliveryTimeFromMoneyS5($c[@Name='DodaciLhuta']/@Value)" /></DELIVERYTIME>
+    </PRODUCT>
+  </xsl:template>
+</xsl:stylesheet>

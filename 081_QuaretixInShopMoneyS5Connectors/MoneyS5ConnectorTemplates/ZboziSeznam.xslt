@@ -1,0 +1,12 @@
+<?xml version="1.0" encoding="utf-8"?>
+<!-- Seznam artiklů e-shopu z pohledu S5JET_SCS5_ViewZbozi: jejich ID v obchodě, v pořadí, v jakém přijdou jejich řádky. -->
+<xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform" xmlns:ext="xslExtension" exclude-result-prefixes="ext">
+  <xsl:output method="xml" encoding="utf-8" indent="no" />
+  <xsl:template match="Table">
+    <LIST>
+      <xsl:for-each select="Columns/Column">
+        <PRODUCT UniqueID="{ext:TranslateExternalID(@Value, 'Products')}" />
+      </xsl:for-each>
+    </LIST>
+  </xsl:template>
+</xsl:stylesheet>

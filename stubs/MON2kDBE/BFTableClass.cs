@@ -1,0 +1,184 @@
+// Stand-in for the table class of the Money S3 data-file COM component (MON2kDBE.dll), which
+// these machines lack. Written from its callers in Quaretix.InShop.MoneyConnectors
+// (MoneyDatFileAccess and its ini/price-list subclasses): the mon2kdbe.BFTable members they call,
+// over a small text format of this stand-in's own (see DatFile).
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+
+namespace MON2kDBE
+{
+	/// <summary>
+	/// One open data file: a cursor over its records, edits of the current record under a record
+	/// lock, written back to the file by Update.
+	/// </summary>
+	[ComVisible(true), Guid(ClassId), ClassInterface(ClassInterfaceType.None)]
+	public class BFTableClass : mon2kdbe.BFTable
+	{
+		public const string ClassId = "86BCE057-6381-4224-A0BD-25E115FBAD94";
+
+		/// <summary>Open: the file is missing.</summary>
+		public const int ErrFileNotFound = 2;
+		/// <summary>Open: the file is not a table of this format.</summary>
+		public const int ErrBadFormat = 3;
+		/// <summary>Update: the current record is not locked, or there is none.</summary>
+		public const int ErrNotLocked = 4;
+		/// <summary>MultiSeek2: a record with both key values was found and is current.</summary>
+		public const int SeekFound = 7;
+		/// <summary>MultiSeek2: no record has both key values; the cursor is at EOF.</summary>
+		public const int SeekNotFound = 8;
+
+		private string _path;
+		private DatFile _file;
+		private int _position;
+		private bool _locked;
+
+		/// <summary>
+		/// Registers this class for its class ID in the runtime's class-ID table, as installing the
+		/// component registers it on Windows: Type.GetTypeFromCLSID then gives this type and
+		/// Activator.CreateInstance creates it. On Mono the table is RuntimeType's clsid_types.
+		/// </summary>
+		public static void Register()
+		{
+			System.Reflection.FieldInfo field = typeof(Type).Assembly.GetType("System.RuntimeType")
+				.GetField("clsid_types", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+			if (field == null)
+				throw new PlatformNotSupportedException("This runtime has no class-ID table to register the table class in.");
+			lock (typeof(BFTableClass))
+			{
+				Dictionary<Guid, Type> types = (Dictionary<Guid, Type>)field.GetValue(null);
+				if (types == null)
+				{
+					types = new Dictionary<Guid, Type>();
+					field.SetValue(null, types);
+				}
+				lock (types)
+					types[new Guid(ClassId)] = typeof(BFTableClass);
+			}
+		}
+
+		public int Open(object Source)
+		{
+			string path = Convert.ToString(Source);
+			if (!System.IO.File.Exists(path))
+				return ErrFileNotFound;
+			DatFile file = DatFile.Read(path);
+			if (file == null)
+				return ErrBadFormat;
+			_path = path;
+			_file = file;
+			_position = 0;
+			_locked = false;
+			return 0;
+		}
+
+		public void Close()
+		{
+			_file = null;
+			_path = null;
+			_locked = false;
+		}
+
+		public bool EOF
+		{
+			get { return _file == null || _position >= _file.Rows.Count; }
+		}
+
+		public int Top()
+		{
+			_position = 0;
+			return 0;
+		}
+
+		public int Next()
+		{
+			if (_position < _file.Rows.Count)
+				_position++;
+			return EOF ? 1 : 0;
+		}
+
+		/// <summary>Writes the table with the current record's edits back to its file.</summary>
+		public int Update()
+		{
+			if (!_locked || EOF)
+				return ErrNotLocked;
+			_file.Write(_path);
+			return 0;
+		}
+
+		public dynamic this[string Index]
+		{
+			get { return CurrentRow()[Column(Index)]; }
+			set
+			{
+				if (!_locked)
+					throw new InvalidOperationException("Záznam není uzamčen.");
+				object cell = value;
+				CurrentRow()[Column(Index)] = cell == null ? null : Convert.ToString(cell);
+			}
+		}
+
+		/// <summary>Adds an empty record at the end and makes it current.</summary>
+		public void Append()
+		{
+			_file.Rows.Add(new string[_file.Columns.Length]);
+			_position = _file.Rows.Count - 1;
+		}
+
+		public int LockRec()
+		{
+			_locked = true;
+			return 0;
+		}
+
+		public int UnlockRec()
+		{
+			_locked = false;
+			return 0;
+		}
+
+		public int ColCount
+		{
+			get { return _file.Columns.Length; }
+		}
+
+		public string get_ColName(int Index)
+		{
+			return _file.Columns[Index];
+		}
+
+		/// <summary>
+		/// Seeks the record whose first two columns (the table's key) equal the values, ignoring case.
+		/// </summary>
+		public int MultiSeek2(object Value1, object Value2)
+		{
+			string key1 = Convert.ToString(Value1), key2 = Convert.ToString(Value2);
+			for (int i = 0; i < _file.Rows.Count; i++)
+			{
+				if (string.Equals(_file.Rows[i][0], key1, StringComparison.OrdinalIgnoreCase)
+					&& string.Equals(_file.Rows[i][1], key2, StringComparison.OrdinalIgnoreCase))
+				{
+					_position = i;
+					return SeekFound;
+				}
+			}
+			_position = _file.Rows.Count;
+			return SeekNotFound;
+		}
+
+		private string[] CurrentRow()
+		{
+			if (EOF)
+				throw new InvalidOperationException("Tabulka nemá aktuální záznam.");
+			return _file.Rows[_position];
+		}
+
+		private int Column(string name)
+		{
+			for (int i = 0; i < _file.Columns.Length; i++)
+				if (string.Equals(_file.Columns[i], name, StringComparison.OrdinalIgnoreCase))
+					return i;
+			throw new ArgumentException(string.Format("Tabulka nemá sloupec {0}.", name));
+		}
+	}
+}
