@@ -3,8 +3,6 @@ using System.Windows.Forms;
 using System.Drawing;
 
 using Quaretix.InShop.BusinessLayer;
-using Quaretix.Utils;
-using Quaretix.InShop.Interfaces;
 using Quaretix.InShop.Designer.Modules;
 using Quaretix.InShop.Designer.GUI.Components;
 

@@ -2,9 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 
-using Quaretix.Utils;
 using Quaretix.InShop.BusinessLayer;
-using Quaretix.InShop.Interfaces;
 using Quaretix.InShop.GUI.Components;
 using Quaretix.InShop.Modules;
 using Microsoft.Win32;
@@ -172,7 +170,7 @@ namespace Quaretix.InShop.Designer.Printing
         /// </summary>
         private void printForm_OnCancelled(object sender, EventArgs e)
         {
-            ((PrintingCore)bw.Parameters[3]).Cancelled = true;
+            ((PrintingCore)bw.Parameters[2]).Cancelled = true;
         }
 
         /// <summary>

@@ -274,7 +274,7 @@ namespace Quaretix.InShop.Designer
                 case EnumSearchOperator.STARTSWITH:
                     return EnumCompareOperator.LIKE;
                 case EnumSearchOperator.INLIST:
-                    return EnumCompareOperator.EQUAL;
+                    return EnumCompareOperator.ISEQUAL;
                 case EnumSearchOperator.OLDER:
                     return EnumCompareOperator.LESSEQUAL;
                 case EnumSearchOperator.YOUNGER:
@@ -282,7 +282,7 @@ namespace Quaretix.InShop.Designer
                 case EnumSearchOperator.NOTDEFINED:
                     return EnumCompareOperator.ISNOTNULL;
                 default:
-                    return EnumCompareOperator.EQUAL;
+                    return EnumCompareOperator.ISEQUAL;
             }
         }
 
@@ -328,14 +328,14 @@ namespace Quaretix.InShop.Designer
                 }
 
                 // Obecný typ filtru
-                parentBind = operation.AddFilterOperator(GetEnumBindOperator(level.LogicalOperator));
+                bind = operation.AddFilterOperator(GetEnumBindOperator(level.LogicalOperator));
 
                 // Zpracování SelectConditions
                 foreach (SelectCondition item in level.SelectConditions)
                 {
                     // Each constraint is looked up again by name in the live configuration rather
                     // than taken from the saved condition.
-                    WhereFilterValue value = parentBind.AddFilterValue(core.Config.GetConstraint( item.Constraint.ConstraintName));
+                    WhereFilterValue value = bind.AddFilterValue(core.Config.GetConstraint( item.Constraint.ConstraintName));
                     value.CompareOperator = GetEnumCompareOperator(item.SearchOperator);
 
                     // GetType on a null Value throws, so LIKE and STARTSWITH conditions are

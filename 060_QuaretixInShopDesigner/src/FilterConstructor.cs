@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Quaretix.InShop.Designer.Properties;
 using Quaretix.InShop.Designer.SettingControls;
 using System;
-using Quaretix.InShop.BussinesLayer.Managers;
 using System.Drawing.Drawing2D;
 using System.ComponentModel;
 

@@ -1,10 +1,8 @@
 using Quaretix.InShop.Designer.SettingControls;
 using System.ComponentModel;
-using Quaretix.InShop.Designer.ViewControllers;
 using System.Windows.Forms;
 using Quaretix.InShop.Designer.Modules;
 using Quaretix.InShop.Designer.GUI.Components;
-using Quaretix.InShop.Designer.DataAccess;
 
 namespace Quaretix.InShop.Designer {
 	/// <summary>

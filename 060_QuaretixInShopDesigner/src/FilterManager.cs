@@ -5,8 +5,6 @@ using System.Data.SqlClient;
 using System.Windows.Forms;
 using System.Globalization;
 using Quaretix.InShop.DatabaseLayer;
-using Quaretix.InShop.InshopBusinessCoreLibrary.Scripts;
-using Quaretix.InShop.EntityLibrary.Designer;
 using Quaretix.InShop.Designer.Modules;
 using Quaretix.InShop.BusinessLayer.BusinessConfig;
 

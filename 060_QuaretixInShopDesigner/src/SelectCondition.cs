@@ -1,4 +1,3 @@
-using Quaretix.InShop.Designer.DataAccess;
 using System.ComponentModel;
 
 namespace Quaretix.InShop.Designer {

@@ -81,9 +81,9 @@ namespace Quaretix.InShop.Designer.GUI.Components
       this.tsItemPeriodThisMonth.Tag = new Period(DateTime.Today.Year, DateTime.Today.Month);
       dt = DateTime.Today.AddMonths(-1);
       this.tsItemPeriodLastMonth.Tag = new Period(dt.Year, dt.Month);
-      this.tsItemPeriodLast30Days.Tag = new Period(DateTime.Today.AddDays(-30), DateTime.Today, fixToDateTo: true);
-      this.tsItemPeriodLast10Days.Tag = new Period(DateTime.Today.AddDays(-10), DateTime.Today, fixToDateTo: true);
-      this.tsItemPeriodLast3Days.Tag = new Period(DateTime.Today.AddDays(-3), DateTime.Today, fixToDateTo: true);
+      this.tsItemPeriodLast30Days.Tag = new Period(DateTime.Today.AddDays(-30), DateTime.Today, expandTo: true);
+      this.tsItemPeriodLast10Days.Tag = new Period(DateTime.Today.AddDays(-10), DateTime.Today, expandTo: true);
+      this.tsItemPeriodLast3Days.Tag = new Period(DateTime.Today.AddDays(-3), DateTime.Today, expandTo: true);
 
       // aktuální rok
       Period = Period.getCurrentPeriod(PeriodTypeEnum.Year);
@@ -851,7 +851,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
 
         // This keeps the custom range's length but moves it to end today. For example, a 10-day
         // range becomes today minus 10 days to today.
-        Period = new Period(DateTime.Today.AddDays(-daysCount), DateTime.Today, fixToDateTo: true);
+        Period = new Period(DateTime.Today.AddDays(-daysCount), DateTime.Today, expandTo: true);
         userChangedPeriod();
       }
     }
@@ -1223,9 +1223,9 @@ namespace Quaretix.InShop.Designer.GUI.Components
 
     private Period getLastDaysPeriod(int daysCount)
     {
-      // fixToDateTo is passed as in the other "last N days" ranges, so these compare equal to the
+      // expandTo is passed as in the other "last N days" ranges, so these compare equal to the
       // menu tags.
-      return new Period(DateTime.Today.AddDays(-daysCount), DateTime.Today, fixToDateTo: true);
+      return new Period(DateTime.Today.AddDays(-daysCount), DateTime.Today, expandTo: true);
     }
 
     private void setShorthandPeriod(ShorthandPeriodEnum value)

@@ -9,7 +9,6 @@ using System.Text;
 using Quaretix.InShop.Designer.GUI.Components.Properties;
 using Quaretix.InShop.Designer.Modules;
 using Quaretix.InShop.Designer.Filters;
-using Quaretix.InShop.Designer.Cfg;
 
 namespace Quaretix.InShop.Designer.GUI.Components
 {

@@ -244,6 +244,13 @@ namespace Quaretix.InShop.Designer.GUI.Components
 
     private void tsbAddLangAttr_Click(object sender, EventArgs e)
     {
+      // No more language versions than the Restrictions/LanguageCount setting allows.
+      if (languages.Count >= GetEnabledLangCount())
+      {
+        StandardHTMLDialog.Show(infrastructure.LanguageManager.GetString(185), infrastructure.LanguageManager.GetString(3846), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        return;
+      }
+
       // Clears the active control before the handler runs so the focused editor loses focus, then
       // restores it afterwards.
       Control control = ParentForm.ActiveControl;

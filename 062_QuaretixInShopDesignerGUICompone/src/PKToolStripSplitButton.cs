@@ -28,6 +28,24 @@ namespace Quaretix.InShop.Designer.GUI.Components
             }
         }
 
+        private ContextMenuStrip _contextMenuStrip;
+
+        /// <summary>
+        /// Menu shown when the button is right-clicked (a ToolStripItem has no ContextMenuStrip of its own).
+        /// </summary>
+        public ContextMenuStrip ContextMenuStrip
+        {
+            get { return _contextMenuStrip; }
+            set { _contextMenuStrip = value; }
+        }
+
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            base.OnMouseUp(e);
+            if (e.Button == MouseButtons.Right && _contextMenuStrip != null && Owner != null)
+                _contextMenuStrip.Show(Owner, new Point(Bounds.Left + e.X, Bounds.Top + e.Y));
+        }
+
         protected override void OnPaint(PaintEventArgs e)
         {
             if (_checked)

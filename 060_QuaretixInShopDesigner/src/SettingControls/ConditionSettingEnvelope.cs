@@ -1,6 +1,5 @@
 using System;
 using Quaretix.InShop.Designer.SettingControls.ValuesControls;
-using Quaretix.InShop.Designer.DataAccess;
 using Quaretix.InShop.Designer.Modules;
 
 namespace Quaretix.InShop.Designer.SettingControls {

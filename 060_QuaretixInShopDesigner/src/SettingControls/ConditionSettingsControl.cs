@@ -56,7 +56,7 @@ namespace Quaretix.InShop.Designer.SettingControls
     private void cbOperator_Format(object sender, ListControlConvertEventArgs e)
     {
       // Every item is cast to EnumSearchOperator, so the list must hold only operators.
-      e.Value = FilterManager.GetSearchOperatorFriendlyName((Quaretix.InShop.BusinessLayer.EnumSearchOperator)e.ListItem, this.infrastructure);
+      e.Value = FilterManager.GetSearchOperatorFriendlyName((EnumSearchOperator)e.ListItem, this.infrastructure);
     }
 
     /// <summary>
@@ -70,53 +70,53 @@ namespace Quaretix.InShop.Designer.SettingControls
     {
       // OLDER shares the less-or-equal image, YOUNGER the higher-or-equal image and STARTSWITH the
       // LIKE image. Every other operator, ISEQUAL and NOTDEFINED included, gets the equals image.
-      switch ((Quaretix.InShop.BusinessLayer.EnumSearchOperator)listItem)
+      switch ((EnumSearchOperator)listItem)
       {
-        case Quaretix.InShop.BusinessLayer.EnumSearchOperator.LESS:
+        case EnumSearchOperator.LESS:
           {
             image = Quaretix.InShop.Designer.Properties.Resources.btn_lessthan;
           }
 
           break;
 
-        case Quaretix.InShop.BusinessLayer.EnumSearchOperator.LESSEQUAL:
-        case Quaretix.InShop.BusinessLayer.EnumSearchOperator.OLDER:
+        case EnumSearchOperator.LESSEQUAL:
+        case EnumSearchOperator.OLDER:
           {
             image = Quaretix.InShop.Designer.Properties.Resources.btn_less_equal;
           }
 
           break;
 
-        case Quaretix.InShop.BusinessLayer.EnumSearchOperator.LIKE:
+        case EnumSearchOperator.LIKE:
           {
             image = Quaretix.InShop.Designer.Properties.Resources.btn_like;
           }
 
           break;
 
-        case Quaretix.InShop.BusinessLayer.EnumSearchOperator.HIGHER:
+        case EnumSearchOperator.HIGHER:
           {
             image = Quaretix.InShop.Designer.Properties.Resources.btn_higher;
           }
 
           break;
 
-        case Quaretix.InShop.BusinessLayer.EnumSearchOperator.HIGHEREQUAL:
-        case Quaretix.InShop.BusinessLayer.EnumSearchOperator.YOUNGER:
+        case EnumSearchOperator.HIGHEREQUAL:
+        case EnumSearchOperator.YOUNGER:
           {
             image = Quaretix.InShop.Designer.Properties.Resources.btn_higher_equal;
           }
 
           break;
 
-        case Quaretix.InShop.BusinessLayer.EnumSearchOperator.NONEQUAL:
+        case EnumSearchOperator.NONEQUAL:
           {
             image = Quaretix.InShop.Designer.Properties.Resources.btn_nonequal;
           }
 
           break;
 
-        case Quaretix.InShop.BusinessLayer.EnumSearchOperator.STARTSWITH:
+        case EnumSearchOperator.STARTSWITH:
           {
             image = Quaretix.InShop.Designer.Properties.Resources.btn_like;
           }
@@ -184,8 +184,8 @@ namespace Quaretix.InShop.Designer.SettingControls
 
         ConstraintDef def = this.infrastructure.BusinessCore.Config.GetConstraint(this.condition.Constraint.ConstraintName);
 
-        List<Quaretix.InShop.BusinessLayer.EnumSearchOperator> operators = FilterManager.GetSearchOperators(this.condition.Constraint, def);
-        foreach (Quaretix.InShop.BusinessLayer.EnumSearchOperator op in operators)
+        List<EnumSearchOperator> operators = FilterManager.GetSearchOperators(this.condition.Constraint, def);
+        foreach (EnumSearchOperator op in operators)
         {
           this.cbOperator.Items.Add(op);
         }
@@ -324,7 +324,7 @@ namespace Quaretix.InShop.Designer.SettingControls
     /// <param name="e">Аргументы события</param>
     private void cbOperator_SelectedIndexChanged(object sender, EventArgs e)
     {
-      this.condition.SearchOperator = (Quaretix.InShop.BusinessLayer.EnumSearchOperator)this.cbOperator.SelectedItem;
+      this.condition.SearchOperator = (EnumSearchOperator)this.cbOperator.SelectedItem;
       Type neededDataType = this.condition.Constraint.getTypeForOperator(this.condition.SearchOperator);
       // The editor changes only when the operator needs another data type; otherwise the editor
       // and its value stay.

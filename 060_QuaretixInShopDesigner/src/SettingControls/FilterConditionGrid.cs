@@ -5,7 +5,7 @@ using System.Data;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Quaretix.InShop.Designer.GUI.Components;
-using Quaretix.InShop.Designer.GUI.Components.AVPropertyGrid;
+using static Quaretix.InShop.Designer.GUI.Components.AVPropertyGrid;
 using Quaretix.InShop.Designer.Modules;
 
 namespace Quaretix.InShop.Designer.SettingControls

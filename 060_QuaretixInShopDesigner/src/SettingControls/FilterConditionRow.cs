@@ -68,13 +68,13 @@ namespace Quaretix.InShop.Designer.SettingControls
       this.SearchOperators = new ComboBox();
       this.SearchOperators.FormattingEnabled = true;
       this.SearchOperators.Format += new ListControlConvertEventHandler(this.SearchOperators_Format);
-      List<Quaretix.InShop.BusinessLayer.EnumSearchOperator> operators;
+      List<EnumSearchOperator> operators;
       if (condition != null)
       {
         ConstraintDef def = infrastructure.BusinessCore.Config.GetConstraint(condition.Constraint.ConstraintName);
         operators = FilterManager.GetSearchOperators(condition.Constraint, def);
         this.SearchOperators.Visible = true;
-        foreach (Quaretix.InShop.BusinessLayer.EnumSearchOperator op in operators)
+        foreach (EnumSearchOperator op in operators)
         {
           this.SearchOperators.Items.Add(op);
         }
@@ -84,14 +84,14 @@ namespace Quaretix.InShop.Designer.SettingControls
         // freshly boxed operator still finds its item.
         this.SearchOperators.SelectedItem = condition.SearchOperator;
         // NOTDEFINED marks a field without operators, and the combo stays hidden for it.
-        if (condition.SearchOperator == Quaretix.InShop.BusinessLayer.EnumSearchOperator.NOTDEFINED)
+        if (condition.SearchOperator == EnumSearchOperator.NOTDEFINED)
         {
           this.SearchOperators.Visible = false;
         }
       }
       else
       {
-        operators = new List<Quaretix.InShop.BusinessLayer.EnumSearchOperator>();
+        operators = new List<EnumSearchOperator>();
         this.SearchOperators.Visible = false;
       }
 
@@ -264,9 +264,9 @@ namespace Quaretix.InShop.Designer.SettingControls
     /// <param name="e">Аргументы события</param>
     private void SearchOperators_Format(object sender, ListControlConvertEventArgs e)
     {
-      if (e.ListItem != null && e.ListItem is Quaretix.InShop.BusinessLayer.EnumSearchOperator)
+      if (e.ListItem != null && e.ListItem is EnumSearchOperator)
       {
-        e.Value = FilterManager.GetSearchOperatorFriendlyName((Quaretix.InShop.BusinessLayer.EnumSearchOperator)e.ListItem, this.infrastructure);
+        e.Value = FilterManager.GetSearchOperatorFriendlyName((EnumSearchOperator)e.ListItem, this.infrastructure);
       }
     }
 
@@ -302,7 +302,7 @@ namespace Quaretix.InShop.Designer.SettingControls
     {
       if (this.SearchOperators.SelectedItem != null)
       {
-        Quaretix.InShop.BusinessLayer.EnumSearchOperator newOperator = (Quaretix.InShop.BusinessLayer.EnumSearchOperator)this.SearchOperators.SelectedItem;
+        EnumSearchOperator newOperator = (EnumSearchOperator)this.SearchOperators.SelectedItem;
         // Only a real change of operator rebuilds the editor. Reselecting the same operator just
         // raises RefreshData and resets the suffix.
         if (this.Condition.SearchOperator != newOperator)
@@ -405,11 +405,11 @@ namespace Quaretix.InShop.Designer.SettingControls
           this.Condition = new SelectCondition();
           // String fields start with LIKE and all others with ISEQUAL; an operatorless field is
           // switched to NOTDEFINED further down.
-          this.Condition.SearchOperator = Quaretix.InShop.BusinessLayer.EnumSearchOperator.ISEQUAL;
+          this.Condition.SearchOperator = EnumSearchOperator.ISEQUAL;
           this.Condition.Constraint = ctsr;
           if (this.Condition.Constraint.DataType == typeof(string))
           {
-            this.Condition.SearchOperator = Quaretix.InShop.BusinessLayer.EnumSearchOperator.LIKE;
+            this.Condition.SearchOperator = EnumSearchOperator.LIKE;
           }
 
           this.Condition.Value = FilterManager.GetConditionDefaultValue(this.Condition.Constraint);
@@ -419,8 +419,8 @@ namespace Quaretix.InShop.Designer.SettingControls
           this.SearchOperators.Items.Clear();
 
           ConstraintDef def = this.infrastructure.BusinessCore.Config.GetConstraint(ctsr.ConstraintName);
-          List<Quaretix.InShop.BusinessLayer.EnumSearchOperator> operators = FilterManager.GetSearchOperators(ctsr, def);
-          foreach (Quaretix.InShop.BusinessLayer.EnumSearchOperator op in operators)
+          List<EnumSearchOperator> operators = FilterManager.GetSearchOperators(ctsr, def);
+          foreach (EnumSearchOperator op in operators)
           {
             this.SearchOperators.Items.Add(op);
           }
@@ -428,7 +428,7 @@ namespace Quaretix.InShop.Designer.SettingControls
           this.SearchOperators.Visible = !def.Operatorless;
           if (def.Operatorless)
           {
-            this.Condition.SearchOperator = Quaretix.InShop.BusinessLayer.EnumSearchOperator.NOTDEFINED;
+            this.Condition.SearchOperator = EnumSearchOperator.NOTDEFINED;
           }
 
           (this.ValueComponent.Control as Control).Visible = true;
@@ -467,8 +467,8 @@ namespace Quaretix.InShop.Designer.SettingControls
               this.SearchOperators.Items.Clear();
 
               ConstraintDef def = this.infrastructure.BusinessCore.Config.GetConstraint(ctsr.ConstraintName);
-              List<Quaretix.InShop.BusinessLayer.EnumSearchOperator> operators = FilterManager.GetSearchOperators(ctsr, def);
-              foreach (Quaretix.InShop.BusinessLayer.EnumSearchOperator op in operators)
+              List<EnumSearchOperator> operators = FilterManager.GetSearchOperators(ctsr, def);
+              foreach (EnumSearchOperator op in operators)
               {
                 this.SearchOperators.Items.Add(op);
               }
@@ -479,14 +479,14 @@ namespace Quaretix.InShop.Designer.SettingControls
               {
                 if (this.SearchOperators.Items.Count > 0)
                 {
-                  this.Condition.SearchOperator = (Quaretix.InShop.BusinessLayer.EnumSearchOperator)this.SearchOperators.Items[0];
+                  this.Condition.SearchOperator = (EnumSearchOperator)this.SearchOperators.Items[0];
                 }
               }
 
               this.SearchOperators.Visible = !def.Operatorless;
               if (def.Operatorless)
               {
-                this.Condition.SearchOperator = Quaretix.InShop.BusinessLayer.EnumSearchOperator.NOTDEFINED;
+                this.Condition.SearchOperator = EnumSearchOperator.NOTDEFINED;
               }
             }
 

@@ -27,7 +27,7 @@ namespace Quaretix.InShop.Designer.SettingControls {
 			this.leName.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
 			this.leName.LabelFont = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-			this.leName.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+			this.leName.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
 			this.leName.LabelSpacing = 8;
 			this.leName.LabelText = "Nazev filtru";
 			this.leName.Location = new System.Drawing.Point(70, 0);
