@@ -3,7 +3,7 @@ using System.IO;
 using System.IO.Win32;
 using ICSharpCode.SharpZipLib.Zip;
 using System.Threading;
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 
 namespace Quaretix.InShop.DataTransfer
 {
@@ -652,7 +652,7 @@ namespace Quaretix.InShop.DataTransfer
 
                     while (bytesRead > 0)
                     {
-                        crc.Update(buffer, 0, bytesRead);
+                        crc.Update(new ArraySegment<byte>(buffer, 0, bytesRead));
                         bytesRead = fs.Read(buffer, 0, (int)1024 * 64);
                         totalBytesRead += bytesRead;
                     }

@@ -1,13 +1,8 @@
 using System;
 using System.IO;
 using System.Net;
-using Filters.Graphics;
-using Quaretix.InShop.Data;
 using System.Threading;
-using Quaretix.InShop.Events;
-using Quaretix.InShop.DataObjects;
 using System.Collections.Generic;
-using Quaretix.InShop.DataConnector;
 
 namespace Quaretix.InShop.DataTransfer
 {

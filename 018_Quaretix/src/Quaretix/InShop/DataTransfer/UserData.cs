@@ -59,8 +59,8 @@ namespace Quaretix.InShop.DataTransfer
             get { return _ActionParams; }
         }
 
-		private Quaretix.InShop.DataConnectors.RecordCountsByObjectType _RecordCounts;
-		public Quaretix.InShop.DataConnectors.RecordCountsByObjectType RecordCounts{get{return _RecordCounts;}set{_RecordCounts=value;}}
+		private RecordCountsByObjectType _RecordCounts;
+		public RecordCountsByObjectType RecordCounts{get{return _RecordCounts;}set{_RecordCounts=value;}}
 
       /// <summary>
       /// Profile used when the caller sets none.

@@ -1,7 +1,6 @@
 using System;
 using System.Xml;
 using System.Collections.Generic;
-using Quaretix.XML.Types;
 using System.Xml.XPath;
 using DataTransfer.Properties;
 
