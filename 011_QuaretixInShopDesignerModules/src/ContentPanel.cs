@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
 using System.Reflection;
-using LanguageManager;
 using Quaretix.InShop.Designer.Modules.Menu;
 using System.Drawing;
-using Quaretix.InShop.Designer.Modules.Menu.DataFields;
 using Quaretix.InShop.Designer.Modules.Actions;
 
 namespace Quaretix.InShop.Designer.Modules
@@ -29,12 +27,12 @@ namespace Quaretix.InShop.Designer.Modules
 
         public DesignerModuleInstanceType InstanceType
         {
-            get { return DesignerModuleInstanceType.SingleInstance; }
+            get { return DesignerModuleInstanceType.PermanentModeAutoLoad; }
         }
 
         public DesignerModuleLayoutType LayoutType
         {
-            get { return DesignerModuleLayoutType.DockPanel; }
+            get { return DesignerModuleLayoutType.DockPanelLeft; }
         }
 
 
@@ -65,7 +63,7 @@ namespace Quaretix.InShop.Designer.Modules
         public void CreateMenuItems(MenuItems menuItems)
         {
             MenuItemInfo mii = new MenuItemInfo(ModuleUniqueID, 10000, -1, 1000, new ToolStripMenuItem(InstanceInfo.Infrastructure.LanguageManager.GetString(41)));
-            mii.Visibility = MenuItemVisibility.Visible;
+            mii.Visibility = MenuItemVisibility.Permanent;
             menuItems.Items.Add(mii);
             ToolStripMenuItem tsmi;
             tsmi = new ToolStripMenuItem(InstanceInfo.Infrastructure.LanguageManager.GetString(42));
@@ -73,12 +71,12 @@ namespace Quaretix.InShop.Designer.Modules
             // The second argument orders entries among siblings; int.MaxValue - 1 and int.MaxValue
             // push these entries to the end, under the parent entry with ID 10000 added above.
             mii = new MenuItemInfo(ModuleUniqueID, int.MaxValue - 1, 10000, 10000, tsmi);
-            mii.Visibility = MenuItemVisibility.Visible;
+            mii.Visibility = MenuItemVisibility.Permanent;
             menuItems.Items.Add(mii);
 
             tsmi = new ToolStripMenuItem(InstanceInfo.Infrastructure.LanguageManager.GetString(43));
             tsmi.Image = Properties.Resources.toolbar;
-            mii = new MenuItemInfo(ModuleUniqueID, int.MaxValue, 10000, 10010, tsmi, MenuItemVisibility.Visible);
+            mii = new MenuItemInfo(ModuleUniqueID, int.MaxValue, 10000, 10010, tsmi, MenuItemVisibility.Permanent);
             menuItems.Items.Add(mii);
 
             tsmi = new ToolStripMenuItem(InstanceInfo.Infrastructure.LanguageManager.GetString(2359));
@@ -89,7 +87,7 @@ namespace Quaretix.InShop.Designer.Modules
             // first opened; the DropDownOpening handler then refreshes it on every opening.
             tsmi_DropDownOpening(tsmi, EventArgs.Empty);
 
-            mii = new MenuItemInfo(ModuleUniqueID, int.MaxValue, 10000, 10020, tsmi, MenuItemVisibility.Visible);
+            mii = new MenuItemInfo(ModuleUniqueID, int.MaxValue, 10000, 10020, tsmi, MenuItemVisibility.Permanent);
             menuItems.Items.Add(mii);
         }
 
@@ -129,7 +127,7 @@ namespace Quaretix.InShop.Designer.Modules
             InstanceInfo.Invoker.InvokeModuleMethod("core", "AddDockPanel",
                 InstanceInfo.Infrastructure.LanguageManager.GetString(40),
                  InstanceInfo.Infrastructure.LanguageManager.GetString("ContentPanelModule.Description"), Properties.Resources.kostka,
-                 ModuleName, ModuleUniqueID, DesignerModuleLayoutType.DockPanel, InstanceInfo.Instance);
+                 ModuleName, ModuleUniqueID, DesignerModuleLayoutType.DockPanelLeft, InstanceInfo.Instance);
             return true;
         }
 

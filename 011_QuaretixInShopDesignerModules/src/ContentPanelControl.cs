@@ -8,7 +8,6 @@ using Quaretix.InShop.DatabaseLayer;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.Modules.Menu;
 using Quaretix.InShop.Misc.General;
-using Quaretix.InShop.Designer.Modules.Managers;
 
 namespace Quaretix.InShop.Designer.Modules
 {
@@ -80,7 +79,8 @@ namespace Quaretix.InShop.Designer.Modules
         {
             InitializeComponent();
             ThemeColorManager.ThemeForm(this);
-            Disposed += new EventHandler(ContentPanelControl_Disposed);
+            // Saved while the handles still exist: once destroyed, the tree reports no selected node.
+            HandleDestroyed += new EventHandler(ContentPanelControl_Disposed);
             Load += new EventHandler(ContentPanelControl_Load);
 
             ltvFavorite.ContextMenu = new ContextMenu();
@@ -549,6 +549,8 @@ namespace Quaretix.InShop.Designer.Modules
                 }
 
                 InstanceInfo.Infrastructure.SQLConfig.WriteValue(SettingSection, FavoriteAgendsKey, sb.ToString());
+                // The host saves the settings before it disposes the modules, so these are written here.
+                InstanceInfo.Infrastructure.SQLConfig.ApplyChanges();
             }
             catch { }
         }

@@ -1,6 +1,4 @@
 using System.Windows.Forms;
-using Quaretix.InShop.DatabaseStructures;
-using Quaretix.InShop.Types;
 
 namespace Quaretix.InShop.Designer.Modules
 {

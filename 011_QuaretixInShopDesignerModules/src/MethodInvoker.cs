@@ -2,10 +2,6 @@ using System;
 using Quaretix.InShop.Designer.Modules.Actions;
 using Quaretix.InShop.Designer.Modules.Menu;
 using System.Windows.Forms;
-using DBEngine.Reports;
-using LanguageManager;
-using Quaretix.InShop.Designer.Modules.Menu.DataFields;
-using BusinessConfig;
 
 namespace Quaretix.InShop.Designer.Modules
 {

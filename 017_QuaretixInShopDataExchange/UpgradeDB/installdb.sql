@@ -522,3 +522,605 @@ SET @intIDISObject = SCOPE_IDENTITY()
 INSERT INTO [dbo].[Account] ([intIDISObject], [strUsername], [strPassword], [datPasswordChanged], [intLoginAttempts], [bitDisabled], [intIDRightsHolder], [intIDRole], [datRegistrationDate])
 VALUES (@intIDISObject, N'GUEST', N'0AkaD+KyCTTYi0YGhPWXiQ==', GETDATE(), 0, 0, @intIDRightsHolder, 1, GETDATE())
 GO
+
+/* =============================================================================================
+	Web shop: layout module (070), shop modules (ShopManager), visit statistics (StatLog)
+============================================================================================= */
+CREATE TABLE [dbo].[LAY_ConfigParam] (
+	[intIDConfigParam] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDISObject] int NULL,
+	[strPossibleValues] nvarchar(4000) NULL,
+	[intTypeValue] int NULL,
+	[strDefaultStringValue] nvarchar(4000) NULL,
+	[numDefaultNumValue] float NULL,
+	[intDefaultLogValue] smallint NULL,
+	[datDefaultDateValue] datetime NULL,
+	[intIDConfigParamGroup] int NULL
+)
+GO
+
+CREATE TABLE [dbo].[LAY_ConfigParamValue] (
+	[intValueType] int NULL,
+	[strStringValue] nvarchar(4000) NULL,
+	[numNumberValue] float NULL,
+	[datDateValue] datetime NULL,
+	[intLogicalValue] smallint NULL,
+	[intIDProfile] int NOT NULL,
+	[intIDConfigParam] int NULL
+)
+GO
+
+CREATE TABLE [dbo].[LAY_Filter] (
+	[intFiltrID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDISObject] int NULL,
+	[bitIsFullTimeFilter] bit NOT NULL DEFAULT 0,
+	[bitIsEnabled] bit NOT NULL DEFAULT 0,
+	[intIDName] int NULL,
+	[intIDDescription] int NULL,
+	[intIDSelectConditionNode] int NULL,
+	[intIDFilterGroup] int NULL
+)
+GO
+
+CREATE TABLE [dbo].[LAY_FilterGroup] (
+	[intIDFilterGroup] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDISObject] int NULL,
+	[intIDUserText] int NULL
+)
+GO
+
+CREATE TABLE [dbo].[LAY_Image] (
+	[intIDImage] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDISObject] int NULL,
+	[strPath] nvarchar(4000) NULL,
+	[intHeight] int NULL,
+	[intWidth] int NULL,
+	[strGuid] nvarchar(4000) NULL,
+	[intIDSchema] int NULL
+)
+GO
+
+CREATE TABLE [dbo].[LAY_ImageIdentifier] (
+	[intIDImageIdentifier] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[strName] nvarchar(4000) NULL,
+	[strDescription] nvarchar(4000) NULL,
+	[intPriority] int NULL
+)
+GO
+
+CREATE TABLE [dbo].[LAY_ImageSet] (
+	[intIDImageSet] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDISObject] int NULL,
+	[strName] nvarchar(4000) NULL,
+	[strDescription] nvarchar(4000) NULL,
+	[strDirectory] nvarchar(4000) NULL,
+	[bitBuiltIn] bit NOT NULL DEFAULT 0
+)
+GO
+
+CREATE TABLE [dbo].[LAY_ImageUsageCondition] (
+	[intIDImageUsageCondition] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDSchema] int NULL,
+	[intIDLanguage] int NULL,
+	[intIDImageIdentifier] int NULL,
+	[intIDImage] int NULL
+)
+GO
+
+CREATE TABLE [dbo].[LAY_InputCondition] (
+	[intIDInputCondition] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[strURL] nvarchar(4000) NULL,
+	[intTest] smallint NULL,
+	[strURLAtributes] nvarchar(4000) NULL,
+	[intIDProfile] int NULL,
+	[strGuid] nvarchar(4000) NULL,
+	[strStartConditions] nvarchar(4000) NULL,
+	[strFilterConditions] nvarchar(4000) NULL
+)
+GO
+
+CREATE TABLE [dbo].[LAY_OrderCondition] (
+	[intOrderConditionID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[bitOrderType] bit NOT NULL DEFAULT 0,
+	[intPriority] int NULL,
+	[intFiltrID] int NULL,
+	[strConstraint] nvarchar(4000) NULL
+)
+GO
+
+CREATE TABLE [dbo].[LAY_PageIdentifier] (
+	[intIDPageIdentifier] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[strName] nvarchar(4000) NULL,
+	[intIDNativeModule] int NULL,
+	[bitDefault] bit NOT NULL DEFAULT 0,
+	[strKeyword] nvarchar(4000) NULL,
+	[strDescription] nvarchar(4000) NULL
+)
+GO
+
+CREATE TABLE [dbo].[LAY_Profile] (
+	[intIDProfile] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDISObject] int NULL,
+	[intDefaultLevelID] int NULL,
+	[intDefaultPriceList] int NULL,
+	[bitIsDefault] bit NOT NULL DEFAULT 0,
+	[intIDDefaultDelivery] int NULL,
+	[intIDDefaultPayment] int NULL,
+	[intDefRecPriceListID] int NULL,
+	[intDefBuyingPriceListID] int NULL
+)
+GO
+
+CREATE TABLE [dbo].[LAY_ProfileFilter] (
+	[intIDProfileFilter] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intFiltrID] int NULL,
+	[intIDProfile] int NULL
+)
+GO
+
+CREATE TABLE [dbo].[LAY_ProfileLanguage] (
+	[intRowID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[bitIsDefault] bit NOT NULL DEFAULT 0,
+	[intIDProfile] int NULL,
+	[intIDLanguage] int NULL,
+	[intIDFlagImage] int NULL,
+	[strFlagImage] nvarchar(4000) NULL
+)
+GO
+
+CREATE TABLE [dbo].[LAY_Schema] (
+	[intIDSchema] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDISObject] int NULL,
+	[strFilesPath] nvarchar(4000) NULL,
+	[strDirectory] nvarchar(4000) NULL,
+	[strSelectedLayout] nvarchar(4000) NULL,
+	[strPossibleSchemata] nvarchar(4000) NULL,
+	[strLayoutIdentifiers] nvarchar(4000) NULL,
+	[intIDOriginalSchema] int NULL,
+	[strInsertedCss] nvarchar(4000) NULL
+)
+GO
+
+CREATE TABLE [dbo].[LAY_SchemaUsage] (
+	[intIDSchemaUsage] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDSchema] int NULL,
+	[intIDTemplateSet] int NULL
+)
+GO
+
+CREATE TABLE [dbo].[LAY_SelectCondition] (
+	[intSelectConditionID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[strPossibleValues] nvarchar(4000) NULL,
+	[intSearchOperator] int NULL,
+	[strConstraint] nvarchar(4000) NULL,
+	[bitIsDynamicCondition] bit NOT NULL DEFAULT 0,
+	[intIDSelectConditionNode] int NULL
+)
+GO
+
+CREATE TABLE [dbo].[LAY_SelectConditionNode] (
+	[intIDSelectConditionNode] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intOperator] smallint NULL,
+	[intIDSelectConditionNodeParent] int NULL
+)
+GO
+
+CREATE TABLE [dbo].[LAY_Skin] (
+	[intIDSkin] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDISObject] int NULL,
+	[intIDTemplateSet] int NULL,
+	[intIDSchema] int NULL,
+	[intIDDefaultTemplateSet] int NULL,
+	[intIDDefaultSchema] int NULL
+)
+GO
+
+CREATE TABLE [dbo].[LAY_SkinUsageCondition] (
+	[intRowID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDLevel] int NULL,
+	[intIDProduct] int NULL,
+	[intIDLanguage] int NULL,
+	[intIDManufacturer] int NULL,
+	[intIDSkin] int NULL,
+	[intIDProfile] int NULL,
+	[bitIsDefault] bit NOT NULL DEFAULT 0,
+	[strGuid] nvarchar(4000) NULL
+)
+GO
+
+CREATE TABLE [dbo].[Tag] (
+	[intIDTag] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[strName] nvarchar(4000) NULL,
+	[strDescription] nvarchar(4000) NULL,
+	[intIDTagGroups] int NULL,
+	[intPriority] int NULL
+)
+GO
+
+CREATE TABLE [dbo].[TagGroups] (
+	[intIDTagGroups] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDISObject] int NULL,
+	[strName] nvarchar(4000) NULL,
+	[strDescription] nvarchar(4000) NULL,
+	[intPriority] int NULL
+)
+GO
+
+CREATE TABLE [dbo].[TagProperties] (
+	[intIDTagProperties] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[strName] nvarchar(4000) NULL,
+	[strDescription] nvarchar(4000) NULL,
+	[strType] nvarchar(4000) NULL,
+	[intIDTag] int NULL,
+	[strDefaultValue] nvarchar(4000) NULL,
+	[strPossibleValues] nvarchar(4000) NULL,
+	[strPossibleTexts] nvarchar(4000) NULL,
+	[intPriority] int NULL,
+	[intHidden] int NULL,
+	[strTextID] nvarchar(4000) NULL,
+	[intUsing] int NULL,
+	[bitLangDependant] bit NOT NULL DEFAULT 0,
+	[bitManagerHidden] bit NOT NULL DEFAULT 0
+)
+GO
+
+CREATE TABLE [dbo].[TagPropertiesValues] (
+	[intIDTagPropertiesValues] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDTagProperties] int NULL,
+	[intIDProfile] int NULL,
+	[strValue] nvarchar(4000) NULL
+)
+GO
+
+CREATE TABLE [dbo].[TagPropertyLangValue] (
+	[intIDRow] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDTagProperties] int NULL,
+	[intIDLanguage] int NULL,
+	[intIDProfile] int NULL,
+	[strValue] nvarchar(4000) NULL
+)
+GO
+
+CREATE TABLE [dbo].[LAY_Template] (
+	[intIDTemplate] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDISObject] int NULL,
+	[strPath] nvarchar(4000) NULL,
+	[intIDTemplateSet] int NULL
+)
+GO
+
+CREATE TABLE [dbo].[LAY_TemplateSet] (
+	[intIDTemplateSet] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDISObject] int NULL,
+	[strName] nvarchar(4000) NULL,
+	[strDirectory] nvarchar(4000) NULL,
+	[bitBuiltIn] bit NOT NULL DEFAULT 0
+)
+GO
+
+CREATE TABLE [dbo].[LAY_TemplateUsage] (
+	[intIDTemplateUsage] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDTemplateSet] int NULL,
+	[intIDTemplateUsageType] int NULL,
+	[intIDPageIdentifier] int NULL,
+	[intIDTemplate] int NULL
+)
+GO
+
+CREATE TABLE [dbo].[LAY_TemplateUsageType] (
+	[intIDTemplateUsageType] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[strName] nvarchar(4000) NULL,
+	[strDescription] nvarchar(4000) NULL
+)
+GO
+
+CREATE TABLE [dbo].[LAY_TextGroup] (
+	[intIDTextGroup] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDISObject] int NULL,
+	[intPriority] int NULL,
+	[intOrderPriority] int NULL
+)
+GO
+
+CREATE TABLE [dbo].[LAY_UserLanguageText] (
+	[intRowID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[strDefaultText] nvarchar(4000) NULL,
+	[strText] nvarchar(4000) NULL,
+	[bitUseUserText] bit NOT NULL DEFAULT 0,
+	[intIDProfile] int NULL,
+	[intIDLanguage] int NULL,
+	[intIDUserText] int NULL
+)
+GO
+
+CREATE TABLE [dbo].[LAY_UserText] (
+	[intIDUserText] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDISObject] int NULL,
+	[strUserTextIdentifier] nvarchar(4000) NULL,
+	[intCategory] int NULL,
+	[intOrderPriority] int NULL
+)
+GO
+
+CREATE TABLE [dbo].[LAY_UserTextInTextGroup] (
+	[intIDUserTextInTextGroup] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDUserText] int NULL,
+	[intIDTextGroup] int NULL
+)
+GO
+
+CREATE TABLE [dbo].[Level] (
+	[intIDLevel] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDISObject] int NULL,
+	[intType] smallint NULL,
+	[intOrdering] int NULL,
+	[strThumbnail] nvarchar(4000) NULL,
+	[strPicture] nvarchar(4000) NULL,
+	[strIDThumbnail] nvarchar(4000) NULL,
+	[strIDPicture] nvarchar(4000) NULL,
+	[bitHidden] bit NOT NULL DEFAULT 0,
+	[bitShowLeafProducts] bit NOT NULL DEFAULT 0,
+	[bitSaleForbidden] bit NOT NULL DEFAULT 0,
+	[intIDParentLevel] int NULL,
+	[datDate1] datetime NULL,
+	[datDate2] datetime NULL,
+	[datDate3] datetime NULL,
+	[numNumber1] float NULL,
+	[numNumber2] float NULL,
+	[numNumber3] float NULL,
+	[intIDPropertyGroup] int NULL
+)
+GO
+
+CREATE TABLE [dbo].[LevelLangAttrs] (
+	[strName] nvarchar(4000) NULL,
+	[strKeywords] nvarchar(4000) NULL,
+	[strDescription] nvarchar(4000) NULL,
+	[strEnhancedDescription] nvarchar(4000) NULL,
+	[intIDLevel] int NULL,
+	[intIDLanguage] int NULL,
+	[strFriendlyName] nvarchar(4000) NULL,
+	[strAutoFriendlyName] nvarchar(4000) NULL,
+	[strTitle] nvarchar(4000) NULL,
+	[strPageDescription] nvarchar(4000) NULL,
+	[strText1] nvarchar(4000) NULL,
+	[strText2] nvarchar(4000) NULL,
+	[strText3] nvarchar(4000) NULL,
+	[strText4] nvarchar(4000) NULL,
+	[strText5] nvarchar(4000) NULL,
+	[bitDisabled] bit NOT NULL DEFAULT 0,
+	[strBanner] nvarchar(4000) NULL,
+	[strIDBanner] nvarchar(4000) NULL,
+	[intIDRow] int IDENTITY(1,1) NOT NULL PRIMARY KEY
+)
+GO
+
+CREATE TABLE [dbo].[URLReference] (
+	[intIDURLReference] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[strIcon] nvarchar(4000) NULL,
+	[intReferenceType] smallint NULL,
+	[intDisplayText] smallint NULL,
+	[intIDISObject] int NULL,
+	[strGuid] nvarchar(4000) NULL,
+	[bitLangInDependent] bit NOT NULL DEFAULT 0,
+	[strURLAddress] nvarchar(4000) NULL,
+	[strDescription] nvarchar(4000) NULL,
+	[intOrdering] int NULL,
+	[strIconGuid] nvarchar(4000) NULL,
+	[intWindowType] smallint NULL,
+	[strFileList] nvarchar(4000) NULL
+)
+GO
+
+CREATE TABLE [dbo].[URLReferenceLangAttrs] (
+	[intIDRow] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[strDescription] nvarchar(4000) NULL,
+	[strURLAddress] nvarchar(4000) NULL,
+	[intIDURLReference] int NULL,
+	[intIDLanguage] int NULL,
+	[strFileList] nvarchar(4000) NULL
+)
+GO
+
+/* shop modules (InShopModuleManager, InshopInstaller.RegisterModules): a module dll, its tag and action
+   processors, their tags and actions with parameters, event interfaces and their processors */
+CREATE TABLE [dbo].[SMA_InShopModule] (
+	[intModuleID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[strModuleName] nvarchar(255) NULL,
+	[strModuleFileName] nvarchar(255) NULL,
+	[strModuleDescription] nvarchar(2048) NULL,
+	[intModuleMajorVersion] int NULL,
+	[intModuleMinorVersion] int NULL,
+	[strAuthor] nvarchar(255) NULL,
+	[strCompany] nvarchar(255) NULL,
+	[strCopyright] nvarchar(255) NULL,
+	[strActivationKey] nvarchar(255) NULL
+)
+GO
+
+CREATE TABLE [dbo].[SMA_InShopModuleTagProcessor] (
+	[intTagProcessorID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intModuleID] int NOT NULL,
+	[strClassName] nvarchar(255) NULL
+)
+GO
+
+CREATE TABLE [dbo].[SMA_InShopModuleTag] (
+	[intTagID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intTagProcessorID] int NOT NULL,
+	[strTagName] nvarchar(255) NULL,
+	[strTagDescription] nvarchar(2048) NULL,
+	[intTagType] int NOT NULL DEFAULT 0,
+	[intPrecompilableType] int NOT NULL DEFAULT 0,
+	[bitEnabled] bit NOT NULL DEFAULT 1
+)
+GO
+
+CREATE TABLE [dbo].[SMA_InShopModuleTagParameter] (
+	[intParamID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intTagID] int NOT NULL,
+	[strParamName] nvarchar(255) NULL,
+	[strParamDescription] nvarchar(2048) NULL,
+	[strParamType] nvarchar(255) NULL,
+	[strDefaultValue] nvarchar(2048) NULL,
+	[bitRequired] bit NOT NULL DEFAULT 0
+)
+GO
+
+CREATE TABLE [dbo].[SMA_InShopModuleActionProcessor] (
+	[intActionProcessorID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intModuleID] int NOT NULL,
+	[strClassName] nvarchar(255) NULL
+)
+GO
+
+CREATE TABLE [dbo].[SMA_InShopModuleAction] (
+	[intActionID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intActionProcessorID] int NOT NULL,
+	[strActionName] nvarchar(255) NULL,
+	[strActionDescription] nvarchar(2048) NULL,
+	[bitEnabled] bit NOT NULL DEFAULT 1
+)
+GO
+
+CREATE TABLE [dbo].[SMA_InShopModuleActionParameter] (
+	[intParamID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intActionID] int NOT NULL,
+	[strParamName] nvarchar(255) NULL,
+	[strParamDescription] nvarchar(2048) NULL,
+	[strParamType] nvarchar(255) NULL,
+	[strDefaultValue] nvarchar(2048) NULL,
+	[bitRequired] bit NOT NULL DEFAULT 0
+)
+GO
+
+CREATE TABLE [dbo].[SMA_InShopModuleEventInterface] (
+	[intEventsInterfaceID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intModuleID] int NOT NULL,
+	[strClassName] nvarchar(255) NULL
+)
+GO
+
+CREATE TABLE [dbo].[SMA_InshopModuleEventProcessor] (
+	[intIDEventProcessor] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDActionProcessor] int NOT NULL,
+	[intIDEventInterface] int NULL,
+	[strInterface] nvarchar(255) NULL
+)
+GO
+
+/* visit statistics (StatLog): the visit numbers, the visits and their actions */
+CREATE TABLE [dbo].[VLOG_VisitID] (
+	[intIDVisit] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[datCreated] datetime NULL
+)
+GO
+
+CREATE TABLE [dbo].[VLOG_Visit] (
+	[intIDVisit] int NOT NULL PRIMARY KEY,
+	[datVisit] datetime NULL,
+	[intEntryPoint] int NULL,
+	[intEntryPointIDItem] int NULL,
+	[strIPAddress] nvarchar(255) NULL,
+	[bitIsRegistered] bit NOT NULL DEFAULT 0,
+	[strReferer] nvarchar(255) NULL,
+	[intIDAccount] int NULL,
+	[intIDAccountPartner] int NULL,
+	[intIDProfile] int NULL,
+	[strCampaign] nvarchar(50) NULL,
+	[bitIsOldVisitor] bit NOT NULL DEFAULT 0,
+	[intRobot] int NULL,
+	[bitIsNewAccount] bit NOT NULL DEFAULT 0
+)
+GO
+
+CREATE TABLE [dbo].[VLOG_VisitAction] (
+	[intIDVisitAction] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDVisit] int NOT NULL,
+	[datAction] datetime NULL,
+	[intAction] int NULL,
+	[intIDProduct] int NULL,
+	[intIDLevel] int NULL,
+	[intIDAccount] int NULL,
+	[intPar1] int NULL,
+	[intPar2] int NULL,
+	[intPar3] int NULL,
+	[numValue1] float NULL,
+	[strValue1] nvarchar(255) NULL,
+	[bitResult] bit NOT NULL DEFAULT 0
+)
+GO
+
+/* scheduler (InshopSchedulerService, Quaretix.InShop.Modules.Scheduler): scheduled tasks, their timing and
+   parameters, their runs with the log of each run, and the lock of the warehouse (one row, key 1) */
+CREATE TABLE [dbo].[TaskBase] (
+	[intIDTaskBase] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[strTaskIdent] nvarchar(100) NULL,
+	[strStr1] nvarchar(4000) NULL,
+	[strStr2] nvarchar(4000) NULL,
+	[strStr3] nvarchar(4000) NULL,
+	[intNum1] int NULL,
+	[intNum2] int NULL,
+	[intNum3] int NULL,
+	[txtUniversal] ntext NULL
+)
+GO
+
+CREATE TABLE [dbo].[TaskTiming] (
+	[intIDTaskTiming] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intPeriod] int NULL,
+	[intPeriodUnit] int NULL,
+	[intTimingType] int NULL,
+	[datRestrictedFrom] datetime NULL,
+	[datRestrictedTo] datetime NULL,
+	[intDaysInWeek] int NULL,
+	[datBaseDateTime] datetime NULL,
+	[bitEnabled] bit NOT NULL DEFAULT 0,
+	[intTimeToLive] int NULL
+)
+GO
+
+CREATE TABLE [dbo].[ScheduledTask] (
+	[intIDScheduledTask] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDTaskBase] int NULL,
+	[intIDTaskTiming] int NULL,
+	[strRunOnPC] nvarchar(100) NULL,
+	[strName] nvarchar(255) NULL,
+	[bitSendEmail] bit NOT NULL DEFAULT 0,
+	[intLastRunID] int NULL
+)
+GO
+
+CREATE TABLE [dbo].[ScheduledTaskRun] (
+	[intIDScheduledTaskRun] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDScheduledTask] int NULL,
+	[strPC_Name] nvarchar(100) NULL,
+	[datRun] datetime NULL,
+	[datFinish] datetime NULL,
+	[intTaskResult] int NULL,
+	[txtResultContext] ntext NULL,
+	[intLastErrorCounter] int NULL,
+	[strLastErrorDesc] nvarchar(4000) NULL,
+	[strPhase] nvarchar(255) NULL,
+	[datPhaseChange] datetime NULL
+)
+GO
+
+CREATE TABLE [dbo].[ScheduledTaskLog] (
+	[intIDScheduledTaskLog] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDScheduledTaskRun] int NULL,
+	[intEventType] int NULL,
+	[strMessage] nvarchar(4000) NULL,
+	[datCreated] datetime NULL
+)
+GO
+
+CREATE TABLE [dbo].[TaskLock] (
+	[intIDTaskLock] int NOT NULL PRIMARY KEY,
+	[intIDTaskBase] int NULL,
+	[strRunOnPC] nvarchar(100) NULL,
+	[datCreated] datetime NULL,
+	[datServiceEcho] datetime NULL,
+	[intTaskLockGroup] int NULL
+)
+GO

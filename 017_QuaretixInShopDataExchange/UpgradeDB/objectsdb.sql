@@ -2659,4 +2659,4196 @@ SET NOCOUNT ON
 		SET @intIDVATRate = SCOPE_IDENTITY()
 		INSERT INTO [dbo].[CountryVATRate] ([numRate], [intIDCountry], [intIDVatRate]) VALUES (12, @intIDCountry, @intIDVATRate)
 	END
+
+	/* the web shop's start data (layout, catalogue, profile) */
+	EXEC [dbo].[spInsertShopStartData]
+GO
+
+/* =============================================================================================
+	Web shop: layout module (070), shop modules (ShopManager), visit statistics (StatLog)
+============================================================================================= */
+/* layout module objects: read, read by external id, create, update, delete as above */
+CREATE PROCEDURE [dbo].[sp_read_ConfigParam]
+	@intIDConfigParam int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDConfigParam],
+		T.[intIDISObject],
+		T.[strPossibleValues],
+		T.[intTypeValue],
+		T.[strDefaultStringValue],
+		T.[numDefaultNumValue],
+		T.[intDefaultLogValue],
+		T.[datDefaultDateValue],
+		T.[intIDConfigParamGroup],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[LAY_ConfigParam] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE T.[intIDConfigParam] = @intIDConfigParam
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_ConfigParam_ByExternalID]
+	@ExternalID nvarchar(100),
+	@NestID int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDConfigParam],
+		T.[intIDISObject],
+		T.[strPossibleValues],
+		T.[intTypeValue],
+		T.[strDefaultStringValue],
+		T.[numDefaultNumValue],
+		T.[intDefaultLogValue],
+		T.[datDefaultDateValue],
+		T.[intIDConfigParamGroup],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[LAY_ConfigParam] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE ISO.[strExternalID] = @ExternalID AND ISO.[intIDNest] = @NestID AND ISO.[bitIsDeleted] = 0
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_ConfigParam]
+	@intIDISObject int,
+	@strPossibleValues nvarchar(4000),
+	@intTypeValue int,
+	@strDefaultStringValue nvarchar(4000),
+	@numDefaultNumValue float,
+	@intDefaultLogValue smallint,
+	@datDefaultDateValue datetime,
+	@intIDConfigParamGroup int
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[LAY_ConfigParam] ([intIDISObject], [strPossibleValues], [intTypeValue], [strDefaultStringValue], [numDefaultNumValue], [intDefaultLogValue], [datDefaultDateValue], [intIDConfigParamGroup])
+	VALUES (@intIDISObject, @strPossibleValues, @intTypeValue, @strDefaultStringValue, @numDefaultNumValue, @intDefaultLogValue, @datDefaultDateValue, @intIDConfigParamGroup)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_ConfigParam]
+	@intIDConfigParam int,
+	@strPossibleValues nvarchar(4000),
+	@intTypeValue int,
+	@strDefaultStringValue nvarchar(4000),
+	@numDefaultNumValue float,
+	@intDefaultLogValue smallint,
+	@datDefaultDateValue datetime,
+	@intIDConfigParamGroup int
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[LAY_ConfigParam] SET
+		[strPossibleValues] = @strPossibleValues,
+		[intTypeValue] = @intTypeValue,
+		[strDefaultStringValue] = @strDefaultStringValue,
+		[numDefaultNumValue] = @numDefaultNumValue,
+		[intDefaultLogValue] = @intDefaultLogValue,
+		[datDefaultDateValue] = @datDefaultDateValue,
+		[intIDConfigParamGroup] = @intIDConfigParamGroup
+	WHERE [intIDConfigParam] = @intIDConfigParam
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_ConfigParam]
+	@intIDConfigParam int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	IF ISNULL(@bitforceDelete, 0) = 1
+	BEGIN
+		DECLARE @intIDISObject int
+		SELECT @intIDISObject = [intIDISObject] FROM [dbo].[LAY_ConfigParam] WHERE [intIDConfigParam] = @intIDConfigParam
+		DELETE FROM [dbo].[LAY_ConfigParam] WHERE [intIDConfigParam] = @intIDConfigParam
+		DELETE FROM [dbo].[ISObject] WHERE [intIDISObject] = @intIDISObject
+	END
+	ELSE
+		UPDATE [dbo].[ISObject] SET [bitIsDeleted] = 1, [datChangedOn] = GETDATE(), [intVersionID] = [intVersionID] + 1
+		WHERE [intIDISObject] IN (SELECT [intIDISObject] FROM [dbo].[LAY_ConfigParam] WHERE [intIDConfigParam] = @intIDConfigParam)
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_ConfigParamValue]
+	@intIDProfile int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intValueType],
+		T.[strStringValue],
+		T.[numNumberValue],
+		T.[datDateValue],
+		T.[intLogicalValue],
+		T.[intIDProfile],
+		T.[intIDConfigParam]
+	FROM [dbo].[LAY_ConfigParamValue] T
+	WHERE T.[intIDProfile] = @intIDProfile
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_ConfigParamValue]
+	@intValueType int,
+	@strStringValue nvarchar(4000),
+	@numNumberValue float,
+	@datDateValue datetime,
+	@intLogicalValue smallint,
+	@intIDProfile int,
+	@intIDConfigParam int
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[LAY_ConfigParamValue] ([intValueType], [strStringValue], [numNumberValue], [datDateValue], [intLogicalValue], [intIDProfile], [intIDConfigParam])
+	VALUES (@intValueType, @strStringValue, @numNumberValue, @datDateValue, @intLogicalValue, @intIDProfile, @intIDConfigParam)
+	SELECT @intIDProfile
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_ConfigParamValue]
+	@intIDProfile int,
+	@intIDConfigParam int,
+	@intValueType int,
+	@strStringValue nvarchar(4000),
+	@numNumberValue float,
+	@datDateValue datetime,
+	@intLogicalValue smallint
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[LAY_ConfigParamValue] SET
+		[intValueType] = @intValueType,
+		[strStringValue] = @strStringValue,
+		[numNumberValue] = @numNumberValue,
+		[datDateValue] = @datDateValue,
+		[intLogicalValue] = @intLogicalValue
+	WHERE [intIDProfile] = @intIDProfile AND [intIDConfigParam] = @intIDConfigParam
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_ConfigParamValue]
+	@intIDProfile int,
+	@intIDConfigParam int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	DELETE FROM [dbo].[LAY_ConfigParamValue] WHERE [intIDProfile] = @intIDProfile AND [intIDConfigParam] = @intIDConfigParam
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_Filter]
+	@intFiltrID int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intFiltrID],
+		T.[intIDISObject],
+		T.[bitIsFullTimeFilter],
+		T.[bitIsEnabled],
+		T.[intIDName],
+		T.[intIDDescription],
+		T.[intIDSelectConditionNode],
+		T.[intIDFilterGroup],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[LAY_Filter] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE T.[intFiltrID] = @intFiltrID
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_Filter_ByExternalID]
+	@ExternalID nvarchar(100),
+	@NestID int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intFiltrID],
+		T.[intIDISObject],
+		T.[bitIsFullTimeFilter],
+		T.[bitIsEnabled],
+		T.[intIDName],
+		T.[intIDDescription],
+		T.[intIDSelectConditionNode],
+		T.[intIDFilterGroup],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[LAY_Filter] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE ISO.[strExternalID] = @ExternalID AND ISO.[intIDNest] = @NestID AND ISO.[bitIsDeleted] = 0
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_Filter]
+	@intIDISObject int,
+	@bitIsFullTimeFilter bit,
+	@bitIsEnabled bit,
+	@intIDName int,
+	@intIDDescription int,
+	@intIDSelectConditionNode int,
+	@intIDFilterGroup int
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[LAY_Filter] ([intIDISObject], [bitIsFullTimeFilter], [bitIsEnabled], [intIDName], [intIDDescription], [intIDSelectConditionNode], [intIDFilterGroup])
+	VALUES (@intIDISObject, ISNULL(@bitIsFullTimeFilter, 0), ISNULL(@bitIsEnabled, 0), @intIDName, @intIDDescription, @intIDSelectConditionNode, @intIDFilterGroup)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_Filter]
+	@intFiltrID int,
+	@bitIsFullTimeFilter bit,
+	@bitIsEnabled bit,
+	@intIDName int,
+	@intIDDescription int,
+	@intIDSelectConditionNode int,
+	@intIDFilterGroup int
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[LAY_Filter] SET
+		[bitIsFullTimeFilter] = ISNULL(@bitIsFullTimeFilter, 0),
+		[bitIsEnabled] = ISNULL(@bitIsEnabled, 0),
+		[intIDName] = @intIDName,
+		[intIDDescription] = @intIDDescription,
+		[intIDSelectConditionNode] = @intIDSelectConditionNode,
+		[intIDFilterGroup] = @intIDFilterGroup
+	WHERE [intFiltrID] = @intFiltrID
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_Filter]
+	@intFiltrID int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	IF ISNULL(@bitforceDelete, 0) = 1
+	BEGIN
+		DECLARE @intIDISObject int
+		SELECT @intIDISObject = [intIDISObject] FROM [dbo].[LAY_Filter] WHERE [intFiltrID] = @intFiltrID
+		DELETE FROM [dbo].[LAY_Filter] WHERE [intFiltrID] = @intFiltrID
+		DELETE FROM [dbo].[ISObject] WHERE [intIDISObject] = @intIDISObject
+	END
+	ELSE
+		UPDATE [dbo].[ISObject] SET [bitIsDeleted] = 1, [datChangedOn] = GETDATE(), [intVersionID] = [intVersionID] + 1
+		WHERE [intIDISObject] IN (SELECT [intIDISObject] FROM [dbo].[LAY_Filter] WHERE [intFiltrID] = @intFiltrID)
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_FilterGroup]
+	@intIDFilterGroup int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDFilterGroup],
+		T.[intIDISObject],
+		T.[intIDUserText],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[LAY_FilterGroup] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE T.[intIDFilterGroup] = @intIDFilterGroup
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_FilterGroup_ByExternalID]
+	@ExternalID nvarchar(100),
+	@NestID int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDFilterGroup],
+		T.[intIDISObject],
+		T.[intIDUserText],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[LAY_FilterGroup] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE ISO.[strExternalID] = @ExternalID AND ISO.[intIDNest] = @NestID AND ISO.[bitIsDeleted] = 0
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_FilterGroup]
+	@intIDISObject int,
+	@intIDUserText int
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[LAY_FilterGroup] ([intIDISObject], [intIDUserText])
+	VALUES (@intIDISObject, @intIDUserText)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_FilterGroup]
+	@intIDFilterGroup int,
+	@intIDUserText int
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[LAY_FilterGroup] SET
+		[intIDUserText] = @intIDUserText
+	WHERE [intIDFilterGroup] = @intIDFilterGroup
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_FilterGroup]
+	@intIDFilterGroup int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	IF ISNULL(@bitforceDelete, 0) = 1
+	BEGIN
+		DECLARE @intIDISObject int
+		SELECT @intIDISObject = [intIDISObject] FROM [dbo].[LAY_FilterGroup] WHERE [intIDFilterGroup] = @intIDFilterGroup
+		DELETE FROM [dbo].[LAY_FilterGroup] WHERE [intIDFilterGroup] = @intIDFilterGroup
+		DELETE FROM [dbo].[ISObject] WHERE [intIDISObject] = @intIDISObject
+	END
+	ELSE
+		UPDATE [dbo].[ISObject] SET [bitIsDeleted] = 1, [datChangedOn] = GETDATE(), [intVersionID] = [intVersionID] + 1
+		WHERE [intIDISObject] IN (SELECT [intIDISObject] FROM [dbo].[LAY_FilterGroup] WHERE [intIDFilterGroup] = @intIDFilterGroup)
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_Image]
+	@intIDImage int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDImage],
+		T.[intIDISObject],
+		T.[strPath],
+		T.[intHeight],
+		T.[intWidth],
+		T.[strGuid],
+		T.[intIDSchema],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[LAY_Image] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE T.[intIDImage] = @intIDImage
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_Image_ByExternalID]
+	@ExternalID nvarchar(100),
+	@NestID int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDImage],
+		T.[intIDISObject],
+		T.[strPath],
+		T.[intHeight],
+		T.[intWidth],
+		T.[strGuid],
+		T.[intIDSchema],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[LAY_Image] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE ISO.[strExternalID] = @ExternalID AND ISO.[intIDNest] = @NestID AND ISO.[bitIsDeleted] = 0
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_Image]
+	@intIDISObject int,
+	@strPath nvarchar(4000),
+	@intHeight int,
+	@intWidth int,
+	@strGuid nvarchar(4000),
+	@intIDSchema int
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[LAY_Image] ([intIDISObject], [strPath], [intHeight], [intWidth], [strGuid], [intIDSchema])
+	VALUES (@intIDISObject, @strPath, @intHeight, @intWidth, @strGuid, @intIDSchema)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_Image]
+	@intIDImage int,
+	@strPath nvarchar(4000),
+	@intHeight int,
+	@intWidth int,
+	@strGuid nvarchar(4000),
+	@intIDSchema int
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[LAY_Image] SET
+		[strPath] = @strPath,
+		[intHeight] = @intHeight,
+		[intWidth] = @intWidth,
+		[strGuid] = @strGuid,
+		[intIDSchema] = @intIDSchema
+	WHERE [intIDImage] = @intIDImage
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_Image]
+	@intIDImage int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	IF ISNULL(@bitforceDelete, 0) = 1
+	BEGIN
+		DECLARE @intIDISObject int
+		SELECT @intIDISObject = [intIDISObject] FROM [dbo].[LAY_Image] WHERE [intIDImage] = @intIDImage
+		DELETE FROM [dbo].[LAY_Image] WHERE [intIDImage] = @intIDImage
+		DELETE FROM [dbo].[ISObject] WHERE [intIDISObject] = @intIDISObject
+	END
+	ELSE
+		UPDATE [dbo].[ISObject] SET [bitIsDeleted] = 1, [datChangedOn] = GETDATE(), [intVersionID] = [intVersionID] + 1
+		WHERE [intIDISObject] IN (SELECT [intIDISObject] FROM [dbo].[LAY_Image] WHERE [intIDImage] = @intIDImage)
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_ImageIdentifier]
+	@intIDImageIdentifier int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDImageIdentifier],
+		T.[strName],
+		T.[strDescription],
+		T.[intPriority]
+	FROM [dbo].[LAY_ImageIdentifier] T
+	WHERE T.[intIDImageIdentifier] = @intIDImageIdentifier
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_ImageIdentifier]
+	@strName nvarchar(4000),
+	@strDescription nvarchar(4000),
+	@intPriority int
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[LAY_ImageIdentifier] ([strName], [strDescription], [intPriority])
+	VALUES (@strName, @strDescription, @intPriority)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_ImageIdentifier]
+	@intIDImageIdentifier int,
+	@strName nvarchar(4000),
+	@strDescription nvarchar(4000),
+	@intPriority int
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[LAY_ImageIdentifier] SET
+		[strName] = @strName,
+		[strDescription] = @strDescription,
+		[intPriority] = @intPriority
+	WHERE [intIDImageIdentifier] = @intIDImageIdentifier
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_ImageIdentifier]
+	@intIDImageIdentifier int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	DELETE FROM [dbo].[LAY_ImageIdentifier] WHERE [intIDImageIdentifier] = @intIDImageIdentifier
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_ImageSet]
+	@intIDImageSet int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDImageSet],
+		T.[intIDISObject],
+		T.[strName],
+		T.[strDescription],
+		T.[strDirectory],
+		T.[bitBuiltIn],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[LAY_ImageSet] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE T.[intIDImageSet] = @intIDImageSet
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_ImageSet_ByExternalID]
+	@ExternalID nvarchar(100),
+	@NestID int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDImageSet],
+		T.[intIDISObject],
+		T.[strName],
+		T.[strDescription],
+		T.[strDirectory],
+		T.[bitBuiltIn],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[LAY_ImageSet] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE ISO.[strExternalID] = @ExternalID AND ISO.[intIDNest] = @NestID AND ISO.[bitIsDeleted] = 0
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_ImageSet]
+	@intIDISObject int,
+	@strName nvarchar(4000),
+	@strDescription nvarchar(4000),
+	@strDirectory nvarchar(4000),
+	@bitBuiltIn bit
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[LAY_ImageSet] ([intIDISObject], [strName], [strDescription], [strDirectory], [bitBuiltIn])
+	VALUES (@intIDISObject, @strName, @strDescription, @strDirectory, ISNULL(@bitBuiltIn, 0))
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_ImageSet]
+	@intIDImageSet int,
+	@strName nvarchar(4000),
+	@strDescription nvarchar(4000),
+	@strDirectory nvarchar(4000),
+	@bitBuiltIn bit
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[LAY_ImageSet] SET
+		[strName] = @strName,
+		[strDescription] = @strDescription,
+		[strDirectory] = @strDirectory,
+		[bitBuiltIn] = ISNULL(@bitBuiltIn, 0)
+	WHERE [intIDImageSet] = @intIDImageSet
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_ImageSet]
+	@intIDImageSet int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	IF ISNULL(@bitforceDelete, 0) = 1
+	BEGIN
+		DECLARE @intIDISObject int
+		SELECT @intIDISObject = [intIDISObject] FROM [dbo].[LAY_ImageSet] WHERE [intIDImageSet] = @intIDImageSet
+		DELETE FROM [dbo].[LAY_ImageSet] WHERE [intIDImageSet] = @intIDImageSet
+		DELETE FROM [dbo].[ISObject] WHERE [intIDISObject] = @intIDISObject
+	END
+	ELSE
+		UPDATE [dbo].[ISObject] SET [bitIsDeleted] = 1, [datChangedOn] = GETDATE(), [intVersionID] = [intVersionID] + 1
+		WHERE [intIDISObject] IN (SELECT [intIDISObject] FROM [dbo].[LAY_ImageSet] WHERE [intIDImageSet] = @intIDImageSet)
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_ImageUsageCondition]
+	@intIDImageUsageCondition int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDImageUsageCondition],
+		T.[intIDSchema],
+		T.[intIDLanguage],
+		T.[intIDImageIdentifier],
+		T.[intIDImage]
+	FROM [dbo].[LAY_ImageUsageCondition] T
+	WHERE T.[intIDImageUsageCondition] = @intIDImageUsageCondition
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_ImageUsageCondition]
+	@intIDSchema int,
+	@intIDLanguage int,
+	@intIDImageIdentifier int,
+	@intIDImage int
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[LAY_ImageUsageCondition] ([intIDSchema], [intIDLanguage], [intIDImageIdentifier], [intIDImage])
+	VALUES (@intIDSchema, @intIDLanguage, @intIDImageIdentifier, @intIDImage)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_ImageUsageCondition]
+	@intIDImageUsageCondition int,
+	@intIDSchema int,
+	@intIDLanguage int,
+	@intIDImageIdentifier int,
+	@intIDImage int
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[LAY_ImageUsageCondition] SET
+		[intIDSchema] = @intIDSchema,
+		[intIDLanguage] = @intIDLanguage,
+		[intIDImageIdentifier] = @intIDImageIdentifier,
+		[intIDImage] = @intIDImage
+	WHERE [intIDImageUsageCondition] = @intIDImageUsageCondition
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_ImageUsageCondition]
+	@intIDImageUsageCondition int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	DELETE FROM [dbo].[LAY_ImageUsageCondition] WHERE [intIDImageUsageCondition] = @intIDImageUsageCondition
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_InputCondition]
+	@intIDInputCondition int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDInputCondition],
+		T.[strURL],
+		T.[intTest],
+		T.[strURLAtributes],
+		T.[intIDProfile],
+		T.[strGuid],
+		T.[strStartConditions],
+		T.[strFilterConditions]
+	FROM [dbo].[LAY_InputCondition] T
+	WHERE T.[intIDInputCondition] = @intIDInputCondition
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_InputCondition]
+	@strURL nvarchar(4000),
+	@intTest smallint,
+	@strURLAtributes nvarchar(4000),
+	@intIDProfile int,
+	@strGuid nvarchar(4000),
+	@strStartConditions nvarchar(4000),
+	@strFilterConditions nvarchar(4000)
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[LAY_InputCondition] ([strURL], [intTest], [strURLAtributes], [intIDProfile], [strGuid], [strStartConditions], [strFilterConditions])
+	VALUES (@strURL, @intTest, @strURLAtributes, @intIDProfile, @strGuid, @strStartConditions, @strFilterConditions)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_InputCondition]
+	@intIDInputCondition int,
+	@strURL nvarchar(4000),
+	@intTest smallint,
+	@strURLAtributes nvarchar(4000),
+	@intIDProfile int,
+	@strGuid nvarchar(4000),
+	@strStartConditions nvarchar(4000),
+	@strFilterConditions nvarchar(4000)
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[LAY_InputCondition] SET
+		[strURL] = @strURL,
+		[intTest] = @intTest,
+		[strURLAtributes] = @strURLAtributes,
+		[intIDProfile] = @intIDProfile,
+		[strGuid] = @strGuid,
+		[strStartConditions] = @strStartConditions,
+		[strFilterConditions] = @strFilterConditions
+	WHERE [intIDInputCondition] = @intIDInputCondition
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_InputCondition]
+	@intIDInputCondition int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	DELETE FROM [dbo].[LAY_InputCondition] WHERE [intIDInputCondition] = @intIDInputCondition
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_OrderCondition]
+	@intOrderConditionID int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intOrderConditionID],
+		T.[bitOrderType],
+		T.[intPriority],
+		T.[intFiltrID],
+		T.[strConstraint]
+	FROM [dbo].[LAY_OrderCondition] T
+	WHERE T.[intOrderConditionID] = @intOrderConditionID
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_OrderCondition]
+	@bitOrderType bit,
+	@intPriority int,
+	@intFiltrID int,
+	@strConstraint nvarchar(4000)
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[LAY_OrderCondition] ([bitOrderType], [intPriority], [intFiltrID], [strConstraint])
+	VALUES (ISNULL(@bitOrderType, 0), @intPriority, @intFiltrID, @strConstraint)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_OrderCondition]
+	@intOrderConditionID int,
+	@bitOrderType bit,
+	@intPriority int,
+	@intFiltrID int,
+	@strConstraint nvarchar(4000)
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[LAY_OrderCondition] SET
+		[bitOrderType] = ISNULL(@bitOrderType, 0),
+		[intPriority] = @intPriority,
+		[intFiltrID] = @intFiltrID,
+		[strConstraint] = @strConstraint
+	WHERE [intOrderConditionID] = @intOrderConditionID
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_OrderCondition]
+	@intOrderConditionID int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	DELETE FROM [dbo].[LAY_OrderCondition] WHERE [intOrderConditionID] = @intOrderConditionID
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_PageIdentifier]
+	@intIDPageIdentifier int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDPageIdentifier],
+		T.[strName],
+		T.[intIDNativeModule],
+		T.[bitDefault],
+		T.[strKeyword],
+		T.[strDescription]
+	FROM [dbo].[LAY_PageIdentifier] T
+	WHERE T.[intIDPageIdentifier] = @intIDPageIdentifier
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_PageIdentifier]
+	@strName nvarchar(4000),
+	@intIDNativeModule int,
+	@bitDefault bit,
+	@strKeyword nvarchar(4000),
+	@strDescription nvarchar(4000)
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[LAY_PageIdentifier] ([strName], [intIDNativeModule], [bitDefault], [strKeyword], [strDescription])
+	VALUES (@strName, @intIDNativeModule, ISNULL(@bitDefault, 0), @strKeyword, @strDescription)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_PageIdentifier]
+	@intIDPageIdentifier int,
+	@strName nvarchar(4000),
+	@intIDNativeModule int,
+	@bitDefault bit,
+	@strKeyword nvarchar(4000),
+	@strDescription nvarchar(4000)
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[LAY_PageIdentifier] SET
+		[strName] = @strName,
+		[intIDNativeModule] = @intIDNativeModule,
+		[bitDefault] = ISNULL(@bitDefault, 0),
+		[strKeyword] = @strKeyword,
+		[strDescription] = @strDescription
+	WHERE [intIDPageIdentifier] = @intIDPageIdentifier
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_PageIdentifier]
+	@intIDPageIdentifier int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	DELETE FROM [dbo].[LAY_PageIdentifier] WHERE [intIDPageIdentifier] = @intIDPageIdentifier
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_Profile]
+	@intIDProfile int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDProfile],
+		T.[intIDISObject],
+		T.[intDefaultLevelID],
+		T.[intDefaultPriceList],
+		T.[bitIsDefault],
+		T.[intIDDefaultDelivery],
+		T.[intIDDefaultPayment],
+		T.[intDefRecPriceListID],
+		T.[intDefBuyingPriceListID],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[LAY_Profile] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE T.[intIDProfile] = @intIDProfile
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_Profile_ByExternalID]
+	@ExternalID nvarchar(100),
+	@NestID int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDProfile],
+		T.[intIDISObject],
+		T.[intDefaultLevelID],
+		T.[intDefaultPriceList],
+		T.[bitIsDefault],
+		T.[intIDDefaultDelivery],
+		T.[intIDDefaultPayment],
+		T.[intDefRecPriceListID],
+		T.[intDefBuyingPriceListID],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[LAY_Profile] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE ISO.[strExternalID] = @ExternalID AND ISO.[intIDNest] = @NestID AND ISO.[bitIsDeleted] = 0
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_Profile]
+	@intIDISObject int,
+	@intDefaultLevelID int,
+	@intDefaultPriceList int,
+	@bitIsDefault bit,
+	@intIDDefaultDelivery int,
+	@intIDDefaultPayment int,
+	@intDefRecPriceListID int,
+	@intDefBuyingPriceListID int
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[LAY_Profile] ([intIDISObject], [intDefaultLevelID], [intDefaultPriceList], [bitIsDefault], [intIDDefaultDelivery], [intIDDefaultPayment], [intDefRecPriceListID], [intDefBuyingPriceListID])
+	VALUES (@intIDISObject, @intDefaultLevelID, @intDefaultPriceList, ISNULL(@bitIsDefault, 0), @intIDDefaultDelivery, @intIDDefaultPayment, @intDefRecPriceListID, @intDefBuyingPriceListID)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_Profile]
+	@intIDProfile int,
+	@intDefaultLevelID int,
+	@intDefaultPriceList int,
+	@bitIsDefault bit,
+	@intIDDefaultDelivery int,
+	@intIDDefaultPayment int,
+	@intDefRecPriceListID int,
+	@intDefBuyingPriceListID int
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[LAY_Profile] SET
+		[intDefaultLevelID] = @intDefaultLevelID,
+		[intDefaultPriceList] = @intDefaultPriceList,
+		[bitIsDefault] = ISNULL(@bitIsDefault, 0),
+		[intIDDefaultDelivery] = @intIDDefaultDelivery,
+		[intIDDefaultPayment] = @intIDDefaultPayment,
+		[intDefRecPriceListID] = @intDefRecPriceListID,
+		[intDefBuyingPriceListID] = @intDefBuyingPriceListID
+	WHERE [intIDProfile] = @intIDProfile
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_Profile]
+	@intIDProfile int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	IF ISNULL(@bitforceDelete, 0) = 1
+	BEGIN
+		DECLARE @intIDISObject int
+		SELECT @intIDISObject = [intIDISObject] FROM [dbo].[LAY_Profile] WHERE [intIDProfile] = @intIDProfile
+		DELETE FROM [dbo].[LAY_Profile] WHERE [intIDProfile] = @intIDProfile
+		DELETE FROM [dbo].[ISObject] WHERE [intIDISObject] = @intIDISObject
+	END
+	ELSE
+		UPDATE [dbo].[ISObject] SET [bitIsDeleted] = 1, [datChangedOn] = GETDATE(), [intVersionID] = [intVersionID] + 1
+		WHERE [intIDISObject] IN (SELECT [intIDISObject] FROM [dbo].[LAY_Profile] WHERE [intIDProfile] = @intIDProfile)
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_ProfileFilter]
+	@intIDProfileFilter int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDProfileFilter],
+		T.[intFiltrID],
+		T.[intIDProfile]
+	FROM [dbo].[LAY_ProfileFilter] T
+	WHERE T.[intIDProfileFilter] = @intIDProfileFilter
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_ProfileFilter]
+	@intFiltrID int,
+	@intIDProfile int
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[LAY_ProfileFilter] ([intFiltrID], [intIDProfile])
+	VALUES (@intFiltrID, @intIDProfile)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_ProfileFilter]
+	@intIDProfileFilter int,
+	@intFiltrID int,
+	@intIDProfile int
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[LAY_ProfileFilter] SET
+		[intFiltrID] = @intFiltrID,
+		[intIDProfile] = @intIDProfile
+	WHERE [intIDProfileFilter] = @intIDProfileFilter
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_ProfileFilter]
+	@intIDProfileFilter int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	DELETE FROM [dbo].[LAY_ProfileFilter] WHERE [intIDProfileFilter] = @intIDProfileFilter
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_ProfileLanguage]
+	@intRowID int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intRowID],
+		T.[bitIsDefault],
+		T.[intIDProfile],
+		T.[intIDLanguage],
+		T.[intIDFlagImage],
+		T.[strFlagImage]
+	FROM [dbo].[LAY_ProfileLanguage] T
+	WHERE T.[intRowID] = @intRowID
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_ProfileLanguage]
+	@bitIsDefault bit,
+	@intIDProfile int,
+	@intIDLanguage int,
+	@intIDFlagImage int,
+	@strFlagImage nvarchar(4000)
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[LAY_ProfileLanguage] ([bitIsDefault], [intIDProfile], [intIDLanguage], [intIDFlagImage], [strFlagImage])
+	VALUES (ISNULL(@bitIsDefault, 0), @intIDProfile, @intIDLanguage, @intIDFlagImage, @strFlagImage)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_ProfileLanguage]
+	@intRowID int,
+	@bitIsDefault bit,
+	@intIDProfile int,
+	@intIDLanguage int,
+	@intIDFlagImage int,
+	@strFlagImage nvarchar(4000)
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[LAY_ProfileLanguage] SET
+		[bitIsDefault] = ISNULL(@bitIsDefault, 0),
+		[intIDProfile] = @intIDProfile,
+		[intIDLanguage] = @intIDLanguage,
+		[intIDFlagImage] = @intIDFlagImage,
+		[strFlagImage] = @strFlagImage
+	WHERE [intRowID] = @intRowID
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_ProfileLanguage]
+	@intRowID int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	DELETE FROM [dbo].[LAY_ProfileLanguage] WHERE [intRowID] = @intRowID
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_Schema]
+	@intIDSchema int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDSchema],
+		T.[intIDISObject],
+		T.[strFilesPath],
+		T.[strDirectory],
+		T.[strSelectedLayout],
+		T.[strPossibleSchemata],
+		T.[strLayoutIdentifiers],
+		T.[intIDOriginalSchema],
+		T.[strInsertedCss],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[LAY_Schema] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE T.[intIDSchema] = @intIDSchema
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_Schema_ByExternalID]
+	@ExternalID nvarchar(100),
+	@NestID int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDSchema],
+		T.[intIDISObject],
+		T.[strFilesPath],
+		T.[strDirectory],
+		T.[strSelectedLayout],
+		T.[strPossibleSchemata],
+		T.[strLayoutIdentifiers],
+		T.[intIDOriginalSchema],
+		T.[strInsertedCss],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[LAY_Schema] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE ISO.[strExternalID] = @ExternalID AND ISO.[intIDNest] = @NestID AND ISO.[bitIsDeleted] = 0
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_Schema]
+	@intIDISObject int,
+	@strFilesPath nvarchar(4000),
+	@strDirectory nvarchar(4000),
+	@strSelectedLayout nvarchar(4000),
+	@strPossibleSchemata nvarchar(4000),
+	@strLayoutIdentifiers nvarchar(4000),
+	@intIDOriginalSchema int,
+	@strInsertedCss nvarchar(4000)
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[LAY_Schema] ([intIDISObject], [strFilesPath], [strDirectory], [strSelectedLayout], [strPossibleSchemata], [strLayoutIdentifiers], [intIDOriginalSchema], [strInsertedCss])
+	VALUES (@intIDISObject, @strFilesPath, @strDirectory, @strSelectedLayout, @strPossibleSchemata, @strLayoutIdentifiers, @intIDOriginalSchema, @strInsertedCss)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_Schema]
+	@intIDSchema int,
+	@strFilesPath nvarchar(4000),
+	@strDirectory nvarchar(4000),
+	@strSelectedLayout nvarchar(4000),
+	@strPossibleSchemata nvarchar(4000),
+	@strLayoutIdentifiers nvarchar(4000),
+	@intIDOriginalSchema int,
+	@strInsertedCss nvarchar(4000)
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[LAY_Schema] SET
+		[strFilesPath] = @strFilesPath,
+		[strDirectory] = @strDirectory,
+		[strSelectedLayout] = @strSelectedLayout,
+		[strPossibleSchemata] = @strPossibleSchemata,
+		[strLayoutIdentifiers] = @strLayoutIdentifiers,
+		[intIDOriginalSchema] = @intIDOriginalSchema,
+		[strInsertedCss] = @strInsertedCss
+	WHERE [intIDSchema] = @intIDSchema
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_Schema]
+	@intIDSchema int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	IF ISNULL(@bitforceDelete, 0) = 1
+	BEGIN
+		DECLARE @intIDISObject int
+		SELECT @intIDISObject = [intIDISObject] FROM [dbo].[LAY_Schema] WHERE [intIDSchema] = @intIDSchema
+		DELETE FROM [dbo].[LAY_Schema] WHERE [intIDSchema] = @intIDSchema
+		DELETE FROM [dbo].[ISObject] WHERE [intIDISObject] = @intIDISObject
+	END
+	ELSE
+		UPDATE [dbo].[ISObject] SET [bitIsDeleted] = 1, [datChangedOn] = GETDATE(), [intVersionID] = [intVersionID] + 1
+		WHERE [intIDISObject] IN (SELECT [intIDISObject] FROM [dbo].[LAY_Schema] WHERE [intIDSchema] = @intIDSchema)
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_SchemaUsage]
+	@intIDSchemaUsage int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDSchemaUsage],
+		T.[intIDSchema],
+		T.[intIDTemplateSet]
+	FROM [dbo].[LAY_SchemaUsage] T
+	WHERE T.[intIDSchemaUsage] = @intIDSchemaUsage
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_SchemaUsage]
+	@intIDSchema int,
+	@intIDTemplateSet int
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[LAY_SchemaUsage] ([intIDSchema], [intIDTemplateSet])
+	VALUES (@intIDSchema, @intIDTemplateSet)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_SchemaUsage]
+	@intIDSchemaUsage int,
+	@intIDSchema int,
+	@intIDTemplateSet int
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[LAY_SchemaUsage] SET
+		[intIDSchema] = @intIDSchema,
+		[intIDTemplateSet] = @intIDTemplateSet
+	WHERE [intIDSchemaUsage] = @intIDSchemaUsage
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_SchemaUsage]
+	@intIDSchemaUsage int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	DELETE FROM [dbo].[LAY_SchemaUsage] WHERE [intIDSchemaUsage] = @intIDSchemaUsage
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_SelectCondition]
+	@intSelectConditionID int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intSelectConditionID],
+		T.[strPossibleValues],
+		T.[intSearchOperator],
+		T.[strConstraint],
+		T.[bitIsDynamicCondition],
+		T.[intIDSelectConditionNode]
+	FROM [dbo].[LAY_SelectCondition] T
+	WHERE T.[intSelectConditionID] = @intSelectConditionID
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_SelectCondition]
+	@strPossibleValues nvarchar(4000),
+	@intSearchOperator int,
+	@strConstraint nvarchar(4000),
+	@bitIsDynamicCondition bit,
+	@intIDSelectConditionNode int
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[LAY_SelectCondition] ([strPossibleValues], [intSearchOperator], [strConstraint], [bitIsDynamicCondition], [intIDSelectConditionNode])
+	VALUES (@strPossibleValues, @intSearchOperator, @strConstraint, ISNULL(@bitIsDynamicCondition, 0), @intIDSelectConditionNode)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_SelectCondition]
+	@intSelectConditionID int,
+	@strPossibleValues nvarchar(4000),
+	@intSearchOperator int,
+	@strConstraint nvarchar(4000),
+	@bitIsDynamicCondition bit,
+	@intIDSelectConditionNode int
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[LAY_SelectCondition] SET
+		[strPossibleValues] = @strPossibleValues,
+		[intSearchOperator] = @intSearchOperator,
+		[strConstraint] = @strConstraint,
+		[bitIsDynamicCondition] = ISNULL(@bitIsDynamicCondition, 0),
+		[intIDSelectConditionNode] = @intIDSelectConditionNode
+	WHERE [intSelectConditionID] = @intSelectConditionID
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_SelectCondition]
+	@intSelectConditionID int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	DELETE FROM [dbo].[LAY_SelectCondition] WHERE [intSelectConditionID] = @intSelectConditionID
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_SelectConditionNode]
+	@intIDSelectConditionNode int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDSelectConditionNode],
+		T.[intOperator],
+		T.[intIDSelectConditionNodeParent]
+	FROM [dbo].[LAY_SelectConditionNode] T
+	WHERE T.[intIDSelectConditionNode] = @intIDSelectConditionNode
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_SelectConditionNode]
+	@intOperator smallint,
+	@intIDSelectConditionNodeParent int
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[LAY_SelectConditionNode] ([intOperator], [intIDSelectConditionNodeParent])
+	VALUES (@intOperator, @intIDSelectConditionNodeParent)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_SelectConditionNode]
+	@intIDSelectConditionNode int,
+	@intOperator smallint,
+	@intIDSelectConditionNodeParent int
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[LAY_SelectConditionNode] SET
+		[intOperator] = @intOperator,
+		[intIDSelectConditionNodeParent] = @intIDSelectConditionNodeParent
+	WHERE [intIDSelectConditionNode] = @intIDSelectConditionNode
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_SelectConditionNode]
+	@intIDSelectConditionNode int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	DELETE FROM [dbo].[LAY_SelectConditionNode] WHERE [intIDSelectConditionNode] = @intIDSelectConditionNode
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_Skin]
+	@intIDSkin int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDSkin],
+		T.[intIDISObject],
+		T.[intIDTemplateSet],
+		T.[intIDSchema],
+		T.[intIDDefaultTemplateSet],
+		T.[intIDDefaultSchema],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[LAY_Skin] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE T.[intIDSkin] = @intIDSkin
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_Skin_ByExternalID]
+	@ExternalID nvarchar(100),
+	@NestID int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDSkin],
+		T.[intIDISObject],
+		T.[intIDTemplateSet],
+		T.[intIDSchema],
+		T.[intIDDefaultTemplateSet],
+		T.[intIDDefaultSchema],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[LAY_Skin] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE ISO.[strExternalID] = @ExternalID AND ISO.[intIDNest] = @NestID AND ISO.[bitIsDeleted] = 0
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_Skin]
+	@intIDISObject int,
+	@intIDTemplateSet int,
+	@intIDSchema int,
+	@intIDDefaultTemplateSet int,
+	@intIDDefaultSchema int
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[LAY_Skin] ([intIDISObject], [intIDTemplateSet], [intIDSchema], [intIDDefaultTemplateSet], [intIDDefaultSchema])
+	VALUES (@intIDISObject, @intIDTemplateSet, @intIDSchema, @intIDDefaultTemplateSet, @intIDDefaultSchema)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_Skin]
+	@intIDSkin int,
+	@intIDTemplateSet int,
+	@intIDSchema int,
+	@intIDDefaultTemplateSet int,
+	@intIDDefaultSchema int
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[LAY_Skin] SET
+		[intIDTemplateSet] = @intIDTemplateSet,
+		[intIDSchema] = @intIDSchema,
+		[intIDDefaultTemplateSet] = @intIDDefaultTemplateSet,
+		[intIDDefaultSchema] = @intIDDefaultSchema
+	WHERE [intIDSkin] = @intIDSkin
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_Skin]
+	@intIDSkin int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	IF ISNULL(@bitforceDelete, 0) = 1
+	BEGIN
+		DECLARE @intIDISObject int
+		SELECT @intIDISObject = [intIDISObject] FROM [dbo].[LAY_Skin] WHERE [intIDSkin] = @intIDSkin
+		DELETE FROM [dbo].[LAY_Skin] WHERE [intIDSkin] = @intIDSkin
+		DELETE FROM [dbo].[ISObject] WHERE [intIDISObject] = @intIDISObject
+	END
+	ELSE
+		UPDATE [dbo].[ISObject] SET [bitIsDeleted] = 1, [datChangedOn] = GETDATE(), [intVersionID] = [intVersionID] + 1
+		WHERE [intIDISObject] IN (SELECT [intIDISObject] FROM [dbo].[LAY_Skin] WHERE [intIDSkin] = @intIDSkin)
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_SkinUsageCondition]
+	@intRowID int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intRowID],
+		T.[intIDLevel],
+		T.[intIDProduct],
+		T.[intIDLanguage],
+		T.[intIDManufacturer],
+		T.[intIDSkin],
+		T.[intIDProfile],
+		T.[bitIsDefault],
+		T.[strGuid]
+	FROM [dbo].[LAY_SkinUsageCondition] T
+	WHERE T.[intRowID] = @intRowID
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_SkinUsageCondition]
+	@intIDLevel int,
+	@intIDProduct int,
+	@intIDLanguage int,
+	@intIDManufacturer int,
+	@intIDSkin int,
+	@intIDProfile int,
+	@bitIsDefault bit,
+	@strGuid nvarchar(4000)
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[LAY_SkinUsageCondition] ([intIDLevel], [intIDProduct], [intIDLanguage], [intIDManufacturer], [intIDSkin], [intIDProfile], [bitIsDefault], [strGuid])
+	VALUES (@intIDLevel, @intIDProduct, @intIDLanguage, @intIDManufacturer, @intIDSkin, @intIDProfile, ISNULL(@bitIsDefault, 0), @strGuid)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_SkinUsageCondition]
+	@intRowID int,
+	@intIDLevel int,
+	@intIDProduct int,
+	@intIDLanguage int,
+	@intIDManufacturer int,
+	@intIDSkin int,
+	@intIDProfile int,
+	@bitIsDefault bit,
+	@strGuid nvarchar(4000)
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[LAY_SkinUsageCondition] SET
+		[intIDLevel] = @intIDLevel,
+		[intIDProduct] = @intIDProduct,
+		[intIDLanguage] = @intIDLanguage,
+		[intIDManufacturer] = @intIDManufacturer,
+		[intIDSkin] = @intIDSkin,
+		[intIDProfile] = @intIDProfile,
+		[bitIsDefault] = ISNULL(@bitIsDefault, 0),
+		[strGuid] = @strGuid
+	WHERE [intRowID] = @intRowID
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_SkinUsageCondition]
+	@intRowID int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	DELETE FROM [dbo].[LAY_SkinUsageCondition] WHERE [intRowID] = @intRowID
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_Tag]
+	@intIDTag int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDTag],
+		T.[strName],
+		T.[strDescription],
+		T.[intIDTagGroups],
+		T.[intPriority]
+	FROM [dbo].[Tag] T
+	WHERE T.[intIDTag] = @intIDTag
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_Tag]
+	@strName nvarchar(4000),
+	@strDescription nvarchar(4000),
+	@intIDTagGroups int,
+	@intPriority int
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intIDTagGroups], [intPriority])
+	VALUES (@strName, @strDescription, @intIDTagGroups, @intPriority)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_Tag]
+	@intIDTag int,
+	@strName nvarchar(4000),
+	@strDescription nvarchar(4000),
+	@intIDTagGroups int,
+	@intPriority int
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[Tag] SET
+		[strName] = @strName,
+		[strDescription] = @strDescription,
+		[intIDTagGroups] = @intIDTagGroups,
+		[intPriority] = @intPriority
+	WHERE [intIDTag] = @intIDTag
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_Tag]
+	@intIDTag int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	DELETE FROM [dbo].[Tag] WHERE [intIDTag] = @intIDTag
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_TagGroups]
+	@intIDTagGroups int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDTagGroups],
+		T.[intIDISObject],
+		T.[strName],
+		T.[strDescription],
+		T.[intPriority],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[TagGroups] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE T.[intIDTagGroups] = @intIDTagGroups
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_TagGroups_ByExternalID]
+	@ExternalID nvarchar(100),
+	@NestID int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDTagGroups],
+		T.[intIDISObject],
+		T.[strName],
+		T.[strDescription],
+		T.[intPriority],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[TagGroups] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE ISO.[strExternalID] = @ExternalID AND ISO.[intIDNest] = @NestID AND ISO.[bitIsDeleted] = 0
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_TagGroups]
+	@intIDISObject int,
+	@strName nvarchar(4000),
+	@strDescription nvarchar(4000),
+	@intPriority int
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[TagGroups] ([intIDISObject], [strName], [strDescription], [intPriority])
+	VALUES (@intIDISObject, @strName, @strDescription, @intPriority)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_TagGroups]
+	@intIDTagGroups int,
+	@strName nvarchar(4000),
+	@strDescription nvarchar(4000),
+	@intPriority int
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[TagGroups] SET
+		[strName] = @strName,
+		[strDescription] = @strDescription,
+		[intPriority] = @intPriority
+	WHERE [intIDTagGroups] = @intIDTagGroups
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_TagGroups]
+	@intIDTagGroups int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	IF ISNULL(@bitforceDelete, 0) = 1
+	BEGIN
+		DECLARE @intIDISObject int
+		SELECT @intIDISObject = [intIDISObject] FROM [dbo].[TagGroups] WHERE [intIDTagGroups] = @intIDTagGroups
+		DELETE FROM [dbo].[TagGroups] WHERE [intIDTagGroups] = @intIDTagGroups
+		DELETE FROM [dbo].[ISObject] WHERE [intIDISObject] = @intIDISObject
+	END
+	ELSE
+		UPDATE [dbo].[ISObject] SET [bitIsDeleted] = 1, [datChangedOn] = GETDATE(), [intVersionID] = [intVersionID] + 1
+		WHERE [intIDISObject] IN (SELECT [intIDISObject] FROM [dbo].[TagGroups] WHERE [intIDTagGroups] = @intIDTagGroups)
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_TagProperties]
+	@intIDTagProperties int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDTagProperties],
+		T.[strName],
+		T.[strDescription],
+		T.[strType],
+		T.[intIDTag],
+		T.[strDefaultValue],
+		T.[strPossibleValues],
+		T.[strPossibleTexts],
+		T.[intPriority],
+		T.[intHidden],
+		T.[strTextID],
+		T.[intUsing],
+		T.[bitLangDependant],
+		T.[bitManagerHidden]
+	FROM [dbo].[TagProperties] T
+	WHERE T.[intIDTagProperties] = @intIDTagProperties
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_TagProperties]
+	@strName nvarchar(4000),
+	@strDescription nvarchar(4000),
+	@strType nvarchar(4000),
+	@intIDTag int,
+	@strDefaultValue nvarchar(4000),
+	@strPossibleValues nvarchar(4000),
+	@strPossibleTexts nvarchar(4000),
+	@intPriority int,
+	@intHidden int,
+	@strTextID nvarchar(4000),
+	@intUsing int,
+	@bitLangDependant bit,
+	@bitManagerHidden bit
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [strPossibleValues], [strPossibleTexts], [intPriority], [intHidden], [strTextID], [intUsing], [bitLangDependant], [bitManagerHidden])
+	VALUES (@strName, @strDescription, @strType, @intIDTag, @strDefaultValue, @strPossibleValues, @strPossibleTexts, @intPriority, @intHidden, @strTextID, @intUsing, ISNULL(@bitLangDependant, 0), ISNULL(@bitManagerHidden, 0))
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_TagProperties]
+	@intIDTagProperties int,
+	@strName nvarchar(4000),
+	@strDescription nvarchar(4000),
+	@strType nvarchar(4000),
+	@intIDTag int,
+	@strDefaultValue nvarchar(4000),
+	@strPossibleValues nvarchar(4000),
+	@strPossibleTexts nvarchar(4000),
+	@intPriority int,
+	@intHidden int,
+	@strTextID nvarchar(4000),
+	@intUsing int,
+	@bitLangDependant bit,
+	@bitManagerHidden bit
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[TagProperties] SET
+		[strName] = @strName,
+		[strDescription] = @strDescription,
+		[strType] = @strType,
+		[intIDTag] = @intIDTag,
+		[strDefaultValue] = @strDefaultValue,
+		[strPossibleValues] = @strPossibleValues,
+		[strPossibleTexts] = @strPossibleTexts,
+		[intPriority] = @intPriority,
+		[intHidden] = @intHidden,
+		[strTextID] = @strTextID,
+		[intUsing] = @intUsing,
+		[bitLangDependant] = ISNULL(@bitLangDependant, 0),
+		[bitManagerHidden] = ISNULL(@bitManagerHidden, 0)
+	WHERE [intIDTagProperties] = @intIDTagProperties
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_TagProperties]
+	@intIDTagProperties int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	DELETE FROM [dbo].[TagProperties] WHERE [intIDTagProperties] = @intIDTagProperties
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_TagPropertiesValues]
+	@intIDTagPropertiesValues int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDTagPropertiesValues],
+		T.[intIDTagProperties],
+		T.[intIDProfile],
+		T.[strValue]
+	FROM [dbo].[TagPropertiesValues] T
+	WHERE T.[intIDTagPropertiesValues] = @intIDTagPropertiesValues
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_TagPropertiesValues]
+	@intIDTagProperties int,
+	@intIDProfile int,
+	@strValue nvarchar(4000)
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[TagPropertiesValues] ([intIDTagProperties], [intIDProfile], [strValue])
+	VALUES (@intIDTagProperties, @intIDProfile, @strValue)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_TagPropertiesValues]
+	@intIDTagPropertiesValues int,
+	@intIDTagProperties int,
+	@intIDProfile int,
+	@strValue nvarchar(4000)
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[TagPropertiesValues] SET
+		[intIDTagProperties] = @intIDTagProperties,
+		[intIDProfile] = @intIDProfile,
+		[strValue] = @strValue
+	WHERE [intIDTagPropertiesValues] = @intIDTagPropertiesValues
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_TagPropertiesValues]
+	@intIDTagPropertiesValues int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	DELETE FROM [dbo].[TagPropertiesValues] WHERE [intIDTagPropertiesValues] = @intIDTagPropertiesValues
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_TagPropertyLangValue]
+	@intIDRow int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDRow],
+		T.[intIDTagProperties],
+		T.[intIDLanguage],
+		T.[intIDProfile],
+		T.[strValue]
+	FROM [dbo].[TagPropertyLangValue] T
+	WHERE T.[intIDRow] = @intIDRow
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_TagPropertyLangValue]
+	@intIDTagProperties int,
+	@intIDLanguage int,
+	@intIDProfile int,
+	@strValue nvarchar(4000)
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[TagPropertyLangValue] ([intIDTagProperties], [intIDLanguage], [intIDProfile], [strValue])
+	VALUES (@intIDTagProperties, @intIDLanguage, @intIDProfile, @strValue)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_TagPropertyLangValue]
+	@intIDRow int,
+	@intIDTagProperties int,
+	@intIDLanguage int,
+	@intIDProfile int,
+	@strValue nvarchar(4000)
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[TagPropertyLangValue] SET
+		[intIDTagProperties] = @intIDTagProperties,
+		[intIDLanguage] = @intIDLanguage,
+		[intIDProfile] = @intIDProfile,
+		[strValue] = @strValue
+	WHERE [intIDRow] = @intIDRow
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_TagPropertyLangValue]
+	@intIDRow int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	DELETE FROM [dbo].[TagPropertyLangValue] WHERE [intIDRow] = @intIDRow
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_Template]
+	@intIDTemplate int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDTemplate],
+		T.[intIDISObject],
+		T.[strPath],
+		T.[intIDTemplateSet],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[LAY_Template] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE T.[intIDTemplate] = @intIDTemplate
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_Template_ByExternalID]
+	@ExternalID nvarchar(100),
+	@NestID int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDTemplate],
+		T.[intIDISObject],
+		T.[strPath],
+		T.[intIDTemplateSet],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[LAY_Template] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE ISO.[strExternalID] = @ExternalID AND ISO.[intIDNest] = @NestID AND ISO.[bitIsDeleted] = 0
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_Template]
+	@intIDISObject int,
+	@strPath nvarchar(4000),
+	@intIDTemplateSet int
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[LAY_Template] ([intIDISObject], [strPath], [intIDTemplateSet])
+	VALUES (@intIDISObject, @strPath, @intIDTemplateSet)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_Template]
+	@intIDTemplate int,
+	@strPath nvarchar(4000),
+	@intIDTemplateSet int
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[LAY_Template] SET
+		[strPath] = @strPath,
+		[intIDTemplateSet] = @intIDTemplateSet
+	WHERE [intIDTemplate] = @intIDTemplate
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_Template]
+	@intIDTemplate int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	IF ISNULL(@bitforceDelete, 0) = 1
+	BEGIN
+		DECLARE @intIDISObject int
+		SELECT @intIDISObject = [intIDISObject] FROM [dbo].[LAY_Template] WHERE [intIDTemplate] = @intIDTemplate
+		DELETE FROM [dbo].[LAY_Template] WHERE [intIDTemplate] = @intIDTemplate
+		DELETE FROM [dbo].[ISObject] WHERE [intIDISObject] = @intIDISObject
+	END
+	ELSE
+		UPDATE [dbo].[ISObject] SET [bitIsDeleted] = 1, [datChangedOn] = GETDATE(), [intVersionID] = [intVersionID] + 1
+		WHERE [intIDISObject] IN (SELECT [intIDISObject] FROM [dbo].[LAY_Template] WHERE [intIDTemplate] = @intIDTemplate)
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_TemplateSet]
+	@intIDTemplateSet int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDTemplateSet],
+		T.[intIDISObject],
+		T.[strName],
+		T.[strDirectory],
+		T.[bitBuiltIn],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[LAY_TemplateSet] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE T.[intIDTemplateSet] = @intIDTemplateSet
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_TemplateSet_ByExternalID]
+	@ExternalID nvarchar(100),
+	@NestID int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDTemplateSet],
+		T.[intIDISObject],
+		T.[strName],
+		T.[strDirectory],
+		T.[bitBuiltIn],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[LAY_TemplateSet] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE ISO.[strExternalID] = @ExternalID AND ISO.[intIDNest] = @NestID AND ISO.[bitIsDeleted] = 0
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_TemplateSet]
+	@intIDISObject int,
+	@strName nvarchar(4000),
+	@strDirectory nvarchar(4000),
+	@bitBuiltIn bit
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[LAY_TemplateSet] ([intIDISObject], [strName], [strDirectory], [bitBuiltIn])
+	VALUES (@intIDISObject, @strName, @strDirectory, ISNULL(@bitBuiltIn, 0))
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_TemplateSet]
+	@intIDTemplateSet int,
+	@strName nvarchar(4000),
+	@strDirectory nvarchar(4000),
+	@bitBuiltIn bit
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[LAY_TemplateSet] SET
+		[strName] = @strName,
+		[strDirectory] = @strDirectory,
+		[bitBuiltIn] = ISNULL(@bitBuiltIn, 0)
+	WHERE [intIDTemplateSet] = @intIDTemplateSet
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_TemplateSet]
+	@intIDTemplateSet int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	IF ISNULL(@bitforceDelete, 0) = 1
+	BEGIN
+		DECLARE @intIDISObject int
+		SELECT @intIDISObject = [intIDISObject] FROM [dbo].[LAY_TemplateSet] WHERE [intIDTemplateSet] = @intIDTemplateSet
+		DELETE FROM [dbo].[LAY_TemplateSet] WHERE [intIDTemplateSet] = @intIDTemplateSet
+		DELETE FROM [dbo].[ISObject] WHERE [intIDISObject] = @intIDISObject
+	END
+	ELSE
+		UPDATE [dbo].[ISObject] SET [bitIsDeleted] = 1, [datChangedOn] = GETDATE(), [intVersionID] = [intVersionID] + 1
+		WHERE [intIDISObject] IN (SELECT [intIDISObject] FROM [dbo].[LAY_TemplateSet] WHERE [intIDTemplateSet] = @intIDTemplateSet)
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_TemplateUsage]
+	@intIDTemplateUsage int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDTemplateUsage],
+		T.[intIDTemplateSet],
+		T.[intIDTemplateUsageType],
+		T.[intIDPageIdentifier],
+		T.[intIDTemplate]
+	FROM [dbo].[LAY_TemplateUsage] T
+	WHERE T.[intIDTemplateUsage] = @intIDTemplateUsage
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_TemplateUsage]
+	@intIDTemplateSet int,
+	@intIDTemplateUsageType int,
+	@intIDPageIdentifier int,
+	@intIDTemplate int
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[LAY_TemplateUsage] ([intIDTemplateSet], [intIDTemplateUsageType], [intIDPageIdentifier], [intIDTemplate])
+	VALUES (@intIDTemplateSet, @intIDTemplateUsageType, @intIDPageIdentifier, @intIDTemplate)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_TemplateUsage]
+	@intIDTemplateUsage int,
+	@intIDTemplateSet int,
+	@intIDTemplateUsageType int,
+	@intIDPageIdentifier int,
+	@intIDTemplate int
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[LAY_TemplateUsage] SET
+		[intIDTemplateSet] = @intIDTemplateSet,
+		[intIDTemplateUsageType] = @intIDTemplateUsageType,
+		[intIDPageIdentifier] = @intIDPageIdentifier,
+		[intIDTemplate] = @intIDTemplate
+	WHERE [intIDTemplateUsage] = @intIDTemplateUsage
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_TemplateUsage]
+	@intIDTemplateUsage int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	DELETE FROM [dbo].[LAY_TemplateUsage] WHERE [intIDTemplateUsage] = @intIDTemplateUsage
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_TemplateUsageType]
+	@intIDTemplateUsageType int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDTemplateUsageType],
+		T.[strName],
+		T.[strDescription]
+	FROM [dbo].[LAY_TemplateUsageType] T
+	WHERE T.[intIDTemplateUsageType] = @intIDTemplateUsageType
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_TemplateUsageType]
+	@strName nvarchar(4000),
+	@strDescription nvarchar(4000)
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[LAY_TemplateUsageType] ([strName], [strDescription])
+	VALUES (@strName, @strDescription)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_TemplateUsageType]
+	@intIDTemplateUsageType int,
+	@strName nvarchar(4000),
+	@strDescription nvarchar(4000)
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[LAY_TemplateUsageType] SET
+		[strName] = @strName,
+		[strDescription] = @strDescription
+	WHERE [intIDTemplateUsageType] = @intIDTemplateUsageType
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_TemplateUsageType]
+	@intIDTemplateUsageType int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	DELETE FROM [dbo].[LAY_TemplateUsageType] WHERE [intIDTemplateUsageType] = @intIDTemplateUsageType
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_TextGroup]
+	@intIDTextGroup int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDTextGroup],
+		T.[intIDISObject],
+		T.[intPriority],
+		T.[intOrderPriority],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[LAY_TextGroup] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE T.[intIDTextGroup] = @intIDTextGroup
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_TextGroup_ByExternalID]
+	@ExternalID nvarchar(100),
+	@NestID int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDTextGroup],
+		T.[intIDISObject],
+		T.[intPriority],
+		T.[intOrderPriority],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[LAY_TextGroup] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE ISO.[strExternalID] = @ExternalID AND ISO.[intIDNest] = @NestID AND ISO.[bitIsDeleted] = 0
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_TextGroup]
+	@intIDISObject int,
+	@intPriority int,
+	@intOrderPriority int
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[LAY_TextGroup] ([intIDISObject], [intPriority], [intOrderPriority])
+	VALUES (@intIDISObject, @intPriority, @intOrderPriority)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_TextGroup]
+	@intIDTextGroup int,
+	@intPriority int,
+	@intOrderPriority int
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[LAY_TextGroup] SET
+		[intPriority] = @intPriority,
+		[intOrderPriority] = @intOrderPriority
+	WHERE [intIDTextGroup] = @intIDTextGroup
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_TextGroup]
+	@intIDTextGroup int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	IF ISNULL(@bitforceDelete, 0) = 1
+	BEGIN
+		DECLARE @intIDISObject int
+		SELECT @intIDISObject = [intIDISObject] FROM [dbo].[LAY_TextGroup] WHERE [intIDTextGroup] = @intIDTextGroup
+		DELETE FROM [dbo].[LAY_TextGroup] WHERE [intIDTextGroup] = @intIDTextGroup
+		DELETE FROM [dbo].[ISObject] WHERE [intIDISObject] = @intIDISObject
+	END
+	ELSE
+		UPDATE [dbo].[ISObject] SET [bitIsDeleted] = 1, [datChangedOn] = GETDATE(), [intVersionID] = [intVersionID] + 1
+		WHERE [intIDISObject] IN (SELECT [intIDISObject] FROM [dbo].[LAY_TextGroup] WHERE [intIDTextGroup] = @intIDTextGroup)
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_UserLanguageText]
+	@intRowID int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intRowID],
+		T.[strDefaultText],
+		T.[strText],
+		T.[bitUseUserText],
+		T.[intIDProfile],
+		T.[intIDLanguage],
+		T.[intIDUserText]
+	FROM [dbo].[LAY_UserLanguageText] T
+	WHERE T.[intRowID] = @intRowID
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_UserLanguageText]
+	@strDefaultText nvarchar(4000),
+	@strText nvarchar(4000),
+	@bitUseUserText bit,
+	@intIDProfile int,
+	@intIDLanguage int,
+	@intIDUserText int
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[LAY_UserLanguageText] ([strDefaultText], [strText], [bitUseUserText], [intIDProfile], [intIDLanguage], [intIDUserText])
+	VALUES (@strDefaultText, @strText, ISNULL(@bitUseUserText, 0), @intIDProfile, @intIDLanguage, @intIDUserText)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_UserLanguageText]
+	@intRowID int,
+	@strDefaultText nvarchar(4000),
+	@strText nvarchar(4000),
+	@bitUseUserText bit,
+	@intIDProfile int,
+	@intIDLanguage int,
+	@intIDUserText int
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[LAY_UserLanguageText] SET
+		[strDefaultText] = @strDefaultText,
+		[strText] = @strText,
+		[bitUseUserText] = ISNULL(@bitUseUserText, 0),
+		[intIDProfile] = @intIDProfile,
+		[intIDLanguage] = @intIDLanguage,
+		[intIDUserText] = @intIDUserText
+	WHERE [intRowID] = @intRowID
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_UserLanguageText]
+	@intRowID int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	DELETE FROM [dbo].[LAY_UserLanguageText] WHERE [intRowID] = @intRowID
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_UserText]
+	@intIDUserText int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDUserText],
+		T.[intIDISObject],
+		T.[strUserTextIdentifier],
+		T.[intCategory],
+		T.[intOrderPriority],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[LAY_UserText] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE T.[intIDUserText] = @intIDUserText
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_UserText_ByExternalID]
+	@ExternalID nvarchar(100),
+	@NestID int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDUserText],
+		T.[intIDISObject],
+		T.[strUserTextIdentifier],
+		T.[intCategory],
+		T.[intOrderPriority],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[LAY_UserText] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE ISO.[strExternalID] = @ExternalID AND ISO.[intIDNest] = @NestID AND ISO.[bitIsDeleted] = 0
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_UserText]
+	@intIDISObject int,
+	@strUserTextIdentifier nvarchar(4000),
+	@intCategory int,
+	@intOrderPriority int
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[LAY_UserText] ([intIDISObject], [strUserTextIdentifier], [intCategory], [intOrderPriority])
+	VALUES (@intIDISObject, @strUserTextIdentifier, @intCategory, @intOrderPriority)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_UserText]
+	@intIDUserText int,
+	@strUserTextIdentifier nvarchar(4000),
+	@intCategory int,
+	@intOrderPriority int
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[LAY_UserText] SET
+		[strUserTextIdentifier] = @strUserTextIdentifier,
+		[intCategory] = @intCategory,
+		[intOrderPriority] = @intOrderPriority
+	WHERE [intIDUserText] = @intIDUserText
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_UserText]
+	@intIDUserText int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	IF ISNULL(@bitforceDelete, 0) = 1
+	BEGIN
+		DECLARE @intIDISObject int
+		SELECT @intIDISObject = [intIDISObject] FROM [dbo].[LAY_UserText] WHERE [intIDUserText] = @intIDUserText
+		DELETE FROM [dbo].[LAY_UserText] WHERE [intIDUserText] = @intIDUserText
+		DELETE FROM [dbo].[ISObject] WHERE [intIDISObject] = @intIDISObject
+	END
+	ELSE
+		UPDATE [dbo].[ISObject] SET [bitIsDeleted] = 1, [datChangedOn] = GETDATE(), [intVersionID] = [intVersionID] + 1
+		WHERE [intIDISObject] IN (SELECT [intIDISObject] FROM [dbo].[LAY_UserText] WHERE [intIDUserText] = @intIDUserText)
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_UserTextInTextGroup]
+	@intIDUserTextInTextGroup int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDUserTextInTextGroup],
+		T.[intIDUserText],
+		T.[intIDTextGroup]
+	FROM [dbo].[LAY_UserTextInTextGroup] T
+	WHERE T.[intIDUserTextInTextGroup] = @intIDUserTextInTextGroup
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_UserTextInTextGroup]
+	@intIDUserText int,
+	@intIDTextGroup int
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[LAY_UserTextInTextGroup] ([intIDUserText], [intIDTextGroup])
+	VALUES (@intIDUserText, @intIDTextGroup)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_UserTextInTextGroup]
+	@intIDUserTextInTextGroup int,
+	@intIDUserText int,
+	@intIDTextGroup int
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[LAY_UserTextInTextGroup] SET
+		[intIDUserText] = @intIDUserText,
+		[intIDTextGroup] = @intIDTextGroup
+	WHERE [intIDUserTextInTextGroup] = @intIDUserTextInTextGroup
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_UserTextInTextGroup]
+	@intIDUserTextInTextGroup int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	DELETE FROM [dbo].[LAY_UserTextInTextGroup] WHERE [intIDUserTextInTextGroup] = @intIDUserTextInTextGroup
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_Level]
+	@intIDLevel int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDLevel],
+		T.[intIDISObject],
+		T.[intType],
+		T.[intOrdering],
+		T.[strThumbnail],
+		T.[strPicture],
+		T.[strIDThumbnail],
+		T.[strIDPicture],
+		T.[bitHidden],
+		T.[bitShowLeafProducts],
+		T.[bitSaleForbidden],
+		T.[intIDParentLevel],
+		T.[datDate1],
+		T.[datDate2],
+		T.[datDate3],
+		T.[numNumber1],
+		T.[numNumber2],
+		T.[numNumber3],
+		T.[intIDPropertyGroup],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[Level] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE T.[intIDLevel] = @intIDLevel
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_Level_ByExternalID]
+	@ExternalID nvarchar(100),
+	@NestID int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDLevel],
+		T.[intIDISObject],
+		T.[intType],
+		T.[intOrdering],
+		T.[strThumbnail],
+		T.[strPicture],
+		T.[strIDThumbnail],
+		T.[strIDPicture],
+		T.[bitHidden],
+		T.[bitShowLeafProducts],
+		T.[bitSaleForbidden],
+		T.[intIDParentLevel],
+		T.[datDate1],
+		T.[datDate2],
+		T.[datDate3],
+		T.[numNumber1],
+		T.[numNumber2],
+		T.[numNumber3],
+		T.[intIDPropertyGroup],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[Level] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE ISO.[strExternalID] = @ExternalID AND ISO.[intIDNest] = @NestID AND ISO.[bitIsDeleted] = 0
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_Level]
+	@intIDISObject int,
+	@intType smallint,
+	@intOrdering int,
+	@strThumbnail nvarchar(4000),
+	@strPicture nvarchar(4000),
+	@strIDThumbnail nvarchar(4000),
+	@strIDPicture nvarchar(4000),
+	@bitHidden bit,
+	@bitShowLeafProducts bit,
+	@bitSaleForbidden bit,
+	@intIDParentLevel int,
+	@datDate1 datetime,
+	@datDate2 datetime,
+	@datDate3 datetime,
+	@numNumber1 float,
+	@numNumber2 float,
+	@numNumber3 float,
+	@intIDPropertyGroup int
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[Level] ([intIDISObject], [intType], [intOrdering], [strThumbnail], [strPicture], [strIDThumbnail], [strIDPicture], [bitHidden], [bitShowLeafProducts], [bitSaleForbidden], [intIDParentLevel], [datDate1], [datDate2], [datDate3], [numNumber1], [numNumber2], [numNumber3], [intIDPropertyGroup])
+	VALUES (@intIDISObject, @intType, @intOrdering, @strThumbnail, @strPicture, @strIDThumbnail, @strIDPicture, ISNULL(@bitHidden, 0), ISNULL(@bitShowLeafProducts, 0), ISNULL(@bitSaleForbidden, 0), @intIDParentLevel, @datDate1, @datDate2, @datDate3, @numNumber1, @numNumber2, @numNumber3, @intIDPropertyGroup)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_Level]
+	@intIDLevel int,
+	@intType smallint,
+	@intOrdering int,
+	@strThumbnail nvarchar(4000),
+	@strPicture nvarchar(4000),
+	@strIDThumbnail nvarchar(4000),
+	@strIDPicture nvarchar(4000),
+	@bitHidden bit,
+	@bitShowLeafProducts bit,
+	@bitSaleForbidden bit,
+	@intIDParentLevel int,
+	@datDate1 datetime,
+	@datDate2 datetime,
+	@datDate3 datetime,
+	@numNumber1 float,
+	@numNumber2 float,
+	@numNumber3 float,
+	@intIDPropertyGroup int
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[Level] SET
+		[intType] = @intType,
+		[intOrdering] = @intOrdering,
+		[strThumbnail] = @strThumbnail,
+		[strPicture] = @strPicture,
+		[strIDThumbnail] = @strIDThumbnail,
+		[strIDPicture] = @strIDPicture,
+		[bitHidden] = ISNULL(@bitHidden, 0),
+		[bitShowLeafProducts] = ISNULL(@bitShowLeafProducts, 0),
+		[bitSaleForbidden] = ISNULL(@bitSaleForbidden, 0),
+		[intIDParentLevel] = @intIDParentLevel,
+		[datDate1] = @datDate1,
+		[datDate2] = @datDate2,
+		[datDate3] = @datDate3,
+		[numNumber1] = @numNumber1,
+		[numNumber2] = @numNumber2,
+		[numNumber3] = @numNumber3,
+		[intIDPropertyGroup] = @intIDPropertyGroup
+	WHERE [intIDLevel] = @intIDLevel
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_Level]
+	@intIDLevel int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	IF ISNULL(@bitforceDelete, 0) = 1
+	BEGIN
+		DECLARE @intIDISObject int
+		SELECT @intIDISObject = [intIDISObject] FROM [dbo].[Level] WHERE [intIDLevel] = @intIDLevel
+		DELETE FROM [dbo].[Level] WHERE [intIDLevel] = @intIDLevel
+		DELETE FROM [dbo].[ISObject] WHERE [intIDISObject] = @intIDISObject
+	END
+	ELSE
+		UPDATE [dbo].[ISObject] SET [bitIsDeleted] = 1, [datChangedOn] = GETDATE(), [intVersionID] = [intVersionID] + 1
+		WHERE [intIDISObject] IN (SELECT [intIDISObject] FROM [dbo].[Level] WHERE [intIDLevel] = @intIDLevel)
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_LevelLangAttrs]
+	@intIDRow int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[strName],
+		T.[strKeywords],
+		T.[strDescription],
+		T.[strEnhancedDescription],
+		T.[intIDLevel],
+		T.[intIDLanguage],
+		T.[strFriendlyName],
+		T.[strAutoFriendlyName],
+		T.[strTitle],
+		T.[strPageDescription],
+		T.[strText1],
+		T.[strText2],
+		T.[strText3],
+		T.[strText4],
+		T.[strText5],
+		T.[bitDisabled],
+		T.[strBanner],
+		T.[strIDBanner],
+		T.[intIDRow]
+	FROM [dbo].[LevelLangAttrs] T
+	WHERE T.[intIDRow] = @intIDRow
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_LevelLangAttrs]
+	@strName nvarchar(4000),
+	@strKeywords nvarchar(4000),
+	@strDescription nvarchar(4000),
+	@strEnhancedDescription nvarchar(4000),
+	@intIDLevel int,
+	@intIDLanguage int,
+	@strFriendlyName nvarchar(4000),
+	@strAutoFriendlyName nvarchar(4000),
+	@strTitle nvarchar(4000),
+	@strPageDescription nvarchar(4000),
+	@strText1 nvarchar(4000),
+	@strText2 nvarchar(4000),
+	@strText3 nvarchar(4000),
+	@strText4 nvarchar(4000),
+	@strText5 nvarchar(4000),
+	@bitDisabled bit,
+	@strBanner nvarchar(4000),
+	@strIDBanner nvarchar(4000)
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[LevelLangAttrs] ([strName], [strKeywords], [strDescription], [strEnhancedDescription], [intIDLevel], [intIDLanguage], [strFriendlyName], [strAutoFriendlyName], [strTitle], [strPageDescription], [strText1], [strText2], [strText3], [strText4], [strText5], [bitDisabled], [strBanner], [strIDBanner])
+	VALUES (@strName, @strKeywords, @strDescription, @strEnhancedDescription, @intIDLevel, @intIDLanguage, @strFriendlyName, @strAutoFriendlyName, @strTitle, @strPageDescription, @strText1, @strText2, @strText3, @strText4, @strText5, ISNULL(@bitDisabled, 0), @strBanner, @strIDBanner)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_LevelLangAttrs]
+	@intIDRow int,
+	@strName nvarchar(4000),
+	@strKeywords nvarchar(4000),
+	@strDescription nvarchar(4000),
+	@strEnhancedDescription nvarchar(4000),
+	@intIDLevel int,
+	@intIDLanguage int,
+	@strFriendlyName nvarchar(4000),
+	@strAutoFriendlyName nvarchar(4000),
+	@strTitle nvarchar(4000),
+	@strPageDescription nvarchar(4000),
+	@strText1 nvarchar(4000),
+	@strText2 nvarchar(4000),
+	@strText3 nvarchar(4000),
+	@strText4 nvarchar(4000),
+	@strText5 nvarchar(4000),
+	@bitDisabled bit,
+	@strBanner nvarchar(4000),
+	@strIDBanner nvarchar(4000)
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[LevelLangAttrs] SET
+		[strName] = @strName,
+		[strKeywords] = @strKeywords,
+		[strDescription] = @strDescription,
+		[strEnhancedDescription] = @strEnhancedDescription,
+		[intIDLevel] = @intIDLevel,
+		[intIDLanguage] = @intIDLanguage,
+		[strFriendlyName] = @strFriendlyName,
+		[strAutoFriendlyName] = @strAutoFriendlyName,
+		[strTitle] = @strTitle,
+		[strPageDescription] = @strPageDescription,
+		[strText1] = @strText1,
+		[strText2] = @strText2,
+		[strText3] = @strText3,
+		[strText4] = @strText4,
+		[strText5] = @strText5,
+		[bitDisabled] = ISNULL(@bitDisabled, 0),
+		[strBanner] = @strBanner,
+		[strIDBanner] = @strIDBanner
+	WHERE [intIDRow] = @intIDRow
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_LevelLangAttrs]
+	@intIDRow int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	DELETE FROM [dbo].[LevelLangAttrs] WHERE [intIDRow] = @intIDRow
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_URLReference]
+	@intIDURLReference int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDURLReference],
+		T.[strIcon],
+		T.[intReferenceType],
+		T.[intDisplayText],
+		T.[intIDISObject],
+		T.[strGuid],
+		T.[bitLangInDependent],
+		T.[strURLAddress],
+		T.[strDescription],
+		T.[intOrdering],
+		T.[strIconGuid],
+		T.[intWindowType],
+		T.[strFileList]
+	FROM [dbo].[URLReference] T
+	WHERE T.[intIDURLReference] = @intIDURLReference
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_URLReference]
+	@strIcon nvarchar(4000),
+	@intReferenceType smallint,
+	@intDisplayText smallint,
+	@intIDISObject int,
+	@strGuid nvarchar(4000),
+	@bitLangInDependent bit,
+	@strURLAddress nvarchar(4000),
+	@strDescription nvarchar(4000),
+	@intOrdering int,
+	@strIconGuid nvarchar(4000),
+	@intWindowType smallint,
+	@strFileList nvarchar(4000)
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[URLReference] ([strIcon], [intReferenceType], [intDisplayText], [intIDISObject], [strGuid], [bitLangInDependent], [strURLAddress], [strDescription], [intOrdering], [strIconGuid], [intWindowType], [strFileList])
+	VALUES (@strIcon, @intReferenceType, @intDisplayText, @intIDISObject, @strGuid, ISNULL(@bitLangInDependent, 0), @strURLAddress, @strDescription, @intOrdering, @strIconGuid, @intWindowType, @strFileList)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_URLReference]
+	@intIDURLReference int,
+	@strIcon nvarchar(4000),
+	@intReferenceType smallint,
+	@intDisplayText smallint,
+	@intIDISObject int,
+	@strGuid nvarchar(4000),
+	@bitLangInDependent bit,
+	@strURLAddress nvarchar(4000),
+	@strDescription nvarchar(4000),
+	@intOrdering int,
+	@strIconGuid nvarchar(4000),
+	@intWindowType smallint,
+	@strFileList nvarchar(4000)
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[URLReference] SET
+		[strIcon] = @strIcon,
+		[intReferenceType] = @intReferenceType,
+		[intDisplayText] = @intDisplayText,
+		[intIDISObject] = @intIDISObject,
+		[strGuid] = @strGuid,
+		[bitLangInDependent] = ISNULL(@bitLangInDependent, 0),
+		[strURLAddress] = @strURLAddress,
+		[strDescription] = @strDescription,
+		[intOrdering] = @intOrdering,
+		[strIconGuid] = @strIconGuid,
+		[intWindowType] = @intWindowType,
+		[strFileList] = @strFileList
+	WHERE [intIDURLReference] = @intIDURLReference
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_URLReference]
+	@intIDURLReference int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	DELETE FROM [dbo].[URLReference] WHERE [intIDURLReference] = @intIDURLReference
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_URLReferenceLangAttrs]
+	@intIDRow int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDRow],
+		T.[strDescription],
+		T.[strURLAddress],
+		T.[intIDURLReference],
+		T.[intIDLanguage],
+		T.[strFileList]
+	FROM [dbo].[URLReferenceLangAttrs] T
+	WHERE T.[intIDRow] = @intIDRow
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_URLReferenceLangAttrs]
+	@strDescription nvarchar(4000),
+	@strURLAddress nvarchar(4000),
+	@intIDURLReference int,
+	@intIDLanguage int,
+	@strFileList nvarchar(4000)
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[URLReferenceLangAttrs] ([strDescription], [strURLAddress], [intIDURLReference], [intIDLanguage], [strFileList])
+	VALUES (@strDescription, @strURLAddress, @intIDURLReference, @intIDLanguage, @strFileList)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_URLReferenceLangAttrs]
+	@intIDRow int,
+	@strDescription nvarchar(4000),
+	@strURLAddress nvarchar(4000),
+	@intIDURLReference int,
+	@intIDLanguage int,
+	@strFileList nvarchar(4000)
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[URLReferenceLangAttrs] SET
+		[strDescription] = @strDescription,
+		[strURLAddress] = @strURLAddress,
+		[intIDURLReference] = @intIDURLReference,
+		[intIDLanguage] = @intIDLanguage,
+		[strFileList] = @strFileList
+	WHERE [intIDRow] = @intIDRow
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_URLReferenceLangAttrs]
+	@intIDRow int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	DELETE FROM [dbo].[URLReferenceLangAttrs] WHERE [intIDRow] = @intIDRow
+GO
+
+/* ---------------------------------------------------------------------------------------------
+	Levels of the catalogue with their texts in a language (LevelLangAttrs_*) and in the default
+	language (DefaultLevelLangAttrs_*): by key, and the root level (the level without a parent)
+--------------------------------------------------------------------------------------------- */
+CREATE PROCEDURE [dbo].[sp_read_Level_LangTexts]
+	@intIDLevel int,
+	@intIDLanguage int,
+	@intIDDefLanguage int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDLevel],
+		T.[intIDISObject],
+		T.[intType],
+		T.[intOrdering],
+		T.[strThumbnail],
+		T.[strPicture],
+		T.[strIDThumbnail],
+		T.[strIDPicture],
+		T.[bitHidden],
+		T.[bitShowLeafProducts],
+		T.[bitSaleForbidden],
+		T.[intIDParentLevel],
+		T.[datDate1],
+		T.[datDate2],
+		T.[datDate3],
+		T.[numNumber1],
+		T.[numNumber2],
+		T.[numNumber3],
+		T.[intIDPropertyGroup],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest],
+		LLA.[strName] AS [LevelLangAttrs_strName],
+		LLA.[strKeywords] AS [LevelLangAttrs_strKeywords],
+		LLA.[strDescription] AS [LevelLangAttrs_strDescription],
+		LLA.[strEnhancedDescription] AS [LevelLangAttrs_strEnhancedDescription],
+		LLA.[intIDLevel] AS [LevelLangAttrs_intIDLevel],
+		LLA.[intIDLanguage] AS [LevelLangAttrs_intIDLanguage],
+		LLA.[strFriendlyName] AS [LevelLangAttrs_strFriendlyName],
+		LLA.[strAutoFriendlyName] AS [LevelLangAttrs_strAutoFriendlyName],
+		LLA.[strTitle] AS [LevelLangAttrs_strTitle],
+		LLA.[strPageDescription] AS [LevelLangAttrs_strPageDescription],
+		LLA.[strText1] AS [LevelLangAttrs_strText1],
+		LLA.[strText2] AS [LevelLangAttrs_strText2],
+		LLA.[strText3] AS [LevelLangAttrs_strText3],
+		LLA.[strText4] AS [LevelLangAttrs_strText4],
+		LLA.[strText5] AS [LevelLangAttrs_strText5],
+		LLA.[bitDisabled] AS [LevelLangAttrs_bitDisabled],
+		LLA.[strBanner] AS [LevelLangAttrs_strBanner],
+		LLA.[strIDBanner] AS [LevelLangAttrs_strIDBanner],
+		LLA.[intIDRow] AS [LevelLangAttrs_intIDRow],
+		DLLA.[strName] AS [DefaultLevelLangAttrs_strName],
+		DLLA.[strKeywords] AS [DefaultLevelLangAttrs_strKeywords],
+		DLLA.[strDescription] AS [DefaultLevelLangAttrs_strDescription],
+		DLLA.[strEnhancedDescription] AS [DefaultLevelLangAttrs_strEnhancedDescription],
+		DLLA.[intIDLevel] AS [DefaultLevelLangAttrs_intIDLevel],
+		DLLA.[intIDLanguage] AS [DefaultLevelLangAttrs_intIDLanguage],
+		DLLA.[strFriendlyName] AS [DefaultLevelLangAttrs_strFriendlyName],
+		DLLA.[strAutoFriendlyName] AS [DefaultLevelLangAttrs_strAutoFriendlyName],
+		DLLA.[strTitle] AS [DefaultLevelLangAttrs_strTitle],
+		DLLA.[strPageDescription] AS [DefaultLevelLangAttrs_strPageDescription],
+		DLLA.[strText1] AS [DefaultLevelLangAttrs_strText1],
+		DLLA.[strText2] AS [DefaultLevelLangAttrs_strText2],
+		DLLA.[strText3] AS [DefaultLevelLangAttrs_strText3],
+		DLLA.[strText4] AS [DefaultLevelLangAttrs_strText4],
+		DLLA.[strText5] AS [DefaultLevelLangAttrs_strText5],
+		DLLA.[bitDisabled] AS [DefaultLevelLangAttrs_bitDisabled],
+		DLLA.[strBanner] AS [DefaultLevelLangAttrs_strBanner],
+		DLLA.[strIDBanner] AS [DefaultLevelLangAttrs_strIDBanner],
+		DLLA.[intIDRow] AS [DefaultLevelLangAttrs_intIDRow]
+	FROM [dbo].[Level] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+		LEFT JOIN [dbo].[LevelLangAttrs] LLA ON LLA.[intIDLevel] = T.[intIDLevel] AND LLA.[intIDLanguage] = @intIDLanguage
+		LEFT JOIN [dbo].[LevelLangAttrs] DLLA ON DLLA.[intIDLevel] = T.[intIDLevel] AND DLLA.[intIDLanguage] = @intIDDefLanguage
+	WHERE T.[intIDLevel] = @intIDLevel
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_LevelRootData]
+	@IDCurrentLanguage int,
+	@IDDefLang int
+AS
+SET NOCOUNT ON
+	SELECT TOP 1
+		T.[intIDLevel],
+		T.[intIDISObject],
+		T.[intType],
+		T.[intOrdering],
+		T.[strThumbnail],
+		T.[strPicture],
+		T.[strIDThumbnail],
+		T.[strIDPicture],
+		T.[bitHidden],
+		T.[bitShowLeafProducts],
+		T.[bitSaleForbidden],
+		T.[intIDParentLevel],
+		T.[datDate1],
+		T.[datDate2],
+		T.[datDate3],
+		T.[numNumber1],
+		T.[numNumber2],
+		T.[numNumber3],
+		T.[intIDPropertyGroup],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest],
+		LLA.[strName] AS [LevelLangAttrs_strName],
+		LLA.[strKeywords] AS [LevelLangAttrs_strKeywords],
+		LLA.[strDescription] AS [LevelLangAttrs_strDescription],
+		LLA.[strEnhancedDescription] AS [LevelLangAttrs_strEnhancedDescription],
+		LLA.[intIDLevel] AS [LevelLangAttrs_intIDLevel],
+		LLA.[intIDLanguage] AS [LevelLangAttrs_intIDLanguage],
+		LLA.[strFriendlyName] AS [LevelLangAttrs_strFriendlyName],
+		LLA.[strAutoFriendlyName] AS [LevelLangAttrs_strAutoFriendlyName],
+		LLA.[strTitle] AS [LevelLangAttrs_strTitle],
+		LLA.[strPageDescription] AS [LevelLangAttrs_strPageDescription],
+		LLA.[strText1] AS [LevelLangAttrs_strText1],
+		LLA.[strText2] AS [LevelLangAttrs_strText2],
+		LLA.[strText3] AS [LevelLangAttrs_strText3],
+		LLA.[strText4] AS [LevelLangAttrs_strText4],
+		LLA.[strText5] AS [LevelLangAttrs_strText5],
+		LLA.[bitDisabled] AS [LevelLangAttrs_bitDisabled],
+		LLA.[strBanner] AS [LevelLangAttrs_strBanner],
+		LLA.[strIDBanner] AS [LevelLangAttrs_strIDBanner],
+		LLA.[intIDRow] AS [LevelLangAttrs_intIDRow],
+		DLLA.[strName] AS [DefaultLevelLangAttrs_strName],
+		DLLA.[strKeywords] AS [DefaultLevelLangAttrs_strKeywords],
+		DLLA.[strDescription] AS [DefaultLevelLangAttrs_strDescription],
+		DLLA.[strEnhancedDescription] AS [DefaultLevelLangAttrs_strEnhancedDescription],
+		DLLA.[intIDLevel] AS [DefaultLevelLangAttrs_intIDLevel],
+		DLLA.[intIDLanguage] AS [DefaultLevelLangAttrs_intIDLanguage],
+		DLLA.[strFriendlyName] AS [DefaultLevelLangAttrs_strFriendlyName],
+		DLLA.[strAutoFriendlyName] AS [DefaultLevelLangAttrs_strAutoFriendlyName],
+		DLLA.[strTitle] AS [DefaultLevelLangAttrs_strTitle],
+		DLLA.[strPageDescription] AS [DefaultLevelLangAttrs_strPageDescription],
+		DLLA.[strText1] AS [DefaultLevelLangAttrs_strText1],
+		DLLA.[strText2] AS [DefaultLevelLangAttrs_strText2],
+		DLLA.[strText3] AS [DefaultLevelLangAttrs_strText3],
+		DLLA.[strText4] AS [DefaultLevelLangAttrs_strText4],
+		DLLA.[strText5] AS [DefaultLevelLangAttrs_strText5],
+		DLLA.[bitDisabled] AS [DefaultLevelLangAttrs_bitDisabled],
+		DLLA.[strBanner] AS [DefaultLevelLangAttrs_strBanner],
+		DLLA.[strIDBanner] AS [DefaultLevelLangAttrs_strIDBanner],
+		DLLA.[intIDRow] AS [DefaultLevelLangAttrs_intIDRow]
+	FROM [dbo].[Level] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+		LEFT JOIN [dbo].[LevelLangAttrs] LLA ON LLA.[intIDLevel] = T.[intIDLevel] AND LLA.[intIDLanguage] = @IDCurrentLanguage
+		LEFT JOIN [dbo].[LevelLangAttrs] DLLA ON DLLA.[intIDLevel] = T.[intIDLevel] AND DLLA.[intIDLanguage] = @IDDefLang
+	WHERE T.[intIDParentLevel] IS NULL AND ISO.[bitIsDeleted] = 0
+	ORDER BY T.[intIDLevel]
+GO
+
+/* ---------------------------------------------------------------------------------------------
+	Layout module lookups by name or default bit (MicroCore.LayoutModule.Read*)
+--------------------------------------------------------------------------------------------- */
+CREATE PROCEDURE [dbo].[sp_read_Profile_ByDefaultBit]
+	@defaultbit bit
+AS
+SET NOCOUNT ON
+	SELECT TOP 1 T.*, ISO.[intIDISObject] AS [ISO_intIDISObject], ISO.[intIDISObjectType] AS [ISO_intIDISObjectType], ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest], ISO.[intIDAccount] AS [ISO_intIDAccount], ISO.[datCreatedOn] AS [ISO_datCreatedOn], ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy], ISO.[bitIsDeleted] AS [ISO_bitIsDeleted], ISO.[bitBuiltIn] AS [ISO_bitBuiltIn], ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID], ISO.[intServerVersionID] AS [ISO_intServerVersionID], ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating], ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[LAY_Profile] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE T.[bitIsDefault] = @defaultbit AND ISO.[bitIsDeleted] = 0
+	ORDER BY T.[intIDProfile]
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_PageIdentifier_ByName]
+	@pageidentname nvarchar(255)
+AS
+SET NOCOUNT ON
+	SELECT T.* FROM [dbo].[LAY_PageIdentifier] T WHERE T.[strName] = @pageidentname
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_PageIdentifier_ByDefaultBit]
+	@defaultbit bit
+AS
+SET NOCOUNT ON
+	SELECT TOP 1 T.* FROM [dbo].[LAY_PageIdentifier] T WHERE T.[bitDefault] = @defaultbit ORDER BY T.[intIDPageIdentifier]
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_ImageIdentifier_ByName]
+	@imageidentname nvarchar(255)
+AS
+SET NOCOUNT ON
+	SELECT T.* FROM [dbo].[LAY_ImageIdentifier] T WHERE T.[strName] = @imageidentname
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_Tag_ByName]
+	@tagname nvarchar(255)
+AS
+SET NOCOUNT ON
+	SELECT T.* FROM [dbo].[Tag] T WHERE T.[strName] = @tagname
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_TemplateUsageType_ByName]
+	@strTemplateUsageTypeName nvarchar(255)
+AS
+SET NOCOUNT ON
+	SELECT T.* FROM [dbo].[LAY_TemplateUsageType] T WHERE T.[strName] = @strTemplateUsageTypeName
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_UserText_ByIdentifier]
+	@strUserTextIdentifier nvarchar(255)
+AS
+SET NOCOUNT ON
+	SELECT T.*, ISO.[intIDISObject] AS [ISO_intIDISObject], ISO.[intIDISObjectType] AS [ISO_intIDISObjectType], ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest], ISO.[intIDAccount] AS [ISO_intIDAccount], ISO.[datCreatedOn] AS [ISO_datCreatedOn], ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy], ISO.[bitIsDeleted] AS [ISO_bitIsDeleted], ISO.[bitBuiltIn] AS [ISO_bitBuiltIn], ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID], ISO.[intServerVersionID] AS [ISO_intServerVersionID], ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating], ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[LAY_UserText] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE T.[strUserTextIdentifier] = @strUserTextIdentifier AND ISO.[bitIsDeleted] = 0
+GO
+
+/* the configuration of a profile: the properties of the config tags with the profile's value
+   (column 5, NULL: the default value) or, by language, the language values */
+CREATE PROCEDURE [dbo].[sp_read_ConfigValues]
+	@intIDProfile int
+AS
+SET NOCOUNT ON
+	SELECT TA.[strName] AS [Tag_Name], TP.[strName] AS [TagProperty_Name], TP.[strType] AS [TagProperty_Type],
+		TP.[strDefaultValue] AS [TagProperty_DefaultValue], TP.[intIDTagProperties] AS [TagProperty_ID], TPV.[strValue] AS [TagProperty_Value]
+	FROM [dbo].[Tag] TA
+		INNER JOIN [dbo].[TagProperties] TP ON TP.[intIDTag] = TA.[intIDTag]
+		LEFT JOIN [dbo].[TagPropertiesValues] TPV ON TPV.[intIDTagProperties] = TP.[intIDTagProperties] AND TPV.[intIDProfile] = @intIDProfile
+	ORDER BY TA.[intIDTag], TP.[intPriority]
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_ConfigLangValues]
+	@intIDProfile int,
+	@intIDLanguage int
+AS
+SET NOCOUNT ON
+	SELECT TA.[strName] AS [Tag_Name], TP.[strName] AS [TagProperty_Name], TP.[strType] AS [TagProperty_Type], TPL.[strValue] AS [TagProperty_Value]
+	FROM [dbo].[Tag] TA
+		INNER JOIN [dbo].[TagProperties] TP ON TP.[intIDTag] = TA.[intIDTag]
+		INNER JOIN [dbo].[TagPropertyLangValue] TPL ON TPL.[intIDTagProperties] = TP.[intIDTagProperties]
+	WHERE TPL.[intIDProfile] = @intIDProfile AND TPL.[intIDLanguage] = @intIDLanguage
+GO
+
+/* the texts of a profile in a language (the default language's where the language has none),
+   of the text groups above the given priority and of no group */
+CREATE PROCEDURE [dbo].[spLoadTexts]
+	@intIDProfile int,
+	@intIDLanguage int,
+	@intIDDefLanguage int,
+	@intPriority int
+AS
+SET NOCOUNT ON
+	SELECT UT.[strUserTextIdentifier],
+		COALESCE(
+			(SELECT TOP 1 CASE WHEN ULT.[bitUseUserText] = 1 THEN ULT.[strText] ELSE ULT.[strDefaultText] END FROM [dbo].[LAY_UserLanguageText] ULT
+				WHERE ULT.[intIDUserText] = UT.[intIDUserText] AND ULT.[intIDProfile] = @intIDProfile AND ULT.[intIDLanguage] = @intIDLanguage),
+			(SELECT TOP 1 CASE WHEN ULT.[bitUseUserText] = 1 THEN ULT.[strText] ELSE ULT.[strDefaultText] END FROM [dbo].[LAY_UserLanguageText] ULT
+				WHERE ULT.[intIDUserText] = UT.[intIDUserText] AND ULT.[intIDProfile] = @intIDProfile AND ULT.[intIDLanguage] = @intIDDefLanguage))
+	FROM [dbo].[LAY_UserText] UT
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = UT.[intIDISObject]
+	WHERE ISO.[bitIsDeleted] = 0
+		AND ISNULL((SELECT MIN(TXG.[intPriority]) FROM [dbo].[LAY_UserTextInTextGroup] UTG INNER JOIN [dbo].[LAY_TextGroup] TXG ON TXG.[intIDTextGroup] = UTG.[intIDTextGroup]
+			WHERE UTG.[intIDUserText] = UT.[intIDUserText]), 2147483647) > @intPriority
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_IsImageUsedByOtherIdentifier]
+	@intIDImage int,
+	@intIDImageIdentifier int
+AS
+SET NOCOUNT ON
+	SELECT COUNT(*) FROM [dbo].[LAY_ImageUsageCondition] WHERE [intIDImage] = @intIDImage AND [intIDImageIdentifier] <> @intIDImageIdentifier
+GO
+
+/* ---------------------------------------------------------------------------------------------
+	Shop modules (InShopModuleManager)
+--------------------------------------------------------------------------------------------- */
+CREATE PROCEDURE [dbo].[SMA_InShopModule_Insert]
+	@strModuleName nvarchar(255),
+	@strModuleFileName nvarchar(255),
+	@strModuleDescription nvarchar(2048),
+	@intModuleMajorVersion int,
+	@intModuleMinorVersion int,
+	@strAuthor nvarchar(255),
+	@strCompany nvarchar(255),
+	@strCopyright nvarchar(255),
+	@strActivationKey nvarchar(255)
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[SMA_InShopModule] ([strModuleName], [strModuleFileName], [strModuleDescription], [intModuleMajorVersion], [intModuleMinorVersion], [strAuthor], [strCompany], [strCopyright], [strActivationKey])
+	VALUES (@strModuleName, @strModuleFileName, @strModuleDescription, @intModuleMajorVersion, @intModuleMinorVersion, @strAuthor, @strCompany, @strCopyright, @strActivationKey)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[SMA_InShopModule_Delete]
+	@strModuleFileName nvarchar(255)
+AS
+SET NOCOUNT ON
+	DELETE FROM [dbo].[SMA_InShopModuleTagParameter] WHERE [intTagID] IN (SELECT T.[intTagID] FROM [dbo].[SMA_InShopModuleTag] T
+		INNER JOIN [dbo].[SMA_InShopModuleTagProcessor] TP ON TP.[intTagProcessorID] = T.[intTagProcessorID]
+		INNER JOIN [dbo].[SMA_InShopModule] M ON M.[intModuleID] = TP.[intModuleID] WHERE M.[strModuleFileName] = @strModuleFileName)
+	DELETE FROM [dbo].[SMA_InShopModuleTag] WHERE [intTagProcessorID] IN (SELECT TP.[intTagProcessorID] FROM [dbo].[SMA_InShopModuleTagProcessor] TP
+		INNER JOIN [dbo].[SMA_InShopModule] M ON M.[intModuleID] = TP.[intModuleID] WHERE M.[strModuleFileName] = @strModuleFileName)
+	DELETE FROM [dbo].[SMA_InShopModuleTagProcessor] WHERE [intModuleID] IN (SELECT [intModuleID] FROM [dbo].[SMA_InShopModule] WHERE [strModuleFileName] = @strModuleFileName)
+	DELETE FROM [dbo].[SMA_InShopModuleActionParameter] WHERE [intActionID] IN (SELECT A.[intActionID] FROM [dbo].[SMA_InShopModuleAction] A
+		INNER JOIN [dbo].[SMA_InShopModuleActionProcessor] AP ON AP.[intActionProcessorID] = A.[intActionProcessorID]
+		INNER JOIN [dbo].[SMA_InShopModule] M ON M.[intModuleID] = AP.[intModuleID] WHERE M.[strModuleFileName] = @strModuleFileName)
+	DELETE FROM [dbo].[SMA_InShopModuleAction] WHERE [intActionProcessorID] IN (SELECT AP.[intActionProcessorID] FROM [dbo].[SMA_InShopModuleActionProcessor] AP
+		INNER JOIN [dbo].[SMA_InShopModule] M ON M.[intModuleID] = AP.[intModuleID] WHERE M.[strModuleFileName] = @strModuleFileName)
+	DELETE FROM [dbo].[SMA_InshopModuleEventProcessor] WHERE [intIDActionProcessor] IN (SELECT AP.[intActionProcessorID] FROM [dbo].[SMA_InShopModuleActionProcessor] AP
+		INNER JOIN [dbo].[SMA_InShopModule] M ON M.[intModuleID] = AP.[intModuleID] WHERE M.[strModuleFileName] = @strModuleFileName)
+	DELETE FROM [dbo].[SMA_InShopModuleActionProcessor] WHERE [intModuleID] IN (SELECT [intModuleID] FROM [dbo].[SMA_InShopModule] WHERE [strModuleFileName] = @strModuleFileName)
+	DELETE FROM [dbo].[SMA_InShopModuleEventInterface] WHERE [intModuleID] IN (SELECT [intModuleID] FROM [dbo].[SMA_InShopModule] WHERE [strModuleFileName] = @strModuleFileName)
+	DELETE FROM [dbo].[SMA_InShopModule] WHERE [strModuleFileName] = @strModuleFileName
+GO
+
+CREATE PROCEDURE [dbo].[SMA_InShopModule_DeleteAllModules]
+AS
+SET NOCOUNT ON
+	DELETE FROM [dbo].[SMA_InShopModuleTagParameter]
+	DELETE FROM [dbo].[SMA_InShopModuleTag]
+	DELETE FROM [dbo].[SMA_InShopModuleTagProcessor]
+	DELETE FROM [dbo].[SMA_InShopModuleActionParameter]
+	DELETE FROM [dbo].[SMA_InShopModuleAction]
+	DELETE FROM [dbo].[SMA_InshopModuleEventProcessor]
+	DELETE FROM [dbo].[SMA_InShopModuleActionProcessor]
+	DELETE FROM [dbo].[SMA_InShopModuleEventInterface]
+	DELETE FROM [dbo].[SMA_InShopModule]
+GO
+
+CREATE PROCEDURE [dbo].[SMA_InShopModuleTagProcessor_Insert]
+	@intModuleID int,
+	@strClassName nvarchar(255)
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[SMA_InShopModuleTagProcessor] ([intModuleID], [strClassName]) VALUES (@intModuleID, @strClassName)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[SMA_InShopModuleTag_Insert]
+	@intTagProcessorID int,
+	@strTagName nvarchar(255),
+	@strTagDescription nvarchar(2048),
+	@intTagType int,
+	@intPrecompilableType int
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[SMA_InShopModuleTag] ([intTagProcessorID], [strTagName], [strTagDescription], [intTagType], [intPrecompilableType], [bitEnabled])
+	VALUES (@intTagProcessorID, @strTagName, @strTagDescription, @intTagType, @intPrecompilableType, 1)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[SMA_InShopModuleTagParameter_Insert]
+	@intTagID int,
+	@strParamName nvarchar(255),
+	@strParamDescription nvarchar(2048),
+	@strParamType nvarchar(255),
+	@strDefaultValue nvarchar(2048),
+	@bitRequired bit
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[SMA_InShopModuleTagParameter] ([intTagID], [strParamName], [strParamDescription], [strParamType], [strDefaultValue], [bitRequired])
+	VALUES (@intTagID, @strParamName, @strParamDescription, @strParamType, @strDefaultValue, ISNULL(@bitRequired, 0))
+GO
+
+CREATE PROCEDURE [dbo].[SMA_InShopModuleActionProcessor_Insert]
+	@intModuleID int,
+	@strClassName nvarchar(255)
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[SMA_InShopModuleActionProcessor] ([intModuleID], [strClassName]) VALUES (@intModuleID, @strClassName)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[SMA_InShopModuleAction_Insert]
+	@intActionProcessorID int,
+	@strActionName nvarchar(255),
+	@strActionDescription nvarchar(2048)
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[SMA_InShopModuleAction] ([intActionProcessorID], [strActionName], [strActionDescription], [bitEnabled])
+	VALUES (@intActionProcessorID, @strActionName, @strActionDescription, 1)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[SMA_InShopModuleActionParameter_Insert]
+	@intActionID int,
+	@strParamName nvarchar(255),
+	@strParamDescription nvarchar(2048),
+	@strParamType nvarchar(255),
+	@strDefaultValue nvarchar(2048),
+	@bitRequired bit
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[SMA_InShopModuleActionParameter] ([intActionID], [strParamName], [strParamDescription], [strParamType], [strDefaultValue], [bitRequired])
+	VALUES (@intActionID, @strParamName, @strParamDescription, @strParamType, @strDefaultValue, ISNULL(@bitRequired, 0))
+GO
+
+/* a page identifier of a module is a page identifier of the layout (LAY_PageIdentifier) */
+CREATE PROCEDURE [dbo].[SMA_InShopModulePageIdentifier_Insert]
+	@strPageIdentName nvarchar(255),
+	@intModuleID int,
+	@bitDefault bit,
+	@strPageIdentDescription nvarchar(2048),
+	@strKeyword nvarchar(255)
+AS
+SET NOCOUNT ON
+	IF EXISTS (SELECT [intIDPageIdentifier] FROM [dbo].[LAY_PageIdentifier] WHERE [strName] = @strPageIdentName)
+		UPDATE [dbo].[LAY_PageIdentifier] SET [intIDNativeModule] = @intModuleID, [bitDefault] = ISNULL(@bitDefault, 0),
+			[strDescription] = @strPageIdentDescription, [strKeyword] = @strKeyword
+		WHERE [strName] = @strPageIdentName
+	ELSE
+		INSERT INTO [dbo].[LAY_PageIdentifier] ([strName], [intIDNativeModule], [bitDefault], [strKeyword], [strDescription])
+		VALUES (@strPageIdentName, @intModuleID, ISNULL(@bitDefault, 0), @strKeyword, @strPageIdentDescription)
+GO
+
+CREATE PROCEDURE [dbo].[SMA_InShopModuleEventInterface_Insert]
+	@intModuleID int,
+	@strClassName nvarchar(255)
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[SMA_InShopModuleEventInterface] ([intModuleID], [strClassName]) VALUES (@intModuleID, @strClassName)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[SMA_InShopModuleEventProcessor_Insert]
+	@intIDActionProcessor int,
+	@interface nvarchar(255)
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[SMA_InshopModuleEventProcessor] ([intIDActionProcessor], [intIDEventInterface], [strInterface])
+	VALUES (@intIDActionProcessor, (SELECT TOP 1 [intEventsInterfaceID] FROM [dbo].[SMA_InShopModuleEventInterface] WHERE [strClassName] = @interface), @interface)
+GO
+
+/* tag or action of a registered module with the module's file; nothing for a module that is no longer registered */
+CREATE PROCEDURE [dbo].[SMA_InShopModuleTag_GetTagInfo]
+	@strTagName nvarchar(255)
+AS
+SET NOCOUNT ON
+	SELECT TP.[strClassName], T.[bitEnabled], M.[strModuleFileName], M.[intModuleID], T.[intTagID], T.[strTagName], T.[intTagProcessorID], T.[intTagType], T.[intPrecompilableType]
+	FROM [dbo].[SMA_InShopModuleTag] T
+		INNER JOIN [dbo].[SMA_InShopModuleTagProcessor] TP ON TP.[intTagProcessorID] = T.[intTagProcessorID]
+		INNER JOIN [dbo].[SMA_InShopModule] M ON M.[intModuleID] = TP.[intModuleID]
+	WHERE LOWER(T.[strTagName]) = LOWER(@strTagName)
+GO
+
+CREATE PROCEDURE [dbo].[SMA_InShopModuleTagParameter_GetTagParameters]
+	@intTagID int
+AS
+SET NOCOUNT ON
+	SELECT [intParamID], [strParamName], [bitRequired], [strParamType], [strDefaultValue]
+	FROM [dbo].[SMA_InShopModuleTagParameter] WHERE [intTagID] = @intTagID ORDER BY [intParamID]
+GO
+
+CREATE PROCEDURE [dbo].[SMA_InShopModuleAction_GetActionInfo]
+	@strActionName nvarchar(255)
+AS
+SET NOCOUNT ON
+	SELECT AP.[strClassName], A.[bitEnabled], M.[strModuleFileName], M.[intModuleID], A.[intActionID], A.[strActionName], A.[intActionProcessorID]
+	FROM [dbo].[SMA_InShopModuleAction] A
+		INNER JOIN [dbo].[SMA_InShopModuleActionProcessor] AP ON AP.[intActionProcessorID] = A.[intActionProcessorID]
+		INNER JOIN [dbo].[SMA_InShopModule] M ON M.[intModuleID] = AP.[intModuleID]
+	WHERE LOWER(A.[strActionName]) = LOWER(@strActionName)
+GO
+
+CREATE PROCEDURE [dbo].[SMA_InShopModuleActionParameter_GetActionParameters]
+	@intActionID int
+AS
+SET NOCOUNT ON
+	SELECT [intParamID], [strParamName], [bitRequired], [strParamType], [strDefaultValue]
+	FROM [dbo].[SMA_InShopModuleActionParameter] WHERE [intActionID] = @intActionID ORDER BY [intParamID]
+GO
+
+CREATE PROCEDURE [dbo].[SMA_InShopModuleTag_SetTagState]
+	@strTagName nvarchar(255),
+	@bitEnabled bit
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[SMA_InShopModuleTag] SET [bitEnabled] = @bitEnabled WHERE LOWER([strTagName]) = LOWER(@strTagName)
+GO
+
+CREATE PROCEDURE [dbo].[SMA_InShopModuleAction_SetActionState]
+	@strActionName nvarchar(255),
+	@bitEnabled bit
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[SMA_InShopModuleAction] SET [bitEnabled] = @bitEnabled WHERE LOWER([strActionName]) = LOWER(@strActionName)
+GO
+
+/* the action processors subscribed to an event interface (by full or short class name): processor id,
+   class name, module file, module id */
+CREATE PROCEDURE [dbo].[SMA_InshopModuleEvent_GetProcessors_By_FullName]
+	@strName nvarchar(255)
+AS
+SET NOCOUNT ON
+	SELECT AP.[intActionProcessorID], AP.[strClassName], M.[strModuleFileName], M.[intModuleID]
+	FROM [dbo].[SMA_InshopModuleEventProcessor] EP
+		INNER JOIN [dbo].[SMA_InShopModuleActionProcessor] AP ON AP.[intActionProcessorID] = EP.[intIDActionProcessor]
+		INNER JOIN [dbo].[SMA_InShopModule] M ON M.[intModuleID] = AP.[intModuleID]
+	WHERE EP.[strInterface] = @strName
+GO
+
+CREATE PROCEDURE [dbo].[SMA_InshopModuleEvent_GetProcessors_By_ShortName]
+	@strName nvarchar(255)
+AS
+SET NOCOUNT ON
+	SELECT AP.[intActionProcessorID], AP.[strClassName], M.[strModuleFileName], M.[intModuleID]
+	FROM [dbo].[SMA_InshopModuleEventProcessor] EP
+		INNER JOIN [dbo].[SMA_InShopModuleActionProcessor] AP ON AP.[intActionProcessorID] = EP.[intIDActionProcessor]
+		INNER JOIN [dbo].[SMA_InShopModule] M ON M.[intModuleID] = AP.[intModuleID]
+	WHERE EP.[strInterface] = @strName OR EP.[strInterface] LIKE N'%.' + @strName
+GO
+
+/* advanced tags of a plug-in assembly (InshopTagManager.RegisterTag): the tag, its parameters and their
+   default values per profile */
+CREATE PROCEDURE [dbo].[sp_register_AdvancedTag]
+	@strName nvarchar(255),
+	@strDescription nvarchar(2048),
+	@intIDTagGroups int
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intIDTagGroups], [intPriority]) VALUES (@strName, @strDescription, @intIDTagGroups, 0)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_register_AdvancedTagParam]
+	@strName nvarchar(255),
+	@strDescription nvarchar(2048),
+	@intIDTag int
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [intIDTag], [intPriority], [intHidden], [intUsing]) VALUES (@strName, @strDescription, @intIDTag, 0, 0, 0)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_register_AdvancedTagParamValue]
+	@intIDTagProperties int,
+	@intIDProfile int,
+	@strValue nvarchar(4000),
+	@strType nvarchar(255)
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[TagProperties] SET [strType] = @strType WHERE [intIDTagProperties] = @intIDTagProperties
+	INSERT INTO [dbo].[TagPropertiesValues] ([intIDTagProperties], [intIDProfile], [strValue]) VALUES (@intIDTagProperties, @intIDProfile, @strValue)
+GO
+
+/* ---------------------------------------------------------------------------------------------
+	Visit statistics (StatLog Logger)
+--------------------------------------------------------------------------------------------- */
+CREATE PROCEDURE [dbo].[VLOG_spGetNewVisitID]
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[VLOG_VisitID] ([datCreated]) VALUES (GETDATE())
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[VLOG_spAddVisit]
+	@IDVisit int,
+	@entryPoint int,
+	@entryPointIDItem int,
+	@IPAddress nvarchar(255),
+	@isRegistered bit,
+	@Referer nvarchar(255),
+	@Account int,
+	@AccountPartner int,
+	@Profile int,
+	@Campaign nvarchar(50),
+	@isOldVisitor bit,
+	@Robot int
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[VLOG_Visit] ([intIDVisit], [datVisit], [intEntryPoint], [intEntryPointIDItem], [strIPAddress], [bitIsRegistered], [strReferer], [intIDAccount], [intIDAccountPartner], [intIDProfile], [strCampaign], [bitIsOldVisitor], [intRobot])
+	VALUES (@IDVisit, GETDATE(), @entryPoint, @entryPointIDItem, @IPAddress, ISNULL(@isRegistered, 0), @Referer, @Account, @AccountPartner, @Profile, @Campaign, ISNULL(@isOldVisitor, 0), @Robot)
+	SELECT @IDVisit
+GO
+
+CREATE PROCEDURE [dbo].[VLOG_spAddVisitAction]
+	@IDVisit int,
+	@Action int,
+	@IDProduct int,
+	@IDLevel int,
+	@IDAccount int,
+	@Par1 int,
+	@Par2 int,
+	@Par3 int,
+	@numValue1 float,
+	@strValue1 nvarchar(255),
+	@Result bit
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[VLOG_VisitAction] ([intIDVisit], [datAction], [intAction], [intIDProduct], [intIDLevel], [intIDAccount], [intPar1], [intPar2], [intPar3], [numValue1], [strValue1], [bitResult])
+	VALUES (@IDVisit, GETDATE(), @Action, @IDProduct, @IDLevel, @IDAccount, @Par1, @Par2, @Par3, @numValue1, @strValue1, ISNULL(@Result, 0))
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[VLOG_spUpdateVisitAccount]
+	@IDVisit int,
+	@NewAccount int,
+	@isRegistered bit,
+	@isNew bit
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[VLOG_Visit] SET [intIDAccount] = @NewAccount, [bitIsRegistered] = ISNULL(@isRegistered, 0), [bitIsNewAccount] = ISNULL(@isNew, 0)
+	WHERE [intIDVisit] = @IDVisit
+GO
+
+/* a global setting by section, subsection and key (GlobalSettValue KEYNAME) */
+CREATE PROCEDURE [dbo].[sp_read_GlobalSettValue_ByKeyName]
+	@strSection nvarchar(100),
+	@strSubSection nvarchar(100),
+	@strKeyName nvarchar(100)
+AS
+SET NOCOUNT ON
+	SELECT V.[intIDGlobalSettValue], V.[intIDGlobalSettSubSection], V.[strKeyName], V.[strValue], V.[strValueType], V.[strDefaultValue]
+	FROM [dbo].[GlobalSettValue] V
+		INNER JOIN [dbo].[GlobalSettSubSection] SS ON SS.[intIDGlobalSettSubSection] = V.[intIDGlobalSettSubSection]
+		INNER JOIN [dbo].[GlobalSettSection] S ON S.[intIDGlobalSettSection] = SS.[intIDGlobalSettSection]
+	WHERE S.[strSectionCode] = @strSection AND SS.[strSubSectionCode] = @strSubSection AND V.[strKeyName] = @strKeyName
+GO
+
+/* ---------------------------------------------------------------------------------------------
+	Start data of the layout (InshopInstaller.InstallStartData): LAY_ImageIdentifier.xml and
+	LAY_TemplateUsageType.xml (usage type names are TemplatePosition names)
+--------------------------------------------------------------------------------------------- */
+CREATE PROCEDURE [dbo].[spInstallImageIdentifier]
+	@xmltext ntext
+AS
+SET NOCOUNT ON
+	DECLARE @hDoc int
+	EXEC sp_xml_preparedocument @hDoc OUTPUT, @xmltext
+	INSERT INTO [dbo].[LAY_ImageIdentifier] ([strName], [strDescription], [intPriority])
+	SELECT X.[strName], X.[strDescription], X.[intPriority]
+	FROM OPENXML(@hDoc, '/IMAGEIDENTIFIERS/IMAGEIDENTIFIER', 1)
+	WITH ([strName] nvarchar(255), [strDescription] nvarchar(2048), [intPriority] int) X
+	WHERE NOT EXISTS (SELECT [intIDImageIdentifier] FROM [dbo].[LAY_ImageIdentifier] I WHERE I.[strName] = X.[strName])
+	EXEC sp_xml_removedocument @hDoc
+GO
+
+CREATE PROCEDURE [dbo].[spInstallTemplateUsageType]
+	@xmltext ntext
+AS
+SET NOCOUNT ON
+	DECLARE @hDoc int
+	EXEC sp_xml_preparedocument @hDoc OUTPUT, @xmltext
+	INSERT INTO [dbo].[LAY_TemplateUsageType] ([strName], [strDescription])
+	SELECT X.[strName], X.[strDescription]
+	FROM OPENXML(@hDoc, '/TEMPLATEUSAGETYPES/TEMPLATEUSAGETYPE', 1)
+	WITH ([strName] nvarchar(255), [strDescription] nvarchar(2048)) X
+	WHERE NOT EXISTS (SELECT [intIDTemplateUsageType] FROM [dbo].[LAY_TemplateUsageType] T WHERE T.[strName] = X.[strName])
+	EXEC sp_xml_removedocument @hDoc
+GO
+
+/* ---------------------------------------------------------------------------------------------
+	The shop's start data (run by spInsertBasicAppData): English with the euro beside Czech, a
+	catalogue (root, department, categorization, two categories), the default template set
+	(layout/templates/default), schema and skin, the page identifiers and the templates of their
+	positions, the default profile with both languages, and the config tags Basic and Basic1
+--------------------------------------------------------------------------------------------- */
+CREATE PROCEDURE [dbo].[spInsertShopStartData]
+AS
+SET NOCOUNT ON
+	DECLARE @intIDNest int
+	DECLARE @intIDISObject int
+	DECLARE @intIDLanguageDependant int
+	DECLARE @intIDLangCS int
+	DECLARE @intIDLangEN int
+	DECLARE @intIDCurrencyEUR int
+	DECLARE @intIDRoot int
+	DECLARE @intIDDepartment int
+	DECLARE @intIDCategorization int
+	DECLARE @intIDCategory int
+	DECLARE @intIDTemplateSet int
+	DECLARE @intIDSchema int
+	DECLARE @intIDSkin int
+	DECLARE @intIDProfile int
+	DECLARE @intIDTag int
+	DECLARE @intIDLayoutPage int
+	DECLARE @intIDPage int
+	DECLARE @intIDTemplate int
+
+	IF EXISTS (SELECT [intIDProfile] FROM [dbo].[LAY_Profile]) RETURN
+	SELECT @intIDNest = [intIDNest] FROM [dbo].[Nest] WHERE [strTextID] = N'Server'
+	SELECT @intIDLangCS = L.[intIDLanguage] FROM [dbo].[Language] L INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = L.[intIDISObject] WHERE ISO.[strExternalID] = N'CS'
+
+	/* English with the euro */
+	INSERT INTO [dbo].[LanguageDependant] DEFAULT VALUES
+	SET @intIDLanguageDependant = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+	VALUES (14, @intIDNest, GETDATE(), GETDATE(), 0, 0, N'EUR', 1)
+	SET @intIDISObject = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[Currency] ([intIDISObject], [strCode], [strSymbol], [bitIsRoot], [numRootCurrencyExchangeRate], [intIDLanguageDependant], [strCurrencyFormat], [numRoundProductPrice], [numRoundOrderPrice], [intDualCurrencyRoundType])
+	VALUES (@intIDISObject, N'EUR', N'€', 0, 25, @intIDLanguageDependant, N'STANDARD', 0.01, 0.01, 0)
+	SET @intIDCurrencyEUR = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[LanguageAttrs] ([strName], [intIDLanguage], [intIDLanguageDependant], [bitDisabled]) VALUES (N'Euro', @intIDLangCS, @intIDLanguageDependant, 0)
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+	VALUES (11, @intIDNest, GETDATE(), GETDATE(), 0, 0, N'EN', 1)
+	SET @intIDISObject = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[Language] ([intIDISObject], [strName], [intIDCurrency], [bitIsDefault]) VALUES (@intIDISObject, N'English', @intIDCurrencyEUR, 0)
+	SET @intIDLangEN = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[CurrenciesForLanguage] ([intIDLanguage], [intIDCurrency]) VALUES (@intIDLangEN, @intIDCurrencyEUR)
+	INSERT INTO [dbo].[CurrenciesForLanguage] ([intIDLanguage], [intIDCurrency])
+	SELECT @intIDLangCS, @intIDCurrencyEUR
+
+	/* the catalogue */
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+	VALUES (12, @intIDNest, GETDATE(), GETDATE(), 0, 1, N'ROOT', 1)
+	SET @intIDISObject = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[Level] ([intIDISObject], [intType], [intOrdering], [bitHidden], [bitShowLeafProducts], [bitSaleForbidden], [intIDParentLevel])
+	VALUES (@intIDISObject, 4, 1, 0, 0, 0, NULL)
+	SET @intIDRoot = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[LevelLangAttrs] ([strName], [intIDLevel], [intIDLanguage], [bitDisabled]) VALUES (N'Katalog', @intIDRoot, @intIDLangCS, 0)
+	INSERT INTO [dbo].[LevelLangAttrs] ([strName], [intIDLevel], [intIDLanguage], [bitDisabled]) VALUES (N'Catalogue', @intIDRoot, @intIDLangEN, 0)
+
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+	VALUES (12, @intIDNest, GETDATE(), GETDATE(), 0, 0, N'SHOP', 1)
+	SET @intIDISObject = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[Level] ([intIDISObject], [intType], [intOrdering], [bitHidden], [bitShowLeafProducts], [bitSaleForbidden], [intIDParentLevel])
+	VALUES (@intIDISObject, 3, 1, 0, 0, 0, @intIDRoot)
+	SET @intIDDepartment = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[LevelLangAttrs] ([strName], [strFriendlyName], [intIDLevel], [intIDLanguage], [bitDisabled]) VALUES (N'Obchod', N'obchod', @intIDDepartment, @intIDLangCS, 0)
+	INSERT INTO [dbo].[LevelLangAttrs] ([strName], [strFriendlyName], [intIDLevel], [intIDLanguage], [bitDisabled]) VALUES (N'Shop', N'shop', @intIDDepartment, @intIDLangEN, 0)
+
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+	VALUES (12, @intIDNest, GETDATE(), GETDATE(), 0, 0, N'GARDEN', 1)
+	SET @intIDISObject = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[Level] ([intIDISObject], [intType], [intOrdering], [bitHidden], [bitShowLeafProducts], [bitSaleForbidden], [intIDParentLevel])
+	VALUES (@intIDISObject, 2, 1, 0, 1, 0, @intIDDepartment)
+	SET @intIDCategorization = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[LevelLangAttrs] ([strName], [strFriendlyName], [intIDLevel], [intIDLanguage], [bitDisabled]) VALUES (N'Zahrada', N'zahrada', @intIDCategorization, @intIDLangCS, 0)
+	INSERT INTO [dbo].[LevelLangAttrs] ([strName], [strFriendlyName], [intIDLevel], [intIDLanguage], [bitDisabled]) VALUES (N'Garden', N'garden', @intIDCategorization, @intIDLangEN, 0)
+
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+	VALUES (12, @intIDNest, GETDATE(), GETDATE(), 0, 0, N'TOOLS', 1)
+	SET @intIDISObject = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[Level] ([intIDISObject], [intType], [intOrdering], [bitHidden], [bitShowLeafProducts], [bitSaleForbidden], [intIDParentLevel])
+	VALUES (@intIDISObject, 1, 1, 0, 1, 0, @intIDCategorization)
+	SET @intIDCategory = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[LevelLangAttrs] ([strName], [strFriendlyName], [intIDLevel], [intIDLanguage], [bitDisabled]) VALUES (N'Nářadí', N'naradi', @intIDCategory, @intIDLangCS, 0)
+	INSERT INTO [dbo].[LevelLangAttrs] ([strName], [strFriendlyName], [intIDLevel], [intIDLanguage], [bitDisabled]) VALUES (N'Tools', N'tools', @intIDCategory, @intIDLangEN, 0)
+
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+	VALUES (12, @intIDNest, GETDATE(), GETDATE(), 0, 0, N'PLANTS', 1)
+	SET @intIDISObject = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[Level] ([intIDISObject], [intType], [intOrdering], [bitHidden], [bitShowLeafProducts], [bitSaleForbidden], [intIDParentLevel])
+	VALUES (@intIDISObject, 1, 2, 0, 1, 0, @intIDCategorization)
+	SET @intIDCategory = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[LevelLangAttrs] ([strName], [strFriendlyName], [intIDLevel], [intIDLanguage], [bitDisabled]) VALUES (N'Rostliny', N'rostliny', @intIDCategory, @intIDLangCS, 0)
+	INSERT INTO [dbo].[LevelLangAttrs] ([strName], [strFriendlyName], [intIDLevel], [intIDLanguage], [bitDisabled]) VALUES (N'Plants', N'plants', @intIDCategory, @intIDLangEN, 0)
+
+	/* template set, schema and skin: layout/templates/default */
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+	VALUES (5015, @intIDNest, GETDATE(), GETDATE(), 0, 1, N'DEFAULT', 1)
+	SET @intIDISObject = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[LAY_TemplateSet] ([intIDISObject], [strName], [strDirectory], [bitBuiltIn]) VALUES (@intIDISObject, N'Default', N'default', 1)
+	SET @intIDTemplateSet = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+	VALUES (5017, @intIDNest, GETDATE(), GETDATE(), 0, 1, N'DEFAULT', 1)
+	SET @intIDISObject = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[LAY_Schema] ([intIDISObject], [strFilesPath], [strDirectory], [strSelectedLayout], [strPossibleSchemata], [strLayoutIdentifiers])
+	VALUES (@intIDISObject, N'schema.css', N'default', N'H_3COL', N'schema.css', N'H_3COL')
+	SET @intIDSchema = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[LAY_SchemaUsage] ([intIDSchema], [intIDTemplateSet]) VALUES (@intIDSchema, @intIDTemplateSet)
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+	VALUES (5001, @intIDNest, GETDATE(), GETDATE(), 0, 1, N'DEFAULT', 1)
+	SET @intIDISObject = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[LAY_Skin] ([intIDISObject], [intIDTemplateSet], [intIDSchema], [intIDDefaultTemplateSet], [intIDDefaultSchema])
+	VALUES (@intIDISObject, @intIDTemplateSet, @intIDSchema, @intIDTemplateSet, @intIDSchema)
+	SET @intIDSkin = SCOPE_IDENTITY()
+
+	/* page identifiers: the common layout of every page (default) and the pages of the start, errors and invalid actions */
+	INSERT INTO [dbo].[LAY_PageIdentifier] ([strName], [bitDefault], [strDescription]) VALUES (N'layout', 1, N'Common layout of the pages')
+	SET @intIDLayoutPage = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[LAY_PageIdentifier] ([strName], [bitDefault], [strDescription]) VALUES (N'welcome', 0, N'Start page')
+	INSERT INTO [dbo].[LAY_PageIdentifier] ([strName], [bitDefault], [strDescription]) VALUES (N'error', 0, N'Error page')
+	INSERT INTO [dbo].[LAY_PageIdentifier] ([strName], [bitDefault], [strDescription]) VALUES (N'invalidaction', 0, N'Unknown action')
+
+	/* the templates of the positions: layout, header, left bar and footer of every page, the main bar by page */
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [intVersionID]) VALUES (5004, @intIDNest, GETDATE(), GETDATE(), 0, 1, 1)
+	INSERT INTO [dbo].[LAY_Template] ([intIDISObject], [strPath], [intIDTemplateSet]) VALUES (SCOPE_IDENTITY(), N'layout.ascx', @intIDTemplateSet)
+	INSERT INTO [dbo].[LAY_TemplateUsage] ([intIDTemplateSet], [intIDTemplateUsageType], [intIDPageIdentifier], [intIDTemplate])
+	SELECT @intIDTemplateSet, [intIDTemplateUsageType], @intIDLayoutPage, SCOPE_IDENTITY() FROM [dbo].[LAY_TemplateUsageType] WHERE [strName] = N'LAYOUT'
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [intVersionID]) VALUES (5004, @intIDNest, GETDATE(), GETDATE(), 0, 1, 1)
+	INSERT INTO [dbo].[LAY_Template] ([intIDISObject], [strPath], [intIDTemplateSet]) VALUES (SCOPE_IDENTITY(), N'header.ascx', @intIDTemplateSet)
+	SET @intIDTemplate = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[LAY_TemplateUsage] ([intIDTemplateSet], [intIDTemplateUsageType], [intIDPageIdentifier], [intIDTemplate])
+	SELECT @intIDTemplateSet, [intIDTemplateUsageType], @intIDLayoutPage, @intIDTemplate FROM [dbo].[LAY_TemplateUsageType] WHERE [strName] = N'HEADER'
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [intVersionID]) VALUES (5004, @intIDNest, GETDATE(), GETDATE(), 0, 1, 1)
+	INSERT INTO [dbo].[LAY_Template] ([intIDISObject], [strPath], [intIDTemplateSet]) VALUES (SCOPE_IDENTITY(), N'leftbar.ascx', @intIDTemplateSet)
+	SET @intIDTemplate = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[LAY_TemplateUsage] ([intIDTemplateSet], [intIDTemplateUsageType], [intIDPageIdentifier], [intIDTemplate])
+	SELECT @intIDTemplateSet, [intIDTemplateUsageType], @intIDLayoutPage, @intIDTemplate FROM [dbo].[LAY_TemplateUsageType] WHERE [strName] = N'LEFTBAR'
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [intVersionID]) VALUES (5004, @intIDNest, GETDATE(), GETDATE(), 0, 1, 1)
+	INSERT INTO [dbo].[LAY_Template] ([intIDISObject], [strPath], [intIDTemplateSet]) VALUES (SCOPE_IDENTITY(), N'footer.ascx', @intIDTemplateSet)
+	SET @intIDTemplate = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[LAY_TemplateUsage] ([intIDTemplateSet], [intIDTemplateUsageType], [intIDPageIdentifier], [intIDTemplate])
+	SELECT @intIDTemplateSet, [intIDTemplateUsageType], @intIDLayoutPage, @intIDTemplate FROM [dbo].[LAY_TemplateUsageType] WHERE [strName] = N'FOOTER'
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [intVersionID]) VALUES (5004, @intIDNest, GETDATE(), GETDATE(), 0, 1, 1)
+	INSERT INTO [dbo].[LAY_Template] ([intIDISObject], [strPath], [intIDTemplateSet]) VALUES (SCOPE_IDENTITY(), N'main.ascx', @intIDTemplateSet)
+	SET @intIDTemplate = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[LAY_TemplateUsage] ([intIDTemplateSet], [intIDTemplateUsageType], [intIDPageIdentifier], [intIDTemplate])
+	SELECT @intIDTemplateSet, U.[intIDTemplateUsageType], P.[intIDPageIdentifier], @intIDTemplate FROM [dbo].[LAY_TemplateUsageType] U, [dbo].[LAY_PageIdentifier] P
+	WHERE U.[strName] = N'MAINBAR' AND P.[strName] = N'welcome'
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [intVersionID]) VALUES (5004, @intIDNest, GETDATE(), GETDATE(), 0, 1, 1)
+	INSERT INTO [dbo].[LAY_Template] ([intIDISObject], [strPath], [intIDTemplateSet]) VALUES (SCOPE_IDENTITY(), N'error.ascx', @intIDTemplateSet)
+	SET @intIDTemplate = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[LAY_TemplateUsage] ([intIDTemplateSet], [intIDTemplateUsageType], [intIDPageIdentifier], [intIDTemplate])
+	SELECT @intIDTemplateSet, U.[intIDTemplateUsageType], P.[intIDPageIdentifier], @intIDTemplate FROM [dbo].[LAY_TemplateUsageType] U, [dbo].[LAY_PageIdentifier] P
+	WHERE U.[strName] = N'MAINBAR' AND P.[strName] IN (N'error', N'invalidaction')
+
+	/* the default profile: Czech (default) and English, the default skin */
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+	VALUES (5000, @intIDNest, GETDATE(), GETDATE(), 0, 1, N'DEFAULT', 1)
+	SET @intIDISObject = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[LAY_Profile] ([intIDISObject], [intDefaultLevelID], [bitIsDefault]) VALUES (@intIDISObject, @intIDDepartment, 1)
+	SET @intIDProfile = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[LAY_ProfileLanguage] ([bitIsDefault], [intIDProfile], [intIDLanguage]) VALUES (1, @intIDProfile, @intIDLangCS)
+	INSERT INTO [dbo].[LAY_ProfileLanguage] ([bitIsDefault], [intIDProfile], [intIDLanguage]) VALUES (0, @intIDProfile, @intIDLangEN)
+	INSERT INTO [dbo].[LAY_SkinUsageCondition] ([intIDSkin], [intIDProfile], [bitIsDefault], [strGuid]) VALUES (@intIDSkin, @intIDProfile, 1, N'{6C0D5F3E-2B1A-4D8E-9A47-3E5B1C2D7F90}')
+
+	/* the shop's name in both languages (text ShopName of the profile) */
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+	VALUES (5020, @intIDNest, GETDATE(), GETDATE(), 0, 1, N'ShopName', 1)
+	INSERT INTO [dbo].[LAY_UserText] ([intIDISObject], [strUserTextIdentifier], [intCategory], [intOrderPriority]) VALUES (SCOPE_IDENTITY(), N'ShopName', 0, 1)
+	SET @intIDTag = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[LAY_UserLanguageText] ([strDefaultText], [strText], [bitUseUserText], [intIDProfile], [intIDLanguage], [intIDUserText])
+	VALUES (N'Obchod InShop', N'Obchod InShop', 1, @intIDProfile, @intIDLangCS, @intIDTag)
+	INSERT INTO [dbo].[LAY_UserLanguageText] ([strDefaultText], [strText], [bitUseUserText], [intIDProfile], [intIDLanguage], [intIDUserText])
+	VALUES (N'InShop store', N'InShop store', 1, @intIDProfile, @intIDLangEN, @intIDTag)
+
+	/* price settings the price module reads: the default country, and the surcharges section */
+	IF NOT EXISTS (SELECT [intIDGlobalSettSection] FROM [dbo].[GlobalSettSection] WHERE [strSectionCode] = N'PRICESETTINGS')
+	BEGIN
+		DECLARE @intIDSection int
+		INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+		VALUES (16, @intIDNest, GETDATE(), GETDATE(), 0, 1, N'PRICESETTINGS', 1)
+		INSERT INTO [dbo].[GlobalSettSection] ([intIDISObject], [strSectionCode]) VALUES (SCOPE_IDENTITY(), N'PRICESETTINGS')
+		SET @intIDSection = SCOPE_IDENTITY()
+		INSERT INTO [dbo].[GlobalSettSubSection] ([intIDGlobalSettSection], [strDescription], [strSubSectionCode]) VALUES (@intIDSection, N'Basic price settings', N'BASIC')
+		INSERT INTO [dbo].[GlobalSettValue] ([intIDGlobalSettSubSection], [strKeyName], [strValue], [strValueType], [strDefaultValue])
+		VALUES (SCOPE_IDENTITY(), N'DEFAULTCOUNTRY', N'', N'System.String', N'CZ')
+		INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+		VALUES (16, @intIDNest, GETDATE(), GETDATE(), 0, 1, N'EXTRAPAY', 1)
+		INSERT INTO [dbo].[GlobalSettSection] ([intIDISObject], [strSectionCode]) VALUES (SCOPE_IDENTITY(), N'EXTRAPAY')
+	END
+
+	/* the config tags the shop reads (ShopManager.GetConfigValue): Basic (page head) and Basic1 (product lists) */
+	INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intPriority]) VALUES (N'Basic', N'Basic settings of the pages', 1)
+	SET @intIDTag = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [intPriority], [intHidden], [intUsing], [bitLangDependant], [bitManagerHidden])
+	VALUES (N'IncludeCss', N'Link the schema''s style sheet in the page head', N'System.Boolean', @intIDTag, N'true', 1, 0, 0, 0, 0)
+	INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intPriority]) VALUES (N'Basic1', N'Product lists', 2)
+	SET @intIDTag = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [intPriority], [intHidden], [intUsing], [bitLangDependant], [bitManagerHidden])
+	VALUES (N'InitialTemplate', N'Display of a product list: catalogue or pricelist', N'System.String', @intIDTag, N'catalogue', 1, 0, 0, 0, 0)
+	INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [intPriority], [intHidden], [intUsing], [bitLangDependant], [bitManagerHidden])
+	VALUES (N'ImplicitOrdering', N'Ordering of a product list', N'System.String', @intIDTag, N'Name', 2, 0, 0, 0, 0)
+	INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [intPriority], [intHidden], [intUsing], [bitLangDependant], [bitManagerHidden])
+	VALUES (N'IsDescOrdering', N'Descending ordering', N'System.Boolean', @intIDTag, N'false', 3, 0, 0, 0, 0)
+	INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [intPriority], [intHidden], [intUsing], [bitLangDependant], [bitManagerHidden])
+	VALUES (N'PreOrdering', N'Ordering applied before the chosen one', N'System.String', @intIDTag, N'none', 4, 0, 0, 0, 0)
+GO
+
+
+/* scheduler (Quaretix.InShop.Modules.Scheduler): read, create, update and delete of its objects */
+CREATE PROCEDURE [dbo].[sp_read_TaskBase]
+	@intIDTaskBase int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDTaskBase],
+		T.[strTaskIdent],
+		T.[strStr1],
+		T.[strStr2],
+		T.[strStr3],
+		T.[intNum1],
+		T.[intNum2],
+		T.[intNum3],
+		T.[txtUniversal]
+	FROM [dbo].[TaskBase] T
+	WHERE T.[intIDTaskBase] = @intIDTaskBase
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_TaskBase]
+	@strTaskIdent nvarchar(100),
+	@strStr1 nvarchar(4000),
+	@strStr2 nvarchar(4000),
+	@strStr3 nvarchar(4000),
+	@intNum1 int,
+	@intNum2 int,
+	@intNum3 int,
+	@txtUniversal ntext
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[TaskBase] ([strTaskIdent], [strStr1], [strStr2], [strStr3], [intNum1], [intNum2], [intNum3], [txtUniversal])
+	VALUES (@strTaskIdent, @strStr1, @strStr2, @strStr3, @intNum1, @intNum2, @intNum3, @txtUniversal)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_TaskBase]
+	@intIDTaskBase int,
+	@strTaskIdent nvarchar(100),
+	@strStr1 nvarchar(4000),
+	@strStr2 nvarchar(4000),
+	@strStr3 nvarchar(4000),
+	@intNum1 int,
+	@intNum2 int,
+	@intNum3 int,
+	@txtUniversal ntext
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[TaskBase] SET
+		[strTaskIdent] = @strTaskIdent,
+		[strStr1] = @strStr1,
+		[strStr2] = @strStr2,
+		[strStr3] = @strStr3,
+		[intNum1] = @intNum1,
+		[intNum2] = @intNum2,
+		[intNum3] = @intNum3,
+		[txtUniversal] = @txtUniversal
+	WHERE [intIDTaskBase] = @intIDTaskBase
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_TaskBase]
+	@intIDTaskBase int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	DELETE FROM [dbo].[TaskBase] WHERE [intIDTaskBase] = @intIDTaskBase
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_TaskTiming]
+	@intIDTaskTiming int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDTaskTiming],
+		T.[intPeriod],
+		T.[intPeriodUnit],
+		T.[intTimingType],
+		T.[datRestrictedFrom],
+		T.[datRestrictedTo],
+		T.[intDaysInWeek],
+		T.[datBaseDateTime],
+		T.[bitEnabled],
+		T.[intTimeToLive]
+	FROM [dbo].[TaskTiming] T
+	WHERE T.[intIDTaskTiming] = @intIDTaskTiming
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_TaskTiming]
+	@intPeriod int,
+	@intPeriodUnit int,
+	@intTimingType int,
+	@datRestrictedFrom datetime,
+	@datRestrictedTo datetime,
+	@intDaysInWeek int,
+	@datBaseDateTime datetime,
+	@bitEnabled bit,
+	@intTimeToLive int
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[TaskTiming] ([intPeriod], [intPeriodUnit], [intTimingType], [datRestrictedFrom], [datRestrictedTo], [intDaysInWeek], [datBaseDateTime], [bitEnabled], [intTimeToLive])
+	VALUES (@intPeriod, @intPeriodUnit, @intTimingType, @datRestrictedFrom, @datRestrictedTo, @intDaysInWeek, @datBaseDateTime, @bitEnabled, @intTimeToLive)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_TaskTiming]
+	@intIDTaskTiming int,
+	@intPeriod int,
+	@intPeriodUnit int,
+	@intTimingType int,
+	@datRestrictedFrom datetime,
+	@datRestrictedTo datetime,
+	@intDaysInWeek int,
+	@datBaseDateTime datetime,
+	@bitEnabled bit,
+	@intTimeToLive int
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[TaskTiming] SET
+		[intPeriod] = @intPeriod,
+		[intPeriodUnit] = @intPeriodUnit,
+		[intTimingType] = @intTimingType,
+		[datRestrictedFrom] = @datRestrictedFrom,
+		[datRestrictedTo] = @datRestrictedTo,
+		[intDaysInWeek] = @intDaysInWeek,
+		[datBaseDateTime] = @datBaseDateTime,
+		[bitEnabled] = @bitEnabled,
+		[intTimeToLive] = @intTimeToLive
+	WHERE [intIDTaskTiming] = @intIDTaskTiming
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_TaskTiming]
+	@intIDTaskTiming int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	DELETE FROM [dbo].[TaskTiming] WHERE [intIDTaskTiming] = @intIDTaskTiming
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_ScheduledTask]
+	@intIDScheduledTask int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDScheduledTask],
+		T.[intIDTaskBase],
+		T.[intIDTaskTiming],
+		T.[strRunOnPC],
+		T.[strName],
+		T.[bitSendEmail],
+		T.[intLastRunID]
+	FROM [dbo].[ScheduledTask] T
+	WHERE T.[intIDScheduledTask] = @intIDScheduledTask
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_ScheduledTask]
+	@intIDTaskBase int,
+	@intIDTaskTiming int,
+	@strRunOnPC nvarchar(100),
+	@strName nvarchar(255),
+	@bitSendEmail bit,
+	@intLastRunID int
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[ScheduledTask] ([intIDTaskBase], [intIDTaskTiming], [strRunOnPC], [strName], [bitSendEmail], [intLastRunID])
+	VALUES (@intIDTaskBase, @intIDTaskTiming, @strRunOnPC, @strName, @bitSendEmail, @intLastRunID)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_ScheduledTask]
+	@intIDScheduledTask int,
+	@intIDTaskBase int,
+	@intIDTaskTiming int,
+	@strRunOnPC nvarchar(100),
+	@strName nvarchar(255),
+	@bitSendEmail bit,
+	@intLastRunID int
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[ScheduledTask] SET
+		[intIDTaskBase] = @intIDTaskBase,
+		[intIDTaskTiming] = @intIDTaskTiming,
+		[strRunOnPC] = @strRunOnPC,
+		[strName] = @strName,
+		[bitSendEmail] = @bitSendEmail,
+		[intLastRunID] = @intLastRunID
+	WHERE [intIDScheduledTask] = @intIDScheduledTask
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_ScheduledTask]
+	@intIDScheduledTask int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	DELETE FROM [dbo].[ScheduledTaskLog] WHERE [intIDScheduledTaskRun] IN (SELECT [intIDScheduledTaskRun] FROM [dbo].[ScheduledTaskRun] WHERE [intIDScheduledTask] = @intIDScheduledTask)
+	DELETE FROM [dbo].[ScheduledTaskRun] WHERE [intIDScheduledTask] = @intIDScheduledTask
+	DELETE FROM [dbo].[TaskTiming] WHERE [intIDTaskTiming] IN (SELECT [intIDTaskTiming] FROM [dbo].[ScheduledTask] WHERE [intIDScheduledTask] = @intIDScheduledTask)
+	DELETE FROM [dbo].[TaskBase] WHERE [intIDTaskBase] IN (SELECT [intIDTaskBase] FROM [dbo].[ScheduledTask] WHERE [intIDScheduledTask] = @intIDScheduledTask)
+	DELETE FROM [dbo].[ScheduledTask] WHERE [intIDScheduledTask] = @intIDScheduledTask
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_ScheduledTaskRun]
+	@intIDScheduledTaskRun int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDScheduledTaskRun],
+		T.[intIDScheduledTask],
+		T.[strPC_Name],
+		T.[datRun],
+		T.[datFinish],
+		T.[intTaskResult],
+		T.[txtResultContext],
+		T.[intLastErrorCounter],
+		T.[strLastErrorDesc],
+		T.[strPhase],
+		T.[datPhaseChange]
+	FROM [dbo].[ScheduledTaskRun] T
+	WHERE T.[intIDScheduledTaskRun] = @intIDScheduledTaskRun
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_ScheduledTaskRun]
+	@intIDScheduledTask int,
+	@strPC_Name nvarchar(100),
+	@datRun datetime,
+	@datFinish datetime,
+	@intTaskResult int,
+	@txtResultContext ntext,
+	@intLastErrorCounter int,
+	@strLastErrorDesc nvarchar(4000),
+	@strPhase nvarchar(255),
+	@datPhaseChange datetime
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[ScheduledTaskRun] ([intIDScheduledTask], [strPC_Name], [datRun], [datFinish], [intTaskResult], [txtResultContext], [intLastErrorCounter], [strLastErrorDesc], [strPhase], [datPhaseChange])
+	VALUES (@intIDScheduledTask, @strPC_Name, @datRun, @datFinish, @intTaskResult, @txtResultContext, @intLastErrorCounter, @strLastErrorDesc, @strPhase, @datPhaseChange)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_ScheduledTaskRun]
+	@intIDScheduledTaskRun int,
+	@intIDScheduledTask int,
+	@strPC_Name nvarchar(100),
+	@datRun datetime,
+	@datFinish datetime,
+	@intTaskResult int,
+	@txtResultContext ntext,
+	@intLastErrorCounter int,
+	@strLastErrorDesc nvarchar(4000),
+	@strPhase nvarchar(255),
+	@datPhaseChange datetime
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[ScheduledTaskRun] SET
+		[intIDScheduledTask] = @intIDScheduledTask,
+		[strPC_Name] = @strPC_Name,
+		[datRun] = @datRun,
+		[datFinish] = @datFinish,
+		[intTaskResult] = @intTaskResult,
+		[txtResultContext] = @txtResultContext,
+		[intLastErrorCounter] = @intLastErrorCounter,
+		[strLastErrorDesc] = @strLastErrorDesc,
+		[strPhase] = @strPhase,
+		[datPhaseChange] = @datPhaseChange
+	WHERE [intIDScheduledTaskRun] = @intIDScheduledTaskRun
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_ScheduledTaskRun]
+	@intIDScheduledTaskRun int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	DELETE FROM [dbo].[ScheduledTaskLog] WHERE [intIDScheduledTaskRun] = @intIDScheduledTaskRun
+	DELETE FROM [dbo].[ScheduledTaskRun] WHERE [intIDScheduledTaskRun] = @intIDScheduledTaskRun
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_ScheduledTaskLog]
+	@intIDScheduledTaskLog int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDScheduledTaskLog],
+		T.[intIDScheduledTaskRun],
+		T.[intEventType],
+		T.[strMessage],
+		T.[datCreated]
+	FROM [dbo].[ScheduledTaskLog] T
+	WHERE T.[intIDScheduledTaskLog] = @intIDScheduledTaskLog
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_ScheduledTaskLog]
+	@intIDScheduledTaskRun int,
+	@intEventType int,
+	@strMessage nvarchar(4000),
+	@datCreated datetime
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[ScheduledTaskLog] ([intIDScheduledTaskRun], [intEventType], [strMessage], [datCreated])
+	VALUES (@intIDScheduledTaskRun, @intEventType, @strMessage, @datCreated)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_ScheduledTaskLog]
+	@intIDScheduledTaskLog int,
+	@intIDScheduledTaskRun int,
+	@intEventType int,
+	@strMessage nvarchar(4000),
+	@datCreated datetime
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[ScheduledTaskLog] SET
+		[intIDScheduledTaskRun] = @intIDScheduledTaskRun,
+		[intEventType] = @intEventType,
+		[strMessage] = @strMessage,
+		[datCreated] = @datCreated
+	WHERE [intIDScheduledTaskLog] = @intIDScheduledTaskLog
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_ScheduledTaskLog]
+	@intIDScheduledTaskLog int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	DELETE FROM [dbo].[ScheduledTaskLog] WHERE [intIDScheduledTaskLog] = @intIDScheduledTaskLog
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_TaskLock]
+	@intIDTaskLock int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDTaskLock],
+		T.[intIDTaskBase],
+		T.[strRunOnPC],
+		T.[datCreated],
+		T.[datServiceEcho],
+		T.[intTaskLockGroup]
+	FROM [dbo].[TaskLock] T
+	WHERE T.[intIDTaskLock] = @intIDTaskLock
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_TaskLock]
+	@intIDTaskLock int,
+	@intIDTaskBase int,
+	@strRunOnPC nvarchar(100),
+	@datCreated datetime,
+	@datServiceEcho datetime,
+	@intTaskLockGroup int
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[TaskLock] ([intIDTaskLock], [intIDTaskBase], [strRunOnPC], [datCreated], [datServiceEcho], [intTaskLockGroup])
+	VALUES (@intIDTaskLock, @intIDTaskBase, @strRunOnPC, @datCreated, @datServiceEcho, @intTaskLockGroup)
+	SELECT @intIDTaskLock
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_TaskLock]
+	@intIDTaskLock int,
+	@intIDTaskBase int,
+	@strRunOnPC nvarchar(100),
+	@datCreated datetime,
+	@datServiceEcho datetime,
+	@intTaskLockGroup int
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[TaskLock] SET
+		[intIDTaskBase] = @intIDTaskBase,
+		[strRunOnPC] = @strRunOnPC,
+		[datCreated] = @datCreated,
+		[datServiceEcho] = @datServiceEcho,
+		[intTaskLockGroup] = @intTaskLockGroup
+	WHERE [intIDTaskLock] = @intIDTaskLock
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_TaskLock]
+	@intIDTaskLock int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	DELETE FROM [dbo].[TaskLock] WHERE [intIDTaskLock] = @intIDTaskLock
 GO

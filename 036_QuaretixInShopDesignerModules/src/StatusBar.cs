@@ -51,7 +51,7 @@ namespace Quaretix.InShop.Designer.Modules
     {
       get
       {
-        return DesignerModuleInstanceType.SingleInstance;
+        return DesignerModuleInstanceType.PermanentModeAutoLoad;
       }
     }
     
@@ -60,7 +60,7 @@ namespace Quaretix.InShop.Designer.Modules
     /// </summary>
     public DesignerModuleLayoutType LayoutType
     {
-      get { return DesignerModuleLayoutType.Bottom; }
+      get { return DesignerModuleLayoutType.StatusPanelBottom; }
       
     }
 

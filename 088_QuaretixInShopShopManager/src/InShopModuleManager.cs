@@ -680,7 +680,7 @@ namespace Quaretix.InShop.ShopManager
         /// </summary>
         public InShopModulePrecompilableType GetTagPreCompilableType(string tagName)
         {
-            InShopModulePrecompilableType res = InShopModulePrecompilableType.ctNonPrecompilable;
+            InShopModulePrecompilableType res = InShopModulePrecompilableType.NotPrecompilable;
             InShopModuleManager.InShopTagInfo tagInfo = null;
 
             string actTagName = tagName.ToLower();
@@ -801,7 +801,7 @@ namespace Quaretix.InShop.ShopManager
 
             IInShopModuleTagProcessor tagProcessor = GetTagProcessorInstance(tagInfo);
             
-            if ((InShopModuleTagType)tagInfo.TagType != InShopModuleTagType.NonCollection)
+            if ((InShopModuleTagType)tagInfo.TagType != InShopModuleTagType.Process)
                 throw new EInShopModuleIncorrectTagType();
 
             // With a null table, no required-parameter check or default filling happens, and null
@@ -841,7 +841,7 @@ namespace Quaretix.InShop.ShopManager
 
             IInShopModuleTagProcessor tagProcessor = GetTagProcessorInstance(tagInfo);
             
-            if ((InShopModuleTagType)tagInfo.TagType != InShopModuleTagType.NonCollection)
+            if ((InShopModuleTagType)tagInfo.TagType != InShopModuleTagType.Process)
                 throw new EInShopModuleIncorrectTagType();
 
             if (parameters != null) {
@@ -1030,12 +1030,12 @@ namespace Quaretix.InShop.ShopManager
                 // value, so the total reports the last result that was seen.
                 switch (MPRes.Continue)
                 {
-                    case InShopModuleEventProcessorResult.EnumContinue.Break:
-                    case InShopModuleEventProcessorResult.EnumContinue.DontPerformOtherActions:
+                    case InShopModuleEventProcessorResult.EnumContinue.StopActionAndOtherEvents:
+                    case InShopModuleEventProcessorResult.EnumContinue.StopOtherEvents:
                         TPRes.Continue = MPRes.Continue;
                         Continue = false;
                         break;
-                    case InShopModuleEventProcessorResult.EnumContinue.PerformOtherActions:
+                    case InShopModuleEventProcessorResult.EnumContinue.Continue:
                         TPRes.Continue = MPRes.Continue;
                         break;
                 }

@@ -14,7 +14,6 @@ using System.Xml.Serialization;
 using Quaretix.InShop.Misc.General;
 using Quaretix.InShop.Modules;
 using Quaretix.InShop.BusinessLayer.DynSql;
-using Quaretix.InShop.Modules.Configuration;
 
 
 namespace Quaretix.InShop.ShopManager
@@ -241,18 +240,20 @@ namespace Quaretix.InShop.ShopManager
         {
             switch (parseType)
             {
-                case ParseType.ParseText:
+                case ParseType.TEXT:
                     return this.ParseText(expression);
-                case ParseType.RegParse:
+                case ParseType.REGTEXT:
                     return this.ParseRegText(expression);
-                case ParseType.ParseExpression:
+                case ParseType.EXPRESSION:
                     return this.Evaluate(expression);
-                case ParseType.Parse:
+                case ParseType.SHOPTAG:
                     return this.Parse(expression);
-                case ParseType.Html:
+                case ParseType.HTML:
                     return this.ParseHtml(expression);
-                case ParseType.HtmlHead:
+                case ParseType.HTMLHEAD:
                     return this.ParseHtmlHead(expression);
+                case ParseType.NOTPARSEABLE:
+                    return expression;
                 default:
                     return this.Parse(expression);
             }
@@ -272,37 +273,37 @@ namespace Quaretix.InShop.ShopManager
         {
             switch (searchType)
             {
-                case SearchType.ParseSearchPhrase:
+                case SearchType.SEARCHPHRASE:
                     return this.ParseSearchPhrase(expression);
-                case SearchType.PhraseSearchPhrase:
-                    return this.ParseSpecialPhrases(expression, searchType, EnumBindOperator.NONE, CacheEnabled);
-                case SearchType.EveryOneSearchPhrase:
-                    return this.ParseSpecialPhrases(expression, searchType, EnumBindOperator.NONE, CacheEnabled);
-                case SearchType.AnyOneSearchPhrase:
-                    return this.ParseSpecialPhrases(expression, searchType, EnumBindOperator.NONE, CacheEnabled);
-                case SearchType.MostImportSearchFirstThenOthers:
+                case SearchType.EXACTPHRASE:
+                    return this.ParseSpecialPhrases(expression, searchType, EnumBindOperator.AND, CacheEnabled);
+                case SearchType.ALLWORDS:
+                    return this.ParseSpecialPhrases(expression, searchType, EnumBindOperator.AND, CacheEnabled);
+                case SearchType.ATLEASTWORD:
+                    return this.ParseSpecialPhrases(expression, searchType, EnumBindOperator.AND, CacheEnabled);
+                case SearchType.MOSTIMPORTANTFIRST:
                     return this.ParseSpecialPhrases(expression, searchType, EnumBindOperator.OR);
-                case SearchType.EveryOneInflectionalSearchPhrase:
-                    return this.ParseSpecialPhrases(expression, searchType, EnumBindOperator.NONE, CacheEnabled);
-                case SearchType.AnyOneInflectionalSearchPhrase:
-                    return this.ParseSpecialPhrases(expression, searchType, EnumBindOperator.NONE, CacheEnabled);
-                case SearchType.EveryOneExactSearchPhrase:
-                    return this.ParseSpecialPhrases(expression, searchType, EnumBindOperator.NONE, CacheEnabled);
-                case SearchType.PhraseInflectionalSearchPhrase:
-                    return this.ParseSpecialPhrases(expression, searchType, EnumBindOperator.NONE, CacheEnabled);
-                case SearchType.AnyOneWildCardSearchPhrase:
-                    return this.ParseSpecialPhrases(expression, searchType, EnumBindOperator.NONE, CacheEnabled);
-                case SearchType.EveryOneWildCardSearchPhrase:
-                    return this.ParseSpecialPhrases(expression, searchType, EnumBindOperator.NONE, CacheEnabled);
-                case SearchType.ThesaurusSearchPhrase:
-                    return this.ParseSpecialPhrases(expression, searchType, EnumBindOperator.NONE, CacheEnabled);
-                case SearchType.LikePhrase:
-                    return this.ParseSpecialPhrases(expression, searchType, EnumBindOperator.NONE, CacheEnabled);
-                case SearchType.Contains:
-                    return this.ParseSpecialPhrases(expression, searchType, EnumBindOperator.NONE);
-                case SearchType.ContainsOR:
-                    return this.ParseSpecialPhrases(expression, searchType, EnumBindOperator.NONE);
-                case SearchType.RAW:
+                case SearchType.GENERATION:
+                    return this.ParseSpecialPhrases(expression, searchType, EnumBindOperator.AND, CacheEnabled);
+                case SearchType.ATLEASTWORDGENERATION:
+                    return this.ParseSpecialPhrases(expression, searchType, EnumBindOperator.AND, CacheEnabled);
+                case SearchType.PROXIMITY:
+                    return this.ParseSpecialPhrases(expression, searchType, EnumBindOperator.AND, CacheEnabled);
+                case SearchType.PREFIX:
+                    return this.ParseSpecialPhrases(expression, searchType, EnumBindOperator.AND, CacheEnabled);
+                case SearchType.ATLEASTWORDWITHSTART:
+                    return this.ParseSpecialPhrases(expression, searchType, EnumBindOperator.AND, CacheEnabled);
+                case SearchType.ALLWORDSWITHSTART:
+                    return this.ParseSpecialPhrases(expression, searchType, EnumBindOperator.AND, CacheEnabled);
+                case SearchType.GENERATION_THESAURUS:
+                    return this.ParseSpecialPhrases(expression, searchType, EnumBindOperator.AND, CacheEnabled);
+                case SearchType.LIKE:
+                    return this.ParseSpecialPhrases(expression, searchType, EnumBindOperator.AND, CacheEnabled);
+                case SearchType.ALLWORDSFORCONTAINS:
+                    return this.ParseSpecialPhrases(expression, searchType, EnumBindOperator.AND);
+                case SearchType.ATLEASTWORDFORCONTAINS:
+                    return this.ParseSpecialPhrases(expression, searchType, EnumBindOperator.AND);
+                case SearchType.SIMPLEPHRASE:
                     return this.ParseSearchPhrase(expression, "{0}");
                 default:
                     return this.ParseSearchPhrase(expression);
@@ -383,7 +384,7 @@ namespace Quaretix.InShop.ShopManager
             object replacement = null;
             foreach (string str in rslts) {
                 if (str.StartsWith("shop:", StringComparison.OrdinalIgnoreCase)) {
-                    replacement = Parse(str, ParseType.Parse);
+                    replacement = Parse(str, ParseType.SHOPTAG);
                     if (replacement != null)
                         sb.Append(replacement.ToString());
                     else
@@ -500,7 +501,7 @@ namespace Quaretix.InShop.ShopManager
                 }
                 else if (getIsShopTag(str))
                 {
-                    replacement = Parse(str, ParseType.Parse);
+                    replacement = Parse(str, ParseType.SHOPTAG);
                     if (replacement != null)
                         sb.Append(replacement.ToString());
                 }
@@ -797,50 +798,50 @@ namespace Quaretix.InShop.ShopManager
                 arlResult.Add(strBindOperator);
 
                 switch (searchType) {
-                    case SearchType.RAW:
-                    case SearchType.ParseSearchPhrase:                        
+                    case SearchType.SIMPLEPHRASE:
+                    case SearchType.SEARCHPHRASE:                        
                         arlResult.Add(strObjSearchPhrase);
                         break;
-                    case SearchType.PhraseSearchPhrase:
+                    case SearchType.EXACTPHRASE:
                         arlResult.Add(String.Format("\"{0}\"", strObjSearchPhrase));
                         break;
-                    case SearchType.EveryOneSearchPhrase:
+                    case SearchType.ALLWORDS:
                         arlResult.Add(strObjSearchPhrase.Replace(" ", " AND "));
                         break;
-                    case SearchType.EveryOneWildCardSearchPhrase:
+                    case SearchType.ALLWORDSWITHSTART:
                         // "red car" gives "\"red*\" AND \"car*\"". Multiple spaces produce empty
                         // prefix terms, because only the outer text is trimmed.
                         arlResult.Add("\"" + strObjSearchPhrase.Trim().Replace(" ", "*\" AND \"") + "*\"");
                         break;
-                    case SearchType.Contains:
+                    case SearchType.ALLWORDSFORCONTAINS:
                         arlResult.Add(ParseForContains(strObjSearchPhrase, "AND"));
                         break;
-                    case SearchType.ContainsOR:
+                    case SearchType.ATLEASTWORDFORCONTAINS:
                         arlResult.Add(ParseForContains(strObjSearchPhrase, "OR"));
                         break;
-                    case SearchType.AnyOneSearchPhrase:
+                    case SearchType.ATLEASTWORD:
                         // "red car" gives "red OR car*"; only the last word gets the wildcard.
                         arlResult.Add(strObjSearchPhrase.Replace(" ", " OR ") + "*");
                         break;
-                    case SearchType.AnyOneWildCardSearchPhrase:
+                    case SearchType.ATLEASTWORDWITHSTART:
                         arlResult.Add("\"" + strObjSearchPhrase.Trim().Replace(" ", "*\" OR \"") + "*\"");
                         break;
-                    case SearchType.MostImportSearchFirstThenOthers:
+                    case SearchType.MOSTIMPORTANTFIRST:
                         arlResult.Add(strObjSearchPhrase.Replace(" ", " OR "));
                         break;
-                    case SearchType.PhraseInflectionalSearchPhrase:
+                    case SearchType.PREFIX:
                         arlResult.Add(String.Format("\"{0}*\"", strObjSearchPhrase));
                         break;
-                    case SearchType.EveryOneInflectionalSearchPhrase:
+                    case SearchType.GENERATION:
                         arlResult.Add(String.Format("FORMSOF (INFLECTIONAL,\"{0}\")", strObjSearchPhrase));
                         break;
-                    case SearchType.ThesaurusSearchPhrase:
+                    case SearchType.GENERATION_THESAURUS:
                         arlResult.Add(String.Format("FORMSOF (THESAURUS,\"{0}\")", strObjSearchPhrase));
                         break;
-                    case SearchType.EveryOneExactSearchPhrase:
+                    case SearchType.PROXIMITY:
                         arlResult.Add(strObjSearchPhrase.Replace(" ", " ~ "));
                         break;
-                    case SearchType.LikePhrase:
+                    case SearchType.LIKE:
                         arlResult.Add(ParseForLike(strObjSearchPhrase));
                         break;
                     default:

@@ -569,7 +569,7 @@ namespace Quaretix.InShop.ShopManager
           string oldTemplatePath = this.shopManager.CurrentTemplate;
 
           string layoutTemplate =  LayInfo.GetTemplatePathByPosition (
-            GlobalConstants.TemplatePosition.Layout);
+            GlobalConstants.TemplatePosition.LAYOUT);
           
           if (string.IsNullOrEmpty (layoutTemplate)) 
             layoutTemplate = LayInfo.GetFirstTemplatePath ();

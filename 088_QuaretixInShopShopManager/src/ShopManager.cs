@@ -1720,7 +1720,7 @@ namespace Quaretix.InShop.ShopManager
                 // Search operator 8 combines the per-constraint leaves under ANDNOT instead of OR.
                 if (intSearchOperator == 8)
                 {
-                    result = new InshopTreeNode(new SelectConditionNode(EnumBindOperator.ANDNOT));
+                    result = new InshopTreeNode(new SelectConditionNode(EnumBindOperator.CONTAINSOPERATOR));
                     for (int i = 0; i < arrSearchConstraints.Count; i++)
                     {
                         leafNode = new InshopTreeNode(new SelectCondition(arrSearchConstraints[i].ToString(), strSearchItem, intSearchOperator));
@@ -2124,7 +2124,7 @@ namespace Quaretix.InShop.ShopManager
             }
             else if (propertyType.Equals(typeof(InShopBoolean)))
             {
-                if ((InShopBoolean)propertyValue == InShopBoolean.NotSet) result = true;
+                if ((InShopBoolean)propertyValue == InShopBoolean.Default) result = true;
             }
             return result;
         }
@@ -2478,7 +2478,7 @@ namespace Quaretix.InShop.ShopManager
                     message = obj.ToString();
                 }
                 // Logged with priority 1 along with the active profile and the account.
-                MessageLogRequest request = new MessageLogRequest(LogFileIdentifier.ShopManager, 1, ((BaseBusinessObject)businessCore.ActiveProfile).PrimaryKey, businessCore.UserSession.IDAccount, message, description);
+                MessageLogRequest request = new MessageLogRequest(LogFileIdentifier.PresentationLayer, 1, ((BaseBusinessObject)businessCore.ActiveProfile).PrimaryKey, businessCore.UserSession.IDAccount, message, description);
                 logObject.WriteMessage(request);
             }
             catch { }
@@ -2493,7 +2493,7 @@ namespace Quaretix.InShop.ShopManager
                 if (string.IsNullOrEmpty(message)) return;
                 try
                 {
-                    MessageLogRequest request = new MessageLogRequest(LogFileIdentifier.Debug, 6, message, description, DateTime.Now, LogRequestType.Info);
+                    MessageLogRequest request = new MessageLogRequest(LogFileIdentifier.DefaultLog, 6, message, description, DateTime.Now, LogRequestType.Information);
                     logObject.WriteMessage(request);
                 }
                 catch { }
@@ -4746,14 +4746,14 @@ namespace Quaretix.InShop.ShopManager
             precompType = moduleManager.GetTagPreCompilableType(tagName);
             // Anything above Disabled is checked; only the configuration and value change types
             // count as precompilable.
-            if (precompType > InShopModulePrecompilableType.InShop_ModulePrecompilable_Disabled) // Something else than none
+            if (precompType > InShopModulePrecompilableType.NotPrecompilable) // Something else than none
             {
                 switch (precompType)
                 {
-                    case InShopModulePrecompilableType.InShop_ModulePrecompilable_ByConfigurationValue:
+                    case InShopModulePrecompilableType.Processable:
                         result = true;
                         break;
-                    case InShopModulePrecompilableType.InShop_ModulePrecompilable_ByValueChange:
+                    case InShopModulePrecompilableType.NeedToRender:
                         result = true;
                         break;
                     default:
@@ -4876,7 +4876,7 @@ namespace Quaretix.InShop.ShopManager
 
         public InShopModuleActionProcessorResult ProcessPreAction()
         {
-            ((Infrastructure.BaseShopManager as ShopManager).DebugToDB("starting"));
+            (Infrastructure.BaseShopManager as ShopManager).DebugToDB("starting");
             InShopModuleActionProcessorResult actionResult = null;
             int actLevel = Infrastructure.BaseShopManager.ActualLevelID;
             string actLevelID = string.Empty;
@@ -4982,7 +4982,7 @@ namespace Quaretix.InShop.ShopManager
                 }
                 
             }
-            ((Infrastructure.BaseShopManager as ShopManager).DebugToDB("finished"));
+            (Infrastructure.BaseShopManager as ShopManager).DebugToDB("finished");
             return actionResult;
         }
 

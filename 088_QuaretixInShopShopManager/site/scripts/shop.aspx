@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="Quaretix.InShop.ShopManager.ShopBasePage" %>
