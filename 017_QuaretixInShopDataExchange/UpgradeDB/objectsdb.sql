@@ -6813,8 +6813,8 @@ SET NOCOUNT ON
 	WHERE T.[intIDTaskLock] = @intIDTaskLock
 GO
 
+/* the lock is one row, key 1: while it exists, a second lock fails */
 CREATE PROCEDURE [dbo].[sp_create_TaskLock]
-	@intIDTaskLock int,
 	@intIDTaskBase int,
 	@strRunOnPC nvarchar(100),
 	@datCreated datetime,
@@ -6823,8 +6823,8 @@ CREATE PROCEDURE [dbo].[sp_create_TaskLock]
 AS
 SET NOCOUNT ON
 	INSERT INTO [dbo].[TaskLock] ([intIDTaskLock], [intIDTaskBase], [strRunOnPC], [datCreated], [datServiceEcho], [intTaskLockGroup])
-	VALUES (@intIDTaskLock, @intIDTaskBase, @strRunOnPC, @datCreated, @datServiceEcho, @intTaskLockGroup)
-	SELECT @intIDTaskLock
+	VALUES (1, @intIDTaskBase, @strRunOnPC, @datCreated, @datServiceEcho, @intTaskLockGroup)
+	SELECT 1
 GO
 
 CREATE PROCEDURE [dbo].[sp_update_TaskLock]

@@ -41,7 +41,7 @@ namespace SqlServerStandIn
 			return message;
 		}
 
-		static bool ReadFully(Stream stream, byte[] buffer, int count)
+		public static bool ReadFully(Stream stream, byte[] buffer, int count)
 		{
 			int read = 0;
 			while (read < count)

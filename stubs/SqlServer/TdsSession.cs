@@ -1,6 +1,6 @@
-// Stand-in for Microsoft SQL Server: one client connection, speaking TDS 7.4 as SqlClient expects
-// it: PRELOGIN (no encryption), LOGIN7 with a SQL login, SQL batches, RPC calls, transaction manager
-// requests and attention; answers as token streams.
+// Stand-in for Microsoft SQL Server: one client connection (or one MARS session of it), speaking TDS 7.4
+// as SqlClient expects it: PRELOGIN (no encryption, MARS when asked for), LOGIN7 with a SQL login, SQL
+// batches, RPC calls, transaction manager requests and attention; answers as token streams.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -27,17 +27,29 @@ namespace SqlServerStandIn
 	sealed class TdsSession : IResultSink
 	{
 		readonly Server server;
+		/// <summary>The connection; null for a MARS session, which the SMP connection ends.</summary>
 		readonly TcpClient client;
 		readonly Stream stream;
 		readonly TdsWriter writer;
-		Session session;
+		readonly ConnectionState shared;
+		Session session { get { return shared.Session; } }
 
 		public TdsSession(Server server, TcpClient client)
 		{
 			this.server = server;
 			this.client = client;
 			stream = client.GetStream();
+			shared = new ConnectionState();
 			writer = new TdsWriter(stream) { ServerName = server.Settings.ServerName };
+		}
+
+		/// <summary>A MARS session of a connection: its TDS packets come and go in SMP packets.</summary>
+		public TdsSession(Server server, ConnectionState shared, SmpChannel channel)
+		{
+			this.server = server;
+			this.shared = shared;
+			stream = channel;
+			writer = new TdsWriter(stream) { ServerName = server.Settings.ServerName, PacketSize = shared.PacketSize };
 		}
 
 		readonly System.Collections.Concurrent.BlockingCollection<TdsMessage> incoming = new System.Collections.Concurrent.BlockingCollection<TdsMessage>();
@@ -86,10 +98,35 @@ namespace SqlServerStandIn
 
 		public void Run()
 		{
-			Thread receiver = new Thread(Receive) { IsBackground = true };
-			receiver.Start();
 			try
 			{
+				// PRELOGIN and LOGIN7 are answered before anything else is read: with MARS, SMP packets follow them
+				if (client != null)
+				{
+					bool mars = false;
+					while (session == null)
+					{
+						TdsMessage message = TdsMessage.Read(stream);
+						if (message == null)
+							return;
+						if (message.Type == TdsMessage.PreLogin)
+							mars = PreLogin(message);
+						else if (message.Type != TdsMessage.Login7)
+						{
+							incoming.Add(message);
+							break;
+						}
+						else if (!Login(message))
+							return;
+					}
+					if (mars && session != null && NextIsSmp())
+					{
+						new SmpConnection(server, stream, shared).Run();
+						return;
+					}
+				}
+				Thread receiver = new Thread(Receive) { IsBackground = true };
+				receiver.Start();
 				foreach (TdsMessage message in incoming.GetConsumingEnumerable())
 				{
 					switch (message.Type)
@@ -129,18 +166,45 @@ namespace SqlServerStandIn
 			}
 			finally
 			{
-				if (session != null)
-					session.Close();
-				client.Close();
+				if (client != null)
+				{
+					if (session != null)
+						session.Close();
+					client.Close();
+				}
 			}
 		}
 
-		// ---- PRELOGIN: version, no encryption, no MARS ---------------------------------------
-
-		void PreLogin(TdsMessage message)
+		/// <summary>Whether the client goes on in SMP packets (after a PRELOGIN answered with MARS).</summary>
+		bool NextIsSmp()
 		{
+			byte[] first = new byte[1];
+			try
+			{
+				return client.Client.Receive(first, 0, 1, SocketFlags.Peek) == 1 && first[0] == SmpConnection.Smid;
+			}
+			catch (SocketException)
+			{
+				return false;
+			}
+		}
+
+		// ---- PRELOGIN: version, no encryption, MARS when the client asks for it ----------------
+
+		/// <summary>Answers the PRELOGIN; true when MARS was asked for and agreed to.</summary>
+		bool PreLogin(TdsMessage message)
+		{
+			// the client's options: token, offset and length each, up to 0xFF
+			byte[] d = message.Data;
+			bool mars = false;
+			for (int i = 0; i + 4 < d.Length && d[i] != 0xFF; i += 5)
+			{
+				int at = (d[i + 1] << 8) | d[i + 2];
+				if (d[i] == 0x04 && ((d[i + 3] << 8) | d[i + 4]) > 0 && at < d.Length)
+					mars = d[at] == 0x01;
+			}
 			byte[] version = { 11, 0, 0x1B, 0x59, 0, 0 };
-			byte[][] values = { version, new byte[] { 0x02 }, new byte[] { 0x00 }, new byte[0], new byte[] { 0x00 } };
+			byte[][] values = { version, new byte[] { 0x02 }, new byte[] { 0x00 }, new byte[0], new byte[] { (byte)(mars ? 0x01 : 0x00) } };
 			byte[] tokens = { 0x00, 0x01, 0x02, 0x03, 0x04 };
 			int offset = tokens.Length * 5 + 1;
 			MemoryStream ms = new MemoryStream();
@@ -158,6 +222,7 @@ namespace SqlServerStandIn
 				ms.Write(v, 0, v.Length);
 			writer.Bytes(ms.ToArray());
 			writer.Flush();
+			return mars;
 		}
 
 		// ---- LOGIN7 -------------------------------------------------------------------------
@@ -207,9 +272,10 @@ namespace SqlServerStandIn
 			}
 			database = System.IO.Path.GetFileNameWithoutExtension(file);
 
-			session = new Session(server, login.Name, hostName, appName, database);
+			shared.Session = new Session(server, login.Name, hostName, appName, database);
 			if (packetSize < 512 || packetSize > 32767)
 				packetSize = 4096;
+			shared.PacketSize = packetSize;
 
 			writer.EnvChange(1, database, "master");
 			writer.Message(false, 5701, 1, 0, "Changed database context to '" + database + "'.", string.Empty, 1);
@@ -227,6 +293,17 @@ namespace SqlServerStandIn
 		// ---- requests -----------------------------------------------------------------------
 
 		void Request(TdsMessage message)
+		{
+			// the MARS sessions of a connection run their requests one at a time on its session; the
+			// answers are sent after, each as far as its client reads it
+			lock (shared)
+			{
+				Execute(message);
+			}
+			writer.Flush();
+		}
+
+		void Execute(TdsMessage message)
 		{
 			lock (attentionLock)
 				busy = true;
@@ -293,7 +370,6 @@ namespace SqlServerStandIn
 					writer.Done(TdsWriter.TokenDone, TdsWriter.DoneAttention, 0, 0);
 				}
 			}
-			writer.Flush();
 		}
 
 		void TransactionManager(TdsReader reader)

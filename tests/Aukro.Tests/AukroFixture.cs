@@ -26,8 +26,8 @@ namespace InShop.Tests.Aukro
 
 	/// <summary>
 	/// The auction site stand-in started on a free port of 127.0.0.1, the shop's settings (config.xml
-	/// with the shop's web address pointing at it) and the business configuration with the auction
-	/// module's entries (003/config) joined to the shipped ones.
+	/// with the shop's web address pointing at it) and the business configuration as shipped (it
+	/// holds the auction module's entries).
 	/// </summary>
 	public class AukroFixture : IDisposable
 	{
@@ -44,9 +44,8 @@ namespace InShop.Tests.Aukro
 		public AukroFixture()
 		{
 			Work = Path.Combine(Path.GetTempPath(), "aukro_tests_" + Guid.NewGuid().ToString("N"));
-			ConfigDir = Path.Combine(Work, "config");
-			Directory.CreateDirectory(ConfigDir);
-			JoinConfig(Folder("config"), Path.Combine(Folder("config"), "aukro"), ConfigDir);
+			ConfigDir = Folder("config");
+			Directory.CreateDirectory(Work);
 
 			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
 			probe.Start();
@@ -69,25 +68,6 @@ namespace InShop.Tests.Aukro
 		}
 
 		/// <summary>Each shipped *_cfg.xml with the module's entries of the same file appended.</summary>
-		static void JoinConfig(string shipped, string module, string target)
-		{
-			foreach (string file in Directory.GetFiles(shipped, "*_cfg.xml"))
-			{
-				XmlDocument doc = new XmlDocument();
-				doc.Load(file);
-				string moduleFile = Path.Combine(module, Path.GetFileName(file));
-				if (File.Exists(moduleFile))
-				{
-					XmlDocument add = new XmlDocument();
-					add.Load(moduleFile);
-					foreach (XmlNode node in add.DocumentElement.ChildNodes)
-						if (node is XmlElement)
-							doc.DocumentElement.AppendChild(doc.ImportNode(node, true));
-				}
-				doc.Save(Path.Combine(target, Path.GetFileName(file)));
-			}
-		}
-
 		/// <summary>The shop's web address as AuctionsCodebook.GetShopDomain reads it.</summary>
 		public string ShopDomain
 		{
