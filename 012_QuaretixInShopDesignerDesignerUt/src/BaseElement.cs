@@ -72,9 +72,9 @@ namespace Quaretix.InShop.Designer.DesignerUtilities {
         /// </summary>
         public ElementStateEnum ElementState {
             get {
-                if (!this.EqualsValue(this.SavedValue)) return ElementStateEnum.unsaved;
-                if (!this.EqualsValue(this.InheritedValue)) return ElementStateEnum.modified;
-                return ElementStateEnum.inherited;
+                if (!this.EqualsValue(this.SavedValue)) return ElementStateEnum.New;
+                if (!this.EqualsValue(this.InheritedValue)) return ElementStateEnum.Modified;
+                return ElementStateEnum.Unchanged;
             }
         }
 
@@ -284,7 +284,7 @@ namespace Quaretix.InShop.Designer.DesignerUtilities {
           return splitLine(line, new char[] {' ', '\t', '\r', '\n'});
         }
 
-        protected static string[] splitLine(string line, char[] separators) {
+        protected static string[] splitLine(string line, params char[] separators) {
           List<string> result = new List<string>();
           string tmp = string.Empty;
           int bracketsLevel = 0;

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Text;
 using System.Xml;
 
-using DrawingUtils;
 
 namespace Quaretix.InShop.Designer.DesignerUtilities
 {

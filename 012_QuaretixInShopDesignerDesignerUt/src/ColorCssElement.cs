@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Quaretix.InShop.Misc.Drawing;
 
 namespace Quaretix.InShop.Designer.DesignerUtilities {
     public class ColorCssElement : BaseElement {

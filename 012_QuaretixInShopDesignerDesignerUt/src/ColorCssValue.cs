@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Drawing;
-using Quaretix.InShop.Misc.Drawing;
 
 namespace Quaretix.InShop.Designer.DesignerUtilities {
     /// <summary>

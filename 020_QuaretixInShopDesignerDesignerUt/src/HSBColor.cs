@@ -200,9 +200,9 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
 
           if (s == 0)
           {
-              R = (int) (b * 255.0);
-              G = (int) (b * 255.0);
-              B = (int) (b * 255.0);
+              R = (int)Math.Round(b * 255.0);
+              G = (int)Math.Round(b * 255.0);
+              B = (int)Math.Round(b * 255.0);
           }
 
           else
@@ -258,11 +258,10 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
                   bb = g;
               }
 
-              // Channels are truncated, not rounded, so a value of 0.999 becomes 254. An HSB to
-              // RGB to HSB round trip can therefore drift slightly.
-              R = (int)(r * 255);
-              G = (int)(gg * 255);
-              B = (int)(bb * 255);   
+              // Channels are rounded, so an RGB to HSB to RGB round trip gives the colour back.
+              R = (int)Math.Round(r * 255);
+              G = (int)Math.Round(gg * 255);
+              B = (int)Math.Round(bb * 255);   
           }
 
         // Brightness or saturation set above 100 by callers lands here and is clamped to 0..255

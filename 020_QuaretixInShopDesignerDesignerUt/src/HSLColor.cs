@@ -284,8 +284,8 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
       else
       {
 
-       // saturation = 
-        this._s = d / maxc * 100;
+       // saturation = chroma relative to the largest chroma the lightness allows
+        this._s = d / (light < 0.5f ? maxc + minc : 2 - maxc - minc) * 100;
 
         // hue
         float c1 = maxc;

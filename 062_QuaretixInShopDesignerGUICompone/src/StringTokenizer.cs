@@ -193,7 +193,10 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
             {
                 int end = String.IsNullOrEmpty(options.RemarkEnd) ? -1 : data.IndexOf(options.RemarkEnd, pos + options.RemarkStart.Length, StringComparison.Ordinal);
                 int length = end < 0 ? data.Length - pos : end + options.RemarkEnd.Length - pos;
-                return new Token(TokenKind.Remark, take(length), startLine, startColumn);
+                // the token's value is the remark's text without its delimiters (CSSParser writes them back)
+                string remark = take(length);
+                int textEnd = end < 0 ? remark.Length : remark.Length - options.RemarkEnd.Length;
+                return new Token(TokenKind.Remark, remark.Substring(options.RemarkStart.Length, textEnd - options.RemarkStart.Length).Trim(), startLine, startColumn);
             }
             if (c == '\r' || c == '\n')
             {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using Quaretix.InShop.Designer.WaitForm;
 using Quaretix.InShop.Designer.Modules;
-using Quaretix.InShop.Designer.Interfaces;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Net;
@@ -75,9 +74,9 @@ namespace Quaretix.InShop.Designer.ImageSelector
 					// images are never enlarged.
 					Int32 thumbnailMaxWidth = (Int32) Math.Min(Math.Round(ImageProcessor.THUMBNAIL_WIDTH * scaleFactor), imageWidth);
 					Int32 thumbnailMaxHeight = (Int32) Math.Min(Math.Round(ImageProcessor.THUMBNAIL_HEIGHT * scaleFactor), imageHeight);
-					// Only the width is bounded on this branch. A 400x200 source gives 80x40, but
-					// a 100x90 source gives 80x72, which is taller than the 60 limit.
-					if (Image_Decoded.Width > Image_Decoded.Height)
+					// A source wider than the box's proportions is bounded by the width: a 400x200
+					// source gives 80x40. Others are bounded by the height: 100x90 gives 66x60.
+					if ((long)Image_Decoded.Width * thumbnailMaxHeight > (long)Image_Decoded.Height * thumbnailMaxWidth)
 					{
 						thumbnailWidth = thumbnailMaxWidth;
 						// The height is truncated. A very wide source such as 1000x5 gives 0, the

@@ -52,7 +52,7 @@ namespace Quaretix.InShop.Designer.ImageSelector
 			// Create layout module and load the skin files from database
 			layoutModule = new LayoutModule.LayoutModule(infrastructure.DbEngine, infrastructure.LogObject, infrastructure.CacheManager, infrastructure.BusinessCore);
 			sqlFileSystem = new SQLFileSystem(infrastructure);
-			sqlFileSystem.LoadFilesFromLevel(SQLLevels.SkinData, 0);
+			sqlFileSystem.LoadFilesFromLevel(SQLLevels.SkinImages, 0);
 		}
 
 		private void LoadImages()

@@ -36,7 +36,7 @@ namespace Quaretix.InShop.Modules
             set { _IDList = value; }
         }
 
-        private EnumTagCachingOption _tagCachingOption = EnumTagCachingOption.NoCaching;
+        private EnumTagCachingOption _tagCachingOption = EnumTagCachingOption.can_cache;
 
         public void SetTagCachingOption(ITagCachingOption value)
         {

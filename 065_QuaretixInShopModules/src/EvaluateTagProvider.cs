@@ -68,7 +68,7 @@ namespace Quaretix.InShop.Modules
         /// obsahuje vyraz pro vyhodnoceni
         /// </summary>
         private String _expression;
-        [Bindable(true),Category("Data"),ParsingType(ParseType.Text)]
+        [Bindable(true),Category("Data"),ParsingType(ParseType.TEXT)]
         public String Expression
         {
             get
@@ -301,13 +301,13 @@ namespace Quaretix.InShop.Modules
         }
 
         [Category("Data")]
-        [ParsingType(ParseType.File)]
+        [ParsingType(ParseType.SHOPTAG)]
         [Bindable(true)]
         public String FileExists { get { return _fileexists; } set { _fileexists = value; } }
 
         private String _fileexists = null;
 
-        [ParsingType(ParseType.File)]
+        [ParsingType(ParseType.SHOPTAG)]
         [Bindable(true)]
         [Category("Data")]
         public String Params

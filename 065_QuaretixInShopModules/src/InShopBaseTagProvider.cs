@@ -61,7 +61,7 @@ namespace Quaretix.InShop.Modules
             }
         }
 
-        [Category("Data"), Bindable(true),  ParsingType(ParseType.Data)]
+        [Category("Data"), Bindable(true),  ParsingType(ParseType.SHOPTAG)]
         public string Property
         {
             set
@@ -219,8 +219,9 @@ namespace Quaretix.InShop.Modules
             object result = SM.GetConfigValue(this._Config, Property);
             // The configured value is used only when its runtime type is exactly the requested
             // type; a subclass or a convertible value such as an int when a long was asked for
-            // falls back to DefaultValue.
-            return (result != null) && (result.GetType() == Type) ? result : DefaultValue;
+            // falls back to DefaultValue, and so does the empty string the layout module gives
+            // for a value that is not configured.
+            return (result != null) && !"".Equals(result) && (result.GetType() == Type) ? result : DefaultValue;
         }
 
         /// <summary>

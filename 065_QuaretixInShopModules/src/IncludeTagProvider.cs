@@ -5,7 +5,7 @@ using System.ComponentModel;
 using System.Text.RegularExpressions;
 using System.Web.UI.WebControls;
 using Quaretix.InShop.ShopManager;
-using Quaretix.InShop.Misc.GlobalConstants;
+using static Quaretix.InShop.Misc.GlobalConstants;
 using Quaretix.InShop.Misc;
 using Quaretix.InShop.Misc.General;
 using System.Collections.Generic;
@@ -14,7 +14,7 @@ using System.Diagnostics;
 
 namespace Quaretix.InShop.Modules {
     public class IncludeTagProvider : Control, INamingContainer {
-        TemplatePosition _templatePosition = TemplatePosition.Remote;
+        TemplatePosition _templatePosition = TemplatePosition.NONE;
         string _templatePath = string.Empty;
         string _usedTemplatePath = string.Empty;
 
@@ -70,7 +70,7 @@ namespace Quaretix.InShop.Modules {
 		/// <para>If the property will not define a valid file, the error message will be displayed.</para>
 		/// </summary>
         [Category("Data"), Bindable(true)]
-        [ParsingType(ParseType.Editor)]
+        [ParsingType(ParseType.TEXT)]
         public virtual string TemplatePath{
 			 // The path is always returned lower-cased, whatever case it was set with.
 			 get {return _templatePath.ToLower(); }
@@ -152,7 +152,7 @@ namespace Quaretix.InShop.Modules {
 					// An explicit path is resolved in the current template set. Otherwise the
 					// layout's template for this TemplatePosition is used, and a missing entry
 					// gives an empty string.
-					ret = SM.GetTemplatePath(this.TemplatePath, TemplatePosition.Remote, SM.ActualTemplateSetDirectory);
+					ret = SM.GetTemplatePath(this.TemplatePath, TemplatePosition.NONE, SM.ActualTemplateSetDirectory);
 				} else {
 					if (_LayoutInfo.TemplatesPath.Contains(TemplatePosition.ToString())) ret = (string)_LayoutInfo.TemplatesPath[this.TemplatePosition.ToString()];
 				}
@@ -252,7 +252,7 @@ namespace Quaretix.InShop.Modules {
                 0,
                 4,
                 DateTime.Now.AddMinutes(minut),
-                Misc.Cache.CacheType.File);
+                Misc.Cache.CacheType.Disk);
         }
         #endregion cache
         [Serializable]

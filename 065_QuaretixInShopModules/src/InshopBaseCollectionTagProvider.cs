@@ -8,13 +8,10 @@ using System.Web.UI.WebControls;
 using System.IO;
 
 using Quaretix.InShop.ShopManager;
-using Quaretix.InShop.CoreBase;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.Misc;
 using Quaretix.InShop.Misc.Exceptions;
-using GlobalConstants;
 using System.Reflection;
-using Quaretix.WebShopInShop.Models;
 
 namespace Quaretix.InShop.Modules
 {
@@ -28,7 +25,7 @@ namespace Quaretix.InShop.Modules
         
         private string _Size = string.Empty;
                 
-        [Bindable(true), Category("Appearance"), ParsingType(ParseType.STRING)]
+        [Bindable(true), Category("Appearance"), ParsingType(ParseType.TEXT)]
             public string Size
             {
                 get { return _Size; }
@@ -635,7 +632,7 @@ namespace Quaretix.InShop.Modules
                                        0,
                                        0,
                                        priority1, DateTime.Now.AddMinutes(havekeepIntervalMin),
-                                       Quaretix.InShop.Misc.Cache.CacheType.TimeValidity);
+                                       Quaretix.InShop.Misc.Cache.CacheType.Memory);
         }
 
 
@@ -805,9 +802,9 @@ namespace Quaretix.InShop.Modules
                     if (datasource is BasicCollection)
                     {
                         BasicCollection xx = datasource as BasicCollection;
-                        if (xx.AttributesCachingEnabled && xx.CanBeCached() && xx.CachingType == BasicCollection.EnumCollectionCachingType.ConverntionalTable && !xx.IsRandom)
+                        if (xx.AttributesCachingEnabled && xx.CanBeCached() && xx.CachingType == BasicCollection.EnumCollectionCachingType.ObjectDataList && !xx.IsRandom)
                         {
-                            xx.SaveCollectionToCache(BasicCollection.EnumCollectionCachingType.ConverntionalTable);
+                            xx.SaveCollectionToCache(BasicCollection.EnumCollectionCachingType.ObjectDataList);
                         }
                     }
 
@@ -948,7 +945,7 @@ namespace Quaretix.InShop.Modules
                     // caching, so the conventional-table save after rendering skips them.
                     if (coll.SubItemType == typeof(SelectedProduct) && coll.AttributesCachingEnabled)
                     { 
-                        coll.CachingType = BasicCollection.EnumCollectionCachingType.DynamicData;
+                        coll.CachingType = BasicCollection.EnumCollectionCachingType.ObjectAttributes;
                     }
                 }
             }
@@ -1076,7 +1073,7 @@ namespace Quaretix.InShop.Modules
         #region --- SYSTEMOVE ATRIBUTY
 
         private string _Restrictions = string.Empty;
-        [Bindable(true), Category("Data"), ParsingType(ParseType.COLLECTION_RESTRICTIONS)]
+        [Bindable(true), Category("Data"), ParsingType(ParseType.TEXT)]
         public string Restrictions
         {
             get { return _Restrictions; }

@@ -51,7 +51,7 @@ namespace Quaretix.InShop.Modules
             }
         }
 
-        [Category("Data"), Bindable(true), ParsingType(ParseType.Data)]
+        [Category("Data"), Bindable(true), ParsingType(ParseType.SHOPTAG)]
         public string Name
         {
             set

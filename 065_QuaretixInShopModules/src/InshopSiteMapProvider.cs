@@ -414,7 +414,7 @@ namespace Quaretix.InShop.Modules
           if (UrlPath.IsRelativeUrl(inUrl))
             inUrl = UrlPath.MakeVirtualPathAppAbsolute(inUrl);
 
-          if (!friendlyURLManager.NativeURLToFriendlyURL(inUrl, infrastructure, true, ref url))
+          if (!friendlyURLManager.NativeURLToFriendlyURL(inUrl, infrastructure, true, out url))
             url = null;
         }
       }

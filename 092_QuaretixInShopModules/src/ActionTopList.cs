@@ -1,5 +1,4 @@
 using System.Web.UI;
-using Quaretix.InShop.DynamicColumns;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.ShopManager;
 

@@ -18,7 +18,7 @@ namespace Quaretix.InShop.Modules
     public class CallTemplate : Evaluate, ICalledTemplate, IIncludedTemplate, IPropertyListProvider
     {
         string _templatePath;
-        [ParsingType(ParseType.String)]
+        [ParsingType(ParseType.TEXT)]
         [Bindable(true), Category("Data")]
         public virtual string TemplatePath
         {
@@ -218,7 +218,7 @@ namespace Quaretix.InShop.Modules
                     _templatePath = (string)tagParams["TemplatePath"];
                 if (_templatePath.Length > 0)
                 {
-                    pathToTemplate = SM.GetTemplatePath(_templatePath, GlobalConstants.TemplatePosition.Anywhere, SM.ActualTemplateSetDirectory);
+                    pathToTemplate = SM.GetTemplatePath(_templatePath, GlobalConstants.TemplatePosition.NONE, SM.ActualTemplateSetDirectory);
                 }
                 else
                 {

@@ -3,7 +3,6 @@ using System.Web.UI;
 using System.Reflection.Emit;
 using System.Security.Policy;
 using Quaretix.InShop.ShopManager;
-using Quaretix.InShop.TagProvider;
 
 namespace Quaretix.InShop.Modules
 {

@@ -8,7 +8,6 @@ using System.Web.UI.HtmlControls;
 using System.Text;
 using System.Web.UI.WebControls;
 using Quaretix.InShop;
-using Quaretix.InShop.Common;
 
 namespace Quaretix.InShop.Modules
 {

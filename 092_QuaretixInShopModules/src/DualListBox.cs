@@ -7,7 +7,6 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using Quaretix.InShop.ShopManager;
-using Quaretix.InShop.TagProvider;
 
 namespace Quaretix.InShop.Modules
 {
@@ -119,7 +118,7 @@ namespace Quaretix.InShop.Modules
         #region Public Properties
 
         [Bindable(true)]
-        [ParsingType(ParseType.All)]
+        [ParsingType(ParseType.REGTEXT)]
         public string FromListLabelText
         {
             get { return _fromListLabelText; }
@@ -127,7 +126,7 @@ namespace Quaretix.InShop.Modules
         }
 
         [Bindable(true)]
-        [ParsingType(ParseType.All)]
+        [ParsingType(ParseType.REGTEXT)]
         public string ToListLabelText
         {
             get { return _toListLabelText; }
@@ -135,7 +134,7 @@ namespace Quaretix.InShop.Modules
         }
 
         [Bindable(true)]
-        [ParsingType(ParseType.All)]
+        [ParsingType(ParseType.REGTEXT)]
         public string AddButtonText
         {
             get { return _addButtonText; }
@@ -143,7 +142,7 @@ namespace Quaretix.InShop.Modules
         }
 
         [Bindable(true)]
-        [ParsingType(ParseType.All)]
+        [ParsingType(ParseType.REGTEXT)]
         public string RemoveButtonText
         {
             get { return _removeButtonText; }
@@ -151,7 +150,7 @@ namespace Quaretix.InShop.Modules
         }
 
         [Bindable(true)]
-        [ParsingType(ParseType.All)]
+        [ParsingType(ParseType.REGTEXT)]
         public string AddAllButtonText
         {
             get { return _addAllButtonText; }
@@ -159,7 +158,7 @@ namespace Quaretix.InShop.Modules
         }
 
         [Bindable(true)]
-        [ParsingType(ParseType.All)]
+        [ParsingType(ParseType.REGTEXT)]
         public string RemoveAllButtonText
         {
             get { return _removeAllButtonText; }
@@ -217,7 +216,7 @@ namespace Quaretix.InShop.Modules
             set { _toListCssClass = value; }
         }
 
-        [ParsingType(ParseType.All)]
+        [ParsingType(ParseType.REGTEXT)]
         public string Action
         {
             get { return _action; }
@@ -231,7 +230,7 @@ namespace Quaretix.InShop.Modules
         }
 
         [Bindable(true)]
-        [ParsingType(ParseType.All)]
+        [ParsingType(ParseType.REGTEXT)]
         public string Operator
         {
             get { return _operator; }
@@ -252,7 +251,7 @@ namespace Quaretix.InShop.Modules
         }
 
         [Bindable(true)]
-        [ParsingType(ParseType.All)]
+        [ParsingType(ParseType.REGTEXT)]
         public string DataTextField
         {
             get { return _fromList.DataTextField; }
@@ -260,7 +259,7 @@ namespace Quaretix.InShop.Modules
         }
 
         [Bindable(true)]
-        [ParsingType(ParseType.All)]
+        [ParsingType(ParseType.REGTEXT)]
         public string DataValueField
         {
             get { return _fromList.DataValueField; }
@@ -268,7 +267,7 @@ namespace Quaretix.InShop.Modules
         }
 
         [Bindable(true)]
-        [ParsingType(ParseType.All)]
+        [ParsingType(ParseType.REGTEXT)]
         public string DataSourceAction
         {
             get { return _dataSourceAction; }
@@ -276,7 +275,7 @@ namespace Quaretix.InShop.Modules
         }
 
         [Bindable(true)]
-        [ParsingType(ParseType.All)]
+        [ParsingType(ParseType.REGTEXT)]
         public string DataSourceActionParams
         {
             get { return _dataSourceActionParams; }
@@ -621,7 +620,7 @@ namespace Quaretix.InShop.Modules
     /// <summary>
     /// div s labelem
     /// </summary>
-    public class DivLabel : Label
+    public class DivLabel : System.Web.UI.WebControls.Label
     {
         protected override HtmlTextWriterTag TagKey
         {

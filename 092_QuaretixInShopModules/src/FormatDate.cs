@@ -19,9 +19,9 @@ namespace Quaretix.InShop.Modules
         /// <summary>
         /// Both properties are parsed as trusted, unlike the text-parsed values on the Text* tags.
         /// </summary>
-        [System.ComponentModel.Bindable(true), System.ComponentModel.Category("Data"), ParsingType(ParseType.trusted)]
+        [System.ComponentModel.Bindable(true), System.ComponentModel.Category("Data"), ParsingType(ParseType.TEXT)]
         public string Value { get { return _Value; } set { _Value = value; } }
-        [System.ComponentModel.Category("Data"), System.ComponentModel.Bindable(true), ParsingType(ParseType.trusted)]
+        [System.ComponentModel.Category("Data"), System.ComponentModel.Bindable(true), ParsingType(ParseType.TEXT)]
         public string Format { get { return _Format; } set { _Format = value; } }
     }
 }

@@ -20,15 +20,15 @@ namespace Quaretix.InShop.Modules
         /// All five arguments are parsed as trusted. A new argument should carry the same
         /// attributes so it binds and parses like the others.
         /// </summary>
-        [System.ComponentModel.Bindable(true), System.ComponentModel.Category("Data"), ParsingType(ParseType.trusted)]
+        [System.ComponentModel.Bindable(true), System.ComponentModel.Category("Data"), ParsingType(ParseType.TEXT)]
         public string Arg0 { get { return _Arg0; } set { _Arg0 = value; } }
-        [System.ComponentModel.Bindable(true), System.ComponentModel.Category("Data"), ParsingType(ParseType.trusted)]
+        [System.ComponentModel.Bindable(true), System.ComponentModel.Category("Data"), ParsingType(ParseType.TEXT)]
         public string Arg1 { get { return _Arg1; } set { _Arg1 = value; } }
-        [System.ComponentModel.Bindable(true), System.ComponentModel.Category("Data"), ParsingType(ParseType.trusted)]
+        [System.ComponentModel.Bindable(true), System.ComponentModel.Category("Data"), ParsingType(ParseType.TEXT)]
         public string Arg2 { get { return _Arg2; } set { _Arg2 = value; } }
-        [System.ComponentModel.Bindable(true), System.ComponentModel.Category("Data"), ParsingType(ParseType.trusted)]
+        [System.ComponentModel.Bindable(true), System.ComponentModel.Category("Data"), ParsingType(ParseType.TEXT)]
         public string Arg3 { get { return _Arg3; } set { _Arg3 = value; } }
-        [System.ComponentModel.Bindable(true), System.ComponentModel.Category("Data"), ParsingType(ParseType.trusted)]
+        [System.ComponentModel.Bindable(true), System.ComponentModel.Category("Data"), ParsingType(ParseType.TEXT)]
         public string Arg4 { get { return _Arg4; } set { _Arg4 = value; } }
     }
 }

@@ -4,8 +4,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 
 using Quaretix.InShop;
-using Quaretix.InShop.Common;
-using BTP = Quaretix.InShop.BaseTagProviders;
+using BTP = Quaretix.InShop.Modules;
 
 namespace Quaretix.InShop.Modules
 {
@@ -34,7 +33,7 @@ namespace Quaretix.InShop.Modules
         }
 
         [Category("Data")]
-        [ParsingType(ParseType.Default)]
+        [ParsingType(ParseType.SHOPTAG)]
         [Bindable(true)]
         public string TypeFormat
         {
@@ -46,7 +45,7 @@ namespace Quaretix.InShop.Modules
         /// Kept as a string, not a number; any conversion happens wherever the value is consumed.
         /// </summary>
         [Category("Data")]
-        [ParsingType(ParseType.Default)]
+        [ParsingType(ParseType.SHOPTAG)]
         [Bindable(true)]
         public string Count
         {
@@ -58,7 +57,7 @@ namespace Quaretix.InShop.Modules
         /// Defaults to false until it is set.
         /// </summary>
         [Category("Data")]
-        [ParsingType(ParseType.Default)]
+        [ParsingType(ParseType.SHOPTAG)]
         [Bindable(true)]
         public bool ClearHtml
         {

@@ -3,7 +3,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Security.Cryptography;
-using Quaretix.InShop.Db;
 using Quaretix.InShop.ShopManager;
 
 namespace Quaretix.InShop.Modules

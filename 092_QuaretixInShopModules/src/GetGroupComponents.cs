@@ -2,14 +2,10 @@ using System;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using Quaretix.InShop.Misc.General;
-using Quaretix.InShop.ModuleInterface;
-using Quaretix.InShop.GlobalConstants;
 using Quaretix.InShop.ShopManager;
 using Quaretix.InShop.BusinessLayer.DynSql;
 using System.Data.SqlClient;
 using Quaretix.InShop.BusinessLayer;
-using Quaretix.InShop.BussinessLayerSqlReadQueries;
-using Quaretix.InShop.Taglibrary;
 
 namespace Quaretix.InShop.Modules
 {

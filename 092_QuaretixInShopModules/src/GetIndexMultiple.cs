@@ -10,7 +10,6 @@ using System.Collections;
 using Quaretix.InShop.Misc.General;
 using Quaretix.InShop.ShopManager;
 using Quaretix.InShop.Modules;
-using Quaretix.InShop.Modules.Misc;
 
 namespace Quaretix.InShop.Modules
 {

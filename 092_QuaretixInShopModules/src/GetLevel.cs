@@ -27,7 +27,7 @@ namespace Quaretix.InShop.Modules {
         private string _UrlParameters;
 
         [Category("Data")]
-        [ParsingType(Misc.Xml.ParseType.Instance)]
+        [ParsingType(ParseType.SHOPTAG)]
         [Bindable(true)]
         public string LevelID {
             get { return _LevelID; }
@@ -42,7 +42,7 @@ namespace Quaretix.InShop.Modules {
         }
 
         [Category("Data")]
-        [ParsingType(Misc.Xml.ParseType.QueryParam)]
+        [ParsingType(ParseType.SHOPTAG)]
         [Bindable(true)]
         public string StartPageConditions {
             get { return _StartPageConditions; }
@@ -50,7 +50,7 @@ namespace Quaretix.InShop.Modules {
         }
 
         [Category("Data")]
-        [ParsingType(Misc.Xml.ParseType.QueryParam)]
+        [ParsingType(ParseType.SHOPTAG)]
         [Bindable(true)]
         public string ParentLevel {
             get { return _ParentLevel; }
@@ -58,7 +58,7 @@ namespace Quaretix.InShop.Modules {
         }
 
         [Category("Data")]
-        [ParsingType(Misc.Xml.ParseType.QueryParam)]
+        [ParsingType(ParseType.SHOPTAG)]
         [Bindable(true)]
         public string ChildLevel {
             get { return _ChildLevel; }
@@ -93,7 +93,7 @@ namespace Quaretix.InShop.Modules {
         }
 
         [Category("Data")]
-        [ParsingType(Misc.Xml.ParseType.QueryParam)]
+        [ParsingType(ParseType.SHOPTAG)]
         [Bindable(true)]
         public string UrlParameters {
             get { return _UrlParameters; }

@@ -1,7 +1,5 @@
 using System;
 using System.Web.UI;
-using Quaretix.InShop.ModuleInterface;
-using Quaretix.InShop.Taglibrary;
 
 namespace Quaretix.InShop.Modules
 {

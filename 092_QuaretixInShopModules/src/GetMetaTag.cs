@@ -24,7 +24,7 @@ namespace Quaretix.InShop.Modules
 
         string _content;
 
-        [Category("Data"), Bindable(true), ParsingTypeAttribute(ParseType.NotParseable)]
+        [Category("Data"), Bindable(true), ParsingTypeAttribute(ParseType.NOTPARSEABLE)]
         public string Content
         {
             get { return _content; }
@@ -45,7 +45,7 @@ namespace Quaretix.InShop.Modules
         /// </summary>
         protected override void CreateChildControls()
         {
-            InShop.ShopManager.InShopModuleParametersTable parsRenderCTC = SM.GetTagParams(this);
+            InShopModuleParametersTable parsRenderCTC = SM.GetTagParams(this);
             
             String name = (String)parsRenderCTC.GetValue("name", typeof(String), "");
             String content = (String)parsRenderCTC.GetValue("content", typeof(String), "");

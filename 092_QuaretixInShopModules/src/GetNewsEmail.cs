@@ -1,7 +1,6 @@
 using System.Web;
 using System.Web.UI;
 using Quaretix.InShop.ShopManager;
-using Quaretix.InShop.TagProvider;
 
 namespace Quaretix.InShop.Modules
 {

@@ -31,7 +31,7 @@ namespace Quaretix.InShop.Modules {
 				}
 			}
 		}
-        [ParsingType(ParseType.Plain)]
+        [ParsingType(ParseType.TEXT)]
         [Bindable(true)]
 		[Category("Appearance")]
 		public string ParamID {
@@ -54,7 +54,7 @@ namespace Quaretix.InShop.Modules {
             get { return "DoSearch"; }
         }
         [Category("Appearance")]
-        [ParsingType(ParseType.Plain)]
+        [ParsingType(ParseType.TEXT)]
         [Bindable(true)]
 		public string ParamSearchEnabled {
 			get { return _ParamSearchEnabled; }

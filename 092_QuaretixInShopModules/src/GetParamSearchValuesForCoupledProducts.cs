@@ -33,7 +33,7 @@ namespace Quaretix.InShop.Modules {
 			}
 		}
 		[Category("Appearance")]
-		[ParsingType(ParseType.Plain)]
+		[ParsingType(ParseType.TEXT)]
         [Bindable(true)]
 		public string ParamID {
 			get { return _ParamID; }
@@ -48,7 +48,7 @@ namespace Quaretix.InShop.Modules {
 		public override string CollectionAction {
 			get { return "DoSearch"; }
 		}
-		[ParsingType(ParseType.Plain)]
+		[ParsingType(ParseType.TEXT)]
         [Bindable(true)]
 		[Category("Appearance")]
 		public string IDProduct {
@@ -57,7 +57,7 @@ namespace Quaretix.InShop.Modules {
 				_IDProduct = value;
 			}
 		}
-		[ParsingType(ParseType.Plain)]
+		[ParsingType(ParseType.TEXT)]
         [Bindable(true)]
 		[Category("Appearance")]
 		public string Type {

@@ -16,7 +16,7 @@ namespace Quaretix.InShop.Modules {
         /// LevelOrder and ChildLevelID are passed on as text; their meaning is up to the shop
         /// manager.
         /// </summary>
-        [ParsingType(Misc.Xml.ParseType.Instance)]
+        [ParsingType(ParseType.SHOPTAG)]
         [Category("Data")]
         [Bindable(true)]
         public string LevelOrder {
@@ -27,7 +27,7 @@ namespace Quaretix.InShop.Modules {
         private string _ChildLevelID;
         [Category("Data")]
         [Bindable(true)]
-        [ParsingType(Misc.Xml.ParseType.Instance)]
+        [ParsingType(ParseType.SHOPTAG)]
         public string ChildLevelID {
             get { return _ChildLevelID; }
             set { _ChildLevelID = value; }

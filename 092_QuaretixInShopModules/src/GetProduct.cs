@@ -1,15 +1,11 @@
 using System;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
-using Quaretix.InShop.ModuleInterface;
-using Quaretix.InShop.GlobalConstants;
 using Quaretix.InShop.ShopManager;
 using Quaretix.InShop.BusinessLayer.DynSql;
 using Quaretix.InShop.Misc.General;
 using System.Data.SqlClient;
 using Quaretix.InShop.BusinessLayer;
-using Quaretix.InShop.BussinessLayerSqlReadQueries;
-using Quaretix.InShop.Taglibrary;
 
 namespace Quaretix.InShop.Modules
 {

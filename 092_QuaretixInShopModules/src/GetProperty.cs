@@ -20,7 +20,7 @@ namespace Quaretix.InShop.Modules {
 
 		[Bindable(true)]
 		[Category("Data")]
-		[ParsingType(Misc.Xml.ParseType.Instance)]
+		[ParsingType(ParseType.SHOPTAG)]
         public string Name {
             get {
                 return _Name;
@@ -31,7 +31,7 @@ namespace Quaretix.InShop.Modules {
         }
 
         [Category("Data")]
-        [ParsingType(Misc.Xml.ParseType.QueryParam)]
+        [ParsingType(ParseType.SHOPTAG)]
         [Bindable(true)]
         public string PropertyID {
             get {
@@ -43,7 +43,7 @@ namespace Quaretix.InShop.Modules {
         }
 
         [Category("Data")]
-        [ParsingType(Misc.Xml.ParseType.QueryParam)]
+        [ParsingType(ParseType.SHOPTAG)]
         [Bindable(true)]
         public string Mode {
             get {
@@ -72,7 +72,7 @@ namespace Quaretix.InShop.Modules {
         }
 
         [Bindable(true)]
-        [ParsingType(Misc.Xml.ParseType.Instance)]
+        [ParsingType(ParseType.SHOPTAG)]
         public string OnChange {
             get { return _OnChange; }
             set { _OnChange = value; }

@@ -1,12 +1,8 @@
 using Quaretix.InShop.BusinessLayer;
 using System.Data.SqlClient;
-using Quaretix.InShop.BussinessLayerSqlReadQueries;
-using Quaretix.InShop.GlobalConstants;
 using Quaretix.InShop.BusinessLayer.DynSql;
 using Quaretix.InShop.ShopManager;
 using System.Web.UI;
-using Quaretix.InShop.ModuleInterface;
-using Quaretix.InShop.Taglibrary;
 
 namespace Quaretix.InShop.Modules
 {
@@ -21,7 +17,7 @@ namespace Quaretix.InShop.Modules
         /// Zero is the default when the tag does not set a parent account.
         /// </summary>
         private int _parentAccountID = 0;
-        [ParsingType(ParseType.FromDatabase)]
+        [ParsingType(ParseType.TEXT)]
         [System.ComponentModel.Bindable(true)]
         [System.ComponentModel.Category("Appearance")]
         public int ParentAccountID

@@ -4,10 +4,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 
 using Quaretix.InShop;
-using Quaretix.InShop.Author;
-using Quaretix.InShop.Common;
 using Quaretix.InShop.ShopManager;
-using Quaretix.InShop.BaseTagProviders;
 
 namespace Quaretix.InShop.Modules
 {
@@ -21,7 +18,7 @@ namespace Quaretix.InShop.Modules
         private bool _htmlDisabled;
 
         [Bindable(true)]
-        [ParsingType(ParseType.OnScreenText)]
+        [ParsingType(ParseType.TEXT)]
         public string TextID
         {
             get

@@ -1,7 +1,6 @@
 using System.Web;
 using System.Web.UI;
 using Quaretix.InShop.ShopManager;
-using Quaretix.InShop.TagProvider;
 using System.ComponentModel;
 
 namespace Quaretix.InShop.Modules
@@ -12,7 +11,7 @@ namespace Quaretix.InShop.Modules
     [ToolboxData("<{0}:GetUrlMapping runat=server />")]
 	public class GetUrlMapping : InShopBaseTagProvider
 	{
-		[Bindable(true), ParsingType(ParseType.Url)]
+		[Bindable(true), ParsingType(ParseType.SHOPTAG)]
 		public string RawUrl
 		{
 			get;set;

@@ -8,10 +8,8 @@ using System.Web.UI.HtmlControls;
 
 using Quaretix.InShop.Modules;
 using Quaretix.InShop.ShopManager;
-using Quaretix.InShop.Misc.GlobalStrings;
 using Quaretix.InShop.Misc.General;
-using Quaretix.InShop.Misc.GlobalConstants;
-using Quaretix.InShop.Modules.Misc;
+using static Quaretix.InShop.Misc.GlobalConstants;
 
 
 namespace Quaretix.InShop.Modules
@@ -24,7 +22,7 @@ namespace Quaretix.InShop.Modules
     {
         private string propertyName;
 
-        [Category("Data"), Bindable(true), ParsingTypeAttribute(ParseType.NotParseable)]
+        [Category("Data"), Bindable(true), ParsingTypeAttribute(ParseType.NOTPARSEABLE)]
         public string PropertyName
         {
             get { return propertyName; }

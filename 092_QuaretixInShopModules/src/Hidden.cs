@@ -47,7 +47,7 @@ namespace Quaretix.InShop.Modules
         [Category("Appearance"),
         Bindable(true),
         DefaultValue(""),
-        ParsingTypeAttribute(ParseType.NotParseable)]
+        ParsingTypeAttribute(ParseType.NOTPARSEABLE)]
         public override string Name
         {
             get { return _Name; }
@@ -56,7 +56,7 @@ namespace Quaretix.InShop.Modules
 
         [Category("Data"),
         Bindable(true),
-        ParsingTypeAttribute(ParseType.NotParseable)]
+        ParsingTypeAttribute(ParseType.NOTPARSEABLE)]
         public override string Value
         {
             get

@@ -9,7 +9,6 @@ using System.Web.UI.HtmlControls;
 using Quaretix.InShop.Misc.General;
 using Quaretix.InShop.ShopManager;
 using Quaretix.InShop.Modules;
-using Quaretix.InShop.Modules.Misc;
 
 
 namespace Quaretix.InShop.Modules

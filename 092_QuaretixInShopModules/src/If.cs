@@ -7,7 +7,6 @@ using System.Web.UI.HtmlControls;
 
 using Quaretix.InShop.Modules;
 using Quaretix.InShop.ShopManager;
-using Quaretix.InShop.Misc.GlobalStrings;
 
 namespace Quaretix.InShop.Modules
 {
@@ -21,14 +20,14 @@ namespace Quaretix.InShop.Modules
         private string _SuccessResult;
         private string _AlternativeResult;
 
-        [Bindable(true), Category("Data"), ParsingTypeAttribute(ParseType.NotParseable)]
+        [Bindable(true), Category("Data"), ParsingTypeAttribute(ParseType.NOTPARSEABLE)]
         public string SuccessResult
         {
             get { return _SuccessResult; }
             set { _SuccessResult = value; }
         }
 
-        [Bindable(true), Category("Data"), ParsingTypeAttribute(ParseType.NotParseable)]
+        [Bindable(true), Category("Data"), ParsingTypeAttribute(ParseType.NOTPARSEABLE)]
         public string AlternativeResult
         {
             get { return _AlternativeResult; }

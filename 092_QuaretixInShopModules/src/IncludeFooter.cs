@@ -3,7 +3,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Security.Cryptography;
-using Quaretix.InShop.Db;
 using Quaretix.InShop.Misc;
 using Quaretix.InShop.ShopManager;
 
@@ -16,7 +15,7 @@ namespace Quaretix.InShop.Modules
 		/// Defaults to Footer position; NotParseable keeps the value literal rather than evaluated
 		/// as a tag.
 		/// </summary>
-		private GlobalConstants.TemplatePosition _templatePosition = GlobalConstants.TemplatePosition.Footer;
+		private GlobalConstants.TemplatePosition _templatePosition = GlobalConstants.TemplatePosition.FOOTER;
 		[Bindable(true)]
 		[Category("Data")]
 		[NotParseable(true)]

@@ -11,7 +11,7 @@ namespace Quaretix.InShop.Modules
 		/// <summary>
 		/// Defaults to Header position, so the header template set is used unless overridden.
 		/// </summary>
-		private GlobalConstants.TemplatePosition _templatePosition = GlobalConstants.TemplatePosition.Header;
+		private GlobalConstants.TemplatePosition _templatePosition = GlobalConstants.TemplatePosition.HEADER;
 		[Bindable(true), Category("Data"), NotParseable(true)]
 		public override GlobalConstants.TemplatePosition TemplatePosition
 		{

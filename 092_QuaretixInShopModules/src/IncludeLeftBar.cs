@@ -5,11 +5,9 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using Quaretix.InShop.ShopManager;
-using Quaretix.InShop.Config;
 using Quaretix.InShop.Misc.General;
 using Quaretix.InShop.Modules;
-using Quaretix.InShop.Modules.Misc;
-using Quaretix.InShop.Misc.GlobalConstants;
+using Quaretix.InShop.Misc;
 
 namespace Quaretix.InShop.Modules
 {
@@ -20,7 +18,7 @@ namespace Quaretix.InShop.Modules
 	[ToolboxData("<{0}:IncludeLeftBar runat=server />")]
     public class IncludeLeftBar : IncludeTemplate
 	{
-        private GlobalConstants.TemplatePosition _templatePosition = GlobalConstants.TemplatePosition.TEMPLATE_LEFTBAR;
+        private GlobalConstants.TemplatePosition _templatePosition = GlobalConstants.TemplatePosition.LEFTBAR;
 
         [Category("Data"), NotParseable(true), Bindable(true)]
         public override GlobalConstants.TemplatePosition TemplatePosition

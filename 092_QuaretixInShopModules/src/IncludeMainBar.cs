@@ -8,9 +8,7 @@ using System.Web.UI.HtmlControls;
 using Quaretix.InShop.Modules;
 using Quaretix.InShop.Misc.General;
 using Quaretix.InShop.ShopManager;
-using Quaretix.InShop.Config;
-using Quaretix.InShop.Modules.Misc;
-using Quaretix.InShop.Misc.GlobalConstants;
+using Quaretix.InShop.Misc;
 
 namespace Quaretix.InShop.Modules
 {
@@ -21,7 +19,7 @@ namespace Quaretix.InShop.Modules
 	[ToolboxData("<{0}:IncludeMainBar runat=server />")]
     public class IncludeMainBar : IncludeTemplate
 	{
-        private GlobalConstants.TemplatePosition _templatePosition = GlobalConstants.TemplatePosition.TEMPLATE_MAINBAR;
+        private GlobalConstants.TemplatePosition _templatePosition = GlobalConstants.TemplatePosition.MAINBAR;
         
         [NotParseable(true), Bindable(true), Category("Data")]
         public override GlobalConstants.TemplatePosition TemplatePosition

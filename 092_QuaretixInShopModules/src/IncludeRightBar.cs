@@ -5,12 +5,10 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 
-using Quaretix.InShop.Config;
 using Quaretix.InShop.Modules;
-using Quaretix.InShop.Modules.Misc;
 using Quaretix.InShop.ShopManager;
 using Quaretix.InShop.Misc.General;
-using Quaretix.InShop.Misc.GlobalConstants;
+using Quaretix.InShop.Misc;
 
 
 namespace Quaretix.InShop.Modules
@@ -22,7 +20,7 @@ namespace Quaretix.InShop.Modules
 	[ToolboxData("<{0}:IncludeRightBar runat=server />")]
 	public class IncludeRightBar : IncludeTemplate
 	{
-        private GlobalConstants.TemplatePosition _templatePosition = GlobalConstants.TemplatePosition.TEMPLATE_RIGHTBAR;
+        private GlobalConstants.TemplatePosition _templatePosition = GlobalConstants.TemplatePosition.RIGHTBAR;
 
         [Category("Data"), Bindable(true), NotParseable(true)]
         public override GlobalConstants.TemplatePosition TemplatePosition

@@ -8,7 +8,6 @@ using System.Web.UI.HtmlControls;
 
 using Quaretix.InShop.Modules;
 using Quaretix.InShop.ShopManager;
-using Quaretix.InShop.Misc.GlobalStrings;
 
 namespace Quaretix.InShop.Modules
 {
@@ -49,7 +48,7 @@ namespace Quaretix.InShop.Modules
         [Bindable(true),
         Category("Appearance"),
         DefaultValue(""),
-        ParsingTypeAttribute(ParseType.NotParseable)]
+        ParsingTypeAttribute(ParseType.NOTPARSEABLE)]
         public override string Name
         {
             get { return _Name; }
@@ -58,7 +57,7 @@ namespace Quaretix.InShop.Modules
 
         [Category("Data"),
         Bindable(true),
-        ParsingTypeAttribute(ParseType.NotParseable)]
+        ParsingTypeAttribute(ParseType.NOTPARSEABLE)]
         public override string Value
         {
             get

@@ -4,7 +4,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.ComponentModel;
 using Quaretix.InShop.ShopManager;
-using Quaretix.InShop.Db;
 using System.Web.UI.HtmlControls;
 
 
@@ -18,14 +17,14 @@ namespace Quaretix.InShop.Modules
 	{
 		private string _OnChange;
 		private string _OnClick;
-		[ParsingType(ParseType.String)]
+		[ParsingType(ParseType.TEXT)]
 		[Bindable(true), Category("Data")]
 		public string OnChange
 		{
 			get { return _OnChange; }
 			set { _OnChange = value; }
 		}
-		[ParsingType(ParseType.String)]
+		[ParsingType(ParseType.TEXT)]
 		[Bindable(true), Category("Data")]
 		public string OnClick
 		{
@@ -36,7 +35,7 @@ namespace Quaretix.InShop.Modules
 
 		private string _name;
 		private string _defaultValue = string.Empty;
-		[ParsingType(ParseType.String)]
+		[ParsingType(ParseType.TEXT)]
 		[Bindable(true), Category("Data")]
 		public string DefaultValue
 		{
@@ -51,7 +50,7 @@ namespace Quaretix.InShop.Modules
 		}
 
 		[Bindable(true), Category("Appearance")]
-		[ParsingType(ParseType.String)]
+		[ParsingType(ParseType.TEXT)]
 		public string Name
 		{
 			get { return _name; }

@@ -69,7 +69,7 @@ namespace Quaretix.InShop.Modules {
       /// <summary>
       ///  Vnitřní jméno skriptu, který má být spuštěn pro akci onChange.
       /// </summary>
-      [Bindable(true), Category("Data"), ParsingType(ParseType.Plain)]
+      [Bindable(true), Category("Data"), ParsingType(ParseType.TEXT)]
       public string OnChange
       {
           get { return _OnChange; }
@@ -78,7 +78,7 @@ namespace Quaretix.InShop.Modules {
       /// <summary>
       ///  Vnitřní jméno skriptu, který má být spuštěn pro akci onClick.
       /// </summary>
-      [Bindable(true), Category("Data"), ParsingType(ParseType.Plain)]
+      [Bindable(true), Category("Data"), ParsingType(ParseType.TEXT)]
       public string OnClick
       {
           get { return _OnClick; }
@@ -88,7 +88,7 @@ namespace Quaretix.InShop.Modules {
     /// <summary>
     /// Property encapsulating widget (combo, checkbox, listbox) name
     /// </summary>
-    [Bindable(true), Category("Appearance"), ParsingType(ParseType.Plain)]
+    [Bindable(true), Category("Appearance"), ParsingType(ParseType.TEXT)]
     public string Name{ 
       get {return _name;}
       set {_name = value;} 
@@ -97,7 +97,7 @@ namespace Quaretix.InShop.Modules {
     /// <summary>
     /// Property encapsulating text to be displayed in control caption 
     /// </summary>
-    [Bindable(true), Category("Data"), ParsingType(ParseType.Plain)]
+    [Bindable(true), Category("Data"), ParsingType(ParseType.TEXT)]
     public string DefaultText {
       get {return _defaultText;}
       set {_defaultText = value;} 

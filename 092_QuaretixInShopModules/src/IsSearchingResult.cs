@@ -2,7 +2,6 @@ using System.Web;
 using System.Web.UI;
 using System.ComponentModel;
 using Quaretix.InShop.ShopManager;
-using Quaretix.InShop.TagProvider;
 
 namespace Quaretix.InShop.Modules
 {
@@ -97,7 +96,7 @@ namespace Quaretix.InShop.Modules
 	public class GetWizardCheckout : InShopBaseTagProvider
 	{
 		private string _Step;
-		[Bindable(true), ParsingType(ParseType.All)]
+		[Bindable(true), ParsingType(ParseType.REGTEXT)]
 		public string Step
 		{
 			get{ return _Step; }

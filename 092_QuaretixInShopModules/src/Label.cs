@@ -15,10 +15,8 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.Design;
 
 using Quaretix.InShop;
-using Quaretix.InShop.Common;
-using Quaretix.InShop.Author;
 using Quaretix.InShop.ShopManager;
-using BTP = Quaretix.InShop.BaseTagProviders;
+using BTP = Quaretix.InShop.Modules;
 
 namespace Quaretix.InShop.Modules
 {
@@ -49,7 +47,7 @@ namespace Quaretix.InShop.Modules
             }
         }
 
-        [ParsingType(ParseType.Default)]
+        [ParsingType(ParseType.SHOPTAG)]
         [PersistenceMode(PersistenceMode.InnerDefaultProperty)]
         [DefaultValue("")]
         [Category("Appearance")]

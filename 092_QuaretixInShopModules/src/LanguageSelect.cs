@@ -7,7 +7,7 @@ namespace Quaretix.InShop.Modules
 	public class LanguageSelect : InShopBaseTagProvider
 	{
 		private string _ShowMode;
-		[Bindable(true), Category("Appearance"), ParsingType(ParseType.SquishyTree)]
+		[Bindable(true), Category("Appearance"), ParsingType(ParseType.SHOPTAG)]
 		public string ShowMode
 		{
 			get { return _ShowMode; }
@@ -15,7 +15,7 @@ namespace Quaretix.InShop.Modules
 		}
 
 		private string _ItemMode;
-		[Bindable(true), Category("Appearance"), ParsingType(ParseType.SquishyTree)]
+		[Bindable(true), Category("Appearance"), ParsingType(ParseType.SHOPTAG)]
 		public string ItemMode
 		{
 			get { return _ItemMode; }
@@ -23,7 +23,7 @@ namespace Quaretix.InShop.Modules
 		}
 
 		private string _SelectedLangClass = "selectedlanguage";
-		[Bindable(true), Category("Appearance"), ParsingType(ParseType.SquishyTree)]
+		[Bindable(true), Category("Appearance"), ParsingType(ParseType.SHOPTAG)]
 		public string SelectedLangClass
 		{
 			get { return _SelectedLangClass; }

@@ -14,7 +14,6 @@ using Quaretix.InShop.ShopManager;
 
 using System.Reflection;
 
-using UrlPath;
 
 namespace Quaretix.InShop.Modules
 {
@@ -151,7 +150,7 @@ namespace Quaretix.InShop.Modules
       set { _ParamsToUrl = value; }
     }
 
-    [ParsingType(ParseType.Enum)]
+    [ParsingType(ParseType.SHOPTAG)]
     [Bindable(true)]
     public string RootLevelType
     {
@@ -167,7 +166,7 @@ namespace Quaretix.InShop.Modules
     }
 
     [Bindable(true)]
-    [DisplayName("RootLevel"), Category("Data"), ParsingType(ParseType.Enum)]
+    [DisplayName("RootLevel"), Category("Data"), ParsingType(ParseType.SHOPTAG)]
     public string RootLevel
     {
       get { return _RootLevel; }
@@ -570,11 +569,11 @@ namespace Quaretix.InShop.Modules
         }
 
         // Node icons replace any CollapsedImage or ExpandedImage set in ReadConfig.
-        this.WindowsLafImageBase = UrlPath.UrlPath.MakeVirtualPathAppAbsolute("~/layout/Img/");
+        this.WindowsLafImageBase = UrlPath.MakeVirtualPathAppAbsolute("~/layout/Img/");
         if (ShowNodeIcons)
         {
-          CollapsedImage = UrlPath.UrlPath.MakeVirtualPathAppAbsolute("~/layout/Img/plus.gif");
-          ExpandedImage = UrlPath.UrlPath.MakeVirtualPathAppAbsolute("~/layout/Img/minus.gif");
+          CollapsedImage = UrlPath.MakeVirtualPathAppAbsolute("~/layout/Img/plus.gif");
+          ExpandedImage = UrlPath.MakeVirtualPathAppAbsolute("~/layout/Img/minus.gif");
         }
         this.NavigateUrlMask = "{0}";
       }
@@ -812,7 +811,7 @@ namespace Quaretix.InShop.Modules
               SM.SaveDataToCache(cacheKey.GetHashCode(), url, 0, SM.ActualLanguageID);
           }
           else
-            url = UrlPath.UrlPath.MakeVirtualPathAppAbsolute(string.Format("~/scripts/shop.aspx?action=" + this._Action + "&amp;level={0}"
+            url = UrlPath.MakeVirtualPathAppAbsolute(string.Format("~/scripts/shop.aspx?action=" + this._Action + "&amp;level={0}"
               , treeItem.Dataobject.PrimaryKey.ToString()));
         }// return level url
       }

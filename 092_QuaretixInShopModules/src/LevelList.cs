@@ -30,7 +30,7 @@ namespace Quaretix.InShop.Modules {
         /// </summary>
         [Category("Data")]
         [DisplayName("IDRootLevel")]
-        [ParsingType(Misc.Xml.ParseType.QueryParam)]
+        [ParsingType(ParseType.SHOPTAG)]
         [Bindable(true)]
         public string Restrictions {
             get { return _Restrictions; }
@@ -39,7 +39,7 @@ namespace Quaretix.InShop.Modules {
 
         [Category("Data")]
         [DisplayName("IDRootLevel")]
-        [ParsingType(Misc.Xml.ParseType.QueryParam)]
+        [ParsingType(ParseType.SHOPTAG)]
         [Bindable(true)]
         public string RootLevel {
             get { return _IDRootLevel; }
@@ -73,7 +73,7 @@ namespace Quaretix.InShop.Modules {
         }
 
         [Category("Data")]
-        [ParsingType(Misc.Xml.ParseType.QueryParam)]
+        [ParsingType(ParseType.SHOPTAG)]
         [Bindable(true)]
         public string MaxCount {
             get { return _MaxCount; }
@@ -81,7 +81,7 @@ namespace Quaretix.InShop.Modules {
         }
 
         [Category("Data")]
-        [ParsingType(Misc.Xml.ParseType.QueryParam)]
+        [ParsingType(ParseType.SHOPTAG)]
         [Bindable(true)]
         public string IncludeEmpty {
             get { return _IncludeEmpty; }
@@ -90,7 +90,7 @@ namespace Quaretix.InShop.Modules {
 
 
         [Category("Data")]
-        [ParsingType(Misc.Xml.ParseType.QueryParam)]
+        [ParsingType(ParseType.SHOPTAG)]
         [Bindable(true)]
         public string IncludeHidden {
             get { return _IncludeHidden; }
@@ -100,7 +100,7 @@ namespace Quaretix.InShop.Modules {
         private string _IncludeSelected = "true";
 
         [Category("Data")]
-        [ParsingType(Misc.Xml.ParseType.QueryParam)]
+        [ParsingType(ParseType.SHOPTAG)]
         [Bindable(true)]
         public string IncludeSelected {
             get { return _IncludeSelected; }

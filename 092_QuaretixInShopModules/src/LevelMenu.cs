@@ -56,7 +56,7 @@ namespace Quaretix.InShop.Modules
     /// <summary>
     /// InShopBoolean has a third "undefined" state, so an unset flag is different from false.
     /// </summary>
-    private InShopBoolean _ItemsCount = InShopBoolean.undefined;
+    private InShopBoolean _ItemsCount = InShopBoolean.Default;
     [DisplayName("ItemsCount"), Category("Data"), Bindable(true), NotParseable(true)]
     public InShopBoolean ItemsCount
     {
@@ -64,7 +64,7 @@ namespace Quaretix.InShop.Modules
       set { _ItemsCount = value; }
     }
 
-    private InShopBoolean _ItemsCountSubLevelsInclude = InShopBoolean.undefined;
+    private InShopBoolean _ItemsCountSubLevelsInclude = InShopBoolean.Default;
     [DisplayName("ItemsCountSubLevelsInclude"), Category("Data"), Bindable(true), NotParseable(true)]
     public InShopBoolean ItemsCountSubLevelsInclude
     {

@@ -5,7 +5,6 @@ using System.Web.UI.HtmlControls;
 using System.ComponentModel;
 using Quaretix.InShop.ShopManager;
 
-using Quaretix.InShop.Db;
 
 namespace Quaretix.InShop.Modules
 {
@@ -30,7 +29,7 @@ namespace Quaretix.InShop.Modules
 		/// <summary>
 		/// Parsed as SquishyTree, so the value may hold nested tag expressions.
 		/// </summary>
-		[ParsingType(ParseType.SquishyTree)]
+		[ParsingType(ParseType.SHOPTAG)]
 		[Bindable(true), Category("Data"), DisplayName("IDRootLevel")]
 		public string IDRootLevel
 		{

@@ -32,7 +32,7 @@ namespace Quaretix.InShop.Modules {
 
         private string _Href = null;
 
-        [ParsingType(Misc.Xml.ParseType.Instance)]
+        [ParsingType(ParseType.SHOPTAG)]
         [Bindable(true)]
         public string Href {
             get {
@@ -150,7 +150,7 @@ namespace Quaretix.InShop.Modules {
                 // "~" and root-relative paths become app-absolute paths; other values are used as
                 // written.
                 if (Href.StartsWith("~") || Href.StartsWith("/"))
-                    Href = UrlPath.UrlPath.MakeVirtualPathAppAbsolute(Href);
+                    Href = UrlPath.MakeVirtualPathAppAbsolute(Href);
 
                 NavigateUrl = Href;
             } else {

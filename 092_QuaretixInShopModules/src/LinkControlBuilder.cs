@@ -5,9 +5,8 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 
-using Quaretix.InShop.Modules.Misc;
 using Quaretix.InShop.Misc.General;
-using Quaretix.InShop.Misc.GlobalConstants;
+using static Quaretix.InShop.Misc.GlobalConstants;
 using Quaretix.InShop.ShopManager;
 
 

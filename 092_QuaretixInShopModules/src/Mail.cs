@@ -9,7 +9,7 @@ using System.Web.UI.WebControls.WebParts;
 
 using Quaretix.InShop.Modules;
 using Quaretix.InShop.Misc.General;
-using Quaretix.InShop.Misc.GlobalConstants;
+using static Quaretix.InShop.Misc.GlobalConstants;
 using Quaretix.InShop.ShopManager;
 
 namespace Quaretix.InShop.Modules
@@ -30,7 +30,7 @@ namespace Quaretix.InShop.Modules
     {
         string _Value;
 
-        [Bindable(true), Category("Data"), ParsingTypeAttribute(ParseType.NotParseable)]
+        [Bindable(true), Category("Data"), ParsingTypeAttribute(ParseType.NOTPARSEABLE)]
         public string Value
         {
             get { return _Value; }

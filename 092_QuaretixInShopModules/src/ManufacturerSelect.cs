@@ -14,7 +14,7 @@ namespace Quaretix.InShop.Modules
 		/// Shown to the designer as IDRootLevel though the property is named Level.
 		/// </summary>
 		private string _Level = string.Empty;
-		[ParsingType(ParseType.SquishyTree ) ]
+		[ParsingType(ParseType.SHOPTAG ) ]
 		[Category("Data")]
 		[Bindable(true)]
 		[DisplayName("IDRootLevel")]

@@ -17,7 +17,7 @@ namespace Quaretix.InShop.Modules
         /// <summary>
         /// Titulek pro odkaz
         /// </summary>
-        [System.ComponentModel.Bindable(true), System.ComponentModel.Category("Appearance"), ParsingType(ParseType.text)]
+        [System.ComponentModel.Bindable(true), System.ComponentModel.Category("Appearance"), ParsingType(ParseType.TEXT)]
         public string Title
         {
             get { return _Title; }
@@ -27,7 +27,7 @@ namespace Quaretix.InShop.Modules
         /// <summary>
         /// LinkVisible is a string here, matching RSSHeadLink and SchemaCSSLink.
         /// </summary>
-        [System.ComponentModel.Bindable(true), System.ComponentModel.Category("Appearance"), ParsingType(ParseType.text)]
+        [System.ComponentModel.Bindable(true), System.ComponentModel.Category("Appearance"), ParsingType(ParseType.TEXT)]
         public string LinkVisible
         {
             get { return _LinkVisible; }

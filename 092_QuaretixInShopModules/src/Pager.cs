@@ -10,7 +10,7 @@ using IO = System.IO;
 using Quaretix.InShop.ShopManager;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.Misc;
-using UrlPath = Quaretix.InShop.Misc.UrlPath;
+using UrlPath = Quaretix.InShop.Modules.UrlPath;
 
 namespace Quaretix.InShop.Modules {
 	/// <summary>
@@ -139,7 +139,7 @@ namespace Quaretix.InShop.Modules {
 
 				// The property is overwritten with the resolved path, so a second call resolves
 				// from the already resolved value.
-				TemplatePath = SM.GetTemplatePath(TemplatePath, GlobalConstants.TemplatePosition.KATALOG, SM.ActualTemplateSetDirectory);
+				TemplatePath = SM.GetTemplatePath(TemplatePath, GlobalConstants.TemplatePosition.MAINBAR, SM.ActualTemplateSetDirectory);
 
 				if (IO.File.Exists(page.Server.MapPath(TemplatePath))) {
 					SM.CurrentTemplate = TemplatePath;

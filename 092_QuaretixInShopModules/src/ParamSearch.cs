@@ -3,7 +3,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.ComponentModel;
 using Quaretix.InShop.ShopManager;
-using Quaretix.InShop.TagProvider;
 
 namespace Quaretix.InShop.Modules
 {
@@ -47,12 +46,12 @@ namespace Quaretix.InShop.Modules
                 _onChange = value; 
                 }
         }
-		[Bindable(true), ParsingType(ParseType.Url)]
+		[Bindable(true), ParsingType(ParseType.SHOPTAG)]
         public string LevelID
         {
             get; set;
         }
-		[Bindable(true), ParsingType(ParseType.All)]
+		[Bindable(true), ParsingType(ParseType.REGTEXT)]
 		public string ParamID
 		{
 			get{ return _ParamID;}
@@ -63,13 +62,13 @@ namespace Quaretix.InShop.Modules
 			get{ return _ParamSearchEnabled;}
 			set{ _ParamSearchEnabled = value;}
 		}
-		[Bindable(true), ParsingType(ParseType.All)]
+		[Bindable(true), ParsingType(ParseType.REGTEXT)]
 		public string Operator
 		{
 			get{ return _Operator;}
 			set{ _Operator = value;}
 		}
-        [ParsingType(ParseType.All), Bindable(true)]
+        [ParsingType(ParseType.REGTEXT), Bindable(true)]
 		public string FirstItemText
 		{
 			get{ return _FirstItemText;}
@@ -94,7 +93,7 @@ namespace Quaretix.InShop.Modules
 			get{ return _Mode;}
 			set{ _Mode = value;}
 		}
-		[Bindable(true), ParsingType(ParseType.All)]
+		[Bindable(true), ParsingType(ParseType.REGTEXT)]
 		public string LimitToLevel
 		{
 			get{ return _LimitToLevel;}
@@ -108,25 +107,25 @@ namespace Quaretix.InShop.Modules
 			set{ _Size = value;}
 		}
 
-		[Bindable(true), ParsingType(ParseType.All)]
+		[Bindable(true), ParsingType(ParseType.REGTEXT)]
 		public string FormatTag
 		{
 			get{ return _FormatTag; }	
 			set { _FormatTag = value; }	
 		}
-		[Bindable(true), ParsingType(ParseType.All)]
+		[Bindable(true), ParsingType(ParseType.REGTEXT)]
 		public string ShowParamLabel
 		{
 			get{ return _ShowParamLabel;}
 			set{ _ShowParamLabel = value;}
 		}
-		[Bindable(true), ParsingType(ParseType.All)]
+		[Bindable(true), ParsingType(ParseType.REGTEXT)]
 		public string HideEmpty
 		{
 			get{ return _HideEmpty;}
 			set{ _HideEmpty = value;}
 		}
-[Bindable(true), ParsingType(ParseType.All)]
+[Bindable(true), ParsingType(ParseType.REGTEXT)]
 		public string SplitBy
 		{
 			get{ return _splitBy;}

@@ -15,7 +15,7 @@ namespace Quaretix.InShop.Modules {
 
         [Category("Appearance")]
         [Bindable(true)]
-        [ParsingType(ParseType.Instance)]
+        [ParsingType(ParseType.SHOPTAG)]
         // atribut se bude předávat jako string, nebude se převádět na  integer
         public string LevelID {
             get { return _LevelID; }

@@ -1,16 +1,12 @@
 using System;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
-using Quaretix.InShop.ModuleInterface;
-using Quaretix.InShop.GlobalConstants;
 using Quaretix.InShop.ShopManager;
 using Quaretix.InShop.BusinessLayer.DynSql;
 using Quaretix.InShop.Misc.General;
 using System.Data;
 using System.Data.SqlClient;
 using Quaretix.InShop.BusinessLayer;
-using Quaretix.InShop.BussinessLayerSqlReadQueries;
-using Quaretix.InShop.Taglibrary;
 using System.Collections.Generic;
 
 namespace Quaretix.InShop.Modules
@@ -56,7 +52,7 @@ namespace Quaretix.InShop.Modules
             set
             {
                 _Ordering = value;
-                _Ordering = (string)SM.GetParser(SM.Infrastructure).Parse(_Ordering, ParseType.FromDatabaseIntNegateEmptyStringAsNull);
+                _Ordering = (string)SM.GetParser(SM.Infrastructure).Parse(_Ordering, ParseType.TEXT);
             }
         }
 
@@ -102,7 +98,7 @@ namespace Quaretix.InShop.Modules
         }
 
         [System.ComponentModel.Category("Data")]
-        [ParsingType(ParseType.FromDatabase)]
+        [ParsingType(ParseType.TEXT)]
         [System.ComponentModel.Bindable(true)]
         public string Level
         {
@@ -182,7 +178,7 @@ namespace Quaretix.InShop.Modules
 
         [System.ComponentModel.Bindable(true)]
         [System.ComponentModel.Category("Data")]
-        [ParsingType(ParseType.FromDatabase)]
+        [ParsingType(ParseType.TEXT)]
         public string Restrictions
         {
             get { return _Restrictions; }
@@ -197,13 +193,13 @@ namespace Quaretix.InShop.Modules
         protected override EnumTagCachingMode getTagCachingMode()
         {
             if (CachingEnabled == null)
-                return EnumTagCachingMode.NoCaching;
+                return EnumTagCachingMode.disabled;
             else if (CachingEnabled == "1" || CachingEnabled.ToLower() == "true")
-                return EnumTagCachingMode.Enabled;
+                return EnumTagCachingMode.enabled;
             else if (CachingEnabled.ToLower() == "auto")
-                return EnumTagCachingMode.Auto;
+                return EnumTagCachingMode.auto;
             // take default one
-            return EnumTagCachingMode.NoCaching;
+            return EnumTagCachingMode.disabled;
         }
 
         /// <summary>
@@ -342,7 +338,7 @@ namespace Quaretix.InShop.Modules
                     if (bs.SubItemType == typeof(SelectedProduct))
                     {
                         // Marks product collections so cache checks use the product-list path.
-                        bs.CachingType = BasicCollection.EnumCollectionCachingType.ProductList;
+                        bs.CachingType = BasicCollection.EnumCollectionCachingType.ObjectAttributes;
                     }
                 }
             }
@@ -450,7 +446,7 @@ namespace Quaretix.InShop.Modules
             System.Data.SqlClient.SqlParameter[] outCommandParameters;
             EnumProcedureType type;
 
-            string SqlCommand = SProcedure.ToSql(EnumProcedureType.Optimized, out outCommandType, out outCommandParameters, out type, 0);
+            string SqlCommand = SProcedure.ToSql(EnumProcedureType.ALL, out outCommandType, out outCommandParameters, out type, 0);
             using (SqlDataReader RR = base.SM.DBEngine.ExecuteReader(outCommandType, SqlCommand))
             {
                 if (RR.Read())
@@ -486,7 +482,7 @@ namespace Quaretix.InShop.Modules
             System.Data.SqlClient.SqlParameter[] outCommandParameters;
             EnumProcedureType type;
 
-            string SqlCommand = SProcedure.ToSql(EnumProcedureType.Optimized, out outCommandType, out outCommandParameters, out type, 0);
+            string SqlCommand = SProcedure.ToSql(EnumProcedureType.ALL, out outCommandType, out outCommandParameters, out type, 0);
             using (SqlDataReader RR = base.SM.DBEngine.ExecuteReader(outCommandType, SqlCommand))
             {
                 if (RR.Read())
@@ -522,7 +518,7 @@ namespace Quaretix.InShop.Modules
             System.Data.SqlClient.SqlParameter[] outCommandParameters;
             EnumProcedureType type;
 
-            string SqlCommand = SProcedure.ToSql(EnumProcedureType.Optimized, out outCommandType, out outCommandParameters, out type, 0);
+            string SqlCommand = SProcedure.ToSql(EnumProcedureType.ALL, out outCommandType, out outCommandParameters, out type, 0);
             using (SqlDataReader RR = base.SM.DBEngine.ExecuteReader(outCommandType, SqlCommand))
             {
                 if (RR.Read())

@@ -16,14 +16,14 @@ namespace Quaretix.InShop.Modules
         private string _LinkVisible = string.Empty;
         private string _VisibleForLevel = string.Empty;
 
-        [System.ComponentModel.Bindable(true), System.ComponentModel.Category("Appearance"), ParsingType(ParseType.text)]
+        [System.ComponentModel.Bindable(true), System.ComponentModel.Category("Appearance"), ParsingType(ParseType.TEXT)]
         public string Title
         {
             get { return _Title; }
             set { _Title = value; }
         }
 
-        [System.ComponentModel.Bindable(true), System.ComponentModel.Category("Appearance"), ParsingType(ParseType.text)]
+        [System.ComponentModel.Bindable(true), System.ComponentModel.Category("Appearance"), ParsingType(ParseType.TEXT)]
         public string LinkVisible
         {
             get { return _LinkVisible; }

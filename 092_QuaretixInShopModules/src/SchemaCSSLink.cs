@@ -21,21 +21,21 @@ namespace Quaretix.InShop.Modules
         /// </summary>
         private string _LinkVisible = string.Empty;
 
-        [System.ComponentModel.Bindable(true), System.ComponentModel.Category("Appearance"), ParsingType(ParseType.text)]
+        [System.ComponentModel.Bindable(true), System.ComponentModel.Category("Appearance"), ParsingType(ParseType.TEXT)]
         public string Title
         {
             get { return _Title; }
             set { _Title = value; }
         }
 
-        [System.ComponentModel.Bindable(true), System.ComponentModel.Category("Appearance"), ParsingType(ParseType.text)]
+        [System.ComponentModel.Bindable(true), System.ComponentModel.Category("Appearance"), ParsingType(ParseType.TEXT)]
         public string Media
         {
             get { return _Media; }
             set { _Media = value; }
         }
 
-        [System.ComponentModel.Bindable(true), System.ComponentModel.Category("Appearance"), ParsingType(ParseType.text)]
+        [System.ComponentModel.Bindable(true), System.ComponentModel.Category("Appearance"), ParsingType(ParseType.TEXT)]
         public string Charset
         {
             get { return _Charset; }
@@ -52,7 +52,7 @@ namespace Quaretix.InShop.Modules
             set { _Disabled = value; }
         }
 
-        [System.ComponentModel.Bindable(true), System.ComponentModel.Category("Appearance"), ParsingType(ParseType.text)]
+        [System.ComponentModel.Bindable(true), System.ComponentModel.Category("Appearance"), ParsingType(ParseType.TEXT)]
         public string LinkVisible
         {
             get { return _LinkVisible; }

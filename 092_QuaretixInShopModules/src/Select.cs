@@ -36,13 +36,13 @@ namespace Quaretix.InShop.Modules
 
 		private string _defaultValue = string.Empty;
 		public override string UniqueID { get { return this.ID; }  }
-		[Category("Data"), Bindable(true), ParsingType(ParseType.String)]
+		[Category("Data"), Bindable(true), ParsingType(ParseType.TEXT)]
 		public string Name
 		{
 			get { return _name; }
 			set { _name = value; }
 		}
-		[Bindable(true), Category("Data"), ParsingType(ParseType.String)]
+		[Bindable(true), Category("Data"), ParsingType(ParseType.TEXT)]
 		public string DefaultValue
 		{
 			get { return _defaultValue; }

@@ -1,13 +1,9 @@
 using System;
 using Quaretix.InShop.Misc.General;
-using Quaretix.InShop.ModuleInterface;
 using System.Data.SqlClient;
 using Quaretix.InShop.ShopManager;
 using Quaretix.InShop.BusinessLayer;
-using Quaretix.InShop.GlobalConstants;
 using Quaretix.InShop.BusinessLayer.DynSql;
-using Quaretix.InShop.BusinessLayerSqlReadQueries;
-using Quaretix.InShop.Taglibrary;
 using System.Web.UI;
 
 namespace Quaretix.InShop.Modules
@@ -45,7 +41,7 @@ namespace Quaretix.InShop.Modules
         /// Picks the config section: Type 2 reads section "SelectLinked2".
         /// </summary>
         private int _Type;
-        [ParsingType(ParseType.FromDatabase)]
+        [ParsingType(ParseType.TEXT)]
         [System.ComponentModel.Bindable(true)]
         public string IDProduct
         {
@@ -53,7 +49,7 @@ namespace Quaretix.InShop.Modules
             set { _IDProduct = value; }
         }
         [System.ComponentModel.Bindable(true)]
-        [ParsingType(ParseType.FromDatabaseIntNegateEmptyStringAsNull)]
+        [ParsingType(ParseType.TEXT)]
         public string MaxCount
         {
             get
@@ -65,7 +61,7 @@ namespace Quaretix.InShop.Modules
                 _MaxCount = value;
             }
         }
-        [ParsingType(ParseType.FromDatabaseIntNegateEmptyStringAsNull)]
+        [ParsingType(ParseType.TEXT)]
         [System.ComponentModel.Bindable(true)]
         public string Ordering
         {
@@ -78,7 +74,7 @@ namespace Quaretix.InShop.Modules
                 _Ordering = value;
             }
         }
-        [ParsingType(ParseType.FromDatabaseIntNegateEmptyStringAsNull)]
+        [ParsingType(ParseType.TEXT)]
         [System.ComponentModel.Bindable(true)]
         public string Random
         {
@@ -91,7 +87,7 @@ namespace Quaretix.InShop.Modules
                 _Random = value;
             }
         }
-        [ParsingType(ParseType.FromDatabaseIntNegateEmptyStringAsNull)]
+        [ParsingType(ParseType.TEXT)]
         [System.ComponentModel.Bindable(true)]
         public string IDLevel
         {
@@ -105,7 +101,7 @@ namespace Quaretix.InShop.Modules
             }
         }
         [System.ComponentModel.Bindable(true)]
-        [ParsingType(ParseType.FromDatabaseIntNegateEmptyStringAsNull)]
+        [ParsingType(ParseType.TEXT)]
         public string Producer
         {
             get
@@ -118,7 +114,7 @@ namespace Quaretix.InShop.Modules
             }
         }
         [System.ComponentModel.Bindable(true)]
-        [ParsingType(ParseType.FromDatabaseIntNegateEmptyStringAsNull)]
+        [ParsingType(ParseType.TEXT)]
         public string Desceding
         {
             get
@@ -150,7 +146,7 @@ namespace Quaretix.InShop.Modules
                 _ShowHidden = value;
             }
         }
-        [ParsingType(ParseType.FromDatabaseIntNegateEmptyStringAsNull)]
+        [ParsingType(ParseType.TEXT)]
         [System.ComponentModel.Bindable(true)]
         public string Range
         {

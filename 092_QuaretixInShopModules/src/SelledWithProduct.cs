@@ -1,13 +1,9 @@
 using System;
 using Quaretix.InShop.Misc.General;
-using Quaretix.InShop.ModuleInterface;
 using System.Data.SqlClient;
 using Quaretix.InShop.ShopManager;
 using Quaretix.InShop.BusinessLayer;
-using Quaretix.InShop.GlobalConstants;
 using Quaretix.InShop.BusinessLayer.DynSql;
-using Quaretix.InShop.BusinessLayerSqlReadQueries;
-using Quaretix.InShop.Taglibrary;
 using System.Web.UI;
 
 namespace Quaretix.InShop.Modules
@@ -37,7 +33,7 @@ namespace Quaretix.InShop.Modules
         private int _PageSize = 100;
 
 
-        [ParsingType(ParseType.FromDatabaseIntNegateEmptyStringAsNull)]
+        [ParsingType(ParseType.TEXT)]
         [System.ComponentModel.Bindable(true)]
         public string MaxCount
         {
@@ -51,7 +47,7 @@ namespace Quaretix.InShop.Modules
             }
         }
         [System.ComponentModel.Bindable(true)]
-        [ParsingType(ParseType.FromDatabaseIntNegateEmptyStringAsNull)]
+        [ParsingType(ParseType.TEXT)]
         public string Ordering
         {
             get
@@ -64,7 +60,7 @@ namespace Quaretix.InShop.Modules
             }
         }
         [System.ComponentModel.Bindable(true)]
-        [ParsingType(ParseType.FromDatabaseIntNegateEmptyStringAsNull)]
+        [ParsingType(ParseType.TEXT)]
         public string Random
         {
             get
@@ -76,7 +72,7 @@ namespace Quaretix.InShop.Modules
                 _Random = value;
             }
         }
-        [ParsingType(ParseType.FromDatabaseIntNegateEmptyStringAsNull)]
+        [ParsingType(ParseType.TEXT)]
         [System.ComponentModel.Bindable(true)]
         public object LevelID
         {
@@ -85,7 +81,7 @@ namespace Quaretix.InShop.Modules
                 return _LevelID;
             }
         }
-        [ParsingType(ParseType.FromDatabaseIntNegateEmptyStringAsNull)]
+        [ParsingType(ParseType.TEXT)]
         [System.ComponentModel.Bindable(true)]
         public string Producer
         {
@@ -99,7 +95,7 @@ namespace Quaretix.InShop.Modules
             }
         }
         [System.ComponentModel.Bindable(true)]
-        [ParsingType(ParseType.FromDatabaseIntNegateEmptyStringAsNull)]
+        [ParsingType(ParseType.TEXT)]
         public string Desceding
         {
             get
@@ -112,7 +108,7 @@ namespace Quaretix.InShop.Modules
             }
         }
 
-        [ParsingType(ParseType.FromDatabaseIntNegateEmptyStringAsNull)]
+        [ParsingType(ParseType.TEXT)]
         [System.ComponentModel.Bindable(true)]
         public string SaleRange // rozsah
         {
@@ -137,7 +133,7 @@ namespace Quaretix.InShop.Modules
                 _ShowHidden = value;
             }
         }
-        [ParsingType(ParseType.FromDatabaseIntNegateEmptyStringAsNull)]
+        [ParsingType(ParseType.TEXT)]
         [System.ComponentModel.Bindable(true)]
         public string Range
         {

@@ -41,7 +41,7 @@ namespace Quaretix.InShop.Modules {
 
         [Category("Data"),
         Bindable(true),
-          ParsingType(ParseType.Text)]
+          ParsingType(ParseType.TEXT)]
         public string ImageIdentifier {
             get { return _imageIdentifier; }
             set { _imageIdentifier = value; }
@@ -51,7 +51,7 @@ namespace Quaretix.InShop.Modules {
 
         [Category("Data"),
         Bindable(true),
-         ParsingType(ParseType.Text)]
+         ParsingType(ParseType.TEXT)]
         public string AltImageIdentifier {
             get { return _AltImageIdentifier; }
             set { _AltImageIdentifier = value; }
@@ -63,14 +63,14 @@ namespace Quaretix.InShop.Modules {
          Category("Data"),
          DefaultValue(""),
          Editor("System.Web.UI.Design.UrlEditor, System.Design, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a", typeof(System.Drawing.Design.UITypeEditor)),
-          ParsingType(ParseType.Text),
+          ParsingType(ParseType.TEXT),
          UrlProperty()]
         public string NavigateUrl {
             get { return _navigateUrl; }
             set { _navigateUrl = value; }
         }
 
-        [ParsingType(ParseType.Text)]
+        [ParsingType(ParseType.TEXT)]
         public override string ImageUrl {
             get {
                 return base.ImageUrl;
@@ -80,7 +80,7 @@ namespace Quaretix.InShop.Modules {
             }
         }
 
-        [ParsingType(ParseType.Text)]
+        [ParsingType(ParseType.TEXT)]
         public override string Text {
             get {
                 return base.Text;
@@ -281,7 +281,7 @@ namespace Quaretix.InShop.Modules {
 
         private string _imageIdentifier;
 
-        [ParsingType(ParseType.Html),
+        [ParsingType(ParseType.TEXT),
          Category("Data"),
          Bindable(true)]
         public string ImageIdentifier {
@@ -301,7 +301,7 @@ namespace Quaretix.InShop.Modules {
 
         private string _src;
 
-        [ParsingType(ParseType.Html),
+        [ParsingType(ParseType.TEXT),
          Bindable(true), 
          Category("Data")]
         public string Src {
@@ -311,7 +311,7 @@ namespace Quaretix.InShop.Modules {
 
         private string _width;
 
-        [ParsingType(ParseType.Html),
+        [ParsingType(ParseType.TEXT),
          Category("Appearence"),
          Bindable(true)]
         public string PictureWidth {
@@ -321,7 +321,7 @@ namespace Quaretix.InShop.Modules {
 
         private string _height;
 
-        [ParsingType(ParseType.Html),
+        [ParsingType(ParseType.TEXT),
          Category("Appearence"),
          Bindable(true)]
         public string PictureHeight {
@@ -331,7 +331,7 @@ namespace Quaretix.InShop.Modules {
 
         private string _title;
 
-        [ParsingType(ParseType.Text),
+        [ParsingType(ParseType.TEXT),
          Category("Data"),
          Bindable(true)]
         public string Title {
@@ -341,7 +341,7 @@ namespace Quaretix.InShop.Modules {
             set { _title = value; }
         }
 
-        [ParsingType(ParseType.Html),
+        [ParsingType(ParseType.TEXT),
          Category("Data"),
          Bindable(true)]
         public new string Alt {
@@ -517,7 +517,7 @@ namespace Quaretix.InShop.Modules {
 
         private string _ImageIdentifier = string.Empty;
 
-        [ParsingType(ParseType.Text), Bindable(true), Category("Data")]
+        [ParsingType(ParseType.TEXT), Bindable(true), Category("Data")]
         public string ImageIdentifier {
             get { return _ImageIdentifier; }
             set { _ImageIdentifier = value; }
@@ -525,7 +525,7 @@ namespace Quaretix.InShop.Modules {
 
         private string _Action = string.Empty;
 
-        [ParsingType(ParseType.Html), Bindable(true), Category("Data")]
+        [ParsingType(ParseType.TEXT), Bindable(true), Category("Data")]
         public string Action {
             get { return _Action; }
             set { _Action = value; }
@@ -533,7 +533,7 @@ namespace Quaretix.InShop.Modules {
 
         private string _ActionParams = string.Empty;
 
-        [ParsingType(ParseType.Text), Bindable(true), Category("Data")]
+        [ParsingType(ParseType.TEXT), Bindable(true), Category("Data")]
         public string ActionParams {
             get { return _ActionParams; }
             set { _ActionParams = value; }
@@ -549,7 +549,7 @@ namespace Quaretix.InShop.Modules {
 
         private string _Src = string.Empty;
 
-        [ParsingType(ParseType.Text), Bindable(true), Category("Data")]
+        [ParsingType(ParseType.TEXT), Bindable(true), Category("Data")]
         public string Src {
             get { return _Src; }
             set { _Src = value; }
@@ -557,7 +557,7 @@ namespace Quaretix.InShop.Modules {
 
         private string _Text = string.Empty;
 
-        [ParsingType(ParseType.Html), Bindable(true), Category("Data")]
+        [ParsingType(ParseType.TEXT), Bindable(true), Category("Data")]
         public string Text {
             get { return _Text; }
             set { _Text = value; }
@@ -573,7 +573,7 @@ namespace Quaretix.InShop.Modules {
 
         private string _Params = string.Empty;
 
-        [ParsingType(ParseType.Text), Bindable(true), Category("Data")]
+        [ParsingType(ParseType.TEXT), Bindable(true), Category("Data")]
         public string Params {
             get { return _Params; }
             set { _Params = value; }
@@ -581,7 +581,7 @@ namespace Quaretix.InShop.Modules {
 
         private string _Url = string.Empty;
 
-        [ParsingType(ParseType.Html), Bindable(true), Category("Data")]
+        [ParsingType(ParseType.TEXT), Bindable(true), Category("Data")]
         public string Url {
             get { return _Url; }
             set { _Url = value; }
@@ -589,7 +589,7 @@ namespace Quaretix.InShop.Modules {
 
         private string _cssClass = string.Empty;
 
-        [ParsingType(ParseType.Text), Bindable(true), Category("Data")]
+        [ParsingType(ParseType.TEXT), Bindable(true), Category("Data")]
         public string CssClass {
             get { return _cssClass; }
             set { _cssClass = value; }
@@ -921,7 +921,7 @@ namespace Quaretix.InShop.Modules {
         }
 
         private String _Action;
-        [ParsingType(ParseType.Html), Bindable(true), Category("Data")]
+        [ParsingType(ParseType.TEXT), Bindable(true), Category("Data")]
         public String Action {
             get { return _Action; }
             set { _Action = value; }

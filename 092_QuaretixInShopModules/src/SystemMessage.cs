@@ -1,7 +1,6 @@
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Quaretix.InShop.ShopManager;
-using Quaretix.InShop.TagProvider;
 
 namespace Quaretix.InShop.Modules
 {

@@ -10,9 +10,8 @@ using System.IO;
 
 using Quaretix.InShop.Modules;
 using Quaretix.InShop.ShopManager;
-using Quaretix.InShop.Misc.GlobalStrings;
 using Quaretix.InShop.Misc.General;
-using Quaretix.InShop.Misc.GlobalConstants;
+using static Quaretix.InShop.Misc.GlobalConstants;
 
 
 namespace Quaretix.InShop.Modules
@@ -45,14 +44,14 @@ namespace Quaretix.InShop.Modules
 
      
 
-        [PersistenceModeAttribute(PersistenceMode.InnerProperty), DefaultValue(null), TemplateContainer(typeof(InShopBaseTagProvider.Container)), Browsable(false)]
+        [PersistenceModeAttribute(PersistenceMode.InnerProperty), DefaultValue(null), TemplateContainer(typeof(Container)), Browsable(false)]
         public ITemplate SuccessTemplate
         {
             get { return _successTemplate; }
             set { _successTemplate = value; }
         }
 
-        [PersistenceModeAttribute(PersistenceMode.InnerProperty), DefaultValue(null), TemplateContainer(typeof(InShopBaseTagProvider.Container)), Browsable(false)]
+        [PersistenceModeAttribute(PersistenceMode.InnerProperty), DefaultValue(null), TemplateContainer(typeof(Container)), Browsable(false)]
         public ITemplate AlternativeTemplate
         {
             get { return _alternativeTemplate; }
@@ -155,7 +154,7 @@ namespace Quaretix.InShop.Modules
 
                 if (useTemplate != null)
                 {
-                    Container ctr = new InShopBaseTagProvider.Container();
+                    Container ctr = new Container();
                     useTemplate.InstantiateIn(ctr);
                     // An empty instantiated template adds no container.
                     if (ctr.Controls.Count > 0)

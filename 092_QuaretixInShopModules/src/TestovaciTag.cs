@@ -40,7 +40,7 @@ namespace  Quaretix.InShop.Modules
     public class GetSubjectOptionalField : InshopBaseCollectionItemProvider
     {
         private string _Name;
-        [ParsingType(ParseType.Constant)]
+        [ParsingType(ParseType.TEXT)]
         [Category("Data"), Bindable(true)]
         public string Name
         {
@@ -115,7 +115,7 @@ namespace  Quaretix.InShop.Modules
         /// <summary>
         /// All display types are the default.
         /// </summary>
-        URLReference.EnumLinkDisplayType linkDisplayType = URLReference.EnumLinkDisplayType.All;
+        URLReference.EnumLinkDisplayType linkDisplayType = URLReference.EnumLinkDisplayType.DEFAULT;
         [Category("Data"), Bindable(true)]
         public URLReference.EnumLinkDisplayType LinkDisplayType
         {
@@ -155,7 +155,7 @@ namespace  Quaretix.InShop.Modules
         }
 
         private string _Values = String.Empty;
-        [ParsingType(ParseType.Constant)]
+        [ParsingType(ParseType.TEXT)]
         [Category("Data"), Bindable(true)]
         public string Values
         {
@@ -167,7 +167,7 @@ namespace  Quaretix.InShop.Modules
         /// Separator defaults to a semicolon.
         /// </summary>
         private string _Separator = ";";
-        [ParsingType(ParseType.Constant)]
+        [ParsingType(ParseType.TEXT)]
         [Category("Data"), Bindable(true)]
         public string Separator
         {
@@ -176,21 +176,21 @@ namespace  Quaretix.InShop.Modules
         }
 
 				[Category("Data"), Bindable(true)]
-				[ParsingType(ParseType.Constant)]
+				[ParsingType(ParseType.TEXT)]
 				public string SelectedValue
 				{
 					get { return _SelectedValue; }
 					set { _SelectedValue = value; }
 				}
 				[Bindable(true)]
-				[ParsingType(ParseType.Constant)]
+				[ParsingType(ParseType.TEXT)]
 				public string SelectedIndex 
 				{
 					get { return _SelectedIndex; }
 					set { _SelectedIndex = value; }
 				}
 
-				[ParsingType(ParseType.Constant)]
+				[ParsingType(ParseType.TEXT)]
 				[Bindable(true)]
 				public string IncludeSelected 
 				{
@@ -198,7 +198,7 @@ namespace  Quaretix.InShop.Modules
 					set { _IncludeSelected = value; }
 				}				
 
-				[ParsingType(ParseType.Constant)]
+				[ParsingType(ParseType.TEXT)]
 				[Bindable(true)]
 				public string MaxCount
 				{
@@ -239,7 +239,7 @@ namespace  Quaretix.InShop.Modules
 				/// </summary>
 				private string _MaxCount = "-1";
 				[Bindable(true)]
-				[ParsingType(ParseType.Constant)]
+				[ParsingType(ParseType.TEXT)]
 				public string MaxCount
 				{
 					get { return _MaxCount; }
@@ -269,7 +269,7 @@ namespace  Quaretix.InShop.Modules
 			/// </summary>
 			private string _Step = "1";
 			[Bindable(true)]
-			[ParsingType(ParseType.Constant)]
+			[ParsingType(ParseType.TEXT)]
 			public string Step 
 			{
 				get { return _Step; }
@@ -278,7 +278,7 @@ namespace  Quaretix.InShop.Modules
 
 			private string _From = "1";
 			[Bindable(true)]
-			[ParsingType(ParseType.Constant)]
+			[ParsingType(ParseType.TEXT)]
 			public string From
 			{
 				get { return _From; }
@@ -287,7 +287,7 @@ namespace  Quaretix.InShop.Modules
 
 			private string _To = "1";
 			[Bindable(true)]
-			[ParsingType(ParseType.Constant)]
+			[ParsingType(ParseType.TEXT)]
 			public string To
 			{
 				get { return _To; }
@@ -303,7 +303,7 @@ namespace  Quaretix.InShop.Modules
         private string _Level;
         [Category("Data")]
         [Bindable(true)]
-        [ParsingType(ParseType.Constant)]
+        [ParsingType(ParseType.TEXT)]
         public string Level
         {
             get { return _Level; }
@@ -400,7 +400,7 @@ namespace  Quaretix.InShop.Modules
 
         private string _Level;
         [Category("Data")]
-        [ParsingType(ParseType.Constant)]
+        [ParsingType(ParseType.TEXT)]
         [Bindable(true)]
         public string Level
         {
@@ -525,7 +525,7 @@ namespace  Quaretix.InShop.Modules
         }
 
         private string _Text;
-        [ParsingType(ParseType.Constant)]
+        [ParsingType(ParseType.TEXT)]
         [Bindable(true)]
         public string Text
         {

@@ -13,10 +13,8 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.Design;
 
 using Quaretix.InShop;
-using Quaretix.InShop.Author;
-using Quaretix.InShop.Common;
 using Quaretix.InShop.ShopManager;
-using BTTG = Quaretix.InShop.BaseTagProviders;
+using BTTG = Quaretix.InShop.Modules;
 
 namespace Quaretix.InShop.Modules
 {
@@ -53,7 +51,7 @@ namespace Quaretix.InShop.Modules
             }
         }
 
-        [ParsingType(ParseType.Default)]
+        [ParsingType(ParseType.SHOPTAG)]
         [DefaultValue("")]
         [Category("Appearance")]
         [Bindable(true)]
@@ -69,7 +67,7 @@ namespace Quaretix.InShop.Modules
             }
         }
 
-        [ParsingType(ParseType.Default)]
+        [ParsingType(ParseType.SHOPTAG)]
         [DefaultValue("")]
         [Category("Data")]
         [Bindable(true)]

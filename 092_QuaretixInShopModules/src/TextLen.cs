@@ -12,7 +12,7 @@ namespace Quaretix.InShop.Modules
         /// </summary>
         private string _Value;
 
-        [System.ComponentModel.Bindable(true), System.ComponentModel.Category("Data"), ParsingType(ParseType.text)]
+        [System.ComponentModel.Bindable(true), System.ComponentModel.Category("Data"), ParsingType(ParseType.TEXT)]
         public string Value { get { return this._Value; } set { this._Value = value; } }
     }
 }

@@ -16,9 +16,9 @@ namespace Quaretix.InShop.Modules
         private string _Delimiter;
         private string _includeDelimiter = string.Empty;
 
-        [System.ComponentModel.Bindable(true), System.ComponentModel.Category("Data"), ParsingType(ParseType.text)]
+        [System.ComponentModel.Bindable(true), System.ComponentModel.Category("Data"), ParsingType(ParseType.TEXT)]
         public string Value { get { return this._Value; } set { this._Value = value; } }
-        [System.ComponentModel.Bindable(true), System.ComponentModel.Category("Data"), ParsingType(ParseType.text)]
+        [System.ComponentModel.Bindable(true), System.ComponentModel.Category("Data"), ParsingType(ParseType.TEXT)]
         public string Index { get { return this._Index; } set { this._Index = value; } }
         [System.ComponentModel.Bindable(true), System.ComponentModel.Category("Data")]
         public string Delimiter { get { return this._Delimiter; } set { this._Delimiter = value; } }

@@ -5,8 +5,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 
 using Quaretix.InShop.Misc.General;
-using Quaretix.InShop.Misc.GlobalConstants;
-using Quaretix.InShop.Misc.GlobalStrings;
+using static Quaretix.InShop.Misc.GlobalConstants;
 using Quaretix.InShop.Modules;
 
 namespace Quaretix.InShop.Modules

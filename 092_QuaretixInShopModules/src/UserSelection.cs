@@ -41,35 +41,35 @@ namespace Quaretix.InShop.Modules {
         }
 
         [Bindable(true)]
-        [ParsingType(ParseType.QueryParam)]
+        [ParsingType(ParseType.SHOPTAG)]
         public string Type {
             get { return _Type; }
             set { _Type = value; }
         }
 
         [Bindable(true)]
-        [ParsingType(ParseType.QueryParam)]
+        [ParsingType(ParseType.SHOPTAG)]
         public string Range {
             get { return _Range; }
             set { _Range = value; }
         }
 
         [Bindable(true)]
-        [ParsingType(ParseType.QueryParam)]
+        [ParsingType(ParseType.SHOPTAG)]
         public string Level {
             get { return Convert.ToString(_LevelID); }
             set { _LevelID = value; }
         }
 
         [Bindable(true)]
-        [ParsingType(ParseType.QueryParam)]
+        [ParsingType(ParseType.SHOPTAG)]
         public string Ordering {
             get { return _Ordering; }
             set { _Ordering = value; }
         }
 
         [Bindable(true)]
-        [ParsingType(ParseType.QueryParam)]
+        [ParsingType(ParseType.SHOPTAG)]
         public bool Descending {
             get {
                 return _Descending == null ? Boolean.Parse("false") : Boolean.Parse(_Descending.ToString());
@@ -77,37 +77,37 @@ namespace Quaretix.InShop.Modules {
             set { _Descending = value; }
         }
         [Bindable(true)]
-        [ParsingType(ParseType.QueryParam)]
+        [ParsingType(ParseType.SHOPTAG)]
         public string ProducerID {
             get { return Convert.ToString(_ProducerID); }
             set { _ProducerID = value; }
         }
         [Bindable(true)]
-        [ParsingType(ParseType.QueryParam)]
+        [ParsingType(ParseType.SHOPTAG)]
         public string Random {
             get { return Convert.ToString(_Random); }
             set { _Random = value; }
         }
         [Bindable(true)]
-        [ParsingType(ParseType.QueryParam)]
+        [ParsingType(ParseType.SHOPTAG)]
         public string MaxOld {
             get { return Convert.ToString(_MaxOld); }
             set { _MaxOld = value; }
         }
         [Bindable(true)]
-        [ParsingType(ParseType.QueryParam)]
+        [ParsingType(ParseType.SHOPTAG)]
         public string WithPicture {
             get { return Convert.ToString(_WithPicture); }
             set { _WithPicture = value; }
         }
         [Bindable(true)]
-        [ParsingType(ParseType.QueryParam)]
+        [ParsingType(ParseType.SHOPTAG)]
         public string ShowHidden {
             get { return Convert.ToString(_ShowHidden); }
             set { _ShowHidden = value; }
         }
         [Bindable(true)]
-        [ParsingType(ParseType.QueryParam)]
+        [ParsingType(ParseType.SHOPTAG)]
         public string MaxCount {
             get { return Convert.ToString(_MaxCount); }
             // A numeric value also sets PageSize, e.g. "5" gives a page of 5; a non-number leaves
@@ -184,7 +184,7 @@ namespace Quaretix.InShop.Modules {
         }
 
         protected override void SetCurrentItem(IInShopCollection DataSource) {
-            SM.CurrentProductItem = (SelectedProduct)DataSource.CurrentItem();
+            SM.CurrentProductItem = (BusinessLayer.SelectedProduct)DataSource.CurrentItem();
         }
 
         protected override void ResetCurrentItem() {

@@ -83,12 +83,12 @@ namespace Quaretix.InShop.Designer.UrlReferences
                         // The store is cleared and reloaded for this one sublevel, so
                         // GetFileBySubLevel only sees the file for this language and name.
                         sqlFileSystem.Clear();
-                        sqlFileSystem.LoadFilesFromLevel(SQLLevels.EnhancedDescrition, sublevel);
+                        sqlFileSystem.LoadFilesFromLevel(SQLLevels.UrlReferences, sublevel);
 
                         SQLFile file = sqlFileSystem.GetFileBySubLevel(sublevel);
                         if (file == null)
                         {
-                            file = (SQLFile)sqlFileSystem.CreateFile(fileName, Path.GetExtension(imgFileInfo.fileName), imgFileInfo.localPath, SQLLevels.EnhancedDescrition, sublevel);
+                            file = (SQLFile)sqlFileSystem.CreateFile(fileName, Path.GetExtension(imgFileInfo.fileName), imgFileInfo.localPath, SQLLevels.UrlReferences, sublevel);
                             insertedFiles.Add(file.ID);
                         }
                         // This runs for reused files too, so their content is overwritten from
@@ -118,7 +118,7 @@ namespace Quaretix.InShop.Designer.UrlReferences
                         {
                             string fileName = Path.GetFileNameWithoutExtension(item);
                             int sublevel = getSublevel(urlReference, fileName);
-                            sqlFileSystem.DeleteFileImmediately(SQLLevels.EnhancedDescrition, sublevel);
+                            sqlFileSystem.DeleteFileImmediately(SQLLevels.UrlReferences, sublevel);
                         }
                     }
                 }
@@ -134,8 +134,8 @@ namespace Quaretix.InShop.Designer.UrlReferences
         /// </summary>
         public void SaveImagesToDir(string rootDir)
         {
-            SaveImagesToDir(rootDir, URLReference.EnumUrlReferenceType.Description);
-            SaveImagesToDir(rootDir, URLReference.EnumUrlReferenceType.EnhancedDescription);
+            SaveImagesToDir(rootDir, URLReference.EnumUrlReferenceType.DESCRIPTIONFILES);
+            SaveImagesToDir(rootDir, URLReference.EnumUrlReferenceType.ENHDESCRIPTIONFILES);
         }
         /// <summary>
         /// Writes each stored image to
@@ -167,9 +167,9 @@ namespace Quaretix.InShop.Designer.UrlReferences
                                 string fileName = Path.GetFileNameWithoutExtension(item);
                                 int sublevel = getSublevel(urlReference, fileName);
                                 sqlFileSystem.Clear();
-                                // Both reference types are kept in the EnhancedDescrition level,
+                                // Both reference types are kept in the language-dependent level,
                                 // so the sublevel alone tells their files apart.
-                                sqlFileSystem.LoadFilesFromLevel(SQLLevels.EnhancedDescrition, sublevel);
+                                sqlFileSystem.LoadFilesFromLevel(SQLLevels.UrlReferences, sublevel);
                                 foreach (SQLFile file in sqlFileSystem.Files)
                                 {
                                     string fullpath = Path.Combine(path, item);
@@ -189,12 +189,12 @@ namespace Quaretix.InShop.Designer.UrlReferences
         }
         public List<string> GetDescriptionPictures()
         {
-            return GetPictures(URLReference.EnumUrlReferenceType.Description);
+            return GetPictures(URLReference.EnumUrlReferenceType.DESCRIPTIONFILES);
         }
 
         public List<string> GetEnhancedDescriptionPictures()
         {
-            return GetPictures(URLReference.EnumUrlReferenceType.EnhancedDescription);
+            return GetPictures(URLReference.EnumUrlReferenceType.ENHDESCRIPTIONFILES);
         }
         private List<string> GetPictures(URLReference.EnumUrlReferenceType refType)
         {
@@ -255,10 +255,10 @@ namespace Quaretix.InShop.Designer.UrlReferences
             {
                 if (prevDescriptionImages.Count > 0)
                 {
-                    URLReference urlReference = _holder.ISObject.DescriptionFiles.FindFirstUrlReference(URLReference.EnumUrlReferenceType.Description);
+                    URLReference urlReference = _holder.ISObject.DescriptionFiles.FindFirstUrlReference(URLReference.EnumUrlReferenceType.DESCRIPTIONFILES);
                     if (urlReference != null)
                     {
-                        List<KeyValuePair<int, string>> list = getDescriptionFiles(URLReference.EnumUrlReferenceType.Description, allLanguages);
+                        List<KeyValuePair<int, string>> list = getDescriptionFiles(URLReference.EnumUrlReferenceType.DESCRIPTIONFILES, allLanguages);
                         foreach (KeyValuePair<int, string> item in prevDescriptionImages)
                         {
                             KeyValuePair<int, string> kvp = item;
@@ -271,7 +271,7 @@ namespace Quaretix.InShop.Designer.UrlReferences
                             {
                                 string itemURL = Path.GetFileNameWithoutExtension(kvp.Value);
                                 int identity = UrlReferenceControl.CreateItemIndentityForLang(urlReference, lang, itemURL);
-                                sqlFileSystem.DeleteFileImmediately(SQLLevels.EnhancedDescrition, identity);
+                                sqlFileSystem.DeleteFileImmediately(SQLLevels.UrlReferences, identity);
                             }
                         }
                         prevDescriptionImages = list;
@@ -284,10 +284,10 @@ namespace Quaretix.InShop.Designer.UrlReferences
             {
                 if (prevEnhDescriptionImages.Count > 0)
                 {
-                    URLReference urlReference = _holder.ISObject.DescriptionFiles.FindFirstUrlReference(URLReference.EnumUrlReferenceType.EnhancedDescription);
+                    URLReference urlReference = _holder.ISObject.DescriptionFiles.FindFirstUrlReference(URLReference.EnumUrlReferenceType.ENHDESCRIPTIONFILES);
                     if (urlReference != null)
                     {
-                        List<KeyValuePair<int, string>> list = getDescriptionFiles(URLReference.EnumUrlReferenceType.EnhancedDescription, allLanguages);
+                        List<KeyValuePair<int, string>> list = getDescriptionFiles(URLReference.EnumUrlReferenceType.ENHDESCRIPTIONFILES, allLanguages);
                         foreach (KeyValuePair<int, string> item in prevEnhDescriptionImages)
                         {
                             KeyValuePair<int, string> kvp = item;
@@ -296,7 +296,7 @@ namespace Quaretix.InShop.Designer.UrlReferences
                             {
                                 string itemURL = Path.GetFileNameWithoutExtension(kvp.Value);
                                 int identity = UrlReferenceControl.CreateItemIndentityForLang(urlReference, lang, itemURL);
-                                sqlFileSystem.DeleteFileImmediately(SQLLevels.EnhancedDescrition, identity);
+                                sqlFileSystem.DeleteFileImmediately(SQLLevels.UrlReferences, identity);
                             }
                         }
                         prevEnhDescriptionImages = list;
@@ -458,7 +458,7 @@ namespace Quaretix.InShop.Designer.UrlReferences
         /// </summary>
         public void DeleteLangAttrs(int IDLanguage)
         {
-            URLReference urlReference = _holder.ISObject.DescriptionFiles.FindFirstUrlReference(URLReference.EnumUrlReferenceType.Description);
+            URLReference urlReference = _holder.ISObject.DescriptionFiles.FindFirstUrlReference(URLReference.EnumUrlReferenceType.DESCRIPTIONFILES);
             if (urlReference != null)
             {
                 for (int i = 0; i < urlReference.URLReferenceLangAttrs.Count; i++)
@@ -471,7 +471,7 @@ namespace Quaretix.InShop.Designer.UrlReferences
                     }
                 }
             }
-            URLReference urlReference2 = _holder.ISObject.DescriptionFiles.FindFirstUrlReference(URLReference.EnumUrlReferenceType.EnhancedDescription);
+            URLReference urlReference2 = _holder.ISObject.DescriptionFiles.FindFirstUrlReference(URLReference.EnumUrlReferenceType.ENHDESCRIPTIONFILES);
             if (urlReference2 != null)
             {
                 for (int i = 0; i < urlReference2.URLReferenceLangAttrs.Count; i++)

@@ -190,7 +190,7 @@ namespace Quaretix.InShop.Designer.UrlReferences
 			this.dgReferences.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
 			this.dgReferences.ShowEditingIcon = false;
 			this.dgReferences.Size = new System.Drawing.Size(496, 346);
-			this.dgReferences.SortDirection = Quaretix.InShop.Designer.GUI.Components.SortDirection.None;
+			this.dgReferences.SortDirection = Quaretix.InShop.Designer.GUI.Components.SortDirection.Ascending;
 			this.dgReferences.SortedColumn = -1;
 			this.dgReferences.TabIndex = 0;
 			this.dgReferences.VirtualMode = true;

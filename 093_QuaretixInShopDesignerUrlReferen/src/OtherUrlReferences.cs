@@ -141,7 +141,7 @@ namespace Quaretix.InShop.Designer.UrlReferences {
                     reference.URLAddress = Path.GetFileName(frm.Url);
                     this.LoadAndParsePage(reference, frm.Url);
                     if (frm.IconFile != string.Empty) {
-                        file = this.sqlFileSystem.CreateFile(SQLLevels.URL, reference.Guid.GetHashCode());
+                        file = this.sqlFileSystem.CreateFile(SQLLevels.UrlReferenceIcon, reference.Guid.GetHashCode());
                         file.AssignDataFromFile(frm.IconFile);
                         file.OriginalPath = frm.IconFile;
                         file.OriginalFileName = Path.GetFileNameWithoutExtension(frm.IconFile);
@@ -156,7 +156,7 @@ namespace Quaretix.InShop.Designer.UrlReferences {
                     reference.ISObject.TextID = ".url";
                     reference.URLAddress = frm.Url;
                     if (frm.IconFile != string.Empty) {
-                        file = this.sqlFileSystem.CreateFile(SQLLevels.URL, reference.Guid.GetHashCode());
+                        file = this.sqlFileSystem.CreateFile(SQLLevels.UrlReferenceIcon, reference.Guid.GetHashCode());
                         file.AssignDataFromFile(frm.IconFile);
                         file.OriginalPath = frm.IconFile;
                         file.OriginalFileName = Path.GetFileNameWithoutExtension(frm.IconFile);
@@ -237,7 +237,7 @@ namespace Quaretix.InShop.Designer.UrlReferences {
                                 if (reference.IconGuid != string.Empty) {
                                     this.sqlFileSystem.DeleteFile(reference.IconGuid);
                                 }
-                                file = this.sqlFileSystem.CreateFile(SQLLevels.URL, reference.Guid.GetHashCode());
+                                file = this.sqlFileSystem.CreateFile(SQLLevels.UrlReferenceIcon, reference.Guid.GetHashCode());
                                 file.AssignDataFromFile(frm.IconFile);
                                 file.OriginalPath = frm.IconFile;
                                 file.OriginalFileName = Path.GetFileNameWithoutExtension(frm.IconFile);
@@ -263,7 +263,7 @@ namespace Quaretix.InShop.Designer.UrlReferences {
                                 if (reference.IconGuid != string.Empty) {
                                     this.sqlFileSystem.DeleteFile(reference.IconGuid);
                                 }
-                                file = this.sqlFileSystem.CreateFile(SQLLevels.URL, reference.Guid.GetHashCode());
+                                file = this.sqlFileSystem.CreateFile(SQLLevels.UrlReferenceIcon, reference.Guid.GetHashCode());
                                 file.AssignDataFromFile(frm.IconFile);
                                 file.OriginalPath = frm.IconFile;
                                 file.OriginalFileName = Path.GetFileNameWithoutExtension(frm.IconFile);
@@ -399,9 +399,9 @@ namespace Quaretix.InShop.Designer.UrlReferences {
                 for (int i = 0; i <= fileList.Length - 1; i++) {
                     itemIndentity = CreateItemIndentity(reference, fileList[i]);
                     if (i == 0) {
-                        this.sqlFileSystem.DeleteFileImmediately(reference.LangInDependent ? SQLLevels.URLinLang : SQLLevels.URLResourceinLang, itemIndentity);
+                        this.sqlFileSystem.DeleteFileImmediately(reference.LangInDependent ? SQLLevels.UrlReferencesLanguageIndependent : SQLLevels.UrlReferences, itemIndentity);
                     } else {
-                        this.sqlFileSystem.DeleteFileImmediately(reference.LangInDependent ? SQLLevels.URLinLang : SQLLevels.URLResourceinLang, itemIndentity);
+                        this.sqlFileSystem.DeleteFileImmediately(reference.LangInDependent ? SQLLevels.UrlReferencesLanguageIndependent : SQLLevels.UrlReferences, itemIndentity);
                     }
                 }
                 this.sqlFileSystem.Clear();
@@ -432,7 +432,7 @@ namespace Quaretix.InShop.Designer.UrlReferences {
 
             if (Path.GetExtension(filename).ToLower() != ".html" && Path.GetExtension(filename).ToLower() != ".htm") {
                 byte[] data = File.ReadAllBytes(filename);
-                SQLFile file = this.sqlFileSystem.CreateFile(SQLLevels.URLinLang, UrlReferenceControl.CreateItemIndentityForLangInDep(rf, Path.GetFileName(
+                SQLFile file = this.sqlFileSystem.CreateFile(SQLLevels.UrlReferencesLanguageIndependent, UrlReferenceControl.CreateItemIndentityForLangInDep(rf, Path.GetFileName(
                     Path.Combine(UrlReferenceControl.CreateDestDirForLangInDep(rf), filename))));
                 file.OriginalFileName = Path.GetFileNameWithoutExtension(filename);
                 file.OriginalExtension = Path.GetExtension(filename);
@@ -493,7 +493,7 @@ namespace Quaretix.InShop.Designer.UrlReferences {
                                     sbHeader.Append(headerItem);
                                 } else {
                                     fileListItem = Path.Combine(UrlReferenceControl.CreateDestDirForLangInDep(rf), item.NewLocation);
-                                    file = this.sqlFileSystem.CreateFile(langInDependent ? SQLLevels.URLinLang : SQLLevels.URLResourceinLang, CreateItemIndentity(rf, Path.GetFileName(item.NewLocation)));
+                                    file = this.sqlFileSystem.CreateFile(langInDependent ? SQLLevels.UrlReferencesLanguageIndependent : SQLLevels.UrlReferences, CreateItemIndentity(rf, Path.GetFileName(item.NewLocation)));
                                     file.AssignDataFromFile(GetAbsolutePath(filePath, item.OriginalLocation));
                                     file.OriginalFileName = Path.GetFileNameWithoutExtension(fileListItem);
                                     file.OriginalExtension = Path.GetExtension(fileListItem);
@@ -518,7 +518,7 @@ namespace Quaretix.InShop.Designer.UrlReferences {
                                     fileListItem = Path.Combine(UrlReferenceControl.CreateDestDirForLangInDep(rf), System.Guid.NewGuid().ToString("N") + ".css");
                                     filelist.Add(Path.GetFileName(fileListItem));
                                     sbHeader.Append("<shop:Head runat=server><link href=\"" + fileListItem + "\" rel=\"StyleSheet\" type=\"text/css\"/></shop:Head>");
-                                    file = this.sqlFileSystem.CreateFile(langInDependent ? SQLLevels.URLinLang : SQLLevels.URLResourceinLang, CreateItemIndentity(rf, Path.GetFileName(fileListItem)));
+                                    file = this.sqlFileSystem.CreateFile(langInDependent ? SQLLevels.UrlReferencesLanguageIndependent : SQLLevels.UrlReferences, CreateItemIndentity(rf, Path.GetFileName(fileListItem)));
                                     file.OriginalFileName = Path.GetFileNameWithoutExtension(fileListItem);
                                     file.OriginalExtension = Path.GetExtension(fileListItem);
                                     file.Size = 0;
@@ -544,7 +544,7 @@ namespace Quaretix.InShop.Designer.UrlReferences {
                                     filelist.Add(Path.GetFileName(item.NewLocation));
                                 } else {
                                     fileListItem = Path.Combine(UrlReferenceControl.CreateDestDirForLangInDep(rf), item.NewLocation);
-                                    file = this.sqlFileSystem.CreateFile(langInDependent ? SQLLevels.URLinLang : SQLLevels.URLResourceinLang, CreateItemIndentity(rf, Path.GetFileName(item.NewLocation)));
+                                    file = this.sqlFileSystem.CreateFile(langInDependent ? SQLLevels.UrlReferencesLanguageIndependent : SQLLevels.UrlReferences, CreateItemIndentity(rf, Path.GetFileName(item.NewLocation)));
                                     file.AssignDataFromFile(GetAbsolutePath(filePath, item.OriginalLocation));
                                     file.OriginalFileName = Path.GetFileNameWithoutExtension(fileListItem);
                                     file.OriginalExtension = Path.GetExtension(fileListItem);
@@ -570,7 +570,7 @@ namespace Quaretix.InShop.Designer.UrlReferences {
                             }
                         } else if (item.ElementInfoType == UrlReferenceControl.ElementInfoType.File && item.ElementInfoLocation == UrlReferenceControl.ElementInfoLocation.Link && item.ElementInfoLinkType == UrlReferenceControl.ElementInfoLinkType.Local) {
                             fileListItem = Path.Combine(UrlReferenceControl.CreateDestDirForLangInDep(rf), item.NewLocation);
-                            file = this.sqlFileSystem.CreateFile(langInDependent ? SQLLevels.URLinLang : SQLLevels.URLResourceinLang, CreateItemIndentity(rf, Path.GetFileName(item.NewLocation)));
+                            file = this.sqlFileSystem.CreateFile(langInDependent ? SQLLevels.UrlReferencesLanguageIndependent : SQLLevels.UrlReferences, CreateItemIndentity(rf, Path.GetFileName(item.NewLocation)));
                             file.OriginalFileName = Path.GetFileNameWithoutExtension(fileListItem);
                             file.OriginalExtension = Path.GetExtension(fileListItem);
                             file.Size = 0;
@@ -587,7 +587,7 @@ namespace Quaretix.InShop.Designer.UrlReferences {
                     // "index.html;style.css;app.js". tsShowFile_Click opens the file named by
                     // URLAddress, which matches this first entry.
                     filelist.Insert(0, Path.GetFileName(filename));
-                    file = this.sqlFileSystem.CreateFile(langInDependent ? SQLLevels.URLinLang : SQLLevels.URLResourceinLang, CreateItemIndentity(rf, Path.GetFileName(
+                    file = this.sqlFileSystem.CreateFile(langInDependent ? SQLLevels.UrlReferencesLanguageIndependent : SQLLevels.UrlReferences, CreateItemIndentity(rf, Path.GetFileName(
                         Path.Combine(UrlReferenceControl.CreateDestDirForLangInDep(rf), filename))));
                     file.OriginalFileName = Path.GetFileNameWithoutExtension(filename);
                     file.OriginalExtension = Path.GetExtension(filename);
@@ -710,7 +710,7 @@ namespace Quaretix.InShop.Designer.UrlReferences {
                         {
                             itemIndentity = CreateItemIndentity(reference, filex);
                             sql = new SQLFileSystem(this.infrastructure);
-                            sql.LoadFilesFromLevel(SQLLevels.URLinLang, itemIndentity);
+                            sql.LoadFilesFromLevel(SQLLevels.UrlReferencesLanguageIndependent, itemIndentity);
                             file = sql.GetFileBySubLevel(itemIndentity);
                             if (file != null)
                             {
@@ -866,7 +866,7 @@ namespace Quaretix.InShop.Designer.UrlReferences {
                         
                         Image tmb = GUI.Components.MKThumbnailTool.GenerateThumbnail(img, w, h);
 
-                        SQLFile file = this.sqlFileSystem.CreateFile(SQLLevels.URL, rf.Guid.GetHashCode());
+                        SQLFile file = this.sqlFileSystem.CreateFile(SQLLevels.UrlReferenceIcon, rf.Guid.GetHashCode());
                         using (MemoryStream mm = new MemoryStream())
                         {
                             tmb.Save(mm, System.Drawing.Imaging.ImageFormat.Png);

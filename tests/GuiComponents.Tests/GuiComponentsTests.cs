@@ -266,9 +266,10 @@ namespace InShop.Tests.GuiComponents
 			for (Token t = tokenizer.Next(); t.Kind != TokenKind.EOF; t = tokenizer.Next())
 				tokens.Add(t);
 
-			Assert.Equal(css, string.Concat(tokens.ConvertAll(t => t.Value)));
+			// every character but a remark's delimiters
+			Assert.Equal(css.Replace("/* note */", "note"), string.Concat(tokens.ConvertAll(t => t.Value)));
 			Assert.Contains(tokens, t => t.Kind == TokenKind.QuotedString && t.Value == "\"x y\"");
-			Assert.Contains(tokens, t => t.Kind == TokenKind.Remark && t.Value == "/* note */");
+			Assert.Contains(tokens, t => t.Kind == TokenKind.Remark && t.Value == "note");
 			Token last = tokens[tokens.Count - 1];
 			Assert.Equal(TokenKind.Word, last.Kind);
 			Assert.Equal(2, last.Line);
