@@ -561,16 +561,16 @@ namespace Quaretix.InShop.Modules.Scheduler
 			Quaretix.InShop.BusinessLayer.BusinessConfig.ConstraintDef constraint = _BusinessCore.Config.GetConstraint("TaskRunStart");
 			
 			Quaretix.InShop.BusinessLayer.DynSql.WhereFilterValue ft = runs.ViewFilter.FilterRoot.AddFilterValue(constraint);
-			ft.CompareOperator = Quaretix.InShop.BusinessLayer.DynSql.EnumCompareOperator.GreaterOrEqual;
+			ft.CompareOperator = Quaretix.InShop.BusinessLayer.DynSql.EnumCompareOperator.HIGHEREQUAL;
 			ft.Value = period.From;
 			ft = runs.ViewFilter.FilterRoot.AddFilterValue(constraint);
-			ft.CompareOperator = Quaretix.InShop.BusinessLayer.DynSql.EnumCompareOperator.LessOrEqual;
+			ft.CompareOperator = Quaretix.InShop.BusinessLayer.DynSql.EnumCompareOperator.LESSEQUAL;
 			ft.Value = period.To;
 			
 			ScheduledTaskRunCollection tasksRunView = runs.GetView() as ScheduledTaskRunCollection;
 			results.RunCount = tasksRunView.Count;
 			DateTime lastRun = DateTime.MinValue;
-			TaskRunResultEnum lastResult = TaskRunResultEnum.Unknown;
+			TaskRunResultEnum lastResult = TaskRunResultEnum.UNKNOWN;
 			for(int i = 0; i < tasksRunView.Count; i++)
 			{
 				ScheduledTaskRun run = tasksRunView[i];
@@ -590,7 +590,7 @@ namespace Quaretix.InShop.Modules.Scheduler
 					case TaskRunResultEnum.FAILED:
 						results.FailedCount ++;
 						break;
-					case TaskRunResultEnum.ERRORS:
+					case TaskRunResultEnum.FINISHEDWITHERROR:
 						results.WithErrorsCount ++;
 						break;
 				}

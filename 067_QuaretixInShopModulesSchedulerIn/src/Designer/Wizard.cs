@@ -374,7 +374,7 @@ namespace Quaretix.InShop.Modules.Scheduler.Installer.Designer
         /// </summary>
         private void pnlBack_Paint(object sender, PaintEventArgs e)
         {
-            ColorElementData colorElementData = ThemeColorManager.GetColorElementData(ColorElement.DialogTitlePageBackground);
+            ColorElementData colorElementData = ThemeColorManager.GetColorElementData(ColorElement.FormGradientBackground);
             using (LinearGradientBrush brush = new LinearGradientBrush(pnlBack.ClientRectangle, colorElementData.FirstColor, colorElementData.SecondColor, colorElementData.GradientAngle))
             {
                 e.Graphics.FillRectangle(brush, pnlBack.ClientRectangle);

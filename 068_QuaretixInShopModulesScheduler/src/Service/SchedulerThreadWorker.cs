@@ -10,9 +10,7 @@ using Quaretix.inShop.DatabaseLayer.DBEngine;
 using Quaretix.InShop.DatabaseLayer;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.Misc.Cache;
-using Quaretix.InShop.Designer.Modules.Manager;
 using Quaretix.InShop.Designer.Modules.Scheduler;
-using Quaretix.InShop.Designer.Modules.TaskServiceController;
 using System.Collections;
 using Quaretix.InShop.Designer.Languages;
 using Quaretix.InShop.Modules.Scheduler;
@@ -57,7 +55,7 @@ namespace Quaretix.InShop.Modules.Scheduler.Service
             _FormData.Percentage = 0;
             _FormData.pRunProgress = false;
             _FormData.txActualTaskName = String.Empty;
-            _FormData.MainAction = getText("Status.Waiting", "Služba čeká");
+            _FormData.MainAction = getText("Form.Status.Waiting", "Služba čeká");
             _FormData.txLastCheck = String.Empty;
             _FormData.txLastCheck = String.Empty;
             _FormData.txLastRunFinished = String.Empty;
@@ -111,8 +109,8 @@ namespace Quaretix.InShop.Modules.Scheduler.Service
             _FormData.pRunProgress = true;
             _FormData.txActualTaskName = getTaskName(scheduledTask);
             _FormData.txCurrentRunStarted = DateTime.Now.ToString();
-            _FormData.MainAction = String.Format(getText("Status.Executing", "Spuštěn úkol {0}"), scheduledTask.Name);
-            _FormData.message = String.Format(getText("Status.Executing", "Spuštěn úkol {0}"), scheduledTask.Name);
+            _FormData.MainAction = String.Format(getText("Form.Status.Executing", "Spuštěn úkol {0}"), scheduledTask.Name);
+            _FormData.message = String.Format(getText("Form.Status.Executing", "Spuštěn úkol {0}"), scheduledTask.Name);
             _FormData.ttIcon = icon;
 
             this.RaiseFormUpdate();
@@ -151,7 +149,7 @@ namespace Quaretix.InShop.Modules.Scheduler.Service
                 _FormData.txLastRunName = String.Empty;
                 _FormData.txLastRunStarted = String.Empty;
                 _FormData.txResMsg = String.Empty;
-                _FormData.lastResult = TaskRunResultEnum.None;   
+                _FormData.lastResult = TaskRunResultEnum.NOT_SET;   
             }
             if (raiseEvent)  this.RaiseFormUpdate();
 
@@ -197,7 +195,7 @@ namespace Quaretix.InShop.Modules.Scheduler.Service
                 _FormData.txLastRunName = _FormData.txActualTaskName;
                 _FormData.txLastRunStarted = _FormData.txCurrentRunStarted;
                 _FormData.txResMsg = message;
-                _FormData.MainAction = getText("Status.Waiting", "Služba čeká");
+                _FormData.MainAction = getText("Form.Status.Waiting", "Služba čeká");
                 _FormData.txLastRunFinished = DateTime.Now.ToString();
                 _FormData.txRunningTime = runLenght;
                 _FormData.message = message;
@@ -236,10 +234,10 @@ namespace Quaretix.InShop.Modules.Scheduler.Service
             this._LanguageManager = taskInfrastructure.LanguageManager;
             this._ScheduledTaskCollection = new ScheduledTaskCollection(this._BusinessCore, "ScheduledTasks");
             this.setFormDefaultData();
-            this.logEvent(EventTypeEnum.Information, "Start service from " + Environment.MachineName);
+            this.logEvent(EventTypeEnum.ServiceInfo, "Start service from " + Environment.MachineName);
             try
             {
-                this.logEvent(EventTypeEnum.Information, "Checking for lock " + Environment.MachineName);
+                this.logEvent(EventTypeEnum.ServiceInfo, "Checking for lock " + Environment.MachineName);
                 // On start, loads lock row 1; if the lock does not exist the constructor throws
                 // and the catch below logs that the warehouse is not locked.
                 this._TaskLock = new TaskLock(this._BusinessCore,1);
@@ -247,16 +245,16 @@ namespace Quaretix.InShop.Modules.Scheduler.Service
                 // interrupted run, so its task is marked canceled and the lock is released.
                 if (_TaskLock.RunOnPC == Environment.MachineName)
                 {
-                    this.logEvent(EventTypeEnum.Information, "I have locked this warehouse, unlocking " );
-                    _TaskLock.ScheduledTask.setAsFinished("Nedokonceny ukol-prerusen z " + Environment.MachineName, TaskRunResultEnum.Canceled, String.Empty);
+                    this.logEvent(EventTypeEnum.ServiceInfo, "I have locked this warehouse, unlocking " );
+                    _TaskLock.ScheduledTask.setAsFinished("Nedokonceny ukol-prerusen z " + Environment.MachineName, TaskRunResultEnum.CANCELLED, String.Empty);
                     this.UnlockForOtherServices();
-                    this.logEvent(EventTypeEnum.Information, "Warehouse unlocked by " + Environment.MachineName);
+                    this.logEvent(EventTypeEnum.ServiceInfo, "Warehouse unlocked by " + Environment.MachineName);
                 }
-                else this.logEvent(EventTypeEnum.Information, _TaskLock.RunOnPC + " has locked this warehouse ");
+                else this.logEvent(EventTypeEnum.ServiceInfo, _TaskLock.RunOnPC + " has locked this warehouse ");
             }
             catch
             {
-                this.logEvent(EventTypeEnum.Information,"This warehouse is not locked (" + Environment.MachineName + ")");
+                this.logEvent(EventTypeEnum.ServiceInfo,"This warehouse is not locked (" + Environment.MachineName + ")");
             }
             
         }
@@ -595,7 +593,7 @@ namespace Quaretix.InShop.Modules.Scheduler.Service
                         scheduledTask.Name,
                         DateTime.Now,
                         lastRun.Run,
-                        lastRun.TaskBase.TaskIdent,
+                        lastRun.ScheduledTask.TaskIdent,
                         lastRun.Phase,
                         lastRun.PC_Name,
                         lastRun.ResultContext,
@@ -689,10 +687,9 @@ namespace Quaretix.InShop.Modules.Scheduler.Service
                                
 
 
-                                // Error and Warning are reported through the error path, with the
-                                // phase, a tray error and an e-mail when enabled; Warning still
-                                // maps to TASKFAILED through the default case.
-                                if (executorResult==TaskRunResultEnum.Error||executorResult==TaskRunResultEnum.Warning)
+                                // Failed and finished-with-errors runs are reported through the error
+                                // path, with the phase, a tray error and an e-mail when enabled.
+                                if (executorResult==TaskRunResultEnum.FAILED||executorResult==TaskRunResultEnum.FINISHEDWITHERROR)
                                 {
                                     errorMessage = string.Empty;
                                     errorMessage=SchedulerThreadWorker.getErrorMessage(taskExecutor,executorResult);
@@ -727,7 +724,7 @@ namespace Quaretix.InShop.Modules.Scheduler.Service
                                     // Any result other than Success, for example Canceled or
                                     // FinishedWithErrors, takes its message from the
                                     // innermost-first exception, else from the executor message.
-                                    if(executorResult != TaskRunResultEnum.Success)
+                                    if(executorResult != TaskRunResultEnum.SUCCESS)
                                     {
                                         if (taskExecutor.LastException != null)
                                         {
@@ -774,10 +771,10 @@ namespace Quaretix.InShop.Modules.Scheduler.Service
                             try
                             {
                                 errorMessage = ex.Message;
-                                scheduledTask = setAsFinished(scheduledTask, errorMessage, TaskRunResultEnum.Error, taskExecutor != null ? taskExecutor.ResultContext : String.Empty);
+                                scheduledTask = setAsFinished(scheduledTask, errorMessage, TaskRunResultEnum.FAILED, taskExecutor != null ? taskExecutor.ResultContext : String.Empty);
                                 RaiseStateChanged(scheduledTask);
                                 errorMessage = String.Format("EXCEPTION executing task {0}: {1}", scheduledTask.TaskBase.TaskIdent, ex.Message);
-                                logEvent(EventTypeEnum.Error, errorMessage);
+                                logEvent(EventTypeEnum.TaskError, errorMessage);
                             }
                             catch (Exception ex1)
                             {
@@ -825,14 +822,14 @@ namespace Quaretix.InShop.Modules.Scheduler.Service
                     // Reached when the module exists but has no executor for this ident;
                     // INVALIDTASK is returned without touching the database record.
                     errorMessage = String.Format("CANNOT RUN TASK {0}, executor in module {1} not found", scheduledTask.TaskBase.TaskIdent, taskModule.ModuleName);
-                    logEvent(EventTypeEnum.Error, errorMessage);
+                    logEvent(EventTypeEnum.TaskError, errorMessage);
                     return ExitCode.INVALIDTASK;
                 }
             }
             else
             {
                 errorMessage = String.Format("CANNOT RUN TASK {0}, module not found", scheduledTask.TaskBase.TaskIdent);
-                logEvent(EventTypeEnum.Error, errorMessage);
+                logEvent(EventTypeEnum.TaskError, errorMessage);
                 return ExitCode.INVALIDTASK;
             }
         }
@@ -878,7 +875,7 @@ namespace Quaretix.InShop.Modules.Scheduler.Service
         {
             string errorMessage = string.Empty;
             if (executor.LastException != null) errorMessage = executor.LastException.Message;
-            if (result != TaskRunResultEnum.Success)
+            if (result != TaskRunResultEnum.SUCCESS)
             {
                 if (executor.LastException != null)
                 {
@@ -1055,7 +1052,7 @@ namespace Quaretix.InShop.Modules.Scheduler.Service
 
                         ScheduledTaskLog taskLog = new ScheduledTaskLog(this._BusinessCore);
                         taskLog.Created = DateTime.Now;
-                        taskLog.EventType = EventTypeEnum.Information;
+                        taskLog.EventType = EventTypeEnum.ServiceInfo;
                         taskLog.Message = "Starting Phase: " + newPhase;
                         taskLog.Save();
 
@@ -1163,16 +1160,16 @@ namespace Quaretix.InShop.Modules.Scheduler.Service
         
 
         /// <summary>
-        /// Warning and any result without a case map to TASKFAILED.
+        /// Any result without a case maps to TASKFAILED.
         /// </summary>
         private ExitCode getExitCodeByResult(TaskRunResultEnum result)
         {
             switch (result)
             {
-                case TaskRunResultEnum.Error: return ExitCode.TASKFAILED;
-                case TaskRunResultEnum.Canceled: return ExitCode.CANCELLED;
-                case TaskRunResultEnum.FinishedWithErrors: return ExitCode.FINISHEDWITHERRORS;
-                case TaskRunResultEnum.Success: return ExitCode.SUCCESS;
+                case TaskRunResultEnum.FAILED: return ExitCode.TASKFAILED;
+                case TaskRunResultEnum.CANCELLED: return ExitCode.CANCELLED;
+                case TaskRunResultEnum.FINISHEDWITHERROR: return ExitCode.FINISHEDWITHERRORS;
+                case TaskRunResultEnum.SUCCESS: return ExitCode.SUCCESS;
                 default: return ExitCode.TASKFAILED;
             }
         }
@@ -1254,7 +1251,7 @@ namespace Quaretix.InShop.Modules.Scheduler.Service
                         try
                         {
                             this._TaskLock.SignedAsDeleted(true);
-                            _TaskLock.ScheduledTask.setAsFinished("Zruseno z pocitace " + Environment.MachineName, TaskRunResultEnum.Canceled, String.Empty);
+                            _TaskLock.ScheduledTask.setAsFinished("Zruseno z pocitace " + Environment.MachineName, TaskRunResultEnum.CANCELLED, String.Empty);
                             this._TaskLock.Save();
                             // Recursion ends because the stale row is deleted first; if the delete
                             // fails the catch returns false instead of looping.

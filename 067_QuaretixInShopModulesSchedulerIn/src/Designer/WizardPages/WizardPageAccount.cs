@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using Quaretix.InShop.Components.Common;
-
 namespace Quaretix.InShop.Modules.Scheduler.Installer.Designer.WizardPages
 {
     public partial class WizardPageAccount : UserControl, IWizardPage

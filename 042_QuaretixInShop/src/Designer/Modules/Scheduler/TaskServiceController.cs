@@ -263,13 +263,13 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
       {
         if (!TestServiceExist("InShopScheduler"))
         {
-          RaiseServiceStatusEvent(ServiceStatusEnum.serviceNotInstalled);
+          RaiseServiceStatusEvent(ServiceStatusEnum.NOTFOUND);
           return false;
         }
         ServiceController service = new ServiceController("InShopScheduler");
         if (service == null)
         {
-          RaiseServiceStatusEvent(ServiceStatusEnum.serviceNotInstalled);
+          RaiseServiceStatusEvent(ServiceStatusEnum.NOTFOUND);
           return false;
         }
 
@@ -285,13 +285,13 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
              "tcp://localhost:2233/InshopSchedulerService.rem") as ISchedulerServiceServer;
           if (_service != null)
           {
-            RaiseServiceStatusEvent(ServiceStatusEnum.serviceStarted);
+            RaiseServiceStatusEvent(ServiceStatusEnum.RUNNING);
           }
           return _service != null;
         }
         else
         {
-          RaiseServiceStatusEvent(ServiceStatusEnum.serviceStopped);
+          RaiseServiceStatusEvent(ServiceStatusEnum.STOPPED);
           return false;
         }
       }
@@ -299,12 +299,12 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
       {
         _lastError = e;
         if (!serviceOK)
-          RaiseServiceStatusEvent(ServiceStatusEnum.serviceNotInstalled); 
+          RaiseServiceStatusEvent(ServiceStatusEnum.NOTFOUND); 
         else if (!serviceStarted)
-          RaiseServiceStatusEvent(ServiceStatusEnum.serviceStopped);
+          RaiseServiceStatusEvent(ServiceStatusEnum.STOPPED);
         else
         {
-          RaiseServiceStatusEvent(ServiceStatusEnum.serviceCommFailed);
+          RaiseServiceStatusEvent(ServiceStatusEnum.RUNNINGNOTCONNECTED);
         }
         _service = null;
         return false;
@@ -355,7 +355,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
           // subscription to a public event retries.
           _service = null;
           _lastError = e;
-          RaiseServiceStatusEvent(ServiceStatusEnum.serviceCommFailed); 
+          RaiseServiceStatusEvent(ServiceStatusEnum.RUNNINGNOTCONNECTED); 
         }
       }
     }
@@ -372,7 +372,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
         ServiceController service = new ServiceController("InShopScheduler");
         if (service == null)
         {
-          RaiseServiceStatusEvent(ServiceStatusEnum.serviceNotInstalled);
+          RaiseServiceStatusEvent(ServiceStatusEnum.NOTFOUND);
           return false;
         }
         if (service.Status == ServiceControllerStatus.Running)
@@ -386,13 +386,13 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
           }
           else
           {
-            RaiseServiceStatusEvent(ServiceStatusEnum.serviceStopped);
+            RaiseServiceStatusEvent(ServiceStatusEnum.STOPPED);
             return false;
           }
         }
         else
         {
-          RaiseServiceStatusEvent(ServiceStatusEnum.serviceStopped);
+          RaiseServiceStatusEvent(ServiceStatusEnum.STOPPED);
           return false;
         }
 
@@ -400,7 +400,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
       catch (Exception)
       {
         //viem momentalne len otestovat, ci servicov manager rozpoznal existenciu manazeru
-        RaiseServiceStatusEvent(ServiceStatusEnum.serviceNotInstalled);
+        RaiseServiceStatusEvent(ServiceStatusEnum.NOTFOUND);
         _service = null;
         return false;
       }
@@ -428,7 +428,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
           case -1:  //uz je spustena
             return;
           case -2:// nenalezena service
-            RaiseServiceStatusEvent(ServiceStatusEnum.serviceNotInstalled);
+            RaiseServiceStatusEvent(ServiceStatusEnum.NOTFOUND);
             return;
           case -3:  // uz je zastaven service
             return;
@@ -489,7 +489,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
       // Order screens refresh only when the finished or stopped task is refreshorders and Num1 is
       // either 1 or Int32.MinValue.
       if( scheduledTask.TaskIdent.ToLower() == "refreshorders"
-          && scheduledTask.TaskState != TaskStateEnum.running 
+          && scheduledTask.TaskState != TaskStateEnum.EXECUTING 
       ){
         if( scheduledTask.TaskBase.Num1 == 1 || scheduledTask.TaskBase.Num1 == Int32.MinValue)
         {

@@ -136,7 +136,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
             MisconfiguredCount = 0;
             RunCount = 0;
             LastRun = DateTime.MinValue;
-            LastResult = TaskRunResultEnum.Success;
+            LastResult = TaskRunResultEnum.SUCCESS;
             LastErrorTime = DateTime.MinValue;
             LastSuccess = DateTime.MinValue;
             TasksCount = 0;
