@@ -1124,3 +1124,225 @@ CREATE TABLE [dbo].[TaskLock] (
 	[intTaskLockGroup] int NULL
 )
 GO
+
+/* =============================================================================================
+	Shop modules: polls (025 Enquiry), discussions (023), and the config tags and forum they read
+============================================================================================= */
+
+CREATE TABLE [dbo].[ENQ_Enquiry] (
+	[intIDEnquiry] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDISObject] int NULL,
+	[intPeriod] int NULL,
+	[bitShowResult] bit NOT NULL DEFAULT 0,
+	[bitCaptcha] bit NOT NULL DEFAULT 0,
+	[bitVisibility] bit NOT NULL DEFAULT 0,
+	[datVisibilityFrom] datetime NULL,
+	[datVisibilityTo] datetime NULL,
+	[intCount1] int NULL,
+	[intCount2] int NULL,
+	[intCount3] int NULL,
+	[intCount4] int NULL,
+	[intCount5] int NULL,
+	[intCount6] int NULL,
+	[intCount7] int NULL,
+	[intCount8] int NULL,
+	[intCount9] int NULL,
+	[intCount10] int NULL
+)
+GO
+
+CREATE TABLE [dbo].[ENQ_EnquiryLangAttrs] (
+	[intIDEnquiryLangAttrs] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDEnquiry] int NULL,
+	[intIDLanguage] int NULL,
+	[strTitle] nvarchar(4000) NULL,
+	[strQuestion] nvarchar(4000) NULL,
+	[strAnswer1] nvarchar(4000) NULL,
+	[strAnswer2] nvarchar(4000) NULL,
+	[strAnswer3] nvarchar(4000) NULL,
+	[strAnswer4] nvarchar(4000) NULL,
+	[strAnswer5] nvarchar(4000) NULL,
+	[strAnswer6] nvarchar(4000) NULL,
+	[strAnswer7] nvarchar(4000) NULL,
+	[strAnswer8] nvarchar(4000) NULL,
+	[strAnswer9] nvarchar(4000) NULL,
+	[strAnswer10] nvarchar(4000) NULL
+)
+GO
+
+CREATE TABLE [dbo].[ENQ_EnquiryVoted] (
+	[intIDEnquiryVoted] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDEnquiry] int NULL,
+	[strIPAddress] nvarchar(100) NULL,
+	[datLastVoted] datetime NULL
+)
+GO
+
+CREATE TABLE [dbo].[DISC_Forum] (
+	[intIDForum] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDISObject] int NULL,
+	[intIDBallotDefinition] int NULL,
+	[bitAllowBallot] bit NOT NULL DEFAULT 0,
+	[bitAnswerOnlyAdmin] bit NOT NULL DEFAULT 0,
+	[bitAnswerAllowed] bit NOT NULL DEFAULT 0,
+	[strTagGroups] nvarchar(4000) NULL
+)
+GO
+
+CREATE TABLE [dbo].[DISC_ForumInProfile] (
+	[intIDRow] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDProfile] int NULL,
+	[intIDForum] int NULL
+)
+GO
+
+CREATE TABLE [dbo].[DISC_Discussion] (
+	[intIDDiscItem] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDParentItem] int NULL,
+	[intIDForum] int NULL,
+	[intIDAccount] int NULL,
+	[intIDISObject] int NULL,
+	[intIDISObjectType] int NULL,
+	[strAuthor] nvarchar(4000) NULL,
+	[strEmail] nvarchar(4000) NULL,
+	[strIPAddress] nvarchar(4000) NULL,
+	[strSubject] nvarchar(4000) NULL,
+	[txtContent] ntext NULL,
+	[intNodeLevel] int NULL,
+	[intCntChildren] int NULL,
+	[bitHidden] bit NOT NULL DEFAULT 0,
+	[bitForbidden] bit NOT NULL DEFAULT 0,
+	[datAdded] datetime NULL,
+	[bitAtr1] bit NOT NULL DEFAULT 0,
+	[bitAtr2] bit NOT NULL DEFAULT 0,
+	[bitAtr3] bit NOT NULL DEFAULT 0,
+	[intAtr4] int NULL,
+	[intAtr5] int NULL,
+	[intAtr6] int NULL,
+	[strAtr7] nvarchar(4000) NULL,
+	[strAtr8] nvarchar(4000) NULL,
+	[strAtr9] nvarchar(4000) NULL,
+	[intBltVoice] int NULL,
+	[intBltSuma] int NULL,
+	[intSendReply] smallint NULL,
+	[strWWW] nvarchar(4000) NULL,
+	[intIDRoot] int NULL,
+	[strPath] nvarchar(4000) NULL,
+	[datLastChanged] datetime NULL,
+	[strGUID] nvarchar(100) NULL
+)
+GO
+
+/* news of the web administration (WebAdmin's news grid) */
+CREATE TABLE [dbo].[CMS_dummyNews] (
+	[intNewsID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[datVisibilityFrom] datetime NULL,
+	[datVisibilityTo] datetime NULL,
+	[strText] nvarchar(4000) NULL
+)
+GO
+
+/* the discussion settings the module reads with no default (ShopManager.GetConfigValue) */
+DECLARE @intIDTag int
+INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intPriority]) VALUES (N'Disc_Settings', N'Discussions', 10)
+SET @intIDTag = SCOPE_IDENTITY()
+INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [intPriority], [intHidden], [intUsing], [bitLangDependant], [bitManagerHidden])
+VALUES (N'AccessType', N'Who may read and write: writeall, writelogin, showlogin', N'System.String', @intIDTag, N'writeall', 1, 0, 0, 0, 0)
+INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [intPriority], [intHidden], [intUsing], [bitLangDependant], [bitManagerHidden])
+VALUES (N'captchaenabled', N'A new item needs the captcha', N'System.Boolean', @intIDTag, N'false', 2, 0, 0, 0, 0)
+GO
+
+/* the forum of the product discussions (DiscussionCore.GetForum("PRODUCTDISCUSSION"), nest 1) */
+INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+VALUES (6002, 1, GETDATE(), GETDATE(), 0, 1, N'PRODUCTDISCUSSION', 1)
+INSERT INTO [dbo].[DISC_Forum] ([intIDISObject], [bitAllowBallot], [bitAnswerOnlyAdmin], [bitAnswerAllowed]) VALUES (SCOPE_IDENTITY(), 0, 0, 1)
+GO
+
+/* =============================================================================================
+	Data exchange (017): price calculation levels and discount types (PriceCalculationLevel.xml,
+	DiscountType.xml), the visit statistics definitions (STAT_*.xml), the exchange's own tables
+============================================================================================= */
+CREATE TABLE [dbo].[PriceCalculationLevel] (
+	[intIDPriceCalculationLevel] int NOT NULL PRIMARY KEY,
+	[strDescription] nvarchar(255) NULL,
+	[intRoundingType] smallint NOT NULL DEFAULT 0,
+	[bitCheckBuyingPrice] bit NOT NULL DEFAULT 0,
+	[intDiscountApplicationType] smallint NOT NULL DEFAULT 0,
+	[strEnumName] nvarchar(100) NULL,
+	[intDiscountApplyWayOnPrice] smallint NOT NULL DEFAULT 0,
+	[strExternalModules] nvarchar(2048) NULL
+)
+GO
+
+CREATE TABLE [dbo].[DiscountType] (
+	[intIDDiscountType] smallint NOT NULL PRIMARY KEY,
+	[intPriority] int NULL,
+	[intIDPriceCalculationLevel] int NULL,
+	[strDescription] nvarchar(255) NULL,
+	[strEnumName] nvarchar(100) NULL
+)
+GO
+
+CREATE TABLE [dbo].[STAT_Config] (
+	[strKey] nvarchar(100) NOT NULL PRIMARY KEY,
+	[strValue] nvarchar(4000) NULL
+)
+GO
+
+CREATE TABLE [dbo].[STAT_Views] (
+	[intIDView] int NOT NULL PRIMARY KEY,
+	[strName] nvarchar(255) NULL,
+	[strDescription] nvarchar(2048) NULL
+)
+GO
+
+CREATE TABLE [dbo].[STAT_Reports] (
+	[intIDReport] int NOT NULL PRIMARY KEY,
+	[strName] nvarchar(255) NULL,
+	[strDescription] nvarchar(2048) NULL
+)
+GO
+
+CREATE TABLE [dbo].[STAT_SearchEngines] (
+	[intIDSearchEngine] int NOT NULL PRIMARY KEY,
+	[strName] nvarchar(255) NULL,
+	[strHost] nvarchar(255) NULL,
+	[strQueryParameter] nvarchar(100) NULL
+)
+GO
+
+CREATE TABLE [dbo].[STAT_View_Report] (
+	[intIDView] int NOT NULL,
+	[intIDReport] int NOT NULL,
+	[intOrder] int NULL,
+	PRIMARY KEY ([intIDView], [intIDReport])
+)
+GO
+
+CREATE TABLE [dbo].[STAT_View_Report_Options] (
+	[intIDView] int NOT NULL,
+	[intIDReport] int NOT NULL,
+	[strOption] nvarchar(100) NOT NULL,
+	[strValue] nvarchar(4000) NULL,
+	PRIMARY KEY ([intIDView], [intIDReport], [strOption])
+)
+GO
+
+/* key/value marks of the exchange (last exports, conversions done, data checks) */
+CREATE TABLE [dbo].[SVR_GARBAGE] (
+	[strKey] nvarchar(255) NOT NULL PRIMARY KEY,
+	[strValue] nvarchar(4000) NULL
+)
+GO
+
+/* protocols of the exchanges (ProcessBackgroundWorker) */
+CREATE TABLE [dbo].[EXCH_Protocol] (
+	[intIDProtocol] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[strExchangeID] nvarchar(100) NULL,
+	[datCreated] datetime NULL,
+	[strDescription] nvarchar(255) NULL,
+	[intStatus] int NULL,
+	[strProtocol] ntext NULL,
+	[strProtocolSec] ntext NULL
+)
+GO

@@ -6852,3 +6852,952 @@ AS
 SET NOCOUNT ON
 	DELETE FROM [dbo].[TaskLock] WHERE [intIDTaskLock] = @intIDTaskLock
 GO
+
+/* =============================================================================================
+	Shop modules: polls (025 Enquiry), discussions (023)
+============================================================================================= */
+/* polls: read, read by external id, create, update, delete as above */
+CREATE PROCEDURE [dbo].[sp_read_ENQ_Enquiry]
+	@intIDEnquiry int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDEnquiry],
+		T.[intIDISObject],
+		T.[intPeriod],
+		T.[bitShowResult],
+		T.[bitCaptcha],
+		T.[bitVisibility],
+		T.[datVisibilityFrom],
+		T.[datVisibilityTo],
+		T.[intCount1],
+		T.[intCount2],
+		T.[intCount3],
+		T.[intCount4],
+		T.[intCount5],
+		T.[intCount6],
+		T.[intCount7],
+		T.[intCount8],
+		T.[intCount9],
+		T.[intCount10],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[ENQ_Enquiry] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE T.[intIDEnquiry] = @intIDEnquiry
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_ENQ_Enquiry_ByExternalID]
+	@ExternalID nvarchar(100),
+	@NestID int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDEnquiry],
+		T.[intIDISObject],
+		T.[intPeriod],
+		T.[bitShowResult],
+		T.[bitCaptcha],
+		T.[bitVisibility],
+		T.[datVisibilityFrom],
+		T.[datVisibilityTo],
+		T.[intCount1],
+		T.[intCount2],
+		T.[intCount3],
+		T.[intCount4],
+		T.[intCount5],
+		T.[intCount6],
+		T.[intCount7],
+		T.[intCount8],
+		T.[intCount9],
+		T.[intCount10],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[ENQ_Enquiry] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE ISO.[strExternalID] = @ExternalID AND ISO.[intIDNest] = @NestID AND ISO.[bitIsDeleted] = 0
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_ENQ_Enquiry]
+	@intIDISObject int,
+	@intPeriod int,
+	@bitShowResult bit,
+	@bitCaptcha bit,
+	@bitVisibility bit,
+	@datVisibilityFrom datetime,
+	@datVisibilityTo datetime,
+	@intCount1 int,
+	@intCount2 int,
+	@intCount3 int,
+	@intCount4 int,
+	@intCount5 int,
+	@intCount6 int,
+	@intCount7 int,
+	@intCount8 int,
+	@intCount9 int,
+	@intCount10 int
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[ENQ_Enquiry] ([intIDISObject], [intPeriod], [bitShowResult], [bitCaptcha], [bitVisibility], [datVisibilityFrom], [datVisibilityTo], [intCount1], [intCount2], [intCount3], [intCount4], [intCount5], [intCount6], [intCount7], [intCount8], [intCount9], [intCount10])
+	VALUES (@intIDISObject, @intPeriod, ISNULL(@bitShowResult, 0), ISNULL(@bitCaptcha, 0), ISNULL(@bitVisibility, 0), @datVisibilityFrom, @datVisibilityTo, @intCount1, @intCount2, @intCount3, @intCount4, @intCount5, @intCount6, @intCount7, @intCount8, @intCount9, @intCount10)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_ENQ_Enquiry]
+	@intIDEnquiry int,
+	@intPeriod int,
+	@bitShowResult bit,
+	@bitCaptcha bit,
+	@bitVisibility bit,
+	@datVisibilityFrom datetime,
+	@datVisibilityTo datetime,
+	@intCount1 int,
+	@intCount2 int,
+	@intCount3 int,
+	@intCount4 int,
+	@intCount5 int,
+	@intCount6 int,
+	@intCount7 int,
+	@intCount8 int,
+	@intCount9 int,
+	@intCount10 int
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[ENQ_Enquiry] SET
+		[intPeriod] = @intPeriod,
+		[bitShowResult] = ISNULL(@bitShowResult, 0),
+		[bitCaptcha] = ISNULL(@bitCaptcha, 0),
+		[bitVisibility] = ISNULL(@bitVisibility, 0),
+		[datVisibilityFrom] = @datVisibilityFrom,
+		[datVisibilityTo] = @datVisibilityTo,
+		[intCount1] = @intCount1,
+		[intCount2] = @intCount2,
+		[intCount3] = @intCount3,
+		[intCount4] = @intCount4,
+		[intCount5] = @intCount5,
+		[intCount6] = @intCount6,
+		[intCount7] = @intCount7,
+		[intCount8] = @intCount8,
+		[intCount9] = @intCount9,
+		[intCount10] = @intCount10
+	WHERE [intIDEnquiry] = @intIDEnquiry
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_ENQ_Enquiry]
+	@intIDEnquiry int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	IF ISNULL(@bitforceDelete, 0) = 1
+	BEGIN
+		DECLARE @intIDISObject int
+		SELECT @intIDISObject = [intIDISObject] FROM [dbo].[ENQ_Enquiry] WHERE [intIDEnquiry] = @intIDEnquiry
+		DELETE FROM [dbo].[ENQ_Enquiry] WHERE [intIDEnquiry] = @intIDEnquiry
+		DELETE FROM [dbo].[ISObject] WHERE [intIDISObject] = @intIDISObject
+	END
+	ELSE
+		UPDATE [dbo].[ISObject] SET [bitIsDeleted] = 1, [datChangedOn] = GETDATE(), [intVersionID] = [intVersionID] + 1
+		WHERE [intIDISObject] IN (SELECT [intIDISObject] FROM [dbo].[ENQ_Enquiry] WHERE [intIDEnquiry] = @intIDEnquiry)
+GO
+
+/* Enquiry.LoadValidEnquiry: the newest poll shown now (Enquiry.Enabled is ACTUAL: within its dates, or
+   without dates and visible) that has texts in the active or the default language */
+CREATE PROCEDURE [dbo].[sp_read_ENQ_Enquiry_Valid]
+	@intIDActiveLanguage int,
+	@intIDDefaultLanguage int
+AS
+SET NOCOUNT ON
+	SELECT TOP 1
+		T.[intIDEnquiry],
+		T.[intIDISObject],
+		T.[intPeriod],
+		T.[bitShowResult],
+		T.[bitCaptcha],
+		T.[bitVisibility],
+		T.[datVisibilityFrom],
+		T.[datVisibilityTo],
+		T.[intCount1],
+		T.[intCount2],
+		T.[intCount3],
+		T.[intCount4],
+		T.[intCount5],
+		T.[intCount6],
+		T.[intCount7],
+		T.[intCount8],
+		T.[intCount9],
+		T.[intCount10],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[ENQ_Enquiry] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE ISO.[bitIsDeleted] = 0
+		AND ((T.[datVisibilityFrom] IS NULL AND T.[datVisibilityTo] IS NULL AND T.[bitVisibility] = 1)
+			OR ((T.[datVisibilityFrom] IS NOT NULL OR T.[datVisibilityTo] IS NOT NULL)
+				AND (T.[datVisibilityFrom] IS NULL OR T.[datVisibilityFrom] < GETDATE()) AND (T.[datVisibilityTo] IS NULL OR T.[datVisibilityTo] > GETDATE())))
+		AND EXISTS (SELECT ELA.[intIDEnquiryLangAttrs] FROM [dbo].[ENQ_EnquiryLangAttrs] ELA
+			WHERE ELA.[intIDEnquiry] = T.[intIDEnquiry] AND ELA.[intIDLanguage] IN (@intIDActiveLanguage, @intIDDefaultLanguage))
+	ORDER BY T.[intIDEnquiry] DESC
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_ENQ_ResetCount]
+	@intIDEnquiry int
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[ENQ_Enquiry] SET [intCount1] = 0, [intCount2] = 0, [intCount3] = 0, [intCount4] = 0, [intCount5] = 0,
+		[intCount6] = 0, [intCount7] = 0, [intCount8] = 0, [intCount9] = 0, [intCount10] = 0
+	WHERE [intIDEnquiry] = @intIDEnquiry
+	DELETE FROM [dbo].[ENQ_EnquiryVoted] WHERE [intIDEnquiry] = @intIDEnquiry
+GO
+
+/* 1 when the address is not among the last 10 votes of the poll (it may vote), else 0 */
+CREATE PROCEDURE [dbo].[sp_read_ENQ_EnquiryVoted_TESTALL]
+	@intIDEnquiry int,
+	@strIPAddress nvarchar(100)
+AS
+SET NOCOUNT ON
+	IF EXISTS (SELECT V.[intIDEnquiryVoted] FROM (SELECT TOP 10 [intIDEnquiryVoted], [strIPAddress] FROM [dbo].[ENQ_EnquiryVoted]
+		WHERE [intIDEnquiry] = @intIDEnquiry ORDER BY [datLastVoted] DESC, [intIDEnquiryVoted] DESC) V WHERE V.[strIPAddress] = @strIPAddress)
+		SELECT 0
+	ELSE
+		SELECT 1
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_ENQ_EnquiryVoted]
+	@intIDEnquiry int,
+	@strIPAddress nvarchar(100),
+	@datLastVoted datetime
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[ENQ_EnquiryVoted] ([intIDEnquiry], [strIPAddress], [datLastVoted]) VALUES (@intIDEnquiry, @strIPAddress, @datLastVoted)
+GO
+
+/* the texts of a poll in a language */
+CREATE PROCEDURE [dbo].[sp_read_ENQ_EnquiryLangAttrs]
+	@intIDEnquiryLangAttrs int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDEnquiryLangAttrs],
+		T.[intIDEnquiry],
+		T.[intIDLanguage],
+		T.[strTitle],
+		T.[strQuestion],
+		T.[strAnswer1],
+		T.[strAnswer2],
+		T.[strAnswer3],
+		T.[strAnswer4],
+		T.[strAnswer5],
+		T.[strAnswer6],
+		T.[strAnswer7],
+		T.[strAnswer8],
+		T.[strAnswer9],
+		T.[strAnswer10]
+	FROM [dbo].[ENQ_EnquiryLangAttrs] T
+	WHERE T.[intIDEnquiryLangAttrs] = @intIDEnquiryLangAttrs
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_ENQ_EnquiryLangAttrs_ByForeignKeys]
+	@intIDLanguage int,
+	@intIDEnquiry int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDEnquiryLangAttrs],
+		T.[intIDEnquiry],
+		T.[intIDLanguage],
+		T.[strTitle],
+		T.[strQuestion],
+		T.[strAnswer1],
+		T.[strAnswer2],
+		T.[strAnswer3],
+		T.[strAnswer4],
+		T.[strAnswer5],
+		T.[strAnswer6],
+		T.[strAnswer7],
+		T.[strAnswer8],
+		T.[strAnswer9],
+		T.[strAnswer10]
+	FROM [dbo].[ENQ_EnquiryLangAttrs] T
+	WHERE T.[intIDLanguage] = @intIDLanguage AND T.[intIDEnquiry] = @intIDEnquiry
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_ENQ_EnquiryLangAttrs]
+	@intIDEnquiry int,
+	@intIDLanguage int,
+	@strTitle nvarchar(4000),
+	@strQuestion nvarchar(4000),
+	@strAnswer1 nvarchar(4000),
+	@strAnswer2 nvarchar(4000),
+	@strAnswer3 nvarchar(4000),
+	@strAnswer4 nvarchar(4000),
+	@strAnswer5 nvarchar(4000),
+	@strAnswer6 nvarchar(4000),
+	@strAnswer7 nvarchar(4000),
+	@strAnswer8 nvarchar(4000),
+	@strAnswer9 nvarchar(4000),
+	@strAnswer10 nvarchar(4000)
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[ENQ_EnquiryLangAttrs] ([intIDEnquiry], [intIDLanguage], [strTitle], [strQuestion], [strAnswer1], [strAnswer2], [strAnswer3], [strAnswer4], [strAnswer5], [strAnswer6], [strAnswer7], [strAnswer8], [strAnswer9], [strAnswer10])
+	VALUES (@intIDEnquiry, @intIDLanguage, @strTitle, @strQuestion, @strAnswer1, @strAnswer2, @strAnswer3, @strAnswer4, @strAnswer5, @strAnswer6, @strAnswer7, @strAnswer8, @strAnswer9, @strAnswer10)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_ENQ_EnquiryLangAttrs]
+	@intIDEnquiryLangAttrs int,
+	@intIDEnquiry int,
+	@intIDLanguage int,
+	@strTitle nvarchar(4000),
+	@strQuestion nvarchar(4000),
+	@strAnswer1 nvarchar(4000),
+	@strAnswer2 nvarchar(4000),
+	@strAnswer3 nvarchar(4000),
+	@strAnswer4 nvarchar(4000),
+	@strAnswer5 nvarchar(4000),
+	@strAnswer6 nvarchar(4000),
+	@strAnswer7 nvarchar(4000),
+	@strAnswer8 nvarchar(4000),
+	@strAnswer9 nvarchar(4000),
+	@strAnswer10 nvarchar(4000)
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[ENQ_EnquiryLangAttrs] SET
+		[intIDEnquiry] = @intIDEnquiry,
+		[intIDLanguage] = @intIDLanguage,
+		[strTitle] = @strTitle,
+		[strQuestion] = @strQuestion,
+		[strAnswer1] = @strAnswer1,
+		[strAnswer2] = @strAnswer2,
+		[strAnswer3] = @strAnswer3,
+		[strAnswer4] = @strAnswer4,
+		[strAnswer5] = @strAnswer5,
+		[strAnswer6] = @strAnswer6,
+		[strAnswer7] = @strAnswer7,
+		[strAnswer8] = @strAnswer8,
+		[strAnswer9] = @strAnswer9,
+		[strAnswer10] = @strAnswer10
+	WHERE [intIDEnquiryLangAttrs] = @intIDEnquiryLangAttrs
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_ENQ_EnquiryLangAttrs]
+	@intIDEnquiryLangAttrs int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	DELETE FROM [dbo].[ENQ_EnquiryLangAttrs] WHERE [intIDEnquiryLangAttrs] = @intIDEnquiryLangAttrs
+GO
+
+/* forums and their profiles */
+CREATE PROCEDURE [dbo].[sp_read_DISC_Forum]
+	@intIDForum int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDForum],
+		T.[intIDISObject],
+		T.[intIDBallotDefinition],
+		T.[bitAllowBallot],
+		T.[bitAnswerOnlyAdmin],
+		T.[bitAnswerAllowed],
+		T.[strTagGroups],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[DISC_Forum] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE T.[intIDForum] = @intIDForum
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_DISC_Forum_ByExternalID]
+	@ExternalID nvarchar(100),
+	@NestID int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDForum],
+		T.[intIDISObject],
+		T.[intIDBallotDefinition],
+		T.[bitAllowBallot],
+		T.[bitAnswerOnlyAdmin],
+		T.[bitAnswerAllowed],
+		T.[strTagGroups],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[DISC_Forum] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE ISO.[strExternalID] = @ExternalID AND ISO.[intIDNest] = @NestID AND ISO.[bitIsDeleted] = 0
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_DISC_Forum]
+	@intIDISObject int,
+	@intIDBallotDefinition int,
+	@bitAllowBallot bit,
+	@bitAnswerOnlyAdmin bit,
+	@bitAnswerAllowed bit,
+	@strTagGroups nvarchar(4000)
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[DISC_Forum] ([intIDISObject], [intIDBallotDefinition], [bitAllowBallot], [bitAnswerOnlyAdmin], [bitAnswerAllowed], [strTagGroups])
+	VALUES (@intIDISObject, @intIDBallotDefinition, ISNULL(@bitAllowBallot, 0), ISNULL(@bitAnswerOnlyAdmin, 0), ISNULL(@bitAnswerAllowed, 0), @strTagGroups)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_DISC_Forum]
+	@intIDForum int,
+	@intIDBallotDefinition int,
+	@bitAllowBallot bit,
+	@bitAnswerOnlyAdmin bit,
+	@bitAnswerAllowed bit,
+	@strTagGroups nvarchar(4000)
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[DISC_Forum] SET
+		[intIDBallotDefinition] = @intIDBallotDefinition,
+		[bitAllowBallot] = ISNULL(@bitAllowBallot, 0),
+		[bitAnswerOnlyAdmin] = ISNULL(@bitAnswerOnlyAdmin, 0),
+		[bitAnswerAllowed] = ISNULL(@bitAnswerAllowed, 0),
+		[strTagGroups] = @strTagGroups
+	WHERE [intIDForum] = @intIDForum
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_DISC_Forum]
+	@intIDForum int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	IF ISNULL(@bitforceDelete, 0) = 1
+	BEGIN
+		DECLARE @intIDISObject int
+		SELECT @intIDISObject = [intIDISObject] FROM [dbo].[DISC_Forum] WHERE [intIDForum] = @intIDForum
+		DELETE FROM [dbo].[DISC_Forum] WHERE [intIDForum] = @intIDForum
+		DELETE FROM [dbo].[ISObject] WHERE [intIDISObject] = @intIDISObject
+	END
+	ELSE
+		UPDATE [dbo].[ISObject] SET [bitIsDeleted] = 1, [datChangedOn] = GETDATE(), [intVersionID] = [intVersionID] + 1
+		WHERE [intIDISObject] IN (SELECT [intIDISObject] FROM [dbo].[DISC_Forum] WHERE [intIDForum] = @intIDForum)
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_DISC_ForumInProfile]
+	@intIDRow int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDRow],
+		T.[intIDProfile],
+		T.[intIDForum]
+	FROM [dbo].[DISC_ForumInProfile] T
+	WHERE T.[intIDRow] = @intIDRow
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_DISC_ForumInProfile]
+	@intIDProfile int,
+	@intIDForum int
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[DISC_ForumInProfile] ([intIDProfile], [intIDForum])
+	VALUES (@intIDProfile, @intIDForum)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_DISC_ForumInProfile]
+	@intIDRow int,
+	@intIDProfile int,
+	@intIDForum int
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[DISC_ForumInProfile] SET
+		[intIDProfile] = @intIDProfile,
+		[intIDForum] = @intIDForum
+	WHERE [intIDRow] = @intIDRow
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_DISC_ForumInProfile]
+	@intIDRow int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	DELETE FROM [dbo].[DISC_ForumInProfile] WHERE [intIDRow] = @intIDRow
+GO
+
+/* discussion items: a new item gets its thread (root), its place in the thread (path) and a code for
+   unsubscribing from replies; its parent counts it */
+CREATE PROCEDURE [dbo].[sp_read_DISC_Discussion]
+	@intIDDiscItem int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDDiscItem],
+		T.[intIDParentItem],
+		T.[intIDForum],
+		T.[intIDAccount],
+		T.[intIDISObject],
+		T.[intIDISObjectType],
+		T.[strAuthor],
+		T.[strEmail],
+		T.[strIPAddress],
+		T.[strSubject],
+		T.[txtContent],
+		T.[intNodeLevel],
+		T.[intCntChildren],
+		T.[bitHidden],
+		T.[bitForbidden],
+		T.[datAdded],
+		T.[bitAtr1],
+		T.[bitAtr2],
+		T.[bitAtr3],
+		T.[intAtr4],
+		T.[intAtr5],
+		T.[intAtr6],
+		T.[strAtr7],
+		T.[strAtr8],
+		T.[strAtr9],
+		T.[intBltVoice],
+		T.[intBltSuma],
+		T.[intSendReply],
+		T.[strWWW],
+		T.[datLastChanged]
+	FROM [dbo].[DISC_Discussion] T
+	WHERE T.[intIDDiscItem] = @intIDDiscItem
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_DISC_Discussion]
+	@intIDParentItem int,
+	@intIDForum int,
+	@intIDAccount int,
+	@intIDISObject int,
+	@intIDISObjectType int,
+	@strAuthor nvarchar(4000),
+	@strEmail nvarchar(4000),
+	@strIPAddress nvarchar(4000),
+	@strSubject nvarchar(4000),
+	@txtContent ntext,
+	@intNodeLevel int,
+	@intCntChildren int,
+	@bitHidden bit,
+	@bitForbidden bit,
+	@datAdded datetime,
+	@bitAtr1 bit,
+	@bitAtr2 bit,
+	@bitAtr3 bit,
+	@intAtr4 int,
+	@intAtr5 int,
+	@intAtr6 int,
+	@strAtr7 nvarchar(4000),
+	@strAtr8 nvarchar(4000),
+	@strAtr9 nvarchar(4000),
+	@intBltVoice int,
+	@intBltSuma int,
+	@intSendReply smallint,
+	@strWWW nvarchar(4000)
+AS
+SET NOCOUNT ON
+	DECLARE @intIDDiscItem int
+	INSERT INTO [dbo].[DISC_Discussion] ([intIDParentItem], [intIDForum], [intIDAccount], [intIDISObject], [intIDISObjectType], [strAuthor], [strEmail], [strIPAddress], [strSubject], [txtContent], [intNodeLevel], [intCntChildren], [bitHidden], [bitForbidden], [datAdded], [bitAtr1], [bitAtr2], [bitAtr3], [intAtr4], [intAtr5], [intAtr6], [strAtr7], [strAtr8], [strAtr9], [intBltVoice], [intBltSuma], [intSendReply], [strWWW], [datLastChanged], [strGUID])
+	VALUES (@intIDParentItem, @intIDForum, @intIDAccount, @intIDISObject, @intIDISObjectType, @strAuthor, @strEmail, @strIPAddress, @strSubject, @txtContent, @intNodeLevel, @intCntChildren, ISNULL(@bitHidden, 0), ISNULL(@bitForbidden, 0), @datAdded, ISNULL(@bitAtr1, 0), ISNULL(@bitAtr2, 0), ISNULL(@bitAtr3, 0), @intAtr4, @intAtr5, @intAtr6, @strAtr7, @strAtr8, @strAtr9, @intBltVoice, @intBltSuma, @intSendReply, @strWWW, GETDATE(), CAST(NEWID() AS nvarchar(100)))
+	SET @intIDDiscItem = SCOPE_IDENTITY()
+	DECLARE @intIDRoot int
+	DECLARE @strPath nvarchar(4000)
+	SELECT @intIDRoot = [intIDRoot], @strPath = [strPath] + N'/' FROM [dbo].[DISC_Discussion] WHERE [intIDDiscItem] = @intIDParentItem
+	UPDATE [dbo].[DISC_Discussion] SET [intIDRoot] = ISNULL(@intIDRoot, @intIDDiscItem),
+		[strPath] = ISNULL(@strPath, N'') + RIGHT(N'0000000000' + CAST(@intIDDiscItem AS nvarchar(10)), 10)
+	WHERE [intIDDiscItem] = @intIDDiscItem
+	UPDATE [dbo].[DISC_Discussion] SET [intCntChildren] = ISNULL([intCntChildren], 0) + 1 WHERE [intIDDiscItem] = @intIDParentItem
+	UPDATE [dbo].[DISC_Discussion] SET [datLastChanged] = GETDATE() WHERE [intIDDiscItem] = @intIDRoot
+	SELECT @intIDDiscItem
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_DISC_Discussion]
+	@intIDDiscItem int,
+	@intIDParentItem int,
+	@intIDForum int,
+	@intIDAccount int,
+	@intIDISObjectType int,
+	@strAuthor nvarchar(4000),
+	@strEmail nvarchar(4000),
+	@strIPAddress nvarchar(4000),
+	@strSubject nvarchar(4000),
+	@txtContent ntext,
+	@intNodeLevel int,
+	@intCntChildren int,
+	@bitHidden bit,
+	@bitForbidden bit,
+	@datAdded datetime,
+	@bitAtr1 bit,
+	@bitAtr2 bit,
+	@bitAtr3 bit,
+	@intAtr4 int,
+	@intAtr5 int,
+	@intAtr6 int,
+	@strAtr7 nvarchar(4000),
+	@strAtr8 nvarchar(4000),
+	@strAtr9 nvarchar(4000),
+	@intBltVoice int,
+	@intBltSuma int,
+	@intSendReply smallint,
+	@strWWW nvarchar(4000)
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[DISC_Discussion] SET
+		[intIDParentItem] = @intIDParentItem,
+		[intIDForum] = @intIDForum,
+		[intIDAccount] = @intIDAccount,
+		[intIDISObjectType] = @intIDISObjectType,
+		[strAuthor] = @strAuthor,
+		[strEmail] = @strEmail,
+		[strIPAddress] = @strIPAddress,
+		[strSubject] = @strSubject,
+		[txtContent] = @txtContent,
+		[intNodeLevel] = @intNodeLevel,
+		[intCntChildren] = @intCntChildren,
+		[bitHidden] = ISNULL(@bitHidden, 0),
+		[bitForbidden] = ISNULL(@bitForbidden, 0),
+		[datAdded] = @datAdded,
+		[bitAtr1] = ISNULL(@bitAtr1, 0),
+		[bitAtr2] = ISNULL(@bitAtr2, 0),
+		[bitAtr3] = ISNULL(@bitAtr3, 0),
+		[intAtr4] = @intAtr4,
+		[intAtr5] = @intAtr5,
+		[intAtr6] = @intAtr6,
+		[strAtr7] = @strAtr7,
+		[strAtr8] = @strAtr8,
+		[strAtr9] = @strAtr9,
+		[intBltVoice] = @intBltVoice,
+		[intBltSuma] = @intBltSuma,
+		[intSendReply] = @intSendReply,
+		[strWWW] = @strWWW
+	WHERE [intIDDiscItem] = @intIDDiscItem
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_DISC_Discussion]
+	@intIDDiscItem int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	DELETE FROM [dbo].[DISC_Discussion] WHERE [intIDDiscItem] = @intIDDiscItem
+GO
+
+/* the addresses that get the replies in the thread of an item (mail reply, code for unsubscribing) */
+CREATE PROCEDURE [dbo].[sp_get_DiscussEmails]
+	@intIDDiscItem int
+AS
+SET NOCOUNT ON
+	SELECT D.[strEmail], D.[strGUID]
+	FROM [dbo].[DISC_Discussion] D INNER JOIN [dbo].[DISC_Discussion] I ON I.[intIDRoot] = D.[intIDRoot]
+	WHERE I.[intIDDiscItem] = @intIDDiscItem AND D.[intIDDiscItem] <> @intIDDiscItem AND D.[intSendReply] = 1
+		AND D.[strEmail] IS NOT NULL AND D.[strEmail] <> N''
+GO
+
+/* no more replies for the item of the code, or (bitAllShop) for every item of its address */
+CREATE PROCEDURE [dbo].[sp_DISC_UnsubscribeEmail]
+	@strGUID nvarchar(100),
+	@bitAllShop bit
+AS
+SET NOCOUNT ON
+	IF ISNULL(@bitAllShop, 0) = 1
+		UPDATE [dbo].[DISC_Discussion] SET [intSendReply] = 0
+		WHERE [strEmail] IN (SELECT [strEmail] FROM [dbo].[DISC_Discussion] WHERE [strGUID] = @strGUID)
+	ELSE
+		UPDATE [dbo].[DISC_Discussion] SET [intSendReply] = 0 WHERE [strGUID] = @strGUID
+GO
+
+/* =============================================================================================
+	Data exchange (017): start data of the installer (InshopInstaller.InstallStartData), the import
+	error table, the exchange protocols, the marks of the exchange and the version info the shop
+	returns for uploaded objects
+============================================================================================= */
+/* PriceCalculationLevel.xml: <PRICECALCULATIONLEVELS><PRICECALCULATIONLEVEL intIDPriceCalculationLevel=".." strEnumName=".." .../></PRICECALCULATIONLEVELS>;
+   a level already stored keeps its settings */
+CREATE PROCEDURE [dbo].[spInstallPriceCalculationLevel]
+	@xmltext ntext
+AS
+SET NOCOUNT ON
+	DECLARE @hDoc int
+	EXEC sp_xml_preparedocument @hDoc OUTPUT, @xmltext
+	INSERT INTO [dbo].[PriceCalculationLevel] ([intIDPriceCalculationLevel], [strDescription], [intRoundingType], [bitCheckBuyingPrice], [intDiscountApplicationType], [strEnumName], [intDiscountApplyWayOnPrice], [strExternalModules])
+	SELECT X.[intIDPriceCalculationLevel], X.[strDescription], ISNULL(X.[intRoundingType], 0), ISNULL(X.[bitCheckBuyingPrice], 0), ISNULL(X.[intDiscountApplicationType], 0), X.[strEnumName], ISNULL(X.[intDiscountApplyWayOnPrice], 0), X.[strExternalModules]
+	FROM OPENXML(@hDoc, '/PRICECALCULATIONLEVELS/PRICECALCULATIONLEVEL', 1)
+	WITH ([intIDPriceCalculationLevel] int, [strDescription] nvarchar(255), [intRoundingType] smallint, [bitCheckBuyingPrice] bit, [intDiscountApplicationType] smallint, [strEnumName] nvarchar(100), [intDiscountApplyWayOnPrice] smallint, [strExternalModules] nvarchar(2048)) X
+	WHERE NOT EXISTS (SELECT [intIDPriceCalculationLevel] FROM [dbo].[PriceCalculationLevel] L WHERE L.[intIDPriceCalculationLevel] = X.[intIDPriceCalculationLevel])
+	EXEC sp_xml_removedocument @hDoc
+GO
+
+/* DiscountType.xml: <DISCOUNTTYPES><DISCOUNTTYPE intIDDiscountType=".." strEnumName=".." .../></DISCOUNTTYPES> */
+CREATE PROCEDURE [dbo].[spInstallDiscountType]
+	@xmltext ntext
+AS
+SET NOCOUNT ON
+	DECLARE @hDoc int
+	EXEC sp_xml_preparedocument @hDoc OUTPUT, @xmltext
+	INSERT INTO [dbo].[DiscountType] ([intIDDiscountType], [intPriority], [intIDPriceCalculationLevel], [strDescription], [strEnumName])
+	SELECT X.[intIDDiscountType], X.[intPriority], X.[intIDPriceCalculationLevel], X.[strDescription], X.[strEnumName]
+	FROM OPENXML(@hDoc, '/DISCOUNTTYPES/DISCOUNTTYPE', 1)
+	WITH ([intIDDiscountType] smallint, [intPriority] int, [intIDPriceCalculationLevel] int, [strDescription] nvarchar(255), [strEnumName] nvarchar(100)) X
+	WHERE NOT EXISTS (SELECT [intIDDiscountType] FROM [dbo].[DiscountType] D WHERE D.[intIDDiscountType] = X.[intIDDiscountType])
+	EXEC sp_xml_removedocument @hDoc
+GO
+
+/* STAT_Config.xml: <STATCONFIG><ITEM strKey=".." strValue=".."/></STATCONFIG> */
+CREATE PROCEDURE [dbo].[spInstallStat_Config]
+	@xmltext ntext
+AS
+SET NOCOUNT ON
+	DECLARE @hDoc int
+	EXEC sp_xml_preparedocument @hDoc OUTPUT, @xmltext
+	INSERT INTO [dbo].[STAT_Config] ([strKey], [strValue])
+	SELECT X.[strKey], X.[strValue]
+	FROM OPENXML(@hDoc, '/STATCONFIG/ITEM', 1) WITH ([strKey] nvarchar(100), [strValue] nvarchar(4000)) X
+	WHERE NOT EXISTS (SELECT [strKey] FROM [dbo].[STAT_Config] C WHERE C.[strKey] = X.[strKey])
+	EXEC sp_xml_removedocument @hDoc
+GO
+
+/* STAT_Views.xml: <STATVIEWS><VIEW intIDView=".." strName=".." strDescription=".."/></STATVIEWS> */
+CREATE PROCEDURE [dbo].[spInstallSTAT_Views]
+	@xmltext ntext
+AS
+SET NOCOUNT ON
+	DECLARE @hDoc int
+	EXEC sp_xml_preparedocument @hDoc OUTPUT, @xmltext
+	INSERT INTO [dbo].[STAT_Views] ([intIDView], [strName], [strDescription])
+	SELECT X.[intIDView], X.[strName], X.[strDescription]
+	FROM OPENXML(@hDoc, '/STATVIEWS/VIEW', 1) WITH ([intIDView] int, [strName] nvarchar(255), [strDescription] nvarchar(2048)) X
+	WHERE NOT EXISTS (SELECT [intIDView] FROM [dbo].[STAT_Views] V WHERE V.[intIDView] = X.[intIDView])
+	EXEC sp_xml_removedocument @hDoc
+GO
+
+/* STAT_Reports.xml: <STATREPORTS><REPORT intIDReport=".." strName=".." strDescription=".."/></STATREPORTS> */
+CREATE PROCEDURE [dbo].[spInstallSTAT_Reports]
+	@xmltext ntext
+AS
+SET NOCOUNT ON
+	DECLARE @hDoc int
+	EXEC sp_xml_preparedocument @hDoc OUTPUT, @xmltext
+	INSERT INTO [dbo].[STAT_Reports] ([intIDReport], [strName], [strDescription])
+	SELECT X.[intIDReport], X.[strName], X.[strDescription]
+	FROM OPENXML(@hDoc, '/STATREPORTS/REPORT', 1) WITH ([intIDReport] int, [strName] nvarchar(255), [strDescription] nvarchar(2048)) X
+	WHERE NOT EXISTS (SELECT [intIDReport] FROM [dbo].[STAT_Reports] R WHERE R.[intIDReport] = X.[intIDReport])
+	EXEC sp_xml_removedocument @hDoc
+GO
+
+/* STAT_SearchEngines.xml: <STATSEARCHENGINES><SEARCHENGINE intIDSearchEngine=".." strName=".." strHost=".." strQueryParameter=".."/></STATSEARCHENGINES> */
+CREATE PROCEDURE [dbo].[spInstallSTAT_SearchEngines]
+	@xmltext ntext
+AS
+SET NOCOUNT ON
+	DECLARE @hDoc int
+	EXEC sp_xml_preparedocument @hDoc OUTPUT, @xmltext
+	INSERT INTO [dbo].[STAT_SearchEngines] ([intIDSearchEngine], [strName], [strHost], [strQueryParameter])
+	SELECT X.[intIDSearchEngine], X.[strName], X.[strHost], X.[strQueryParameter]
+	FROM OPENXML(@hDoc, '/STATSEARCHENGINES/SEARCHENGINE', 1) WITH ([intIDSearchEngine] int, [strName] nvarchar(255), [strHost] nvarchar(255), [strQueryParameter] nvarchar(100)) X
+	WHERE NOT EXISTS (SELECT [intIDSearchEngine] FROM [dbo].[STAT_SearchEngines] S WHERE S.[intIDSearchEngine] = X.[intIDSearchEngine])
+	EXEC sp_xml_removedocument @hDoc
+GO
+
+/* STAT_View_Report.xml: <STATVIEWREPORTS><VIEWREPORT intIDView=".." intIDReport=".." intOrder=".."/></STATVIEWREPORTS> */
+CREATE PROCEDURE [dbo].[spInstallSTAT_View_Report]
+	@xmltext ntext
+AS
+SET NOCOUNT ON
+	DECLARE @hDoc int
+	EXEC sp_xml_preparedocument @hDoc OUTPUT, @xmltext
+	INSERT INTO [dbo].[STAT_View_Report] ([intIDView], [intIDReport], [intOrder])
+	SELECT X.[intIDView], X.[intIDReport], X.[intOrder]
+	FROM OPENXML(@hDoc, '/STATVIEWREPORTS/VIEWREPORT', 1) WITH ([intIDView] int, [intIDReport] int, [intOrder] int) X
+	WHERE NOT EXISTS (SELECT [intIDView] FROM [dbo].[STAT_View_Report] R WHERE R.[intIDView] = X.[intIDView] AND R.[intIDReport] = X.[intIDReport])
+	EXEC sp_xml_removedocument @hDoc
+GO
+
+/* STAT_View_Report_Options.xml: <STATVIEWREPORTOPTIONS><OPTION intIDView=".." intIDReport=".." strOption=".." strValue=".."/></STATVIEWREPORTOPTIONS> */
+CREATE PROCEDURE [dbo].[spInstallSTAT_View_Report_Options]
+	@xmltext ntext
+AS
+SET NOCOUNT ON
+	DECLARE @hDoc int
+	EXEC sp_xml_preparedocument @hDoc OUTPUT, @xmltext
+	INSERT INTO [dbo].[STAT_View_Report_Options] ([intIDView], [intIDReport], [strOption], [strValue])
+	SELECT X.[intIDView], X.[intIDReport], X.[strOption], X.[strValue]
+	FROM OPENXML(@hDoc, '/STATVIEWREPORTOPTIONS/OPTION', 1) WITH ([intIDView] int, [intIDReport] int, [strOption] nvarchar(100), [strValue] nvarchar(4000)) X
+	WHERE NOT EXISTS (SELECT [intIDView] FROM [dbo].[STAT_View_Report_Options] O WHERE O.[intIDView] = X.[intIDView] AND O.[intIDReport] = X.[intIDReport] AND O.[strOption] = X.[strOption])
+	EXEC sp_xml_removedocument @hDoc
+GO
+
+/* the import error table of the client (ImportErrorTable): made empty for a run, read and dropped after it */
+CREATE PROCEDURE [dbo].[sp_create_import_table_client]
+	@name nvarchar(100)
+AS
+SET NOCOUNT ON
+	IF OBJECT_ID(N'[dbo].[tab_import_errors]') IS NOT NULL
+		DROP TABLE [dbo].[tab_import_errors]
+	CREATE TABLE [dbo].[tab_import_errors] (
+		[intIDImportError] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+		[strExternalID] nvarchar(255) NULL,
+		[intISObjectType] int NULL,
+		[intImportState] int NULL,
+		[strError] nvarchar(255) NULL,
+		[strErrorDescription] ntext NULL,
+		[strAction] nvarchar(255) NULL,
+		[strExchangeID] nvarchar(100) NULL,
+		[strProtocolIdentity] nvarchar(4000) NULL
+	)
+GO
+
+/* the callers double the quotes of the texts; they are stored as they were */
+CREATE PROCEDURE [dbo].[sp_insert_import_error_client]
+	@strExternalID nvarchar(255),
+	@intISObjectType int,
+	@importstate int,
+	@strError nvarchar(255),
+	@strErrorDescription ntext,
+	@strAction nvarchar(255),
+	@ExchangeID nvarchar(100),
+	@ProtocolIdentity nvarchar(4000)
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[tab_import_errors] ([strExternalID], [intISObjectType], [intImportState], [strError], [strErrorDescription], [strAction], [strExchangeID], [strProtocolIdentity])
+	VALUES (@strExternalID, @intISObjectType, @importstate, @strError, REPLACE(CAST(@strErrorDescription AS nvarchar(max)), N'''''', N''''), @strAction, @ExchangeID, REPLACE(@ProtocolIdentity, N'''''', N''''))
+GO
+
+/* the exchange's protocol (ProcessBackgroundWorker) and the last one for the Exchange module */
+CREATE PROCEDURE [dbo].[sp_Exch_create_protocol]
+	@strExchangeID nvarchar(100),
+	@strProtocol ntext,
+	@strProtocolSec ntext,
+	@strDescription nvarchar(255),
+	@intStatus int
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[EXCH_Protocol] ([strExchangeID], [datCreated], [strDescription], [intStatus], [strProtocol], [strProtocolSec])
+	VALUES (@strExchangeID, GETDATE(), @strDescription, @intStatus, @strProtocol, @strProtocolSec)
+GO
+
+CREATE PROCEDURE [dbo].[sp_Exch_Get_Last_protocol]
+AS
+SET NOCOUNT ON
+	SELECT TOP 1 [intIDProtocol], [strExchangeID], [datCreated], [strDescription], [intStatus], [strProtocol], [strProtocolSec]
+	FROM [dbo].[EXCH_Protocol] ORDER BY [intIDProtocol] DESC
+GO
+
+CREATE PROCEDURE [dbo].[sp_Exch__getlastprotocolstatus]
+AS
+SET NOCOUNT ON
+	SELECT TOP 1 [intStatus] FROM [dbo].[EXCH_Protocol] ORDER BY [intIDProtocol] DESC
+GO
+
+/* a mark of the exchange (last export of an object type, ...) */
+CREATE PROCEDURE [dbo].[SVR_Insert_Garbage]
+	@strKey nvarchar(255),
+	@strValue nvarchar(4000)
+AS
+SET NOCOUNT ON
+	DELETE FROM [dbo].[SVR_GARBAGE] WHERE [strKey] = @strKey
+	INSERT INTO [dbo].[SVR_GARBAGE] ([strKey], [strValue]) VALUES (@strKey, @strValue)
+GO
+
+/* the objects a client export of changes takes (Exporter.PrepareExport): those the shop has not got in
+   their version; returns the time the changes are taken at */
+CREATE PROCEDURE [dbo].[sp_prepare_changeobjects_client]
+AS
+SET NOCOUNT ON
+	IF OBJECT_ID(N'tempdb..##tmp_change_isobjects') IS NOT NULL
+		DROP TABLE [##tmp_change_isobjects]
+	CREATE TABLE [##tmp_change_isobjects] ([intIDISObject] int NOT NULL PRIMARY KEY)
+	INSERT INTO [##tmp_change_isobjects] ([intIDISObject])
+	SELECT [intIDISObject] FROM [dbo].[ISObject]
+	WHERE [intServerVersionID] IS NULL OR [intServerVersionID] <> [intVersionID]
+	SELECT GETDATE()
+GO
+
+/* the same for an export to an accounting system: the objects changed since @datFrom */
+CREATE PROCEDURE [dbo].[sp_prepare_changeobjects_client_for_es]
+	@datFrom datetime
+AS
+SET NOCOUNT ON
+	IF OBJECT_ID(N'tempdb..##tmp_change_isobjects') IS NOT NULL
+		DROP TABLE [##tmp_change_isobjects]
+	CREATE TABLE [##tmp_change_isobjects] ([intIDISObject] int NOT NULL PRIMARY KEY)
+	INSERT INTO [##tmp_change_isobjects] ([intIDISObject])
+	SELECT [intIDISObject] FROM [dbo].[ISObject] WHERE [datChangedOn] >= @datFrom
+GO
+
+/* the version and key the shop gave an uploaded object (FinishUploadAction) */
+CREATE PROCEDURE [dbo].[sp_update_isobject_versioninfo]
+	@intServerVersionID int,
+	@intIDISobjectType int,
+	@strExternalID nvarchar(100),
+	@intServerPrimaryKey int
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[ISObject] SET
+		[intServerVersionID] = @intServerVersionID,
+		[intServerPrimaryKey] = @intServerPrimaryKey,
+		[datServerUpdating] = GETDATE()
+	WHERE [intIDISObjectType] = @intIDISobjectType AND [strExternalID] = @strExternalID
+GO

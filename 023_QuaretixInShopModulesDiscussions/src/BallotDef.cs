@@ -5,9 +5,6 @@ using System.Web.UI;
 
 using Quaretix.InShop.MicroCore;
 using Quaretix.InShop.BusinessLayer;
-using Quaretix.InShop.BusinessLayer.BaseDataProviders;
-using Quaretix.InShop.ApplicationManager;
-using Quaretix.InShop.WebAdmin;
 using Quaretix.InShop.LayoutModule;
 
 namespace Quaretix.InShop.Modules.Discussions

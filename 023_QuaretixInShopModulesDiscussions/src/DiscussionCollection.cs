@@ -37,27 +37,27 @@ namespace Quaretix.InShop.Modules.Discussions
 				{
 					// An existing equality filter is reused, so setting the forum twice changes
 					// its value and never adds a second condition.
-					WhereFilterValue FltValue = ViewFilter.FilterRoot.IsAppliedConstr("IDForum", EnumCompareOperator.Equal);
+					WhereFilterValue FltValue = ViewFilter.FilterRoot.IsAppliedConstr("IDForum", EnumCompareOperator.ISEQUAL);
 					if (FltValue == null)
 						FltValue = ViewFilter.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("IDForum"));
-					FltValue.CompareOperator = EnumCompareOperator.Equal;
+					FltValue.CompareOperator = EnumCompareOperator.ISEQUAL;
 					FltValue.Value = value;
 
-					FltValue = DynamicSql.FilterRoot.IsAppliedConstr("IDForum", EnumCompareOperator.Equal);
+					FltValue = DynamicSql.FilterRoot.IsAppliedConstr("IDForum", EnumCompareOperator.ISEQUAL);
 					if (FltValue == null)
 						FltValue = DynamicSql.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("IDForum"));
-					FltValue.CompareOperator = EnumCompareOperator.Equal;
+					FltValue.CompareOperator = EnumCompareOperator.ISEQUAL;
 					FltValue.Value = value;
 				}
 				else
 				{
 					// int.MinValue removes the forum filter from both filter trees, which widens
 					// the listing to every forum.
-					WhereFilterValue FltValue = ViewFilter.FilterRoot.IsAppliedConstr("IDForum", EnumCompareOperator.Equal);
+					WhereFilterValue FltValue = ViewFilter.FilterRoot.IsAppliedConstr("IDForum", EnumCompareOperator.ISEQUAL);
 					if (FltValue != null)
 						ViewFilter.FilterRoot.RemoveFilterValue(FltValue);
 
-					FltValue = DynamicSql.FilterRoot.IsAppliedConstr("IDForum", EnumCompareOperator.Equal);
+					FltValue = DynamicSql.FilterRoot.IsAppliedConstr("IDForum", EnumCompareOperator.ISEQUAL);
 					if (FltValue != null)
 						DynamicSql.FilterRoot.RemoveFilterValue(FltValue);
 				}
@@ -106,25 +106,25 @@ namespace Quaretix.InShop.Modules.Discussions
 				{
 					// Puts a "Next" comparison against 0 on the parent ID into both filter trees;
 					// false removes it from both.
-					WhereFilterValue FltValue = ViewFilter.FilterRoot.IsAppliedConstr("IDParentItem", EnumCompareOperator.Next);
+					WhereFilterValue FltValue = ViewFilter.FilterRoot.IsAppliedConstr("IDParentItem", EnumCompareOperator.ISEQUAL);
 					if(FltValue == null)
 						FltValue = ViewFilter.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("IDParentItem"));
-					FltValue.CompareOperator = EnumCompareOperator.Next;
+					FltValue.CompareOperator = EnumCompareOperator.ISEQUAL;
 					FltValue.Value = 0;
 
-					FltValue = DynamicSql.FilterRoot.IsAppliedConstr("IDParentItem", EnumCompareOperator.Next);
+					FltValue = DynamicSql.FilterRoot.IsAppliedConstr("IDParentItem", EnumCompareOperator.ISEQUAL);
 					if(FltValue == null)
 						FltValue = DynamicSql.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("IDParentItem"));
-					FltValue.CompareOperator = EnumCompareOperator.Next;
+					FltValue.CompareOperator = EnumCompareOperator.ISEQUAL;
 					FltValue.Value = 0;
 				}
 				else
 				{
-					WhereFilterValue FltValue = ViewFilter.FilterRoot.IsAppliedConstr("IDParentItem", EnumCompareOperator.Next);
+					WhereFilterValue FltValue = ViewFilter.FilterRoot.IsAppliedConstr("IDParentItem", EnumCompareOperator.ISEQUAL);
 					if(FltValue != null)
 						ViewFilter.FilterRoot.RemoveFilterValue(FltValue);
 
-					FltValue = DynamicSql.FilterRoot.IsAppliedConstr("IDParentItem", EnumCompareOperator.Next);
+					FltValue = DynamicSql.FilterRoot.IsAppliedConstr("IDParentItem", EnumCompareOperator.ISEQUAL);
 					if(FltValue != null)
 						DynamicSql.FilterRoot.RemoveFilterValue(FltValue);
 				}

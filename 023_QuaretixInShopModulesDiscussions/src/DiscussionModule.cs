@@ -13,13 +13,9 @@ using System.Collections.Specialized;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.BusinessLayer.BusinessConfig;
 using Quaretix.InShop.BusinessLayer.DynSql;
-using Quaretix.InShop.Misc.DB;
-using Quaretix.InShop.Misc.DB.CommandCaching;
-using Quaretix.InShop.Misc.DB.DataRetainerCaching;
 using Quaretix.InShop.Misc.Exceptions;
 using Quaretix.InShop.Misc.General;
-using Quaretix.InShop.Misc.GlobalConstants;
-using Quaretix.InShop.Modules.Interface;
+using static Quaretix.InShop.Misc.GlobalConstants;
 
 namespace Quaretix.InShop.Modules.Discussions
 {
@@ -172,7 +168,7 @@ namespace Quaretix.InShop.Modules.Discussions
                 if (forbidden.HasValue)
                 {
                     WhereFilterValue filterValue = Discussions.ViewFilter.FilterRoot.AddFilterValue(_Infrastructure.BusinessCore.Config.GetConstraint(@"Forbidden"));
-                    filterValue.CompareOperator = EnumCompareOperator.Equal;
+                    filterValue.CompareOperator = EnumCompareOperator.ISEQUAL;
 
                     if (forbidden.Value)
                     {
@@ -192,7 +188,7 @@ namespace Quaretix.InShop.Modules.Discussions
                 {
                     WhereFilterValue filterValue = Discussions.ViewFilter.FilterRoot.AddFilterValue(_Infrastructure.BusinessCore.Config.GetConstraint(@"Forbidden"));
 
-			        filterValue.CompareOperator = EnumCompareOperator.Equal;
+			        filterValue.CompareOperator = EnumCompareOperator.ISEQUAL;
 
                     switch (Setting.AdminEnabledMode)
                     {
@@ -284,7 +280,7 @@ namespace Quaretix.InShop.Modules.Discussions
                     {
                         WhereFilterValue whereFilterValue = Discussions.DynamicSql.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("forbidden"));
                         whereFilterValue.Value = 0;
-                        whereFilterValue.CompareOperator = EnumCompareOperator.Equal;
+                        whereFilterValue.CompareOperator = EnumCompareOperator.ISEQUAL;
                     }
 
                     Discussions.DynamicSql.Ordering.Clear();
@@ -314,8 +310,8 @@ namespace Quaretix.InShop.Modules.Discussions
             InShopModuleTagInfo tag = new InShopModuleTagInfo(
                 "GetDiscussions", 
                 descr,
-                InShopModuleTagType.InShopCollection,
-                InShopModulePrecompilableType.None);
+                InShopModuleTagType.Collection,
+                InShopModulePrecompilableType.NotPrecompilable);
             tags.Add(tag);
 
             
@@ -325,8 +321,8 @@ namespace Quaretix.InShop.Modules.Discussions
             tag = new InShopModuleTagInfo(
                 "GetAdminDiscussions", 
                 descr,
-                InShopModuleTagType.InShopCollection,
-                InShopModulePrecompilableType.None);
+                InShopModuleTagType.Collection,
+                InShopModulePrecompilableType.NotPrecompilable);
             tags.Add(tag);
 
             descr = "Vrátí položku diskusního příspěvku.";
@@ -334,8 +330,8 @@ namespace Quaretix.InShop.Modules.Discussions
             tag = new InShopModuleTagInfo(
                 "GetDiscItem",
                 descr,
-                InShopModuleTagType.Value,
-                InShopModulePrecompilableType.None);
+                InShopModuleTagType.Process,
+                InShopModulePrecompilableType.NotPrecompilable);
             tag.TagParameters.Add(new InShopModuleTagInfoParam("Property", "Název vlastnosti", " ", true));
             tags.Add(tag);
 
@@ -345,8 +341,8 @@ namespace Quaretix.InShop.Modules.Discussions
             tag = new InShopModuleTagInfo(
                 "GetBallot",
                 descr,
-                InShopModuleTagType.Value,
-                InShopModulePrecompilableType.None);
+                InShopModuleTagType.Process,
+                InShopModulePrecompilableType.NotPrecompilable);
             tag.TagParameters.Add(new InShopModuleTagInfoParam("Property", "Název vlastnosti", " ", true));
             tags.Add(tag);
 
@@ -354,16 +350,16 @@ namespace Quaretix.InShop.Modules.Discussions
             tag = new InShopModuleTagInfo(
                 "GetDiscForum",
                 descr,
-                InShopModuleTagType.Value,
-                InShopModulePrecompilableType.None);
+                InShopModuleTagType.Process,
+                InShopModulePrecompilableType.NotPrecompilable);
             tags.Add(tag);
 
             descr = "Vrátí nastaveni zobrazeni prehledu diskusi";
             tag = new InShopModuleTagInfo(
                 "GetDiscAdminSettings",
                 descr,
-                InShopModuleTagType.Value,
-                InShopModulePrecompilableType.None);
+                InShopModuleTagType.Process,
+                InShopModulePrecompilableType.NotPrecompilable);
             tags.Add(tag);
 
 
@@ -371,8 +367,8 @@ namespace Quaretix.InShop.Modules.Discussions
             tag = new InShopModuleTagInfo(
                 "GoogleRecaptcha",
                 descr,
-                InShopModuleTagType.Value,
-                InShopModulePrecompilableType.None);
+                InShopModuleTagType.Process,
+                InShopModulePrecompilableType.NotPrecompilable);
             tag.TagParameters.Add(new InShopModuleTagInfoParam("PublicKey", "Váš klíč", "", false));
             tags.Add(tag);
 
@@ -632,12 +628,12 @@ namespace Quaretix.InShop.Modules.Discussions
             };
      
             string _result = "<script type=\"text/javascript\"\n" +
-                    "     src=\"http://www.google.com/recaptcha/api/challenge?k=" + publicKey + "\">\n" +
+                    "     src=\"" + RecaptchaApiUrl + "/challenge?k=" + publicKey + "\">\n" +
                     "  </script>\n";
 
             _result += "<noscript>\n";
 
-            _result += "<iframe src=\"http://www.google.com/recaptcha/api/noscript?k=" + publicKey + "\"\n";
+            _result += "<iframe src=\"" + RecaptchaApiUrl + "/noscript?k=" + publicKey + "\"\n";
             _result += "      height=\"300\" width=\"500\" frameborder=\"0\"></iframe><br />\n";
             _result += "  <textarea name=\"recaptcha_challenge_field\" rows=\"3\" cols=\"40\">\n";
             _result += "  </textarea>\n";
@@ -646,6 +642,14 @@ namespace Quaretix.InShop.Modules.Discussions
             _result += "</noscript>";
 
             return _result;
+        }
+
+        /// <summary>
+        /// The reCAPTCHA service (web.config appSettings GoogleRecaptcha.ApiUrl, else Google's).
+        /// </summary>
+        private static string RecaptchaApiUrl
+        {
+            get { return WebConfigurationManager.AppSettings["GoogleRecaptcha.ApiUrl"] ?? "http://www.google.com/recaptcha/api"; }
         }
 
         public static RecaptchaResult ValidateGoogleRecaptcha(RecaptchaParameters parameters)
@@ -662,7 +666,7 @@ namespace Quaretix.InShop.Modules.Discussions
                 throw new EAttributesMissing("Recaptcha PrivateKey missing");
             }
 
-            string url = @"http://www.google.com/recaptcha/api/verify";
+            string url = RecaptchaApiUrl + "/verify";
             string post =
              String.Format("privatekey={0}&remoteip={1}&challenge={2}&response={3}",
                                 HttpUtility.UrlEncode(parameters.privateKey),
@@ -1691,16 +1695,16 @@ namespace Quaretix.InShop.Modules.Discussions
                     switch (constraintDef.ConstraintType.ToLower())
                     {
                         case @"string":
-                            filterValue.CompareOperator = EnumCompareOperator.Symmetric;
+                            filterValue.CompareOperator = EnumCompareOperator.LIKE;
                             filterValue.Value = string.Format("%{0}%", settings.Filter[key]);
                             break;
                         case @"int":
                         case @"int32":
-                            filterValue.CompareOperator = EnumCompareOperator.Equal;
+                            filterValue.CompareOperator = EnumCompareOperator.ISEQUAL;
                             filterValue.Value = string.Format("%{0}%", settings.Filter[key]);
                             break;
                         case @"bit":
-                            filterValue.CompareOperator = EnumCompareOperator.Equal;
+                            filterValue.CompareOperator = EnumCompareOperator.ISEQUAL;
                             if (settings.Filter[key].ToString() == @"on") filterValue.Value = true;
                             else filterValue.Value = false;
                             break;

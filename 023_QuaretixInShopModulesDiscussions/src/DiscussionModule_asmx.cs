@@ -4,12 +4,9 @@ using System.Data.SqlClient;
 
 using System.Security.Cryptography;
 
-using WBUtility;
 
 using Quaretix.InShop;
 using Quaretix.InShop.BusinessLayer;
-using Quaretix.Localization.Converter;
-using Quaretix.InShop.Utility;
 using System.Xml.Xsl;
 
 namespace Quaretix.InShop.Modules.Discussions

@@ -295,7 +295,7 @@ namespace Quaretix.InShop.Modules.Discussions
 		public Product Product{get{
 			// Only product objects have a product; for any other type the cached value is cleared
 			// on each read.
-			if (IDISObjectType == (int)EnumISObjectType.PRODUCT)
+			if (IDISObjectType == (int)ISObjectTypeEnum.PRODUCT)
 			{
 				// The lookup runs once per instance, including when it finds nothing, so a product
 				// added later is not seen.

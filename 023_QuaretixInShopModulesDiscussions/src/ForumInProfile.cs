@@ -4,9 +4,6 @@ using System.Reflection;
 using Quaretix.InShop.MicroCore;
 
 using Quaretix.InShop.BusinessLayer;
-using Quaretix.InShop.BusinessLayer.BaseDataProviders;
-using Quaretix.InShop.ApplicationManager;
-using Quaretix.InShop.WebAdmin;
 using Quaretix.InShop.LayoutModule;
 
 

@@ -25,16 +25,12 @@ using Quaretix.InShop.BusinessLayer.DynSql;
 using Quaretix.InShop.ShopManager;
 using Quaretix.InShop.Misc;
 using Quaretix.InShop.Misc.Exceptions;
-using Quaretix.InShop.Wax;
-using Quaretix.InShop.ISModuleInterface;
-using Quaretix.InShop.StudioCore.Wizards;
 
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Text.RegularExpressions;
-using Quaretix.InShop.Misc.Security;
 using System.Drawing.Design;
 
 namespace Quaretix.InShop.Modules.WebAdmin
@@ -266,6 +262,7 @@ namespace Quaretix.InShop.Modules.WebAdmin
             
             string dbg;
             
+			collection.First();
 			try      {
 				// Every item produces a row, and rows outside the page stay blank. The row count
 				// therefore equals collection.Count and the filled rows sit at their absolute

@@ -25,7 +25,7 @@ namespace Quaretix.InShop.Modules.WebAdmin
                 if (myDT.Rows[0]["Answer" + i.ToString()].ToString() != "")
                 {
                     keys += myDT.Rows[0]["Answer" + i.ToString()].ToString() + "|";
-                    string caption = myDT.Rows[1]["Answer" + i.ToString()].ToString() + "|";
+                    string caption = myDT.Rows[0]["Answer" + i.ToString()].ToString() + "|";
                     cnt ++;
                 }
             }

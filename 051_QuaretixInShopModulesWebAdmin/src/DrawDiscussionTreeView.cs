@@ -23,19 +23,20 @@ namespace Quaretix.InShop.Modules.WebAdmin
             mytable.Columns.Add("ID", typeof(int));
             mytable.Columns.Add("ParentID", typeof(int));
             mytable.Columns.Add("Subject", typeof(string));
+            mytable.Columns.Add("Author", typeof(string));
             
             DataRowCollection oRows = mytable.Rows;
             // Casting explicit
-            oRows.Add(new object[] { Convert.ToInt32(0), Convert.ToInt32(-1), "Root tree node"});
+            oRows.Add(new object[] { Convert.ToInt32(0), Convert.ToInt32(-1), "Root tree node", string.Empty});
             
-            for (int i = 1; i < myDS.Tables[0].Rows.Count; i++)
+            for (int i = 0; i < myDS.Tables[0].Rows.Count; i++)
             {
                 string idText = myDS.Tables[0].Rows[i]["ID"].ToString();
                 string parentIdText = myDS.Tables[0].Rows[i]["ParentID"].ToString();
                 int id = idText == string.Empty ? 0 : Convert.ToInt32(idText);
                 int parentId = parentIdText == string.Empty ? 0 : Convert.ToInt32(parentIdText);
 
-                oRows.Add(new object[] { id, parentId, myDS.Tables[0].Rows[i]["Subject"].ToString() });
+                oRows.Add(new object[] { id, parentId, myDS.Tables[0].Rows[i]["Subject"].ToString(), myDS.Tables[0].Rows[i]["Author"].ToString() });
             }
             
             DataRow[] roots = mytable.Select("", "ParentID");
@@ -47,7 +48,6 @@ namespace Quaretix.InShop.Modules.WebAdmin
             
             // Use the hierarchy of the rows to build the tree structure into
             // an XML document.
-            int j = 0;
             foreach (DataRow row in roots)
             {
                 
@@ -56,8 +56,7 @@ namespace Quaretix.InShop.Modules.WebAdmin
                 // Set its ID and Text
                 element.SetAttribute("ID", row["ID"].ToString());
                 element.SetAttribute("ParentID", row["ParentID"].ToString());
-                element.SetAttribute("Subject", row["Subject"].ToString() + "(autor: " + myDS.Tables[0].Rows[j]["Author"].ToString() + " ) <a href=\"aaa.aspx?action=delltest\">Odstranit položku</a> | <a href=\"aaa.aspx?action=dellvetevtest\">Odstranit větev</a>");
-                j += 1;
+                element.SetAttribute("Subject", row["Subject"].ToString() + "(autor: " + row["Author"].ToString() + " ) <a href=\"aaa.aspx?action=delltest\">Odstranit položku</a> | <a href=\"aaa.aspx?action=dellvetevtest\">Odstranit větev</a>");
                 // the Root element need to be appended to the document itself
                 if (row["ParentID"].ToString() == "-1")
                 {                    

@@ -12,15 +12,11 @@ using System.Collections.Generic;
 using System.Web.UI.WebControls;
 
 using Quaretix.InShop;
-using Quaretix.InShop.BusinessConfig;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.BusinessLayer.DynSql;
 using Quaretix.InShop.ShopManager;
 using Quaretix.InShop.Misc;
 using Quaretix.InShop.Misc.Exceptions;
-using Quaretix.InShop.Wax;
-using Quaretix.InShop.ISModuleInterface;
-using Quaretix.InShop.StudioCore.Wizards;
 
 namespace Quaretix.InShop.Modules.WebAdmin
 {

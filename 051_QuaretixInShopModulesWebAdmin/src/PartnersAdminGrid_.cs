@@ -23,7 +23,7 @@ namespace Quaretix.InShop.Modules.WebAdmin
             this.ShowFields  = "IDAccount,PartnerProperties.PartnerID,Subject.ContactAddress.FirstName,Subject.ContactAddress.Surname,Subject.Firm.CompanyName,Subject.ContactAddress.City,PartnerProperties.Margin,PartnerProperties.FollowingMargin,_LastCommission";
             this.ensureShopManager();
 
-            this._collection = this.shopManager.BusinessCore.GetAccountCollection(EnumRole.Partner);
+            this._collection = this.shopManager.BusinessCore.GetAccountCollection(EnumRole.PARTNER);
             int pocetA = this._collection.Count;
             this.EmptyDataText = "Seznam je prázdný";
 

@@ -13,7 +13,6 @@ using System.Web.UI.HtmlControls;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.Misc;
 using Quaretix.InShop.ShopManager;
-using Quaretix.InShop.BusinessConfig;
 
 namespace Quaretix.InShop.Modules.WebAdmin
 {
@@ -54,23 +53,23 @@ namespace Quaretix.InShop.Modules.WebAdmin
 
         private string getMainBarFile(string subaction, InShopModuleParametersTable parameters, out bool Redirect)
         {
-            string mbf = "~/admin/Pages/MainPage.ascx";
+            string mbf = "~/admin/pages/MainPage.ascx";
             Redirect = false;
 
             switch (subaction.ToLower())
             {
                 case "enquirylist":
-                    { mbf = "~/admin/Pages/EnquiryList.ascx"; break; };
+                    { mbf = "~/admin/pages/EnquiryList.ascx"; break; };
                 case "enquirydetail":
-                    { mbf = "~/admin/Pages/EnquiryDetail.ascx"; break; };
+                    { mbf = "~/admin/pages/EnquiryDetail.ascx"; break; };
                 case "newslist":
-                    { mbf = "~/admin/Pages/NewsList.ascx"; break; };
+                    { mbf = "~/admin/pages/NewsList.ascx"; break; };
                 case "discussionlist":
-                    { mbf = "~/admin/Pages/DiscussionList.ascx"; break; };
+                    { mbf = "~/admin/pages/DiscussionList.ascx"; break; };
                 case "testeditor":
-                    { mbf = "~/admin/Pages/sample02.ascx"; break; };
+                    { mbf = "~/admin/pages/sample02.ascx"; break; };
                 case "partnerslist":
-                    { mbf = "~/admin/Pages/PartnersList.ascx"; break; };
+                    { mbf = "~/admin/pages/PartnersList.ascx"; break; };
                 default:
                     {
                         InShopModuleActionProcessorResult r = _Infrastructure.BaseShopManager.ProcessAction(subaction, parameters);
@@ -104,7 +103,7 @@ namespace Quaretix.InShop.Modules.WebAdmin
                         }
                         else
                         {
-                            if ((r.TemplatesPath != null) && (r.TemplatesPath.Contains(GlobalConstants.TemplatePosition.MainBar.ToString().ToLower())))
+                            if ((r.TemplatesPath != null) && (r.TemplatesPath.Contains(GlobalConstants.TemplatePosition.MAINBAR.ToString().ToLower())))
                             {
                                 mbf = (string)r.TemplatesPath["mainbar"];
                             }
@@ -136,10 +135,10 @@ namespace Quaretix.InShop.Modules.WebAdmin
                     retVal.Result = true;
                     retVal.PageIdentifier = "statistics";
                     retVal.TemplatesPath = new Hashtable();
-                    retVal.TemplatesPath.Add(GlobalConstants.TemplatePosition.Layout, "../admin/pages/Layout.ascx");
-                    retVal.TemplatesPath.Add(GlobalConstants.TemplatePosition.MainBar, "../admin/pages/login.ascx");
-                    retVal.TemplatesPath.Add(GlobalConstants.TemplatePosition.Header, "../admin/pages/Header.ascx");
-                    retVal.TemplatesPath.Add(GlobalConstants.TemplatePosition.LeftBar, "../admin/pages/LeftBar.ascx");
+                    retVal.TemplatesPath.Add(GlobalConstants.TemplatePosition.LAYOUT, "../admin/pages/Layout.ascx");
+                    retVal.TemplatesPath.Add(GlobalConstants.TemplatePosition.MAINBAR, "../admin/pages/login.ascx");
+                    retVal.TemplatesPath.Add(GlobalConstants.TemplatePosition.HEADER, "../admin/pages/Header.ascx");
+                    retVal.TemplatesPath.Add(GlobalConstants.TemplatePosition.LEFTBAR, "../admin/pages/LeftBar.ascx");
                     retVal.NextAction = new InShopNextAction();
                     retVal.NextAction.NextActionName = "WebAdmin";
                     retVal.NextAction.Parameters = parameters;
@@ -150,7 +149,7 @@ namespace Quaretix.InShop.Modules.WebAdmin
                 if ((!parameters.IsAnyDefined("subaction", string.Empty)) ||
                     (parameters.GetValue("subaction", typeof(System.String), string.Empty).ToString().ToLower() == "mainpage"))
                 {
-                    MainBarFile = "~/admin/Pages/MainPage.ascx";
+                    MainBarFile = "~/admin/pages/MainPage.ascx";
                 }
                 else
                 {
@@ -168,11 +167,11 @@ namespace Quaretix.InShop.Modules.WebAdmin
                     retVal.PageIdentifier = "staticpage";
                     retVal.TemplatesPath = new Hashtable();
 
-                    retVal.TemplatesPath.Add("layout", "~/admin/Pages/Layout.ascx");
-                    retVal.TemplatesPath.Add("header", "~/admin/Pages/Header.ascx");
-                    retVal.TemplatesPath.Add("leftbar", "~/admin/Pages/LeftBar.ascx");
+                    retVal.TemplatesPath.Add("layout", "~/admin/pages/Layout.ascx");
+                    retVal.TemplatesPath.Add("header", "~/admin/pages/Header.ascx");
+                    retVal.TemplatesPath.Add("leftbar", "~/admin/pages/LeftBar.ascx");
                     retVal.TemplatesPath.Add("mainbar", MainBarFile);
-                    retVal.TemplatesPath.Add("footer", "~/admin/Pages/Footer.ascx");
+                    retVal.TemplatesPath.Add("footer", "~/admin/pages/Footer.ascx");
                 }
 
                 retVal.Result = true;
@@ -246,11 +245,11 @@ namespace Quaretix.InShop.Modules.WebAdmin
 		{
 			List<InShopModuleTagInfo> retVal = new List<InShopModuleTagInfo>();
 
-            InShopModuleTagInfo tag1 = new InShopModuleTagInfo("DrawDataGridView", "Vrátí data grid view", InShopModuleTagType.ReusableTag, InShopModulePrecompilableType.AsText);
+            InShopModuleTagInfo tag1 = new InShopModuleTagInfo("DrawDataGridView", "Vrátí data grid view", InShopModuleTagType.Process, InShopModulePrecompilableType.Processable);
             tag1.TagParameters.Add(new InShopModuleTagInfoParam("CollectionName", "Název kolekce", string.Empty, true));
             retVal.Add(tag1);
 
-            InShopModuleTagInfo tag2 = new InShopModuleTagInfo("DrawDataGridViewForEnquiry", "Vrátí data grid view pro ankety",  InShopModuleTagType.SingleUseTag, InShopModulePrecompilableType.AsText);
+            InShopModuleTagInfo tag2 = new InShopModuleTagInfo("DrawDataGridViewForEnquiry", "Vrátí data grid view pro ankety",  InShopModuleTagType.Process, InShopModulePrecompilableType.Processable);
             retVal.Add(tag2);
 			return retVal;
 		}

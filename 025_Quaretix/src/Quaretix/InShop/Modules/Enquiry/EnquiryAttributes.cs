@@ -403,7 +403,7 @@ namespace Quaretix.InShop.Modules.Enquiry
         {
             EnumSaveState res = base.GetPropertiesState();
             
-            res = (WriteCollectionToSaveInfos(_EnquiryLangAttrs, "EnquiryLangAttributes") == EnumSaveState.ssNoChange) ? res : EnumSaveState.ssSave;
+            res = (WriteCollectionToSaveInfos(_EnquiryLangAttrs, "EnquiryLangAttributes") == EnumSaveState.UNCHANGED) ? res : EnumSaveState.UPDATED;
 
             return res;
         }
@@ -469,12 +469,12 @@ namespace Quaretix.InShop.Modules.Enquiry
         protected void LoadValidEnquiry()
         {
             BaseModule mod = this.Get_Module();
-            BusinessConfig.SimpleProcedure Procedure = GetProcedure("VALIDENQUIRY");
+            BusinessLayer.BusinessConfig.SimpleProcedure Procedure = GetProcedure("VALIDENQUIRY");
             string[] parsNames = new string[] { "intIDActiveLanguage", "intIDDefaultLanguage"  };
             object[] parsValues = new object[] { _BusinessCore.ActiveLanguage.IDLanguage, _BusinessCore.GetDefaultLanguageID() };
             BaseData T = null;
-            RESULT_STATE res = mod.ReadObjectRequest(parsNames, parsValues, out T, Procedure.SqlName);
-            if (res != RESULT_STATE.READ_RESULT_ROWS_OK) { throw _BusinessCore.GetExceptionByResult(res); }
+            RESULT_STATE res = mod.ReadObjectRequest(parsNames, parsValues, ref T, Procedure.SqlName);
+            if (res != RESULT_STATE.FINISHED) { throw _BusinessCore.GetExceptionByResult(res); }
             else
             {
                 // Table mapping must be assigned before the prefix and primary key are read from
@@ -893,7 +893,7 @@ namespace Quaretix.InShop.Modules.Enquiry
         /// </summary>
         public void ResetCount()
         {
-            if (_SaveState != EnumSaveState.ssCreate)
+            if (_SaveState != EnumSaveState.INSERTED)
             {
                 _BusinessCore.DBEngineMod.ExecuteNonQuery(CommandType.StoredProcedure, "sp_update_ENQ_ResetCount", new SqlParameter[] { new SqlParameter("@intIDEnquiry", IDEnquiry) });
                 // Dropping the cached copy makes the next load read the reset counters from the

@@ -3,7 +3,6 @@ using Quaretix.InShop.DatabaseLayer;
 using Quaretix.InShop.MicroCore;
 using System.Data.SqlClient;
 using System.Runtime.Remoting;
-using TestovaciTagy;
 using DynSql = Quaretix.InShop.BusinessLayer.DynSql;
 
 
@@ -53,15 +52,15 @@ namespace Quaretix.InShop.Modules.Enquiry
                 if(value) 
                 {
                     DynSql.WhereFilterValue valid;
-                    if ((valid = ViewFilter.FilterRoot.IsAppliedConstr("IsValid", DynSql.EnumCompareOperator.Is)) == null)
+                    if ((valid = ViewFilter.FilterRoot.IsAppliedConstr("IsValid", DynSql.EnumCompareOperator.ISEQUAL)) == null)
                         valid = ViewFilter.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("IsValid"));
-                    valid.CompareOperator = DynSql.EnumCompareOperator.Equal;
+                    valid.CompareOperator = DynSql.EnumCompareOperator.ISEQUAL;
                     valid.Value = 1;
 
 
-                    if ((valid = DynamicSql.FilterRoot.IsAppliedConstr("IsValid", DynSql.EnumCompareOperator.Is)) == null)
+                    if ((valid = DynamicSql.FilterRoot.IsAppliedConstr("IsValid", DynSql.EnumCompareOperator.ISEQUAL)) == null)
                         valid = DynamicSql.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("IsValid"));
-                    valid.CompareOperator = DynSql.EnumCompareOperator.Is;
+                    valid.CompareOperator = DynSql.EnumCompareOperator.ISEQUAL;
                     valid.Value = 1;
                 }
                 else
@@ -69,11 +68,11 @@ namespace Quaretix.InShop.Modules.Enquiry
                     // Turning the flag off removes the IsValid constraints found with the Is
                     // operator from both filters.
                     DynSql.WhereFilterValue valid;
-                    if ((valid = ViewFilter.FilterRoot.IsAppliedConstr("IsValid", DynSql.EnumCompareOperator.Is)) != null)
+                    if ((valid = ViewFilter.FilterRoot.IsAppliedConstr("IsValid", DynSql.EnumCompareOperator.ISEQUAL)) != null)
                         ViewFilter.FilterRoot.RemoveFilterValue(valid);
 
                    
-                    if ((valid = DynamicSql.FilterRoot.IsAppliedConstr("IsValid", DynSql.EnumCompareOperator.Is)) != null)
+                    if ((valid = DynamicSql.FilterRoot.IsAppliedConstr("IsValid", DynSql.EnumCompareOperator.ISEQUAL)) != null)
                         DynamicSql.FilterRoot.RemoveFilterValue(valid);
                 }
                 _Valid = value;

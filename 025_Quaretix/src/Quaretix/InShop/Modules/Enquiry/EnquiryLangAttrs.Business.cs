@@ -216,7 +216,7 @@ namespace Quaretix.InShop.Modules.Enquiry
 			_Enquiry = inEnquiry;
 			_Attributes.IDLanguage = inLanguage.IDLanguage;
 			_Attributes.IDEnquiry = inEnquiry.IDEnquiry;
-			_SaveState = EnumSaveState.INSERTHECK;
+			_SaveState = EnumSaveState.INSERTED;
 		}
 		#endregion
 	}

@@ -963,9 +963,9 @@ namespace Quaretix.InShop.Modules.Enquiry
             string challenge = myAntiBot.Encrypt(rnd);
 
             string refreshPrefix = prefix;
-            if (string.IsNullOrEmpty(prefix)) result = "<img src=\"http://" + _Core.WebAppDomain + "/Scripts/captcha2.ashx?challenge={0}\" alt=\"Captcha\" />";
-            else result = "<img src=\"http://" + _Core.WebAppDomain + "/Scripts/captcha2.ashx?challenge={0}\" alt=\"Captcha\" />";
-            // The {0} and {1} placeholders are filled by the string.Format below. This must happen
+            if (string.IsNullOrEmpty(prefix)) result = "<img src=\"http://" + _Core.WebAppDomain + "/Scripts/captcha2.ashx?challenge={2}\" alt=\"Captcha\" />";
+            else result = "<img src=\"http://" + _Core.WebAppDomain + "/Scripts/captcha2.ashx?challenge={2}\" alt=\"Captcha\" />";
+            // The {0}, {1} and {2} (URL-encoded challenge) placeholders are filled by the string.Format below. This must happen
             // before any other text containing braces is added.
             result += "<input type=\"hidden\" name=\"{1}\" value=\"{0}\" />";
             // The underscore is added after refreshPrefix was copied, so the refresh call gets the
@@ -975,7 +975,7 @@ namespace Quaretix.InShop.Modules.Enquiry
             string sourceFormFieldName = prefix + "captcha";
             string uniqueID = (string)parameters.GetValue("UniqueID", typeof(string), sourceFormFieldName);
             string challengeFieldName = prefix + "challenge";
-            result = string.Format(result, challenge, System.Web.HttpUtility.HtmlAttributeEncode(challengeFieldName));
+            result = string.Format(result, challenge, System.Web.HttpUtility.HtmlAttributeEncode(challengeFieldName), System.Web.HttpUtility.UrlEncode(challenge));
             // A '$' in ASP.NET unique IDs would break the jQuery "#id" selector used by the
             // refresh call, so it is replaced with '_'.
             uniqueID = uniqueID.Replace('$', '_');
@@ -1203,19 +1203,19 @@ namespace Quaretix.InShop.Modules.Enquiry
         {
             List<InShopModuleTagInfo> result = new List<InShopModuleTagInfo>();
 
-            InShopModuleTagInfo tag = new InShopModuleTagInfo("GetEnquiry", "Vrátí vlastnost ankety", InShopModuleTagType.ReturnsObject, InShopModulePrecompilableType.Exclude);
+            InShopModuleTagInfo tag = new InShopModuleTagInfo("GetEnquiry", "Vrátí vlastnost ankety", InShopModuleTagType.Process, InShopModulePrecompilableType.NotPrecompilable);
             result.Add(tag);
 
-            tag = new InShopModuleTagInfo("GetEnquires", "Vrátí seznam anket", InShopModuleTagType.ReturnsCollection, InShopModulePrecompilableType.Exclude);
+            tag = new InShopModuleTagInfo("GetEnquires", "Vrátí seznam anket", InShopModuleTagType.Collection, InShopModulePrecompilableType.NotPrecompilable);
             result.Add(tag);
 
-            tag = new InShopModuleTagInfo("Captcha", "Zobrazí obrázek cpatchy, instance session je uložena jako SESSION_CAPTCHA", InShopModuleTagType.ReturnsObject, InShopModulePrecompilableType.Exclude);
+            tag = new InShopModuleTagInfo("Captcha", "Zobrazí obrázek cpatchy, instance session je uložena jako SESSION_CAPTCHA", InShopModuleTagType.Process, InShopModulePrecompilableType.NotPrecompilable);
             result.Add(tag);
 
-            tag = new InShopModuleTagInfo("Captcha2", "Zobrazí obrázek cpatchy, kód se předává šifrovaný ve skrytém formulářovém poli s názvem challenge", InShopModuleTagType.ReturnsObject, InShopModulePrecompilableType.Exclude);
+            tag = new InShopModuleTagInfo("Captcha2", "Zobrazí obrázek cpatchy, kód se předává šifrovaný ve skrytém formulářovém poli s názvem challenge", InShopModuleTagType.Process, InShopModulePrecompilableType.NotPrecompilable);
             result.Add(tag);
 
-            tag = new InShopModuleTagInfo("IncludeEnquiry", "Vlozi sablonu enquiry", InShopModuleTagType.ReturnsObject, InShopModulePrecompilableType.Exclude);
+            tag = new InShopModuleTagInfo("IncludeEnquiry", "Vlozi sablonu enquiry", InShopModuleTagType.Process, InShopModulePrecompilableType.NotPrecompilable);
             result.Add(tag);
 
             return result;

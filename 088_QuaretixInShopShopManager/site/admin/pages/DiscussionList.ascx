@@ -1,0 +1,6 @@
+<%@ Control Language="C#" %>
+<%@ Register TagPrefix="admin" Namespace="Quaretix.InShop.Modules.WebAdmin" Assembly="Quaretix.InShop.Modules.WebAdmin" %>
+<div id="mainbar" class="discussions">
+  <h2>Discussions</h2>
+  <admin:DrawDiscussionTreeView ID="discussions" runat="server" />
+</div>

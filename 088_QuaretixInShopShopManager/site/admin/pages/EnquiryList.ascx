@@ -1,0 +1,16 @@
+<%@ Control Language="C#" %>
+<%@ Register TagPrefix="admin" Namespace="Quaretix.InShop.Modules.WebAdmin" Assembly="Quaretix.InShop.Modules.WebAdmin" %>
+<div id="mainbar" class="enquiries">
+  <h2>Polls</h2>
+  <form runat="server">
+    <admin:DrawDataGridViewForEnquiry ID="enquiries" runat="server">
+      <Columns>
+        <asp:BoundField DataField="IDEnquiry" HeaderText="ID" />
+        <asp:HyperLinkField DataTextField="Question" HeaderText="Question" DataNavigateUrlFields="IDEnquiry" DataNavigateUrlFormatString="~/scripts/shop.aspx?action=WebAdmin&amp;SubAction=EnquiryDetail&amp;ide={0}" />
+        <asp:BoundField DataField="VisibilityFrom" HeaderText="From" />
+        <asp:BoundField DataField="VisibilityTo" HeaderText="To" />
+        <asp:ButtonField CommandName="ResetCount" Text="Reset the votes" />
+      </Columns>
+    </admin:DrawDataGridViewForEnquiry>
+  </form>
+</div>

@@ -1,0 +1,3 @@
+<%@ Control Language="C#" %>
+<div id="footer">
+</div>

@@ -1,0 +1,4 @@
+<%@ Control Language="C#" %>
+<div id="header">
+  <h1>Web administration</h1>
+</div>

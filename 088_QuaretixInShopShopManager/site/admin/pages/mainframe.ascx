@@ -1,0 +1,13 @@
+<%@ Control Language="C#" %>
+<%-- The layout of the discussions' administration (AdminDiscussions action): its main bar template. --%>
+<!DOCTYPE html>
+<html>
+<head>
+  <title>Discussions administration</title>
+</head>
+<body>
+  <div id="admin">
+    <shop:IncludeTemplate TemplatePosition="MAINBAR" runat="server" />
+  </div>
+</body>
+</html>
