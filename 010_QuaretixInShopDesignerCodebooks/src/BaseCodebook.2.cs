@@ -9,19 +9,10 @@ using System.Windows.Forms;
 using System.Reflection;
 
 using Quaretix.InShop.Designer.Modules;
-using Quaretix.InShop.Designer.BussinesLayer.BusinessConfig;
 using Quaretix.InShop.BusinessLayer;
-using Quaretix.InShop.Misc.ProtocOLL;
-using Quaretix.InShop.Designer.DesignerGlobalConstants.GlobalFunctions;
-using Quaretix.InShop.Designer.Constants;
-using Quaretix.InShop.Designer.GUI.Components.Filters;
-using Quaretix.InShop.Misc.Locales;
-using Quaretix.InShop.Designer.DesignerGlobalConstants.Constants;
-using Quaretix.InShop.Designer.DynSql;
+using static Quaretix.InShop.Designer.DesignerGlobalConstants.Constants;
 using Quaretix.InShop.Designer.GUI.Dialogs;
 using Quaretix.InShop.Designer.WaitForm;
-using Quaretix.InShop.Designer.LayoutModule;
-using DBUtilities = Quaretix.InShop.Designer.DB.DBUtilities;
 using Quaretix.InShop.Misc.Exceptions;
 using Quaretix.InShop.Designer.Codebooks.Properties;
 

@@ -7,19 +7,15 @@ using System.Text;
 using System.Windows.Forms;
 
 using Quaretix.InShop.Designer.Modules;
-using Quaretix.InShop.Designer.Modules.SQLFileSystem;
-using Quaretix.InShop.Designer.Dialogs;
 using Quaretix.InShop.Designer.Modules.Menu;
-using Quaretix.InShop.Designer.Modules.SQLFileSystem.Printing;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.Printing;
+using Quaretix.InShop.Designer.Filters;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.BusinessLayer.DynSql;
 using Quaretix.InShop.DatabaseLayer;
 
 using Quaretix.InShop.Designer.Codebooks.Properties;
-using Quaretix.InShop.Designer.AttribInfo;
-using Quaretix.InShop.BusinessLayer.BusinessObjects;
 
 namespace Quaretix.InShop.Designer.Codebooks
 {
@@ -35,7 +31,7 @@ namespace Quaretix.InShop.Designer.Codebooks
                  tsmiShowHideDetailPanel.Click += tsMenuShowHideDetailPanel_Click;
                  // The show/hide detail item is created and registered once, and only when the
                  // detail area may be shown.
-                 Infrastructure.ModuleManager.AddMenuItem(new MenuItemInfo(ModuleID, 123456L, 2147483646L, 100000, tsmiShowHideDetailPanel) { Visibility = MenuItemVisibility.ALWAYS });
+                 Infrastructure.ModuleManager.AddMenuItem(new MenuItemInfo(ModuleID, 123456L, 2147483646L, 100000, tsmiShowHideDetailPanel) { Visibility = MenuItemVisibility.Permanent });
              }
 			}
             FilterToolbarControl.PrepareGUI();   
@@ -503,12 +499,12 @@ namespace Quaretix.InShop.Designer.Codebooks
             {
                 // nejdrive nacteme filtry z KN_CD_Filters_Filters jsou pouze Local tzn. pouze pripojeny uzivatel v danem modulu 
 
-                FilterManager filterManager = (FilterManager)infrastructure.GetObjectFromHashtable(DesignerInfrastructure.ObjectIdentifier.FILTER);
+                FilterManager filterManager = (FilterManager)infrastructure.GetObjectFromHashtable(DesignerInfrastructure.ObjectIdentifier.FilterManager);
 
                 if (filterManager == null)
                 {
                     filterManager = new FilterManager(infrastructure);
-                    infrastructure.SetObjectToHashtable(DesignerInfrastructure.ObjectIdentifier.FILTER, filterManager);
+                    infrastructure.SetObjectToHashtable(DesignerInfrastructure.ObjectIdentifier.FilterManager, filterManager);
                 }
 
                 List<Filter> localFilters = new List<Filter>();
@@ -581,14 +577,14 @@ namespace Quaretix.InShop.Designer.Codebooks
             flt.AccountID = 0;
 
             FilterLevel level = new FilterLevel();
-            level.LogicalOperator = EnumLogicalOperator.And;
+            level.LogicalOperator = EnumLogicalOperator.AND;
 
             // prvni podminka
             SelectCondition cond1 = new SelectCondition();
             cond1.Constraint = new Constraint();
             cond1.Constraint.ConstraintName = "DateCreated";
             cond1.Constraint.DataType = typeof(DateTime);
-            cond1.SearchOperator = EnumSearchOperator.IsGreaterOrEqual;
+            cond1.SearchOperator = EnumSearchOperator.HIGHEREQUAL;
             cond1.Value = period.from;
 
             level.SelectConditions.Add(cond1);
@@ -598,7 +594,7 @@ namespace Quaretix.InShop.Designer.Codebooks
             cond2.Constraint = new Constraint();
             cond2.Constraint.ConstraintName = "DateCreated";
             cond2.Constraint.DataType = typeof(DateTime);
-            cond2.SearchOperator = EnumSearchOperator.IsLessThen;
+            cond2.SearchOperator = EnumSearchOperator.LESS;
             cond2.Value = period.to;
 
             level.SelectConditions.Add(cond2);
@@ -644,16 +640,16 @@ namespace Quaretix.InShop.Designer.Codebooks
         {
             switch (logicalOperator)
             {
-                case EnumLogicalOperator.And:
-                    return EnumBindOperator.And;
-                case EnumLogicalOperator.NotAnd:
-                    return EnumBindOperator.And;
-                case EnumLogicalOperator.Or:
-                    return EnumBindOperator.Or;
-                case EnumLogicalOperator.NotOr:
-                    return EnumBindOperator.Or;
+                case EnumLogicalOperator.AND:
+                    return EnumBindOperator.AND;
+                case EnumLogicalOperator.NAND:
+                    return EnumBindOperator.AND;
+                case EnumLogicalOperator.OR:
+                    return EnumBindOperator.OR;
+                case EnumLogicalOperator.NOR:
+                    return EnumBindOperator.OR;
                 default:
-                    return EnumBindOperator.And;
+                    return EnumBindOperator.AND;
             }
         }
 
@@ -667,28 +663,28 @@ namespace Quaretix.InShop.Designer.Codebooks
         {
             switch (searchOperator)
             {
-                case EnumSearchOperator.IsNotEqual:
-                    return EnumCompareOperator.NotEqual;
-                case EnumSearchOperator.IsLessThen:
-                    return EnumCompareOperator.Less;
-                case EnumSearchOperator.IsLike:
-                    return EnumCompareOperator.Like;
-                case EnumSearchOperator.IsGreater:
-                    return EnumCompareOperator.Greater;
-                case EnumSearchOperator.IsGreaterOrEqual:
-                    return EnumCompareOperator.GreaterOrEqual;
-                case EnumSearchOperator.IsLessOrEqual:
-                    return EnumCompareOperator.LessOrEqual;
-                case EnumSearchOperator.IsStartsWith:
-                    return EnumCompareOperator.Like;
-                case EnumSearchOperator.DateBetweenThisNature:
-                    return EnumCompareOperator.Less;
-                case EnumSearchOperator.DateBetweenThisUsualDate:
-                    return EnumCompareOperator.GreaterOrEqual;
-                case EnumSearchOperator.IsNull:
-                    return EnumCompareOperator.IsNull;
+                case EnumSearchOperator.NONEQUAL:
+                    return EnumCompareOperator.NONEQUAL;
+                case EnumSearchOperator.LESS:
+                    return EnumCompareOperator.LESS;
+                case EnumSearchOperator.LIKE:
+                    return EnumCompareOperator.LIKE;
+                case EnumSearchOperator.HIGHER:
+                    return EnumCompareOperator.HIGHER;
+                case EnumSearchOperator.HIGHEREQUAL:
+                    return EnumCompareOperator.HIGHEREQUAL;
+                case EnumSearchOperator.LESSEQUAL:
+                    return EnumCompareOperator.LESSEQUAL;
+                case EnumSearchOperator.STARTSWITH:
+                    return EnumCompareOperator.LIKE;
+                case EnumSearchOperator.OLDER:
+                    return EnumCompareOperator.LESS;
+                case EnumSearchOperator.YOUNGER:
+                    return EnumCompareOperator.HIGHEREQUAL;
+                case EnumSearchOperator.NOTDEFINED:
+                    return EnumCompareOperator.ISNULL;
                 default:
-                    return EnumCompareOperator.Equal;
+                    return EnumCompareOperator.ISEQUAL;
             }
         }
 
@@ -723,10 +719,10 @@ namespace Quaretix.InShop.Designer.Codebooks
                 // NotAnd and NotOr are realized by inserting a Not node and hanging the And or Or
                 // group under it. GetEnumBindOperator alone maps them to plain And or Or, so this
                 // wrapper carries the negation.
-                if (level.LogicalOperator == EnumLogicalOperator.NotAnd
-                    || level.LogicalOperator == EnumLogicalOperator.NotOr)
+                if (level.LogicalOperator == EnumLogicalOperator.NAND
+                    || level.LogicalOperator == EnumLogicalOperator.NOR)
                 {
-                    FilterBindOperator notParent = groupParent.AddFilterOperator(EnumBindOperator.Not);
+                    FilterBindOperator notParent = groupParent.AddFilterOperator(EnumBindOperator.NOT);
                     groupParent = notParent;
                 }
 
@@ -741,7 +737,7 @@ namespace Quaretix.InShop.Designer.Codebooks
                     WhereFilterValue li = parentBind.AddFilterValue(infrastructure.BusinessCore.Config.GetConstraint(condition.Constraint.ConstraintName));
                     li.CompareOperator = GetEnumCompareOperator(condition.SearchOperator);
 
-                    if (condition.SearchOperator == EnumSearchOperator.IsLike && condition.Value.GetType() == typeof(String))
+                    if (condition.SearchOperator == EnumSearchOperator.LIKE && condition.Value.GetType() == typeof(String))
                     {
                         // Escapes a literal % as [%] before mapping wildcards, so user text "50%"
                         // stays literal while ? becomes the single-char _ and * becomes %.
@@ -758,7 +754,7 @@ namespace Quaretix.InShop.Designer.Codebooks
 
                         li.Value = val;
                     }
-                    else if (condition.SearchOperator == EnumSearchOperator.IsStartsWith && condition.Value.GetType() == typeof(String))
+                    else if (condition.SearchOperator == EnumSearchOperator.STARTSWITH && condition.Value.GetType() == typeof(String))
                     {
                         // Same escaping as the IsLike branch, but only a trailing % is appended,
                         // so "ab" becomes "ab%" and matches values starting with "ab".
@@ -770,14 +766,14 @@ namespace Quaretix.InShop.Designer.Codebooks
 
                         li.Value = val;
                     }
-                    else if (condition.SearchOperator == EnumSearchOperator.DateBetweenThisNature)
+                    else if (condition.SearchOperator == EnumSearchOperator.OLDER)
                     {
                         // The value is treated as a day count and negated into SQL text, e.g. 7
                         // gives "DateAdd(day, -7, GetDate())". The cast throws unless Value is a
                         // boxed Double; an int box fails the unboxing.
                         li.Value = "DateAdd(day, " + (-(Double)condition.Value).ToString() + ", GetDate())";
                     }
-                    else if (condition.SearchOperator == EnumSearchOperator.DateBetweenThisUsualDate)
+                    else if (condition.SearchOperator == EnumSearchOperator.YOUNGER)
                     {
                         // Same day-offset expression as the branch above; only the compare
                         // operator chosen in GetEnumCompareOperator differs, GreaterOrEqual here

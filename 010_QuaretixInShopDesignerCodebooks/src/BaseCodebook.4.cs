@@ -10,12 +10,10 @@ using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.Modules;
 using Quaretix.InShop.Designer.GUI.Dialogs;
-using Quaretix.InShop.Common.Classes.Filter;
-using Quaretix.InShop.Common.Interfaces;
 using Quaretix.InShop.Designer.GUI;
+using Quaretix.InShop.Designer.Filters;
 using Quaretix.InShop.Misc.Exceptions;
 using Quaretix.InShop.Designer.WaitForm;
-using Quaretix.InShop.Designer.Common.Interfaces;
 
 namespace Quaretix.InShop.Designer.Codebooks
 {
@@ -313,7 +311,7 @@ namespace Quaretix.InShop.Designer.Codebooks
             (DataCollection[row.Index] as ISObjectBase).AssignForUpdate(true);
             (DataCollection[row.Index] as BaseBusinessObject).Save();
             //  pro nastaveni platnosti i textove hodnoty 
-            if ((DataCollection.BasicCollection is PropertyCollection) && (DataCollection.BasicCollection[row.Index] is Property))
+            if ((DataCollection.BasicCollection is BusinessLayer.PropertyCollection) && (DataCollection.BasicCollection[row.Index] is Property))
             {
               // Property rows carry text values that must be flagged and saved too, so they are
               // marked as changed along with their owner.
@@ -668,7 +666,7 @@ namespace Quaretix.InShop.Designer.Codebooks
       }
       catch (Exception exc)
       {
-        ProtocolSender.Instance.Logger(exc, Infrastructure);
+        ProtocolSender.Instance.LogException(exc, Infrastructure);
       }
     }
 
@@ -940,7 +938,7 @@ namespace Quaretix.InShop.Designer.Codebooks
         int filterIndex = FilterManager.GetIndexOfNewFilter(filters, infrastructure);
         bool activateFilter = false;
         Filter filter = FilterEditHelper.CreateFilter(
-          infrastructure, ModuleID, filterIndex, true, ref activateFilter);
+          infrastructure, ModuleID, filterIndex, true, out activateFilter);
         if (filter != null)
         {
           Cursor.Current = Cursors.WaitCursor;

@@ -78,12 +78,12 @@ namespace Quaretix.InShop.Designer.Codebooks
                 Hashtable parameters = new Hashtable();
                 EPrintCollectionType collectionType = PrinterSettingsHelper.Show(infrastructure, template, parameters, ((IPrint)this).GetPrintSettingsControl(template));
                 // None means the settings dialog was cancelled, and nothing is printed.
-                if (collectionType == EPrintCollectionType.None) return;
+                if (collectionType == EPrintCollectionType.Nothing) return;
 
                 BasicCollection collection = infrastructure.BusinessCore.GetEmptyCollection(((IPrint)this).PrintCollectionType);
-                if (collectionType == EPrintCollectionType.All)
+                if (collectionType == EPrintCollectionType.AllRows)
                 {
-                    for (int i = 0; i < dataCollection.Count; i++) collection.Add(dataCollection[i]);
+                    for (int i = 0; i < dataCollection.Count; i++) collection.Add((BaseBusinessObject)dataCollection[i]);
                 }
                 else
                 {
@@ -93,7 +93,7 @@ namespace Quaretix.InShop.Designer.Codebooks
                         // so the grid rows and dataCollection must stay in the same order. Any
                         // sorting or filtering has to reorder both together, or the wrong records
                         // get printed.
-                        if (dgGrid.Rows[i].Selected) collection.Add(dataCollection[dgGrid.Rows[i].Index]);
+                        if (dgGrid.Rows[i].Selected) collection.Add((BaseBusinessObject)dataCollection[dgGrid.Rows[i].Index]);
                     }
                 }
 
@@ -180,12 +180,12 @@ namespace Quaretix.InShop.Designer.Codebooks
 
                 Hashtable parameters = new Hashtable();
                 EPrintCollectionType collectionType = PrinterSettingsHelper.Show(infrastructure, template, parameters, ((IPrint)this).GetPrintSettingsControl(template));
-                if (collectionType == EPrintCollectionType.None) return;
+                if (collectionType == EPrintCollectionType.Nothing) return;
 
                 BasicCollection collection = infrastructure.BusinessCore.GetEmptyCollection(((IPrint)this).PrintCollectionType);
-                if (collectionType == EPrintCollectionType.All)
+                if (collectionType == EPrintCollectionType.AllRows)
                 {
-                    for (int i = 0; i < dataCollection.Count; i++) collection.Add(dataCollection[i]);
+                    for (int i = 0; i < dataCollection.Count; i++) collection.Add((BaseBusinessObject)dataCollection[i]);
                 }
                 else
                 {
@@ -193,7 +193,7 @@ namespace Quaretix.InShop.Designer.Codebooks
                     {
                         // The grid row index is used as the position in dataCollection, so the two
                         // must stay aligned here as well.
-                        if (dgGrid.Rows[i].Selected) collection.Add(dataCollection[dgGrid.Rows[i].Index]);
+                        if (dgGrid.Rows[i].Selected) collection.Add((BaseBusinessObject)dataCollection[dgGrid.Rows[i].Index]);
                     }
                 }
 
@@ -220,12 +220,12 @@ namespace Quaretix.InShop.Designer.Codebooks
                     template.Name = ofDialog.FileName;
                     Hashtable parameters = new Hashtable();
                     EPrintCollectionType collectionType = PrinterSettingsHelper.Show(infrastructure, template, parameters, ((IPrint)this).GetPrintSettingsControl(template));
-                    if (collectionType == EPrintCollectionType.None) return;
+                    if (collectionType == EPrintCollectionType.Nothing) return;
 
                     BasicCollection collection = infrastructure.BusinessCore.GetEmptyCollection(((IPrint)this).PrintCollectionType);
-                    if (collectionType == EPrintCollectionType.All)
+                    if (collectionType == EPrintCollectionType.AllRows)
                     {
-                        for (int i = 0; i < dataCollection.Count; i++) collection.Add(dataCollection[i]);
+                        for (int i = 0; i < dataCollection.Count; i++) collection.Add((BaseBusinessObject)dataCollection[i]);
                     }
                     else
                     {
@@ -233,7 +233,7 @@ namespace Quaretix.InShop.Designer.Codebooks
                         {
                             // The selection maps to records by row position, which requires the
                             // grid and dataCollection to share one order.
-                            if (dgGrid.Rows[i].Selected) collection.Add(dataCollection[dgGrid.Rows[i].Index]);
+                            if (dgGrid.Rows[i].Selected) collection.Add((BaseBusinessObject)dataCollection[dgGrid.Rows[i].Index]);
                         }
                     }
 
@@ -796,14 +796,14 @@ namespace Quaretix.InShop.Designer.Codebooks
                             if (!dgGrid.SelectedRows.Contains(dgGrid.Rows[hitTest.RowIndex]))
                             {
                                 data.Data = new BaseBusinessObject[1];
-                                data.Data[0] = DataCollection[hitTest.RowIndex];
+                                data.Data[0] = (BaseBusinessObject)DataCollection[hitTest.RowIndex];
                             }
                             else
                             {
                                 data.Data = new BaseBusinessObject[dgGrid.SelectedRows.Count];
                                 for (int i = 0; i < dgGrid.SelectedRows.Count; i++)
                                 {
-                                    data.Data[i] = DataCollection[DataGrid.SelectedRows[i].Index];
+                                    data.Data[i] = (BaseBusinessObject)DataCollection[DataGrid.SelectedRows[i].Index];
                                 }
                             }
                             data.DragName = DragName;

@@ -10,23 +10,10 @@ using System.Runtime.InteropServices;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.Modules;
-using Quaretix.InShop.Designer.LayoutModule;
-using Quaretix.InShop.Modules.Constants;
-using Quaretix.InShop.Modules.LanguageManager;
-using Quaretix.InShop.Modules.ConfigManager;
-using Quaretix.InShop.Interfaces.SQLGenerator;
-using Quaretix.InShop.Modules.DynSql;
 using Quaretix.InShop.Designer.Codebooks.Properties;
-using Quaretix.InShop.Designer.DBActivityForm;
-using Quaretix.InShop.Modules.DBEngine;
 using Quaretix.InShop.Designer.Exceptions;
-using Quaretix.InShop.Designer.Utils;
 using Quaretix.InShop.Designer.Filters;
-using Quaretix.InShop.Designer.SQLFileSystem;
-using Quaretix.InShop.Designer.UserFilterManager;
-using Quaretix.InShop.Files;
 using Quaretix.InShop.Designer.Properties;
-using Quaretix.InShop.Utils.WaitForm;
 
 namespace Quaretix.InShop.Designer.Codebooks
 {
@@ -428,7 +415,7 @@ namespace Quaretix.InShop.Designer.Codebooks
                         // SortedColumn is -1 when no column is sorted. In that case the collection
                         // gets an empty property name and sorting stays off.
                         dataCollection.SortedColumn = dgGrid.SortedColumn != -1 ? dgGrid.GridDefinition.Columns[dgGrid.SortedColumn].PropertyFullName : string.Empty;
-                        dataCollection.IsDescSorting = dgGrid.SortDirection == SortDirection.Desc;
+                        dataCollection.IsDescSorting = dgGrid.SortDirection == SortDirection.Descending;
                         dataCollection.SortingEnabled = dgGrid.SortedColumn != -1 && dgGrid.EnableSorting;
                         #endregion
                     }
@@ -447,23 +434,10 @@ namespace Quaretix.InShop.Designer.Codebooks
                         #region Loading_data
                         dataCollection.Refresh();
 
-                        // The handler is detached so that setting RowCount does not raise
-                        // SelectionChanged repeatedly. It is then reattached and called once by
-                        // hand.
-                        dgGrid.SelectionChanged -= new EventHandler(dgGrid_SelectionChanged);
-                        dgGrid.RowCount = dataCollection.Count;
-                        dgGrid.SelectionChanged += new EventHandler(dgGrid_SelectionChanged);
-                        dgGrid_SelectionChanged(dgGrid, EventArgs.Empty);
-
-                        // The cache has one slot per grid row, so it is rebuilt whenever RowCount
-                        // changes. It is null when caching is off.
-                        if (useGridCache)
-                            this.gridCache = new string[dgGrid.RowCount][];
-                        else gridCache = null;
-
                         // On the first load only, columns are built from the grid definition.
                         // Sorting is set up again here because the sorted column index only maps
-                        // to a column after the structure is loaded.
+                        // to a column after the structure is loaded. The columns come before
+                        // RowCount: a grid without columns refuses rows on Mono.
                         if (!dgGrid.GridDefinition.Loaded)
                         {
                             dgGrid.Name = GetDataGridName();
@@ -478,10 +452,25 @@ namespace Quaretix.InShop.Designer.Codebooks
                             dgGrid.EnableSorting = dataCollection.BasicCollection.Count < maxSortingRows;
                             dataCollection.Infrastructure = infrastructure;
                             dataCollection.SortedColumn = dgGrid.SortedColumn != -1 ? dgGrid.GridDefinition.Columns[dgGrid.SortedColumn].PropertyFullName : string.Empty;
-                            dataCollection.IsDescSorting = dgGrid.SortDirection == SortDirection.Desc;
+                            dataCollection.IsDescSorting = dgGrid.SortDirection == SortDirection.Descending;
                             dataCollection.SortingEnabled = dgGrid.SortedColumn != -1 && dgGrid.EnableSorting;
                             #endregion
                         }
+
+                        // The handler is detached so that setting RowCount does not raise
+                        // SelectionChanged repeatedly. It is then reattached and called once by
+                        // hand.
+                        dgGrid.SelectionChanged -= new EventHandler(dgGrid_SelectionChanged);
+                        dgGrid.RowCount = dataCollection.Count;
+                        dgGrid.SelectionChanged += new EventHandler(dgGrid_SelectionChanged);
+                        dgGrid_SelectionChanged(dgGrid, EventArgs.Empty);
+
+                        // The cache has one slot per grid row, so it is rebuilt whenever RowCount
+                        // changes. It is null when caching is off.
+                        if (useGridCache)
+                            this.gridCache = new string[dgGrid.RowCount][];
+                        else gridCache = null;
+
                         dgGrid.Refresh();
                         // When rows exist and nothing is selected, the first row is selected so
                         // the detail and toolbar have a current record.
@@ -637,7 +626,6 @@ namespace Quaretix.InShop.Designer.Codebooks
         private ToolStripMenuItem tsmiFillColumnM = null;
         private bool UpdateGuiSyncMark = false;
         private bool SyncHandled = false;
-        private bool _ShowAsModal = false;
         private List<string> propertiesForSaving;
         private string q;
 

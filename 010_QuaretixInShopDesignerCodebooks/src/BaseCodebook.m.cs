@@ -4,25 +4,10 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Threading;
 
-using Quaretix.InShop.Common;
-using Quaretix.InShop.Exceptions;
-using Quaretix.InShop.Consts;
 using Quaretix.InShop.Designer.GUI.Components;
-using Quaretix.InShop.Filters;
 using Quaretix.InShop.Designer.Modules;
-using Quaretix.InShop.Instruments;
-using Quaretix.InShop.Base;
-using Quaretix.InShop.Designer.GUI.Wizards;
 using Quaretix.InShop.Designer.GUI;
-using Quaretix.InShop.Designer.Codebooks.Exceptions;
-using Quaretix.InShop.Designer.Codebooks.UIModels;
-using Quaretix.InShop.Designer.Codebooks.UIModels.DetailTabs;
-using Quaretix.InShop.Designer.Codebooks.UIModels.MasterTabs;
-using Quaretix.InShop.Constants;
-using Quaretix.InShop.Designer.Codebooks.ExcelData;
 
-using Quaretix.WinForms;
-using com.quaretix.winshop.exceptions;
 using Quaretix.InShop.Designer.Printing;
 
 
@@ -225,7 +210,7 @@ namespace Quaretix.InShop.Designer.Codebooks
             this.dgGrid.ShowCellToolTips = false;
             this.dgGrid.ShowEditingIcon = false;
             this.dgGrid.Size = new System.Drawing.Size(640, 177);
-            this.dgGrid.SortDirection = Quaretix.InShop.Designer.GUI.Components.SortDirection.None;
+            this.dgGrid.SortDirection = Quaretix.InShop.Designer.GUI.Components.SortDirection.Ascending;
             this.dgGrid.SortedColumn = -1;
             this.dgGrid.TabIndex = 2;
             this.dgGrid.Text = "avDataGrid1";
@@ -492,7 +477,7 @@ namespace Quaretix.InShop.Designer.Codebooks
             this.btnDetailOn.Size = new System.Drawing.Size(57, 13);
             this.btnDetailOn.TabIndex = 5;
             this.btnDetailOn.UseVisualStyleBackColor = true;
-            this.btnDetailOn.Click += new System.EventHandler(this.btnDetailOn_Click_1);
+            this.btnDetailOn.Click += new System.EventHandler(this.btnDetailOn_Click);
             // 
             // infoPanel
             // 

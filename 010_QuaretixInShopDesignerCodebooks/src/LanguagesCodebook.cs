@@ -22,11 +22,11 @@ namespace Quaretix.InShop.Designer.Codebooks
 
         public override MasterEditForm GetMasterEditFormForEdit(EditorModes editorMode, int index)
         {
-            if (editorMode == EditorModes.EDIT_MODE)
+            if (editorMode == EditorModes.Edit)
             {                
                 // In edit mode an already open editor for the same record is brought to the front,
                 // and null is returned instead of a new form. Callers must stop on null.
-                MasterEditForm master = GetOpenedMasterForm(DataCollection[index].PrimaryKey);
+                MasterEditForm master = GetOpenedMasterForm(((BaseBusinessObject)DataCollection[index]).PrimaryKey);
                 if (master != null)
                 {
                     if (master.WindowState == FormWindowState.Minimized)
@@ -41,7 +41,7 @@ namespace Quaretix.InShop.Designer.Codebooks
             editorForm.Codebook = this;
             editorForm.DataCollection = DataCollection;
             // The index is set only for existing records, and add mode leaves it unset.
-            if (editorMode != EditorModes.ADD_MODE)
+            if (editorMode != EditorModes.Add)
                 editorForm.Index = index;
 
             editorForm.ClientUserControl = (UserControl)Activator.CreateInstance(CLIENT_USER_CONTROL_TYPE);
@@ -77,7 +77,7 @@ namespace Quaretix.InShop.Designer.Codebooks
                     if (form.PrefillLang)
                     {
                         // default(int) is 0, and add mode ignores the index anyway.
-                        MasterEditForm langMasterEditForm = GetMasterEditFormForEdit(EditorModes.ADD_MODE, default(int));
+                        MasterEditForm langMasterEditForm = GetMasterEditFormForEdit(EditorModes.Add, default(int));
                         if (langMasterEditForm == null) return;
 
                         if (form.SelectLang != null)

@@ -9,7 +9,8 @@ using System.Web.Services.Protocols;
 using Quaretix.InShop.Designer.Modules;
 using Quaretix.InShop.Designer.WaitForm;
 using Quaretix.InShop.Designer.GUI.Dialogs;
-using Quaretix.InShop.Designer.Codebooks.cz.inshop.www;
+using DataTransfer.testinshop20;
+using Quaretix.InShop.DataTransfer;
 
 namespace Quaretix.InShop.Designer.Codebooks
 {
@@ -311,7 +312,7 @@ namespace Quaretix.InShop.Designer.Codebooks
                     }
                     catch { }
                 }
-                ProtocolSender.Instance.Logger(exception, this.infrastructure, "Na '" + this.domainName + "' není aktivována webová služba pro '" + this.serviceName + "'");
+                ProtocolSender.Instance.LogException(exception, this.infrastructure, "Na '" + this.domainName + "' není aktivována webová služba pro '" + this.serviceName + "'");
             }
             catch (System.Net.WebException exception)
             {

@@ -37,10 +37,10 @@ namespace Quaretix.InShop.Designer.Codebooks {
 
     public override MasterEditForm GetMasterEditFormForEdit(Quaretix.InShop.Designer.Modules.EditorModes editorMode, int index) {
       MasterEditForm result;
-      if (editorMode == EditorModes.EDIT) {
+      if (editorMode == EditorModes.Edit) {
         // Only one edit window per record is allowed; an open one is found by the record's primary
         // key.
-        result = GetOpenedMasterForm(DataCollection[index].PrimaryKey);
+        result = GetOpenedMasterForm(((BaseBusinessObject)DataCollection[index]).PrimaryKey);
 
         if (result != null) {
           if (result.WindowState == FormWindowState.Minimized)
@@ -57,7 +57,7 @@ namespace Quaretix.InShop.Designer.Codebooks {
       tmpform.Codebook = this;
       tmpform.DataCollection = this.DataCollection;
       // In ADD mode the index is not set, because no existing record is being edited.
-      if (editorMode != Quaretix.InShop.Designer.Modules.EditorModes.ADD)
+      if (editorMode != Quaretix.InShop.Designer.Modules.EditorModes.Add)
         tmpform.Index = index;
       
       // The client control is created by reflection from the stored type, so that type needs a
@@ -100,7 +100,7 @@ namespace Quaretix.InShop.Designer.Codebooks {
         eventsEnabled = false;
         MasterEditForm tmpform;
 
-        tmpform = this.GetMasterEditFormForEdit(Quaretix.InShop.Designer.Modules.EditorModes.ADD, 0);
+        tmpform = this.GetMasterEditFormForEdit(Quaretix.InShop.Designer.Modules.EditorModes.Add, 0);
         if (tmpform == null)
           return;
 
@@ -142,7 +142,7 @@ namespace Quaretix.InShop.Designer.Codebooks {
     private void ProcessEditOneItem(int index, int xoffset, int yoffset) {
       try {
         MasterEditForm tmpform;
-        tmpform = this.GetMasterEditFormForEdit(Quaretix.InShop.Designer.Modules.EditorModes.EDIT, index);
+        tmpform = this.GetMasterEditFormForEdit(Quaretix.InShop.Designer.Modules.EditorModes.Edit, index);
         if (tmpform == null)
           return;
 

@@ -32,7 +32,7 @@ namespace Quaretix.InShop.Designer.Codebooks
 		public override MasterEditForm GetMasterEditFormForEdit(Modules.EditorModes editorMode, int index)
 		{
 
-			if (editorMode == EditorModes.Modify) {
+			if (editorMode == EditorModes.Edit) {
 				// A price list already open in a modify window is brought to the front instead of
 				// opening a second editor; returning null tells the caller no new form was made.
 				MasterEditForm openedForm = GetOpenedMasterForm(((BaseBusinessObject)DataCollection[index]).PrimaryKey);

@@ -6,12 +6,10 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 
-using Quaretix.InShop.Designer.Forms;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.Modules;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.Modules;
-using Quaretix.InShop.Constants.ConstansModules;
 using Quaretix.InShop.DatabaseLayer;
 
 namespace Quaretix.InShop.Designer.Codebooks

@@ -1346,3 +1346,205 @@ CREATE TABLE [dbo].[EXCH_Protocol] (
 	[strProtocolSec] ntext NULL
 )
 GO
+
+/* =============================================================================================
+	XML feeds (055): when the feeds of the shop's products were last generated
+	(SearchEngineSettings.ExportXml: sp_Robots_IsChangeXmlData, sp_Robots_WriteLastGenerateXmlData)
+============================================================================================= */
+CREATE TABLE [dbo].[Robots_XmlData] (
+	[datLastGenerated] datetime NOT NULL
+)
+GO
+
+/* =============================================================================================
+	Catalogue module (Quaretix.InShop.Modules.Catalogue, tags of 092): products, their base data
+	and texts, prices in price lists, placement in levels (Inlevels, inherited rows for the levels
+	above), discounts on levels
+============================================================================================= */
+CREATE TABLE [dbo].[Product] (
+	[intIDProduct] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDISObject] int NULL,
+	[strThumbnail] nvarchar(4000) NULL,
+	[strPicture] nvarchar(4000) NULL,
+	[strIDThumbnail] nvarchar(4000) NULL,
+	[strIDPicture] nvarchar(4000) NULL,
+	[datAddedOn] datetime NULL,
+	[numAmountInStore] float NULL,
+	[bitInclusionInAutoOffers] bit NOT NULL DEFAULT 0,
+	[numDailySaleSimulationAmount] float NULL,
+	[bitOnlySellWholePackages] bit NOT NULL DEFAULT 0,
+	[bitAction] bit NOT NULL DEFAULT 0,
+	[bitHidden] bit NOT NULL DEFAULT 0,
+	[bitNew] bit NOT NULL DEFAULT 0,
+	[bitNotInStore] bit NOT NULL DEFAULT 0,
+	[bitPreparing] bit NOT NULL DEFAULT 0,
+	[bitPriceHidden] bit NOT NULL DEFAULT 0,
+	[bitSale] bit NOT NULL DEFAULT 0,
+	[bitSaleForbidden] bit NOT NULL DEFAULT 0,
+	[bitTip] bit NOT NULL DEFAULT 0,
+	[bitSign1] bit NOT NULL DEFAULT 0,
+	[bitSign2] bit NOT NULL DEFAULT 0,
+	[bitSign3] bit NOT NULL DEFAULT 0,
+	[intIDProductBase] int NULL,
+	[intIDStoreroom] int NULL,
+	[intIDSupplier] int NULL,
+	[intIDManufacturer] int NULL,
+	[intIDVATRate] int NULL,
+	[intIDEndPriceList] int NULL,
+	[intIDRecommendedPriceList] int NULL,
+	[intIDBuyingPriceList] int NULL,
+	[intIDCurrency] int NULL,
+	[bitCanChooseFromAllParts] bit NOT NULL DEFAULT 0,
+	[numWeight] float NULL,
+	[numPackingWeight] float NULL,
+	[strMeasurementUnit] nvarchar(4000) NULL,
+	[numUnitAmount] float NULL,
+	[numPieceAmount] float NULL,
+	[bitSupportPartialPacking] bit NOT NULL DEFAULT 0,
+	[bitDiscountsDisabled] bit NOT NULL DEFAULT 0,
+	[bitFreeShipping] bit NOT NULL DEFAULT 0,
+	[strEAN] nvarchar(4000) NULL,
+	[strProductNo] nvarchar(4000) NULL,
+	[intDBFreeShipping] int NULL,
+	[bitForbidden] bit NOT NULL DEFAULT 0,
+	[bitXMLForbidden] bit NOT NULL DEFAULT 0,
+	[datNextSupply] datetime NULL,
+	[bitSign4] bit NOT NULL DEFAULT 0,
+	[bitSign5] bit NOT NULL DEFAULT 0,
+	[bitSign6] bit NOT NULL DEFAULT 0,
+	[bitSign7] bit NOT NULL DEFAULT 0,
+	[bitSign8] bit NOT NULL DEFAULT 0,
+	[bitSign9] bit NOT NULL DEFAULT 0,
+	[bitSign10] bit NOT NULL DEFAULT 0,
+	[numPriceInPoints] float NULL,
+	[intCanBuyForPoints] smallint NULL,
+	[numPointsGain] float NULL,
+	[intAGIDTemplateProduct] int NULL
+)
+GO
+
+CREATE TABLE [dbo].[ProductBase] (
+	[intIDProductBase] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[strCatalogueNumber] nvarchar(4000) NULL,
+	[intType] smallint NULL,
+	[intKind] smallint NULL,
+	[numGuarantee] float NULL,
+	[numDeliveryTime] float NULL,
+	[numPiecesInPackage] float NULL,
+	[bitAlwaysSeparatePack] bit NOT NULL DEFAULT 0,
+	[bitAllInOnePack] bit NOT NULL DEFAULT 0,
+	[numNumber1] float NULL,
+	[numNumber2] float NULL,
+	[numNumber3] float NULL,
+	[numNumber4] float NULL,
+	[numNumber5] float NULL,
+	[datDate1] datetime NULL,
+	[datDate2] datetime NULL,
+	[datDate3] datetime NULL
+)
+GO
+
+CREATE TABLE [dbo].[ProductBaseLangAttrs] (
+	[intIDRow] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[strName] nvarchar(4000) NULL,
+	[strKeywords] nvarchar(4000) NULL,
+	[strDescription] nvarchar(4000) NULL,
+	[strEnhancedDescription] nvarchar(4000) NULL,
+	[intIDLanguage] int NULL,
+	[intIDProductBase] int NULL,
+	[strFriendlyName] nvarchar(4000) NULL,
+	[strAutoFriendlyName] nvarchar(4000) NULL,
+	[strTitle] nvarchar(4000) NULL,
+	[strPageDescription] nvarchar(4000) NULL,
+	[strText1] nvarchar(4000) NULL,
+	[strText2] nvarchar(4000) NULL,
+	[strText3] nvarchar(4000) NULL,
+	[strText4] nvarchar(4000) NULL,
+	[strText5] nvarchar(4000) NULL,
+	[strText6] nvarchar(4000) NULL,
+	[strText7] nvarchar(4000) NULL,
+	[strText8] nvarchar(4000) NULL,
+	[strText9] nvarchar(4000) NULL,
+	[strText10] nvarchar(4000) NULL,
+	[bitDisabled] bit NOT NULL DEFAULT 0,
+	[strEnhancedName] nvarchar(4000) NULL
+)
+GO
+
+CREATE TABLE [dbo].[Price] (
+	[intIDPrice] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[numValue] float NULL,
+	[numValueWithVat] float NULL,
+	[intIDCurrency] int NULL,
+	[intIDProduct] int NULL,
+	[intIDPriceList] int NULL,
+	[numMinAmount] float NULL
+)
+GO
+
+CREATE TABLE [dbo].[Inlevels] (
+	[intIDRow] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDLevel] int NULL,
+	[intIDProduct] int NULL,
+	[bitInherited] bit NOT NULL DEFAULT 0,
+	[bitHidden] bit NOT NULL DEFAULT 0,
+	[bitSaleForbidden] bit NOT NULL DEFAULT 0
+)
+GO
+
+CREATE TABLE [dbo].[Discount] (
+	[intIDDiscount] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDISObject] int NULL,
+	[intDiscountType] smallint NULL,
+	[numValue] float NULL,
+	[numValueWithVat] float NULL,
+	[bitIsAbsolute] bit NOT NULL DEFAULT 0,
+	[datValidSince] datetime NULL,
+	[datValidThru] datetime NULL,
+	[numMinimumAmount] float NULL,
+	[numMinimumPrice] float NULL,
+	[numMaximumAmount] float NULL,
+	[numMaximumPrice] float NULL,
+	[intAmountDiscountApplicationRule] smallint NULL,
+	[intIDLevel] int NULL
+)
+GO
+
+/* payment and delivery methods of the shop (the Heureka cart binds them; orders use them) */
+CREATE TABLE [dbo].[PaymentMethod] (
+	[intIDPaymentMethod] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDISObject] int NULL,
+	[bitUsageEnabled] bit NOT NULL DEFAULT 0,
+	[numPaymentPrice] float NULL,
+	[numPaymentPriceWithVat] float NULL,
+	[numPaymentDiscount] float NULL,
+	[intIDLanguageDependant] int NULL,
+	[intIDCurrency] int NULL,
+	[intIDVATRate] int NULL,
+	[intAccountType] smallint NULL,
+	[intIDParentPayment] int NULL,
+	[numMinPrice] float NULL,
+	[numMaxPrice] float NULL
+)
+GO
+CREATE TABLE [dbo].[DeliveryMethod] (
+	[intIDDeliveryMethod] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDISObject] int NULL,
+	[bitUsageEnabled] bit NOT NULL DEFAULT 0,
+	[bitMustSetPostageAndPackingPrices] bit NOT NULL DEFAULT 0,
+	[bitAlwaysUsePostageLumpPrice] bit NOT NULL DEFAULT 0,
+	[intPostageIntervalsBy] smallint NULL,
+	[numPackingLumpPrice] float NULL,
+	[numPackingLumpPriceWithVAT] float NULL,
+	[bitAlwaysUsePackingLumpPrice] bit NOT NULL DEFAULT 0,
+	[intPackingIntervalsBy] smallint NULL,
+	[intIDPackingVATRate] int NULL,
+	[intIDPostageVATRate] int NULL,
+	[intIDLanguageDependant] int NULL,
+	[numMaxWeight] float NULL,
+	[numMinWeight] float NULL,
+	[numMaxPrice] float NULL,
+	[numMinPrice] float NULL,
+	[intAccountType] smallint NULL
+)
+GO

@@ -6471,6 +6471,9 @@ SET NOCOUNT ON
 	VALUES (N'IsDescOrdering', N'Descending ordering', N'System.Boolean', @intIDTag, N'false', 3, 0, 0, 0, 0)
 	INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [intPriority], [intHidden], [intUsing], [bitLangDependant], [bitManagerHidden])
 	VALUES (N'PreOrdering', N'Ordering applied before the chosen one', N'System.String', @intIDTag, N'none', 4, 0, 0, 0, 0)
+
+	/* the catalogue's products, prices and pages (catalogue module) */
+	EXEC [dbo].[spInsertCatalogueStartData]
 GO
 
 
@@ -7800,4 +7803,1667 @@ SET NOCOUNT ON
 		[intServerPrimaryKey] = @intServerPrimaryKey,
 		[datServerUpdating] = GETDATE()
 	WHERE [intIDISObjectType] = @intIDISobjectType AND [strExternalID] = @strExternalID
+GO
+
+/* =============================================================================================
+	XML feeds (055): the feeds are generated again only when an object changed since the last run
+============================================================================================= */
+/* 1 when the feeds were never generated or an object changed after their last generation */
+CREATE PROCEDURE [dbo].[sp_Robots_IsChangeXmlData]
+AS
+SET NOCOUNT ON
+	IF NOT EXISTS (SELECT [datLastGenerated] FROM [dbo].[Robots_XmlData])
+		OR EXISTS (SELECT [intIDISObject] FROM [dbo].[ISObject]
+			WHERE [datChangedOn] > (SELECT MAX([datLastGenerated]) FROM [dbo].[Robots_XmlData]))
+		SELECT CAST(1 AS bit)
+	ELSE
+		SELECT CAST(0 AS bit)
+GO
+
+/* the time of the run that generated the feeds */
+CREATE PROCEDURE [dbo].[sp_Robots_WriteLastGenerateXmlData]
+	@date datetime
+AS
+SET NOCOUNT ON
+	DELETE FROM [dbo].[Robots_XmlData]
+	INSERT INTO [dbo].[Robots_XmlData] ([datLastGenerated]) VALUES (@date)
+GO
+
+/* =============================================================================================
+	Designer tool modules: external tools (031: OpenSearch, RSS, social networks), Heureka (037) and
+	the watermarks of the catalogue pictures (059): their tag groups, user texts and settings section
+============================================================================================= */
+SET NOCOUNT ON
+DECLARE @intIDNest int
+DECLARE @intIDGroup int
+DECLARE @intIDTag int
+DECLARE @intIDSection int
+DECLARE @intIDSubSection int
+
+IF NOT EXISTS (SELECT [intIDNest] FROM [dbo].[Nest] WHERE [strTextID] = N'Server')
+	INSERT INTO [dbo].[Nest] ([strTextID], [intUseBuyingPriceListInPriceCalculations]) VALUES (N'Server', 0)
+SELECT @intIDNest = [intIDNest] FROM [dbo].[Nest] WHERE [strTextID] = N'Server'
+
+/* OpenSearch and RSS: tag group EXTERNALTOOLS */
+IF NOT EXISTS (SELECT [intIDISObject] FROM [dbo].[ISObject] WHERE [intIDISObjectType] = 5021 AND [strExternalID] = N'EXTERNALTOOLS')
+BEGIN
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+	VALUES (5021, @intIDNest, GETDATE(), GETDATE(), 0, 1, N'EXTERNALTOOLS', 1)
+	INSERT INTO [dbo].[TagGroups] ([intIDISObject], [strName], [strDescription], [intPriority]) VALUES (SCOPE_IDENTITY(), N'EXTERNALTOOLS', N'OpenSearch and RSS', 1)
+	SET @intIDGroup = SCOPE_IDENTITY()
+
+	INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intIDTagGroups], [intPriority]) VALUES (N'OpenSearch', N'Search in the browser''s search bar', @intIDGroup, 1)
+	SET @intIDTag = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [intPriority], [intHidden], [intUsing], [bitLangDependant], [bitManagerHidden])
+	SELECT P.[strName], P.[strName], P.[strType], @intIDTag, P.[strDefaultValue], P.[intPriority], 0, 0, 0, 0 FROM (
+		SELECT N'OpenSearch_Enabled' AS [strName], N'System.Boolean' AS [strType], N'false' AS [strDefaultValue], 1 AS [intPriority]
+		UNION ALL SELECT N'OpenSearch_Domain', N'System.String', NULL, 2
+		UNION ALL SELECT N'OpenSearch_ProductCount', N'System.Int32', N'10', 3
+		UNION ALL SELECT N'OpenSearch_ShortDescription', N'System.Boolean', N'true', 4
+		UNION ALL SELECT N'OpenSearch_Thumbnail', N'System.Boolean', N'true', 5
+		UNION ALL SELECT N'OpenSearch_ThumbWidth', N'System.Int32', N'50', 6
+		UNION ALL SELECT N'OpenSearch_ThumbHeight', N'System.Int32', N'50', 7) P
+
+	INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intIDTagGroups], [intPriority]) VALUES (N'RSS', N'RSS channel of the shop', @intIDGroup, 2)
+	SET @intIDTag = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [intPriority], [intHidden], [intUsing], [bitLangDependant], [bitManagerHidden])
+	SELECT P.[strName], P.[strName], P.[strType], @intIDTag, P.[strDefaultValue], P.[intPriority], 0, 0, 0, 0 FROM (
+		SELECT N'RSS_Enabled' AS [strName], N'System.Boolean' AS [strType], N'false' AS [strDefaultValue], 1 AS [intPriority]
+		UNION ALL SELECT N'RSS_Domain', N'System.String', NULL, 2
+		UNION ALL SELECT N'RSS_ProductCount', N'System.Int32', N'20', 3
+		UNION ALL SELECT N'RSS_ShortDescription', N'System.Boolean', N'true', 4
+		UNION ALL SELECT N'RSS_Thumbnail', N'System.Boolean', N'true', 5
+		UNION ALL SELECT N'RSS_ThumbWidth', N'System.Int32', N'50', 6
+		UNION ALL SELECT N'RSS_ThumbHeight', N'System.Int32', N'50', 7
+		UNION ALL SELECT N'RSS_FlagNewEnabled', N'System.Boolean', N'false', 8
+		UNION ALL SELECT N'RSS_LevelEnabled', N'System.Boolean', N'false', 9
+		UNION ALL SELECT N'RSS_LevelType', N'System.String', N'0', 10) P
+
+	/* the shop's name and description in the search provider and in the channel (user texts) */
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+	VALUES (5020, @intIDNest, GETDATE(), GETDATE(), 0, 1, N'OpenSearch_ShopName', 1)
+	INSERT INTO [dbo].[LAY_UserText] ([intIDISObject], [strUserTextIdentifier], [intCategory], [intOrderPriority]) VALUES (SCOPE_IDENTITY(), N'OpenSearch_ShopName', 0, 1)
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+	VALUES (5020, @intIDNest, GETDATE(), GETDATE(), 0, 1, N'OpenSearch_Description', 1)
+	INSERT INTO [dbo].[LAY_UserText] ([intIDISObject], [strUserTextIdentifier], [intCategory], [intOrderPriority]) VALUES (SCOPE_IDENTITY(), N'OpenSearch_Description', 0, 2)
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+	VALUES (5020, @intIDNest, GETDATE(), GETDATE(), 0, 1, N'RSS_ShopName', 1)
+	INSERT INTO [dbo].[LAY_UserText] ([intIDISObject], [strUserTextIdentifier], [intCategory], [intOrderPriority]) VALUES (SCOPE_IDENTITY(), N'RSS_ShopName', 0, 3)
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+	VALUES (5020, @intIDNest, GETDATE(), GETDATE(), 0, 1, N'RSS_ShopDescription', 1)
+	INSERT INTO [dbo].[LAY_UserText] ([intIDISObject], [strUserTextIdentifier], [intCategory], [intOrderPriority]) VALUES (SCOPE_IDENTITY(), N'RSS_ShopDescription', 0, 4)
+END
+
+/* social networks: tag group SocialNetworks */
+IF NOT EXISTS (SELECT [intIDISObject] FROM [dbo].[ISObject] WHERE [intIDISObjectType] = 5021 AND [strExternalID] = N'SocialNetworks')
+BEGIN
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+	VALUES (5021, @intIDNest, GETDATE(), GETDATE(), 0, 1, N'SocialNetworks', 1)
+	INSERT INTO [dbo].[TagGroups] ([intIDISObject], [strName], [strDescription], [intPriority]) VALUES (SCOPE_IDENTITY(), N'SocialNetworks', N'Social networks', 2)
+	SET @intIDGroup = SCOPE_IDENTITY()
+
+	INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intIDTagGroups], [intPriority]) VALUES (N'FacebookProfile', N'The shop''s profile box', @intIDGroup, 1)
+	SET @intIDTag = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [strPossibleValues], [intPriority], [intHidden], [intUsing], [bitLangDependant], [bitManagerHidden])
+	SELECT P.[strName], P.[strName], P.[strType], @intIDTag, P.[strDefaultValue], P.[strPossibleValues], P.[intPriority], 0, 0, 0, 0 FROM (
+		SELECT N'enabled' AS [strName], N'System.Boolean' AS [strType], N'false' AS [strDefaultValue], NULL AS [strPossibleValues], 1 AS [intPriority]
+		UNION ALL SELECT N'link', N'System.String', NULL, NULL, 2
+		UNION ALL SELECT N'position', N'System.String', N'down', N'down;left;right', 3
+		UNION ALL SELECT N'skin', N'System.String', N'onlylogo', NULL, 4
+		UNION ALL SELECT N'CustomSkin', N'System.String', NULL, NULL, 5) P
+
+	INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intIDTagGroups], [intPriority]) VALUES (N'LikeButton', N'Sharing buttons on the product detail', @intIDGroup, 2)
+	SET @intIDTag = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [intPriority], [intHidden], [intUsing], [bitLangDependant], [bitManagerHidden])
+	SELECT P.[strName], P.[strName], P.[strType], @intIDTag, P.[strDefaultValue], P.[intPriority], 0, 0, 0, 0 FROM (
+		SELECT N'DetailEnabled' AS [strName], N'System.Boolean' AS [strType], N'false' AS [strDefaultValue], 1 AS [intPriority]
+		UNION ALL SELECT N'ShowFacebookButton', N'System.Boolean', N'true', 2
+		UNION ALL SELECT N'ShowGoogleButton', N'System.Boolean', N'true', 3
+		UNION ALL SELECT N'ShowTweetButton', N'System.Boolean', N'true', 4
+		UNION ALL SELECT N'ShowType', N'System.String', N'Standard', 5
+		UNION ALL SELECT N'AddThisCode', N'System.String', NULL, 6) P
+END
+
+/* Heureka: tag group and tag Heureka; the Cart_ lists and values without a language are the shop-wide
+   settings, the language-dependent ones the settings of one language */
+IF NOT EXISTS (SELECT [intIDISObject] FROM [dbo].[ISObject] WHERE [intIDISObjectType] = 5021 AND [strExternalID] = N'Heureka')
+BEGIN
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+	VALUES (5021, @intIDNest, GETDATE(), GETDATE(), 0, 1, N'Heureka', 1)
+	INSERT INTO [dbo].[TagGroups] ([intIDISObject], [strName], [strDescription], [intPriority]) VALUES (SCOPE_IDENTITY(), N'Heureka', N'Heureka services', 3)
+	SET @intIDGroup = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intIDTagGroups], [intPriority]) VALUES (N'Heureka', N'Conversions and the Heureka cart', @intIDGroup, 1)
+	SET @intIDTag = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [intPriority], [intHidden], [intUsing], [bitLangDependant], [bitManagerHidden])
+	SELECT P.[strName], P.[strName], P.[strType], @intIDTag, P.[strDefaultValue], P.[intPriority], 0, 0, P.[bitLangDependant], 0 FROM (
+		SELECT N'ConversionKey' AS [strName], N'System.String' AS [strType], NULL AS [strDefaultValue], 1 AS [intPriority], 1 AS [bitLangDependant]
+		UNION ALL SELECT N'ConversionEnabled', N'System.Boolean', N'false', 2, 1
+		UNION ALL SELECT N'CartKey', N'System.String', NULL, 3, 1
+		UNION ALL SELECT N'CartEnabled', N'System.Boolean', N'false', 4, 1
+		UNION ALL SELECT N'Cart_DefaultPayment', N'System.String', NULL, 5, 1
+		UNION ALL SELECT N'Cart_DeliveryBinding', N'System.String', NULL, 6, 0
+		UNION ALL SELECT N'Cart_PaymentBinding', N'System.String', NULL, 7, 0
+		UNION ALL SELECT N'Cart_OrderStateBinding', N'System.String', NULL, 8, 1
+		UNION ALL SELECT N'DeliveryBinding', N'System.String', NULL, 9, 1
+		UNION ALL SELECT N'PaymentBinding', N'System.String', NULL, 10, 1) P
+END
+
+/* watermarks: settings section WATERMARKING, BASIC and one subsection per kind of picture; the text
+   values are there with their type, so that an empty text can be saved */
+IF NOT EXISTS (SELECT [intIDGlobalSettSection] FROM [dbo].[GlobalSettSection] WHERE [strSectionCode] = N'WATERMARKING')
+BEGIN
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+	VALUES (16, @intIDNest, GETDATE(), GETDATE(), 0, 1, N'WATERMARKING', 1)
+	INSERT INTO [dbo].[GlobalSettSection] ([intIDISObject], [strSectionCode]) VALUES (SCOPE_IDENTITY(), N'WATERMARKING')
+	SET @intIDSection = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[GlobalSettSubSection] ([intIDGlobalSettSection], [strDescription], [strSubSectionCode]) VALUES (@intIDSection, N'Watermarks on', N'BASIC')
+	INSERT INTO [dbo].[GlobalSettValue] ([intIDGlobalSettSubSection], [strKeyName], [strValue], [strValueType], [strDefaultValue])
+	VALUES (SCOPE_IDENTITY(), N'Enabled', N'', N'System.Boolean', N'false')
+	INSERT INTO [dbo].[GlobalSettSubSection] ([intIDGlobalSettSection], [strDescription], [strSubSectionCode]) VALUES (@intIDSection, N'Large pictures', N'FULL')
+	SET @intIDSubSection = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[GlobalSettValue] ([intIDGlobalSettSubSection], [strKeyName], [strValue], [strValueType], [strDefaultValue])
+	SELECT @intIDSubSection, K.[strKeyName], N'', N'System.String', NULL FROM (SELECT N'Text' AS [strKeyName] UNION ALL SELECT N'LogoFileName' UNION ALL SELECT N'LogoID') K
+	INSERT INTO [dbo].[GlobalSettSubSection] ([intIDGlobalSettSection], [strDescription], [strSubSectionCode]) VALUES (@intIDSection, N'Thumbnails', N'THUMB')
+	SET @intIDSubSection = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[GlobalSettValue] ([intIDGlobalSettSubSection], [strKeyName], [strValue], [strValueType], [strDefaultValue])
+	SELECT @intIDSubSection, K.[strKeyName], N'', N'System.String', NULL FROM (SELECT N'Text' AS [strKeyName] UNION ALL SELECT N'LogoFileName' UNION ALL SELECT N'LogoID') K
+	INSERT INTO [dbo].[GlobalSettSubSection] ([intIDGlobalSettSection], [strDescription], [strSubSectionCode]) VALUES (@intIDSection, N'Very small pictures', N'SMALL')
+	SET @intIDSubSection = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[GlobalSettValue] ([intIDGlobalSettSubSection], [strKeyName], [strValue], [strValueType], [strDefaultValue])
+	SELECT @intIDSubSection, K.[strKeyName], N'', N'System.String', NULL FROM (SELECT N'Text' AS [strKeyName] UNION ALL SELECT N'LogoFileName' UNION ALL SELECT N'LogoID') K
+END
+GO
+
+/* =============================================================================================
+	Catalogue module (Quaretix.InShop.Modules.Catalogue): read, create, update and delete of
+	products (by key, by external id, by catalogue number, with the texts of a language), their
+	base data, texts, prices and discounts; the price calculation levels the price module reads;
+	the catalogue's start data
+============================================================================================= */
+CREATE PROCEDURE [dbo].[sp_read_Product]
+	@intIDProduct int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDProduct],
+		T.[intIDISObject],
+		T.[strThumbnail],
+		T.[strPicture],
+		T.[strIDThumbnail],
+		T.[strIDPicture],
+		T.[datAddedOn],
+		T.[numAmountInStore],
+		T.[bitInclusionInAutoOffers],
+		T.[numDailySaleSimulationAmount],
+		T.[bitOnlySellWholePackages],
+		T.[bitAction],
+		T.[bitHidden],
+		T.[bitNew],
+		T.[bitNotInStore],
+		T.[bitPreparing],
+		T.[bitPriceHidden],
+		T.[bitSale],
+		T.[bitSaleForbidden],
+		T.[bitTip],
+		T.[bitSign1],
+		T.[bitSign2],
+		T.[bitSign3],
+		T.[intIDProductBase],
+		T.[intIDStoreroom],
+		T.[intIDSupplier],
+		T.[intIDManufacturer],
+		T.[intIDVATRate],
+		T.[intIDEndPriceList],
+		T.[intIDRecommendedPriceList],
+		T.[intIDBuyingPriceList],
+		T.[intIDCurrency],
+		T.[bitCanChooseFromAllParts],
+		T.[numWeight],
+		T.[numPackingWeight],
+		T.[strMeasurementUnit],
+		T.[numUnitAmount],
+		T.[numPieceAmount],
+		T.[bitSupportPartialPacking],
+		T.[bitDiscountsDisabled],
+		T.[bitFreeShipping],
+		T.[strEAN],
+		T.[strProductNo],
+		T.[intDBFreeShipping],
+		T.[bitForbidden],
+		T.[bitXMLForbidden],
+		T.[datNextSupply],
+		T.[bitSign4],
+		T.[bitSign5],
+		T.[bitSign6],
+		T.[bitSign7],
+		T.[bitSign8],
+		T.[bitSign9],
+		T.[bitSign10],
+		T.[numPriceInPoints],
+		T.[intCanBuyForPoints],
+		T.[numPointsGain],
+		T.[intAGIDTemplateProduct],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[Product] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE T.[intIDProduct] = @intIDProduct
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_Product_ByExternalID]
+	@ExternalID nvarchar(100),
+	@NestID int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDProduct],
+		T.[intIDISObject],
+		T.[strThumbnail],
+		T.[strPicture],
+		T.[strIDThumbnail],
+		T.[strIDPicture],
+		T.[datAddedOn],
+		T.[numAmountInStore],
+		T.[bitInclusionInAutoOffers],
+		T.[numDailySaleSimulationAmount],
+		T.[bitOnlySellWholePackages],
+		T.[bitAction],
+		T.[bitHidden],
+		T.[bitNew],
+		T.[bitNotInStore],
+		T.[bitPreparing],
+		T.[bitPriceHidden],
+		T.[bitSale],
+		T.[bitSaleForbidden],
+		T.[bitTip],
+		T.[bitSign1],
+		T.[bitSign2],
+		T.[bitSign3],
+		T.[intIDProductBase],
+		T.[intIDStoreroom],
+		T.[intIDSupplier],
+		T.[intIDManufacturer],
+		T.[intIDVATRate],
+		T.[intIDEndPriceList],
+		T.[intIDRecommendedPriceList],
+		T.[intIDBuyingPriceList],
+		T.[intIDCurrency],
+		T.[bitCanChooseFromAllParts],
+		T.[numWeight],
+		T.[numPackingWeight],
+		T.[strMeasurementUnit],
+		T.[numUnitAmount],
+		T.[numPieceAmount],
+		T.[bitSupportPartialPacking],
+		T.[bitDiscountsDisabled],
+		T.[bitFreeShipping],
+		T.[strEAN],
+		T.[strProductNo],
+		T.[intDBFreeShipping],
+		T.[bitForbidden],
+		T.[bitXMLForbidden],
+		T.[datNextSupply],
+		T.[bitSign4],
+		T.[bitSign5],
+		T.[bitSign6],
+		T.[bitSign7],
+		T.[bitSign8],
+		T.[bitSign9],
+		T.[bitSign10],
+		T.[numPriceInPoints],
+		T.[intCanBuyForPoints],
+		T.[numPointsGain],
+		T.[intAGIDTemplateProduct],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[Product] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE ISO.[strExternalID] = @ExternalID AND ISO.[intIDNest] = @NestID AND ISO.[bitIsDeleted] = 0
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_Product_LangTexts]
+	@intIDProduct int,
+	@intIDLanguage int,
+	@intIDDefLanguage int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDProduct],
+		T.[intIDISObject],
+		T.[strThumbnail],
+		T.[strPicture],
+		T.[strIDThumbnail],
+		T.[strIDPicture],
+		T.[datAddedOn],
+		T.[numAmountInStore],
+		T.[bitInclusionInAutoOffers],
+		T.[numDailySaleSimulationAmount],
+		T.[bitOnlySellWholePackages],
+		T.[bitAction],
+		T.[bitHidden],
+		T.[bitNew],
+		T.[bitNotInStore],
+		T.[bitPreparing],
+		T.[bitPriceHidden],
+		T.[bitSale],
+		T.[bitSaleForbidden],
+		T.[bitTip],
+		T.[bitSign1],
+		T.[bitSign2],
+		T.[bitSign3],
+		T.[intIDProductBase],
+		T.[intIDStoreroom],
+		T.[intIDSupplier],
+		T.[intIDManufacturer],
+		T.[intIDVATRate],
+		T.[intIDEndPriceList],
+		T.[intIDRecommendedPriceList],
+		T.[intIDBuyingPriceList],
+		T.[intIDCurrency],
+		T.[bitCanChooseFromAllParts],
+		T.[numWeight],
+		T.[numPackingWeight],
+		T.[strMeasurementUnit],
+		T.[numUnitAmount],
+		T.[numPieceAmount],
+		T.[bitSupportPartialPacking],
+		T.[bitDiscountsDisabled],
+		T.[bitFreeShipping],
+		T.[strEAN],
+		T.[strProductNo],
+		T.[intDBFreeShipping],
+		T.[bitForbidden],
+		T.[bitXMLForbidden],
+		T.[datNextSupply],
+		T.[bitSign4],
+		T.[bitSign5],
+		T.[bitSign6],
+		T.[bitSign7],
+		T.[bitSign8],
+		T.[bitSign9],
+		T.[bitSign10],
+		T.[numPriceInPoints],
+		T.[intCanBuyForPoints],
+		T.[numPointsGain],
+		T.[intAGIDTemplateProduct],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest],
+		PB.[intIDProductBase] AS [PB_intIDProductBase],
+		PB.[strCatalogueNumber] AS [PB_strCatalogueNumber],
+		PB.[intType] AS [PB_intType],
+		PB.[intKind] AS [PB_intKind],
+		PB.[numGuarantee] AS [PB_numGuarantee],
+		PB.[numDeliveryTime] AS [PB_numDeliveryTime],
+		PB.[numPiecesInPackage] AS [PB_numPiecesInPackage],
+		PB.[bitAlwaysSeparatePack] AS [PB_bitAlwaysSeparatePack],
+		PB.[bitAllInOnePack] AS [PB_bitAllInOnePack],
+		PB.[numNumber1] AS [PB_numNumber1],
+		PB.[numNumber2] AS [PB_numNumber2],
+		PB.[numNumber3] AS [PB_numNumber3],
+		PB.[numNumber4] AS [PB_numNumber4],
+		PB.[numNumber5] AS [PB_numNumber5],
+		PB.[datDate1] AS [PB_datDate1],
+		PB.[datDate2] AS [PB_datDate2],
+		PB.[datDate3] AS [PB_datDate3],
+		PBLA.[intIDRow] AS [PBLA_intIDRow],
+		PBLA.[strName] AS [PBLA_strName],
+		PBLA.[strKeywords] AS [PBLA_strKeywords],
+		PBLA.[strDescription] AS [PBLA_strDescription],
+		PBLA.[strEnhancedDescription] AS [PBLA_strEnhancedDescription],
+		PBLA.[intIDLanguage] AS [PBLA_intIDLanguage],
+		PBLA.[intIDProductBase] AS [PBLA_intIDProductBase],
+		PBLA.[strFriendlyName] AS [PBLA_strFriendlyName],
+		PBLA.[strAutoFriendlyName] AS [PBLA_strAutoFriendlyName],
+		PBLA.[strTitle] AS [PBLA_strTitle],
+		PBLA.[strPageDescription] AS [PBLA_strPageDescription],
+		PBLA.[strText1] AS [PBLA_strText1],
+		PBLA.[strText2] AS [PBLA_strText2],
+		PBLA.[strText3] AS [PBLA_strText3],
+		PBLA.[strText4] AS [PBLA_strText4],
+		PBLA.[strText5] AS [PBLA_strText5],
+		PBLA.[strText6] AS [PBLA_strText6],
+		PBLA.[strText7] AS [PBLA_strText7],
+		PBLA.[strText8] AS [PBLA_strText8],
+		PBLA.[strText9] AS [PBLA_strText9],
+		PBLA.[strText10] AS [PBLA_strText10],
+		PBLA.[bitDisabled] AS [PBLA_bitDisabled],
+		PBLA.[strEnhancedName] AS [PBLA_strEnhancedName],
+		DPBLA.[intIDRow] AS [DPBLA_intIDRow],
+		DPBLA.[strName] AS [DPBLA_strName],
+		DPBLA.[strKeywords] AS [DPBLA_strKeywords],
+		DPBLA.[strDescription] AS [DPBLA_strDescription],
+		DPBLA.[strEnhancedDescription] AS [DPBLA_strEnhancedDescription],
+		DPBLA.[intIDLanguage] AS [DPBLA_intIDLanguage],
+		DPBLA.[intIDProductBase] AS [DPBLA_intIDProductBase],
+		DPBLA.[strFriendlyName] AS [DPBLA_strFriendlyName],
+		DPBLA.[strAutoFriendlyName] AS [DPBLA_strAutoFriendlyName],
+		DPBLA.[strTitle] AS [DPBLA_strTitle],
+		DPBLA.[strPageDescription] AS [DPBLA_strPageDescription],
+		DPBLA.[strText1] AS [DPBLA_strText1],
+		DPBLA.[strText2] AS [DPBLA_strText2],
+		DPBLA.[strText3] AS [DPBLA_strText3],
+		DPBLA.[strText4] AS [DPBLA_strText4],
+		DPBLA.[strText5] AS [DPBLA_strText5],
+		DPBLA.[strText6] AS [DPBLA_strText6],
+		DPBLA.[strText7] AS [DPBLA_strText7],
+		DPBLA.[strText8] AS [DPBLA_strText8],
+		DPBLA.[strText9] AS [DPBLA_strText9],
+		DPBLA.[strText10] AS [DPBLA_strText10],
+		DPBLA.[bitDisabled] AS [DPBLA_bitDisabled],
+		DPBLA.[strEnhancedName] AS [DPBLA_strEnhancedName]
+	FROM [dbo].[Product] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+		INNER JOIN [dbo].[ProductBase] PB ON PB.[intIDProductBase] = T.[intIDProductBase]
+		LEFT JOIN [dbo].[ProductBaseLangAttrs] PBLA ON PBLA.[intIDProductBase] = T.[intIDProductBase] AND PBLA.[intIDLanguage] = @intIDLanguage
+		LEFT JOIN [dbo].[ProductBaseLangAttrs] DPBLA ON DPBLA.[intIDProductBase] = T.[intIDProductBase] AND DPBLA.[intIDLanguage] = @intIDDefLanguage
+	WHERE T.[intIDProduct] = @intIDProduct
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_Product_ByCatalogueNumber]
+	@cataloguenumber nvarchar(100)
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDProduct],
+		T.[intIDISObject],
+		T.[strThumbnail],
+		T.[strPicture],
+		T.[strIDThumbnail],
+		T.[strIDPicture],
+		T.[datAddedOn],
+		T.[numAmountInStore],
+		T.[bitInclusionInAutoOffers],
+		T.[numDailySaleSimulationAmount],
+		T.[bitOnlySellWholePackages],
+		T.[bitAction],
+		T.[bitHidden],
+		T.[bitNew],
+		T.[bitNotInStore],
+		T.[bitPreparing],
+		T.[bitPriceHidden],
+		T.[bitSale],
+		T.[bitSaleForbidden],
+		T.[bitTip],
+		T.[bitSign1],
+		T.[bitSign2],
+		T.[bitSign3],
+		T.[intIDProductBase],
+		T.[intIDStoreroom],
+		T.[intIDSupplier],
+		T.[intIDManufacturer],
+		T.[intIDVATRate],
+		T.[intIDEndPriceList],
+		T.[intIDRecommendedPriceList],
+		T.[intIDBuyingPriceList],
+		T.[intIDCurrency],
+		T.[bitCanChooseFromAllParts],
+		T.[numWeight],
+		T.[numPackingWeight],
+		T.[strMeasurementUnit],
+		T.[numUnitAmount],
+		T.[numPieceAmount],
+		T.[bitSupportPartialPacking],
+		T.[bitDiscountsDisabled],
+		T.[bitFreeShipping],
+		T.[strEAN],
+		T.[strProductNo],
+		T.[intDBFreeShipping],
+		T.[bitForbidden],
+		T.[bitXMLForbidden],
+		T.[datNextSupply],
+		T.[bitSign4],
+		T.[bitSign5],
+		T.[bitSign6],
+		T.[bitSign7],
+		T.[bitSign8],
+		T.[bitSign9],
+		T.[bitSign10],
+		T.[numPriceInPoints],
+		T.[intCanBuyForPoints],
+		T.[numPointsGain],
+		T.[intAGIDTemplateProduct],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[Product] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+		INNER JOIN [dbo].[ProductBase] PB ON PB.[intIDProductBase] = T.[intIDProductBase]
+	WHERE PB.[strCatalogueNumber] = @cataloguenumber AND ISO.[bitIsDeleted] = 0
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_Product]
+	@intIDISObject int,
+	@strThumbnail nvarchar(4000),
+	@strPicture nvarchar(4000),
+	@strIDThumbnail nvarchar(4000),
+	@strIDPicture nvarchar(4000),
+	@datAddedOn datetime,
+	@numAmountInStore float,
+	@bitInclusionInAutoOffers bit,
+	@numDailySaleSimulationAmount float,
+	@bitOnlySellWholePackages bit,
+	@bitAction bit,
+	@bitHidden bit,
+	@bitNew bit,
+	@bitNotInStore bit,
+	@bitPreparing bit,
+	@bitPriceHidden bit,
+	@bitSale bit,
+	@bitSaleForbidden bit,
+	@bitTip bit,
+	@bitSign1 bit,
+	@bitSign2 bit,
+	@bitSign3 bit,
+	@intIDProductBase int,
+	@intIDStoreroom int,
+	@intIDSupplier int,
+	@intIDManufacturer int,
+	@intIDVATRate int,
+	@intIDEndPriceList int,
+	@intIDRecommendedPriceList int,
+	@intIDBuyingPriceList int,
+	@intIDCurrency int,
+	@bitCanChooseFromAllParts bit,
+	@numWeight float,
+	@numPackingWeight float,
+	@strMeasurementUnit nvarchar(4000),
+	@numUnitAmount float,
+	@numPieceAmount float,
+	@bitSupportPartialPacking bit,
+	@bitDiscountsDisabled bit,
+	@bitFreeShipping bit,
+	@strEAN nvarchar(4000),
+	@strProductNo nvarchar(4000),
+	@intDBFreeShipping int,
+	@bitForbidden bit,
+	@bitXMLForbidden bit,
+	@datNextSupply datetime,
+	@bitSign4 bit,
+	@bitSign5 bit,
+	@bitSign6 bit,
+	@bitSign7 bit,
+	@bitSign8 bit,
+	@bitSign9 bit,
+	@bitSign10 bit,
+	@numPriceInPoints float,
+	@intCanBuyForPoints smallint,
+	@numPointsGain float,
+	@intAGIDTemplateProduct int
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[Product] ([intIDISObject], [strThumbnail], [strPicture], [strIDThumbnail], [strIDPicture], [datAddedOn], [numAmountInStore], [bitInclusionInAutoOffers], [numDailySaleSimulationAmount], [bitOnlySellWholePackages], [bitAction], [bitHidden], [bitNew], [bitNotInStore], [bitPreparing], [bitPriceHidden], [bitSale], [bitSaleForbidden], [bitTip], [bitSign1], [bitSign2], [bitSign3], [intIDProductBase], [intIDStoreroom], [intIDSupplier], [intIDManufacturer], [intIDVATRate], [intIDEndPriceList], [intIDRecommendedPriceList], [intIDBuyingPriceList], [intIDCurrency], [bitCanChooseFromAllParts], [numWeight], [numPackingWeight], [strMeasurementUnit], [numUnitAmount], [numPieceAmount], [bitSupportPartialPacking], [bitDiscountsDisabled], [bitFreeShipping], [strEAN], [strProductNo], [intDBFreeShipping], [bitForbidden], [bitXMLForbidden], [datNextSupply], [bitSign4], [bitSign5], [bitSign6], [bitSign7], [bitSign8], [bitSign9], [bitSign10], [numPriceInPoints], [intCanBuyForPoints], [numPointsGain], [intAGIDTemplateProduct])
+	VALUES (@intIDISObject, @strThumbnail, @strPicture, @strIDThumbnail, @strIDPicture, @datAddedOn, @numAmountInStore, ISNULL(@bitInclusionInAutoOffers, 0), @numDailySaleSimulationAmount, ISNULL(@bitOnlySellWholePackages, 0), ISNULL(@bitAction, 0), ISNULL(@bitHidden, 0), ISNULL(@bitNew, 0), ISNULL(@bitNotInStore, 0), ISNULL(@bitPreparing, 0), ISNULL(@bitPriceHidden, 0), ISNULL(@bitSale, 0), ISNULL(@bitSaleForbidden, 0), ISNULL(@bitTip, 0), ISNULL(@bitSign1, 0), ISNULL(@bitSign2, 0), ISNULL(@bitSign3, 0), @intIDProductBase, @intIDStoreroom, @intIDSupplier, @intIDManufacturer, @intIDVATRate, @intIDEndPriceList, @intIDRecommendedPriceList, @intIDBuyingPriceList, @intIDCurrency, ISNULL(@bitCanChooseFromAllParts, 0), @numWeight, @numPackingWeight, @strMeasurementUnit, @numUnitAmount, @numPieceAmount, ISNULL(@bitSupportPartialPacking, 0), ISNULL(@bitDiscountsDisabled, 0), ISNULL(@bitFreeShipping, 0), @strEAN, @strProductNo, @intDBFreeShipping, ISNULL(@bitForbidden, 0), ISNULL(@bitXMLForbidden, 0), @datNextSupply, ISNULL(@bitSign4, 0), ISNULL(@bitSign5, 0), ISNULL(@bitSign6, 0), ISNULL(@bitSign7, 0), ISNULL(@bitSign8, 0), ISNULL(@bitSign9, 0), ISNULL(@bitSign10, 0), @numPriceInPoints, @intCanBuyForPoints, @numPointsGain, @intAGIDTemplateProduct)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_Product]
+	@intIDProduct int,
+	@strThumbnail nvarchar(4000),
+	@strPicture nvarchar(4000),
+	@strIDThumbnail nvarchar(4000),
+	@strIDPicture nvarchar(4000),
+	@datAddedOn datetime,
+	@numAmountInStore float,
+	@bitInclusionInAutoOffers bit,
+	@numDailySaleSimulationAmount float,
+	@bitOnlySellWholePackages bit,
+	@bitAction bit,
+	@bitHidden bit,
+	@bitNew bit,
+	@bitNotInStore bit,
+	@bitPreparing bit,
+	@bitPriceHidden bit,
+	@bitSale bit,
+	@bitSaleForbidden bit,
+	@bitTip bit,
+	@bitSign1 bit,
+	@bitSign2 bit,
+	@bitSign3 bit,
+	@intIDProductBase int,
+	@intIDStoreroom int,
+	@intIDSupplier int,
+	@intIDManufacturer int,
+	@intIDVATRate int,
+	@intIDEndPriceList int,
+	@intIDRecommendedPriceList int,
+	@intIDBuyingPriceList int,
+	@intIDCurrency int,
+	@bitCanChooseFromAllParts bit,
+	@numWeight float,
+	@numPackingWeight float,
+	@strMeasurementUnit nvarchar(4000),
+	@numUnitAmount float,
+	@numPieceAmount float,
+	@bitSupportPartialPacking bit,
+	@bitDiscountsDisabled bit,
+	@bitFreeShipping bit,
+	@strEAN nvarchar(4000),
+	@strProductNo nvarchar(4000),
+	@intDBFreeShipping int,
+	@bitForbidden bit,
+	@bitXMLForbidden bit,
+	@datNextSupply datetime,
+	@bitSign4 bit,
+	@bitSign5 bit,
+	@bitSign6 bit,
+	@bitSign7 bit,
+	@bitSign8 bit,
+	@bitSign9 bit,
+	@bitSign10 bit,
+	@numPriceInPoints float,
+	@intCanBuyForPoints smallint,
+	@numPointsGain float,
+	@intAGIDTemplateProduct int
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[Product] SET
+		[strThumbnail] = @strThumbnail,
+		[strPicture] = @strPicture,
+		[strIDThumbnail] = @strIDThumbnail,
+		[strIDPicture] = @strIDPicture,
+		[datAddedOn] = @datAddedOn,
+		[numAmountInStore] = @numAmountInStore,
+		[bitInclusionInAutoOffers] = ISNULL(@bitInclusionInAutoOffers, 0),
+		[numDailySaleSimulationAmount] = @numDailySaleSimulationAmount,
+		[bitOnlySellWholePackages] = ISNULL(@bitOnlySellWholePackages, 0),
+		[bitAction] = ISNULL(@bitAction, 0),
+		[bitHidden] = ISNULL(@bitHidden, 0),
+		[bitNew] = ISNULL(@bitNew, 0),
+		[bitNotInStore] = ISNULL(@bitNotInStore, 0),
+		[bitPreparing] = ISNULL(@bitPreparing, 0),
+		[bitPriceHidden] = ISNULL(@bitPriceHidden, 0),
+		[bitSale] = ISNULL(@bitSale, 0),
+		[bitSaleForbidden] = ISNULL(@bitSaleForbidden, 0),
+		[bitTip] = ISNULL(@bitTip, 0),
+		[bitSign1] = ISNULL(@bitSign1, 0),
+		[bitSign2] = ISNULL(@bitSign2, 0),
+		[bitSign3] = ISNULL(@bitSign3, 0),
+		[intIDProductBase] = @intIDProductBase,
+		[intIDStoreroom] = @intIDStoreroom,
+		[intIDSupplier] = @intIDSupplier,
+		[intIDManufacturer] = @intIDManufacturer,
+		[intIDVATRate] = @intIDVATRate,
+		[intIDEndPriceList] = @intIDEndPriceList,
+		[intIDRecommendedPriceList] = @intIDRecommendedPriceList,
+		[intIDBuyingPriceList] = @intIDBuyingPriceList,
+		[intIDCurrency] = @intIDCurrency,
+		[bitCanChooseFromAllParts] = ISNULL(@bitCanChooseFromAllParts, 0),
+		[numWeight] = @numWeight,
+		[numPackingWeight] = @numPackingWeight,
+		[strMeasurementUnit] = @strMeasurementUnit,
+		[numUnitAmount] = @numUnitAmount,
+		[numPieceAmount] = @numPieceAmount,
+		[bitSupportPartialPacking] = ISNULL(@bitSupportPartialPacking, 0),
+		[bitDiscountsDisabled] = ISNULL(@bitDiscountsDisabled, 0),
+		[bitFreeShipping] = ISNULL(@bitFreeShipping, 0),
+		[strEAN] = @strEAN,
+		[strProductNo] = @strProductNo,
+		[intDBFreeShipping] = @intDBFreeShipping,
+		[bitForbidden] = ISNULL(@bitForbidden, 0),
+		[bitXMLForbidden] = ISNULL(@bitXMLForbidden, 0),
+		[datNextSupply] = @datNextSupply,
+		[bitSign4] = ISNULL(@bitSign4, 0),
+		[bitSign5] = ISNULL(@bitSign5, 0),
+		[bitSign6] = ISNULL(@bitSign6, 0),
+		[bitSign7] = ISNULL(@bitSign7, 0),
+		[bitSign8] = ISNULL(@bitSign8, 0),
+		[bitSign9] = ISNULL(@bitSign9, 0),
+		[bitSign10] = ISNULL(@bitSign10, 0),
+		[numPriceInPoints] = @numPriceInPoints,
+		[intCanBuyForPoints] = @intCanBuyForPoints,
+		[numPointsGain] = @numPointsGain,
+		[intAGIDTemplateProduct] = @intAGIDTemplateProduct
+	WHERE [intIDProduct] = @intIDProduct
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_Product]
+	@intIDProduct int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	IF ISNULL(@bitforceDelete, 0) = 1
+	BEGIN
+		DECLARE @intIDISObject int
+		SELECT @intIDISObject = [intIDISObject] FROM [dbo].[Product] WHERE [intIDProduct] = @intIDProduct
+		DELETE FROM [dbo].[Product] WHERE [intIDProduct] = @intIDProduct
+		DELETE FROM [dbo].[ISObject] WHERE [intIDISObject] = @intIDISObject
+	END
+	ELSE
+		UPDATE [dbo].[ISObject] SET [bitIsDeleted] = 1, [datChangedOn] = GETDATE(), [intVersionID] = [intVersionID] + 1
+		WHERE [intIDISObject] IN (SELECT [intIDISObject] FROM [dbo].[Product] WHERE [intIDProduct] = @intIDProduct)
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_ProductBase]
+	@intIDProductBase int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDProductBase],
+		T.[strCatalogueNumber],
+		T.[intType],
+		T.[intKind],
+		T.[numGuarantee],
+		T.[numDeliveryTime],
+		T.[numPiecesInPackage],
+		T.[bitAlwaysSeparatePack],
+		T.[bitAllInOnePack],
+		T.[numNumber1],
+		T.[numNumber2],
+		T.[numNumber3],
+		T.[numNumber4],
+		T.[numNumber5],
+		T.[datDate1],
+		T.[datDate2],
+		T.[datDate3]
+	FROM [dbo].[ProductBase] T
+	WHERE T.[intIDProductBase] = @intIDProductBase
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_ProductBase]
+	@strCatalogueNumber nvarchar(4000),
+	@intType smallint,
+	@intKind smallint,
+	@numGuarantee float,
+	@numDeliveryTime float,
+	@numPiecesInPackage float,
+	@bitAlwaysSeparatePack bit,
+	@bitAllInOnePack bit,
+	@numNumber1 float,
+	@numNumber2 float,
+	@numNumber3 float,
+	@numNumber4 float,
+	@numNumber5 float,
+	@datDate1 datetime,
+	@datDate2 datetime,
+	@datDate3 datetime
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[ProductBase] ([strCatalogueNumber], [intType], [intKind], [numGuarantee], [numDeliveryTime], [numPiecesInPackage], [bitAlwaysSeparatePack], [bitAllInOnePack], [numNumber1], [numNumber2], [numNumber3], [numNumber4], [numNumber5], [datDate1], [datDate2], [datDate3])
+	VALUES (@strCatalogueNumber, @intType, @intKind, @numGuarantee, @numDeliveryTime, @numPiecesInPackage, ISNULL(@bitAlwaysSeparatePack, 0), ISNULL(@bitAllInOnePack, 0), @numNumber1, @numNumber2, @numNumber3, @numNumber4, @numNumber5, @datDate1, @datDate2, @datDate3)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_ProductBase]
+	@intIDProductBase int,
+	@strCatalogueNumber nvarchar(4000),
+	@intType smallint,
+	@intKind smallint,
+	@numGuarantee float,
+	@numDeliveryTime float,
+	@numPiecesInPackage float,
+	@bitAlwaysSeparatePack bit,
+	@bitAllInOnePack bit,
+	@numNumber1 float,
+	@numNumber2 float,
+	@numNumber3 float,
+	@numNumber4 float,
+	@numNumber5 float,
+	@datDate1 datetime,
+	@datDate2 datetime,
+	@datDate3 datetime
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[ProductBase] SET
+		[strCatalogueNumber] = @strCatalogueNumber,
+		[intType] = @intType,
+		[intKind] = @intKind,
+		[numGuarantee] = @numGuarantee,
+		[numDeliveryTime] = @numDeliveryTime,
+		[numPiecesInPackage] = @numPiecesInPackage,
+		[bitAlwaysSeparatePack] = ISNULL(@bitAlwaysSeparatePack, 0),
+		[bitAllInOnePack] = ISNULL(@bitAllInOnePack, 0),
+		[numNumber1] = @numNumber1,
+		[numNumber2] = @numNumber2,
+		[numNumber3] = @numNumber3,
+		[numNumber4] = @numNumber4,
+		[numNumber5] = @numNumber5,
+		[datDate1] = @datDate1,
+		[datDate2] = @datDate2,
+		[datDate3] = @datDate3
+	WHERE [intIDProductBase] = @intIDProductBase
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_ProductBase]
+	@intIDProductBase int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	DELETE FROM [dbo].[ProductBase] WHERE [intIDProductBase] = @intIDProductBase
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_ProductBaseLangAttrs]
+	@intIDRow int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDRow],
+		T.[strName],
+		T.[strKeywords],
+		T.[strDescription],
+		T.[strEnhancedDescription],
+		T.[intIDLanguage],
+		T.[intIDProductBase],
+		T.[strFriendlyName],
+		T.[strAutoFriendlyName],
+		T.[strTitle],
+		T.[strPageDescription],
+		T.[strText1],
+		T.[strText2],
+		T.[strText3],
+		T.[strText4],
+		T.[strText5],
+		T.[strText6],
+		T.[strText7],
+		T.[strText8],
+		T.[strText9],
+		T.[strText10],
+		T.[bitDisabled],
+		T.[strEnhancedName]
+	FROM [dbo].[ProductBaseLangAttrs] T
+	WHERE T.[intIDRow] = @intIDRow
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_ProductBaseLangAttrs_ByForeignKeys]
+	@intIDLanguage int,
+	@intIDProductBase int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDRow],
+		T.[strName],
+		T.[strKeywords],
+		T.[strDescription],
+		T.[strEnhancedDescription],
+		T.[intIDLanguage],
+		T.[intIDProductBase],
+		T.[strFriendlyName],
+		T.[strAutoFriendlyName],
+		T.[strTitle],
+		T.[strPageDescription],
+		T.[strText1],
+		T.[strText2],
+		T.[strText3],
+		T.[strText4],
+		T.[strText5],
+		T.[strText6],
+		T.[strText7],
+		T.[strText8],
+		T.[strText9],
+		T.[strText10],
+		T.[bitDisabled],
+		T.[strEnhancedName]
+	FROM [dbo].[ProductBaseLangAttrs] T
+	WHERE T.[intIDLanguage] = @intIDLanguage AND T.[intIDProductBase] = @intIDProductBase
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_ProductBaseLangAttrs]
+	@strName nvarchar(4000),
+	@strKeywords nvarchar(4000),
+	@strDescription nvarchar(4000),
+	@strEnhancedDescription nvarchar(4000),
+	@intIDLanguage int,
+	@intIDProductBase int,
+	@strFriendlyName nvarchar(4000),
+	@strAutoFriendlyName nvarchar(4000),
+	@strTitle nvarchar(4000),
+	@strPageDescription nvarchar(4000),
+	@strText1 nvarchar(4000),
+	@strText2 nvarchar(4000),
+	@strText3 nvarchar(4000),
+	@strText4 nvarchar(4000),
+	@strText5 nvarchar(4000),
+	@strText6 nvarchar(4000),
+	@strText7 nvarchar(4000),
+	@strText8 nvarchar(4000),
+	@strText9 nvarchar(4000),
+	@strText10 nvarchar(4000),
+	@bitDisabled bit,
+	@strEnhancedName nvarchar(4000)
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[ProductBaseLangAttrs] ([strName], [strKeywords], [strDescription], [strEnhancedDescription], [intIDLanguage], [intIDProductBase], [strFriendlyName], [strAutoFriendlyName], [strTitle], [strPageDescription], [strText1], [strText2], [strText3], [strText4], [strText5], [strText6], [strText7], [strText8], [strText9], [strText10], [bitDisabled], [strEnhancedName])
+	VALUES (@strName, @strKeywords, @strDescription, @strEnhancedDescription, @intIDLanguage, @intIDProductBase, @strFriendlyName, @strAutoFriendlyName, @strTitle, @strPageDescription, @strText1, @strText2, @strText3, @strText4, @strText5, @strText6, @strText7, @strText8, @strText9, @strText10, ISNULL(@bitDisabled, 0), @strEnhancedName)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_ProductBaseLangAttrs]
+	@intIDRow int,
+	@strName nvarchar(4000),
+	@strKeywords nvarchar(4000),
+	@strDescription nvarchar(4000),
+	@strEnhancedDescription nvarchar(4000),
+	@intIDLanguage int,
+	@intIDProductBase int,
+	@strFriendlyName nvarchar(4000),
+	@strAutoFriendlyName nvarchar(4000),
+	@strTitle nvarchar(4000),
+	@strPageDescription nvarchar(4000),
+	@strText1 nvarchar(4000),
+	@strText2 nvarchar(4000),
+	@strText3 nvarchar(4000),
+	@strText4 nvarchar(4000),
+	@strText5 nvarchar(4000),
+	@strText6 nvarchar(4000),
+	@strText7 nvarchar(4000),
+	@strText8 nvarchar(4000),
+	@strText9 nvarchar(4000),
+	@strText10 nvarchar(4000),
+	@bitDisabled bit,
+	@strEnhancedName nvarchar(4000)
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[ProductBaseLangAttrs] SET
+		[strName] = @strName,
+		[strKeywords] = @strKeywords,
+		[strDescription] = @strDescription,
+		[strEnhancedDescription] = @strEnhancedDescription,
+		[intIDLanguage] = @intIDLanguage,
+		[intIDProductBase] = @intIDProductBase,
+		[strFriendlyName] = @strFriendlyName,
+		[strAutoFriendlyName] = @strAutoFriendlyName,
+		[strTitle] = @strTitle,
+		[strPageDescription] = @strPageDescription,
+		[strText1] = @strText1,
+		[strText2] = @strText2,
+		[strText3] = @strText3,
+		[strText4] = @strText4,
+		[strText5] = @strText5,
+		[strText6] = @strText6,
+		[strText7] = @strText7,
+		[strText8] = @strText8,
+		[strText9] = @strText9,
+		[strText10] = @strText10,
+		[bitDisabled] = ISNULL(@bitDisabled, 0),
+		[strEnhancedName] = @strEnhancedName
+	WHERE [intIDRow] = @intIDRow
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_ProductBaseLangAttrs]
+	@intIDRow int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	DELETE FROM [dbo].[ProductBaseLangAttrs] WHERE [intIDRow] = @intIDRow
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_Price]
+	@intIDPrice int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDPrice],
+		T.[numValue],
+		T.[numValueWithVat],
+		T.[intIDCurrency],
+		T.[intIDProduct],
+		T.[intIDPriceList],
+		T.[numMinAmount]
+	FROM [dbo].[Price] T
+	WHERE T.[intIDPrice] = @intIDPrice
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_Price]
+	@numValue float,
+	@numValueWithVat float,
+	@intIDCurrency int,
+	@intIDProduct int,
+	@intIDPriceList int,
+	@numMinAmount float
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[Price] ([numValue], [numValueWithVat], [intIDCurrency], [intIDProduct], [intIDPriceList], [numMinAmount])
+	VALUES (@numValue, @numValueWithVat, @intIDCurrency, @intIDProduct, @intIDPriceList, @numMinAmount)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_Price]
+	@intIDPrice int,
+	@numValue float,
+	@numValueWithVat float,
+	@intIDCurrency int,
+	@intIDProduct int,
+	@intIDPriceList int,
+	@numMinAmount float
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[Price] SET
+		[numValue] = @numValue,
+		[numValueWithVat] = @numValueWithVat,
+		[intIDCurrency] = @intIDCurrency,
+		[intIDProduct] = @intIDProduct,
+		[intIDPriceList] = @intIDPriceList,
+		[numMinAmount] = @numMinAmount
+	WHERE [intIDPrice] = @intIDPrice
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_Price]
+	@intIDPrice int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	DELETE FROM [dbo].[Price] WHERE [intIDPrice] = @intIDPrice
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_Discount]
+	@intIDDiscount int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDDiscount],
+		T.[intIDISObject],
+		T.[intDiscountType],
+		T.[numValue],
+		T.[numValueWithVat],
+		T.[bitIsAbsolute],
+		T.[datValidSince],
+		T.[datValidThru],
+		T.[numMinimumAmount],
+		T.[numMinimumPrice],
+		T.[numMaximumAmount],
+		T.[numMaximumPrice],
+		T.[intAmountDiscountApplicationRule],
+		T.[intIDLevel],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[Discount] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE T.[intIDDiscount] = @intIDDiscount
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_Discount]
+	@intIDISObject int,
+	@intDiscountType smallint,
+	@numValue float,
+	@numValueWithVat float,
+	@bitIsAbsolute bit,
+	@datValidSince datetime,
+	@datValidThru datetime,
+	@numMinimumAmount float,
+	@numMinimumPrice float,
+	@numMaximumAmount float,
+	@numMaximumPrice float,
+	@intAmountDiscountApplicationRule smallint,
+	@intIDLevel int
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[Discount] ([intIDISObject], [intDiscountType], [numValue], [numValueWithVat], [bitIsAbsolute], [datValidSince], [datValidThru], [numMinimumAmount], [numMinimumPrice], [numMaximumAmount], [numMaximumPrice], [intAmountDiscountApplicationRule], [intIDLevel])
+	VALUES (@intIDISObject, @intDiscountType, @numValue, @numValueWithVat, ISNULL(@bitIsAbsolute, 0), @datValidSince, @datValidThru, @numMinimumAmount, @numMinimumPrice, @numMaximumAmount, @numMaximumPrice, @intAmountDiscountApplicationRule, @intIDLevel)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_Discount]
+	@intIDDiscount int,
+	@intDiscountType smallint,
+	@numValue float,
+	@numValueWithVat float,
+	@bitIsAbsolute bit,
+	@datValidSince datetime,
+	@datValidThru datetime,
+	@numMinimumAmount float,
+	@numMinimumPrice float,
+	@numMaximumAmount float,
+	@numMaximumPrice float,
+	@intAmountDiscountApplicationRule smallint,
+	@intIDLevel int
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[Discount] SET
+		[intDiscountType] = @intDiscountType,
+		[numValue] = @numValue,
+		[numValueWithVat] = @numValueWithVat,
+		[bitIsAbsolute] = ISNULL(@bitIsAbsolute, 0),
+		[datValidSince] = @datValidSince,
+		[datValidThru] = @datValidThru,
+		[numMinimumAmount] = @numMinimumAmount,
+		[numMinimumPrice] = @numMinimumPrice,
+		[numMaximumAmount] = @numMaximumAmount,
+		[numMaximumPrice] = @numMaximumPrice,
+		[intAmountDiscountApplicationRule] = @intAmountDiscountApplicationRule,
+		[intIDLevel] = @intIDLevel
+	WHERE [intIDDiscount] = @intIDDiscount
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_Discount]
+	@intIDDiscount int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	IF ISNULL(@bitforceDelete, 0) = 1
+	BEGIN
+		DECLARE @intIDISObject int
+		SELECT @intIDISObject = [intIDISObject] FROM [dbo].[Discount] WHERE [intIDDiscount] = @intIDDiscount
+		DELETE FROM [dbo].[Discount] WHERE [intIDDiscount] = @intIDDiscount
+		DELETE FROM [dbo].[ISObject] WHERE [intIDISObject] = @intIDISObject
+	END
+	ELSE
+		UPDATE [dbo].[ISObject] SET [bitIsDeleted] = 1, [datChangedOn] = GETDATE(), [intVersionID] = [intVersionID] + 1
+		WHERE [intIDISObject] IN (SELECT [intIDISObject] FROM [dbo].[Discount] WHERE [intIDDiscount] = @intIDDiscount)
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_PriceCalculationLevel]
+	@intIDPriceCalculationLevel int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDPriceCalculationLevel],
+		T.[strDescription],
+		T.[intRoundingType],
+		T.[bitCheckBuyingPrice],
+		T.[intDiscountApplicationType],
+		T.[strEnumName],
+		T.[intDiscountApplyWayOnPrice],
+		T.[strExternalModules]
+	FROM [dbo].[PriceCalculationLevel] T
+	WHERE T.[intIDPriceCalculationLevel] = @intIDPriceCalculationLevel
+GO
+
+/* ---------------------------------------------------------------------------------------------
+	The catalogue's start data (run at the end of spInsertShopStartData): the default end price
+	list of the default profile, products with their texts and prices in the categories Nářadí
+	(Tools) and Rostliny (Plants), placed there and inherited by the levels above, an action
+	discount of 10 % on the tools, and the pages of the catalogue module (product list, product
+	detail) with their templates
+--------------------------------------------------------------------------------------------- */
+CREATE PROCEDURE [dbo].[spInsertProductSeed]
+	@intIDNest int,
+	@intIDLevel int,
+	@strCatalogueNumber nvarchar(100),
+	@strNameCS nvarchar(4000),
+	@strNameEN nvarchar(4000),
+	@strDescriptionCS nvarchar(4000),
+	@strDescriptionEN nvarchar(4000),
+	@numValue float,
+	@numValueWithVat float,
+	@numAmountInStore float,
+	@bitHidden bit,
+	@intIDPriceList int,
+	@intIDCurrency int,
+	@intIDVATRate int
+AS
+SET NOCOUNT ON
+	DECLARE @intIDProductBase int
+	DECLARE @intIDProduct int
+	DECLARE @intIDLangCS int
+	DECLARE @intIDLangEN int
+	SELECT @intIDLangCS = L.[intIDLanguage] FROM [dbo].[Language] L INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = L.[intIDISObject] WHERE ISO.[strExternalID] = N'CS'
+	SELECT @intIDLangEN = L.[intIDLanguage] FROM [dbo].[Language] L INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = L.[intIDISObject] WHERE ISO.[strExternalID] = N'EN'
+
+	INSERT INTO [dbo].[ProductBase] ([strCatalogueNumber], [intType], [intKind], [numGuarantee], [numDeliveryTime]) VALUES (@strCatalogueNumber, 0, 0, 24, 7)
+	SET @intIDProductBase = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[ProductBaseLangAttrs] ([strName], [strDescription], [intIDLanguage], [intIDProductBase], [bitDisabled]) VALUES (@strNameCS, @strDescriptionCS, @intIDLangCS, @intIDProductBase, 0)
+	INSERT INTO [dbo].[ProductBaseLangAttrs] ([strName], [strDescription], [intIDLanguage], [intIDProductBase], [bitDisabled]) VALUES (@strNameEN, @strDescriptionEN, @intIDLangEN, @intIDProductBase, 0)
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+	VALUES (4, @intIDNest, GETDATE(), GETDATE(), 0, 0, @strCatalogueNumber, 1)
+	INSERT INTO [dbo].[Product] ([intIDISObject], [datAddedOn], [numAmountInStore], [bitHidden], [intIDProductBase], [intIDVATRate], [strMeasurementUnit], [numUnitAmount], [numPieceAmount])
+	VALUES (SCOPE_IDENTITY(), GETDATE(), @numAmountInStore, ISNULL(@bitHidden, 0), @intIDProductBase, @intIDVATRate, N'ks', 1, 1)
+	SET @intIDProduct = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[Price] ([numValue], [numValueWithVat], [intIDCurrency], [intIDProduct], [intIDPriceList], [numMinAmount])
+	VALUES (@numValue, @numValueWithVat, @intIDCurrency, @intIDProduct, @intIDPriceList, 0)
+
+	/* its category, and the levels above it as inherited placements */
+	INSERT INTO [dbo].[Inlevels] ([intIDLevel], [intIDProduct], [bitInherited], [bitHidden], [bitSaleForbidden]) VALUES (@intIDLevel, @intIDProduct, 0, 0, 0)
+	SELECT @intIDLevel = [intIDParentLevel] FROM [dbo].[Level] WHERE [intIDLevel] = @intIDLevel
+	WHILE @intIDLevel IS NOT NULL
+	BEGIN
+		INSERT INTO [dbo].[Inlevels] ([intIDLevel], [intIDProduct], [bitInherited], [bitHidden], [bitSaleForbidden]) VALUES (@intIDLevel, @intIDProduct, 1, 0, 0)
+		SELECT @intIDLevel = [intIDParentLevel] FROM [dbo].[Level] WHERE [intIDLevel] = @intIDLevel
+	END
+GO
+
+CREATE PROCEDURE [dbo].[spInsertCatalogueStartData]
+AS
+SET NOCOUNT ON
+	DECLARE @intIDNest int
+	DECLARE @intIDISObject int
+	DECLARE @intIDPriceList int
+	DECLARE @intIDCurrency int
+	DECLARE @intIDVATRate int
+	DECLARE @intIDTools int
+	DECLARE @intIDPlants int
+	DECLARE @intIDTemplateSet int
+	DECLARE @intIDTemplate int
+
+	IF EXISTS (SELECT [intIDProduct] FROM [dbo].[Product]) RETURN
+	SELECT @intIDNest = [intIDNest] FROM [dbo].[Nest] WHERE [strTextID] = N'Server'
+	SELECT @intIDCurrency = [intIDCurrency] FROM [dbo].[Currency] WHERE [strCode] = N'CZK'
+	SELECT @intIDVATRate = V.[intIDVATRate] FROM [dbo].[VATRate] V INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = V.[intIDISObject] WHERE ISO.[strExternalID] = N'BASIC'
+	SELECT @intIDTools = L.[intIDLevel] FROM [dbo].[Level] L INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = L.[intIDISObject] WHERE ISO.[strExternalID] = N'TOOLS'
+	SELECT @intIDPlants = L.[intIDLevel] FROM [dbo].[Level] L INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = L.[intIDISObject] WHERE ISO.[strExternalID] = N'PLANTS'
+
+	/* the default end price list (type 6), the price list of the default profile */
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+	VALUES (10, @intIDNest, GETDATE(), GETDATE(), 0, 1, N'PRICELIST_DEFAULTEND', 1)
+	INSERT INTO [dbo].[Pricelist] ([intIDISObject], [intType]) VALUES (SCOPE_IDENTITY(), 6)
+	SET @intIDPriceList = SCOPE_IDENTITY()
+	UPDATE [dbo].[LAY_Profile] SET [intDefaultPriceList] = @intIDPriceList WHERE [bitIsDefault] = 1
+
+	/* products: net prices, or the price with VAT only (Hrábě) */
+	EXEC [dbo].[spInsertProductSeed] @intIDNest, @intIDTools, N'NUZ-01', N'Zahradní nůžky', N'Garden shears', N'Nůžky na živý plot', N'Hedge shears', 1000, NULL, 12, 0, @intIDPriceList, @intIDCurrency, @intIDVATRate
+	EXEC [dbo].[spInsertProductSeed] @intIDNest, @intIDTools, N'HRA-01', N'Hrábě', N'Rake', N'Hrábě na listí', N'Leaf rake', NULL, 399, 5, 0, @intIDPriceList, @intIDCurrency, @intIDVATRate
+	EXEC [dbo].[spInsertProductSeed] @intIDNest, @intIDPlants, N'LEV-01', N'Levandule', N'Lavender', N'Levandule lékařská v květináči', N'Lavender in a pot', 99, NULL, 40, 0, @intIDPriceList, @intIDCurrency, @intIDVATRate
+	EXEC [dbo].[spInsertProductSeed] @intIDNest, @intIDPlants, N'ROZ-01', N'Růže', N'Rose', N'Růže (připravujeme)', N'Rose (coming soon)', 150, NULL, 0, 1, @intIDPriceList, @intIDCurrency, @intIDVATRate
+
+	/* 10 % off the tools (ACTION, type 3) */
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+	VALUES (22, @intIDNest, GETDATE(), GETDATE(), 0, 0, N'TOOLS_ACTION', 1)
+	INSERT INTO [dbo].[Discount] ([intIDISObject], [intDiscountType], [numValue], [bitIsAbsolute], [intIDLevel]) VALUES (SCOPE_IDENTITY(), 3, 10, 0, @intIDTools)
+
+	/* the pages of the catalogue module: a level's product list (catalogue or price list display) and
+	   the product detail, each with the catalogue's layout, left bar and main bar */
+	SELECT @intIDTemplateSet = [intIDTemplateSet] FROM [dbo].[LAY_TemplateSet] WHERE [strDirectory] = N'default'
+	INSERT INTO [dbo].[LAY_PageIdentifier] ([strName], [bitDefault], [strKeyword], [strDescription])
+	SELECT X.[strName], 0, N'catalogue', X.[strDescription] FROM (
+		SELECT N'productlist_catalogue' AS [strName], N'Product list of a level (catalogue)' AS [strDescription]
+		UNION ALL SELECT N'productlist_pricelist', N'Product list of a level (price list)'
+		UNION ALL SELECT N'productdetailsimple', N'Product detail') X
+	WHERE NOT EXISTS (SELECT [intIDPageIdentifier] FROM [dbo].[LAY_PageIdentifier] P WHERE P.[strName] = X.[strName])
+
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [intVersionID]) VALUES (5004, @intIDNest, GETDATE(), GETDATE(), 0, 1, 1)
+	INSERT INTO [dbo].[LAY_Template] ([intIDISObject], [strPath], [intIDTemplateSet]) VALUES (SCOPE_IDENTITY(), N'cataloguelayout.ascx', @intIDTemplateSet)
+	SET @intIDTemplate = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[LAY_TemplateUsage] ([intIDTemplateSet], [intIDTemplateUsageType], [intIDPageIdentifier], [intIDTemplate])
+	SELECT @intIDTemplateSet, U.[intIDTemplateUsageType], P.[intIDPageIdentifier], @intIDTemplate FROM [dbo].[LAY_TemplateUsageType] U, [dbo].[LAY_PageIdentifier] P
+	WHERE U.[strName] = N'LAYOUT' AND P.[strName] IN (N'productlist_catalogue', N'productlist_pricelist', N'productdetailsimple')
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [intVersionID]) VALUES (5004, @intIDNest, GETDATE(), GETDATE(), 0, 1, 1)
+	INSERT INTO [dbo].[LAY_Template] ([intIDISObject], [strPath], [intIDTemplateSet]) VALUES (SCOPE_IDENTITY(), N'catalogueleftbar.ascx', @intIDTemplateSet)
+	SET @intIDTemplate = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[LAY_TemplateUsage] ([intIDTemplateSet], [intIDTemplateUsageType], [intIDPageIdentifier], [intIDTemplate])
+	SELECT @intIDTemplateSet, U.[intIDTemplateUsageType], P.[intIDPageIdentifier], @intIDTemplate FROM [dbo].[LAY_TemplateUsageType] U, [dbo].[LAY_PageIdentifier] P
+	WHERE U.[strName] = N'LEFTBAR' AND P.[strName] IN (N'productlist_catalogue', N'productlist_pricelist', N'productdetailsimple')
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [intVersionID]) VALUES (5004, @intIDNest, GETDATE(), GETDATE(), 0, 1, 1)
+	INSERT INTO [dbo].[LAY_Template] ([intIDISObject], [strPath], [intIDTemplateSet]) VALUES (SCOPE_IDENTITY(), N'productlist.ascx', @intIDTemplateSet)
+	SET @intIDTemplate = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[LAY_TemplateUsage] ([intIDTemplateSet], [intIDTemplateUsageType], [intIDPageIdentifier], [intIDTemplate])
+	SELECT @intIDTemplateSet, U.[intIDTemplateUsageType], P.[intIDPageIdentifier], @intIDTemplate FROM [dbo].[LAY_TemplateUsageType] U, [dbo].[LAY_PageIdentifier] P
+	WHERE U.[strName] = N'MAINBAR' AND P.[strName] IN (N'productlist_catalogue', N'productlist_pricelist')
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [intVersionID]) VALUES (5004, @intIDNest, GETDATE(), GETDATE(), 0, 1, 1)
+	INSERT INTO [dbo].[LAY_Template] ([intIDISObject], [strPath], [intIDTemplateSet]) VALUES (SCOPE_IDENTITY(), N'productdetail.ascx', @intIDTemplateSet)
+	SET @intIDTemplate = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[LAY_TemplateUsage] ([intIDTemplateSet], [intIDTemplateUsageType], [intIDPageIdentifier], [intIDTemplate])
+	SELECT @intIDTemplateSet, U.[intIDTemplateUsageType], P.[intIDPageIdentifier], @intIDTemplate FROM [dbo].[LAY_TemplateUsageType] U, [dbo].[LAY_PageIdentifier] P
+	WHERE U.[strName] = N'MAINBAR' AND P.[strName] = N'productdetailsimple'
+GO
+
+/* =============================================================================================
+	Payment and delivery methods: read, read by external id, create, update, delete
+============================================================================================= */
+CREATE PROCEDURE [dbo].[sp_read_PaymentMethod]
+	@intIDPaymentMethod int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDPaymentMethod],
+		T.[intIDISObject],
+		T.[bitUsageEnabled],
+		T.[numPaymentPrice],
+		T.[numPaymentPriceWithVat],
+		T.[numPaymentDiscount],
+		T.[intIDLanguageDependant],
+		T.[intIDCurrency],
+		T.[intIDVATRate],
+		T.[intAccountType],
+		T.[intIDParentPayment],
+		T.[numMinPrice],
+		T.[numMaxPrice],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[PaymentMethod] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE T.[intIDPaymentMethod] = @intIDPaymentMethod
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_PaymentMethod_ByExternalID]
+	@ExternalID nvarchar(100),
+	@NestID int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDPaymentMethod],
+		T.[intIDISObject],
+		T.[bitUsageEnabled],
+		T.[numPaymentPrice],
+		T.[numPaymentPriceWithVat],
+		T.[numPaymentDiscount],
+		T.[intIDLanguageDependant],
+		T.[intIDCurrency],
+		T.[intIDVATRate],
+		T.[intAccountType],
+		T.[intIDParentPayment],
+		T.[numMinPrice],
+		T.[numMaxPrice],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[PaymentMethod] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE ISO.[strExternalID] = @ExternalID AND ISO.[bitIsDeleted] = 0
+GO
+CREATE PROCEDURE [dbo].[sp_create_PaymentMethod]
+	@intIDISObject int,
+	@bitUsageEnabled bit,
+	@numPaymentPrice float,
+	@numPaymentPriceWithVat float,
+	@numPaymentDiscount float,
+	@intIDLanguageDependant int,
+	@intIDCurrency int,
+	@intIDVATRate int,
+	@intAccountType smallint,
+	@intIDParentPayment int,
+	@numMinPrice float,
+	@numMaxPrice float
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[PaymentMethod] ([intIDISObject], [bitUsageEnabled], [numPaymentPrice], [numPaymentPriceWithVat], [numPaymentDiscount], [intIDLanguageDependant], [intIDCurrency], [intIDVATRate], [intAccountType], [intIDParentPayment], [numMinPrice], [numMaxPrice])
+	VALUES (@intIDISObject, ISNULL(@bitUsageEnabled, 0), @numPaymentPrice, @numPaymentPriceWithVat, @numPaymentDiscount, @intIDLanguageDependant, @intIDCurrency, @intIDVATRate, @intAccountType, @intIDParentPayment, @numMinPrice, @numMaxPrice)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+CREATE PROCEDURE [dbo].[sp_update_PaymentMethod]
+	@intIDPaymentMethod int,
+	@bitUsageEnabled bit,
+	@numPaymentPrice float,
+	@numPaymentPriceWithVat float,
+	@numPaymentDiscount float,
+	@intIDLanguageDependant int,
+	@intIDCurrency int,
+	@intIDVATRate int,
+	@intAccountType smallint,
+	@intIDParentPayment int,
+	@numMinPrice float,
+	@numMaxPrice float
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[PaymentMethod] SET
+		[bitUsageEnabled] = ISNULL(@bitUsageEnabled, 0),
+		[numPaymentPrice] = @numPaymentPrice,
+		[numPaymentPriceWithVat] = @numPaymentPriceWithVat,
+		[numPaymentDiscount] = @numPaymentDiscount,
+		[intIDLanguageDependant] = @intIDLanguageDependant,
+		[intIDCurrency] = @intIDCurrency,
+		[intIDVATRate] = @intIDVATRate,
+		[intAccountType] = @intAccountType,
+		[intIDParentPayment] = @intIDParentPayment,
+		[numMinPrice] = @numMinPrice,
+		[numMaxPrice] = @numMaxPrice
+	WHERE [intIDPaymentMethod] = @intIDPaymentMethod
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_PaymentMethod]
+	@intIDPaymentMethod int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	IF ISNULL(@bitforceDelete, 0) = 1
+	BEGIN
+		DECLARE @intIDISObject int
+		SELECT @intIDISObject = [intIDISObject] FROM [dbo].[PaymentMethod] WHERE [intIDPaymentMethod] = @intIDPaymentMethod
+		DELETE FROM [dbo].[PaymentMethod] WHERE [intIDPaymentMethod] = @intIDPaymentMethod
+		DELETE FROM [dbo].[ISObject] WHERE [intIDISObject] = @intIDISObject
+	END
+	ELSE
+		UPDATE [dbo].[ISObject] SET [bitIsDeleted] = 1, [datChangedOn] = GETDATE(), [intVersionID] = [intVersionID] + 1
+		WHERE [intIDISObject] IN (SELECT [intIDISObject] FROM [dbo].[PaymentMethod] WHERE [intIDPaymentMethod] = @intIDPaymentMethod)
+GO
+CREATE PROCEDURE [dbo].[sp_read_DeliveryMethod]
+	@intIDDeliveryMethod int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDDeliveryMethod],
+		T.[intIDISObject],
+		T.[bitUsageEnabled],
+		T.[bitMustSetPostageAndPackingPrices],
+		T.[bitAlwaysUsePostageLumpPrice],
+		T.[intPostageIntervalsBy],
+		T.[numPackingLumpPrice],
+		T.[numPackingLumpPriceWithVAT],
+		T.[bitAlwaysUsePackingLumpPrice],
+		T.[intPackingIntervalsBy],
+		T.[intIDPackingVATRate],
+		T.[intIDPostageVATRate],
+		T.[intIDLanguageDependant],
+		T.[numMaxWeight],
+		T.[numMinWeight],
+		T.[numMaxPrice],
+		T.[numMinPrice],
+		T.[intAccountType],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[DeliveryMethod] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE T.[intIDDeliveryMethod] = @intIDDeliveryMethod
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_DeliveryMethod_ByExternalID]
+	@ExternalID nvarchar(100),
+	@NestID int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDDeliveryMethod],
+		T.[intIDISObject],
+		T.[bitUsageEnabled],
+		T.[bitMustSetPostageAndPackingPrices],
+		T.[bitAlwaysUsePostageLumpPrice],
+		T.[intPostageIntervalsBy],
+		T.[numPackingLumpPrice],
+		T.[numPackingLumpPriceWithVAT],
+		T.[bitAlwaysUsePackingLumpPrice],
+		T.[intPackingIntervalsBy],
+		T.[intIDPackingVATRate],
+		T.[intIDPostageVATRate],
+		T.[intIDLanguageDependant],
+		T.[numMaxWeight],
+		T.[numMinWeight],
+		T.[numMaxPrice],
+		T.[numMinPrice],
+		T.[intAccountType],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[DeliveryMethod] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE ISO.[strExternalID] = @ExternalID AND ISO.[bitIsDeleted] = 0
+GO
+CREATE PROCEDURE [dbo].[sp_create_DeliveryMethod]
+	@intIDISObject int,
+	@bitUsageEnabled bit,
+	@bitMustSetPostageAndPackingPrices bit,
+	@bitAlwaysUsePostageLumpPrice bit,
+	@intPostageIntervalsBy smallint,
+	@numPackingLumpPrice float,
+	@numPackingLumpPriceWithVAT float,
+	@bitAlwaysUsePackingLumpPrice bit,
+	@intPackingIntervalsBy smallint,
+	@intIDPackingVATRate int,
+	@intIDPostageVATRate int,
+	@intIDLanguageDependant int,
+	@numMaxWeight float,
+	@numMinWeight float,
+	@numMaxPrice float,
+	@numMinPrice float,
+	@intAccountType smallint
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[DeliveryMethod] ([intIDISObject], [bitUsageEnabled], [bitMustSetPostageAndPackingPrices], [bitAlwaysUsePostageLumpPrice], [intPostageIntervalsBy], [numPackingLumpPrice], [numPackingLumpPriceWithVAT], [bitAlwaysUsePackingLumpPrice], [intPackingIntervalsBy], [intIDPackingVATRate], [intIDPostageVATRate], [intIDLanguageDependant], [numMaxWeight], [numMinWeight], [numMaxPrice], [numMinPrice], [intAccountType])
+	VALUES (@intIDISObject, ISNULL(@bitUsageEnabled, 0), ISNULL(@bitMustSetPostageAndPackingPrices, 0), ISNULL(@bitAlwaysUsePostageLumpPrice, 0), @intPostageIntervalsBy, @numPackingLumpPrice, @numPackingLumpPriceWithVAT, ISNULL(@bitAlwaysUsePackingLumpPrice, 0), @intPackingIntervalsBy, @intIDPackingVATRate, @intIDPostageVATRate, @intIDLanguageDependant, @numMaxWeight, @numMinWeight, @numMaxPrice, @numMinPrice, @intAccountType)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+CREATE PROCEDURE [dbo].[sp_update_DeliveryMethod]
+	@intIDDeliveryMethod int,
+	@bitUsageEnabled bit,
+	@bitMustSetPostageAndPackingPrices bit,
+	@bitAlwaysUsePostageLumpPrice bit,
+	@intPostageIntervalsBy smallint,
+	@numPackingLumpPrice float,
+	@numPackingLumpPriceWithVAT float,
+	@bitAlwaysUsePackingLumpPrice bit,
+	@intPackingIntervalsBy smallint,
+	@intIDPackingVATRate int,
+	@intIDPostageVATRate int,
+	@intIDLanguageDependant int,
+	@numMaxWeight float,
+	@numMinWeight float,
+	@numMaxPrice float,
+	@numMinPrice float,
+	@intAccountType smallint
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[DeliveryMethod] SET
+		[bitUsageEnabled] = ISNULL(@bitUsageEnabled, 0),
+		[bitMustSetPostageAndPackingPrices] = ISNULL(@bitMustSetPostageAndPackingPrices, 0),
+		[bitAlwaysUsePostageLumpPrice] = ISNULL(@bitAlwaysUsePostageLumpPrice, 0),
+		[intPostageIntervalsBy] = @intPostageIntervalsBy,
+		[numPackingLumpPrice] = @numPackingLumpPrice,
+		[numPackingLumpPriceWithVAT] = @numPackingLumpPriceWithVAT,
+		[bitAlwaysUsePackingLumpPrice] = ISNULL(@bitAlwaysUsePackingLumpPrice, 0),
+		[intPackingIntervalsBy] = @intPackingIntervalsBy,
+		[intIDPackingVATRate] = @intIDPackingVATRate,
+		[intIDPostageVATRate] = @intIDPostageVATRate,
+		[intIDLanguageDependant] = @intIDLanguageDependant,
+		[numMaxWeight] = @numMaxWeight,
+		[numMinWeight] = @numMinWeight,
+		[numMaxPrice] = @numMaxPrice,
+		[numMinPrice] = @numMinPrice,
+		[intAccountType] = @intAccountType
+	WHERE [intIDDeliveryMethod] = @intIDDeliveryMethod
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_DeliveryMethod]
+	@intIDDeliveryMethod int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	IF ISNULL(@bitforceDelete, 0) = 1
+	BEGIN
+		DECLARE @intIDISObject int
+		SELECT @intIDISObject = [intIDISObject] FROM [dbo].[DeliveryMethod] WHERE [intIDDeliveryMethod] = @intIDDeliveryMethod
+		DELETE FROM [dbo].[DeliveryMethod] WHERE [intIDDeliveryMethod] = @intIDDeliveryMethod
+		DELETE FROM [dbo].[ISObject] WHERE [intIDISObject] = @intIDISObject
+	END
+	ELSE
+		UPDATE [dbo].[ISObject] SET [bitIsDeleted] = 1, [datChangedOn] = GETDATE(), [intVersionID] = [intVersionID] + 1
+		WHERE [intIDISObject] IN (SELECT [intIDISObject] FROM [dbo].[DeliveryMethod] WHERE [intIDDeliveryMethod] = @intIDDeliveryMethod)
 GO

@@ -2,12 +2,8 @@ using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.DatabaseLayer;
 using Quaretix.InShop.Designer.Codebooks;
 using System.Media;
-using Quaretix.InShop.ApplicationLayer;
 using System.Data.SqlClient;
-using Quaretix.InShop.Designer.Sql;
-using Quaretix.InShop.DataExchange.Common;
 using Quaretix.InShop.DataTransfer;
-using Quaretix.InShop.DatabaseLayer.DbEngineException;
 
 namespace Quaretix.InShop.DataExchange
 {

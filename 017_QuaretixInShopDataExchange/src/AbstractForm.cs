@@ -1,15 +1,9 @@
-using Quaretix.InShop.DataExchange.AppCode;
 using Quaretix.InShop.DatabaseLayer;
 using Quaretix.InShop.BusinessLayer;
-using Quaretix.InShop.Designer.Sql;
 using Quaretix.InShop.DataTransfer;
-using Quaretix.InShop.DataExchange.Common;
-using Quaretix.InShop.SharedInterfaces;
 using System.Data.SqlClient;
 using Quaretix.InShop.Designer.Codebooks;
 using System.Runtime.Remoting;
-using Quaretix.InShop.DataExchange.WebLogic;
-using Quaretix.InShop.DataExchange.WebServices;
  
 
 namespace Quaretix.InShop.DataExchange

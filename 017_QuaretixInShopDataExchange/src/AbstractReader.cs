@@ -5,8 +5,6 @@ using System.Collections;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 using Quaretix.InShop.DatabaseLayer;
-using Quaretix.InShop.Designer.Sql;
-using Quaretix.InShop.DatabaseLayer.DbEngineException;
 
 
 namespace Quaretix.InShop.DataExchange

@@ -95,7 +95,7 @@ namespace Quaretix.InShop.DataExchange
 			_ISObjectType = ISObjectType;
 			_BusinessCore = inBusinessCore;
 			
-			_BusinessCore.ExportMode = EnumExportMode.Exporting;
+			_BusinessCore.ExportMode = EnumExportMode.ALL;
 			_Objects = _BusinessCore.GetCollectionByISObjectType(_ISObjectType);
 
 			DefaultProps = defProps;
@@ -129,7 +129,7 @@ namespace Quaretix.InShop.DataExchange
 		{
 			_BusinessCore = inBusinessCore;
 			
-			_BusinessCore.ExportMode = EnumExportMode.Exporting;
+			_BusinessCore.ExportMode = EnumExportMode.ALL;
 			_Objects = _BusinessCore.GetBindCollectionWithAllISObjects(ExchCfg, ISObjectType);
 
 			DefaultProps = defProps;

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 
 using Quaretix.InShop;
-using ZbwInterfaces;
 
 namespace Quaretix.InShop.DataExchange
 {
@@ -663,13 +662,13 @@ namespace Quaretix.InShop.DataExchange
         protected override EnumFinishState ProcessAction() 
         {
             Next( EnumAction.LOGIN.ToString(), 1, out _Cancel, EnumFinishState.UNDEFINED );
-            _Transfer.SendWWWRequest( DataTransfer.DataTransporter.EnumWWWAction.PONG, null );
+            _Transfer.SendWWWRequest( DataTransfer.DataTransporter.EnumWWWAction.SIMPLELOGIN, null );
 
             Next( EnumAction.REMOTEPACKING.ToString(), 1, out _Cancel, EnumFinishState.UNDEFINED );
             // The server reads the folder to pack from ActionParams during the PACKING request, so
             // it must be set before the request is sent.
             _UserData.ActionParams["packfolder"] = "layout\\pages";
-            _Transfer.SendWWWRequest( DataTransfer.DataTransporter.EnumWWWAction.PACKING, null );
+            _Transfer.SendWWWRequest( DataTransfer.DataTransporter.EnumWWWAction.PACKFOLDER, null );
 
             RunFinishSubAction(EnumFinishState.SUCCESS);
             if (_Cancel) return EnumFinishState.CANCELLED;

@@ -928,8 +928,8 @@ namespace Quaretix.InShop.DataExchange
             {
             get
                 {
-                string field = this.BindColumn;
-                if (field.Contains(";"))
+                string @field = this.BindColumn;
+                if (@field.Contains(";"))
                     {
                     return true;
                     }

@@ -4,7 +4,6 @@ using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.BusinessLayer.BusinessConfig;
 using Quaretix.InShop.BusinessLayer.DynSql;
 using Quaretix.InShop.DatabaseLayer;
-using Quaretix.InShop.DatabaseLayer.SqlSource.ExportSql;
 
 namespace Quaretix.InShop.DataExchange
 {
@@ -57,7 +56,7 @@ namespace Quaretix.InShop.DataExchange
             _BusinessCore = inBusinessCore;
             // Sets the shared BusinessCore into selected-export mode, which affects anything else
             // that uses it.
-            _BusinessCore.ExportMode = EnumExportMode.Selected;
+            _BusinessCore.ExportMode = EnumExportMode.CHANGES;
             _ChangeFrom = From;
             _ISObjectType = inISObjectType;
             _Objects = _BusinessCore.GetCollectionByISObjectType(_ISObjectType);
@@ -77,10 +76,10 @@ namespace Quaretix.InShop.DataExchange
             }
         }
 
-        public ChangeReader(DataExchangeConfig.ExchConfig ExchCfg, BusinessCore inBusinessCore, DateTime From, int inISObjectType, List<DefaultProps> defProps)
+        public ChangeReader(BusinessLayer.DataExchangeConfig.ExchConfig ExchCfg, BusinessCore inBusinessCore, DateTime From, int inISObjectType, List<DefaultProps> defProps)
         {
             _BusinessCore = inBusinessCore;
-            _BusinessCore.ExportMode = EnumExportMode.Selected;
+            _BusinessCore.ExportMode = EnumExportMode.CHANGES;
             _ChangeFrom = From;
             _ISObjectType = inISObjectType;
             // Same as the first constructor, except the collection is bound through the exchange

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Text;
 using System.Xml.Xsl;
-using Quaretix.InShop.UserInterface;
 using Quaretix.InShop.DataTransfer;
 using Quaretix.InShop.Misc.General;
 using Quaretix.InShop.BusinessLayer.BusinessConfig;

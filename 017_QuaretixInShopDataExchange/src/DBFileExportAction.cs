@@ -8,7 +8,6 @@ using System.Data.SqlClient;
 using System.Net;
 using Quaretix.InShop.DataTransfer;
 using Quaretix.InShop.BusinessLayer;
-using Quaretix.InShop.Common;
 using System.Security.Cryptography;
 
 using _IO = System.IO.Win32;
@@ -240,7 +239,7 @@ namespace Quaretix.InShop.DataExchange
 
             Next(EnumAction.LOGIN.ToString(), _Files.Count, out _Cancel, EnumFinishState.SUCCESS);
             if (Cancel) return EnumFinishState.CANCELLED;
-            _Transfer.SendWWWRequest(DataTransporter.EnumWWWAction.LOGIN, null);
+            _Transfer.SendWWWRequest(DataTransporter.EnumWWWAction.SHOPLOGIN, null);
             RunFinishSubAction(EnumFinishState.SUCCESS);
 
             Hashtable ht = new Hashtable();
@@ -250,7 +249,7 @@ namespace Quaretix.InShop.DataExchange
 
             Next(EnumAction.UNPACKING.ToString(), _Files.Count, out _Cancel, EnumFinishState.SUCCESS);
             if (Cancel) return EnumFinishState.CANCELLED;
-            _Transfer.SendWWWRequest(DataTransporter.EnumWWWAction.UNPACK, ht);
+            _Transfer.SendWWWRequest(DataTransporter.EnumWWWAction.UNPACKINGDATAEX, ht);
             RunFinishSubAction(EnumFinishState.SUCCESS);
 			
             #endregion Unpacking Data
@@ -270,7 +269,7 @@ namespace Quaretix.InShop.DataExchange
             if (!picInfo.IsWebRef)
             {
                 //Pokud neni split, vyvarujeme se tomu, aby se opet nezkopirovaly uz jednou exportovane obrazky
-                if (_UserData.ExchangeMode == EnumExchangeMode.SPLIT
+                if (_UserData.ExchangeMode == EnumExchangeMode.CHANGES
                                 && picInfo.ObjectServerUpdating > DateTime.MinValue
                                     && picInfo.ChangedOn < picInfo.ObjectServerUpdating && !(this is DBFileExportToDir))
                 {

@@ -5,8 +5,6 @@ using System.Collections.Generic;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.Designer.SQLFS;
 using Quaretix.InShop.DataTransfer;
-using Quaretix.InShop.Logging;
-using Quaretix.Connectors.DataFiles;
 using System.Web.Services.Description;
 using System.Xml;
 

@@ -11,9 +11,7 @@ using System.Drawing.Imaging;
 
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.DataTransfer;
-using MoneyDBConnect;
 using Quaretix.InShop.DataConnectors;
-using Quaretix.InShop.DataConnectors.NonShared;
 using System.Data.SqlClient;
 using Quaretix.inShop.DatabaseLayer.DBEngine;
 using System.Security.Cryptography;
@@ -294,7 +292,7 @@ namespace Quaretix.InShop.DataExchange
                 data2.Add("Source", @"data\in\" + _ExchangerID + @"\FILES");
                 data2.Add("Destination", "files");
                 operation = "unpacking data in";
-                _DataTransfer.SendWWWRequest(DataTransporter.EnumWWWAction.UNPACK_DATA, data2);
+                _DataTransfer.SendWWWRequest(DataTransporter.EnumWWWAction.UNPACKINGDATAEX, data2);
 
             }
             catch (Exception ex)

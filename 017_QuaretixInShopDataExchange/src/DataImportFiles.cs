@@ -15,11 +15,7 @@ using System.ComponentModel;
 
 using LumenWorks.Framework.IO.Csv;
 
-using Quaretix.InShop.GlobalInterfaces;
-using Quaretix.InShop.BusinessBase;
-using Quaretix.InShop.BusinessConfig;
 using Quaretix.InShop.DataTransfer;
-using Quaretix.InShop.Interfaces;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.Misc.General;
 using Quaretix.InShop.Misc.Xml;
@@ -430,10 +426,10 @@ namespace Quaretix.InShop.DataExchange
 
                         switch (exchangeMode)
                         {
-                            case EnumExchangeMode.ImportOnlyChanges:
+                            case EnumExchangeMode.CHANGES:
                                 modes = csvRootNode.SetBindImportMode ? "bind_changes" : "changes";
                                 break;
-                            case EnumExchangeMode.ImportAll:
+                            case EnumExchangeMode.ALL:
                                 modes = csvRootNode.SetBindImportMode ? "bind" : "all";
                                 break;
                             default:

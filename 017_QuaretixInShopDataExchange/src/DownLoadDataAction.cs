@@ -43,7 +43,7 @@ namespace Quaretix.InShop.DataExchange
                     return EnumFinishState.CANCELLED;
 
                 //spakování
-                _Transfer.SendWWWRequest(DataTransporter.EnumWWWAction.ActPacking1, null);          
+                _Transfer.SendWWWRequest(DataTransporter.EnumWWWAction.PACKINGDATA, null);          
                 RunFinishSubAction(EnumFinishState.SUCCESS);
                 if (Cancel)
                     return EnumFinishState.CANCELLED;

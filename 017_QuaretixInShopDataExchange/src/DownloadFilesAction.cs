@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using Quaretix.InShop.DataTransfer;
-using Quaretix.InShop.DataTransfer.LogicObject;
 using System.Collections;
 
 namespace Quaretix.InShop.DataExchange
@@ -42,7 +41,7 @@ namespace Quaretix.InShop.DataExchange
       if (_ExchCfg.Configuration.ChildNodes.Count > 0)
       {
         Next(EnumAction.REMOTEPACKING.ToString(), 1, out _Cancel, EnumFinishState.UNDEFINED);
-        _Transfer.SendWWWRequest(DataTransporter.EnumWWWAction.PackManualFiles, (Hashtable)null);
+        _Transfer.SendWWWRequest(DataTransporter.EnumWWWAction.PACKINGADDINGFILES, (Hashtable)null);
         RunFinishSubAction(EnumFinishState.SUCCESS);
         if (_Cancel) return EnumFinishState.CANCELLED;
 

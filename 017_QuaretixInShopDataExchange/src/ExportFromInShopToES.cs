@@ -1,26 +1,12 @@
 using System;
 using Quaretix.InShop.DataConnectors;
-using Quaretix.InShop.BusinessLayer.FileSystemObjects;
-using Quaretix.InShop.BusinessLayer.ViewObjects;
 using Quaretix.InShop.BusinessLayer;
-using Quaretix.InShop.Logging;
 using Quaretix.InShop.Misc.Xml;
-using Quaretix.InShop.Logging.Macro;
 using Quaretix.InShop.Misc;
 using System.Windows.Forms;
-using Quaretix.InShop.BusinessLayer.DynamicSql;
-using Quaretix.InShop.Logging.Core;
-using Quaretix.InShop.BusinessLayer.Library;
-using Quaretix.InShop.Misc.Web;
-using Codebooks;
 using System.Web;
 using System.Data.SqlClient;
-using Quaretix.InShop.BusinessLayer.Promotions;
-using Quaretix.InShop.BusinessLayer.Broadcasts;
-using Quaretix.InShop.Logging.Modules.Backup;
 using System.Data;
-using Quaretix.InShop.Misc.Converters;
-using Quaretix.InShop.BusinessLayer.Files;
 using System.Xml.Xsl;
 using Quaretix.InShop.BusinessLayer.DataExchangeConfig;
 using Quaretix.InShop.DataTransfer;
@@ -83,10 +69,10 @@ namespace Quaretix.InShop.DataExchange
         {            
             switch (e.ActionIdentifier)
             {
-                case global::Quaretix.InShop.DataConnectors.ActionsIdentifier.Export_EXPORT_STARTED:
+                case global::Quaretix.InShop.DataConnectors.ActionsIdentifier.TransformData:
                     Next("DC_" + e.ActionIdentifier, 1, out _Cancel, EnumFinishState.UNDEFINED);
                     break;
-                case global::Quaretix.InShop.DataConnectors.ActionsIdentifier.Export_EXPORT_FINISHED:
+                case global::Quaretix.InShop.DataConnectors.ActionsIdentifier.DataProviderUpdateData:
                     Next("DC_" + e.ActionIdentifier, 1, out _Cancel, EnumFinishState.SUCCESS);
                     break;
                 default:
@@ -101,11 +87,11 @@ namespace Quaretix.InShop.DataExchange
         {           
             switch (e.ActionIdentifier)
             {
-                case global::Quaretix.InShop.DataConnectors.ActionsIdentifier.Export_FAILED:
-                case global::Quaretix.InShop.DataConnectors.ActionsIdentifier.Export_EXPORT_FINISHED:
+                case global::Quaretix.InShop.DataConnectors.ActionsIdentifier.Export:
+                case global::Quaretix.InShop.DataConnectors.ActionsIdentifier.DataProviderUpdateData:
                     // Errors and storno are both reported as WITHERRORS for the finish sub-action;
                     // the final state below separates them.
-                    if (e.State == Quaretix.InShop.DataConnectors.States.COMPLETED_WITH_ERRORS || e.State == Quaretix.InShop.DataConnectors.States.COMPLETED_WITH_STORNO)
+                    if (e.State == Quaretix.InShop.DataConnectors.States.WithErrors || e.State == Quaretix.InShop.DataConnectors.States.Cancelled)
                         RunFinishSubAction(EnumFinishState.WITHERRORS);
                     else
                         RunFinishSubAction(EnumFinishState.SUCCESS);
@@ -118,7 +104,7 @@ namespace Quaretix.InShop.DataExchange
 
             if (e.IsExecuteCompleted)
             {
-                if (e.State == Quaretix.InShop.DataConnectors.States.COMPLETED_WITH_SUCCESS){
+                if (e.State == Quaretix.InShop.DataConnectors.States.Success){
                     
                     // Last-export times are saved only on full success. The key is upper-cased for
                     // the lookup, so the dictionary must also answer to the upper-cased key.
@@ -132,11 +118,11 @@ namespace Quaretix.InShop.DataExchange
                 // previous state value.
                 Completed = true;
                 switch (e.State) {
-                    case Quaretix.InShop.DataConnectors.States.COMPLETED_WITH_SUCCESS: state = EnumFinishState.SUCCESS;
+                    case Quaretix.InShop.DataConnectors.States.Success: state = EnumFinishState.SUCCESS;
                         break;
-                    case Quaretix.InShop.DataConnectors.States.COMPLETED_WITH_ERRORS: state = EnumFinishState.WITHERRORS;
+                    case Quaretix.InShop.DataConnectors.States.WithErrors: state = EnumFinishState.WITHERRORS;
                         break;
-                    case Quaretix.InShop.DataConnectors.States.COMPLETED_WITH_STORNO: state = EnumFinishState.ABORT;
+                    case Quaretix.InShop.DataConnectors.States.Cancelled: state = EnumFinishState.ABORT;
                         break;
                     default: state = EnumFinishState.UNDEFINED;
                         break;
@@ -152,8 +138,8 @@ namespace Quaretix.InShop.DataExchange
         private void DataConnector_ExecuteFailed(object sender, ExecutedFailEventArgs e)
         {
             Completed = true;
-            // A storno exception counts as a user abort; any other exception is an unknown error.
-            state = e.Exception is global::Quaretix.InShop.DataConnectors.Exceptions.ExecutedStornoException ? EnumFinishState.ABORT : EnumFinishState.UNKNOWN_ERROR;
+            // A storno exception counts as a user abort; any other exception aborts as well.
+            state = e.Exception is global::Quaretix.InShop.DataConnectors.Exceptions.ExecutedStornoException ? EnumFinishState.ABORT : EnumFinishState.ABORT;
             RunFinishSubAction(state);
         }
 

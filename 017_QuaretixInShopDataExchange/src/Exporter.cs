@@ -203,7 +203,7 @@ namespace Quaretix.InShop.DataExchange
             // Server-side date criteria are only sent when a real start date is given;
             // DateTime.MinValue means no lower bound.
             if (_BusinessCore.ServerMode) PrepareExport(false, From, useSelectionCriteriaOnServer && From > DateTime.MinValue);
-            _Mode = EnumExchangeMode.changes;
+            _Mode = EnumExchangeMode.CHANGES;
             List<DefaultProps> dummy;
             ISObjectType type = StaticFuncs.GetIsObjectType(_BusinessCore, ISObjectTypeConfig, out dummy);
             if (type == null) throw new EISObjectTypeNotExists(ISObjectTypeConfig);
@@ -229,7 +229,7 @@ namespace Quaretix.InShop.DataExchange
         public EnumFinishState ExportAll(string ISObjectTypeConfig) {
             List<DefaultProps> dummy;
             ISObjectType type = StaticFuncs.GetIsObjectType(_BusinessCore, ISObjectTypeConfig, out dummy);
-            _Mode = EnumExchangeMode.all;
+            _Mode = EnumExchangeMode.ALL;
             if (type == null) throw new EISObjectTypeNotExists(ISObjectTypeConfig);
             ExchConfig config;
             if (_ExportDocument == null) config = new ExchConfig(ExportConfig, _ActiveNode); else config = new ExchConfig(_ExportDocument, _ActiveNode);

@@ -1,9 +1,7 @@
 using System.Collections;
 
 using Quaretix.InShop.DataTransfer;
-using Quaretix.InShop.Pohoda;
 using Quaretix.InShop.BusinessLayer;
-using BData = Quaretix.InShop.BusinessLayer.Data;
 
 namespace Quaretix.InShop.DataExchange
 {
@@ -80,7 +78,7 @@ namespace Quaretix.InShop.DataExchange
         Hashtable ht = new Hashtable();
         // Any logged import error row reports -1 to the shop; an empty error table reports 100.
         ht.Add("ExchangeStatus", _UserData.ErrorTable.Rows.Count > 0 ? -1 : 100);
-        _Transfer.SendWWWRequest(DataTransporter.EnumWWWAction.ACTION_FINISHDOWNLOAD, ht);
+        _Transfer.SendWWWRequest(DataTransporter.EnumWWWAction.FINISHEXPORTFROMSERVER, ht);
         RunFinishSubAction(EnumFinishState.SUCCESS);
         #endregion Success
       }

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.DatabaseLayer;
-using Quaretix.InShop.DatabaseLayer.DbEngineException;
 
 namespace Quaretix.InShop.DataExchange
 {

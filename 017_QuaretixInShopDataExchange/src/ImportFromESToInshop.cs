@@ -75,12 +75,12 @@ namespace Quaretix.InShop.DataExchange
         }
         private void DataConnector_ExecuteBegin(object sender, ExecutedBeginEventArgs e)
         {
-            if (e.ActionIdentifier == ActionsIdentifier.execInsertedOrdersDownload)
+            if (e.ActionIdentifier == ActionsIdentifier.DataProviderSelectData)
             {
                 Next("DC_" + e.ActionIdentifier.ToString(), 1, out _Cancel, EnumFinishState.UNDEFINED);
             }
 
-            if (e.ActionIdentifier == ActionsIdentifier.execOrdersDownload)
+            if (e.ActionIdentifier == ActionsIdentifier.TransformData)
             {
                 Next("DC_" + e.ActionIdentifier.ToString(), 1, out _Cancel, EnumFinishState.SUCCESS);
             }
@@ -110,8 +110,8 @@ namespace Quaretix.InShop.DataExchange
 
         private void DataConnector_ExecuteFailed(object sender, ExecutedFailEventArgs e)
         {
-            // A storno exception is reported as STORNOED, and any other failure as WITHERRORS.
-            state = e.Exception is ExecutedStornoException ? EnumFinishState.STORNOED : EnumFinishState.WITHERRORS;
+            // A storno exception is reported as CANCELLED, and any other failure as WITHERRORS.
+            state = e.Exception is ExecutedStornoException ? EnumFinishState.CANCELLED : EnumFinishState.WITHERRORS;
             
             Completed = true;
 

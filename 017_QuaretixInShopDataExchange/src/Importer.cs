@@ -936,7 +936,7 @@ namespace Quaretix.InShop.DataExchange
                        );
                     }
 
-                    EnumSaveState beforeObjectPrepare = EnumSaveState.Update;
+                    EnumSaveState beforeObjectPrepare = EnumSaveState.UPDATED;
 
                     bo.PrepareForUpdate();
                     if (bo is ISObjectBase)
@@ -959,7 +959,7 @@ namespace Quaretix.InShop.DataExchange
                     #endregion
 
                     //ignorovat pridani noveho objektu, ktery je oznacen ke smazani
-                    if ((InsertDisabled) && (bo.GetTotalSaveState() == EnumSaveState.Insert))
+                    if ((InsertDisabled) && (bo.GetTotalSaveState() == EnumSaveState.INSERTED))
                     {
                         // The matching identity's node is cleared, so the insert phase does not
                         // try to add this record again.
@@ -985,18 +985,18 @@ namespace Quaretix.InShop.DataExchange
                                 idsCount--;
                                 Position++;
                                 DebugLog("  externalid found in xml");
-                                if (compareStatisticsFirstTime && (bo.GetTotalSaveState() != EnumSaveState.Insert))
+                                if (compareStatisticsFirstTime && (bo.GetTotalSaveState() != EnumSaveState.INSERTED))
                                     recordCounts.IncExistingCount();
 
 
-                                if (bo.GetTotalSaveState() == EnumSaveState.Insert)
-                                    beforeObjectPrepare = EnumSaveState.Insert;
+                                if (bo.GetTotalSaveState() == EnumSaveState.INSERTED)
+                                    beforeObjectPrepare = EnumSaveState.INSERTED;
                                 else
-                                    beforeObjectPrepare = EnumSaveState.Edit;
+                                    beforeObjectPrepare = EnumSaveState.UPDATED;
 
                                 // With OnlyInsert, existing objects are counted as ignored edits.
                                 // Objects that still need inserting are loaded anyway.
-                                if (!OnlyInsert || ((bo.GetTotalSaveState() == EnumSaveState.Insert)))
+                                if (!OnlyInsert || ((bo.GetTotalSaveState() == EnumSaveState.INSERTED)))
                                 {
                                     // import existujicich dat                            
                                     if ((_Mode == EnumImportMode.BIND) || (_Mode == EnumImportMode.BIND_CHANGES))
@@ -1012,9 +1012,9 @@ namespace Quaretix.InShop.DataExchange
                                         {
                                             // In bind mode new part objects are not loaded here.
                                             // Only existing parts are filled from the file.
-                                            if (!(bo as ISObjectBase).GetTotalSaveState().Equals(EnumSaveState.Insert))
+                                            if (!(bo as ISObjectBase).GetTotalSaveState().Equals(EnumSaveState.INSERTED))
                                             {
-                                                beforeObjectPrepare = EnumSaveState.Edit;
+                                                beforeObjectPrepare = EnumSaveState.UPDATED;
                                                 // Must be read before LoadFromXml, because loading
                                                 // can change ChangedOn.
                                                 bool wasObjectAlreadyEdited = getWasObjectAlreadyEdited(bo);
@@ -1036,7 +1036,7 @@ namespace Quaretix.InShop.DataExchange
                                             }
                                         }
                                         info.releaseNode();
-                                        if (beforeObjectPrepare == EnumSaveState.Insert)
+                                        if (beforeObjectPrepare == EnumSaveState.INSERTED)
                                             deletedSaveCount++;
                                         else
                                             notDeletedCount++;
@@ -1045,17 +1045,17 @@ namespace Quaretix.InShop.DataExchange
                                     {
                                         bool objectWasCreated = false;
                                         info = (BaseObjectInfo)identities[tmpExternalID];
-                                        if (bo.GetTotalSaveState() == EnumSaveState.Insert)
+                                        if (bo.GetTotalSaveState() == EnumSaveState.INSERTED)
                                         {
                                             DebugLog("  adding new record: " + tmpExternalID);
                                             bo.PrefillValues();
                                             objectWasCreated = true;
-                                            beforeObjectPrepare = EnumSaveState.Insert;
+                                            beforeObjectPrepare = EnumSaveState.INSERTED;
                                         }
                                         else
                                         {
                                             DebugLog("  editing record: " + tmpExternalID);
-                                            beforeObjectPrepare = EnumSaveState.Edit;
+                                            beforeObjectPrepare = EnumSaveState.UPDATED;
                                             // The result is not used on this path. Edits are
                                             // judged later by getIsObjectEditedNow.
                                             bool wasObjectAlreadyEdited = getWasObjectAlreadyEdited(bo);
@@ -1114,7 +1114,7 @@ namespace Quaretix.InShop.DataExchange
                                         // the insert phase skips it.
                                         info.releaseNode();
 
-                                        if (beforeObjectPrepare == EnumSaveState.Insert)
+                                        if (beforeObjectPrepare == EnumSaveState.INSERTED)
                                             deletedSaveCount++;
                                         else
                                             notDeletedCount++;
@@ -1154,7 +1154,7 @@ namespace Quaretix.InShop.DataExchange
                             else
                             {
                                 #region "Objekt ozanol jen v DB, je nutne zkontrolovat zda muze byt smazan"
-                                beforeObjectPrepare = EnumSaveState.Delete;
+                                beforeObjectPrepare = EnumSaveState.DELETED;
                                 bool deleted = false;
                                 bool registeredDelete = false;
                                 // Reached when the stored object's external ID is not in the file.
@@ -1340,13 +1340,13 @@ namespace Quaretix.InShop.DataExchange
                                         // nothing.
                                         switch (beforeObjectPrepare)
                                         {
-                                            case EnumSaveState.Insert:
+                                            case EnumSaveState.INSERTED:
                                                 recordCounts.IncFailedAddCount();
                                                 break;
-                                            case EnumSaveState.Edit:
+                                            case EnumSaveState.UPDATED:
                                                 recordCounts.IncFailedEditCount();
                                                 break;
-                                            case EnumSaveState.Delete:
+                                            case EnumSaveState.DELETED:
                                                 recordCounts.IncFailedDeleteCount();
                                                 break;
                                         }
@@ -1527,7 +1527,7 @@ namespace Quaretix.InShop.DataExchange
                                     // In bind mode only objects that already exist are loaded. If
                                     // the lookup would create a new object, the record is left
                                     // alone.
-                                    if (!(lastisobject.GetTotalSaveState().Equals(EnumSaveState.Insert)))
+                                    if (!(lastisobject.GetTotalSaveState().Equals(EnumSaveState.INSERTED)))
                                     {
                                         DebugLog("  loading new bind record " + info_found_insert.ExternalID);
                                         lastisobject.PrepareForUpdate();
@@ -1547,7 +1547,7 @@ namespace Quaretix.InShop.DataExchange
 
                                 // With InsertDisabled, an external ID that has no stored object is
                                 // counted as an ignored new record and is not loaded.
-                                if (InsertDisabled && (lastisobject.GetTotalSaveState() == EnumSaveState.Insert))
+                                if (InsertDisabled && (lastisobject.GetTotalSaveState() == EnumSaveState.INSERTED))
                                 {
                                     DebugLog("  adding disabled, ignoring record " + info_found_insert.ExternalID);
                                     recordCounts.IncIgnoredNewCount();
@@ -1649,18 +1649,18 @@ namespace Quaretix.InShop.DataExchange
                     problematicList[prob_pos].Save();
                     switch (preSaveState)
                     {
-                        case EnumSaveState.Insert:
+                        case EnumSaveState.INSERTED:
                             deletedSaveCount++;
                             recordCounts.IncAddedCount();
                             break;
-                        case EnumSaveState.Edit:
+                        case EnumSaveState.UPDATED:
                             count_problematic++;
                             if (this.getIsObjectEditedNow(problematicList[prob_pos], compareTime))
                                 recordCounts.IncEditedCount();
                             else if (compareStatisticsFirstTime)
                                 recordCounts.IncUnchangedCount();
                             break;
-                        case EnumSaveState.Delete:
+                        case EnumSaveState.DELETED:
                             recordCounts.IncDeletedCount();
                             count_problematic++;
                             break;
@@ -1716,13 +1716,13 @@ namespace Quaretix.InShop.DataExchange
                     WriteImportError(ex, problematicList[prob_pos].PrimaryKey.ToString(), ActionName, protocolIdentity);
                     switch (preSaveState)
                     {
-                        case EnumSaveState.Insert:
+                        case EnumSaveState.INSERTED:
                             recordCounts.IncFailedAddCount();
                             break;
-                        case EnumSaveState.Edit:
+                        case EnumSaveState.UPDATED:
                             recordCounts.IncFailedEditCount();
                             break;
-                        case EnumSaveState.Delete:
+                        case EnumSaveState.DELETED:
                             recordCounts.IncFailedDeleteCount();
                             break;
                     }

@@ -15,8 +15,6 @@ using Quaretix.InShop.DataExchange;
 using Quaretix.InShop.DataExchange.DataConnectors;
 using Quaretix.InShop.DataConnectors;
 using Quaretix.InShop.DataConnectors.Configurations;
-using Quaretix.Misc;
-using Quaretix.InShop.DataExchange.Web;
 
 namespace Quaretix.InShop.DataExchange
 {

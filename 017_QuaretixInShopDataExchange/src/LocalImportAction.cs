@@ -5,7 +5,6 @@ using Quaretix.InShop.DataTransfer;
 using Quaretix.InShop.BusinessLayer;
 using System.Xml;
 using System.IO;
-using Quaretix.InShop.Misc.ExceptionsUtil;
 using Quaretix.InShop.Misc.Exceptions;
 using Quaretix.InShop.Misc.General;
 
@@ -292,7 +291,7 @@ namespace Quaretix.InShop.DataExchange
 
                 switch (exchangeConfig.ImportModeEnum)
                 {
-                    case DataExchangeConfig.ExchConfigItem.EnumItemImportMode.INSERT:
+                    case BusinessLayer.DataExchangeConfig.ExchConfigItem.EnumItemImportMode.ONLYNEW:
                         importer.OnlyInsert = true;
                         break;
                 }
@@ -311,7 +310,7 @@ namespace Quaretix.InShop.DataExchange
                 // otherwise the data file.
                 bool DoNoteProcess = exchangeConfig.SkipIfSourceFileMissing && !File.Exists(transformedFile);
 
-                if (exchangeConfig.IsDisabled || exchangeConfig.ImportModeEnum == DataExchangeConfig.ExchConfigItem.EnumItemImportMode.NOTUSED
+                if (exchangeConfig.IsDisabled || exchangeConfig.ImportModeEnum == BusinessLayer.DataExchangeConfig.ExchConfigItem.EnumItemImportMode.NONE
                     || DoNoteProcess)
                 {
                     //preskoci tento objekt v progressbaru

@@ -50,7 +50,7 @@ namespace Quaretix.InShop.DataExchange
 					}
 
 				Next(EnumAction.LOGIN.ToString(), 2, out _Cancel, EnumFinishState.SUCCESS);
-				_Transfer.SendWWWRequest(DataTransporter.EnumWWWAction.LOGIN, null);
+				_Transfer.SendWWWRequest(DataTransporter.EnumWWWAction.SHOPLOGIN, null);
 				Next(EnumAction.SENDMAILING.ToString(), 3, out _Cancel, EnumFinishState.SUCCESS);
 				_Transfer.SendWWWRequest(DataTransporter.EnumWWWAction.SENDMAILING, null);
 

@@ -24,7 +24,6 @@ using Quaretix.InShop.Misc.Configuration;
 using Quaretix.InShop.Misc.General;
 using Quaretix.InShop.Misc.Logging;
 using Quaretix.InShop.Misc.Monitoring;
-using Quaretix.Win32.Ipc;
 using System.Data.SqlClient;
 
 namespace Quaretix.InShop.DataExchange
@@ -883,7 +882,7 @@ namespace Quaretix.InShop.DataExchange
             _UserData.OutputDir = Path.Combine(_UserData.OutputDir, _UserData.ExchangerID);
             System.IO.Win32.DirectoryFunctions.CreateDirectory(_UserData.OutputDir, _UserData.AllowLongPathNames);
 
-            UserData.ExchangeMode = EnumExchangeMode.DirDialectOtherExport;
+            UserData.ExchangeMode = EnumExchangeMode.CHANGES;
 
             if (UserData.IDSelectedLanguage > 0) {
                             _BusinessCore.ActiveLanguage = _BusinessCore.GetLanguage(UserData.IDSelectedLanguage);
@@ -921,7 +920,7 @@ namespace Quaretix.InShop.DataExchange
 
         public void FillDemoData() {
             _UserData.ExchangeDirect = 1;
-            _UserData.ExchangeMode = EnumExchangeMode.Standard;
+            _UserData.ExchangeMode = EnumExchangeMode.ALL;
             _UserData.InsertDisabled = false;
             _UserData.ForcedImportType = (byte) 0;
 
@@ -1022,7 +1021,7 @@ namespace Quaretix.InShop.DataExchange
         public void SynchronisationData() {
             DeleteOldDirectories();
             _ActionRuning = true;
-            UserData.ExchangeMode = EnumExchangeMode.DirDialectOtherExport;
+            UserData.ExchangeMode = EnumExchangeMode.CHANGES;
 
             //DownloadFromServer
             _UserData.ExchangeDirect = (byte) 2;
@@ -1243,7 +1242,7 @@ namespace Quaretix.InShop.DataExchange
 
                         result.Writer.WriteElementString("INVOKED", InvokeInfo.InvokeType.ToString());
 
-                        if (InvokeInfo.InvokeType == EnumExchangeInvokeType.ScheduledTask) {
+                        if (InvokeInfo.InvokeType == EnumExchangeInvokeType.SCHEDULED) {
                             result.Writer.WriteElementString("IDScheduledTask", InvokeInfo.IDScheduledTask.ToString());
                             result.Writer.WriteElementString("IDRun", InvokeInfo.IDRun.ToString());
                         }

@@ -129,7 +129,7 @@ namespace Quaretix.InShop.DataExchange
             config = ConfigurationManager.Load(DataConnectorDeployer.GetConfigPath(typeof(Quaretix.InShop.MoneyConnectors.MoneyConnector)));
             Quaretix.InShop.MoneyConnectors.MoneyConnector connector = new Quaretix.InShop.MoneyConnectors.MoneyConnector(config, new DataConnectorRelationDatabase(core.DBEngineMod, "MoneyConnector"), null);
             
-            connector.Conversion = Quaretix.InShop.DataConnectors.Mode.Conversion;
+            connector.Conversion = Quaretix.InShop.DataConnectors.Mode.All;
             connector.ExecuteFailed += delegate(object sender, ExecutedFailEventArgs e)
             {
                 throw new System.Exception(string.Format("Selhal export dat z Money - {0} : {1}", e.Message, e.Exception != null ? e.Exception.ToString() : string.Empty));

@@ -3,9 +3,8 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using Quaretix.InShop.BusinessLayer;
-using Quaretix.InShop.DataExchange.WebServices;
 using Quaretix.InShop.DataTransfer;
-using Quaretix.InShop.DatabaseLayer.SQL;
+using DataTransfer.DataConnectorConvertors;
 
 namespace Quaretix.InShop.DataExchange
 {
@@ -66,14 +65,14 @@ namespace Quaretix.InShop.DataExchange
         {
             if (isContextCheck)
             {
-                if (((userData.ExchangeDirect == (int)DataConnectorExchangeDirection.DIR_EXPORT)
-                    || (userData.ExchangeDirect == (int)DataConnectorExchangeDirection.DIR_EXCHANGE))
+                if (((userData.ExchangeDirect == (int)EnumExchangeDirect.UPLOAD)
+                    || (userData.ExchangeDirect == (int)EnumExchangeDirect.SYNCHRONISATION))
                     && ((userData.ExchangeMode == EnumExchangeMode.ALL)
                     && (!string.IsNullOrEmpty(userData.ExportType) && (userData.ExportType.ToLower().Contains("customers"))
                     && (userData.ExportType.ToLower().Contains("catalogue"))))) return true;
 
-                if (((userData.ExchangeDirect == (int)DataConnectorExchangeDirection.DIR_IMPORT)
-                    || (userData.ExchangeDirect == (int)DataConnectorExchangeDirection.DIR_EXCHANGE))
+                if (((userData.ExchangeDirect == (int)EnumExchangeDirect.DOWNLOAD)
+                    || (userData.ExchangeDirect == (int)EnumExchangeDirect.SYNCHRONISATION))
                     && ((string.IsNullOrEmpty(userData.ExportType)
                     || (!userData.ExportType.ToLower().Contains("customers")) && (!userData.ExportType.ToLower().Contains("catalogue"))))) return true;
             }
@@ -88,7 +87,7 @@ namespace Quaretix.InShop.DataExchange
         /// </summary>
         public void MarkLocalDataAsCheck()
         {
-            if (userData.ExchangeDirect != (int)DataConnectorExchangeDirection.DIR_IMPORT
+            if (userData.ExchangeDirect != (int)EnumExchangeDirect.DOWNLOAD
                       && (!string.IsNullOrEmpty(userData.ExportType))
                       && (userData.ExportType.ToLower().Contains("customers"))
                       && (userData.ExportType.ToLower().Contains("catalogue")))
@@ -122,7 +121,7 @@ namespace Quaretix.InShop.DataExchange
 
             con.Url = userData.ConfigTable.WWWAddress + "/inshop/webservices/MoneyConnectorConvertor.asmx";
 
-            RequestResult result = con.Login(userData.ServerUser, userData.ServerPassword);
+            global::DataTransfer.DataConnectorConvertors.RequestResult result = con.Login(userData.ServerUser, userData.ServerPassword);
 
             // A login error aborts the check instead of returning an empty list, which would count
             // as a pass.

@@ -137,12 +137,12 @@ namespace Quaretix.InShop.DataExchange
             if (_ForceDirection.HasValue)
                 _UserData.ExchangeDirect = (int)_ForceDirection.Value;
 
-            _Transfer.SendWWWRequest(DataTransporter.EnumWWWAction.InitRemoteDataExchange, null);
+            _Transfer.SendWWWRequest(DataTransporter.EnumWWWAction.SHOPLOGIN, null);
 
             object LastCall = null;
-            if (_UserData.ExchangeMode == EnumExchangeMode.ALLEXCEPTLOCATIONS)
+            if (_UserData.ExchangeMode == EnumExchangeMode.CHANGES)
             {
-                _Transfer.SendWWWRequest(DataTransporter.EnumWWWAction.IsLastCall, null, ref LastCall);
+                _Transfer.SendWWWRequest(DataTransporter.EnumWWWAction.GETLASTSUCCESSEXPORT, null, out LastCall);
                 // The last-call value returned by the remote side becomes the lower date bound for
                 // this mode.
                 _UserData.From = Convert.ToDateTime(LastCall);
@@ -171,7 +171,7 @@ namespace Quaretix.InShop.DataExchange
                 // SKIPPED so table positions stay aligned with configuration nodes.
                 if (!(bool)StaticFunctions.GetAttributeValue(n, "IsDisabled", typeof(bool), false))
                 {
-                    _Transfer.SendWWWRequest(DataTransporter.EnumWWWAction.ExportObjectToRemote, ht);
+                    _Transfer.SendWWWRequest(DataTransporter.EnumWWWAction.EXPORTDATA, ht);
                     RunFinishSubAction(EnumFinishState.SUCCESS);
                 }
                 else

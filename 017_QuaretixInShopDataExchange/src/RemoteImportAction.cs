@@ -6,7 +6,7 @@ using System.Collections;
 using Quaretix.InShop.Misc.General;
 using System.Data;
 using System.Xml;
-using MainExchanger;
+using static Quaretix.InShop.DataExchange.MainExchanger;
 
 
 namespace Quaretix.InShop.DataExchange
@@ -104,7 +104,7 @@ namespace Quaretix.InShop.DataExchange
 					_Hash.Add("ActionName", _Node.Name);
 					_Hash.Add("DataFile", _Node.Name + ".xml");
 					_Hash.Add("Config", _Node);
-					_Transfer.SendWWWRequest(DataTransporter.EnumWWWAction.READIMPORTDATAFILE, _Hash);
+					_Transfer.SendWWWRequest(DataTransporter.EnumWWWAction.IMPORTDATA, _Hash);
 
 					// Cursor is -1 until the handler has started a step; then the current table's
 					// reported State finishes its sub-action.
@@ -114,7 +114,7 @@ namespace Quaretix.InShop.DataExchange
 				else
 					_Cursor++;
 				}
-			_Transfer.SendWWWRequest(DataTransporter.EnumWWWAction.APPLYIMPORT, null);
+			_Transfer.SendWWWRequest(DataTransporter.EnumWWWAction.GETIMPORTDTATUS, null);
 			_Errors = _Transfer.ImportStatus;
 			_Data.ResultData = _Errors;
 			_Data.ErrorTable = _Errors.Tables[1];

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.Misc.Exceptions;
 using Quaretix.InShop.BusinessLayer.DynSql;
-using Quaretix.InShop.DataTransfer.LogicObject;
 
 namespace Quaretix.InShop.DataExchange
 {
@@ -25,8 +24,8 @@ namespace Quaretix.InShop.DataExchange
             prop = new DefaultProps();
             prop.Constraint = "RoleID";
             prop.Property = "Role";
-            prop.Value = Core.GetRole(EnumRole.Customer);
-            prop.ConstraintValue = ((int)EnumRole.Customer).ToString();
+            prop.Value = Core.GetRole(EnumRole.CUSTOMER);
+            prop.ConstraintValue = ((int)EnumRole.CUSTOMER).ToString();
             Props = new List<DefaultProps>();
             Props.Add(prop);
             break;
@@ -52,8 +51,8 @@ namespace Quaretix.InShop.DataExchange
               prop.Constraint = "IsNew";
               prop.Property = "New";
               prop.Value = 0;
-              prop.Operator = EnumCompareOperator.EQUAL;
-              prop.ConstraintValue = ((int)OrderStates.New).ToString();
+              prop.Operator = EnumCompareOperator.ISEQUAL;
+              prop.ConstraintValue = ((int)EnumOrderState.ISSUED).ToString();
               Props = new List<DefaultProps>();
               Props.Add(prop);
             }
@@ -67,8 +66,8 @@ namespace Quaretix.InShop.DataExchange
             prop.Constraint = "DiscountType";
             prop.Property = "DiscountType";
             prop.Value = 5;
-            prop.Operator = EnumCompareOperator.EQUAL;
-            prop.ConstraintValue = ((int)EnumDiscountType.PercentVolumeDiscount).ToString();
+            prop.Operator = EnumCompareOperator.ISEQUAL;
+            prop.ConstraintValue = ((int)EnumDiscountType.VOLUME).ToString();
             Props = new List<DefaultProps>();
             Props.Add(prop);
             break;
@@ -80,8 +79,8 @@ namespace Quaretix.InShop.DataExchange
             prop.Constraint = "DiscountType";
             prop.Property = "DiscountType";
             prop.Value = 3;
-            prop.Operator = EnumCompareOperator.EQUAL;
-            prop.ConstraintValue = ((int)EnumDiscountType.PercentActionDiscount).ToString();
+            prop.Operator = EnumCompareOperator.ISEQUAL;
+            prop.ConstraintValue = ((int)EnumDiscountType.ACTION).ToString();
             Props = new List<DefaultProps>();
             Props.Add(prop);
             break;
@@ -92,8 +91,8 @@ namespace Quaretix.InShop.DataExchange
             prop = new DefaultProps();
             prop.Constraint = "DiscountType";
             prop.Property = "DiscountType";
-            prop.Value = (int)EnumDiscountType.ExtraMoneyAmount;
-            prop.Operator = EnumCompareOperator.SMALLER;
+            prop.Value = (int)EnumDiscountType.AMMOUNT;
+            prop.Operator = EnumCompareOperator.LESS;
             prop.ConstraintValue = "100";
             Props = new List<DefaultProps>();
             Props.Add(prop);
@@ -105,16 +104,16 @@ namespace Quaretix.InShop.DataExchange
             prop = new DefaultProps();
             prop.Constraint = "DiscountType";
             prop.Property = "DiscountType";
-            prop.Value = (int)EnumDiscountType.ExtraMoneyAmount;
-            prop.Operator = EnumCompareOperator.SMALLER;
+            prop.Value = (int)EnumDiscountType.AMMOUNT;
+            prop.Operator = EnumCompareOperator.LESS;
             prop.ConstraintValue = "7";
             Props = new List<DefaultProps>();
             Props.Add(prop);
             prop = new DefaultProps();
             prop.Constraint = "DiscountType";
             prop.Property = "DiscountType";
-            prop.Value = (int)EnumDiscountType.ExtraMoneyAmount;
-            prop.Operator = EnumCompareOperator.BIGGER;
+            prop.Value = (int)EnumDiscountType.AMMOUNT;
+            prop.Operator = EnumCompareOperator.HIGHER;
             prop.ConstraintValue = "10";
             Props.Add(prop);
             break;
@@ -124,9 +123,9 @@ namespace Quaretix.InShop.DataExchange
             prop = new DefaultProps();
             prop.Constraint = "DiscountType";
             prop.Property = "DiscountType";
-            prop.Value = (int)EnumDiscountType.CashDiscount;
-            prop.Operator = EnumCompareOperator.EQUAL;
-            prop.ConstraintValue = ((int)EnumDiscountType.CashDiscount).ToString();
+            prop.Value = (int)EnumDiscountType.PERSONAL;
+            prop.Operator = EnumCompareOperator.ISEQUAL;
+            prop.ConstraintValue = ((int)EnumDiscountType.PERSONAL).ToString();
             Props = new List<DefaultProps>();
             Props.Add(prop);
             break;
@@ -136,9 +135,9 @@ namespace Quaretix.InShop.DataExchange
             prop = new DefaultProps();
             prop.Constraint = "DiscountType";
             prop.Property = "DiscountType";
-            prop.Value = (int)EnumDiscountType.AccountSpecialDiscount;
-            prop.Operator = EnumCompareOperator.EQUAL;
-            prop.ConstraintValue = ((int)EnumDiscountType.AccountSpecialDiscount).ToString();
+            prop.Value = (int)EnumDiscountType.SPECIAL;
+            prop.Operator = EnumCompareOperator.ISEQUAL;
+            prop.ConstraintValue = ((int)EnumDiscountType.SPECIAL).ToString();
             Props = new List<DefaultProps>();
             Props.Add(prop);
             break;
@@ -163,26 +162,26 @@ namespace Quaretix.InShop.DataExchange
         case "customer":
           // A new account, or one with no role (int.MinValue), gets the Customer role. An existing
           // account in another role is rejected, so an import cannot change the role.
-          if ((BObject.GetTotalSaveState() == EnumSaveState.NEW) || (((Account)BObject).IDRole == int.MinValue))
-            (((Account)BObject)).AccountRole = Core.GetRole(EnumRole.Customer);
-          else if (((Account)BObject).IDRole != (int)EnumRole.Customer)
+          if ((BObject.GetTotalSaveState() == EnumSaveState.INSERTED) || (((Account)BObject).IDRole == int.MinValue))
+            (((Account)BObject)).AccountRole = Core.GetRole(EnumRole.CUSTOMER);
+          else if (((Account)BObject).IDRole != (int)EnumRole.CUSTOMER)
             throw new EInvalidRole("Account already exists in another role " + ((Account)BObject).IDRole.ToString());
           return;
         case "volumediscount":
-          if (BObject.GetTotalSaveState() == EnumSaveState.NEW)
-            ((Discount)BObject).DiscountType = (Int16)EnumDiscountType.PercentVolumeDiscount;
+          if (BObject.GetTotalSaveState() == EnumSaveState.INSERTED)
+            ((Discount)BObject).DiscountType = (Int16)EnumDiscountType.VOLUME;
           return;
         case "actiondiscount":
-          if (BObject.GetTotalSaveState() == EnumSaveState.NEW)
-            ((Discount)BObject).DiscountType = (Int16)EnumDiscountType.PercentActionDiscount;
+          if (BObject.GetTotalSaveState() == EnumSaveState.INSERTED)
+            ((Discount)BObject).DiscountType = (Int16)EnumDiscountType.ACTION;
           return;
         case "personaldiscount":
-          if (BObject.GetTotalSaveState() == EnumSaveState.NEW)
-            ((Discount)BObject).DiscountType = (Int16)EnumDiscountType.CashDiscount;
+          if (BObject.GetTotalSaveState() == EnumSaveState.INSERTED)
+            ((Discount)BObject).DiscountType = (Int16)EnumDiscountType.PERSONAL;
           return;
         case "specialdiscount":
-          if (BObject.GetTotalSaveState() == EnumSaveState.NEW)
-            ((Discount)BObject).DiscountType = (Int16)EnumDiscountType.AccountSpecialDiscount;
+          if (BObject.GetTotalSaveState() == EnumSaveState.INSERTED)
+            ((Discount)BObject).DiscountType = (Int16)EnumDiscountType.SPECIAL;
           return;
       }
     }

@@ -28,7 +28,7 @@ namespace Quaretix.InShop.DataExchange
       // Writing straight into _Cancel lets a handler cancel before the web request; the request is
       // still sent and the check follows it.
       Next(EnumAction.TESTWWW.ToString(), 1, out _Cancel, EnumFinishState.UNDEFINED);
-      _Transfer.SendWWWRequest(DataTransporter.EnumWWWAction.TEST, null);
+      _Transfer.SendWWWRequest(DataTransporter.EnumWWWAction.TESTWEBSERVICE, null);
 
       if (Cancel) return EnumFinishState.CANCELLED;
 

@@ -88,7 +88,7 @@ namespace Quaretix.InShop.DataExchange
 
             Next(EnumAction.LOGIN.ToString(), 1, out _Cancel, EnumFinishState.SUCCESS);
             if (Cancel) return EnumFinishState.CANCELLED;
-            _Transporter.SendWWWRequest(DataTransporter.EnumWWWAction.ActLogin, null);
+            _Transporter.SendWWWRequest(DataTransporter.EnumWWWAction.SHOPLOGIN, null);
             RunFinishSubAction(EnumFinishState.SUCCESS);
 
             // The upload handlers are added on every run of ProcessAction, so running the action
@@ -102,13 +102,13 @@ namespace Quaretix.InShop.DataExchange
             Next(EnumAction.INIIMPORT.ToString(), 1, out _Cancel, EnumFinishState.SUCCESS);
             if (Cancel) return EnumFinishState.CANCELLED;
 
-            _Transporter.SendWWWRequest(DataTransporter.EnumWWWAction.ActInitImp, null);
+            _Transporter.SendWWWRequest(DataTransporter.EnumWWWAction.INITIMPORT, null);
             RunFinishSubAction(EnumFinishState.SUCCESS);
 
             Next(EnumAction.REMOTEUNPACKING.ToString(), 1, out _Cancel, EnumFinishState.SUCCESS);
             if(Cancel)return EnumFinishState.CANCELLED;
 
-            _Transporter.SendWWWRequest(DataTransporter.EnumWWWAction.ActRunImp, null);
+            _Transporter.SendWWWRequest(DataTransporter.EnumWWWAction.UNPACKINGDATA, null);
 
             // The remote import request has no progress of its own, so one unit is reported to
             // fill the one-unit step.

@@ -1,6 +1,5 @@
 using Quaretix.InShop.DataConnectors;
 using System.Xml;
-using DBEngine;
 
 namespace Quaretix.InShop.DataExchange
 {

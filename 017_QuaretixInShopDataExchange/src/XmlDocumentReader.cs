@@ -4,7 +4,6 @@ using System.Text;
 using System.Xml;
 using Quaretix.InShop.DataConnectors;
 using GotDotNet.XPath;
-using Quaretix.InShop.Imaging;
 
 namespace Quaretix.InShop.DataExchange
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Quaretix.InShop.Designer.GUI.Components;
-using Quaretix.InShop.DataAccess;
 
 namespace Quaretix.InShop.DataExchange {
     public partial class MailingPreviewForm : Form {

@@ -3,7 +3,9 @@
 //  - upload: the client puts zip parts by FTP into Inshop_Data\in\<exchange>\zip; UnPackingData
 //    unpacks them into Inshop_Data\in\<exchange>; each import (ImportDataAsynchronously) reads one
 //    table file there and stores it as the shop's data of that table (Inshop_Data\store\<table>.xml,
-//    the whole table: changes are not merged into earlier data);
+//    the whole table: changes are not merged into earlier data); each object of it (UniqueID) gets
+//    the shop's version and key, which the import status returns (table CHANGEOBJECTS) for the
+//    client to store (object type numbers from settings.json ObjectTypes, the shop's isobjecttype.xml);
 //  - download: ExportData writes the stored table to Inshop_Data\out\<exchange>\<table>.xml
 //    (in CHANGES mode only when the table changed after DateFrom), PackingData packs them into
 //    Inshop_Data\out\<exchange>\zip, which the client fetches by FTP;
@@ -52,11 +54,23 @@ namespace ShopWebServices
 		readonly Dictionary<string, Exchange> exchanges = new Dictionary<string, Exchange>(StringComparer.OrdinalIgnoreCase);
 		readonly Dictionary<string, AsyncAction> actions = new Dictionary<string, AsyncAction>();
 		readonly Dictionary<string, DateTime> lastExports = new Dictionary<string, DateTime>(StringComparer.OrdinalIgnoreCase);
+		/// <summary>The shop's object types: config name -> number.</summary>
+		readonly Dictionary<string, int> objectTypes = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
+		/// <summary>The shop's objects: "type/UniqueID" -> { version, key }.</summary>
+		readonly Dictionary<string, int[]> objects = new Dictionary<string, int[]>(StringComparer.OrdinalIgnoreCase);
 
 		public ExchangeService(Settings settings, HostingFolder folder)
 		{
 			this.settings = settings;
 			this.folder = folder;
+			if (File.Exists(settings.ObjectTypes))
+			{
+				XmlDocument types = new XmlDocument();
+				types.Load(settings.ObjectTypes);
+				foreach (XmlElement type in types.DocumentElement.ChildNodes.OfType<XmlElement>())
+					if (type.GetAttribute("strConfigName").Length > 0)
+						objectTypes[type.GetAttribute("strConfigName")] = int.Parse(type.GetAttribute("intIDISObjectType"));
+			}
 		}
 
 		public Action<XmlWriter> Invoke(SoapCall call)
@@ -230,6 +244,20 @@ namespace ShopWebServices
 					data.Load(file);
 					count = data.DocumentElement.ChildNodes.OfType<XmlElement>().Count();
 					File.Copy(file, folder.Store(table), true);
+					int type;
+					if (objectType != null && objectTypes.TryGetValue(objectType, out type))
+						foreach (XmlElement item in data.DocumentElement.ChildNodes.OfType<XmlElement>().Where(e => e.GetAttribute("UniqueID").Length > 0))
+						{
+							int[] stored;
+							lock (sync)
+							{
+								if (!objects.TryGetValue(type + "/" + item.GetAttribute("UniqueID"), out stored))
+									objects[type + "/" + item.GetAttribute("UniqueID")] = stored = new[] { 0, objects.Count + 1 };
+								stored[0]++;
+							}
+							lock (exchange.Status)
+								exchange.Status.Tables["CHANGEOBJECTS"].Rows.Add(stored[0], type, item.GetAttribute("UniqueID"), stored[1]);
+						}
 					action.Ok = true;
 				}
 				catch (Exception e)
@@ -238,8 +266,6 @@ namespace ShopWebServices
 					lock (exchange.Status)
 						exchange.Status.Tables["ERRORS"].Rows.Add(table, objectType, dataFile, action.Error);
 				}
-				lock (exchange.Status)
-					exchange.Status.Tables["IMPORTS"].Rows.Add(table, objectType, dataFile, count);
 				lock (action.Progress)
 				{
 					XmlElement node = action.Progress.CreateElement(table);
@@ -286,11 +312,12 @@ namespace ShopWebServices
 		static DataSet CreateStatus()
 		{
 			DataSet status = new DataSet("IMPORTSTATUS");
-			DataTable imports = status.Tables.Add("IMPORTS");
-			imports.Columns.Add("ACTIONNAME");
-			imports.Columns.Add("ISOBJECTTYPE");
-			imports.Columns.Add("DATAFILE");
-			imports.Columns.Add("RECORDS", typeof(int));
+			// the objects the imports of the exchange stored, with the shop's version and key
+			DataTable changes = status.Tables.Add("CHANGEOBJECTS");
+			changes.Columns.Add("intVersion", typeof(int));
+			changes.Columns.Add("intISobjectType", typeof(int));
+			changes.Columns.Add("strExternalID");
+			changes.Columns.Add("intIDServerPrimaryKey", typeof(int));
 			DataTable errors = status.Tables.Add("ERRORS");
 			errors.Columns.Add("ACTIONNAME");
 			errors.Columns.Add("ISOBJECTTYPE");
@@ -355,8 +382,10 @@ namespace ShopWebServices
 		Action<XmlWriter> GetExportState(string id)
 		{
 			Exchange exchange = Get(id);
+			// an XmlNode result: the client gets the element inside the result, one child per table
 			return w =>
 			{
+				w.WriteStartElement("EXPORTSTATE");
 				lock (exchange.ExportProgress)
 					foreach (string[] table in exchange.ExportProgress)
 					{
@@ -365,6 +394,7 @@ namespace ShopWebServices
 						w.WriteAttributeString("POSITION", table[1]);
 						w.WriteEndElement();
 					}
+				w.WriteEndElement();
 			};
 		}
 

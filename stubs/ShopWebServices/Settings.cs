@@ -24,6 +24,8 @@ namespace ShopWebServices
 		public List<Account> Users { get; set; } = new List<Account>();
 		public List<Account> FtpUsers { get; set; } = new List<Account>();
 		public List<string> EnabledModules { get; set; } = new List<string>();
+		/// <summary>The shop's object types (isobjecttype.xml of the installed UpgradeDB); relative to the settings file.</summary>
+		public string ObjectTypes { get; set; } = Path.Combine("..", "..", "UpgradeDB", "isobjecttype.xml");
 
 		/// <summary>
 		/// Options: --settings FILE, --http-port N, --ftp-port N, --root DIR.
@@ -42,6 +44,8 @@ namespace ShopWebServices
 				if (!Path.IsPathRooted(settings.RootFolder))
 					settings.RootFolder = Path.Combine(Path.GetDirectoryName(file), settings.RootFolder);
 			}
+			if (!Path.IsPathRooted(settings.ObjectTypes))
+				settings.ObjectTypes = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(file), settings.ObjectTypes));
 
 			for (int i = 0; i + 1 < args.Length; i++)
 			{

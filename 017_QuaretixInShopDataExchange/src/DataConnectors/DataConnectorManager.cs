@@ -129,10 +129,10 @@ namespace Quaretix.InShop.DataExchange.DataConnectors
 
             // Any Mode whose name contains "Change" marks the section as CHANGES, every other
             // non-ignored mode as ALL.
-            if (accounts != Mode.Ignore) AddSchemaToTargetSchema(CustomerImportSchemaPath, outputSchema, accounts.ToString().Contains("Change"), true);
-            if (orders != Mode.Ignore) AddSchemaToTargetSchema(OrdersImportSchemaPath, outputSchema, orders.ToString().Contains("Change"), true);
-            if (catalogue != Mode.Ignore) AddSchemaToTargetSchema(CatalogueImportSchemaPath, outputSchema, catalogue.ToString().Contains("Change"), true);
-            if (storeState != Mode.Ignore) AddSchemaToTargetSchema(StoreStatesImportSchemaPath, outputSchema, storeState.ToString().Contains("Change"), true);
+            if (accounts != Mode.None) AddSchemaToTargetSchema(CustomerImportSchemaPath, outputSchema, accounts.ToString().Contains("Change"), true);
+            if (orders != Mode.None) AddSchemaToTargetSchema(OrdersImportSchemaPath, outputSchema, orders.ToString().Contains("Change"), true);
+            if (catalogue != Mode.None) AddSchemaToTargetSchema(CatalogueImportSchemaPath, outputSchema, catalogue.ToString().Contains("Change"), true);
+            if (storeState != Mode.None) AddSchemaToTargetSchema(StoreStatesImportSchemaPath, outputSchema, storeState.ToString().Contains("Change"), true);
 
             string folder = Path.GetDirectoryName(schemaPath);
             // Only the folder is created here; Save then overwrites any file already at
@@ -148,8 +148,8 @@ namespace Quaretix.InShop.DataExchange.DataConnectors
 
             outputSchema.AppendChild(outputSchema.CreateElement("EXCHANGE"));
 
-            if (accounts != Mode.Ignore) AddSchemaToTargetSchema(CustomerExportSchemaPath, outputSchema, accounts.ToString().Contains("Change"), false);
-            if (orders != Mode.Ignore) AddSchemaToTargetSchema(OrdersExportSchemaPath, outputSchema, orders.ToString().Contains("Change"), false);
+            if (accounts != Mode.None) AddSchemaToTargetSchema(CustomerExportSchemaPath, outputSchema, accounts.ToString().Contains("Change"), false);
+            if (orders != Mode.None) AddSchemaToTargetSchema(OrdersExportSchemaPath, outputSchema, orders.ToString().Contains("Change"), false);
 
             string folder = Path.GetDirectoryName(schemaPath);
             if (!Directory.Exists(folder)) Directory.CreateDirectory(folder);

@@ -530,7 +530,7 @@ namespace Quaretix.InShop.DataExchange.SearchEngines
                 while (!fin.EndOfStream)
                 {
                     string SrcLine = fin.ReadLine();
-                    string DestLine = Misc.General.ExtendedHtmlUtility.RemoveDisabledChars(SrcLine);
+                    string DestLine = RalsaRel.Functions.RemoveInvalidXmlChars(SrcLine);
                     // Line endings are normalised by ReadLine and WriteLine, so only differences
                     // in content count as a change.
                     if (DestLine.CompareTo(SrcLine) != 0) bResult = true;                    
@@ -574,10 +574,10 @@ namespace Quaretix.InShop.DataExchange.SearchEngines
             col.ViewFilter.ForCurrentLang = true;
             DynSql.WhereFilterValue filterItem = col.ViewFilter.FilterRoot.AddFilterValue(core.Config.GetConstraint("Hidden"));
             filterItem.Value = 1;
-            filterItem.CompareOperator = DynSql.EnumCompareOperator.NotEqual;
+            filterItem.CompareOperator = DynSql.EnumCompareOperator.NONEQUAL;
             filterItem = col.ViewFilter.FilterRoot.AddFilterValue(core.Config.GetConstraint("EmptyLevel"));
             filterItem.Value = 1;
-            filterItem.CompareOperator = DynSql.EnumCompareOperator.NotEqualOrNull;
+            filterItem.CompareOperator = DynSql.EnumCompareOperator.NONEQUAL;
 
             // The tree is built from root.ChildLevels, the same collection the filters were added
             // to.
@@ -602,30 +602,30 @@ namespace Quaretix.InShop.DataExchange.SearchEngines
             core.LevelRootForSEO = root;
             /// Filtrace na typ produktu 3   (produkty kod shopu - disabled wires)
             DynSql.WhereFilterValue filterItem = col.ViewFilter.FilterRoot.AddFilterValue(core.Config.GetConstraint("ProductType"));
-            filterItem.CompareOperator = DynSql.EnumCompareOperator.NotEqual;
+            filterItem.CompareOperator = DynSql.EnumCompareOperator.NONEQUAL;
             filterItem.Value = 3;
             filterItem = col.ViewFilter.FilterRoot.AddFilterValue(core.Config.GetConstraint("Forbidden"));
-            filterItem.CompareOperator = DynSql.EnumCompareOperator.Equal;
+            filterItem.CompareOperator = DynSql.EnumCompareOperator.ISEQUAL;
             filterItem.Value = 0;
             filterItem = col.ViewFilter.FilterRoot.AddFilterValue(core.Config.GetConstraint("XmlForbidden"));
-            filterItem.CompareOperator = DynSql.EnumCompareOperator.Equal;
+            filterItem.CompareOperator = DynSql.EnumCompareOperator.ISEQUAL;
             filterItem.Value = 0;
 
             if (!item.ShowHidden)
             {                
                 filterItem = col.ViewFilter.FilterRoot.AddFilterValue(core.Config.GetConstraint("Hidden"));
-                filterItem.CompareOperator = DynSql.EnumCompareOperator.Equal;
+                filterItem.CompareOperator = DynSql.EnumCompareOperator.ISEQUAL;
                 filterItem.Value = 0;
 
                 filterItem = col.ViewFilter.FilterRoot.AddFilterValue(core.Config.GetConstraint("InLevelsHidden"));
-                filterItem.CompareOperator = DynSql.EnumCompareOperator.Equal;
+                filterItem.CompareOperator = DynSql.EnumCompareOperator.ISEQUAL;
                 filterItem.Value = 0;
             }
 
             if (!item.ShowPreparing)
             {
                 filterItem = col.ViewFilter.FilterRoot.AddFilterValue(core.Config.GetConstraint("preparing"));
-                filterItem.CompareOperator = DynSql.EnumCompareOperator.Equal;
+                filterItem.CompareOperator = DynSql.EnumCompareOperator.ISEQUAL;
                 filterItem.Value = 0;
             }
 
@@ -633,7 +633,7 @@ namespace Quaretix.InShop.DataExchange.SearchEngines
             if (item.ShowSaleForbiddenDisabled)
             {
                 filterItem = col.ViewFilter.FilterRoot.AddFilterValue(core.Config.GetConstraint("sellingnotallowed"));
-                filterItem.CompareOperator = DynSql.EnumCompareOperator.Equal;
+                filterItem.CompareOperator = DynSql.EnumCompareOperator.ISEQUAL;
                 filterItem.Value = 0;
             }
 
@@ -653,32 +653,32 @@ namespace Quaretix.InShop.DataExchange.SearchEngines
             if (!item.ShowHidden)
             {
                 filterItem = col.ViewFilter.FilterRoot.AddFilterValue(core.Config.GetConstraint("Hidden"));
-                filterItem.CompareOperator = DynSql.EnumCompareOperator.Equal;
+                filterItem.CompareOperator = DynSql.EnumCompareOperator.ISEQUAL;
                 filterItem.Value = 0;
 
                 filterItem = col.ViewFilter.FilterRoot.AddFilterValue(core.Config.GetConstraint("InLevelsHidden"));
-                filterItem.CompareOperator = DynSql.EnumCompareOperator.Equal;
+                filterItem.CompareOperator = DynSql.EnumCompareOperator.ISEQUAL;
                 filterItem.Value = 0;
             }
 
             if (item.ShowSaleForbiddenDisabled)
             {
                 filterItem = col.ViewFilter.FilterRoot.AddFilterValue(core.Config.GetConstraint("sellingnotallowed"));
-                filterItem.CompareOperator = DynSql.EnumCompareOperator.Equal;
+                filterItem.CompareOperator = DynSql.EnumCompareOperator.ISEQUAL;
                 filterItem.Value = 0;
             }
 
             if (!item.ShowPreparing)
             {
                 filterItem = col.ViewFilter.FilterRoot.AddFilterValue(core.Config.GetConstraint("preparing"));
-                filterItem.CompareOperator = DynSql.EnumCompareOperator.Equal;
+                filterItem.CompareOperator = DynSql.EnumCompareOperator.ISEQUAL;
                 filterItem.Value = 0;
             }
 
             if (item.ShowOnlyInStore)
             {
                 filterItem = col.ViewFilter.FilterRoot.AddFilterValue(core.Config.GetConstraint("notinstore"));
-                filterItem.CompareOperator = DynSql.EnumCompareOperator.Equal;
+                filterItem.CompareOperator = DynSql.EnumCompareOperator.ISEQUAL;
                 filterItem.Value = 0;
             }               
 
@@ -687,7 +687,7 @@ namespace Quaretix.InShop.DataExchange.SearchEngines
             if (item.MinAmountInStore!=int.MinValue)
             {
                 filterItem = col.ViewFilter.FilterRoot.AddFilterValue(core.Config.GetConstraint("AmountInStore"));
-                filterItem.CompareOperator = DynSql.EnumCompareOperator.GreaterOrEqual;
+                filterItem.CompareOperator = DynSql.EnumCompareOperator.HIGHEREQUAL;
                 filterItem.Value = item.MinAmountInStore;
             }
             
@@ -695,7 +695,7 @@ namespace Quaretix.InShop.DataExchange.SearchEngines
             if (item.MaxDeliveryTime!=int.MinValue)
             {
                 filterItem = col.ViewFilter.FilterRoot.AddFilterValue(core.Config.GetConstraint("DeliveryTime"));
-                filterItem.CompareOperator = DynSql.EnumCompareOperator.LessOrEqual;
+                filterItem.CompareOperator = DynSql.EnumCompareOperator.LESSEQUAL;
                 filterItem.Value = item.MaxDeliveryTime;
             }
 

@@ -4,7 +4,6 @@ namespace Quaretix.InShop.Designer.Codebooks.Payments.BuiltInPayments
     using System.Collections.Generic;
     using System.Drawing;
     using System.Windows.Forms;
-    using Quaretix.InShop.Designer.BusinessLayer;
     using Quaretix.InShop.Designer.GUI.Components;
     using Quaretix.InShop.Designer.Modules;
     using Quaretix.Utils;

@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
-using Quaretix.InShop.Designer.GUI.Codebook;
 using Quaretix.InShop.Designer.GUI.Dialogs;
-using Quaretix.InShop.Designer.GUI.TextEditors.Utils;
-using Quaretix.InShop.Designer.GUI.TextEditors;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.Modules;
 using System.Drawing;
@@ -84,7 +81,7 @@ namespace Quaretix.InShop.Designer.Codebooks.Payments.BuiltInPayments
         /// <summary>
         /// Vrátí logo Cetelemu
         /// </summary>
-        public Image PaymetLogo
+        public System.Drawing.Image PaymetLogo
         {
             get { return Quaretix.InShop.Designer.Codebooks.Properties.Resources.Cetelem; }
         }

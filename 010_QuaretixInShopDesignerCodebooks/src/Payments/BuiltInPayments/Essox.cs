@@ -79,7 +79,7 @@ namespace Quaretix.InShop.Designer.Codebooks.Payments.BuiltInPayments
             }
         }
 
-        public Image PaymetLogo
+        public System.Drawing.Image PaymetLogo
         {
             get
             {

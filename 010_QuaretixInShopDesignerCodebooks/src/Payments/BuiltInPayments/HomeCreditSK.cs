@@ -2,17 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using Quaretix.InShop.Designer.Codebooks.Payments;
-using Quaretix.Utils;
 using System.Drawing;
 using System.Windows.Forms;
-using Quaretix.Utils.Windows.Forms;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.Modules;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.LayoutModule;
-using Quaretix.InShop.DbEngine;
 using Quaretix.InShop.Misc.Exceptions;
-using Quaretix.InShop.CacheManager;
 
 namespace Quaretix.InShop.Designer.Codebooks.Payments.BuiltInPayments
 {

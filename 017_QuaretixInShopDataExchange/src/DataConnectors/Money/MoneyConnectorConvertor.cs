@@ -60,7 +60,7 @@ namespace Quaretix.InShop.DataExchange.DataConnectors.Money
             this.connectorManager.GenerateConfig();
             Configuration config = ConfigurationManager.Load(((Quaretix.InShop.DataConnectors.Configurations.Designer.BaseSetuper)this.connectorManager.Setuper).ConfigurationPath);
             // The connector is created in insert mode.
-            return new MoneyConnector(config, new XmlRelationDatabase(), null) { Conversion = Mode.Insert };
+            return new MoneyConnector(config, new XmlRelationDatabase(), null) { Conversion = Mode.All };
         }
 
         protected override string GetConvertorKey()
@@ -107,6 +107,14 @@ namespace Quaretix.InShop.DataExchange.DataConnectors.Money
                                                             new System.Data.SqlClient.SqlParameter("@userName", userName)) as string,
                 externalID, "Customers");
 
+        }
+
+        /// <summary>
+        /// Money conversion files hold only product and customer records; orders are not paired.
+        /// </summary>
+        protected override void ConvertOrder(XmlReader reader)
+        {
+            throw new NotImplementedException();
         }
         #endregion -- Methods -
     }

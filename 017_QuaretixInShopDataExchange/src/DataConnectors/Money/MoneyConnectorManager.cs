@@ -2,7 +2,6 @@ using System.IO;
 
 using Quaretix.InShop.Designer.Modules;
 using Quaretix.inShop.DatabaseLayer.DBEngine;
-using Quaretix.InShop.Designer.Controls.Common;
 using Quaretix.InShop.DataConnectors;
 using Quaretix.InShop.MoneyConnectors;
 using Quaretix.InShop.DataConnectors.Configurations;

@@ -56,7 +56,7 @@ namespace Quaretix.InShop.DataExchange.DataConnectors.MoneyS5
       // vytvoření konektoru
       Configuration config = ConfigurationManager.Load((connectorManager.Setuper as BaseSetuper).ConfigurationPath);
       MoneyS5Connector connector = new MoneyS5Connector(config, new XmlRelationDatabase(), connectorManager.getDataStore());
-      connector.Conversion = Mode.GENERATING;
+      connector.Conversion = Mode.All;
       return connector;
     }
 

@@ -1,9 +1,7 @@
 using System.IO;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.Designer.Modules;
-using Quaretix.InShop.Designer.Services;
 using Quaretix.InShop.MoneyS5Connectors;
-using Quaretix.InShop.BusinessLayer.Services;
 using Quaretix.InShop.DataConnectors.Configurations.Designer;
 using Quaretix.InShop.DataConnectors.DataExchangeLayer;
 

@@ -3,9 +3,7 @@ using System.IO;
 using System.Collections.Generic;
 using Quaretix.InShop.DataConnectors;
 using Quaretix.InShop.DataConnectors.DataExchangeLayer;
-using Quaretix.InShop.DataConnectors.Xml_Data;
 using Quaretix.InShop.DataConnectors.Configurations.Designer;
-using Quaretix.InShop.PohodaConnectors.Data.Pohoda;
 using Quaretix.InShop.DataConnectors.Relations;
 using System.Xml.Serialization;
 using System.Text;
@@ -61,7 +59,7 @@ namespace Quaretix.InShop.DataExchange.DataConnectors.Pohoda
 
                 PohodaConnector conn = new PohodaConnector(configuration, new XmlRelationDatabase(), null);
 
-                conn.ListAccountingUnit = Mode.Partial;
+                conn.ListAccountingUnit = Mode.All;
                 conn.ExecuteFailed += delegate(object sender, ExecutedFailEventArgs e)
                 {
                     OnLoadCompleted(new ExecuteCompletedEventArgs(e.Exception));

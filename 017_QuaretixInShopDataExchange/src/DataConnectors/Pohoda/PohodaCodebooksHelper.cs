@@ -6,11 +6,9 @@ using Quaretix.InShop.DataConnectors;
 using Quaretix.InShop.DataConnectors.Configurations;
 using Quaretix.InShop.DataConnectors.DataTransformLayer;
 using Quaretix.InShop.PohodaConnectors;
-using Quaretix.InShop.PohodaConnectors.PohodaUtil;
 using Quaretix.InShop.DataConnectors.Relations;
 using Quaretix.InShop.DataConnectors.Log.File;
 using Quaretix.InShop.DataConnectors.DataExchangeLayer;
-using Quaretix.InShop.DataConnectors.Controls.Wizards.Result;
 using System.Xml.Serialization;
 
 namespace Quaretix.InShop.DataExchange.DataConnectors.Pohoda
@@ -46,7 +44,7 @@ namespace Quaretix.InShop.DataExchange.DataConnectors.Pohoda
                 PohodaConnector pohodaConnector = new PohodaConnector(configuration, new XmlRelationDatabase(), null);
 
                 // Only the codebook import is switched on for this run.
-                pohodaConnector.ImportCodebooks = Mode.Enabled;
+                pohodaConnector.ImportCodebooks = Mode.All;
                 pohodaConnector.ExecuteFailed += (object sender, ExecutedFailEventArgs e) =>
                 {
                    OnLoadCompleted(new ExecuteCompletedEventArgs(e.Exception));                    

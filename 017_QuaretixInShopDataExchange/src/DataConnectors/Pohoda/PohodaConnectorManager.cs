@@ -4,10 +4,8 @@ using Quaretix.InShop.DataConnectors.Configurations;
 using Quaretix.InShop.PohodaConnectors;
 using Quaretix.InShop.DataConnectors;
 using Quaretix.InShop.DataConnectors.DataExchangeLayer;
-using Quaretix.InShop.Designer.Business.DataConnectors;
 using Quaretix.InShop.DataConnectors.Configurations.Designer;
 using Quaretix.InShop.Designer.Modules;
-using Quaretix.InShop.PohodaConnectors.Configurations.Designer;
 
 namespace Quaretix.InShop.DataExchange.DataConnectors.Pohoda
 {
@@ -81,7 +79,7 @@ namespace Quaretix.InShop.DataExchange.DataConnectors.Pohoda
             // file just written at the deployer's config path.
             validResult = this.GenerateConfig();
             if (validResult.IsValid)
-                return new PohodaConnector(this.DataConnectorDeployer.GetConfigPath(typeof(PohodaConnector)), new DataConnectorRelationDatabase(this.Infrastructure.DbEngine,"PohodaConnector"), getDataStore());
+                return new PohodaConnector(DataConnectorDeployer.GetConfigPath(typeof(PohodaConnector)), new DataConnectorRelationDatabase(this.Infrastructure.DbEngine,"PohodaConnector"), getDataStore());
 
             return null;
 
