@@ -5,6 +5,7 @@ using System.Drawing.Drawing2D;
 using System.Text;
 using System.Windows.Forms;
 using Quaretix.InShop.Designer.GUI.Components;
+using Quaretix.InShop.Designer.Warehouses;
 
 namespace Quaretix.InShop.Designer
 {
@@ -292,7 +293,7 @@ namespace Quaretix.InShop.Designer
     {
       if ((e != null) && (e.ClipRectangle.Height > 0) && (e.ClipRectangle.Width > 0))
       {
-        ColorElementData ced = ThemeColorManager.GetColorElementData(ColorElement.ToolStrip_Back);
+        ColorElementData ced = ThemeColorManager.GetColorElementData(ColorElement.MenuGradient);
         e.Graphics.FillRectangle(new LinearGradientBrush(((ScrollableControl)sender).ClientRectangle, ced.FirstColor, ced.SecondColor, ced.GradientAngle), e.ClipRectangle);
       }
     }
@@ -307,7 +308,7 @@ namespace Quaretix.InShop.Designer
 
       Modules.DesignerPaths dpaths = new Modules.DesignerPaths();
 
-      dpaths.ApplicationRoot = Application.StartupPath.Substring(0, Application.StartupPath.LastIndexOf(@"\"));
+      dpaths.ApplicationRoot = System.IO.Path.GetDirectoryName(Application.StartupPath);
       if (dpaths.ApplicationRoot.IndexOf(@"\") == -1)
         dpaths.ApplicationRoot += @"\";
 
@@ -326,11 +327,11 @@ namespace Quaretix.InShop.Designer
 
 
       
-      dpaths.Appdata = cAppCommonData.Substring(0, cAppCommonData.LastIndexOf(@"\"));
+      dpaths.Appdata = System.IO.Path.GetDirectoryName(cAppCommonData);
 
       string cAppLocalAppData = Application.LocalUserAppDataPath;
 
-      dpaths.LocalUser = cAppLocalAppData.Substring(0, cAppLocalAppData.LastIndexOf(@"\"));
+      dpaths.LocalUser = System.IO.Path.GetDirectoryName(cAppLocalAppData);
 
       string configFileName = System.IO.Path.Combine(dpaths.ApplicationRoot, @"Config\config.xml");
       Misc.Configuration.ConfigManager cfm = null;
@@ -532,7 +533,7 @@ namespace Quaretix.InShop.Designer
       }
       catch (Exception exc)
       {
-        BusinessCore.WriteMessage("Exception initializing CryptoProvider: " + exc.Message, 1, Misc.Logging.LogRequestType.StdOutputAndDB);
+        BusinessCore.WriteMessage("Exception initializing CryptoProvider: " + exc.Message, 1, Misc.Logging.LogRequestType.Error);
       }
 
       return null;
@@ -723,25 +724,16 @@ namespace Quaretix.InShop.Designer
         case Modules.DesignerModuleLayoutType.DockPanelLeft:
           clientArea = moduleClientPanel;
           break;
-        case Modules.DesignerModuleLayoutType.MDIForm:
-          clientArea = this;
-          break;
-        case Modules.DesignerModuleLayoutType.MainApplicationForm:
-          clientArea = this;
-          break;
         case Modules.DesignerModuleLayoutType.ModalForm:
           clientArea = this;
           break;
-        case Modules.DesignerModuleLayoutType.ModaldialogForm:
-          clientArea = this;
-          break;
-        case Modules.DesignerModuleLayoutType.ToolStripLeft:
+        case Modules.DesignerModuleLayoutType.StatusPanelLeft:
           clientArea = toolStripContainer.LeftToolStripPanel;
           break;
-        case Modules.DesignerModuleLayoutType.ToolStripRight:
+        case Modules.DesignerModuleLayoutType.StatusPanelRight:
           clientArea = toolStripContainer.RightToolStripPanel;
           break;
-        case Modules.DesignerModuleLayoutType.ToolStripTop:
+        case Modules.DesignerModuleLayoutType.StatusPanelTop:
           clientArea = toolStripContainer.TopToolStripPanel;
           break;
         case Modules.DesignerModuleLayoutType.WindowsForm:
@@ -1154,12 +1146,12 @@ namespace Quaretix.InShop.Designer
 
       DataExchange.EnumVersionStatus enumVersionStatus = inshopInstaller.CheckVersion(globVers.Major, globVers.Minor, globVers.Build);
 
-      if (enumVersionStatus == DataExchange.EnumVersionStatus.Success && _ForceUpdate)
-        enumVersionStatus = DataExchange.EnumVersionStatus.OkNeedDataUpgrade;
+      if (enumVersionStatus == DataExchange.EnumVersionStatus.OK && _ForceUpdate)
+        enumVersionStatus = DataExchange.EnumVersionStatus.UNSUCCESSDATA;
 
       switch (enumVersionStatus)
       {
-        case DataExchange.EnumVersionStatus.Upgradevailable:
+        case DataExchange.EnumVersionStatus.CLEAN:
           inshopInstaller.OnProgressInstall += new DataExchange.InshopInstaller.ProgressInstall(installer_OnProgressInstall);
           try
           {
@@ -1218,7 +1210,7 @@ namespace Quaretix.InShop.Designer
           }
 
           return 0;
-        case DataExchange.EnumVersionStatus.Upgrade:
+        case DataExchange.EnumVersionStatus.OLDDB:
 
           if (GUI.Dialogs.StandardHTMLDialog.Show(Designer.Infrastructure.LanguageManager.GetString(2134),
             Designer.Infrastructure.LanguageManager.GetString(2135), MessageBoxButtons.YesNo, MessageBoxIcon.Question,
@@ -1241,7 +1233,7 @@ namespace Quaretix.InShop.Designer
             return 1;
 
           return 0;
-        case DataExchange.EnumVersionStatus.OkNeedDataUpgrade:
+        case DataExchange.EnumVersionStatus.UNSUCCESSDATA:
 
           inshopInstaller.OnProgressInstall += new DataExchange.InshopInstaller.ProgressInstall(installer_OnProgressInstall);
           try
@@ -1257,7 +1249,7 @@ namespace Quaretix.InShop.Designer
           }
 
           return 0;
-        case DataExchange.EnumVersionStatus.TooLow:
+        case DataExchange.EnumVersionStatus.OLDAPP:
 
           Designer.SetSplashStatusMessage(Designer.Infrastructure.LanguageManager.GetString(1654));
           GUI.Dialogs.StandardHTMLDialog.Show(Designer.Infrastructure.LanguageManager.GetString(1654),
@@ -1265,7 +1257,7 @@ namespace Quaretix.InShop.Designer
             Designer.Infrastructure.LanguageManager);
 
           return 1;
-        case DataExchange.EnumVersionStatus.Success:
+        case DataExchange.EnumVersionStatus.OK:
 
           inshopInstaller.SpecialUpgradeDb();
           
@@ -1587,7 +1579,7 @@ namespace Quaretix.InShop.Designer
               throw new Exception(string.Format(GetLocalizedString(4), sqlserver));
             }
           }
-          else if (serviceStatus != Quaretix.Utils.ServiceStatus.Run)
+          else if (serviceStatus != Quaretix.Utils.ServiceStatus.Running)
           {
             throw new Exception(string.Format(GetLocalizedString(5), sqlserver));
           }
@@ -1604,7 +1596,7 @@ namespace Quaretix.InShop.Designer
 
       while (!checkconnection && failcount > 0)
       {
-        checkconnection = Designer.Infrastructure.DbEngine.CheckConnectionString(Designer.Infrastructure.DbEngine.ConnectionString, ref connError);
+        checkconnection = Designer.Infrastructure.DbEngine.CheckConnectionString(Designer.Infrastructure.DbEngine.ConnectionString, out connError);
         if (!checkconnection)
         {
           System.Threading.Thread.Sleep(1000);
@@ -1847,7 +1839,7 @@ namespace Quaretix.InShop.Designer
     private void CreateCoreMenuItems()
     {
       Designer.ModuleManager.AddMenuItem(new Modules.Menu.MenuItemInfo(Designer.ModuleUniqueID,
-          100, -1, 1, new ToolStripMenuItem(Designer.Infrastructure.LanguageManager.GetString(60)), Modules.Menu.MenuItemVisibility.DropDown_Button));
+          100, -1, 1, new ToolStripMenuItem(Designer.Infrastructure.LanguageManager.GetString(60)), Modules.Menu.MenuItemVisibility.Permanent));
 
       string userID;
       if (Designer.Infrastructure.BusinessCore.UserSession.UserAccount.Subject != null &&
@@ -1867,7 +1859,7 @@ namespace Quaretix.InShop.Designer
       switchUser.ShortcutKeys = Keys.Alt | Keys.F3;
 
       Designer.ModuleManager.AddMenuItem(new Modules.Menu.MenuItemInfo(Designer.ModuleUniqueID,
-              1109, 100, 109, switchUser, Modules.Menu.MenuItemVisibility.DropDown_Button));
+              1109, 100, 109, switchUser, Modules.Menu.MenuItemVisibility.Permanent));
 
       ToolStripMenuItem quitItem = new ToolStripMenuItem(
               Designer.Infrastructure.LanguageManager.GetString(62));
@@ -1875,18 +1867,18 @@ namespace Quaretix.InShop.Designer
       quitItem.ShortcutKeys = Keys.Alt | Keys.F4;
 
       Designer.ModuleManager.AddMenuItem(new Modules.Menu.MenuItemInfo(Designer.ModuleUniqueID,
-        1110, 100, 110, quitItem, Modules.Menu.MenuItemVisibility.DropDown_Button));
+        1110, 100, 110, quitItem, Modules.Menu.MenuItemVisibility.Permanent));
 
 
 
       Designer.ModuleManager.AddMenuItem(new Modules.Menu.MenuItemInfo(Designer.ModuleUniqueID,
-               30000, -1, 5000, new ToolStripMenuItem(Designer.Infrastructure.LanguageManager.GetString(1822)), Modules.Menu.MenuItemVisibility.DropDown_Button));
+               30000, -1, 5000, new ToolStripMenuItem(Designer.Infrastructure.LanguageManager.GetString(1822)), Modules.Menu.MenuItemVisibility.Permanent));
       
       ToolStripMenuItem islink = new ToolStripMenuItem(Designer.Infrastructure.LanguageManager.GetString(1997));
       islink.Image = Quaretix.InShop.Designer.Properties.Resources.shop;
 
       Designer.ModuleManager.AddMenuItem(new Modules.Menu.MenuItemInfo(Designer.ModuleUniqueID,
-               30100, 30000, 0, islink, Modules.Menu.MenuItemVisibility.DropDown_Button));
+               30100, 30000, 0, islink, Modules.Menu.MenuItemVisibility.Permanent));
 
 
     }
@@ -1929,7 +1921,7 @@ namespace Quaretix.InShop.Designer
 
     private void moduleClientPanel_Paint(object sender, PaintEventArgs e)
     {
-      ColorElementData ced = ThemeColorManager.GetColorElementData(ColorElement.WorkSpaceModule_BackgroundGradient);
+      ColorElementData ced = ThemeColorManager.GetColorElementData(ColorElement.FormGradientBackground);
 
       Rectangle rect = new Rectangle(0, 0, moduleClientPanel.Width - 1, moduleClientPanel.Height - 1);
 
@@ -2096,7 +2088,7 @@ namespace Quaretix.InShop.Designer
 
     private void mainExchanger_OnFinishAction(DataExchange.MainExchanger.FinishActionArgs args)
     {
-      if (args.FinishState == DataExchange.EnumFinishState.OkNeedDataDownload)
+      if (args.FinishState == DataExchange.EnumFinishState.ABORT)
       {
         System.Text.StringBuilder sbuilder = new StringBuilder();
 

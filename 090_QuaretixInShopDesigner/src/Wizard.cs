@@ -14,6 +14,7 @@ using System.IO;
 using System.ServiceProcess;
 
 using Quaretix.InShop.Designer.Modules;
+using Quaretix.InShop.Designer.Warehouses;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.Codebooks;
 using Quaretix.InShop.Designer.GUI.Dialogs;
@@ -598,7 +599,7 @@ namespace Quaretix.InShop.Designer
         private void pnlBack_Paint(object sender, PaintEventArgs e)
         {
             // The gradient colours come from the current theme on every repaint.
-            ColorElementData colorElementData = ThemeColorManager.GetColorElementData(ColorElement.GradientBackgroundIn);
+            ColorElementData colorElementData = ThemeColorManager.GetColorElementData(ColorElement.FormGradientBackground);
             using (LinearGradientBrush gradient = (new LinearGradientBrush(pnlBack.ClientRectangle, colorElementData.FirstColor, colorElementData.SecondColor, colorElementData.GradientAngle)))
             {
                 e.Graphics.FillRectangle(gradient, pnlBack.ClientRectangle);

@@ -99,6 +99,7 @@ namespace Quaretix.InShop.Designer.WaitForm
         public ProgressBar progressBar
         {
             get { return form.ProgressBar; }
+            set { form.ProgressBar = value; }
         }
 
         public void SetInfoLabel(string text)

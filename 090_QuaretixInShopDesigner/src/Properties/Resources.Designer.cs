@@ -36,5 +36,50 @@ namespace Quaretix.InShop.Designer.Properties
                 resourceCulture = value;
             }
         }
+
+        internal static System.Drawing.Bitmap exit
+        {
+            get
+            {
+                object obj = ResourceManager.GetObject("exit", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        internal static System.Drawing.Bitmap inshop4_logo_BW
+        {
+            get
+            {
+                object obj = ResourceManager.GetObject("inshop4_logo_BW", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        internal static System.Drawing.Bitmap refresh_01
+        {
+            get
+            {
+                object obj = ResourceManager.GetObject("refresh_01", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        internal static System.Drawing.Bitmap shop
+        {
+            get
+            {
+                object obj = ResourceManager.GetObject("shop", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        internal static System.Drawing.Icon shutdown32
+        {
+            get
+            {
+                object obj = ResourceManager.GetObject("shutdown32", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
     }
 }

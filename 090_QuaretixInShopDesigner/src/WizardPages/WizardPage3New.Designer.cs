@@ -87,7 +87,7 @@ namespace Quaretix.InShop.Designer.WizardPages
             this.tbStoreName.AcceptsReturn = true;
             this.tbStoreName.AcceptsTab = true;
             this.tbStoreName.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
-            this.tbStoreName.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+            this.tbStoreName.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
             this.tbStoreName.LabelSpacing = 3;
             this.tbStoreName.LabelText = "Název datového skladu";
             this.tbStoreName.Location = new System.Drawing.Point(17, 141);
@@ -100,7 +100,7 @@ namespace Quaretix.InShop.Designer.WizardPages
             this.leAdminPassword.AcceptsReturn = true;
             this.leAdminPassword.AcceptsTab = true;
             this.leAdminPassword.LabelFont = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.leAdminPassword.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+            this.leAdminPassword.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
             this.leAdminPassword.LabelSpacing = 0;
             this.leAdminPassword.LabelText = "Zadejte administratorske heslo k nove instanci";
             this.leAdminPassword.Location = new System.Drawing.Point(16, 92);

@@ -7,12 +7,8 @@ using System.Text;
 using System.Windows.Forms;
 using System.Data.SqlClient;
 using Quaretix.InShop.Designer.Codebooks;
-using Quaretix.InShop.Designer.Dialogs;
 using Quaretix.InShop.Designer.GUI.Components;
-using Quaretix.InShop.Designer.Infrastructure.Interfaces.Common;
 using Quaretix.InShop.Designer.Modules;
-using Quaretix.InShop.Designer.Utils;
-using Quaretix.InShop.LanguageManager;
 
 namespace Quaretix.InShop.Designer.WizardPages
 {
@@ -234,7 +230,7 @@ namespace Quaretix.InShop.Designer.WizardPages
             this.leServerName.AcceptsTab = true;
             this.leServerName.CharacterCasing = System.Windows.Forms.CharacterCasing.Upper;
             this.leServerName.LabelFont = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-            this.leServerName.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+            this.leServerName.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
             this.leServerName.LabelSpacing = 0;
             this.leServerName.LabelText = "Nazev instance";
             this.leServerName.Location = new System.Drawing.Point(8, 18);

@@ -6,6 +6,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.Diagnostics;
 using Quaretix.InShop.Designer.Modules;
+using Quaretix.InShop.Designer.Warehouses;
 using Quaretix.InShop.Designer.Codebooks;
 using System.Net;
 using Quaretix.InShop.Designer.GUI.Dialogs;

@@ -10,6 +10,7 @@ namespace Quaretix.InShop.Designer.WizardPages
 	using System.Text;
 	using Quaretix.InShop.Designer.GUI.Dialogs;
 	using Quaretix.InShop.Designer.Modules;
+	using Quaretix.InShop.Designer.Warehouses;
 	using System.IO;
 	using System.Globalization;
 

@@ -33,7 +33,7 @@ namespace Quaretix.InShop.Designer.WizardPages {
             // tbStoreName
             // 
             this.tbStoreName.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
-            this.tbStoreName.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+            this.tbStoreName.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
             this.tbStoreName.LabelSpacing = 3;
             this.tbStoreName.LabelText = "Zadejte název datového skladu";
             this.tbStoreName.Location = new System.Drawing.Point(15, 35);
@@ -63,7 +63,7 @@ namespace Quaretix.InShop.Designer.WizardPages {
             // avLabeledEdit1
             // 
             this.avLabeledEdit1.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
-            this.avLabeledEdit1.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+            this.avLabeledEdit1.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
             this.avLabeledEdit1.LabelSpacing = 3;
             this.avLabeledEdit1.LabelText = "AVLabeledEdit";
             this.avLabeledEdit1.Location = new System.Drawing.Point(72, 176);
@@ -74,7 +74,7 @@ namespace Quaretix.InShop.Designer.WizardPages {
             // avLabeledEdit2
             // 
             this.avLabeledEdit2.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
-            this.avLabeledEdit2.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+            this.avLabeledEdit2.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
             this.avLabeledEdit2.LabelSpacing = 3;
             this.avLabeledEdit2.LabelText = "AVLabeledEdit";
             this.avLabeledEdit2.Location = new System.Drawing.Point(72, 243);
@@ -100,10 +100,10 @@ namespace Quaretix.InShop.Designer.WizardPages {
 
         #endregion
 
-        private Designer.GUI.Components.AVLabeledEdit tbStoreName;
+        private GUI.Components.AVLabeledEdit tbStoreName;
         private System.Windows.Forms.CheckBox checkBox1;
         private System.Windows.Forms.Label label1;
-        private Designer.GUI.Components.AVLabeledEdit avLabeledEdit1;
-        private Designer.GUI.Components.AVLabeledEdit avLabeledEdit2;
+        private GUI.Components.AVLabeledEdit avLabeledEdit1;
+        private GUI.Components.AVLabeledEdit avLabeledEdit2;
     }
 }
