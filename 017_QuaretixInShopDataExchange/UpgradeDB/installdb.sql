@@ -1548,3 +1548,191 @@ CREATE TABLE [dbo].[DeliveryMethod] (
 	[intAccountType] smallint NULL
 )
 GO
+
+/* =============================================================================================
+	Catalogue module: orders, their addresses and ordered products (with the counter of the
+	order's document number), as the shop's orders and the auctions' deals make them
+============================================================================================= */
+CREATE TABLE [dbo].[Order] (
+	[intIDOrder] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDISObject] int NULL,
+	[strDocumentNumber] nvarchar(4000) NULL,
+	[strSubjectInfo] nvarchar(4000) NULL,
+	[datCreatedOn] datetime NULL,
+	[datAcceptedOn] datetime NULL,
+	[datExecutedOn] datetime NULL,
+	[datCancelPossibleTill] datetime NULL,
+	[datExpiresOn] datetime NULL,
+	[intOrderState] smallint NULL,
+	[bitCancelRequested] bit NOT NULL DEFAULT 0,
+	[bitCancelDueToMergeRequested] bit NOT NULL DEFAULT 0,
+	[bitSequentialExecutionRequested] bit NOT NULL DEFAULT 0,
+	[bitExecuteSequentially] bit NOT NULL DEFAULT 0,
+	[bitAccounted] bit NOT NULL DEFAULT 0,
+	[numExchangeRateUsedForConversion] float NULL,
+	[strComment] nvarchar(4000) NULL,
+	[numCustomerPrice] float NULL,
+	[numCustomerPriceWithVAT] float NULL,
+	[numCustomerPriceAndPostagePacking] float NULL,
+	[numCustomerPriceAndPostagePackingWithVAT] float NULL,
+	[numCustomerPriceAndPayment] float NULL,
+	[numCustomerPriceAndPaymentWithVAT] float NULL,
+	[numMerchantPrice] float NULL,
+	[numMerchantPriceWithVAT] float NULL,
+	[numMerchantPriceAndPostagePacking] float NULL,
+	[numMerchantPriceAndPostagePackingWithVAT] float NULL,
+	[numMerchantPriceAndPayment] float NULL,
+	[numMerchantPriceAndPaymentWithVAT] float NULL,
+	[intIDCurrency] int NULL,
+	[intIDRootCurrency] int NULL,
+	[intIDOrderingAccount] int NULL,
+	[intIDAccountPartner] int NULL,
+	[intIDMergingOrder] int NULL,
+	[intIDDeliveryAddress] int NULL,
+	[intIDInvoiceAddress] int NULL,
+	[intInnerOrderState] int NULL,
+	[bitPreOrder] bit NOT NULL DEFAULT 0,
+	[strExtraPay] nvarchar(4000) NULL,
+	[strLanguageCode] nvarchar(4000) NULL,
+	[strIPAddress] nvarchar(4000) NULL,
+	[intIDAuctionTransaction] int NULL,
+	[intIDAuctionProvider] int NULL,
+	[intIDVisit] int NULL,
+	[strDomain] nvarchar(4000) NULL,
+	[strReport] nvarchar(4000) NULL,
+	[numUsedPoints] float NULL,
+	[numGainedPoints] float NULL,
+	[numVolumeDiscountValue] float NULL,
+	[numOtherDiscountsValue] float NULL,
+	[numVolumeDiscountValueWithVat] float NULL,
+	[numOtherDiscountsValueWithVat] float NULL,
+	[bitCreatedByAdmin] bit NOT NULL DEFAULT 0,
+	[intDocumentCounter] int NULL
+)
+GO
+
+CREATE TABLE [dbo].[Address] (
+	[intIDAddress] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDISObject] int NULL,
+	[strFirstName] nvarchar(4000) NULL,
+	[strSurname] nvarchar(4000) NULL,
+	[strPreAcademic] nvarchar(4000) NULL,
+	[strPostAcademic] nvarchar(4000) NULL,
+	[strStreet] nvarchar(4000) NULL,
+	[strStreetNo] nvarchar(4000) NULL,
+	[strStreetNo2] nvarchar(4000) NULL,
+	[strCity] nvarchar(4000) NULL,
+	[strZipCode] nvarchar(4000) NULL,
+	[strState] nvarchar(4000) NULL,
+	[strEmail] nvarchar(4000) NULL,
+	[strFax] nvarchar(4000) NULL,
+	[strPhone] nvarchar(4000) NULL,
+	[strCellPhone] nvarchar(4000) NULL,
+	[intIDCountry] int NULL,
+	[strFirmName] nvarchar(4000) NULL,
+	[strCompanyID] nvarchar(4000) NULL,
+	[strTaxID] nvarchar(4000) NULL
+)
+GO
+
+CREATE TABLE [dbo].[OrderedProductBase] (
+	[intIDOrderedProductBase] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[numVATRate] float NULL,
+	[numCataloguePrice] float NULL,
+	[numCataloguePriceWithVAT] float NULL,
+	[numPieces] float NULL,
+	[numPiecePrice] float NULL,
+	[numPiecePriceWithVAT] float NULL,
+	[numAllPiecesPrice] float NULL,
+	[numAllPiecesPriceWithVAT] float NULL,
+	[intIDVATRate] int NULL,
+	[intIDStoreroom] int NULL,
+	[strCatalogueNumber] nvarchar(4000) NULL,
+	[strProductNameForMerch] nvarchar(4000) NULL,
+	[strProductNameForCust] nvarchar(4000) NULL,
+	[strIDES] nvarchar(4000) NULL,
+	[strMeasurementUnit] nvarchar(4000) NULL,
+	[strExtraPay] nvarchar(4000) NULL,
+	[strEAN] nvarchar(4000) NULL,
+	[strProductNo] nvarchar(4000) NULL,
+	[strUserField1] nvarchar(4000) NULL,
+	[strUserField2] nvarchar(4000) NULL,
+	[strUserField3] nvarchar(4000) NULL
+)
+GO
+
+CREATE TABLE [dbo].[OrderedProduct] (
+	[intIDOrderedProduct] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDISObject] int NULL,
+	[bitCancelled] bit NOT NULL DEFAULT 0,
+	[bitWasInOriginalOrder] bit NOT NULL DEFAULT 0,
+	[intIDOrder] int NULL,
+	[intIDProduct] int NULL,
+	[intIDOrderedProductBase] int NULL,
+	[numPieces] float NULL,
+	[numPiecePrice] float NULL,
+	[numPiecePriceWithVAT] float NULL,
+	[numAllPiecesPrice] float NULL,
+	[numAllPiecesPriceWithVAT] float NULL,
+	[bitBuyedForPoints] bit NOT NULL DEFAULT 0,
+	[numPriceInPoints] float NULL,
+	[numOtherDiscountsValue] float NULL,
+	[numOtherDiscountsValueWithVat] float NULL
+)
+GO
+
+/* =============================================================================================
+	Customers (Designer's Accounts module, 002): an account's subject with its firm and optional
+	fields, account groups and the accounts in them, discounts of a rights holder
+============================================================================================= */
+CREATE TABLE [dbo].[Subject] (
+	[intIDSubject] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDISObject] int NULL,
+	[intIDContactAddress] int NULL,
+	[intIDDeliveryAddress] int NULL,
+	[intIDInvoiceAddress] int NULL,
+	[intIDFirm] int NULL
+)
+GO
+
+CREATE TABLE [dbo].[Firm] (
+	[intIDFirm] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDISObject] int NULL,
+	[strCompanyName] nvarchar(4000) NULL,
+	[strCompanyID] nvarchar(4000) NULL,
+	[strTaxID] nvarchar(4000) NULL,
+	[intIDFirmAddress] int NULL,
+	[bitTaxPayer] bit NOT NULL DEFAULT 1
+)
+GO
+
+CREATE TABLE [dbo].[AccountGroup] (
+	[intIDAccountGroup] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDISObject] int NULL,
+	[intType] smallint NULL,
+	[intIDRightsHolder] int NULL,
+	[intIDPriceList] int NULL
+)
+GO
+
+CREATE TABLE [dbo].[AccountInAccountGroup] (
+	[intIDRow] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDAccount] int NULL,
+	[intIDAccountGroup] int NULL
+)
+GO
+
+CREATE TABLE [dbo].[SubjectOptionalField] (
+	[intIDRow] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[strName] nvarchar(4000) NULL,
+	[strValue] nvarchar(4000) NULL,
+	[intIDSubject] int NULL
+)
+GO
+
+CREATE TABLE [dbo].[DiscountForRightsHolder] (
+	[intIDRow] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDRightsHolder] int NULL,
+	[intIDDiscount] int NULL
+)
+GO

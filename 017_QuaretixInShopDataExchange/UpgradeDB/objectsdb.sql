@@ -9026,9 +9026,53 @@ SET NOCOUNT ON
 	WHERE T.[intIDPriceCalculationLevel] = @intIDPriceCalculationLevel
 GO
 
+CREATE PROCEDURE [dbo].[sp_read_DiscountType]
+	@intIDDiscountType smallint
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDDiscountType],
+		T.[intPriority],
+		T.[intIDPriceCalculationLevel],
+		T.[strDescription],
+		T.[strEnumName]
+	FROM [dbo].[DiscountType] T
+	WHERE T.[intIDDiscountType] = @intIDDiscountType
+GO
+
+/* a level's texts in a language (Level.SetLangAttrs for the levels of a list) */
+CREATE PROCEDURE [dbo].[sp_read_LevelLangAttrs_ByForeignKeys]
+	@intIDLanguage int,
+	@intIDLevel int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[strName],
+		T.[strKeywords],
+		T.[strDescription],
+		T.[strEnhancedDescription],
+		T.[intIDLevel],
+		T.[intIDLanguage],
+		T.[strFriendlyName],
+		T.[strAutoFriendlyName],
+		T.[strTitle],
+		T.[strPageDescription],
+		T.[strText1],
+		T.[strText2],
+		T.[strText3],
+		T.[strText4],
+		T.[strText5],
+		T.[bitDisabled],
+		T.[strBanner],
+		T.[strIDBanner],
+		T.[intIDRow]
+	FROM [dbo].[LevelLangAttrs] T
+	WHERE T.[intIDLanguage] = @intIDLanguage AND T.[intIDLevel] = @intIDLevel
+GO
+
 /* ---------------------------------------------------------------------------------------------
-	The catalogue's start data (run at the end of spInsertShopStartData): the default end price
-	list of the default profile, products with their texts and prices in the categories Nářadí
+	The catalogue's start data (run at the end of spInsertShopStartData): the order settings, the
+	default end price list of the default profile, products with their texts and prices in the categories Nářadí
 	(Tools) and Rostliny (Plants), placed there and inherited by the levels above, an action
 	discount of 10 % on the tools, and the pages of the catalogue module (product list, product
 	detail) with their templates
@@ -9092,6 +9136,7 @@ SET NOCOUNT ON
 	DECLARE @intIDTemplateSet int
 	DECLARE @intIDTemplate int
 
+	EXEC [dbo].[spInsertOrderSettings]
 	IF EXISTS (SELECT [intIDProduct] FROM [dbo].[Product]) RETURN
 	SELECT @intIDNest = [intIDNest] FROM [dbo].[Nest] WHERE [strTextID] = N'Server'
 	SELECT @intIDCurrency = [intIDCurrency] FROM [dbo].[Currency] WHERE [strCode] = N'CZK'
@@ -9466,4 +9511,1199 @@ SET NOCOUNT ON
 	ELSE
 		UPDATE [dbo].[ISObject] SET [bitIsDeleted] = 1, [datChangedOn] = GETDATE(), [intVersionID] = [intVersionID] + 1
 		WHERE [intIDISObject] IN (SELECT [intIDISObject] FROM [dbo].[DeliveryMethod] WHERE [intIDDeliveryMethod] = @intIDDeliveryMethod)
+GO
+
+/* the text of a language-dependent object in one language (LanguageAttrs by its language and container) */
+CREATE PROCEDURE [dbo].[sp_read_LanguageAttrs_ByForeignKeys]
+	@intIDLanguage int,
+	@intIDLanguageDependant int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDRow],
+		T.[strName],
+		T.[strDescription],
+		T.[intIDLanguage],
+		T.[intIDLanguageDependant],
+		T.[bitDisabled]
+	FROM [dbo].[LanguageAttrs] T
+	WHERE T.[intIDLanguage] = @intIDLanguage AND T.[intIDLanguageDependant] = @intIDLanguageDependant
+GO
+
+/* =============================================================================================
+	Catalogue module: read, create, update and delete of orders, addresses, ordered products and
+	their base data; order numbers and the order settings they are made by
+============================================================================================= */
+CREATE PROCEDURE [dbo].[sp_read_Order]
+	@intIDOrder int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDOrder],
+		T.[intIDISObject],
+		T.[strDocumentNumber],
+		T.[strSubjectInfo],
+		T.[datCreatedOn],
+		T.[datAcceptedOn],
+		T.[datExecutedOn],
+		T.[datCancelPossibleTill],
+		T.[datExpiresOn],
+		T.[intOrderState],
+		T.[bitCancelRequested],
+		T.[bitCancelDueToMergeRequested],
+		T.[bitSequentialExecutionRequested],
+		T.[bitExecuteSequentially],
+		T.[bitAccounted],
+		T.[numExchangeRateUsedForConversion],
+		T.[strComment],
+		T.[numCustomerPrice],
+		T.[numCustomerPriceWithVAT],
+		T.[numCustomerPriceAndPostagePacking],
+		T.[numCustomerPriceAndPostagePackingWithVAT],
+		T.[numCustomerPriceAndPayment],
+		T.[numCustomerPriceAndPaymentWithVAT],
+		T.[numMerchantPrice],
+		T.[numMerchantPriceWithVAT],
+		T.[numMerchantPriceAndPostagePacking],
+		T.[numMerchantPriceAndPostagePackingWithVAT],
+		T.[numMerchantPriceAndPayment],
+		T.[numMerchantPriceAndPaymentWithVAT],
+		T.[intIDCurrency],
+		T.[intIDRootCurrency],
+		T.[intIDOrderingAccount],
+		T.[intIDAccountPartner],
+		T.[intIDMergingOrder],
+		T.[intIDDeliveryAddress],
+		T.[intIDInvoiceAddress],
+		T.[intInnerOrderState],
+		T.[bitPreOrder],
+		T.[strExtraPay],
+		T.[strLanguageCode],
+		T.[strIPAddress],
+		T.[intIDAuctionTransaction],
+		T.[intIDAuctionProvider],
+		T.[intIDVisit],
+		T.[strDomain],
+		T.[strReport],
+		T.[numUsedPoints],
+		T.[numGainedPoints],
+		T.[numVolumeDiscountValue],
+		T.[numOtherDiscountsValue],
+		T.[numVolumeDiscountValueWithVat],
+		T.[numOtherDiscountsValueWithVat],
+		T.[bitCreatedByAdmin],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[Order] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE T.[intIDOrder] = @intIDOrder
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_Order]
+	@intIDISObject int,
+	@strDocumentNumber nvarchar(4000),
+	@strSubjectInfo nvarchar(4000),
+	@datCreatedOn datetime,
+	@datAcceptedOn datetime,
+	@datExecutedOn datetime,
+	@datCancelPossibleTill datetime,
+	@datExpiresOn datetime,
+	@intOrderState smallint,
+	@bitCancelRequested bit,
+	@bitCancelDueToMergeRequested bit,
+	@bitSequentialExecutionRequested bit,
+	@bitExecuteSequentially bit,
+	@bitAccounted bit,
+	@numExchangeRateUsedForConversion float,
+	@strComment nvarchar(4000),
+	@numCustomerPrice float,
+	@numCustomerPriceWithVAT float,
+	@numCustomerPriceAndPostagePacking float,
+	@numCustomerPriceAndPostagePackingWithVAT float,
+	@numCustomerPriceAndPayment float,
+	@numCustomerPriceAndPaymentWithVAT float,
+	@numMerchantPrice float,
+	@numMerchantPriceWithVAT float,
+	@numMerchantPriceAndPostagePacking float,
+	@numMerchantPriceAndPostagePackingWithVAT float,
+	@numMerchantPriceAndPayment float,
+	@numMerchantPriceAndPaymentWithVAT float,
+	@intIDCurrency int,
+	@intIDRootCurrency int,
+	@intIDOrderingAccount int,
+	@intIDAccountPartner int,
+	@intIDMergingOrder int,
+	@intIDDeliveryAddress int,
+	@intIDInvoiceAddress int,
+	@intInnerOrderState int,
+	@bitPreOrder bit,
+	@strExtraPay nvarchar(4000),
+	@strLanguageCode nvarchar(4000),
+	@strIPAddress nvarchar(4000),
+	@intIDAuctionTransaction int,
+	@intIDAuctionProvider int,
+	@intIDVisit int,
+	@strDomain nvarchar(4000),
+	@strReport nvarchar(4000),
+	@numUsedPoints float,
+	@numGainedPoints float,
+	@numVolumeDiscountValue float,
+	@numOtherDiscountsValue float,
+	@numVolumeDiscountValueWithVat float,
+	@numOtherDiscountsValueWithVat float,
+	@bitCreatedByAdmin bit
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[Order] ([intIDISObject], [strDocumentNumber], [strSubjectInfo], [datCreatedOn], [datAcceptedOn], [datExecutedOn], [datCancelPossibleTill], [datExpiresOn], [intOrderState], [bitCancelRequested], [bitCancelDueToMergeRequested], [bitSequentialExecutionRequested], [bitExecuteSequentially], [bitAccounted], [numExchangeRateUsedForConversion], [strComment], [numCustomerPrice], [numCustomerPriceWithVAT], [numCustomerPriceAndPostagePacking], [numCustomerPriceAndPostagePackingWithVAT], [numCustomerPriceAndPayment], [numCustomerPriceAndPaymentWithVAT], [numMerchantPrice], [numMerchantPriceWithVAT], [numMerchantPriceAndPostagePacking], [numMerchantPriceAndPostagePackingWithVAT], [numMerchantPriceAndPayment], [numMerchantPriceAndPaymentWithVAT], [intIDCurrency], [intIDRootCurrency], [intIDOrderingAccount], [intIDAccountPartner], [intIDMergingOrder], [intIDDeliveryAddress], [intIDInvoiceAddress], [intInnerOrderState], [bitPreOrder], [strExtraPay], [strLanguageCode], [strIPAddress], [intIDAuctionTransaction], [intIDAuctionProvider], [intIDVisit], [strDomain], [strReport], [numUsedPoints], [numGainedPoints], [numVolumeDiscountValue], [numOtherDiscountsValue], [numVolumeDiscountValueWithVat], [numOtherDiscountsValueWithVat], [bitCreatedByAdmin])
+	VALUES (@intIDISObject, @strDocumentNumber, @strSubjectInfo, @datCreatedOn, @datAcceptedOn, @datExecutedOn, @datCancelPossibleTill, @datExpiresOn, @intOrderState, ISNULL(@bitCancelRequested, 0), ISNULL(@bitCancelDueToMergeRequested, 0), ISNULL(@bitSequentialExecutionRequested, 0), ISNULL(@bitExecuteSequentially, 0), ISNULL(@bitAccounted, 0), @numExchangeRateUsedForConversion, @strComment, @numCustomerPrice, @numCustomerPriceWithVAT, @numCustomerPriceAndPostagePacking, @numCustomerPriceAndPostagePackingWithVAT, @numCustomerPriceAndPayment, @numCustomerPriceAndPaymentWithVAT, @numMerchantPrice, @numMerchantPriceWithVAT, @numMerchantPriceAndPostagePacking, @numMerchantPriceAndPostagePackingWithVAT, @numMerchantPriceAndPayment, @numMerchantPriceAndPaymentWithVAT, @intIDCurrency, @intIDRootCurrency, @intIDOrderingAccount, @intIDAccountPartner, @intIDMergingOrder, @intIDDeliveryAddress, @intIDInvoiceAddress, @intInnerOrderState, ISNULL(@bitPreOrder, 0), @strExtraPay, @strLanguageCode, @strIPAddress, @intIDAuctionTransaction, @intIDAuctionProvider, @intIDVisit, @strDomain, @strReport, @numUsedPoints, @numGainedPoints, @numVolumeDiscountValue, @numOtherDiscountsValue, @numVolumeDiscountValueWithVat, @numOtherDiscountsValueWithVat, ISNULL(@bitCreatedByAdmin, 0))
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_Order]
+	@intIDOrder int,
+	@strDocumentNumber nvarchar(4000),
+	@strSubjectInfo nvarchar(4000),
+	@datCreatedOn datetime,
+	@datAcceptedOn datetime,
+	@datExecutedOn datetime,
+	@datCancelPossibleTill datetime,
+	@datExpiresOn datetime,
+	@intOrderState smallint,
+	@bitCancelRequested bit,
+	@bitCancelDueToMergeRequested bit,
+	@bitSequentialExecutionRequested bit,
+	@bitExecuteSequentially bit,
+	@bitAccounted bit,
+	@numExchangeRateUsedForConversion float,
+	@strComment nvarchar(4000),
+	@numCustomerPrice float,
+	@numCustomerPriceWithVAT float,
+	@numCustomerPriceAndPostagePacking float,
+	@numCustomerPriceAndPostagePackingWithVAT float,
+	@numCustomerPriceAndPayment float,
+	@numCustomerPriceAndPaymentWithVAT float,
+	@numMerchantPrice float,
+	@numMerchantPriceWithVAT float,
+	@numMerchantPriceAndPostagePacking float,
+	@numMerchantPriceAndPostagePackingWithVAT float,
+	@numMerchantPriceAndPayment float,
+	@numMerchantPriceAndPaymentWithVAT float,
+	@intIDCurrency int,
+	@intIDRootCurrency int,
+	@intIDOrderingAccount int,
+	@intIDAccountPartner int,
+	@intIDMergingOrder int,
+	@intIDDeliveryAddress int,
+	@intIDInvoiceAddress int,
+	@intInnerOrderState int,
+	@bitPreOrder bit,
+	@strExtraPay nvarchar(4000),
+	@strLanguageCode nvarchar(4000),
+	@strIPAddress nvarchar(4000),
+	@intIDAuctionTransaction int,
+	@intIDAuctionProvider int,
+	@intIDVisit int,
+	@strDomain nvarchar(4000),
+	@strReport nvarchar(4000),
+	@numUsedPoints float,
+	@numGainedPoints float,
+	@numVolumeDiscountValue float,
+	@numOtherDiscountsValue float,
+	@numVolumeDiscountValueWithVat float,
+	@numOtherDiscountsValueWithVat float,
+	@bitCreatedByAdmin bit
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[Order] SET
+		[strDocumentNumber] = @strDocumentNumber,
+		[strSubjectInfo] = @strSubjectInfo,
+		[datCreatedOn] = @datCreatedOn,
+		[datAcceptedOn] = @datAcceptedOn,
+		[datExecutedOn] = @datExecutedOn,
+		[datCancelPossibleTill] = @datCancelPossibleTill,
+		[datExpiresOn] = @datExpiresOn,
+		[intOrderState] = @intOrderState,
+		[bitCancelRequested] = ISNULL(@bitCancelRequested, 0),
+		[bitCancelDueToMergeRequested] = ISNULL(@bitCancelDueToMergeRequested, 0),
+		[bitSequentialExecutionRequested] = ISNULL(@bitSequentialExecutionRequested, 0),
+		[bitExecuteSequentially] = ISNULL(@bitExecuteSequentially, 0),
+		[bitAccounted] = ISNULL(@bitAccounted, 0),
+		[numExchangeRateUsedForConversion] = @numExchangeRateUsedForConversion,
+		[strComment] = @strComment,
+		[numCustomerPrice] = @numCustomerPrice,
+		[numCustomerPriceWithVAT] = @numCustomerPriceWithVAT,
+		[numCustomerPriceAndPostagePacking] = @numCustomerPriceAndPostagePacking,
+		[numCustomerPriceAndPostagePackingWithVAT] = @numCustomerPriceAndPostagePackingWithVAT,
+		[numCustomerPriceAndPayment] = @numCustomerPriceAndPayment,
+		[numCustomerPriceAndPaymentWithVAT] = @numCustomerPriceAndPaymentWithVAT,
+		[numMerchantPrice] = @numMerchantPrice,
+		[numMerchantPriceWithVAT] = @numMerchantPriceWithVAT,
+		[numMerchantPriceAndPostagePacking] = @numMerchantPriceAndPostagePacking,
+		[numMerchantPriceAndPostagePackingWithVAT] = @numMerchantPriceAndPostagePackingWithVAT,
+		[numMerchantPriceAndPayment] = @numMerchantPriceAndPayment,
+		[numMerchantPriceAndPaymentWithVAT] = @numMerchantPriceAndPaymentWithVAT,
+		[intIDCurrency] = @intIDCurrency,
+		[intIDRootCurrency] = @intIDRootCurrency,
+		[intIDOrderingAccount] = @intIDOrderingAccount,
+		[intIDAccountPartner] = @intIDAccountPartner,
+		[intIDMergingOrder] = @intIDMergingOrder,
+		[intIDDeliveryAddress] = @intIDDeliveryAddress,
+		[intIDInvoiceAddress] = @intIDInvoiceAddress,
+		[intInnerOrderState] = @intInnerOrderState,
+		[bitPreOrder] = ISNULL(@bitPreOrder, 0),
+		[strExtraPay] = @strExtraPay,
+		[strLanguageCode] = @strLanguageCode,
+		[strIPAddress] = @strIPAddress,
+		[intIDAuctionTransaction] = @intIDAuctionTransaction,
+		[intIDAuctionProvider] = @intIDAuctionProvider,
+		[intIDVisit] = @intIDVisit,
+		[strDomain] = @strDomain,
+		[strReport] = @strReport,
+		[numUsedPoints] = @numUsedPoints,
+		[numGainedPoints] = @numGainedPoints,
+		[numVolumeDiscountValue] = @numVolumeDiscountValue,
+		[numOtherDiscountsValue] = @numOtherDiscountsValue,
+		[numVolumeDiscountValueWithVat] = @numVolumeDiscountValueWithVat,
+		[numOtherDiscountsValueWithVat] = @numOtherDiscountsValueWithVat,
+		[bitCreatedByAdmin] = ISNULL(@bitCreatedByAdmin, 0)
+	WHERE [intIDOrder] = @intIDOrder
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_Order]
+	@intIDOrder int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	IF ISNULL(@bitforceDelete, 0) = 1
+	BEGIN
+		DECLARE @intIDISObject int
+		SELECT @intIDISObject = [intIDISObject] FROM [dbo].[Order] WHERE [intIDOrder] = @intIDOrder
+		DELETE FROM [dbo].[Order] WHERE [intIDOrder] = @intIDOrder
+		DELETE FROM [dbo].[ISObject] WHERE [intIDISObject] = @intIDISObject
+	END
+	ELSE
+		UPDATE [dbo].[ISObject] SET [bitIsDeleted] = 1, [datChangedOn] = GETDATE(), [intVersionID] = [intVersionID] + 1
+		WHERE [intIDISObject] IN (SELECT [intIDISObject] FROM [dbo].[Order] WHERE [intIDOrder] = @intIDOrder)
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_Address]
+	@intIDAddress int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDAddress],
+		T.[intIDISObject],
+		T.[strFirstName],
+		T.[strSurname],
+		T.[strPreAcademic],
+		T.[strPostAcademic],
+		T.[strStreet],
+		T.[strStreetNo],
+		T.[strStreetNo2],
+		T.[strCity],
+		T.[strZipCode],
+		T.[strState],
+		T.[strEmail],
+		T.[strFax],
+		T.[strPhone],
+		T.[strCellPhone],
+		T.[intIDCountry],
+		T.[strFirmName],
+		T.[strCompanyID],
+		T.[strTaxID],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[Address] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE T.[intIDAddress] = @intIDAddress
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_Address]
+	@intIDISObject int,
+	@strFirstName nvarchar(4000),
+	@strSurname nvarchar(4000),
+	@strPreAcademic nvarchar(4000),
+	@strPostAcademic nvarchar(4000),
+	@strStreet nvarchar(4000),
+	@strStreetNo nvarchar(4000),
+	@strStreetNo2 nvarchar(4000),
+	@strCity nvarchar(4000),
+	@strZipCode nvarchar(4000),
+	@strState nvarchar(4000),
+	@strEmail nvarchar(4000),
+	@strFax nvarchar(4000),
+	@strPhone nvarchar(4000),
+	@strCellPhone nvarchar(4000),
+	@intIDCountry int,
+	@strFirmName nvarchar(4000),
+	@strCompanyID nvarchar(4000),
+	@strTaxID nvarchar(4000)
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[Address] ([intIDISObject], [strFirstName], [strSurname], [strPreAcademic], [strPostAcademic], [strStreet], [strStreetNo], [strStreetNo2], [strCity], [strZipCode], [strState], [strEmail], [strFax], [strPhone], [strCellPhone], [intIDCountry], [strFirmName], [strCompanyID], [strTaxID])
+	VALUES (@intIDISObject, @strFirstName, @strSurname, @strPreAcademic, @strPostAcademic, @strStreet, @strStreetNo, @strStreetNo2, @strCity, @strZipCode, @strState, @strEmail, @strFax, @strPhone, @strCellPhone, @intIDCountry, @strFirmName, @strCompanyID, @strTaxID)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_Address]
+	@intIDAddress int,
+	@strFirstName nvarchar(4000),
+	@strSurname nvarchar(4000),
+	@strPreAcademic nvarchar(4000),
+	@strPostAcademic nvarchar(4000),
+	@strStreet nvarchar(4000),
+	@strStreetNo nvarchar(4000),
+	@strStreetNo2 nvarchar(4000),
+	@strCity nvarchar(4000),
+	@strZipCode nvarchar(4000),
+	@strState nvarchar(4000),
+	@strEmail nvarchar(4000),
+	@strFax nvarchar(4000),
+	@strPhone nvarchar(4000),
+	@strCellPhone nvarchar(4000),
+	@intIDCountry int,
+	@strFirmName nvarchar(4000),
+	@strCompanyID nvarchar(4000),
+	@strTaxID nvarchar(4000)
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[Address] SET
+		[strFirstName] = @strFirstName,
+		[strSurname] = @strSurname,
+		[strPreAcademic] = @strPreAcademic,
+		[strPostAcademic] = @strPostAcademic,
+		[strStreet] = @strStreet,
+		[strStreetNo] = @strStreetNo,
+		[strStreetNo2] = @strStreetNo2,
+		[strCity] = @strCity,
+		[strZipCode] = @strZipCode,
+		[strState] = @strState,
+		[strEmail] = @strEmail,
+		[strFax] = @strFax,
+		[strPhone] = @strPhone,
+		[strCellPhone] = @strCellPhone,
+		[intIDCountry] = @intIDCountry,
+		[strFirmName] = @strFirmName,
+		[strCompanyID] = @strCompanyID,
+		[strTaxID] = @strTaxID
+	WHERE [intIDAddress] = @intIDAddress
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_Address]
+	@intIDAddress int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	IF ISNULL(@bitforceDelete, 0) = 1
+	BEGIN
+		DECLARE @intIDISObject int
+		SELECT @intIDISObject = [intIDISObject] FROM [dbo].[Address] WHERE [intIDAddress] = @intIDAddress
+		DELETE FROM [dbo].[Address] WHERE [intIDAddress] = @intIDAddress
+		DELETE FROM [dbo].[ISObject] WHERE [intIDISObject] = @intIDISObject
+	END
+	ELSE
+		UPDATE [dbo].[ISObject] SET [bitIsDeleted] = 1, [datChangedOn] = GETDATE(), [intVersionID] = [intVersionID] + 1
+		WHERE [intIDISObject] IN (SELECT [intIDISObject] FROM [dbo].[Address] WHERE [intIDAddress] = @intIDAddress)
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_OrderedProductBase]
+	@intIDOrderedProductBase int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDOrderedProductBase],
+		T.[numVATRate],
+		T.[numCataloguePrice],
+		T.[numCataloguePriceWithVAT],
+		T.[numPieces],
+		T.[numPiecePrice],
+		T.[numPiecePriceWithVAT],
+		T.[numAllPiecesPrice],
+		T.[numAllPiecesPriceWithVAT],
+		T.[intIDVATRate],
+		T.[intIDStoreroom],
+		T.[strCatalogueNumber],
+		T.[strProductNameForMerch],
+		T.[strProductNameForCust],
+		T.[strIDES],
+		T.[strMeasurementUnit],
+		T.[strExtraPay],
+		T.[strEAN],
+		T.[strProductNo],
+		T.[strUserField1],
+		T.[strUserField2],
+		T.[strUserField3]
+	FROM [dbo].[OrderedProductBase] T
+	WHERE T.[intIDOrderedProductBase] = @intIDOrderedProductBase
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_OrderedProductBase]
+	@numVATRate float,
+	@numCataloguePrice float,
+	@numCataloguePriceWithVAT float,
+	@numPieces float,
+	@numPiecePrice float,
+	@numPiecePriceWithVAT float,
+	@numAllPiecesPrice float,
+	@numAllPiecesPriceWithVAT float,
+	@intIDVATRate int,
+	@intIDStoreroom int,
+	@strCatalogueNumber nvarchar(4000),
+	@strProductNameForMerch nvarchar(4000),
+	@strProductNameForCust nvarchar(4000),
+	@strIDES nvarchar(4000),
+	@strMeasurementUnit nvarchar(4000),
+	@strExtraPay nvarchar(4000),
+	@strEAN nvarchar(4000),
+	@strProductNo nvarchar(4000),
+	@strUserField1 nvarchar(4000),
+	@strUserField2 nvarchar(4000),
+	@strUserField3 nvarchar(4000)
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[OrderedProductBase] ([numVATRate], [numCataloguePrice], [numCataloguePriceWithVAT], [numPieces], [numPiecePrice], [numPiecePriceWithVAT], [numAllPiecesPrice], [numAllPiecesPriceWithVAT], [intIDVATRate], [intIDStoreroom], [strCatalogueNumber], [strProductNameForMerch], [strProductNameForCust], [strIDES], [strMeasurementUnit], [strExtraPay], [strEAN], [strProductNo], [strUserField1], [strUserField2], [strUserField3])
+	VALUES (@numVATRate, @numCataloguePrice, @numCataloguePriceWithVAT, @numPieces, @numPiecePrice, @numPiecePriceWithVAT, @numAllPiecesPrice, @numAllPiecesPriceWithVAT, @intIDVATRate, @intIDStoreroom, @strCatalogueNumber, @strProductNameForMerch, @strProductNameForCust, @strIDES, @strMeasurementUnit, @strExtraPay, @strEAN, @strProductNo, @strUserField1, @strUserField2, @strUserField3)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_OrderedProductBase]
+	@intIDOrderedProductBase int,
+	@numVATRate float,
+	@numCataloguePrice float,
+	@numCataloguePriceWithVAT float,
+	@numPieces float,
+	@numPiecePrice float,
+	@numPiecePriceWithVAT float,
+	@numAllPiecesPrice float,
+	@numAllPiecesPriceWithVAT float,
+	@intIDVATRate int,
+	@intIDStoreroom int,
+	@strCatalogueNumber nvarchar(4000),
+	@strProductNameForMerch nvarchar(4000),
+	@strProductNameForCust nvarchar(4000),
+	@strIDES nvarchar(4000),
+	@strMeasurementUnit nvarchar(4000),
+	@strExtraPay nvarchar(4000),
+	@strEAN nvarchar(4000),
+	@strProductNo nvarchar(4000),
+	@strUserField1 nvarchar(4000),
+	@strUserField2 nvarchar(4000),
+	@strUserField3 nvarchar(4000)
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[OrderedProductBase] SET
+		[numVATRate] = @numVATRate,
+		[numCataloguePrice] = @numCataloguePrice,
+		[numCataloguePriceWithVAT] = @numCataloguePriceWithVAT,
+		[numPieces] = @numPieces,
+		[numPiecePrice] = @numPiecePrice,
+		[numPiecePriceWithVAT] = @numPiecePriceWithVAT,
+		[numAllPiecesPrice] = @numAllPiecesPrice,
+		[numAllPiecesPriceWithVAT] = @numAllPiecesPriceWithVAT,
+		[intIDVATRate] = @intIDVATRate,
+		[intIDStoreroom] = @intIDStoreroom,
+		[strCatalogueNumber] = @strCatalogueNumber,
+		[strProductNameForMerch] = @strProductNameForMerch,
+		[strProductNameForCust] = @strProductNameForCust,
+		[strIDES] = @strIDES,
+		[strMeasurementUnit] = @strMeasurementUnit,
+		[strExtraPay] = @strExtraPay,
+		[strEAN] = @strEAN,
+		[strProductNo] = @strProductNo,
+		[strUserField1] = @strUserField1,
+		[strUserField2] = @strUserField2,
+		[strUserField3] = @strUserField3
+	WHERE [intIDOrderedProductBase] = @intIDOrderedProductBase
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_OrderedProductBase]
+	@intIDOrderedProductBase int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	DELETE FROM [dbo].[OrderedProductBase] WHERE [intIDOrderedProductBase] = @intIDOrderedProductBase
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_OrderedProduct]
+	@intIDOrderedProduct int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDOrderedProduct],
+		T.[intIDISObject],
+		T.[bitCancelled],
+		T.[bitWasInOriginalOrder],
+		T.[intIDOrder],
+		T.[intIDProduct],
+		T.[intIDOrderedProductBase],
+		T.[numPieces],
+		T.[numPiecePrice],
+		T.[numPiecePriceWithVAT],
+		T.[numAllPiecesPrice],
+		T.[numAllPiecesPriceWithVAT],
+		T.[bitBuyedForPoints],
+		T.[numPriceInPoints],
+		T.[numOtherDiscountsValue],
+		T.[numOtherDiscountsValueWithVat],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[OrderedProduct] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE T.[intIDOrderedProduct] = @intIDOrderedProduct
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_OrderedProduct]
+	@intIDISObject int,
+	@bitCancelled bit,
+	@bitWasInOriginalOrder bit,
+	@intIDOrder int,
+	@intIDProduct int,
+	@intIDOrderedProductBase int,
+	@numPieces float,
+	@numPiecePrice float,
+	@numPiecePriceWithVAT float,
+	@numAllPiecesPrice float,
+	@numAllPiecesPriceWithVAT float,
+	@bitBuyedForPoints bit,
+	@numPriceInPoints float,
+	@numOtherDiscountsValue float,
+	@numOtherDiscountsValueWithVat float
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[OrderedProduct] ([intIDISObject], [bitCancelled], [bitWasInOriginalOrder], [intIDOrder], [intIDProduct], [intIDOrderedProductBase], [numPieces], [numPiecePrice], [numPiecePriceWithVAT], [numAllPiecesPrice], [numAllPiecesPriceWithVAT], [bitBuyedForPoints], [numPriceInPoints], [numOtherDiscountsValue], [numOtherDiscountsValueWithVat])
+	VALUES (@intIDISObject, ISNULL(@bitCancelled, 0), ISNULL(@bitWasInOriginalOrder, 0), @intIDOrder, @intIDProduct, @intIDOrderedProductBase, @numPieces, @numPiecePrice, @numPiecePriceWithVAT, @numAllPiecesPrice, @numAllPiecesPriceWithVAT, ISNULL(@bitBuyedForPoints, 0), @numPriceInPoints, @numOtherDiscountsValue, @numOtherDiscountsValueWithVat)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_OrderedProduct]
+	@intIDOrderedProduct int,
+	@bitCancelled bit,
+	@bitWasInOriginalOrder bit,
+	@intIDOrder int,
+	@intIDProduct int,
+	@intIDOrderedProductBase int,
+	@numPieces float,
+	@numPiecePrice float,
+	@numPiecePriceWithVAT float,
+	@numAllPiecesPrice float,
+	@numAllPiecesPriceWithVAT float,
+	@bitBuyedForPoints bit,
+	@numPriceInPoints float,
+	@numOtherDiscountsValue float,
+	@numOtherDiscountsValueWithVat float
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[OrderedProduct] SET
+		[bitCancelled] = ISNULL(@bitCancelled, 0),
+		[bitWasInOriginalOrder] = ISNULL(@bitWasInOriginalOrder, 0),
+		[intIDOrder] = @intIDOrder,
+		[intIDProduct] = @intIDProduct,
+		[intIDOrderedProductBase] = @intIDOrderedProductBase,
+		[numPieces] = @numPieces,
+		[numPiecePrice] = @numPiecePrice,
+		[numPiecePriceWithVAT] = @numPiecePriceWithVAT,
+		[numAllPiecesPrice] = @numAllPiecesPrice,
+		[numAllPiecesPriceWithVAT] = @numAllPiecesPriceWithVAT,
+		[bitBuyedForPoints] = ISNULL(@bitBuyedForPoints, 0),
+		[numPriceInPoints] = @numPriceInPoints,
+		[numOtherDiscountsValue] = @numOtherDiscountsValue,
+		[numOtherDiscountsValueWithVat] = @numOtherDiscountsValueWithVat
+	WHERE [intIDOrderedProduct] = @intIDOrderedProduct
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_OrderedProduct]
+	@intIDOrderedProduct int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	IF ISNULL(@bitforceDelete, 0) = 1
+	BEGIN
+		DECLARE @intIDISObject int
+		SELECT @intIDISObject = [intIDISObject] FROM [dbo].[OrderedProduct] WHERE [intIDOrderedProduct] = @intIDOrderedProduct
+		DELETE FROM [dbo].[OrderedProduct] WHERE [intIDOrderedProduct] = @intIDOrderedProduct
+		DELETE FROM [dbo].[ISObject] WHERE [intIDISObject] = @intIDISObject
+	END
+	ELSE
+		UPDATE [dbo].[ISObject] SET [bitIsDeleted] = 1, [datChangedOn] = GETDATE(), [intVersionID] = [intVersionID] + 1
+		WHERE [intIDISObject] IN (SELECT [intIDISObject] FROM [dbo].[OrderedProduct] WHERE [intIDOrderedProduct] = @intIDOrderedProduct)
+GO
+
+/* the last counter of the order numbers of a number type (OrderNumberType: 0 all orders, 1 since the
+   reset date, 2 those of the account) before the new order (Order.GetDocumentNumber) */
+CREATE PROCEDURE [dbo].[spGetLastOrderCounter]
+	@OrderType int,
+	@LastDate datetime,
+	@AccountID int,
+	@newOrder int
+AS
+SET NOCOUNT ON
+	SELECT ISNULL(MAX(O.[intDocumentCounter]), 0) FROM [dbo].[Order] O
+	WHERE O.[intIDOrder] <> @newOrder AND O.[intDocumentCounter] IS NOT NULL
+		AND (@OrderType <> 1 OR O.[datCreatedOn] >= @LastDate)
+		AND (@OrderType <> 2 OR O.[intIDOrderingAccount] = @AccountID)
+GO
+
+/* the number of a new order and its counter (Order.SaveAttrs) */
+CREATE PROCEDURE [dbo].[spUpdateDocumentNumber]
+	@DocNum nvarchar(4000),
+	@Counter int,
+	@idorder int
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[Order] SET [strDocumentNumber] = @DocNum, [intDocumentCounter] = @Counter WHERE [intIDOrder] = @idorder
+GO
+
+/* the order settings the order numbers are made by (BusinessCore.ReadOrdernumberClass): GENERAL,
+   DOCUMENTNUMBERMASK empty - one counter over all orders */
+CREATE PROCEDURE [dbo].[spInsertOrderSettings]
+AS
+SET NOCOUNT ON
+	DECLARE @intIDNest int
+	DECLARE @intIDSection int
+	IF EXISTS (SELECT [intIDGlobalSettSection] FROM [dbo].[GlobalSettSection] WHERE [strSectionCode] = N'ORDERSETTINGS') RETURN
+	SELECT @intIDNest = [intIDNest] FROM [dbo].[Nest] WHERE [strTextID] = N'Server'
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+	VALUES (16, @intIDNest, GETDATE(), GETDATE(), 0, 1, N'ORDERSETTINGS', 1)
+	INSERT INTO [dbo].[GlobalSettSection] ([intIDISObject], [strSectionCode]) VALUES (SCOPE_IDENTITY(), N'ORDERSETTINGS')
+	SET @intIDSection = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[GlobalSettSubSection] ([intIDGlobalSettSection], [strDescription], [strSubSectionCode]) VALUES (@intIDSection, N'Order numbers', N'GENERAL')
+	INSERT INTO [dbo].[GlobalSettValue] ([intIDGlobalSettSubSection], [strKeyName], [strValue], [strValueType], [strDefaultValue])
+	VALUES (SCOPE_IDENTITY(), N'DOCUMENTNUMBERMASK', N'', N'System.String', N'')
+GO
+
+/* ---------------------------------------------------------------------------------------------
+	Customers (Designer's Accounts module, 002): subject, firm, account group, account in a group,
+	optional field of a subject, discount of a rights holder
+--------------------------------------------------------------------------------------------- */
+CREATE PROCEDURE [dbo].[sp_read_Subject]
+	@intIDSubject int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDSubject],
+		T.[intIDISObject],
+		T.[intIDContactAddress],
+		T.[intIDDeliveryAddress],
+		T.[intIDInvoiceAddress],
+		T.[intIDFirm],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[Subject] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE T.[intIDSubject] = @intIDSubject
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_Subject]
+	@intIDISObject int,
+	@intIDContactAddress int,
+	@intIDDeliveryAddress int,
+	@intIDInvoiceAddress int,
+	@intIDFirm int
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[Subject] ([intIDISObject], [intIDContactAddress], [intIDDeliveryAddress], [intIDInvoiceAddress], [intIDFirm])
+	VALUES (@intIDISObject, @intIDContactAddress, @intIDDeliveryAddress, @intIDInvoiceAddress, @intIDFirm)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_Subject]
+	@intIDSubject int,
+	@intIDContactAddress int,
+	@intIDDeliveryAddress int,
+	@intIDInvoiceAddress int,
+	@intIDFirm int
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[Subject] SET
+		[intIDContactAddress] = @intIDContactAddress,
+		[intIDDeliveryAddress] = @intIDDeliveryAddress,
+		[intIDInvoiceAddress] = @intIDInvoiceAddress,
+		[intIDFirm] = @intIDFirm
+	WHERE [intIDSubject] = @intIDSubject
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_Subject]
+	@intIDSubject int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	IF ISNULL(@bitforceDelete, 0) = 1
+	BEGIN
+		DECLARE @intIDISObject int
+		SELECT @intIDISObject = [intIDISObject] FROM [dbo].[Subject] WHERE [intIDSubject] = @intIDSubject
+		DELETE FROM [dbo].[Subject] WHERE [intIDSubject] = @intIDSubject
+		DELETE FROM [dbo].[ISObject] WHERE [intIDISObject] = @intIDISObject
+	END
+	ELSE
+		UPDATE [dbo].[ISObject] SET [bitIsDeleted] = 1, [datChangedOn] = GETDATE(), [intVersionID] = [intVersionID] + 1
+		WHERE [intIDISObject] IN (SELECT [intIDISObject] FROM [dbo].[Subject] WHERE [intIDSubject] = @intIDSubject)
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_Firm]
+	@intIDFirm int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDFirm],
+		T.[intIDISObject],
+		T.[strCompanyName],
+		T.[strCompanyID],
+		T.[strTaxID],
+		T.[intIDFirmAddress],
+		T.[bitTaxPayer],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[Firm] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE T.[intIDFirm] = @intIDFirm
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_Firm]
+	@intIDISObject int,
+	@strCompanyName nvarchar(4000),
+	@strCompanyID nvarchar(4000),
+	@strTaxID nvarchar(4000),
+	@intIDFirmAddress int,
+	@bitTaxPayer bit
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[Firm] ([intIDISObject], [strCompanyName], [strCompanyID], [strTaxID], [intIDFirmAddress], [bitTaxPayer])
+	VALUES (@intIDISObject, @strCompanyName, @strCompanyID, @strTaxID, @intIDFirmAddress, ISNULL(@bitTaxPayer, 1))
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_Firm]
+	@intIDFirm int,
+	@strCompanyName nvarchar(4000),
+	@strCompanyID nvarchar(4000),
+	@strTaxID nvarchar(4000),
+	@intIDFirmAddress int,
+	@bitTaxPayer bit
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[Firm] SET
+		[strCompanyName] = @strCompanyName,
+		[strCompanyID] = @strCompanyID,
+		[strTaxID] = @strTaxID,
+		[intIDFirmAddress] = @intIDFirmAddress,
+		[bitTaxPayer] = ISNULL(@bitTaxPayer, 1)
+	WHERE [intIDFirm] = @intIDFirm
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_Firm]
+	@intIDFirm int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	IF ISNULL(@bitforceDelete, 0) = 1
+	BEGIN
+		DECLARE @intIDISObject int
+		SELECT @intIDISObject = [intIDISObject] FROM [dbo].[Firm] WHERE [intIDFirm] = @intIDFirm
+		DELETE FROM [dbo].[Firm] WHERE [intIDFirm] = @intIDFirm
+		DELETE FROM [dbo].[ISObject] WHERE [intIDISObject] = @intIDISObject
+	END
+	ELSE
+		UPDATE [dbo].[ISObject] SET [bitIsDeleted] = 1, [datChangedOn] = GETDATE(), [intVersionID] = [intVersionID] + 1
+		WHERE [intIDISObject] IN (SELECT [intIDISObject] FROM [dbo].[Firm] WHERE [intIDFirm] = @intIDFirm)
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_AccountGroup]
+	@intIDAccountGroup int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDAccountGroup],
+		T.[intIDISObject],
+		T.[intType],
+		T.[intIDRightsHolder],
+		T.[intIDPriceList],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[AccountGroup] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE T.[intIDAccountGroup] = @intIDAccountGroup
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_AccountGroup]
+	@intIDISObject int,
+	@intType smallint,
+	@intIDRightsHolder int,
+	@intIDPriceList int
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[AccountGroup] ([intIDISObject], [intType], [intIDRightsHolder], [intIDPriceList])
+	VALUES (@intIDISObject, @intType, @intIDRightsHolder, @intIDPriceList)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_AccountGroup]
+	@intIDAccountGroup int,
+	@intType smallint,
+	@intIDRightsHolder int,
+	@intIDPriceList int
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[AccountGroup] SET
+		[intType] = @intType,
+		[intIDRightsHolder] = @intIDRightsHolder,
+		[intIDPriceList] = @intIDPriceList
+	WHERE [intIDAccountGroup] = @intIDAccountGroup
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_AccountGroup]
+	@intIDAccountGroup int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	IF ISNULL(@bitforceDelete, 0) = 1
+	BEGIN
+		DECLARE @intIDISObject int
+		SELECT @intIDISObject = [intIDISObject] FROM [dbo].[AccountGroup] WHERE [intIDAccountGroup] = @intIDAccountGroup
+		DELETE FROM [dbo].[AccountGroup] WHERE [intIDAccountGroup] = @intIDAccountGroup
+		DELETE FROM [dbo].[ISObject] WHERE [intIDISObject] = @intIDISObject
+	END
+	ELSE
+		UPDATE [dbo].[ISObject] SET [bitIsDeleted] = 1, [datChangedOn] = GETDATE(), [intVersionID] = [intVersionID] + 1
+		WHERE [intIDISObject] IN (SELECT [intIDISObject] FROM [dbo].[AccountGroup] WHERE [intIDAccountGroup] = @intIDAccountGroup)
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_AccountInAccountGroup]
+	@intIDRow int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDRow],
+		T.[intIDAccount],
+		T.[intIDAccountGroup]
+	FROM [dbo].[AccountInAccountGroup] T
+	WHERE T.[intIDRow] = @intIDRow
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_AccountInAccountGroup]
+	@intIDAccount int,
+	@intIDAccountGroup int
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[AccountInAccountGroup] ([intIDAccount], [intIDAccountGroup])
+	VALUES (@intIDAccount, @intIDAccountGroup)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_AccountInAccountGroup]
+	@intIDRow int,
+	@intIDAccount int,
+	@intIDAccountGroup int
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[AccountInAccountGroup] SET
+		[intIDAccount] = @intIDAccount,
+		[intIDAccountGroup] = @intIDAccountGroup
+	WHERE [intIDRow] = @intIDRow
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_AccountInAccountGroup]
+	@intIDRow int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	DELETE FROM [dbo].[AccountInAccountGroup] WHERE [intIDRow] = @intIDRow
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_SubjectOptionalField]
+	@intIDRow int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDRow],
+		T.[strName],
+		T.[strValue],
+		T.[intIDSubject]
+	FROM [dbo].[SubjectOptionalField] T
+	WHERE T.[intIDRow] = @intIDRow
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_SubjectOptionalField]
+	@strName nvarchar(4000),
+	@strValue nvarchar(4000),
+	@intIDSubject int
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[SubjectOptionalField] ([strName], [strValue], [intIDSubject])
+	VALUES (@strName, @strValue, @intIDSubject)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_SubjectOptionalField]
+	@intIDRow int,
+	@strName nvarchar(4000),
+	@strValue nvarchar(4000),
+	@intIDSubject int
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[SubjectOptionalField] SET
+		[strName] = @strName,
+		[strValue] = @strValue,
+		[intIDSubject] = @intIDSubject
+	WHERE [intIDRow] = @intIDRow
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_SubjectOptionalField]
+	@intIDRow int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	DELETE FROM [dbo].[SubjectOptionalField] WHERE [intIDRow] = @intIDRow
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_DiscountForRightsHolder]
+	@intIDRow int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDRow],
+		T.[intIDRightsHolder],
+		T.[intIDDiscount]
+	FROM [dbo].[DiscountForRightsHolder] T
+	WHERE T.[intIDRow] = @intIDRow
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_DiscountForRightsHolder]
+	@intIDRightsHolder int,
+	@intIDDiscount int
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[DiscountForRightsHolder] ([intIDRightsHolder], [intIDDiscount])
+	VALUES (@intIDRightsHolder, @intIDDiscount)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_DiscountForRightsHolder]
+	@intIDRow int,
+	@intIDRightsHolder int,
+	@intIDDiscount int
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[DiscountForRightsHolder] SET
+		[intIDRightsHolder] = @intIDRightsHolder,
+		[intIDDiscount] = @intIDDiscount
+	WHERE [intIDRow] = @intIDRow
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_DiscountForRightsHolder]
+	@intIDRow int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	DELETE FROM [dbo].[DiscountForRightsHolder] WHERE [intIDRow] = @intIDRow
+GO
+
+/* =============================================================================================
+	Designer layout modules: configuration parameters (072), shop texts (073), discussions (054)
+	and customer communication (013): their tag groups, the shop's mail addresses (MailBasic),
+	user texts in text groups, the tag group of the product discussions' forum
+============================================================================================= */
+SET NOCOUNT ON
+DECLARE @intIDNest int
+DECLARE @intIDGroup int
+DECLARE @intIDTag int
+
+IF NOT EXISTS (SELECT [intIDNest] FROM [dbo].[Nest] WHERE [strTextID] = N'Server')
+	INSERT INTO [dbo].[Nest] ([strTextID], [intUseBuyingPriceListInPriceCalculations]) VALUES (N'Server', 0)
+SELECT @intIDNest = [intIDNest] FROM [dbo].[Nest] WHERE [strTextID] = N'Server'
+
+/* the shop's mail addresses (the discussions' addresses fall back to them) */
+IF NOT EXISTS (SELECT [intIDTag] FROM [dbo].[Tag] WHERE [strName] = N'MailBasic')
+BEGIN
+	INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intPriority]) VALUES (N'MailBasic', N'Mail addresses of the shop', 3)
+	SET @intIDTag = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [intPriority], [intHidden], [intUsing], [bitLangDependant], [bitManagerHidden])
+	SELECT P.[strName], P.[strDescription], N'System.String', @intIDTag, NULL, P.[intPriority], 0, 0, 0, 0 FROM (
+		SELECT N'RecipientAddress' AS [strName], N'Address of the shop''s mails' AS [strDescription], 1 AS [intPriority]
+		UNION ALL SELECT N'SenderAddress', N'Sender of the shop''s mails', 2) P
+END
+
+/* product discussions: tag group Discussions (the settings Disc_Settings, the mail report, the obliged entries),
+   the forum's tag group, the texts of the discussions */
+IF NOT EXISTS (SELECT [intIDISObject] FROM [dbo].[ISObject] WHERE [intIDISObjectType] = 5021 AND [strExternalID] = N'Discussions')
+BEGIN
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+	VALUES (5021, @intIDNest, GETDATE(), GETDATE(), 0, 1, N'Discussions', 1)
+	INSERT INTO [dbo].[TagGroups] ([intIDISObject], [strName], [strDescription], [intPriority]) VALUES (SCOPE_IDENTITY(), N'Discussions', N'Discussions of the products', 10)
+	SET @intIDGroup = SCOPE_IDENTITY()
+	UPDATE [dbo].[Tag] SET [intIDTagGroups] = @intIDGroup WHERE [strName] = N'Disc_Settings' AND [intIDTagGroups] IS NULL
+
+	INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intIDTagGroups], [intPriority]) VALUES (N'DiscussionEmailReport', N'Mail about a new item', @intIDGroup, 11)
+	SET @intIDTag = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [strPossibleValues], [intPriority], [intHidden], [intUsing], [bitLangDependant], [bitManagerHidden])
+	SELECT P.[strName], P.[strDescription], P.[strType], @intIDTag, P.[strDefaultValue], P.[strPossibleValues], P.[intPriority], 0, 0, 0, 0 FROM (
+		SELECT N'SendReportsToAdmin' AS [strName], N'Send the administrator a mail about a new item' AS [strDescription], N'System.Boolean' AS [strType], N'false' AS [strDefaultValue], NULL AS [strPossibleValues], 1 AS [intPriority]
+		UNION ALL SELECT N'RecipientAddress', N'Recipient', N'System.String', NULL, NULL, 2
+		UNION ALL SELECT N'AdminAddress', N'Administrator''s address', N'System.String', NULL, NULL, 3
+		UNION ALL SELECT N'SenderAddress', N'Sender', N'System.String', NULL, NULL, 4
+		UNION ALL SELECT N'MailFormat', N'Format of the mails', N'System.String', N'html', N'html;text;alternateview', 5) P
+
+	INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intIDTagGroups], [intPriority]) VALUES (N'ObligedEntriesForDiscussion', N'Entries a new item must have', @intIDGroup, 12)
+	SET @intIDTag = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [intPriority], [intHidden], [intUsing], [bitLangDependant], [bitManagerHidden])
+	SELECT P.[strName], P.[strName], N'System.Boolean', @intIDTag, N'false', P.[intPriority], 0, 0, 0, 0 FROM (
+		SELECT N'Name' AS [strName], 1 AS [intPriority]
+		UNION ALL SELECT N'Subject', 2
+		UNION ALL SELECT N'Email', 3
+		UNION ALL SELECT N'Body', 4
+		UNION ALL SELECT N'WWW', 5
+		UNION ALL SELECT N'ValidWWW', 6
+		UNION ALL SELECT N'ValidEmail', 7
+		UNION ALL SELECT N'Field1Enabled', 8
+		UNION ALL SELECT N'Field2Enabled', 9) P
+
+	UPDATE [dbo].[DISC_Forum] SET [strTagGroups] = N'Discussions'
+	WHERE [strTagGroups] IS NULL AND [intIDISObject] IN (SELECT [intIDISObject] FROM [dbo].[ISObject] WHERE [intIDISObjectType] = 6002 AND [strExternalID] = N'PRODUCTDISCUSSION')
+END
+
+/* customer communication: tag group CustomerCommunication (one tag per form on the product detail) */
+IF NOT EXISTS (SELECT [intIDISObject] FROM [dbo].[ISObject] WHERE [intIDISObjectType] = 5021 AND [strExternalID] = N'CustomerCommunication')
+BEGIN
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+	VALUES (5021, @intIDNest, GETDATE(), GETDATE(), 0, 1, N'CustomerCommunication', 1)
+	INSERT INTO [dbo].[TagGroups] ([intIDISObject], [strName], [strDescription], [intPriority]) VALUES (SCOPE_IDENTITY(), N'CustomerCommunication', N'Forms for the customers'' questions', 11)
+	SET @intIDGroup = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intIDTagGroups], [intPriority]) VALUES (N'ProductQueryForm', N'Question about a product', @intIDGroup, 1)
+	INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [intPriority], [intHidden], [intUsing], [bitLangDependant], [bitManagerHidden])
+	VALUES (N'Enabled', N'Show the form', N'System.Boolean', SCOPE_IDENTITY(), N'true', 1, 0, 0, 0, 0)
+	INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intIDTagGroups], [intPriority]) VALUES (N'BetterPriceForm', N'Better price found', @intIDGroup, 2)
+	INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [intPriority], [intHidden], [intUsing], [bitLangDependant], [bitManagerHidden])
+	VALUES (N'Enabled', N'Show the form', N'System.Boolean', SCOPE_IDENTITY(), N'true', 1, 0, 0, 0, 0)
+	INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intIDTagGroups], [intPriority]) VALUES (N'ProductRecomendation', N'Recommend a product', @intIDGroup, 3)
+	INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [intPriority], [intHidden], [intUsing], [bitLangDependant], [bitManagerHidden])
+	VALUES (N'Enabled', N'Show the form', N'System.Boolean', SCOPE_IDENTITY(), N'true', 1, 0, 0, 0, 0)
+END
+
+/* user texts in text groups (shop texts module): the discussions' messages and the mails of the customers' forms;
+   the names shown in the Designer are the ISObjects' text ids */
+CREATE TABLE #LayoutTexts ([strGroup] nvarchar(100), [strGroupName] nvarchar(20), [strText] nvarchar(100), [strTextName] nvarchar(20), [intOrder] int)
+INSERT INTO #LayoutTexts ([strGroup], [strGroupName], [strText], [strTextName], [intOrder])
+SELECT N'Discussions_Texts', N'Diskuse', N'Disc_InvalidEmail', N'Neplatný e-mail', 1
+UNION ALL SELECT N'Discussions_Texts', N'Diskuse', N'Disc_InvalidWWW', N'Neplatná adresa WWW', 2
+UNION ALL SELECT N'Discussions_Texts', N'Diskuse', N'Disc_SuccessUnsubscribe', N'Odhlášení z diskuse', 3
+UNION ALL SELECT N'CustomerCommunication', N'Formuláře zákazníků', N'ProductQueryFormSubject', N'Dotaz - předmět', 1
+UNION ALL SELECT N'CustomerCommunication', N'Formuláře zákazníků', N'ProductQueryFormNote', N'Dotaz - text', 2
+UNION ALL SELECT N'CustomerCommunication', N'Formuláře zákazníků', N'BetterPriceFormSubject', N'Lepší cena - předmět', 3
+UNION ALL SELECT N'CustomerCommunication', N'Formuláře zákazníků', N'BetterPriceFormNote', N'Lepší cena - text', 4
+UNION ALL SELECT N'CustomerCommunication', N'Formuláře zákazníků', N'RecommendProductSubject', N'Doporučení - předmět', 5
+UNION ALL SELECT N'CustomerCommunication', N'Formuláře zákazníků', N'RecommendProductBody', N'Doporučení - text', 6
+
+INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [strTextID], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+SELECT DISTINCT 5008, T.[strGroupName], @intIDNest, GETDATE(), GETDATE(), 0, 1, T.[strGroup], 1 FROM #LayoutTexts T
+WHERE NOT EXISTS (SELECT [intIDISObject] FROM [dbo].[ISObject] WHERE [intIDISObjectType] = 5008 AND [strExternalID] = T.[strGroup])
+INSERT INTO [dbo].[LAY_TextGroup] ([intIDISObject], [intPriority], [intOrderPriority])
+SELECT ISO.[intIDISObject], 1, 1 FROM [dbo].[ISObject] ISO
+WHERE ISO.[intIDISObjectType] = 5008 AND ISO.[strExternalID] IN (SELECT [strGroup] FROM #LayoutTexts)
+	AND NOT EXISTS (SELECT [intIDTextGroup] FROM [dbo].[LAY_TextGroup] WHERE [intIDISObject] = ISO.[intIDISObject])
+
+DELETE FROM #LayoutTexts WHERE [strText] IN (SELECT [strUserTextIdentifier] FROM [dbo].[LAY_UserText])
+INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [strTextID], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+SELECT 5020, T.[strTextName], @intIDNest, GETDATE(), GETDATE(), 0, 1, T.[strText], 1 FROM #LayoutTexts T
+INSERT INTO [dbo].[LAY_UserText] ([intIDISObject], [strUserTextIdentifier], [intCategory], [intOrderPriority])
+SELECT ISO.[intIDISObject], T.[strText], 1, T.[intOrder] FROM #LayoutTexts T
+	INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObjectType] = 5020 AND ISO.[strExternalID] = T.[strText]
+INSERT INTO [dbo].[LAY_UserTextInTextGroup] ([intIDUserText], [intIDTextGroup])
+SELECT U.[intIDUserText], G.[intIDTextGroup] FROM #LayoutTexts T
+	INNER JOIN [dbo].[LAY_UserText] U ON U.[strUserTextIdentifier] = T.[strText]
+	INNER JOIN [dbo].[ISObject] GISO ON GISO.[intIDISObjectType] = 5008 AND GISO.[strExternalID] = T.[strGroup]
+	INNER JOIN [dbo].[LAY_TextGroup] G ON G.[intIDISObject] = GISO.[intIDISObject]
+DROP TABLE #LayoutTexts
+GO
+
+/* =============================================================================================
+	XML feeds (055): the availability feed's rows (FeedProduct, query feedproducts): a product's
+	catalogue number, stock and delivery time in days
+============================================================================================= */
+CREATE VIEW [dbo].[vFeedProduct] AS
+	SELECT P.[intIDProduct], PB.[strCatalogueNumber], P.[bitNotInStore], CAST(PB.[numDeliveryTime] AS int) AS [intDeliveryTime],
+		P.[numAmountInStore], PB.[numNumber1], PB.[numNumber2], PB.[numNumber3]
+	FROM [dbo].[Product] P INNER JOIN [dbo].[ProductBase] PB ON PB.[intIDProductBase] = P.[intIDProductBase]
 GO

@@ -129,7 +129,7 @@ namespace InShop.Tests.Aukro
 			return ids;
 		}
 
-		[Fact(Skip = "The shop database has no Address/Order/OrderedProduct objects yet (core schema and businessobject_cfg.xml).")]
+		[Fact]
 		public void DealsOfAPublishedAuctionBecomeOrders()
 		{
 			BusinessCore core = fixture.LoggedInCore();

@@ -135,7 +135,7 @@ namespace InShop.Tests.Schema
 				Assert.Empty(info.InvalidRestrictions);
 				RestrictionChecker.RestrictionValidityInfo priceLists = info.AllRestrictions.Find(r => r.Key == "pricelist_count");
 				Assert.Equal(RestrictionChecker.RestrictionValidityState.VALID, priceLists.State);
-				Assert.Equal(0, priceLists.CurrentValue);
+				Assert.Equal(1, priceLists.CurrentValue); // the seeded default end price list
 			}
 		}
 

@@ -1,0 +1,13 @@
+<%@ Control Language="C#" %>
+<%-- The categories of the shop's department (SHOP) and their sub-categories, each a link to its product list. --%>
+<div id="leftbar">
+  <ul id="categories">
+    <shop:LevelList RootLevel="SHOP" runat="server">
+      <TagBody>
+        <li><shop:LevelUrl runat="server"><shop:GetLevel Property="Name" runat="server" /></shop:LevelUrl>
+          <ul><shop:LevelList runat="server"><TagBody><li><shop:LevelUrl runat="server"><shop:GetLevel Property="Name" runat="server" /></shop:LevelUrl></li></TagBody></shop:LevelList></ul>
+        </li>
+      </TagBody>
+    </shop:LevelList>
+  </ul>
+</div>

@@ -1,0 +1,172 @@
+using System;
+using System.Collections;
+using System.Net.Http;
+using System.Text.RegularExpressions;
+using System.Web;
+using Quaretix.InShop.ShopManager;
+using Xunit;
+
+namespace InShop.Tests.Catalogue
+{
+	/// <summary>
+	/// The catalogue's pages of the shop: DoChangeLevel shows a level's product list (productlist.ascx), its link
+	/// DoViewProductDetail the product's detail (productdetail.ascx), both in the catalogue's layout with the category
+	/// list of the left bar; the catalogue module answers their tags from the seeded catalogue (the categories Nářadí
+	/// and Rostliny of Zahrada, 10 % off the tools).
+	/// </summary>
+	public class CatalogueTests : IClassFixture<CatalogueSite>
+	{
+		readonly CatalogueSite site;
+
+		public CatalogueTests(CatalogueSite site)
+		{
+			this.site = site;
+		}
+
+		/// <summary>The inner HTML of the page's element with the id (elements holding no nested element of their kind).</summary>
+		static string Element(string html, string tag, string id)
+		{
+			Match match = Regex.Match(html, "<" + tag + " id=\"" + id + "\">(.*?)</" + tag + ">", RegexOptions.Singleline);
+			Assert.True(match.Success, id + " missing in " + html);
+			return match.Groups[1].Value.Trim();
+		}
+
+		/// <summary>The products of the page's list: name, catalogue number and price of each row.</summary>
+		static string[] Products(string html)
+		{
+			ArrayList rows = new ArrayList();
+			foreach (Match row in Regex.Matches(html, "<tr class=\"product\"><td class=\"name\"><a [^>]*>(.*?)</a></td><td class=\"number\">(.*?)</td><td class=\"price\">(.*?)</td></tr>"))
+				rows.Add(row.Groups[1].Value + " " + row.Groups[2].Value + " " + row.Groups[3].Value);
+			return (string[])rows.ToArray(typeof(string));
+		}
+
+		/// <summary>The link of the page whose text is given.</summary>
+		static string Link(string html, string text)
+		{
+			Match match = Regex.Match(html, "<a [^>]*href=\"([^\"]*)\"[^>]*>" + Regex.Escape(text) + "</a>");
+			Assert.True(match.Success, text + " missing in " + html);
+			return HttpUtility.HtmlDecode(match.Groups[1].Value);
+		}
+
+		int Level(string externalID)
+		{
+			return Convert.ToInt32(site.Scalar("SELECT L.intIDLevel FROM [Level] L INNER JOIN ISObject ISO ON ISO.intIDISObject = L.intIDISObject WHERE ISO.strExternalID = '" + externalID + "'"));
+		}
+
+		string LevelPage(HttpClient browser, string externalID)
+		{
+			return site.Get(browser, new UrlBuilder("DoChangeLevel", new Hashtable { { "level", Level(externalID) } }).Url);
+		}
+
+		[Fact]
+		public void CategoryPageListsTheCategoriesAndTheProductsOfTheLevelWithTheirPrices()
+		{
+			using (HttpClient browser = CatalogueSite.Browser())
+			{
+				string html = LevelPage(browser, "TOOLS");
+
+				Assert.Equal("Nářadí", Element(html, "h2", "level"));
+				Assert.Equal(new string[] { "Hrábě HRA-01 359 Kč", "Zahradní nůžky NUZ-01 1089 Kč" }, Products(html));
+
+				// the left bar: the department's categories and theirs, each a link to its product list
+				string categories = Element(html, "div", "leftbar");
+				Assert.Equal("/scripts/shop.aspx?action=DoChangeLevel&level=" + Level("GARDEN"), Link(categories, "Zahrada"));
+				html = site.Get(browser, Link(categories, "Rostliny"));
+				Assert.Equal("Rostliny", Element(html, "h2", "level"));
+				Assert.Contains("<link href=\"/layout/schemata/default/schema.css\" type=\"text/css\" rel=\"stylesheet\" title=\"InShop\" />", html);
+			}
+		}
+
+		[Fact]
+		public void ProductDetailOfTheListsLinkShowsTheProductWithItsCatalogueAndDiscountedPrices()
+		{
+			using (HttpClient browser = CatalogueSite.Browser())
+			{
+				string html = site.Get(browser, Link(LevelPage(browser, "TOOLS"), "Zahradní nůžky"));
+
+				Assert.Equal("Zahradní nůžky", Element(html, "h2", "name"));
+				Assert.Equal("NUZ-01", Element(html, "p", "number"));
+				Assert.Equal("Nůžky na živý plot", Element(html, "p", "description"));
+				// net 1000 Kč with 21 % VAT, 10 % off
+				Assert.Equal("1210 Kč", Element(html, "p", "catalogueprice"));
+				Assert.Equal("1089 Kč", Element(html, "p", "price"));
+				Assert.Equal("900 Kč", Element(html, "p", "pricewithoutvat"));
+				Assert.Equal(DateTime.Now.ToString("yyyy-MM-dd"), Element(html, "p", "added"));
+				Assert.Equal("In stock", Element(html, "p", "stock"));
+			}
+		}
+
+		[Fact]
+		public void PricesAndListsFollowTheRulesOfTheLevels()
+		{
+			using (HttpClient browser = CatalogueSite.Browser())
+			{
+				// The discount of Nářadí is not given in Rostliny; 99 Kč net with VAT is 119.79 Kč, rounded to the crown's
+				// half; the hidden Růže is not listed.
+				Assert.Equal(new string[] { "Levandule LEV-01 120 Kč" }, Products(LevelPage(browser, "PLANTS")));
+				// Zahrada shows the products of its categories; the department Obchod does not.
+				Assert.Equal(new string[] { "Hrábě HRA-01 359 Kč", "Levandule LEV-01 120 Kč", "Zahradní nůžky NUZ-01 1089 Kč" }, Products(LevelPage(browser, "GARDEN")));
+				string html = LevelPage(browser, "SHOP");
+				Assert.Empty(Products(html));
+				Assert.Contains("<p id=\"noproducts\">", html);
+
+				int rose = Convert.ToInt32(site.Scalar("SELECT P.intIDProduct FROM Product P INNER JOIN ISObject ISO ON ISO.intIDISObject = P.intIDISObject WHERE ISO.strExternalID = 'ROZ-01'"));
+				html = site.Get(browser, new UrlBuilder("DoViewProductDetail", new Hashtable { { "productid", rose } }).Url);
+				Assert.Equal("Not in stock", Element(html, "p", "stock"));
+			}
+		}
+
+		[Fact]
+		public void TextsFollowTheLanguageAndPricesTheCurrency()
+		{
+			int english = Convert.ToInt32(site.Scalar("SELECT L.intIDLanguage FROM [Language] L INNER JOIN ISObject ISO ON ISO.intIDISObject = L.intIDISObject WHERE ISO.strExternalID = 'EN'"));
+			using (HttpClient browser = CatalogueSite.Browser())
+			{
+				site.Get(browser, new UrlBuilder("DoChangeLanguage", new Hashtable { { "LangID", english } }).Url);
+				string html = LevelPage(browser, "TOOLS");
+
+				Assert.Equal("Tools", Element(html, "h2", "level"));
+				// English comes with the euro: 25 Kč a euro
+				string[] products = Products(html);
+				Assert.Equal(2, products.Length);
+				Assert.Matches("^Garden shears NUZ-01 43[.,]56 €$", products[1]);
+				html = site.Get(browser, Link(html, "Garden shears"));
+				Assert.Equal("Hedge shears", Element(html, "p", "description"));
+				Assert.Matches("^48[.,]4 €$", Element(html, "p", "catalogueprice"));
+			}
+		}
+
+		/// <summary>The error page has the common layout (layout.ascx), not the catalogue's.</summary>
+		[Fact]
+		public void AnUnknownLevelOrProductGivesTheErrorPage()
+		{
+			using (HttpClient browser = CatalogueSite.Browser())
+			{
+				Assert.Contains("id=\"categories\"", LevelPage(browser, "TOOLS"));
+				foreach (string url in new string[] { "scripts/shop.aspx?action=DoChangeLevel&level=99999", "scripts/shop.aspx?action=DoViewProductDetail&productid=99999" })
+				{
+					string html = site.Get(browser, url);
+					Assert.Contains("<div id=\"layout\" data-language=\"CS\"", html);
+					Assert.DoesNotContain("id=\"categories\"", html);
+				}
+			}
+		}
+
+		[Fact]
+		public void TextTagsWriteTheirValues()
+		{
+			using (HttpClient browser = CatalogueSite.Browser())
+			{
+				string html = site.Get(browser, "scripts/tests/texts.aspx");
+
+				Assert.Equal("9", Element(html, "p", "textlen"));
+				Assert.Equal("True", Element(html, "p", "module"));
+				Assert.Equal("False", Element(html, "p", "nomodule"));
+				// numbers compare as numbers, texts ignoring case
+				Assert.Equal("False", Element(html, "p", "evaluate"));
+				Assert.Equal("same", Element(html, "p", "if"));
+				Assert.Equal("05.03.2024", Element(html, "p", "date"));
+			}
+		}
+	}
+}
