@@ -7,7 +7,6 @@ using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.Languages;
 using Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties;
 using System.Data;
-using Quaretix.FilterToolbar;
 
 using Quaretix.InShop.LayoutModule;
 

@@ -1,14 +1,6 @@
 using Quaretix.InShop.Designer.Modules.Actions;
 using Quaretix.InShop.Designer.Modules.Menu;
-using LanguageManager;
 using System.Windows.Forms;
-using Quaretix.InShop.Designer.Modules.ButtonBar;
-using Quaretix.InShop.Designer.Modules.ModuleToolbar;
-using Quaretix.InShop.Designer.Modules.Interfaces;
-using Quaretix.InShop.Designer.Modules.AppWindows;
-using Quaretix.InShop.Designer.Modules.PropertyPage;
-using Quaretix.InShop.Designer.Modules.Dialogs.Selectors;
-using Quaretix.InShop.Designer.Modules.TreeItemProcessors;
 
 namespace Quaretix.InShop.Designer.Modules.DiscussionModule
 {

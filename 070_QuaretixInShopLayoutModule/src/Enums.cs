@@ -53,6 +53,13 @@ namespace Quaretix.InShop.LayoutModule
         DOWN = 1,
         LEFT = 2,
         RIGHT = 3,
-        CENTER = 4
+        CENTER = 4,
+        Auto,
+        BottomLeft,
+        BottomRight,
+        TopLeft,
+        TopRight,
+        Rotate,
+        Static
     }
 }

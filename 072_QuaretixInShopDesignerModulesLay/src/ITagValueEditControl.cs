@@ -1,4 +1,3 @@
-using DesignerUtilities;
 
 namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties
 {

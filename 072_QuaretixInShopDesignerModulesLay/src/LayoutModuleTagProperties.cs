@@ -43,7 +43,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties
         /// </summary>
         public DesignerModuleInstanceType InstanceType
         {
-            get { return DesignerModuleInstanceType.ModuleSingleTon; }
+            get { return DesignerModuleInstanceType.SingleMode; }
         }
 
         /// <summary>
@@ -52,7 +52,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties
         
         public DesignerModuleLayoutType LayoutType
         {
-            get { return DesignerModuleLayoutType.ClientAreaPart; }
+            get { return DesignerModuleLayoutType.ClientArea; }
         }
 
         /// <summary>

@@ -10,7 +10,6 @@ using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.Designer.Codebooks;
 using Quaretix.InShop.Designer.DesignerUtilities;
 using Quaretix.InShop.Designer.GUI.Components;
-using Quaretix.InShop.Designer.Misc.General;
 using Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties.Properties;
 using Quaretix.InShop.LayoutModule;
 using Quaretix.InShop.Misc.General;
@@ -671,11 +670,11 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties
                     // Sudý a lichý řádek bude jinak barevný
                     if (index % 2 != 0)
                     {                        
-                        dgProps.Rows[index].DefaultCellStyle.BackColor = ThemeColorManager.GetColorElementData(ColorElement.ALTERNATING_ROW).FirstColor;
+                        dgProps.Rows[index].DefaultCellStyle.BackColor = ThemeColorManager.GetColorElementData(ColorElement.GridEvenLineBackground).FirstColor;
                     }
                     else
                     {
-                        dgProps.Rows[index].DefaultCellStyle.BackColor = ThemeColorManager.GetColorElementData(ColorElement.STANDARD_ROW).FirstColor;
+                        dgProps.Rows[index].DefaultCellStyle.BackColor = ThemeColorManager.GetColorElementData(ColorElement.GridOddLineBackground).FirstColor;
                     }
 
                     // Nastavení barvy pole s ...

@@ -295,11 +295,11 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties
 
                     if (i % 2 != 0)
                     {
-                        dgProps.Rows[i].DefaultCellStyle.BackColor = ThemeColorManager.GetColorElementData(ColorElement.ListItemAlternative).FirstColor;
+                        dgProps.Rows[i].DefaultCellStyle.BackColor = ThemeColorManager.GetColorElementData(ColorElement.GridEvenLineBackground).FirstColor;
                     }
                     else
                     {
-                        dgProps.Rows[i].DefaultCellStyle.BackColor = ThemeColorManager.GetColorElementData(ColorElement.ListItemPlain).FirstColor;
+                        dgProps.Rows[i].DefaultCellStyle.BackColor = ThemeColorManager.GetColorElementData(ColorElement.GridOddLineBackground).FirstColor;
                     }
 
                     dgProps.Rows[i].Cells[2].Style.BackColor = SystemColors.Control;
@@ -724,8 +724,8 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties
                 switch ((Position)value)
                 {
                     default: return InstanceInfo.Infrastructure.LanguageManager.GetString(1158);
-                    case Position.Left: return InstanceInfo.Infrastructure.LanguageManager.GetString(1159);
-                    case Position.Right: return InstanceInfo.Infrastructure.LanguageManager.GetString(1160);
+                    case Position.LEFT: return InstanceInfo.Infrastructure.LanguageManager.GetString(1159);
+                    case Position.RIGHT: return InstanceInfo.Infrastructure.LanguageManager.GetString(1160);
                     case Position.Rotate: return InstanceInfo.Infrastructure.LanguageManager.GetString(1161);
                     case Position.Static: return InstanceInfo.Infrastructure.LanguageManager.GetString(1162);
                 }

@@ -353,7 +353,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
       this.tbText.Font = new System.Drawing.Font("Courier New", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
       this.tbText.HtmlText = "";
       this.tbText.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
-      this.tbText.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+      this.tbText.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
       this.tbText.LabelSpacing = 3;
       this.tbText.LabelText = "";
       this.tbText.Location = new System.Drawing.Point(12, 222);
@@ -375,7 +375,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
             | System.Windows.Forms.AnchorStyles.Right)));
       this.leTextIdentifier.EmptyText = "";
       this.leTextIdentifier.LabelFont = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-      this.leTextIdentifier.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+      this.leTextIdentifier.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
       this.leTextIdentifier.LabelSpacing = 0;
       this.leTextIdentifier.LabelText = "Idetifikator textu";
       this.leTextIdentifier.Location = new System.Drawing.Point(12, 78);
@@ -395,7 +395,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
             | System.Windows.Forms.AnchorStyles.Right)));
       this.leTextID.EmptyText = "";
       this.leTextID.LabelFont = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-      this.leTextID.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+      this.leTextID.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
       this.leTextID.LabelSpacing = 0;
       this.leTextID.LabelText = "Nazev textu ve stromu";
       this.leTextID.Location = new System.Drawing.Point(12, 36);
@@ -417,7 +417,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
       this.tbOriginalText.Font = new System.Drawing.Font("Courier New", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
       this.tbOriginalText.HtmlText = "";
       this.tbOriginalText.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
-      this.tbOriginalText.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+      this.tbOriginalText.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
       this.tbOriginalText.LabelSpacing = 3;
       this.tbOriginalText.LabelText = "";
       this.tbOriginalText.Location = new System.Drawing.Point(12, 122);

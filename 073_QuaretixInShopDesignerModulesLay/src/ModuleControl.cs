@@ -6,21 +6,12 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using Quaretix.InShop.BusinessLayer;
-using Quaretix.InShop.CacheManager;
-using Quaretix.InShop.ConfigManager;
-using Quaretix.InShop.Configuration;
-using Quaretix.InShop.DBEngine;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.GUI.Dialogs;
 using Quaretix.InShop.Designer.Languages;
 using Quaretix.InShop.Designer.UrlReferences;
-using Quaretix.InShop.Logging;
 using Quaretix.InShop.LayoutModule;
-using Quaretix.InShop.Codebooks;
-using Quaretix.Tools;
 using System.IO;
-using Quaretix.InShop.DynSql;
-using Quaretix.InShop.BusinessConfig;
 using Quaretix.InShop.Designer.DesignerUtilities;
 using Quaretix.Utils;
 
@@ -1395,14 +1386,14 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
       if (_prevDescriptionImages == null)
       {
         List<Language> languages = getAllLanguages();
-        _prevDescriptionImages = imgHelper.getDescriptionFiles(URLReference.EnumUrlReferenceType.Description, languages);
+        _prevDescriptionImages = imgHelper.getDescriptionFiles(URLReference.EnumUrlReferenceType.DESCRIPTIONFILES, languages);
         _prevEnhDescriptionImages = null;
       }
     }
 
     private string parseImagesInHtml(string htmlCode)
     {
-      URLReference.EnumUrlReferenceType majinMestsky = URLReference.EnumUrlReferenceType.Description;
+      URLReference.EnumUrlReferenceType majinMestsky = URLReference.EnumUrlReferenceType.DESCRIPTIONFILES;
       HtmlImageHelper imgHelper = new HtmlImageHelper(CurrentUserText, InstanceInfo.Infrastructure, GetSelectedLanguage());
       // Inserted images are added to _insertedFiles, which removeInsertedFiles can delete again.
       string retVal = imgHelper.ParseAndSaveImages(majinMestsky, htmlCode, true, ref _insertedFiles, false);

@@ -371,19 +371,19 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
                     string[] uniqueIDs = TextGroupID.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
                     if (uniqueIDs.Length > 1)
                     {
-                        FilterBindOperator fbo = tgs.DynamicSql.FilterRoot.AddFilterOperator(EnumBindOperator.Or);
+                        FilterBindOperator fbo = tgs.DynamicSql.FilterRoot.AddFilterOperator(EnumBindOperator.OR);
 
                         foreach (string uniqueID in uniqueIDs)
                         {
                             WhereFilterValue wfv = fbo.AddFilterValue(InstanceInfo.Infrastructure.BusinessCore.Config.GetConstraint("UniqueID"));
-                            wfv.CompareOperator = EnumCompareOperator.Equal;
+                            wfv.CompareOperator = EnumCompareOperator.ISEQUAL;
                             wfv.Value = uniqueID;
                         }
                     }
                     else
                     {
                         WhereFilterValue wfv = tgs.DynamicSql.FilterRoot.AddFilterValue(InstanceInfo.Infrastructure.BusinessCore.Config.GetConstraint("UniqueID"));
-                        wfv.CompareOperator = EnumCompareOperator.Equal;
+                        wfv.CompareOperator = EnumCompareOperator.ISEQUAL;
                         wfv.Value = this.TextGroupID;
                     }
 

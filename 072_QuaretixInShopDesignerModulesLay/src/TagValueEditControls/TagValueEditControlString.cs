@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Quaretix.Util;
 
 namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties.TagValueEditControls
 {

@@ -1,0 +1,202 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Quaretix.InShop.DatabaseLayer;
+using Quaretix.InShop.LayoutModule;
+using Quaretix.InShop.Modules.Discussions;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace InShop.Tests.LayoutConfig
+{
+	/// <summary>
+	/// The configuration parameters (072), the shop texts (073), the discussion settings (054) and the customer
+	/// communication (013) opened from their agenda tree items, an edit saved and read back as the shop reads it.
+	/// </summary>
+	[Collection("Designer")]
+	public class LayoutConfigTests
+	{
+		static readonly Guid TagPropertiesID = new Guid("{44F601FF-0086-4025-BF10-96305F1D8D6F}");
+		static readonly Guid TextsID = new Guid("{B3E1F6A2-7C48-4D19-9E25-6A0F3C8D5B71}");
+		static readonly Guid DiscussionsID = new Guid("{6E2B9C41-5A07-4F3D-8B16-C4D0E7A29F53}");
+		static readonly Guid CustomerCommunicationID = new Guid("{0D47A8E3-91C2-4B65-A3F8-5E1B7C2D9046}");
+
+		/// <summary>The stored text of a user text in the profile's default language (Czech).</summary>
+		static object[] StoredText(string identifier)
+		{
+			using (DBEngine db = new DBEngine(ShopDatabase.ConnectionString(ShopDatabase.DatabaseName)))
+			using (IDataReader reader = db.ExecuteReader(CommandType.Text,
+				"SELECT L.[strText], L.[bitUseUserText] FROM [dbo].[LAY_UserLanguageText] L INNER JOIN [dbo].[LAY_UserText] U ON U.[intIDUserText] = L.[intIDUserText] "
+				+ "INNER JOIN [dbo].[Language] LA ON LA.[intIDLanguage] = L.[intIDLanguage] INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = LA.[intIDISObject] "
+				+ "WHERE U.[strUserTextIdentifier] = @identifier AND ISO.[strExternalID] = N'CS'", new SqlParameter("@identifier", identifier)))
+				return reader.Read() ? new object[] { reader.GetValue(0), Convert.ToBoolean(reader.GetValue(1)) } : null;
+		}
+
+		static TreeNode Node(TreeNodeCollection nodes, string text)
+		{
+			TreeNode[] all = nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(n.Nodes.Cast<TreeNode>())).ToArray();
+			Assert.True(all.Count(n => n.Text == text) == 1, text + " not once in: " + string.Join(", ", all.Select(n => n.Text)));
+			return all.Single(n => n.Text == text);
+		}
+
+		/// <summary>A configuration value of the active profile as the business layer reads it.</summary>
+		static object TagValue(Designer designer, string tag, string property)
+		{
+			return designer.Layout().GetTag(tag).GetTagValue(property);
+		}
+
+		static void Click(Control control, string strip, string button)
+		{
+			Designer.Find<ToolStrip>(control, strip).Items[button].PerformClick();
+		}
+
+		[Fact]
+		public void ATagPropertyOfAGroupIsChangedInItsDialogAndTheShopReadsIt()
+		{
+			using (Designer designer = new Designer())
+			{
+				designer.ShowTreeItem(TagPropertiesID, 600100200);
+				UserControl control = designer.Module(TagPropertiesID).ClientInstance;
+				TreeView tags = Designer.Find<TreeView>(control, "tvTags");
+				tags.SelectedNode = Node(tags.Nodes, "Question about a product");
+				Assert.Equal("Forms for the customers' questions", tags.SelectedNode.Parent.Text);
+				DataGridView grid = Designer.Find<DataGridView>(control, "dgProps");
+				Assert.Equal("Show the form", grid.Rows[0].Cells[0].Value);
+				Assert.Equal("Ano", grid.Rows[0].Cells[2].Value);
+
+				// the "…" cell opens the value's dialog: a yes/no choice for a boolean property
+				designer.OnModal(dialog =>
+				{
+					ComboBox values = Designer.Find<ComboBox>(dialog, "cbValues");
+					values.SelectedItem = false;
+					dialog.DialogResult = DialogResult.OK;
+					return true;
+				});
+				typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.Instance | BindingFlags.NonPublic)
+					.Invoke(grid, new object[] { new DataGridViewCellEventArgs(3, 0) });
+
+				Assert.Empty(designer.Dialogs);
+				Assert.Equal("Ne", grid.Rows[0].Cells[2].Value);
+				Assert.Equal(false, TagValue(designer, "ProductQueryForm", "Enabled"));
+
+				// the dialog's default button drops the profile's own value: the default applies again
+				designer.OnModal(dialog =>
+				{
+					Assert.Equal(false, Designer.Find<ComboBox>(dialog, "cbValues").SelectedItem);
+					Designer.Find<Button>(dialog, "btnDefault").PerformClick();
+					dialog.DialogResult = DialogResult.OK;
+					return true;
+				});
+				typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.Instance | BindingFlags.NonPublic)
+					.Invoke(grid, new object[] { new DataGridViewCellEventArgs(3, 0) });
+
+				Assert.Empty(designer.Dialogs);
+				Assert.Equal("Ano", grid.Rows[0].Cells[2].Value);
+				Assert.Null(designer.Layout().GetTag("ProductQueryForm").GetTagProperty("Enabled").TagValue);
+				Assert.Equal(true, TagValue(designer, "ProductQueryForm", "Enabled"));
+			}
+		}
+
+		[Fact]
+		public void AnotherModuleOpensATagOfAGroupInItsOwnWindow()
+		{
+			using (Designer designer = new Designer())
+			{
+				string[] shown = null;
+				designer.OnModal(form =>
+				{
+					DataGridView grid = Designer.Find<DataGridView>(form, "dgProps");
+					shown = new[] { form.Text, Designer.Find<TreeView>(form, "tvTags").SelectedNode.Text, (string)grid.Rows[0].Cells[0].Value };
+					form.DialogResult = DialogResult.OK;
+					return true;
+				});
+				// as the languages codebook asks for its group's parameters
+				designer.Infrastructure.InterModuleMethodInvoker.InvokeModuleMethod(TagPropertiesID, "ShowTagControlForm",
+					"CustomerCommunication", "BetterPriceForm", "Lepší cena");
+
+				Assert.Empty(designer.Dialogs);
+				Assert.Equal(new[] { "Lepší cena", "Better price found", "Show the form" }, shown);
+			}
+		}
+
+		[Fact]
+		public void AShopTextIsEditedAndSavedForTheLanguage()
+		{
+			using (Designer designer = new Designer())
+			{
+				designer.ShowTreeItem(TextsID, 600100300);
+				UserControl control = designer.Module(TextsID).ClientInstance;
+				TreeView texts = Designer.Find<TreeView>(control, "tvTexts");
+				texts.SelectedNode = Node(texts.Nodes, "Neplatný e-mail");
+				Assert.Equal("Diskuse", texts.SelectedNode.Parent.Text);
+
+				Designer.Find<CheckBox>(control, "cbUseText").Checked = true;
+				Designer.Find<TextBox>(control, "tbText").Text = "Adresa {0} není platná.";
+				Button update = Designer.Find<Button>(control, "btnUpdateText");
+				Assert.True(update.Enabled);
+				update.PerformClick();
+
+				Assert.Empty(designer.Dialogs);
+				Assert.Equal(new object[] { "Adresa {0} není platná.", true }, StoredText("Disc_InvalidEmail"));
+				Assert.Equal("Adresa {0} není platná.", new UserText(designer.Infrastructure.BusinessCore, "Disc_InvalidEmail").GetTextValue());
+			}
+		}
+
+		[Fact]
+		public void TheDiscussionSettingsAreSavedIntoTheForumAndItsTags()
+		{
+			using (Designer designer = new Designer())
+			{
+				designer.ShowTreeItem(DiscussionsID, 21120);
+				UserControl control = designer.Module(DiscussionsID).ClientInstance;
+				Assert.True(Designer.Find<Panel>(control, "pDiscSettings").Visible);
+				Assert.Equal("Povolit diskusi", Designer.Find<CheckBox>(control, "chbDiscEnabled").Text);
+				// the forum's text groups on the texts tab (the texts module's control)
+				Assert.Contains(Designer.Find<TreeView>(control, "tvTexts").Nodes.Cast<TreeNode>(), n => n.Text == "Diskuse");
+
+				Designer.Find<CheckBox>(control, "chbDiscEnabled").Checked = true;
+				Designer.Find<RadioButton>(control, "rbDiscWriteLogin").Checked = true;
+				Designer.Find<CheckBox>(control, "chbDiscCaptcha").Checked = true;
+				Designer.Find<RadioButton>(control, "rbDiscReplyAdmin").Checked = true;
+				Designer.Find<TextBox>(control, "leDiscAdminEmail").Text = "admin@shop.test";
+				Designer.Find<CheckBox>(control, "chbDiscEmail").Checked = true;
+				Click(control, "tsDiscussion", "btnSave");
+
+				Assert.Empty(designer.Dialogs);
+				Assert.Equal("writelogin", TagValue(designer, "Disc_Settings", "AccessType"));
+				Assert.Equal(true, TagValue(designer, "Disc_Settings", "captchaenabled"));
+				Assert.Equal("admin@shop.test", TagValue(designer, "DiscussionEmailReport", "AdminAddress"));
+				Assert.Equal(true, TagValue(designer, "ObligedEntriesForDiscussion", "Email"));
+				Forum forum = new DiscussionCore(designer.Infrastructure.BusinessCore).GetForum("PRODUCTDISCUSSION");
+				Assert.True(forum.AnswerOnlyAdmin);
+				Assert.True(forum.ForumInProfileCollection.ForumIsDefinedForProfile(designer.Infrastructure.BusinessCore.ActiveProfile.PrimaryKey));
+			}
+		}
+
+		[Fact]
+		public void ACustomerFormsMailTextIsSaved()
+		{
+			using (Designer designer = new Designer())
+			{
+				designer.ShowTreeItem(CustomerCommunicationID, 21130);
+				UserControl control = designer.Module(CustomerCommunicationID).ClientInstance;
+				TreeView forms = Designer.Find<TreeView>(control, "treeView1");
+				forms.SelectedNode = forms.Nodes[1];
+				// the form's settings: its tag in the configuration parameters' control
+				Assert.Equal("Show the form", Designer.Find<DataGridView>(control, "dgProps").Rows[0].Cells[0].Value);
+
+				Designer.Find<TextBox>(control, "leSubjectText").Text = "Lepší cena";
+				Designer.Find<TextBox>(control, "leBodyText").Text = "Našel jsem lepší cenu.";
+				Designer.Find<Button>(control, "button1").PerformClick();
+
+				Assert.Empty(designer.Dialogs);
+				Assert.Equal(new object[] { "Lepší cena", true }, StoredText("BetterPriceFormSubject"));
+				Assert.Equal(new object[] { "Našel jsem lepší cenu.", true }, StoredText("BetterPriceFormNote"));
+			}
+		}
+	}
+}
