@@ -1,13 +1,10 @@
 using System;
 using System.Linq;
 using System.Text;
-using Quaretix.InShop.OsfConfig;
 using Quaretix.InShop.Utils;
 using System.Windows.Forms;
 using System.IO;
 using System.Xml;
-using Quaretix.InShop3.DesignerVersionCheck;
-using Quaretix.InShop.DataExchange.Data.DataProcessingControl;
 
 namespace Quaretix.InShop.DataExchange
 {
@@ -325,13 +322,13 @@ namespace Quaretix.InShop.DataExchange
             switch (NewValue)
             {
                 case ExchangeStatusItemResult.SUCCESS:
-                    if (CurrentValue == ExchangeStatusItemResult.NA)
+                    if (CurrentValue == ExchangeStatusItemResult.NOT_AFFECTED)
                         CurrentValue = ExchangeStatusItemResult.SUCCESS;
                     break;
                 case ExchangeStatusItemResult.ERROR:
                     CurrentValue = ExchangeStatusItemResult.ERROR;
                     break;
-                case ExchangeStatusItemResult.NA:
+                case ExchangeStatusItemResult.NOT_AFFECTED:
                     break;
             }
         }

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using Inshop3Utils;
 using System.Globalization;
-using Quaretix.InShop.DataExchange.DataExchanger;
 using Quaretix.InShop.DataTransfer;
 
 namespace Quaretix.InShop.DataExchange

@@ -2,12 +2,8 @@ using System;
 using System.Windows.Forms;
 using System.Xml;
 
-using Quaretix.InShop.DataExchange.DataExchanger;
 using Quaretix.InShop.DataTransfer;
 
-using Inshop3Utils;
-using LanguageManager;
-using ExchClientControl;
 
 namespace Quaretix.InShop.DataExchange
 {
@@ -39,6 +35,11 @@ namespace Quaretix.InShop.DataExchange
     /// </summary>
     public struct ProcessingDataType
     {
+        public ProcessingDataType(bool Catalogue, bool Customers, bool Orders, bool NotKnown)
+            : this(Catalogue, Customers, Orders, NotKnown, null, null)
+        {
+        }
+
         public ProcessingDataType(bool Catalogue, bool Customers, bool Orders, bool NotKnown, ExchMode? DownloadMode, ExchMode? UploadMode)
         {
             this.Catalogue = Catalogue;
@@ -161,7 +162,7 @@ namespace Quaretix.InShop.DataExchange
             Result.ImportFileRootDir = _FileNames.ImportFileRootDir(_Params, _ExecutorsManager.InitParams, _Settings);
 
             Result.InputDir = _FileNames.ImportCatalogueDir(_Params, _ExecutorsManager.InitParams, _Settings);
-            Result.ExchangeMethod = EnumExchangeMethod.Json2;
+            Result.ExchangeMethod = EnumExchangeMethod.ONLYIMPORT;
 
             Result.ImportCSVSchema = new XmlDocument();
             Result.ImportCSVSchema = new XmlDocument();
@@ -174,7 +175,7 @@ namespace Quaretix.InShop.DataExchange
             else if (_Settings.ES_TO_LOCAL_UseCustomTransformationSchema && !string.IsNullOrEmpty(_Settings.ES_TO_LOCAL_CustomTransformationSchemaType))
                     Result.ExportTypeFile = GetTypeFile(_Settings.ES_TO_LOCAL_CustomTransformationSchemaType);
             else
-                Result.ExportTypeFile = EnumExchangeFile.Inshop3_Cfg;
+                Result.ExportTypeFile = EnumExchangeFile.TXT;
 
             string SchemaPath;
             if (!string.IsNullOrEmpty(_Params.ES_TO_LOCAL_CustomTransformationSchemaFile))
@@ -185,7 +186,7 @@ namespace Quaretix.InShop.DataExchange
                 else
                     SchemaPath = _FileNames.Import_Inshop3_Cfg;
 
-            if (Result.ExportTypeFile == EnumExchangeFile.Inshop3_Cfg)
+            if (Result.ExportTypeFile == EnumExchangeFile.TXT)
             {
                 // Emulation is switched on unless the run was started with importfrominshop3.
                 if (!_Params.ImportFromInShop3)
@@ -213,11 +214,11 @@ namespace Quaretix.InShop.DataExchange
 
                 switch (ImportMode)
                 {
-                    case EnumImportMode.Delete:
-                        Result.ExchangeMode = EnumExchangeMode.Delete;
+                    case EnumImportMode.ALL:
+                        Result.ExchangeMode = (int)EnumExchangeMode.ALL;
                         break;
-                    case EnumImportMode.Update:
-                        Result.ExchangeMode = EnumExchangeMode.UpdateInsert;
+                    case EnumImportMode.CHANGES:
+                        Result.ExchangeMode = (int)EnumExchangeMode.CHANGES;
                         break;
                     // No file stated a mode: the command line mode applies, and Insert is run as
                     // UpdateInsert with inserts forced; with no mode at all the default is
@@ -226,19 +227,19 @@ namespace Quaretix.InShop.DataExchange
                         if (_Params.ES_TO_LOCAL_ImportMode != null)
                             switch (_Params.ES_TO_LOCAL_ImportMode)
                             {
-                                case EnumImportMode.Update:
-                                    Result.ExchangeMode = EnumExchangeMode.UpdateInsert;
+                                case EnumImportMode.CHANGES:
+                                    Result.ExchangeMode = (int)EnumExchangeMode.CHANGES;
                                     break;
-                                case EnumImportMode.Insert:
-                                    Result.ExchangeMode = EnumExchangeMode.UpdateInsert;
-                                    Result.ForcedImportType = EnumImportMode.Insert;
+                                case EnumImportMode.INSERT:
+                                    Result.ExchangeMode = (int)EnumExchangeMode.CHANGES;
+                                    Result.ForcedImportType = EnumImportMode.INSERT;
                                     break;
-                                case EnumImportMode.Delete:
-                                    Result.ExchangeMode = EnumExchangeMode.Delete;
+                                case EnumImportMode.ALL:
+                                    Result.ExchangeMode = (int)EnumExchangeMode.ALL;
                                     break;
                             }
                         else
-                            Result.ExchangeMode = EnumExchangeMode.UpdateInsert;
+                            Result.ExchangeMode = (int)EnumExchangeMode.CHANGES;
                         break;
                     default:
                         throw new NotImplementedException("Nepodporovany typ datove vymeny: " + ImportMode.ToString());
@@ -303,9 +304,9 @@ namespace Quaretix.InShop.DataExchange
             if (IsDelete != null)
             {
                 if (IsDelete == true)
-                    return EnumImportMode.Delete;
+                    return EnumImportMode.ALL;
                 else
-                    return EnumImportMode.Update;
+                    return EnumImportMode.CHANGES;
             }
             else
                 return ImportModeNotSet;

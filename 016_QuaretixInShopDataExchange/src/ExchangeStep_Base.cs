@@ -134,11 +134,11 @@ namespace Quaretix.InShop.DataExchange
             {
                 case EntityProcessingResult.SUCCESS:
                 case EntityProcessingResult.WARNING:
-                    if (ItemIsProcessed) ItemResult = ExchangeStatusItemResult.Successful;
+                    if (ItemIsProcessed) ItemResult = ExchangeStatusItemResult.SUCCESS;
                     break;
                 case EntityProcessingResult.ERROR:
                 case EntityProcessingResult.PROCESSING_DID_NOT_START:
-                    if (ItemIsProcessed) ItemResult = ExchangeStatusItemResult.Error;
+                    if (ItemIsProcessed) ItemResult = ExchangeStatusItemResult.ERROR;
                     break;
             }
         }
@@ -169,16 +169,16 @@ namespace Quaretix.InShop.DataExchange
         protected EnumExchangeFile GetTypeFile(string TypeFileStr)
         {
             if (string.IsNullOrEmpty(TypeFileStr))
-                return EnumExchangeFile.Xml;
+                return EnumExchangeFile.XML;
 
             switch (TypeFileStr.ToLower())
             {
                 case "xml":
-                    return EnumExchangeFile.Xml;
+                    return EnumExchangeFile.XML;
                 case "csv":
-                    return EnumExchangeFile.Csv;
+                    return EnumExchangeFile.CSV;
             }
-            return EnumExchangeFile.Xml;
+            return EnumExchangeFile.XML;
         }
         #endregion
     }

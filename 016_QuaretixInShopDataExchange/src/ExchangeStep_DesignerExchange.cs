@@ -1,4 +1,3 @@
-using DataExchanger;
 
 namespace Quaretix.InShop.DataExchange
 {

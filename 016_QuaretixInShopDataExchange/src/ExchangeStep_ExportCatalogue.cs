@@ -1,6 +1,5 @@
 using System;
 
-using Quaretix.InShop.Controls;
 using Quaretix.InShop.DataTransfer;
 
 
@@ -50,7 +49,7 @@ namespace Quaretix.InShop.DataExchange
       lRunParams.InputDir = _FileNames.ImportCatalogueDir(_Params, _ExecutorsManager.InitParams, _Settings);
       // The downloaded catalogue is written into the same directory it is imported from.
       lRunParams.DestDir = lRunParams.InputDir;
-      lRunParams.ExchangeMethod = EnumExchangeMethod.ES_To_Local;
+      lRunParams.ExchangeMethod = EnumExchangeMethod.ONLYEXPORT;
       lRunParams.ExportTypeFile = EnumExchangeFile.XML;
       
       //nastavení transformačního schematu
@@ -59,7 +58,7 @@ namespace Quaretix.InShop.DataExchange
       // relative to the exchange client.
       if (!String.IsNullOrEmpty(_Params.ES_TO_LOCAL_CustomTransformationSchemaFile))
          lExportXmlSchema = _FileNames.ExchangeClientRelative(_Params.ES_TO_LOCAL_CustomTransformationSchemaFile);
-      lRunParams.ForcedImportType = EnumImportMode.NA;
+      lRunParams.ForcedImportType = EnumImportMode.UNDEFINED;
       lRunParams.ExportXmlSchema = lExportXmlSchema; 
 
       //další parametry
@@ -105,7 +104,7 @@ namespace Quaretix.InShop.DataExchange
     /// <returns></returns>
     protected EnumImportMode GetMode(string FileName)
     {
-      return EnumImportMode.impNone; 
+      return EnumImportMode.UNDEFINED; 
     }
   }
 }

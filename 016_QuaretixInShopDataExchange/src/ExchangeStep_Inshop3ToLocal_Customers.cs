@@ -1,6 +1,5 @@
 using System;
 
-using Quaretix.InShop.ExchangeClientControl;
 
 namespace Quaretix.InShop.DataExchange
 {
@@ -30,24 +29,24 @@ namespace Quaretix.InShop.DataExchange
             switch (this._Settings.ImportMode)
             {
                case 1:
-                  _result.ForcedImportType = EnumImportMode.Complete;
+                  _result.ForcedImportType = EnumImportMode.ALL;
                   break;
                case 2:
-                  _result.ForcedImportType = EnumImportMode.Differential;
+                  _result.ForcedImportType = EnumImportMode.CHANGES;
                   break;
                default:
-                  _result.ForcedImportType = EnumImportMode.Differential;
+                  _result.ForcedImportType = EnumImportMode.CHANGES;
                   break;
             }
          }
          else
-            _result.ForcedImportType = EnumImportMode.Complete;
+            _result.ForcedImportType = EnumImportMode.ALL;
          // Customer import carries no files, so WithFiles is always false here.
          _result.WithFiles = false;
          _result.ImportFileInfoPath = this._FileNames.FileInfosXml(this._Params, this._ExecutorsManager.InitParams, this._Settings);
          _result.ImportFileRootDir = _FileNames.ImportFileRootDir(this._Params, this._ExecutorsManager.InitParams, this._Settings);
          _result.InputDir = _FileNames.ImportCatalogueDir(this._Params, this._ExecutorsManager.InitParams, this._Settings);
-         _result.ExchangeMethod = EnumExchangeMethod.INSHOP3_TOLOCAL_CUST;
+         _result.ExchangeMethod = EnumExchangeMethod.ONLYIMPORT;
          _result.ImportCSVSchema = new System.Xml.XmlDocument();
          string _importCfg = this._FileNames.Import_Customers_Inshop3_Cfg;
          // The CSV schema is loaded here, so a missing or invalid config file throws while the

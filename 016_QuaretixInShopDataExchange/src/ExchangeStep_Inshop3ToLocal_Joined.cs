@@ -1,6 +1,5 @@
 using System;
 
-using Quaretix.InShop.ExchangeClientControl;
 
 namespace Quaretix.InShop.DataExchange
 {
@@ -31,15 +30,15 @@ namespace Quaretix.InShop.DataExchange
             switch (this._Settings.ImportMode)
             {
                case 1:
-                  _result.ForcedImportType = EnumImportMode.Complete;
+                  _result.ForcedImportType = EnumImportMode.ALL;
                   _result.ExchangeMode = 0;
                   break;
                case 2:
-                  _result.ForcedImportType = EnumImportMode.Differential;
+                  _result.ForcedImportType = EnumImportMode.CHANGES;
                   _result.ExchangeMode = 1;
                   break;
                default:
-                  _result.ForcedImportType = EnumImportMode.Differential;
+                  _result.ForcedImportType = EnumImportMode.CHANGES;
                   break;
             }
          }
@@ -58,7 +57,7 @@ namespace Quaretix.InShop.DataExchange
          }
          _result.ImportFileRootDir = _FileNames.ImportFileRootDir(this._Params, this._ExecutorsManager.InitParams, this._Settings);
          _result.InputDir = _FileNames.ImportCatalogueDir(this._Params, this._ExecutorsManager.InitParams, this._Settings);
-         _result.ExchangeMethod = EnumExchangeMethod.IMPORT;
+         _result.ExchangeMethod = EnumExchangeMethod.ONLYIMPORT;
          _result.ImportCSVSchema = new System.Xml.XmlDocument();
          if (_Settings.INSHOP3_TO_LOCAL_UseCustomTransformationSchema)
          {

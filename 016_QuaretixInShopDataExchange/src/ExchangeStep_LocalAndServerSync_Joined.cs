@@ -46,7 +46,7 @@ namespace Quaretix.InShop.DataExchange
             Params.ImportFileInfoPath = _FileNames.FileInfosXml(_Params, _ExecutorsManager.InitParams, _Settings);
             Params.ImportFileRootDir = _FileNames.ImportFileRootDir(_Params, _ExecutorsManager.InitParams, _Settings);
             Params.InputDir = _FileNames.ImportCatalogueDir(_Params, _ExecutorsManager.InitParams, _Settings);
-            Params.ExchangeMethod = EnumExchangeMethod.Standard;
+            Params.ExchangeMethod = EnumExchangeMethod.SYNCHRONISATION;
             Params.ImportCSVSchema = new XmlDocument();
             // Load throws if the schema file is missing, before the executor runs.
             Params.ImportCSVSchema.Load(_FileNames.ExchangeClientImportCSVSchema(_DataType));

@@ -1,5 +1,4 @@
 using System;
-using DataExchanger;
 using Quaretix.InShop.DataTransfer;
 
 namespace Quaretix.InShop.DataExchange
@@ -30,7 +29,7 @@ namespace Quaretix.InShop.DataExchange
 
             Params.ProtocolPath = AddProtocol(_FileNames.ProtocolPath_Export());
 
-            Params.ExchangeMethod = EnumExchangeMethod.TRANSFORM_TEXT;
+            Params.ExchangeMethod = EnumExchangeMethod.DATATRANSFORMATION;
             Params.ProgressHandler = new EventHandler<ProcessingProgress_EventArgs>(Handle_Progress);
             // Progress is reported at most every 250 units of the executor's interval setting.
             Params.ProgressUpdateInterval = 250;

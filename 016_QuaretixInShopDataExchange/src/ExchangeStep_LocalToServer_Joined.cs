@@ -1,6 +1,5 @@
 using System;
 
-using Quaretix.InShop.ExchangeClientControl;
 
 namespace Quaretix.InShop.DataExchange
 {
@@ -33,9 +32,9 @@ namespace Quaretix.InShop.DataExchange
          _result.ImportFileRootDir = this._FileNames.FileDir(this._Params, this._ExecutorsManager.InitParams, this._Settings);
          _result.InputDir = this._FileNames.ImportCatalogueDir(this._Params, this._ExecutorsManager.InitParams, this._Settings);
          if (this._Params.LOCAL_TO_SERVER_UploadStore)
-            _result.ExchangeMethod = EnumExchangeMethod.LOCAL_TO_SERVER_OBCHODY;
+            _result.ExchangeMethod = EnumExchangeMethod.UPLOAD_STORE;
          else
-            _result.ExchangeMethod = EnumExchangeMethod.LOCAL_TO_SERVER;
+            _result.ExchangeMethod = EnumExchangeMethod.UPLOADTOSERVERFROMDB;
          _result.ProtocolPath = this.AddProtocol(this._FileNames.ProtocolPath_UploadToServer);
          if (string.IsNullOrEmpty(this._Params.LOCAL_TO_SERVER_ExchangeType))
             _result.ExchangeType = CreateExchangeTypeString(this._DataType);

@@ -2,8 +2,6 @@ using System;
 using System.Threading;
 using System.Windows.Forms;
 
-using Quaretix.InShop.Common;
-using Quaretix.InShop.Controls;
 using Quaretix.InShop.BusinessLayer;
 
 namespace Quaretix.InShop.DataExchange
@@ -194,7 +192,7 @@ namespace Quaretix.InShop.DataExchange
                 lESEnabledObj = lGSS.FindValue("ESSETTINGS", "DEFLANG");
                 if (lESEnabledObj != null)
                 {
-                  ISObjectType lLanguageISObjectType = lExchanger.BusinessCore.GetISObjectType(ISObjectID.eLanguage);
+                  ISObjectType lLanguageISObjectType = lExchanger.BusinessCore.GetISObjectType((int)ISObjectTypeEnum.LANGUAGE);
                   lExchanger.UserData.IDSelectedLanguage =
                     lExchanger.BusinessCore.GetISObjectByExternalID(lLanguageISObjectType, lESEnabledObj.ToString()).PrimaryKey;
                 }
@@ -313,11 +311,11 @@ namespace Quaretix.InShop.DataExchange
       //testování a vracení výsledků exportu
       switch (_ResultData.Result)
       {
-        case EnumFinishState.esfsOK:
+        case EnumFinishState.SUCCESS:
           return EntityProcessingResult.SUCCESS;
-        case EnumFinishState.esfsCanceled:
+        case EnumFinishState.CANCELLED:
           return EntityProcessingResult.CANCELED;
-        case EnumFinishState.esfsOKwithWarning:
+        case EnumFinishState.WITHERRORS:
           return EntityProcessingResult.WARNING;
         // Any unlisted finish state, including ones added later, maps to ERROR.
         default: //ostatní stavy (i případně nově doplněné) jsou ERROR

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using Quaretix.InShop.DataExchange.DataExchanger;
 
 namespace Quaretix.InShop.DataExchange
 {
@@ -101,7 +100,7 @@ namespace Quaretix.InShop.DataExchange
 
                     switch(Designer.RunAsExportToInShop4_Start(_ShopKey))
                     {
-                        case InShop3Designer.RunResultEnum.OK:
+                        case InShop3Designer.RunResultEnum.SUCCESS:
                             // Old order files are deleted first because File.Move throws when the
                             // target already exists; each zi- source that is absent leaves its
                             // target missing.
@@ -124,7 +123,7 @@ namespace Quaretix.InShop.DataExchange
                             result = EntityProcessingResult.SUCCESS;
                             break;
 
-                        case InShop3Designer.RunResultEnum.Cancelled:
+                        case InShop3Designer.RunResultEnum.CANCELLED:
                             result = EntityProcessingResult.CANCELED;
                             break;
 

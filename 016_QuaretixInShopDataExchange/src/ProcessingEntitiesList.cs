@@ -208,13 +208,13 @@ namespace Quaretix.InShop.DataExchange
          switch (NewValue)
          {
             case ExchangeStatusItemResult.SUCCESS:
-               if (CurrentValue == ExchangeStatusItemResult.DONT_KNOW)
+               if (CurrentValue == ExchangeStatusItemResult.NOT_AFFECTED)
                   CurrentValue = ExchangeStatusItemResult.SUCCESS;
                break;
             case ExchangeStatusItemResult.ERROR:
                CurrentValue = ExchangeStatusItemResult.ERROR;
                break;
-            case ExchangeStatusItemResult.DONT_KNOW:
+            case ExchangeStatusItemResult.NOT_AFFECTED:
                break;
          }
       }

@@ -27,7 +27,7 @@ namespace Quaretix.InShop.DataExchange
         public bool WithFiles;
         public string ImportFileInfoPath;
         public string ImportFileRootDir;
-        public EnumExchangeFile ExportTypeFile = EnumExchangeFile.Xml;
+        public EnumExchangeFile ExportTypeFile = EnumExchangeFile.XML;
         public EnumExchangeMethod ExchangeMethod;
         public XmlDocument ImportCSVSchema;
         public string ImportXmlSchema;
@@ -41,7 +41,7 @@ namespace Quaretix.InShop.DataExchange
         public string IdiomSeparator = "\"";
         public int ExchangeMode;
         public string ExchangeType;
-        public EnumImportMode ForcedImportType = EnumImportMode.Unknown;
+        public EnumImportMode ForcedImportType = EnumImportMode.UNDEFINED;
         public EventHandler<ProcessingProgress_EventArgs> ProgressHandler;
         public int ProgressUpdateInterval;
         public bool ImportFromInShop;
@@ -56,8 +56,8 @@ namespace Quaretix.InShop.DataExchange
         /// <summary>
         /// Assembly and type names used to locate a text transformation by name.
         /// </summary>
-        public string TxtTransformAssembly = "ZI3DElib";
-        public string TxtTransformType = "ZI3DElib.Conversions";
+        public string TxtTransformAssembly = "RalsaRel";
+        public string TxtTransformType = "RalsaRel.CSVImportConversions";
         public bool StorePathWithDownloadedData;
         public bool InsertDisabled = false;
         public SpecialImportProduct SpecialImportData;

@@ -113,6 +113,7 @@ namespace Quaretix.InShop.DataExchange
 			this.btnCancel.TabIndex = 23;
 			this.btnCancel.Text = "Zrušit";
 			this.btnCancel.UseVisualStyleBackColor = true;
+			this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
 			// 
 			// tbManualParams
 			// 

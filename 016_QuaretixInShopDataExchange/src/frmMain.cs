@@ -3,10 +3,9 @@ using System.Collections.Generic;
 using System.Xml;
 using System.Text;
 using System.Windows.Forms;
-using Quaretix.InShop.RegisterClientControl;
 using System.Diagnostics;
-using Quaretix.Inshop3;
 using System.IO;
+using Quaretix.InShop.Designer.Modules.Exchange;
 
 namespace Quaretix.InShop.DataExchange
 {
@@ -507,6 +506,12 @@ namespace Quaretix.InShop.DataExchange
 		private void btnClose_Click(object sender, EventArgs e)
 		{
 			this.Close();
+		}
+
+		private void btnCancel_Click(object sender, EventArgs e)
+		{
+			if (this.Exchanger != null)
+				this.Exchanger.Cancel();
 		}
 
 		#endregion

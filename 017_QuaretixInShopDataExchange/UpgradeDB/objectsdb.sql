@@ -7754,6 +7754,17 @@ SET NOCOUNT ON
 	SELECT TOP 1 [intStatus] FROM [dbo].[EXCH_Protocol] ORDER BY [intIDProtocol] DESC
 GO
 
+-- Files of the file store whose object is gone: category pictures (level 1) of deleted levels and
+-- product pictures (level 2) of deleted products; their sub-level is the object's key.
+CREATE PROCEDURE [dbo].[sp_delete_unreferenced_files]
+AS
+SET NOCOUNT ON
+	DELETE FROM [dbo].[DSG_SQLFS_File]
+	WHERE [intLevelID] = 1 AND NOT EXISTS (SELECT 1 FROM [dbo].[Level] L WHERE L.[intIDLevel] = [DSG_SQLFS_File].[intSubLevelID])
+	DELETE FROM [dbo].[DSG_SQLFS_File]
+	WHERE [intLevelID] = 2 AND NOT EXISTS (SELECT 1 FROM [dbo].[Product] P WHERE P.[intIDProduct] = [DSG_SQLFS_File].[intSubLevelID])
+GO
+
 /* a mark of the exchange (last export of an object type, ...) */
 CREATE PROCEDURE [dbo].[SVR_Insert_Garbage]
 	@strKey nvarchar(255),

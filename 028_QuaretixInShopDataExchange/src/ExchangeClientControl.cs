@@ -14,14 +14,9 @@ using Quaretix.InShop.Designer.Codebooks;
 using Quaretix.InShop.Designer.GUI.Dialogs;
 using Quaretix.InShop.Designer.Languages;
 using Quaretix.InShop.Designer.Warehouses;
-using Quaretix.InShop.Designer.Warehouses.PresetTables;
-using Quaretix.InShop.Designer.Warehouses.Tables;
-using Quaretix.InShop.Designer.Warehouses.WhereClauses;
 using Quaretix.InShop.Global;
 using Quaretix.InShop.Misc.Configuration;
 using Quaretix.InShop.Misc.Exceptions;
-using Quaretix.InShop.Tendering.DataConnectors;
-using Table = Quaretix.InShop.Designer.Warehouses.Tables.Table;
 using Quaretix.InShop.DataTransfer;
 
 #endregion
@@ -80,7 +75,7 @@ namespace Quaretix.InShop.DataExchange
         private string _DestDir;
         private string _InputDir;
         private string _StoreRoom;
-        private EnumExchangeMethod _ExchangeMethod = EnumExchangeMethod.SynchronisationWithServer;
+        private EnumExchangeMethod _ExchangeMethod = EnumExchangeMethod.SYNCHRONISATION;
         private MainExchanger _Exchanger = null;
         private int ActionCursor = 0;
         private string _ConfigPath;
@@ -298,7 +293,7 @@ namespace Quaretix.InShop.DataExchange
                 // Every export type except WithoutObjectDefinition writes file paths together with
                 // the object definition.
                 _Exchanger.UserData.FilePathWithObjectDef =
-                    (value == EnumExchangeFile.WithoutObjectDefinition) ? false : true;
+                    (value == EnumExchangeFile.TXT) ? false : true;
             }
         }
 
@@ -795,19 +790,16 @@ namespace Quaretix.InShop.DataExchange
         {
             switch (state)
             {
-                case EnumFinishState.Skipped:
+                case EnumFinishState.SKIPPED:
                     progressGrid.SetSubActionImage(dummy, 2);
                     break;
-                case EnumFinishState.NoDataToProcessed:
+                case EnumFinishState.ABORT:
                     progressGrid.SetSubActionImage(dummy, 2);
                     break;
-                case EnumFinishState.ERROR:
-                    progressGrid.SetSubActionImage(dummy, 2);
-                    break;
-                case EnumFinishState.COMPLETEDWITHERRORS:
+                case EnumFinishState.WITHERRORS:
                     progressGrid.SetSubActionImage(dummy, 4);
                     break;
-                case EnumFinishState.COMPLETED:
+                case EnumFinishState.SUCCESS:
                     progressGrid.SetSubActionImage(dummy, 3);
                     break;
             }
@@ -818,19 +810,16 @@ namespace Quaretix.InShop.DataExchange
         {
             switch (state)
             {
-                case EnumFinishState.Skipped:
+                case EnumFinishState.SKIPPED:
                     progressGrid.SetActionImage(dummy, 2);
                     break;
-                case EnumFinishState.NoDataToProcessed:
+                case EnumFinishState.ABORT:
                     progressGrid.SetActionImage(dummy, 2);
                     break;
-                case EnumFinishState.ERROR:
-                    progressGrid.SetActionImage(dummy, 2);
-                    break;
-                case EnumFinishState.COMPLETEDWITHERRORS:
+                case EnumFinishState.WITHERRORS:
                     progressGrid.SetActionImage(dummy, 4);
                     break;
-                case EnumFinishState.COMPLETED:
+                case EnumFinishState.SUCCESS:
                     progressGrid.SetActionImage(dummy, 3);
                     break;
             }
@@ -981,7 +970,7 @@ namespace Quaretix.InShop.DataExchange
 
             // No confirmation is asked when it is disabled or the licence is already broken. In
             // those cases cancelling goes ahead at once.
-            if (!DisabledConfirmCancel && this.finishState != EnumFinishState.LicenceBroken)
+            if (!DisabledConfirmCancel && this.finishState != EnumFinishState.BROKEN_LICENCE)
                 confirmResult = MessageBox.Show("Opravdu chcete ukončit výměnu dat?", Application.ProductName,
                                                                MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
 
@@ -1120,10 +1109,10 @@ namespace Quaretix.InShop.DataExchange
 
             switch (this.ExchangeMethod)
             {
-                case EnumExchangeMethod.DownloadFromServer:
+                case EnumExchangeMethod.DOWNLOADFROMSERVERTODB:
                     _Exchanger.DownloadFromServer();
                     break;
-                case EnumExchangeMethod.UploadToServer:
+                case EnumExchangeMethod.UPLOADTOSERVERFROMDB:
                     // Upload and synchronisation go ahead only when the licence check passes. If
                     // it fails, the method returns without starting an exchange. The completion
                     // handlers have already received a LicenceBroken result from
@@ -1132,48 +1121,48 @@ namespace Quaretix.InShop.DataExchange
                         return;
                     _Exchanger.UploadToServer();
                     break;
-                case EnumExchangeMethod.OnlyExportFromDB:
+                case EnumExchangeMethod.ONLYEXPORT:
                     _Exchanger.OnlyExportFromDB();
                     break;
-                case EnumExchangeMethod.OnlyImportToDB:
+                case EnumExchangeMethod.ONLYIMPORT:
                     _Exchanger.OnlyImportToDB(_InputDir);
                     break;
-                case EnumExchangeMethod.TestServerConnection:
+                case EnumExchangeMethod.TESTCONNECTION:
                     _Exchanger.TestConnection();
                     break;
-                case EnumExchangeMethod.SynchronisationWithServer:
+                case EnumExchangeMethod.SYNCHRONISATION:
                     if (!CheckRestrictions())
                         return;
                     _Exchanger.SynchronisationData();
                     break;
-                case EnumExchangeMethod.MailingCompleteData:
+                case EnumExchangeMethod.COMPLETEMAILING:
                     _Exchanger.CompleteMailing();
                     break;
-                case EnumExchangeMethod.MailingSendNew:
+                case EnumExchangeMethod.SENDNEWMAILING:
                     _Exchanger.SendNewMailing();
                     break;
-                case EnumExchangeMethod.MailingSendConfig:
+                case EnumExchangeMethod.MAILINGCONFIG:
                     _Exchanger.SendMailingConfig();
                     break;
-                case EnumExchangeMethod.TransformData:
+                case EnumExchangeMethod.DATATRANSFORMATION:
                     _Exchanger.DataTransformation();
                     break;
-                case EnumExchangeMethod.ImportFromES:
+                case EnumExchangeMethod.IMPORTFROMESTOINSHOP:
                     _Exchanger.ImportFromESToInShop(_InputDir);
                     break;
-                case EnumExchangeMethod.ExportToES:
+                case EnumExchangeMethod.EXPORTFROMINSHOPTOES:
                     _Exchanger.ExportFromInShopToES();
                     break;
-                case EnumExchangeMethod.DataConsistencyCheck:
+                case EnumExchangeMethod.DATACHECK:
                     _Exchanger.DataConsistencyCheck(false);
                     break;
-                case EnumExchangeMethod.UploadStoreToServer:
+                case EnumExchangeMethod.UPLOAD_STORE:
                     _Exchanger.UploadStoreToServer();
                     break;
-                case EnumExchangeMethod.UploadAuctions:
+                case EnumExchangeMethod.UPLOADAUCTIONS:
                     _Exchanger.UploadAuctions();
                     break;
-                case EnumExchangeMethod.FillDemoData:
+                case EnumExchangeMethod.FILLDEMODATA:
                     _Exchanger.FillDemoData();
                     break;
             }
@@ -1393,7 +1382,7 @@ namespace Quaretix.InShop.DataExchange
                 if (_OnCompletedAction != null)
                 {
                     ResultData result = new ResultData();
-                    result.Result = EnumFinishState.LicenceBroken;
+                    result.Result = EnumFinishState.BROKEN_LICENCE;
                     result.Error = new LicenceBrokenException(message);
                     _OnCompletedAction(result);
                 }

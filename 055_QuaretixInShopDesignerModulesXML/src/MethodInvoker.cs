@@ -1,10 +1,4 @@
 using Quaretix.InShop.BusinessLayer;
-using Quaretix.InShop.BussinessLayer;
-using Quaretix.InShop.CacheManager;
-using Quaretix.InShop.LanguageManager;
-using Quaretix.InShop.InShop4.GUI.Components;
-using Quaretix.InShop.InShop4.OfflineModules.ProductsModule;
-using Quaretix.InShop.Codebooks;
 using Quaretix.InShop.Designer.Modules.Menu;
 
 namespace Quaretix.InShop.Designer.Modules.XMLFeedsModule

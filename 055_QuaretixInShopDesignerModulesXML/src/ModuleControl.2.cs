@@ -1,17 +1,10 @@
 using System;
 using System.Windows.Forms;
-using Quaretix.InShop.Designer.CacheManager;
 using Quaretix.InShop.Designer.Codebooks;
-using Quaretix.InShop.Designer.Interfaces;
-using Quaretix.InShop.Designer.BusinessLayer;
-using Quaretix.InShop.Designer.LanguageManager;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Resources;
 using Quaretix.InShop.Designer.GUI.Components;
-using Quaretix.InShop.Designer.FilterToolbar;
-using CategoryFilterCondition = Quaretix.InShop.Designer.BusinessLayer.CategoryFilter.CategoryFilterCondition;
-using CategoryFilterConditionsJoin = Quaretix.InShop.Designer.BusinessLayer.CategoryFilter.CategoryFilterConditionsJoin;
 using Quaretix.InShop.Designer.Modules.XMLFeedsModule.Properties;
 using Quaretix.InShop.BusinessLayer;
 using System.Text.RegularExpressions;
@@ -24,12 +17,12 @@ namespace Quaretix.InShop.Designer.Modules.XMLFeedsModule {
             // LOCALIZED TEXTS
             this.tpMain.Text = this.getText("tpMain");
 
-            infoPanel1.LanguageManager = this.InstanceInfo.Infrastructure.LanguageManager;
-            infoPanel2.LanguageManager = this.InstanceInfo.Infrastructure.LanguageManager;
-            infoPanel3.LanguageManager = this.InstanceInfo.Infrastructure.LanguageManager;
-            infoPanel4.LanguageManager = this.InstanceInfo.Infrastructure.LanguageManager;
+            infoPanel1.LanguageManager = InstanceInfo.Infrastructure.LanguageManager;
+            infoPanel2.LanguageManager = InstanceInfo.Infrastructure.LanguageManager;
+            infoPanel3.LanguageManager = InstanceInfo.Infrastructure.LanguageManager;
+            infoPanel4.LanguageManager = InstanceInfo.Infrastructure.LanguageManager;
             infoPanel1.Text = this.getText("infoPanelText");
-            this.btnSaveChanges.Text = this.btnSaveChanges.ToolTipText = this.InstanceInfo.Infrastructure.LanguageManager.GetString(3125);
+            this.btnSaveChanges.Text = this.btnSaveChanges.ToolTipText = InstanceInfo.Infrastructure.LanguageManager.GetString(3125);
 
             //*********************************
             tpGeneral.Text = getText ("tabGeneralCaption");
@@ -158,7 +151,7 @@ namespace Quaretix.InShop.Designer.Modules.XMLFeedsModule {
 
             // This runs after the explicit texts, so any localization it applies to the same
             // controls takes precedence.
-            this.InstanceInfo.Infrastructure.LanguageManager.LocalizeControl("XmlFeeds", this);
+            InstanceInfo.Infrastructure.LanguageManager.LocalizeControl("XmlFeeds", this);
 
             // Settings are loaded only after all combo items exist, so loading can select indexes
             // that are valid.
@@ -330,20 +323,20 @@ namespace Quaretix.InShop.Designer.Modules.XMLFeedsModule {
                 // Any other index, including -1 for no selection, falls back to Always. When the
                 // checkbox is cleared, the result is Never whatever the combo shows.
                 switch (comboIndex) {
-                    case 0: return XmlFeedSettings.EnumLevelInclude.Always;
+                    case 0: return XmlFeedSettings.EnumLevelInclude.ALWAYS;
 
-                    case 1: return XmlFeedSettings.EnumLevelInclude.WhenMoreThanOne;
+                    case 1: return XmlFeedSettings.EnumLevelInclude.IFMORE;
 
                     default:
-                        return XmlFeedSettings.EnumLevelInclude.Always;
+                        return XmlFeedSettings.EnumLevelInclude.ALWAYS;
 
                 }
             } else 
-                return XmlFeedSettings.EnumLevelInclude.Never;
+                return XmlFeedSettings.EnumLevelInclude.NEVER;
         }
 
         private void pnlClientArea_Paint(object sender, PaintEventArgs e) {
-            ColorElementData data = ThemeColorManager.GetColorElementData(ColorElement.SmallPanelNormalGradient);
+            ColorElementData data = ThemeColorManager.GetColorElementData(ColorElement.SlimGradientPanel);
             // The gradient fills the whole control's client area, not only the panel's own bounds.
             using (LinearGradientBrush brush2 = new LinearGradientBrush(this.ClientRectangle, data.FirstColor, data.SecondColor, data.GradientAngle)) {
                 e.Graphics.FillRectangle(brush2, this.ClientRectangle);
@@ -482,37 +475,37 @@ namespace Quaretix.InShop.Designer.Modules.XMLFeedsModule {
         private void rbIncludeDepartmentAlways_CheckedChanged(object sender, EventArgs e) {
             if (eventsDisabled) return;
             // The enum name is stored as a string, the same form the combo-based handlers produce.
-            _XmlFeedSettings.IncludeDepartmentCategory = XmlFeedSettings.EnumLevelInclude.Always.ToString();
+            _XmlFeedSettings.IncludeDepartmentCategory = XmlFeedSettings.EnumLevelInclude.ALWAYS.ToString();
             SettingsOnTabChanged ();
         }
 
         private void rbIncludeDepartmentIfMore_CheckedChanged(object sender, EventArgs e) {
             if (eventsDisabled) return;
-            _XmlFeedSettings.IncludeDepartmentCategory = XmlFeedSettings.EnumLevelInclude.WhenMoreThanOne.ToString ();
+            _XmlFeedSettings.IncludeDepartmentCategory = XmlFeedSettings.EnumLevelInclude.IFMORE.ToString ();
             SettingsOnTabChanged ();
         }
 
         private void rbIncludeDepartmentNever_CheckedChanged(object sender, EventArgs e) {
             if (eventsDisabled) return;
-            _XmlFeedSettings.IncludeDepartmentCategory = XmlFeedSettings.EnumLevelInclude.Never.ToString ();
+            _XmlFeedSettings.IncludeDepartmentCategory = XmlFeedSettings.EnumLevelInclude.NEVER.ToString ();
             SettingsOnTabChanged ();
         }
 
         private void rbIncludeCategarizationAlways_CheckedChanged(object sender, EventArgs e) {
             if (eventsDisabled) return;
-            _XmlFeedSettings.IncludeCategorization = XmlFeedSettings.EnumLevelInclude.Always.ToString ();
+            _XmlFeedSettings.IncludeCategorization = XmlFeedSettings.EnumLevelInclude.ALWAYS.ToString ();
             SettingsOnTabChanged ();
         }
 
         private void rbIncludeCategarizationIfMore_CheckedChanged(object sender, EventArgs e) {
             if (eventsDisabled) return;
-            _XmlFeedSettings.IncludeCategorization = XmlFeedSettings.EnumLevelInclude.WhenMoreThanOne.ToString ();
+            _XmlFeedSettings.IncludeCategorization = XmlFeedSettings.EnumLevelInclude.IFMORE.ToString ();
             SettingsOnTabChanged ();
         }
 
         private void rbIncludeCategarizationNever_CheckedChanged(object sender, EventArgs e) {
             if (eventsDisabled) return;
-            _XmlFeedSettings.IncludeCategorization = XmlFeedSettings.EnumLevelInclude.Never.ToString ();
+            _XmlFeedSettings.IncludeCategorization = XmlFeedSettings.EnumLevelInclude.NEVER.ToString ();
             SettingsOnTabChanged ();
         }
 
@@ -710,7 +703,7 @@ namespace Quaretix.InShop.Designer.Modules.XMLFeedsModule {
 
         private void comboIncludeDepartment_SelectedIndexChanged(object sender, EventArgs e) {
             if (eventsDisabled) return;
-            // The stored value is the enum name as text, for example "WhenMoreThanOne".
+            // The stored value is the enum name as text, for example "IFMORE".
             _XmlFeedSettings.IncludeDepartmentCategory = this.acceptLevelIncluded (this.chbIncludeDepartment.Checked, this.comboIncludeDepartment.SelectedIndex).ToString ();
             SettingsOnTabChanged ();
         }

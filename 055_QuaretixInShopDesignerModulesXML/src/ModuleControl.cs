@@ -3,13 +3,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using Quaretix.InShop.BusinessLayer;
-using Quaretix.InShop.BusinessLayer.Manager.AppManager;
-using Work = Quaretix.InShop.BusinessLayer.Work;
-using Quaretix.InShop.CacheManager;
-using Quaretix.InShop.CacheManager.Providers;
-using Quaretix.InShop.Designer.FormPlacementManager;
 using Quaretix.InShop.Designer.Languages;
-using Quaretix.InShop.Codebooks;
 
 namespace Quaretix.InShop.Designer.Modules.XMLFeedsModule
 {
@@ -231,15 +225,15 @@ namespace Quaretix.InShop.Designer.Modules.XMLFeedsModule
                 showDescriptionProperty();
                 showTitleCategoryProperty();
 
-                XmlFeedSettings.EnumLevelInclude enu = XmlFeedSettings.EnumLevelInclude.LastLevelIfFilled;
+                XmlFeedSettings.EnumLevelInclude enu = XmlFeedSettings.EnumLevelInclude.IFMORE;
                 // The stored text is upper-cased before it is matched against the enum names. A
                 // value that does not match, including an empty one, keeps the default
-                // LastLevelIfFilled instead of throwing from Enum.Parse.
+                // IFMORE instead of throwing from Enum.Parse.
                 if (Enum.IsDefined(typeof(XmlFeedSettings.EnumLevelInclude), _XmlFeedSettings.IncludeDepartmentCategory.ToUpper()))
                     enu = (XmlFeedSettings.EnumLevelInclude)Enum.Parse(typeof(XmlFeedSettings.EnumLevelInclude), _XmlFeedSettings.IncludeDepartmentCategory.ToUpper());
                 showLevelInclude(enu, chbIncludeDepartment, comboIncludeDepartment);
 
-                enu = XmlFeedSettings.EnumLevelInclude.LastLevelIfFilled;
+                enu = XmlFeedSettings.EnumLevelInclude.IFMORE;
                 if (Enum.IsDefined(typeof(XmlFeedSettings.EnumLevelInclude), _XmlFeedSettings.IncludeCategorization.ToUpper()))
                     enu = (XmlFeedSettings.EnumLevelInclude)Enum.Parse(typeof(XmlFeedSettings.EnumLevelInclude), _XmlFeedSettings.IncludeCategorization.ToUpper());
                 showLevelInclude(enu, chbIncludeCategorization, comboIncludeCategorization);
@@ -540,21 +534,21 @@ namespace Quaretix.InShop.Designer.Modules.XMLFeedsModule
 
         private void showLevelInclude(XmlFeedSettings.EnumLevelInclude levelinclude, CheckBox checkBox, ComboBox combo)
         {
-            // Index 0 means always and index 1 means only if filled. NeverInclude clears the
+            // Index 0 means always and index 1 means only if filled. NEVER clears the
             // checkbox and disables the combo, leaving it at index 0.
             switch (levelinclude)
             {
-                case XmlFeedSettings.EnumLevelInclude.LastLevelAlways:
+                case XmlFeedSettings.EnumLevelInclude.ALWAYS:
                     checkBox.Checked = true;
                     combo.SelectedIndex = 0;
                     combo.Enabled = true;
                     break;
-                case XmlFeedSettings.EnumLevelInclude.LastLevelIfFilled:
+                case XmlFeedSettings.EnumLevelInclude.IFMORE:
                     checkBox.Checked = true;
                     combo.SelectedIndex = 1;
                     combo.Enabled = true;
                     break;
-                case XmlFeedSettings.EnumLevelInclude.NeverInclude:
+                case XmlFeedSettings.EnumLevelInclude.NEVER:
                     checkBox.Checked = false;
                     combo.SelectedIndex = 0;
                     combo.Enabled = false;

@@ -103,7 +103,7 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
       this.lSubject.AcceptsReturn = true;
       this.lSubject.AcceptsTab = true;
       this.lSubject.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
-      this.lSubject.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+      this.lSubject.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
       this.lSubject.LabelSpacing = 8;
       this.lSubject.LabelText = "Předmět emailu";
       this.lSubject.Location = new System.Drawing.Point(12, 145);
@@ -116,7 +116,7 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
       this.lNote.AcceptsReturn = true;
       this.lNote.AcceptsTab = true;
       this.lNote.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
-      this.lNote.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+      this.lNote.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
       this.lNote.LabelSpacing = 3;
       this.lNote.LabelText = "Doplňující informace";
       this.lNote.Location = new System.Drawing.Point(12, 192);
@@ -130,7 +130,7 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
       this.lEmail.AcceptsReturn = true;
       this.lEmail.AcceptsTab = true;
       this.lEmail.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
-      this.lEmail.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+      this.lEmail.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
       this.lEmail.LabelSpacing = 8;
       this.lEmail.LabelText = "Email";
       this.lEmail.Location = new System.Drawing.Point(12, 92);

@@ -9,8 +9,11 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
 {
   public partial class SendProtocolForm : Form
   {
-    public SendProtocolForm()
+    private Quaretix.InShop.Designer.Languages.LanguageManager _LanguageManager;
+
+    public SendProtocolForm(Quaretix.InShop.Designer.Languages.LanguageManager languageManager)
     {
+      _LanguageManager = languageManager;
       InitializeComponent();
       // Texts come from the language manager and override the designer labels; the subject gets a
       // default value.
@@ -46,13 +49,13 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
     #region Methods
     private void UpdateGui()
     {
-      avThinPanel1.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(2398);
-      lNote.LabelText = InstanceInfo.Infrastructure.LanguageManager.GetString(2393);
-      lSubject.LabelText = InstanceInfo.Infrastructure.LanguageManager.GetString(2394);
-      lEmail.LabelText = InstanceInfo.Infrastructure.LanguageManager.GetString(2395);      
-      lSubject.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(2396);
-      btnOK.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(2397);
-      btnCancel.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(13);
+      avThinPanel1.Text = _LanguageManager.GetString(2398);
+      lNote.LabelText = _LanguageManager.GetString(2393);
+      lSubject.LabelText = _LanguageManager.GetString(2394);
+      lEmail.LabelText = _LanguageManager.GetString(2395);      
+      lSubject.Text = _LanguageManager.GetString(2396);
+      btnOK.Text = _LanguageManager.GetString(2397);
+      btnCancel.Text = _LanguageManager.GetString(13);
       ThemeColorManager.ThemeForm(this);
     }
     #endregion
@@ -91,7 +94,7 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
         if (e.Cancel)
         {
           lError.Visible=true;
-          lError.Text=InstanceInfo.Infrastructure.LanguageManager.GetString(2399);
+          lError.Text=_LanguageManager.GetString(2399);
         }      
       }
     }

@@ -4,21 +4,21 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Text;
 
-using Quaretix.ValleTra.Designer.Codebooks;
-using Quaretix.ValleTra.Designer.Warehouses;
+using Quaretix.InShop.Designer.Codebooks;
+using Quaretix.InShop.Designer.Warehouses;
 using System.IO;
 
-using Quaretix.ValleTra.Designer.GUI.Dialogs;
-using Quaretix.ValleTra.Designer.LanguageManager;
+using Quaretix.InShop.Designer.GUI.Dialogs;
+using Quaretix.InShop.Designer.Languages;
 
-namespace Quaretix.ValleTra.Designer.Modules.Exchange
+namespace Quaretix.InShop.Designer.Modules.Exchange
 {
 	public class ProtocolForm : System.Windows.Forms.Form
 	{
 		private System.ComponentModel.IContainer components = null;
-        private Quaretix.ValleTra.Designer.GUI.Components.AVGradientPanel gpClientArea;
-        private Quaretix.ValleTra.Designer.GUI.Components.AVThinPanel tpDesc;
-        private Quaretix.ValleTra.Designer.GUI.Components.AVThickPanel tpHeader;
+        private Quaretix.InShop.Designer.GUI.Components.AVGradientPanel gpClientArea;
+        private Quaretix.InShop.Designer.GUI.Components.AVThinPanel tpDesc;
+        private Quaretix.InShop.Designer.GUI.Components.AVThickPanel tpHeader;
         private WebBrowser webBrowser1;
         private Button button1;
 
@@ -35,24 +35,35 @@ namespace Quaretix.ValleTra.Designer.Modules.Exchange
         private SaveFileDialog saveFileDialog;
         private string tempfile;
 
-        private Quaretix.ValleTra.Designer.GUI.ExchangeProtocol.ExchangeProtocolControl _protocolControl;
+        private Quaretix.InShop.Designer.GUI.ExchangeProtocol.ExchangeProtocolControl _protocolControl;
+
+        // The Designer's infrastructure (none in the DataExchange program) and the language of the texts.
+        private DesignerInfrastructure Infrastructure;
+        private LanguageManager _LanguageManager;
 
 		public ProtocolForm()
+			: this(ProtocolSender.Infrastructure == null ? null : ProtocolSender.Infrastructure.LanguageManager)
+		{
+		}
+
+		public ProtocolForm(LanguageManager languageManager)
 		{
 			//
 			// Required for Windows Form Designer support
 			//
 			InitializeComponent();
-            Quaretix.ValleTra.Designer.GUI.Components.ThemeColorManager.ThemeForm(this);
+            Quaretix.InShop.Designer.GUI.Components.ThemeColorManager.ThemeForm(this);
+			_LanguageManager = languageManager;
+			Infrastructure = ProtocolSender.Infrastructure;
 			// The section name is keyed by warehouse index, for example warehouse 2 reads
 			// "Shop.Connection.2". LoadSettings uses the same key.
-			string connSect = "Shop.Connection." + Quaretix.ValleTra.Designer.Warehouses.InstanceInfo.Infrastructure.WarehouseIndex;
-			if(Quaretix.ValleTra.Designer.Warehouses.InstanceInfo.Infrastructure.ConfigManager.SectionExists(connSect))
+			if(Infrastructure != null && Infrastructure.ConfigManager.SectionExists("Shop.Connection." + Infrastructure.WarehouseIndex))
 			{
-                this.Text += " - " + Quaretix.ValleTra.Designer.Warehouses.InstanceInfo.Infrastructure.ConfigManager.ReadValue(connSect,WWW_ADDRESS);           
+			    string connSect = "Shop.Connection." + Infrastructure.WarehouseIndex;
+                this.Text += " - " + Infrastructure.ConfigManager.ReadValue(connSect,WWW_ADDRESS);           
             }
             _protocolControl = new GUI.ExchangeProtocol.ExchangeProtocolControl();
-            _protocolControl.LanguageManager = InstanceInfo.Infrastructure.LanguageManager;
+            _protocolControl.LanguageManager = _LanguageManager;
             // Sized to the panel's client area with all four anchors set, so the control fills the
             // panel and resizes with it.
             _protocolControl.Size = panel1.ClientSize;
@@ -60,6 +71,11 @@ namespace Quaretix.ValleTra.Designer.Modules.Exchange
             _protocolControl.Left = 0;
             panel1.Controls.Add(_protocolControl);
             _protocolControl.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+        }
+
+        private string TempDir
+        {
+            get { return Infrastructure != null ? Infrastructure.DesignerPaths.Temp : System.IO.Path.GetTempPath(); }
         }
 
         private string _Protocol;
@@ -99,7 +115,7 @@ namespace Quaretix.ValleTra.Designer.Modules.Exchange
                 string tfile;
                 // The file name is fixed, so each failed parse overwrites the dump left by the
                 // previous one.
-                tfile = System.IO.Path.Combine(Quaretix.ValleTra.Designer.Warehouses.InstanceInfo.Infrastructure.DesignerPaths.Temp, "ExchangeProtocol.xml");
+                tfile = System.IO.Path.Combine(TempDir, "ExchangeProtocol.xml");
                 if (System.IO.File.Exists(tfile)) System.IO.File.Delete(tfile);
                 System.Xml.XmlTextWriter xw = new System.Xml.XmlTextWriter(tfile, System.Text.Encoding.UTF8);
                 try
@@ -112,7 +128,7 @@ namespace Quaretix.ValleTra.Designer.Modules.Exchange
                     xw.Close();
                 }
 
-                tfile=System.IO.Path.Combine(Quaretix.ValleTra.Designer.Warehouses.InstanceInfo.Infrastructure.DesignerPaths.Temp, "ExchangeProtocol_sec.xml");
+                tfile=System.IO.Path.Combine(TempDir, "ExchangeProtocol_sec.xml");
                 if (System.IO.File.Exists(tfile)) System.IO.File.Delete(tfile);
 
                 try
@@ -183,17 +199,17 @@ namespace Quaretix.ValleTra.Designer.Modules.Exchange
 				if(xmldoc!=null)
                 {
                     content = xmldoc.OuterXml;
-                    tempfile = System.IO.Path.Combine(Quaretix.ValleTra.Designer.Warehouses.InstanceInfo.Infrastructure.DesignerPaths.Temp, "protocoltemp.xml");
+                    tempfile = System.IO.Path.Combine(TempDir, "protocoltemp.xml");
 				}
 				else
 				{
 					content = this.Text + "\n" + _ProtocolSec;
-                    tempfile = System.IO.Path.Combine(Quaretix.ValleTra.Designer.Warehouses.InstanceInfo.Infrastructure.DesignerPaths.Temp, "protocoltemp.txt");
+                    tempfile = System.IO.Path.Combine(TempDir, "protocoltemp.txt");
 				}
                 
                 // The temp folder may not exist yet; CreateDirectory does nothing if it is already
                 // there.
-                System.IO.Directory.CreateDirectory(InstanceInfo.Infrastructure.DesignerPaths.Temp);
+                System.IO.Directory.CreateDirectory(TempDir);
                 System.IO.File.WriteAllText(tempfile, content);
                 // From here on the save button copies this temp file, not the original protocol
                 // text.
@@ -218,11 +234,11 @@ namespace Quaretix.ValleTra.Designer.Modules.Exchange
   
 		private void InitializeComponent()
 		{
-            this.gpClientArea = new Quaretix.ValleTra.Designer.GUI.Components.AVGradientPanel();
+            this.gpClientArea = new Quaretix.InShop.Designer.GUI.Components.AVGradientPanel();
             this.panel1 = new System.Windows.Forms.Panel();
             this.webBrowser1 = new System.Windows.Forms.WebBrowser();
-            this.tpDesc = new Quaretix.ValleTra.Designer.GUI.Components.AVThinPanel();
-            this.tpHeader = new Quaretix.ValleTra.Designer.GUI.Components.AVThickPanel();
+            this.tpDesc = new Quaretix.InShop.Designer.GUI.Components.AVThinPanel();
+            this.tpHeader = new Quaretix.InShop.Designer.GUI.Components.AVThickPanel();
             this.button1 = new System.Windows.Forms.Button();
             this.button3 = new System.Windows.Forms.Button();
             this.btnSaveProtocol = new System.Windows.Forms.Button();
@@ -433,22 +449,22 @@ namespace Quaretix.ValleTra.Designer.Modules.Exchange
             {
                 // An administrator cannot gain more rights by restarting, so only the error is
                 // shown. Other users are offered an elevated restart.
-                if (Quaretix.ValleTra.Designer.Warehouses.OSSecurity.IsAdmin()) 
+                if (Quaretix.InShop.Designer.Warehouses.OSSecurity.IsAdmin()) 
                 { 
                     MessageBox.Show(ua.Message, ua.Source 
-                        + "\n" + InstanceInfo.Infrastructure.LanguageManager.GetString(LanguageConstants.Message_Access_Denied)
+                        + "\n" + _LanguageManager.GetString(LanguageConstants.Message_Access_Denied)
                         , MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
                 else
                 {
-                    System.Windows.Forms.DialogResult res = MessageBox.Show(InstanceInfo.Infrastructure.LanguageManager.GetString(LanguageConstants.Message_Access_Denied_Ask) 
-                        +"\n\n"+ua.Message, InstanceInfo.Infrastructure.LanguageManager.GetString(LanguageConstants.MessageBoxError), 
+                    System.Windows.Forms.DialogResult res = MessageBox.Show(_LanguageManager.GetString(LanguageConstants.Message_Access_Denied_Ask) 
+                        +"\n\n"+ua.Message, _LanguageManager.GetString(LanguageConstants.MessageBoxError), 
                         MessageBoxButtons.YesNo, MessageBoxIcon.Error);
                     if (res == DialogResult.Yes) 
                     {
                         // The thread is ended only when the elevated process has started; if it
                         // did not start, the dialog stays open.
-                        if (Quaretix.ValleTra.Designer.Warehouses.OSSecurity.RestartElevated(""))
+                        if (Quaretix.InShop.Designer.Warehouses.OSSecurity.RestartElevated(""))
                         {
                             System.Windows.Forms.Application.ExitThread();
                         }                
@@ -463,15 +479,15 @@ namespace Quaretix.ValleTra.Designer.Modules.Exchange
         /// section is missing, every field is set to empty so that no field is sent as null. The
         /// passwords named by the constants are never read here.
         /// </summary>
-        public void LoadSettings(cz.valletra.www.DataExchnageSettings des)
+        public void LoadSettings(cz.inshop.www.DataExchnageSettings des)
         {
-            string connSect = "Shop.Connection." + InstanceInfo.Infrastructure.WarehouseIndex;
-            if (InstanceInfo.Infrastructure.ConfigManager.SectionExists(connSect))
+            string connSect = Infrastructure == null ? null : "Shop.Connection." + Infrastructure.WarehouseIndex;
+            if (Infrastructure != null && Infrastructure.ConfigManager.SectionExists(connSect))
             {      
-                des.FTPServer = InstanceInfo.Infrastructure.ConfigManager.ReadValue(connSect,FTP_SERVER_ADDRESS);               
-                des.LoginName = InstanceInfo.Infrastructure.ConfigManager.ReadValue(connSect, FTP_SERVER_UID);                
-                des.WWWAddress = InstanceInfo.Infrastructure.ConfigManager.ReadValue(connSect, WWW_ADDRESS);                
-                des.ExchangeLoginName = InstanceInfo.Infrastructure.ConfigManager.ReadValue(connSect, SERVER_UID);                        
+                des.FTPServer = Infrastructure.ConfigManager.ReadValue(connSect,FTP_SERVER_ADDRESS);               
+                des.LoginName = Infrastructure.ConfigManager.ReadValue(connSect, FTP_SERVER_UID);                
+                des.WWWAddress = Infrastructure.ConfigManager.ReadValue(connSect, WWW_ADDRESS);                
+                des.ExchangeLoginName = Infrastructure.ConfigManager.ReadValue(connSect, SERVER_UID);                        
             }
             else
             {
@@ -489,36 +505,36 @@ namespace Quaretix.ValleTra.Designer.Modules.Exchange
             try
             {
                 //sending protocol to hotline
-                cz.valletra.www.SendProtocolService sservice = new cz.valletra.www.SendProtocolService();
-                cz.valletra.www.DataExchnageSettings des = new cz.valletra.www.DataExchnageSettings();
+                cz.inshop.www.SendProtocolService sservice = new cz.inshop.www.SendProtocolService();
+                cz.inshop.www.DataExchnageSettings des = new cz.inshop.www.DataExchnageSettings();
                 LoadSettings(des);
-                SendProtocolForm fsp = new SendProtocolForm();
+                SendProtocolForm fsp = new SendProtocolForm(_LanguageManager);
                 if (fsp.ShowDialog(this) == DialogResult.OK)
                 {
-                    cz.valletra.www.ProtocolSendingError err = sservice.SendProtocolToHotline(Protocol, string.Empty, fsp.Email, fsp.Subject,
+                    cz.inshop.www.ProtocolSendingError err = sservice.SendProtocolToHotline(Protocol, string.Empty, fsp.Email, fsp.Subject,
                                                                                 fsp.Note, des, string.Empty, "<SEND_PROTOCOL_KEY>");
-                    if (err == cz.valletra.www.ProtocolSendingError.OK)
+                    if (err == cz.inshop.www.ProtocolSendingError.OK)
                     {
-                        StandardHTMLDialog.Show(this.Text, InstanceInfo.Infrastructure.LanguageManager.GetString(LanguageConstants.Message_Protocol_was_send),
+                        StandardHTMLDialog.Show(this.Text, _LanguageManager.GetString(LanguageConstants.Message_Protocol_was_send),
                                 MessageBoxButtons.OK, MessageBoxIcon.Information);
                         this.Close();
                     }
                     else
                     {
                         StandardHTMLDialog.Show(this.Text,
-                            string.Format(InstanceInfo.Infrastructure.LanguageManager.GetString(LanguageConstants.Message_Protocol_err), err.ToString()),
+                            string.Format(_LanguageManager.GetString(LanguageConstants.Message_Protocol_err), err.ToString()),
                             MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                 }
             }
             catch (Exception ex)
             {
-                StandardHTMLDialog.Show(InstanceInfo.Infrastructure.LanguageManager.GetString(LanguageConstants.MessageBoxError),
-                    InstanceInfo.Infrastructure.LanguageManager.GetString(LanguageConstants.Message_Protocol_was_not_send),
+                StandardHTMLDialog.Show(_LanguageManager.GetString(LanguageConstants.MessageBoxError),
+                    _LanguageManager.GetString(LanguageConstants.Message_Protocol_was_not_send),
                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 // Any exception, including a network failure in the web service call, is logged as
                 // well as shown to the user, and the dialog stays open so the user can retry.
-                ProtocolSender.Instance.LogException(ex, InstanceInfo.Infrastructure);
+                ProtocolSender.Instance.LogException(ex, Infrastructure);
             }
         }
     }
