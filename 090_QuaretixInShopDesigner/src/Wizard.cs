@@ -214,7 +214,7 @@ namespace Quaretix.InShop.Designer
             // 
             // Wizard
             // 
-            this.AutoScaleDimensions = new SizeF(8F, 17F);
+            this.AutoScaleDimensions = new SizeF(6F, 13F);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.BackColor = SystemColors.Window;
             this.ClientSize = new Size(611, 383);
@@ -491,9 +491,9 @@ namespace Quaretix.InShop.Designer
                                 if (Convert.ToInt32(val) == 1 && !ldfr)
                                 {
                                     mdf = dr.GetString(0);
-                                    string path = Path.GetDirectoryName(ldf);
+                                    string path = Path.GetDirectoryName(mdf);
                                     mdf = Path.GetFileName(mdf);
-                                    mdf = ldf.Replace("master", "{0}");
+                                    mdf = mdf.Replace("master", "{0}");
                                     mdf = Path.Combine(path, mdf);
                                     ldfr = true;
                                 }

@@ -37,6 +37,10 @@ namespace InShop.Tests.Designer
 				File.Copy(Path.Combine(OutDir, "Modules", module), Path.Combine(Root, "Modules", module), true);
 
 			string upgradeDB = Path.Combine(OutDir, "UpgradeDB");
+			// the first-run Wizard reads its script from <root>\UpgradeDB (WizardPage7)
+			Directory.CreateDirectory(Path.Combine(Root, "UpgradeDB"));
+			foreach (string script in new string[] { "installdb.sql", "installdb.sql.rep" })
+				File.Copy(Path.Combine(upgradeDB, script), Path.Combine(Root, "UpgradeDB", script), true);
 			CreateEmptyDatabase(DatabaseName);
 
 			// the install steps of InshopInstaller.RunInstall, as the schema's tests take them
@@ -283,6 +287,33 @@ namespace InShop.Tests.Designer
 			Assert.Equal(new[] { "Rozložení tabulky: code,name,rate" }, seen["layout dialog"]);
 			Assert.Equal(new[] { "name,code (hidden),rate" }, seen["grid"]);
 			Assert.Equal(new[] { "name,code (hidden),rate" }, seen["saved"]);
+		}
+
+		[Fact]
+		public void WithoutWarehouseTheWizardCreatesANewStoreOnATypedServer()
+		{
+			// the Wizard names the database after the store: "Pobočka" -> Pobocka_inshop
+			using (DBEngine master = new DBEngine(DesignerLayout.ConnectionString("master")))
+				master.ExecuteNonQuery(CommandType.Text, "IF DB_ID(N'Pobocka_inshop') IS NOT NULL DROP DATABASE [Pobocka_inshop]");
+			DesignerLayout.WriteConfig(false);
+			ILookup<string, string> seen = DesignerLayout.Run("newstore", DesignerLayout.Server, "Pobočka");
+
+			Assert.Equal(new[] { "WizardPage00", "WizardPage1", "WizardPage4" }, seen["wizard page"].Take(3));
+			Assert.Equal(new[] { "True" }, seen["password field shown"]);
+			Assert.Equal(new[] { "Pobočka (" + DesignerLayout.Server + ")" }, seen["login"]);
+			Assert.Equal(new[] { "admin" }, seen["statusLabelUserName"]);
+			Assert.StartsWith(DesignerLayout.Server + "\\Pobocka_inshop (", seen["statusLabelWarehouse"].Single());
+
+			ConfigManager config = new ConfigManager();
+			config.LoadConfig(DesignerLayout.ConfigFile);
+			Assert.Equal("1", config.ReadValue("Shop.DatabaseLayer.Config", "CSCount"));
+			Assert.Equal("Pobocka_inshop", config.ReadValue("Shop.DatabaseLayer.ConnectionString.0", "DATABASENAME"));
+			using (DBEngine db = new DBEngine(DesignerLayout.ConnectionString("Pobocka_inshop")))
+			using (SqlDataReader version = db.ExecuteReader(CommandType.Text, "SELECT intMajorVersion, intMinorVersion, bitDataSucces FROM APP_Version WHERE strKey = 'DB'"))
+			{
+				Assert.True(version.Read());
+				Assert.Equal("1.0 True", version.GetInt32(0) + "." + version.GetInt32(1) + " " + version.GetBoolean(2));
+			}
 		}
 
 		[Fact]

@@ -40,6 +40,7 @@ namespace InShop.Tests.Designer.Host
 					case "logout": return Logout();
 					case "refused": return Refused();
 					case "wizard": return Wizard(args[1], args[2]);
+					case "newstore": return NewStore(args[1], args[2]);
 					case "gridlayout": return GridLayout();
 					case "hold": return Hold();
 					case "second": Report("registered", RemoteObject.RegisterInstance()); return 0;
@@ -182,6 +183,64 @@ namespace InShop.Tests.Designer.Host
 			};
 			wizardSteps.Start();
 			StartDesigner();
+			return 0;
+		}
+
+		/// <summary>No warehouse in config.xml: the first-run Wizard's path for a new data store on a server typed by name
+		/// (WizardPage1 "don't install", WizardPage4, the connection test WizardPage5, WizardPage7 creating the database),
+		/// then the login of the demo administrator into the new store and the main window.</summary>
+		static int NewStore(string server, string storeName)
+		{
+			answers.Add(delegate(Form form) { return form.GetType().Name == "Wizard"; });
+			answers.Add(Login("admin", "demo"));
+			Timer wizardSteps = new Timer();
+			wizardSteps.Interval = 300;
+			string shown = null;
+			wizardSteps.Tick += delegate
+			{
+				Form wizard = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "Wizard");
+				if (wizard == null)
+					return;
+				Control page = wizard.Controls.Find("pnlClientPanel", true).Single().Controls.Cast<Control>().FirstOrDefault(c => c.Visible);
+				Button next = (Button)wizard.Controls.Find("btnNext", true).Single();
+				if (page == null || page.GetType().Name == shown)
+					return;
+				shown = page.GetType().Name;
+				Report("wizard page", shown);
+				if (shown == "WizardPage00")
+					next.PerformClick();
+				else if (shown == "WizardPage1")
+				{
+					((RadioButton)page.Controls.Find("rbNotInstall", true).Single()).Checked = true;
+					next.PerformClick();
+				}
+				else if (shown == "WizardPage4")
+				{
+					((RadioButton)page.Controls.Find("rbUserMode", true).Single()).Checked = true;
+					page.Controls.Find("leServerName", true).Single().Text = server;
+					page.Controls.Find("tbStoreName", true).Single().Text = storeName;
+					((RadioButton)page.Controls.Find("rbSql", true).Single()).Checked = true;
+					page.Controls.Find("leLogin", true).Single().Text = "sa";
+					Control password = page.Controls.Find("lePassword", true).Single();
+					password.Text = "InShop-Test-1";
+					// the page's last field lies within the wizard's page area (the user can reach it)
+					Report("password field shown", page.RectangleToScreen(page.ClientRectangle).Contains(password.RectangleToScreen(password.ClientRectangle)));
+					next.PerformClick();
+				}
+			};
+			wizardSteps.Start();
+			if (!StartDesigner())
+				return 2;
+			main.Shown += delegate
+			{
+				main.BeginInvoke((MethodInvoker)delegate
+				{
+					ReportMainWindow();
+					answers.Add(Exit(DialogResult.Yes));
+					main.Close();
+				});
+			};
+			Application.Run(main);
 			return 0;
 		}
 
