@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Net;
 using System.Net.Http;
 using System.Text.RegularExpressions;
@@ -85,23 +85,31 @@ namespace InShop.Tests.ShopModulesWeb
 			}
 		}
 
-		/// <summary>The action's errors after a discussion item with a reCAPTCHA answer (the words of a new challenge, or others).</summary>
-		string AddDiscussionItem(HttpClient browser, bool rightAnswer)
+		/// <summary>The action's errors after a discussion item on a product with a reCAPTCHA answer (the words of a new challenge, or others).</summary>
+		string AddDiscussionItem(HttpClient browser, string subject, bool rightAnswer)
 		{
 			string challenge = Regex.Match(Get(browser, site.RecaptchaUrl + "/challenge?k=6LeShopPublicKey"), "challenge : '([0-9a-f]+)'").Groups[1].Value;
 			string words = Get(browser, site.RecaptchaUrl + "/image?c=" + challenge);
-			return Get(browser, "scripts/tests/discussion.aspx?action=AddItemToDiscussion&Subject=Hello&Name=Tom&recaptcha_challenge_field=" + challenge
-				+ "&recaptcha_response_field=" + Uri.EscapeDataString(rightAnswer ? words : words + "x"));
+			object product = site.Scalar("SELECT MIN(intIDProduct) FROM Product");
+			return Get(browser, "scripts/tests/discussion.aspx?action=AddItemToDiscussion&Subject=" + subject + "&Name=Tom&ProductID=" + product + "&redirect=discussion.aspx"
+				+ "&recaptcha_challenge_field=" + challenge + "&recaptcha_response_field=" + Uri.EscapeDataString(rightAnswer ? words : words + "x"));
 		}
 
 		[Fact]
-		public void ADiscussionItemWithAWrongRecaptchaAnswerIsRefused()
+		public void ADiscussionItemIsAddedWithTheRightRecaptchaAnswerOnlyAndListed()
 		{
+			// the product discussions' forum switched on for the default profile, as the Designer's discussion module does
+			site.Scalar("INSERT INTO DISC_ForumInProfile (intIDProfile, intIDForum) SELECT P.intIDProfile, F.intIDForum FROM LAY_Profile P, DISC_Forum F " +
+				"INNER JOIN ISObject ISO ON ISO.intIDISObject = F.intIDISObject WHERE P.bitIsDefault = 1 AND ISO.strExternalID = N'PRODUCTDISCUSSION'");
 			using (HttpClient browser = Browser())
 			{
-				Assert.Contains("EInvalidCaptcha", AddDiscussionItem(browser, false));
-				// the right words pass the check (the item then needs the forum of the visitor's profile)
-				Assert.DoesNotContain("EInvalidCaptcha", AddDiscussionItem(browser, true));
+				Assert.Contains("EInvalidCaptcha", AddDiscussionItem(browser, "Refused", false));
+				Assert.Equal("", Regex.Match(AddDiscussionItem(browser, "Welcome", true), "<pre id=\"errors\">([^<]*)</pre>").Groups[1].Value.Trim());
+
+				Get(browser, "scripts/tests/login.aspx?username=admin&password=demo");
+				string html = Get(browser, "scripts/shop.aspx?action=WebAdmin&SubAction=DiscussionList");
+				Assert.Contains("Welcome(autor: Tom )", html);
+				Assert.DoesNotContain("Refused", html);
 			}
 		}
 
