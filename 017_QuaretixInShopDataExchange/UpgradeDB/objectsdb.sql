@@ -6474,6 +6474,12 @@ SET NOCOUNT ON
 
 	/* the catalogue's products, prices and pages (catalogue module) */
 	EXEC [dbo].[spInsertCatalogueStartData]
+	/* the polls module's first poll (Designer module 026) */
+	EXEC [dbo].[spInsertEnquiryStartData]
+	/* the style sheet of the default schema (Designer module 071) */
+	EXEC [dbo].[spInsertSkinsStartData]
+	/* the first order of a new shop (Designer module 083) */
+	EXEC [dbo].[spInsertOrderSeed]
 GO
 
 
@@ -10616,6 +10622,15 @@ BEGIN
 		SELECT N'RecipientAddress' AS [strName], N'Address of the shop''s mails' AS [strDescription], 1 AS [intPriority]
 		UNION ALL SELECT N'SenderAddress', N'Sender of the shop''s mails', 2) P
 END
+/* ... in the tag group EmailCommunication, where the first-run wizard (095) and the profile (074) set them */
+IF NOT EXISTS (SELECT [intIDISObject] FROM [dbo].[ISObject] WHERE [intIDISObjectType] = 5021 AND [strExternalID] = N'EmailCommunication')
+BEGIN
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+	VALUES (5021, @intIDNest, GETDATE(), GETDATE(), 0, 1, N'EmailCommunication', 1)
+	INSERT INTO [dbo].[TagGroups] ([intIDISObject], [strName], [strDescription], [intPriority]) VALUES (SCOPE_IDENTITY(), N'EmailCommunication', N'Mail communication of the shop', 5)
+	SET @intIDGroup = SCOPE_IDENTITY()
+	UPDATE [dbo].[Tag] SET [intIDTagGroups] = @intIDGroup WHERE [strName] = N'MailBasic' AND [intIDTagGroups] IS NULL
+END
 
 /* product discussions: tag group Discussions (the settings Disc_Settings, the mail report, the obliged entries),
    the forum's tag group, the texts of the discussions */
@@ -10717,4 +10732,110 @@ CREATE VIEW [dbo].[vFeedProduct] AS
 	SELECT P.[intIDProduct], PB.[strCatalogueNumber], P.[bitNotInStore], CAST(PB.[numDeliveryTime] AS int) AS [intDeliveryTime],
 		P.[numAmountInStore], PB.[numNumber1], PB.[numNumber2], PB.[numNumber3]
 	FROM [dbo].[Product] P INNER JOIN [dbo].[ProductBase] PB ON PB.[intIDProductBase] = P.[intIDProductBase]
+GO
+
+/* =============================================================================================
+	Polls (Designer module 026): the first poll of a new shop, in the default language (one of its
+	answers to choose); run at the end of spInsertShopStartData
+============================================================================================= */
+CREATE PROCEDURE [dbo].[spInsertEnquiryStartData]
+AS
+SET NOCOUNT ON
+	DECLARE @intIDNest int
+	DECLARE @intIDLanguage int
+	DECLARE @intIDEnquiry int
+
+	IF EXISTS (SELECT [intIDEnquiry] FROM [dbo].[ENQ_Enquiry]) RETURN
+	SELECT @intIDNest = [intIDNest] FROM [dbo].[Nest] WHERE [strTextID] = N'Server'
+	SELECT @intIDLanguage = [intIDLanguage] FROM [dbo].[Language] WHERE [bitIsDefault] = 1
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+	VALUES (6010, @intIDNest, GETDATE(), GETDATE(), 0, 0, N'ENQUIRY_FIRST', 1)
+	INSERT INTO [dbo].[ENQ_Enquiry] ([intIDISObject], [intPeriod], [bitShowResult], [bitCaptcha], [bitVisibility], [intCount1], [intCount2], [intCount3])
+	VALUES (SCOPE_IDENTITY(), 5, 1, 0, 1, 0, 0, 0)
+	SET @intIDEnquiry = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[ENQ_EnquiryLangAttrs] ([intIDEnquiry], [intIDLanguage], [strTitle], [strQuestion], [strAnswer1], [strAnswer2], [strAnswer3])
+	VALUES (@intIDEnquiry, @intIDLanguage, N'Jak jste nás našli?', N'Odkud jste se o našem obchodě dozvěděli?', N'Z vyhledávače', N'Od známých', N'Z reklamy')
+GO
+
+/* =============================================================================================
+	Orders (Designer module 083): the first order of a new shop, new (state 1), number 00001 (the
+	first number of the order settings' one counter), in CZK with its delivery address; run at
+	the end of spInsertShopStartData
+============================================================================================= */
+CREATE PROCEDURE [dbo].[spInsertOrderSeed]
+AS
+SET NOCOUNT ON
+	DECLARE @intIDNest int
+	DECLARE @intIDCurrency int
+	DECLARE @intIDCountry int
+	DECLARE @intIDAddress int
+
+	IF EXISTS (SELECT [intIDOrder] FROM [dbo].[Order]) RETURN
+	SELECT @intIDNest = [intIDNest] FROM [dbo].[Nest] WHERE [strTextID] = N'Server'
+	SELECT @intIDCurrency = [intIDCurrency] FROM [dbo].[Currency] WHERE [strCode] = N'CZK'
+	SELECT TOP 1 @intIDCountry = [intIDCountry] FROM [dbo].[Country] ORDER BY [intIDCountry]
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [intVersionID])
+	VALUES (8, @intIDNest, GETDATE(), GETDATE(), 0, 0, 1)
+	INSERT INTO [dbo].[Address] ([intIDISObject], [strFirstName], [strSurname], [strStreet], [strStreetNo], [strCity], [strZipCode], [strEmail], [strPhone], [intIDCountry])
+	VALUES (SCOPE_IDENTITY(), N'Jan', N'Novák', N'Zahradní', N'12', N'Praha', N'11000', N'jan.novak@example.com', N'+420 123 456 789', @intIDCountry)
+	SET @intIDAddress = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+	VALUES (23, @intIDNest, GETDATE(), GETDATE(), 0, 0, N'ORDER_FIRST', 1)
+	INSERT INTO [dbo].[Order] ([intIDISObject], [strDocumentNumber], [intDocumentCounter], [datCreatedOn], [intOrderState], [intInnerOrderState], [strComment],
+		[numMerchantPrice], [numMerchantPriceWithVAT], [numMerchantPriceAndPayment], [numMerchantPriceAndPaymentWithVAT],
+		[numCustomerPrice], [numCustomerPriceWithVAT], [numCustomerPriceAndPayment], [numCustomerPriceAndPaymentWithVAT],
+		[intIDCurrency], [intIDRootCurrency], [intIDDeliveryAddress], [strLanguageCode])
+	VALUES (SCOPE_IDENTITY(), N'00001', 1, GETDATE(), 1, 1, N'Zahradní nůžky, 1 ks',
+		1000, 1210, 1000, 1210, 1000, 1210, 1000, 1210, @intIDCurrency, @intIDCurrency, @intIDAddress, N'CS')
+GO
+
+/* =============================================================================================
+	Skins (Designer module 071): the CSS files of a cloned schema (level 4 = style sheets of SQLFS,
+	sub-level = hash of "<schema directory>/<css file>"), and the style sheet of the default schema
+	("default/schema.css"), run at the end of spInsertShopStartData
+============================================================================================= */
+CREATE PROCEDURE [dbo].[DSG_LayoutModule_CloneSchemeFiles]
+	@intOldSubLevelID int,
+	@intNewSubLevelID int
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[DSG_SQLFS_File] ([guidID], [intLevelID], [intSubLevelID], [strOriginalFileName], [strOriginalExtension], [strOriginalPath], [intSize], [intDataWidth], [intDataHeight], [intType], [blobThumbnail], [blobData], [datChangedOn], [intDataHashCode])
+	SELECT NEWID(), [intLevelID], @intNewSubLevelID, [strOriginalFileName], [strOriginalExtension], [strOriginalPath], [intSize], [intDataWidth], [intDataHeight], [intType], [blobThumbnail], [blobData], GETDATE(), [intDataHashCode]
+	FROM [dbo].[DSG_SQLFS_File] WHERE [intLevelID] = 4 AND [intSubLevelID] = @intOldSubLevelID
+GO
+
+CREATE PROCEDURE [dbo].[spInsertSkinsStartData]
+AS
+SET NOCOUNT ON
+	IF EXISTS (SELECT [guidID] FROM [dbo].[DSG_SQLFS_File] WHERE [intLevelID] = 4 AND [intSubLevelID] = -491850536) RETURN
+	INSERT INTO [dbo].[DSG_SQLFS_File] ([guidID], [intLevelID], [intSubLevelID], [strOriginalFileName], [strOriginalExtension], [strOriginalPath], [intSize], [intType], [blobData], [datChangedOn])
+	VALUES (NEWID(), 4, -491850536, N'schema', N'.css', N'', 81, 0,
+		0x2F2A3C3F786D6C2076657273696F6E3D22312E302220656E636F64696E673D225554462D38223F3E3C6373733E3C2F6373733E2A2F0D0A626F6479207B20636F6C6F723A20233030303030303B207D0D0A, GETDATE())
+GO
+
+/* =============================================================================================
+	Google Analytics (033): tag group and tag GoogleAnalytics with the settings the module edits
+	(the restriction googleanalytics_enabled reads its Enabled)
+============================================================================================= */
+SET NOCOUNT ON
+DECLARE @intIDNest int
+DECLARE @intIDGroup int
+DECLARE @intIDTag int
+SELECT @intIDNest = [intIDNest] FROM [dbo].[Nest] WHERE [strTextID] = N'Server'
+IF NOT EXISTS (SELECT [intIDISObject] FROM [dbo].[ISObject] WHERE [intIDISObjectType] = 5021 AND [strExternalID] = N'GoogleAnalytics')
+BEGIN
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+	VALUES (5021, @intIDNest, GETDATE(), GETDATE(), 0, 1, N'GoogleAnalytics', 1)
+	INSERT INTO [dbo].[TagGroups] ([intIDISObject], [strName], [strDescription], [intPriority]) VALUES (SCOPE_IDENTITY(), N'GoogleAnalytics', N'Google E-komerce', 4)
+	SET @intIDGroup = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intIDTagGroups], [intPriority]) VALUES (N'GoogleAnalytics', N'Google E-komerce', @intIDGroup, 1)
+	SET @intIDTag = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [intPriority], [intHidden], [intUsing], [bitLangDependant], [bitManagerHidden])
+	SELECT P.[strName], P.[strDescription], P.[strType], @intIDTag, P.[strDefaultValue], P.[intPriority], 0, 0, 0, 0 FROM (
+		SELECT N'Enabled' AS [strName], N'Povolit sledování' AS [strDescription], N'System.Boolean' AS [strType], N'false' AS [strDefaultValue], 1 AS [intPriority]
+		UNION ALL SELECT N'OrdersEnabled', N'Povolit sledování objednávek', N'System.Boolean', N'false', 2
+		UNION ALL SELECT N'Code', N'Kód webu', N'System.String', NULL, 3
+		UNION ALL SELECT N'DefaultCurrencyForLangEnabled', N'Výchozí měna pro objednávky.', N'System.Boolean', N'true', 4
+		UNION ALL SELECT N'DefaultCurrency', N'Vybraná měna', N'System.String', NULL, 5) P
+END
 GO

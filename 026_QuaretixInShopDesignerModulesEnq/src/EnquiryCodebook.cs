@@ -97,7 +97,7 @@ namespace Quaretix.InShop.Designer.Modules.EnquiryModule
 
             // Any state other than Enabled (Future, Old, NotEnabled) paints the whole row bold
             // maroon on a light red background.
-            if (((Quaretix.InShop.Modules.Enquiry.Enquiry)DataCollection[e.GridViewCellPaintingEventArgs.RowIndex]).Enabled != Quaretix.InShop.Modules.Enquiry.Enquiry.EnumEnquiryAvailability.Enabled)
+            if (((Quaretix.InShop.Modules.Enquiry.Enquiry)DataCollection[e.GridViewCellPaintingEventArgs.RowIndex]).Enabled != Quaretix.InShop.Modules.Enquiry.Enquiry.EnumEnquiryAvailability.ACTUAL)
             {
                 e.GridViewCellPaintingEventArgs.CellStyle.BackColor = Color.FromArgb(255, 230, 230);
                 e.GridViewCellPaintingEventArgs.CellStyle.Font = new Font(e.GridViewCellPaintingEventArgs.CellStyle.Font, FontStyle.Bold);
@@ -110,10 +110,10 @@ namespace Quaretix.InShop.Designer.Modules.EnquiryModule
             {
                 switch (((Quaretix.InShop.Modules.Enquiry.Enquiry)DataCollection[e.GridViewCellPaintingEventArgs.RowIndex]).Enabled)
                 {
-                    case Quaretix.InShop.Modules.Enquiry.Enquiry.EnumEnquiryAvailability.Enabled:
+                    case Quaretix.InShop.Modules.Enquiry.Enquiry.EnumEnquiryAvailability.ACTUAL:
                         e.ImageIndex = 0;
                         break;
-                    case Quaretix.InShop.Modules.Enquiry.Enquiry.EnumEnquiryAvailability.Future:
+                    case Quaretix.InShop.Modules.Enquiry.Enquiry.EnumEnquiryAvailability.PREPARE:
                         e.ImageIndex = 1;
                         break;
                     default:
@@ -325,19 +325,19 @@ namespace Quaretix.InShop.Designer.Modules.EnquiryModule
 
             switch (enquiryEnabled)
             {
-                case Quaretix.InShop.Modules.Enquiry.Enquiry.EnumEnquiryAvailability.Enabled:
+                case Quaretix.InShop.Modules.Enquiry.Enquiry.EnumEnquiryAvailability.ACTUAL:
                     result = InstanceInfo.Infrastructure.LanguageManager.GetString(3216);
                     break;
 
-                case Quaretix.InShop.Modules.Enquiry.Enquiry.EnumEnquiryAvailability.Old:
+                case Quaretix.InShop.Modules.Enquiry.Enquiry.EnumEnquiryAvailability.ALREADYDISPLAYED:
                     result = InstanceInfo.Infrastructure.LanguageManager.GetString(3218);
                     break;
 
-                case Quaretix.InShop.Modules.Enquiry.Enquiry.EnumEnquiryAvailability.Future:
+                case Quaretix.InShop.Modules.Enquiry.Enquiry.EnumEnquiryAvailability.PREPARE:
                     result = InstanceInfo.Infrastructure.LanguageManager.GetString(3217);
                     break;
 
-                case Quaretix.InShop.Modules.Enquiry.Enquiry.EnumEnquiryAvailability.NotEnabled:
+                case Quaretix.InShop.Modules.Enquiry.Enquiry.EnumEnquiryAvailability.NOTDISPLAY:
                     result = InstanceInfo.Infrastructure.LanguageManager.GetString(3219);
                     break;
             }

@@ -116,7 +116,7 @@ namespace Quaretix.InShop.Designer.Modules.EnquiryModule
             this.leQuestion.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                         | System.Windows.Forms.AnchorStyles.Right)));
             this.leQuestion.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
-            this.leQuestion.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+            this.leQuestion.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
             this.leQuestion.LabelSpacing = 3;
             this.leQuestion.LabelText = "AVLabeledEdit";
             this.leQuestion.Location = new System.Drawing.Point(11, 37);
@@ -198,7 +198,7 @@ namespace Quaretix.InShop.Designer.Modules.EnquiryModule
             this.leTitle.AcceptsReturn = true;
             this.leTitle.AcceptsTab = true;
             this.leTitle.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
-            this.leTitle.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+            this.leTitle.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
             this.leTitle.LabelSpacing = 3;
             this.leTitle.LabelText = "Titulek ankety";
             this.leTitle.Location = new System.Drawing.Point(6, 30);

@@ -9,11 +9,12 @@ using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Modules.Enquiry;
 using Quaretix.InShop.DatabaseLayer;
 using Quaretix.InShop.BusinessLayer;
-using Quaretix.InShop.Logging;
 using Quaretix.InShop.LayoutModule;
 
 namespace Quaretix.InShop.Designer.Modules.EnquiryModule
 {
+    using Enquiry = Quaretix.InShop.Modules.Enquiry;
+
     /// <summary>
     /// Anketa
     /// </summary>
@@ -29,7 +30,7 @@ namespace Quaretix.InShop.Designer.Modules.EnquiryModule
 
         private BaseBusinessObject _ActualItem = null;  // okno editoru muze editovat pouze jeden objekt
         private bool dataChanged = false;
-        private EditorModes _EditorMode = EditorModes.emNone;
+        private EditorModes _EditorMode = EditorModes.Add;
         private IMasterEditForm _Form = null;
         #endregion
 
@@ -315,19 +316,19 @@ namespace Quaretix.InShop.Designer.Modules.EnquiryModule
                 // needs to be filled in.
                 switch (ActualItem.CheckEnquiry(out el))
                 {
-                    case Enquiry.Enquiry.EnumMissingAttribute.AllAttributes:
+                    case Enquiry.Enquiry.EnumMissingAttribute.ANSWER:
                         StandardHTMLDialog.Show(_Infrastructure.LanguageManager.GetString(0),
                             string.Format(_Infrastructure.LanguageManager.GetString(3119), el.Name), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         gbAnswers.Focus();
                         return false;
 
-                    case Enquiry.Enquiry.EnumMissingAttribute.Title:
+                    case Enquiry.Enquiry.EnumMissingAttribute.TITLE:
                         StandardHTMLDialog.Show(_Infrastructure.LanguageManager.GetString(0),
                             string.Format(_Infrastructure.LanguageManager.GetString(3117), el.Name), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         leTitle.Focus();
                         return false;
 
-                    case Enquiry.Enquiry.EnumMissingAttribute.Question:
+                    case Enquiry.Enquiry.EnumMissingAttribute.QUESTION:
                         StandardHTMLDialog.Show(_Infrastructure.LanguageManager.GetString(0),
                             string.Format(_Infrastructure.LanguageManager.GetString(3118), el.Name), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         leQuestion.Focus();

@@ -35,16 +35,16 @@ namespace Quaretix.InShop.Designer.Modules.EnquiryModule
         {
             switch (state)
             {
-                case Quaretix.InShop.Modules.Enquiry.Enquiry.EnumEnquiryAvailability.WillRun:
+                case Quaretix.InShop.Modules.Enquiry.Enquiry.EnumEnquiryAvailability.PREPARE:
                     return Quaretix.InShop.Designer.Modules.EnquiryModule.Properties.Resources.cube_yellow_32;
 
-                case Quaretix.InShop.Modules.Enquiry.Enquiry.EnumEnquiryAvailability.Running:
+                case Quaretix.InShop.Modules.Enquiry.Enquiry.EnumEnquiryAvailability.ACTUAL:
                     return Quaretix.InShop.Designer.Modules.EnquiryModule.Properties.Resources.cube_orange_32;
 
-                case Quaretix.InShop.Modules.Enquiry.Enquiry.EnumEnquiryAvailability.NotAvailableNow:
+                case Quaretix.InShop.Modules.Enquiry.Enquiry.EnumEnquiryAvailability.NOTDISPLAY:
                     return Quaretix.InShop.Designer.Modules.EnquiryModule.Properties.Resources.cube_orange_32;
 
-                case Quaretix.InShop.Modules.Enquiry.Enquiry.EnumEnquiryAvailability.Ended:
+                case Quaretix.InShop.Modules.Enquiry.Enquiry.EnumEnquiryAvailability.ALREADYDISPLAYED:
                     return Quaretix.InShop.Designer.Modules.EnquiryModule.Properties.Resources.cube_red_32;
 
                 default:

@@ -5,7 +5,6 @@ namespace Quaretix.InShop.Designer.Modules.ExternalToolsSupport
     using System.Windows.Forms;
     using Quaretix.InShop.Designer.Modules.Menu;
     using Quaretix.InShop.Designer.GUI.Dialogs;
-    using Quaretix.InShop.Designer.Modules.ExternalToolsSupport.GUI.Dialogs;
 
     /// <summary>
     /// Static state shared by the module and its control. InitInfrastructure must run before a
@@ -56,12 +55,12 @@ namespace Quaretix.InShop.Designer.Modules.ExternalToolsSupport
 
         public DesignerModuleInstanceType InstanceType
         {
-            get { return DesignerModuleInstanceType.Singleton; }
+            get { return DesignerModuleInstanceType.SingleMode; }
         }
 
         public DesignerModuleLayoutType LayoutType
         {
-            get { return DesignerModuleLayoutType.Publishable; }
+            get { return DesignerModuleLayoutType.ClientArea; }
         }
 
         public UserControl ClientInstance

@@ -1,8 +1,4 @@
 using Quaretix.InShop.Designer.Modules.Menu;
-using Quaretix.InShop.Designer.Modules.LayoutModule;
-using Quaretix.InShop.Designer.Modules.GUI.Components;
-using Quaretix.InShop.Designer.Modules.LanguageManager;
-using Quaretix.InShop.Designer.Modules.CacheManager;
 
 namespace Quaretix.InShop.Designer.Modules.ExternalToolsSupport
 {

@@ -8,7 +8,6 @@ using Quaretix.InShop.Designer.Codebooks;
 using Quaretix.InShop.Designer.GUI;
 using Quaretix.InShop.Designer.GUI.Dialogs;
 using Quaretix.InShop.Designer.ImageSelector;
-using Quaretix.InShop.Designer.Interfaces;
 using Quaretix.InShop.Designer.SQLFS;
 using Quaretix.InShop.LayoutModule;
 
@@ -255,7 +254,7 @@ namespace Quaretix.InShop.Designer.Modules.ExternalToolsSupport
                     if (icon != null)
                     {
                         sqlSystem = new SQLFileSystem(InstanceInfo.Infrastructure);
-                        sqlSystem.LoadFilesFromLevel(SQLLevels.infrastructure, 100);
+                        sqlSystem.LoadFilesFromLevel(SQLLevels.GlobalSettSection, 100);
 
                         this.sqlFile = sqlSystem.GetFileByID(icon.Guid);
                         if (sqlFile != null)
@@ -578,7 +577,7 @@ namespace Quaretix.InShop.Designer.Modules.ExternalToolsSupport
                 if (ImageSelector.ImageSelector.SelectImage(InstanceInfo.Infrastructure, out fileName, out imgDirNotSet,
                     out returnType, false, false, MultiLanguageStringID.mlsgAddOn_OpenSearch_ShopIcon))
                 {
-                    if (returnType == ImageSelectorReturnType.isrOk)
+                    if (returnType == ImageSelectorReturnType.FileName)
                     {
                         if (sqlSystem == null)
                             sqlSystem = new SQLFileSystem(InstanceInfo.Infrastructure);
@@ -586,7 +585,7 @@ namespace Quaretix.InShop.Designer.Modules.ExternalToolsSupport
                         // An existing file is reused, so loading a new icon replaces the data of
                         // the same SQL file instead of adding another one.
                         if (sqlFile == null)
-                            sqlFile = sqlSystem.CreateFile(SQLLevels.infrastructure, 100);
+                            sqlFile = sqlSystem.CreateFile(SQLLevels.GlobalSettSection, 100);
 
                         MemoryStream memStream = new MemoryStream();
 
@@ -939,7 +938,7 @@ namespace Quaretix.InShop.Designer.Modules.ExternalToolsSupport
             this.lShopNameOpenSearch.AcceptsReturn = true;
             this.lShopNameOpenSearch.AcceptsTab = true;
             this.lShopNameOpenSearch.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
-            this.lShopNameOpenSearch.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+            this.lShopNameOpenSearch.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
             this.lShopNameOpenSearch.LabelSpacing = 8;
             this.lShopNameOpenSearch.LabelText = "Název prodejny v liště";
             this.lShopNameOpenSearch.Location = new System.Drawing.Point(3, 36);
@@ -953,7 +952,7 @@ namespace Quaretix.InShop.Designer.Modules.ExternalToolsSupport
             this.lDomainOpenSearch.AcceptsReturn = true;
             this.lDomainOpenSearch.AcceptsTab = true;
             this.lDomainOpenSearch.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
-            this.lDomainOpenSearch.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+            this.lDomainOpenSearch.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
             this.lDomainOpenSearch.LabelSpacing = 8;
             this.lDomainOpenSearch.LabelText = "Doména";
             this.lDomainOpenSearch.Location = new System.Drawing.Point(3, 90);
@@ -967,7 +966,7 @@ namespace Quaretix.InShop.Designer.Modules.ExternalToolsSupport
             this.lOpenSearchDescr.AcceptsReturn = true;
             this.lOpenSearchDescr.AcceptsTab = true;
             this.lOpenSearchDescr.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
-            this.lOpenSearchDescr.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+            this.lOpenSearchDescr.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
             this.lOpenSearchDescr.LabelSpacing = 8;
             this.lOpenSearchDescr.LabelText = "Popis prodejny v liště";
             this.lOpenSearchDescr.Location = new System.Drawing.Point(3, 136);

@@ -259,7 +259,7 @@ namespace Quaretix.InShop.Designer.Modules.ExternalToolsSupport
             this.lShopNameRSS.AcceptsReturn = true;
             this.lShopNameRSS.AcceptsTab = true;
             this.lShopNameRSS.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
-            this.lShopNameRSS.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+            this.lShopNameRSS.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
             this.lShopNameRSS.LabelSpacing = 8;
             this.lShopNameRSS.LabelText = "Název prodejny v liště";
             this.lShopNameRSS.Location = new System.Drawing.Point(3, 36);
@@ -273,7 +273,7 @@ namespace Quaretix.InShop.Designer.Modules.ExternalToolsSupport
             this.lDomainRSS.AcceptsReturn = true;
             this.lDomainRSS.AcceptsTab = true;
             this.lDomainRSS.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
-            this.lDomainRSS.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+            this.lDomainRSS.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
             this.lDomainRSS.LabelSpacing = 8;
             this.lDomainRSS.LabelText = "Doména";
             this.lDomainRSS.Location = new System.Drawing.Point(3, 90);
@@ -287,7 +287,7 @@ namespace Quaretix.InShop.Designer.Modules.ExternalToolsSupport
             this.lRSSDescr.AcceptsReturn = true;
             this.lRSSDescr.AcceptsTab = true;
             this.lRSSDescr.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
-            this.lRSSDescr.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+            this.lRSSDescr.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
             this.lRSSDescr.LabelSpacing = 8;
             this.lRSSDescr.LabelText = "Popis prodejny v liště";
             this.lRSSDescr.Location = new System.Drawing.Point(3, 136);

@@ -77,7 +77,7 @@ namespace Quaretix.InShop.Designer.Modules.ExternalToolsSupport
         /// <param name="size">velikost na jakou bude oriznut </param>
         /// <param name="keepAspectRatio">zachovat pomer stran?</param>
         /// <returns>Icon</returns>
-        private Icon MakeIcon(Image img, int size, bool keepAspectRatio)
+        private Icon MakeIcon(System.Drawing.Image img, int size, bool keepAspectRatio)
         {
             // Draws the image into a square of side size and returns it as an icon.
             Bitmap bitmap = new Bitmap(size, size);
@@ -344,7 +344,7 @@ namespace Quaretix.InShop.Designer.Modules.ExternalToolsSupport
         /// <summary>
         /// image
         /// </summary>
-        public Image Image
+        public System.Drawing.Image Image
         {
             get
             {

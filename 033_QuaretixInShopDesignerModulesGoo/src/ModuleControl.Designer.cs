@@ -189,7 +189,7 @@ namespace Quaretix.InShop.Designer.Modules.GoogleAnalytics
 		    this.txGACode.AcceptsReturn = true;
 		    this.txGACode.AcceptsTab = true;
 		    this.txGACode.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
-		    this.txGACode.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+		    this.txGACode.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
 		    this.txGACode.LabelSpacing = 8;
 		    this.txGACode.LabelText = "Hlavni kod:";
 		    this.txGACode.Location = new System.Drawing.Point(238, 5);
@@ -760,7 +760,7 @@ namespace Quaretix.InShop.Designer.Modules.GoogleAnalytics
 					tp.strType = "System.Boolean";
 					tp.TextID = CURRENCYFORLANGUAGE;
 					tp.Description = "Výchozí měna pro objednávky.";
-					tp.SetValue(CURRENCYFORLANGUAGE, "true");
+					tp.StrDefaultValue = "true";
 					tag.TagProperties.Add(tp);
 
 					tp = new LayoutModule.TagProperties(InstanceInfo.Infrastructure.BusinessCore);

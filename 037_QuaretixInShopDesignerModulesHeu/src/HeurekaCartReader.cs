@@ -1,9 +1,6 @@
 using System.Web;
-using Quaretix.DataLibrary;
-using Quaretix.Util;
 using Quaretix.InShop;
 using Quaretix.InShop.BusinessLayer;
-using Quaretix.InShop.BusinessLayer.Common;
 using Quaretix.InShop.LayoutModule;
 
 namespace Quaretix.InShop.Designer.Modules.Heureka

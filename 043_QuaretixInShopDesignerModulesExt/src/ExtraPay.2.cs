@@ -36,14 +36,14 @@ namespace Quaretix.InShop.Designer.Modules.ExtraPay
     #region InstanceType property
     public DesignerModuleInstanceType InstanceType
     {
-      get { return DesignerModuleInstanceType.Replaceable; }
+      get { return DesignerModuleInstanceType.StandardMode; }
     }
     #endregion
     
     #region LayoutType property
     public DesignerModuleLayoutType LayoutType
     {
-      get { return DesignerModuleLayoutType.Tree; }
+      get { return DesignerModuleLayoutType.ClientArea; }
     }
     #endregion
 

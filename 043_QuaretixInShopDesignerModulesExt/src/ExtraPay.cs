@@ -7,10 +7,7 @@ using System.Text;
 using System.Windows.Forms;
 using Quaretix.InShop.Designer.Codebooks;
 using Quaretix.InShop.BusinessLayer;
-using Quaretix.InShop.Interfaces;
 using Quaretix.InShop.Designer.GUI.Components;
-using Quaretix.InShop.Designer.BussinesLayer.Tags;
-using Quaretix.InShop.Designer.LayoutModuleConfigTagProperties.Globals;
 
 namespace Quaretix.InShop.Designer.Modules.ExtraPay
 {
@@ -93,7 +90,7 @@ namespace Quaretix.InShop.Designer.Modules.ExtraPay
             cbExtraPaysGroups.EndUpdate();
             cbExtraPaysGroups.Invalidate();
 
-            InfoPanelPosition = InfoPanelPositionEnum.IpLeft;
+            InfoPanelPosition = InfoPanelPositionEnum.LEFT;
             HelpTopic = @"nastaveni\priplatky.html";
         }
 
@@ -150,7 +147,7 @@ namespace Quaretix.InShop.Designer.Modules.ExtraPay
             {
                 // If an editor for this item is already open, it is restored and focused, and null
                 // is returned instead of opening a second form.
-                MasterEditForm ed = GetOpenedMasterForm(DataCollection[index].PrimaryKey);
+                MasterEditForm ed = GetOpenedMasterForm(((BaseBusinessObject)DataCollection[index]).PrimaryKey);
                 
                 if (ed !=null)
                 {
@@ -169,7 +166,7 @@ namespace Quaretix.InShop.Designer.Modules.ExtraPay
             form.DataCollection = DataCollection;
 
             // AddNew leaves Index at its default because there is no existing row yet.
-            if (editorMode != EditorModes.AddNew)
+            if (editorMode != EditorModes.Add)
                 form.Index = index;
 
             // The editor control is created by reflection, so CLIENT_USER_CONTROL_TYPE needs a

@@ -38,7 +38,7 @@ namespace Quaretix.InShop.Designer.Modules.ExtraPay
       this.leDescription.AcceptsReturn = true;
       this.leDescription.AcceptsTab = true;
       this.leDescription.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
-      this.leDescription.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+      this.leDescription.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
       this.leDescription.LabelSpacing = 8;
       this.leDescription.LabelText = "Označení příplatku";
       this.leDescription.Location = new System.Drawing.Point(18, 34);

@@ -64,7 +64,7 @@ namespace Quaretix.InShop.Designer.Modules.ExtraPay
       {
         // The window title depends on whether a new surcharge is being created or an existing one
         // edited.
-        string result = (editorMode == EditorModes.emNew) ? 
+        string result = (editorMode == EditorModes.Add) ? 
           infrastructure.LanguageManager.GetString(2461) :
           infrastructure.LanguageManager.GetString(2462);
         return result;

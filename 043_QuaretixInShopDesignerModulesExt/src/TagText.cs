@@ -20,7 +20,7 @@ namespace Quaretix.InShop.Designer.Modules.ExtraPay
         private IContainer components = null;
         public EventHandler DataChanged;
         private DesignerInfrastructure infrastructure;
-        private LayoutModule.UserText _UserText;
+        private global::Quaretix.InShop.LayoutModule.UserText _UserText;
         /// <summary>
         /// While true, DataChanged is not raised. UpdateGuiData sets it so that loading values is
         /// not reported as a user edit.
@@ -108,7 +108,7 @@ namespace Quaretix.InShop.Designer.Modules.ExtraPay
 
 
         
-        public LayoutModule.UserText UserText
+        public global::Quaretix.InShop.LayoutModule.UserText UserText
         {
             set { _UserText = value; }
             get { return _UserText; }

@@ -159,7 +159,7 @@ namespace Quaretix.InShop.Designer.Modules.Watermarking
                     // logo per setting is left behind.
                     if (!string.IsNullOrEmpty(preLogoID))
                         sqlFileSystem.DeleteFile(preLogoID);
-                    Designer.SQLFS.SQLFile file = sqlFileSystem.CreateFile(filename, extension, imgLogoSelector.FileName, SQLFS.SQLLevels.Strict, "WATERMARKING".GetHashCode());
+                    Designer.SQLFS.SQLFile file = sqlFileSystem.CreateFile(filename, extension, imgLogoSelector.FileName, SQLFS.SQLLevels.GlobalSettSection, "WATERMARKING".GetHashCode());
                     file.AssignDataFromFile(imgLogoSelector.FileName);
                     _setting.LogoID = file.ID.ToString();
                 }
@@ -641,18 +641,18 @@ namespace Quaretix.InShop.Designer.Modules.Watermarking
         }
 
         /// <summary>
-        /// The combo indexes follow this mapping, not the enum order, and comboToPosition must stay
-        /// its exact inverse. An unknown value shows as index 0.
+        /// The combo indexes follow this mapping, and comboToPosition must stay its exact inverse.
+        /// An unknown value shows as index 0.
         /// </summary>
         private int getPositionAsComboIndex(PositionEnum value)
         {
             switch (value)
             {
-                case PositionEnum.PositionTopRight:
-                    return 0;
-                case PositionEnum.PositionMiddle:
-                    return 1;
                 case PositionEnum.PositionTopLeft:
+                    return 0;
+                case PositionEnum.PositionTopRight:
+                    return 1;
+                case PositionEnum.PositionMiddle:
                     return 2;
                 case PositionEnum.PositionBottomLeft:
                     return 3;
@@ -668,9 +668,9 @@ namespace Quaretix.InShop.Designer.Modules.Watermarking
         {
             switch (index)
             {
-                case 0: return PositionEnum.PositionTopRight;
-                case 1: return PositionEnum.PositionMiddle;
-                case 2: return PositionEnum.PositionTopLeft;
+                case 0: return PositionEnum.PositionTopLeft;
+                case 1: return PositionEnum.PositionTopRight;
+                case 2: return PositionEnum.PositionMiddle;
                 case 3: return PositionEnum.PositionBottomLeft;
                 case 4: return PositionEnum.PositionBottomRight;
                 case 5: return PositionEnum.PositionBottomTop;

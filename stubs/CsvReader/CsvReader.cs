@@ -43,6 +43,25 @@ namespace LumenWorks.Framework.IO.Csv
 	}
 
 	/// <summary>
+	/// The header record names one column twice (compared as GetFieldIndex does, ignoring case).
+	/// </summary>
+	public class DuplicateColumnNameException : Exception
+	{
+		private string _columnName;
+
+		public DuplicateColumnNameException(string columnName)
+			: base(string.Format("Column '{0}' is named more than once in the header.", columnName))
+		{
+			_columnName = columnName;
+		}
+
+		public string ColumnName
+		{
+			get { return _columnName; }
+		}
+	}
+
+	/// <summary>
 	/// Forward-only reader of delimited text. Empty lines and lines starting with the comment
 	/// character are skipped; with headers, the first record read names the fields.
 	/// </summary>
@@ -228,7 +247,8 @@ namespace LumenWorks.Framework.IO.Csv
 				if (first != null) _headers = first;
 				for (int i = 0; i < _headers.Length; i++)
 				{
-					if (!_headerIndexes.ContainsKey(_headers[i])) _headerIndexes.Add(_headers[i], i);
+					if (_headerIndexes.ContainsKey(_headers[i])) throw new DuplicateColumnNameException(_headers[i]);
+					_headerIndexes.Add(_headers[i], i);
 				}
 				_fieldCount = _headers.Length;
 			}

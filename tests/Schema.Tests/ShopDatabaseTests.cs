@@ -131,7 +131,7 @@ namespace InShop.Tests.Schema
 				RestrictionsInfo info = RestrictionChecker.CheckRestrictions(db);
 
 				Assert.True(Restrictions.IsDemo);
-				Assert.Equal(3, info.AllRestrictions.Count);
+				Assert.Equal(4, info.AllRestrictions.Count);
 				Assert.Empty(info.InvalidRestrictions);
 				RestrictionChecker.RestrictionValidityInfo priceLists = info.AllRestrictions.Find(r => r.Key == "pricelist_count");
 				Assert.Equal(RestrictionChecker.RestrictionValidityState.VALID, priceLists.State);

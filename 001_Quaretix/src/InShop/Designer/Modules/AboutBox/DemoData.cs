@@ -174,8 +174,8 @@ namespace Quaretix.InShop.Designer.Modules.AboutBox
         //importujeme z csv do systemoveho zaznamu
         exchangeForm = new ExchangeForm(_Infrastructure);
         exchangeForm.ExchangeClientControl.OnCompletedAction += new ExchangeClientControl.CompletedAction(ExchangeCompleted);
-        exchangeForm.ExchangeClientControl.ExchangeMethod = EnumExchangeMethod.Csv;
-        exchangeForm.ExchangeClientControl.ForcedImportType = EnumImportMode.Sorting;
+        exchangeForm.ExchangeClientControl.ExchangeMethod = EnumExchangeMethod.FILLDEMODATA;
+        exchangeForm.ExchangeClientControl.ForcedImportType = EnumImportMode.ALL;
         exchangeForm.ExchangeClientControl.ProtocolPath = Path.Combine(_Infrastructure.DesignerPaths.LocalUser, "ExchangeProtocol.xml");
         //note: po ukonceni je zavolana event ExchangeCompleted(..)
         try
@@ -201,7 +201,7 @@ namespace Quaretix.InShop.Designer.Modules.AboutBox
         ExchangeRunning = false;
         DisposeExchangeForm();
 
-        if (Args.Result == EnumFinishState.ResultFinishWithSuccess)
+        if (Args.Result == EnumFinishState.SUCCESS)
         {
           MessageBox.Show(_Infrastructure.LanguageManager.GetString(4503), _Infrastructure.LanguageManager.GetString(4502), MessageBoxButtons.OK, MessageBoxIcon.Information);
         }

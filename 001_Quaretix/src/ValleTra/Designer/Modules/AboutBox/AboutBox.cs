@@ -1,19 +1,19 @@
 using System;
 using System.Text;
-using Quaretix.ValleTra.Designer.Modules.Menu;
+using Quaretix.InShop.Designer.Modules.Menu;
 using System.Drawing;
-using Quaretix.ValleTra.Designer.Codebooks;
+using Quaretix.InShop.Designer.Codebooks;
 using System.Windows.Forms;
-using Quaretix.ValleTra.Designer.Modules.AboutBox.cz.valletra.www;
+using Quaretix.InShop.Designer.Modules.AboutBox.cz.inshop.www;
 using System.Net;
 using System.IO;
 using System.Reflection;
 using System.Diagnostics;
-using Quaretix.ValleTra.Designer.WaitForm;
+using Quaretix.InShop.Designer.WaitForm;
 using System.Data;
-using Quaretix.ValleTra.Designer.GUI.Dialogs;
+using Quaretix.InShop.Designer.GUI.Dialogs;
 
-namespace Quaretix.ValleTra.Designer.Modules.AboutBox
+namespace Quaretix.InShop.Designer.Modules.AboutBox
 {
     public class AboutBox : IDesignerModule
     {
@@ -33,12 +33,12 @@ namespace Quaretix.ValleTra.Designer.Modules.AboutBox
 
 		public DesignerModuleInstanceType InstanceType
 		{
-			get { return DesignerModuleInstanceType.IndividualStackedForm; }
+			get { return DesignerModuleInstanceType.StandardMode; }
         }
 
         public DesignerModuleLayoutType LayoutType
         {
-            get { return DesignerModuleLayoutType.Standard; }
+            get { return DesignerModuleLayoutType.ClientArea; }
         }
 
 		public System.Windows.Forms.UserControl ClientInstance
@@ -71,34 +71,34 @@ namespace Quaretix.ValleTra.Designer.Modules.AboutBox
                 //informace o produktu
                 ToolStripMenuItem oProductInfo = new ToolStripMenuItem(InstanceInfo.Infrastructure.LanguageManager.GetString(2658));
                 MenuItemInfo oProductInfoInfo = new MenuItemInfo(ModuleUniqueID, 21000, -1, 9900, oProductInfo);
-                oProductInfoInfo.Visibility = MenuItemVisibility.MenuAndToolBar;
+                oProductInfoInfo.Visibility = MenuItemVisibility.Permanent;
                 menuItems.Items.Add(oProductInfoInfo);
 
                 //titulní stránka
                 ToolStripMenuItem oTitlePage = new ToolStripMenuItem(InstanceInfo.Infrastructure.LanguageManager.GetString(3519));
                 oTitlePage.Image = Properties.Resources.titulni_stranka_menu2;
                 MenuItemInfo oTitlePageInfo = new MenuItemInfo(ModuleUniqueID, 3519, 21000, 1, oTitlePage);
-                oTitlePageInfo.Visibility = MenuItemVisibility.MenuAndToolBar;
+                oTitlePageInfo.Visibility = MenuItemVisibility.Permanent;
                 menuItems.Items.Add(oTitlePageInfo);
 
                 //adresa zimageru
                 ToolStripMenuItem oZImageURL = new ToolStripMenuItem(InstanceInfo.Infrastructure.LanguageManager.GetString(3520));
                 oZImageURL.Image = Properties.Resources.webadmin_menu2;
                 MenuItemInfo oZImageURLInfo = new MenuItemInfo(ModuleUniqueID, 3520, 21000, 2, oZImageURL);
-                oZImageURLInfo.Visibility = MenuItemVisibility.MenuAndToolBar;
+                oZImageURLInfo.Visibility = MenuItemVisibility.Permanent;
                 menuItems.Items.Add(oZImageURLInfo);
 
                 //nápověda
 			    ToolStripMenuItem oHelp = new ToolStripMenuItem(InstanceInfo.Infrastructure.LanguageManager.GetString(49));
                 MenuItemInfo oHelpInfo = new MenuItemInfo(ModuleUniqueID, 20000, -1, 10500, oHelp);
-                oHelpInfo.Visibility = MenuItemVisibility.MenuAndToolBar;
+                oHelpInfo.Visibility = MenuItemVisibility.Permanent;
                 menuItems.Items.Add(oHelpInfo);
                     
                 //verze upravená pro ZIM
                 ToolStripMenuItem oZimVzersion = new ToolStripMenuItem(InstanceInfo.Infrastructure.LanguageManager.GetString(2783));
                 oZimVzersion.Image = Properties.Resources.prizpusobit_zim;
                 MenuItemInfo oZimVzersionInfo = new MenuItemInfo(ModuleUniqueID, 22010, 30000, 10000, oZimVzersion);
-                oZimVzersionInfo.Visibility = MenuItemVisibility.MenuAndToolBar;
+                oZimVzersionInfo.Visibility = MenuItemVisibility.Permanent;
                 menuItems.Items.Add(oZimVzersionInfo);
 
                 //témata nápovědy
@@ -106,14 +106,14 @@ namespace Quaretix.ValleTra.Designer.Modules.AboutBox
                 oHelpTopic.Image = Properties.Resources.temata_napovedy;
                 oHelpTopic.ShortcutKeys = Keys.F1;
                 MenuItemInfo oHelpTopicInfo = new MenuItemInfo(ModuleUniqueID, 20002, 20000, 0, oHelpTopic);
-                oHelpTopicInfo.Visibility = MenuItemVisibility.MenuAndToolBar;
+                oHelpTopicInfo.Visibility = MenuItemVisibility.Permanent;
                 menuItems.Items.Add(oHelpTopicInfo);
 
                 //o aplikaci
                 ToolStripMenuItem oAboutApplication = new ToolStripMenuItem(InstanceInfo.Infrastructure.LanguageManager.GetString(50));
                 oAboutApplication.Image = Properties.Resources.ico_16;
                 MenuItemInfo oAboutApplicationInfo = new MenuItemInfo(ModuleUniqueID, 20001, 20000, 10000, oAboutApplication);
-                oAboutApplicationInfo.Visibility = MenuItemVisibility.MenuAndToolBar;
+                oAboutApplicationInfo.Visibility = MenuItemVisibility.Permanent;
                 menuItems.Items.Add(oAboutApplicationInfo);
 
                 //stáhnout nejnovější sestavení
@@ -128,62 +128,62 @@ namespace Quaretix.ValleTra.Designer.Modules.AboutBox
                     oDownloadNewManagerVersion.Image = Properties.Resources.stahnout_nejnovejsi_sestaveni;
                 }
                 MenuItemInfo oDownloadNewManagerVersionInfo = new MenuItemInfo(ModuleUniqueID, 20003, 30000, 10000, oDownloadNewManagerVersion);
-                oDownloadNewManagerVersionInfo.Visibility = MenuItemVisibility.MenuAndToolBar;
+                oDownloadNewManagerVersionInfo.Visibility = MenuItemVisibility.Permanent;
                 menuItems.Items.Add(oDownloadNewManagerVersionInfo);
 
                 //odkazy na internetu
                 ToolStripMenuItem oInternetLinks = new ToolStripMenuItem(InstanceInfo.Infrastructure.LanguageManager.GetString(2659));
                 oInternetLinks.Image = Properties.Resources.odkazy_na_internetu;
                 MenuItemInfo oInternetLinksInfo = new MenuItemInfo(ModuleUniqueID, 22000, 20000, 10000, oInternetLinks);
-                oInternetLinksInfo.Visibility = MenuItemVisibility.MenuAndToolBar;
+                oInternetLinksInfo.Visibility = MenuItemVisibility.Permanent;
                 menuItems.Items.Add(oInternetLinksInfo);
 
                 //stránky produktu
                 ToolStripMenuItem oProductsPage = new ToolStripMenuItem(InstanceInfo.Infrastructure.LanguageManager.GetString(2660));
                 oProductsPage.Image = Properties.Resources.stranky_produktu;
                 MenuItemInfo oProductsPageInfo = new MenuItemInfo(ModuleUniqueID, 22001, 22000, 1, oProductsPage);
-                oProductsPageInfo.Visibility = MenuItemVisibility.MenuAndToolBar;
+                oProductsPageInfo.Visibility = MenuItemVisibility.Permanent;
                 menuItems.Items.Add(oProductsPageInfo);
 
                 ToolStripMenuItem oCinemaPage = new ToolStripMenuItem(InstanceInfo.Infrastructure.LanguageManager.GetString(3587));
                 oCinemaPage.Image = Properties.Resources.kino_16_01;
                 MenuItemInfo oCinemaPageInfo = new MenuItemInfo(ModuleUniqueID, 22008, 22000, 5, oCinemaPage);
-                oCinemaPageInfo.Visibility = MenuItemVisibility.MenuAndToolBar;
+                oCinemaPageInfo.Visibility = MenuItemVisibility.Permanent;
                 menuItems.Items.Add(oCinemaPageInfo);
 
                 //server valletra
                 ToolStripMenuItem oServerValletra = new ToolStripMenuItem(InstanceInfo.Infrastructure.LanguageManager.GetString(2661));
                 oServerValletra.Image = Properties.Resources.zprovoznit_serverovou_cast;
                 MenuItemInfo oServerValletraInfo = new MenuItemInfo(ModuleUniqueID, 22002, 22000, 10, oServerValletra);
-                oServerValletraInfo.Visibility = MenuItemVisibility.MenuAndToolBar;
+                oServerValletraInfo.Visibility = MenuItemVisibility.Permanent;
                 menuItems.Items.Add(oServerValletraInfo);
 
                 //FAQ
                 ToolStripMenuItem oFAQ = new ToolStripMenuItem(InstanceInfo.Infrastructure.LanguageManager.GetString(2662));
                 oFAQ.Image = Properties.Resources.faq;
                 MenuItemInfo oFAQInfo = new MenuItemInfo(ModuleUniqueID, 22003, 22000, 15, oFAQ);
-                oFAQInfo.Visibility = MenuItemVisibility.MenuAndToolBar;
+                oFAQInfo.Visibility = MenuItemVisibility.Permanent;
                 menuItems.Items.Add(oFAQInfo);
 
                 //forum
                 ToolStripMenuItem oValletraForum = new ToolStripMenuItem(InstanceInfo.Infrastructure.LanguageManager.GetString(2664));
                 oValletraForum.Image = Properties.Resources.quaretix_valletra_forum;
                 MenuItemInfo oForumInfo = new MenuItemInfo(ModuleUniqueID, 22005, 22000, 25, oValletraForum);
-                oForumInfo.Visibility = MenuItemVisibility.MenuAndToolBar;
+                oForumInfo.Visibility = MenuItemVisibility.Permanent;
                 menuItems.Items.Add(oForumInfo);
 
                 //technická podpora
                 ToolStripMenuItem oTechnicalSupport = new ToolStripMenuItem(InstanceInfo.Infrastructure.LanguageManager.GetString(2666));
                 oTechnicalSupport.Image = Properties.Resources.technicka_podpora;
                 MenuItemInfo oTechnicalSupportInfo = new MenuItemInfo(ModuleUniqueID, 22006, 22000, 30, oTechnicalSupport);
-                oTechnicalSupportInfo.Visibility = MenuItemVisibility.MenuAndToolBar;
+                oTechnicalSupportInfo.Visibility = MenuItemVisibility.Permanent;
                 menuItems.Items.Add(oTechnicalSupportInfo);
 
                 //knowledge base
                 ToolStripMenuItem oKnowledgeBase = new ToolStripMenuItem(InstanceInfo.Infrastructure.LanguageManager.GetString(2681));
                 oKnowledgeBase.Image = Properties.Resources.faq;
                 MenuItemInfo oKnowledgeBaseInfo = new MenuItemInfo(ModuleUniqueID, 22007, 22000, 35, oKnowledgeBase);
-                oKnowledgeBaseInfo.Visibility = MenuItemVisibility.MenuAndToolBar;
+                oKnowledgeBaseInfo.Visibility = MenuItemVisibility.Permanent;
                 menuItems.Items.Add(oKnowledgeBaseInfo);
 
                 GetRestrictions();
@@ -191,26 +191,26 @@ namespace Quaretix.ValleTra.Designer.Modules.AboutBox
                 //Licence
                 ToolStripMenuItem oLicence = new ToolStripMenuItem(InstanceInfo.Infrastructure.LanguageManager.GetString(3787));
                 MenuItemInfo oLicenceInfo = new MenuItemInfo(ModuleUniqueID, 30500, -1, 10400, oLicence);
-                oLicenceInfo.Visibility = MenuItemVisibility.MenuAndToolBar;
+                oLicenceInfo.Visibility = MenuItemVisibility.Permanent;
                 menuItems.Items.Add(oLicenceInfo);
 
                // Zkontrolovat informace o licenci
                 ToolStripMenuItem oLicenceInfo1 = new ToolStripMenuItem(InstanceInfo.Infrastructure.LanguageManager.GetString(3816));
                 oLicenceInfo1.Image = Properties.Resources.licence_menu_check_16;
                 MenuItemInfo oLicenceInfo1Info = new MenuItemInfo(ModuleUniqueID, 30501, 30500, 1, oLicenceInfo1);
-                oLicenceInfo1Info.Visibility = MenuItemVisibility.MenuAndToolBar;
+                oLicenceInfo1Info.Visibility = MenuItemVisibility.Permanent;
                 menuItems.Items.Add(oLicenceInfo1Info);
 
                 // Změnit klíč
                 ToolStripMenuItem oLicenceChangeKey = new ToolStripMenuItem(InstanceInfo.Infrastructure.LanguageManager.GetString(3817));
                 oLicenceChangeKey.Image = Properties.Resources.licence_menu_change_16;
                 MenuItemInfo oLicenceChangeKeyInfo = new MenuItemInfo(ModuleUniqueID, 30502, 30500, 2, oLicenceChangeKey);
-                oLicenceChangeKeyInfo.Visibility = MenuItemVisibility.MenuAndToolBar;
+                oLicenceChangeKeyInfo.Visibility = MenuItemVisibility.Permanent;
                 menuItems.Items.Add(oLicenceChangeKeyInfo);
 
                 ToolStripMenuItem oReportLicence = new ToolStripMenuItem(InstanceInfo.Infrastructure.LanguageManager.GetString(4502));
                 oReportLicence.Image = Properties.Resources.zprovoznit_serverovou_cast;
-                MenuItemInfo oReportLicenceInfo = new MenuItemInfo(ModuleUniqueID, 30200, 30000, 40, oReportLicence, MenuItemVisibility.MenuAndToolBar);
+                MenuItemInfo oReportLicenceInfo = new MenuItemInfo(ModuleUniqueID, 30200, 30000, 40, oReportLicence, MenuItemVisibility.Permanent);
                 menuItems.Items.Add(oReportLicenceInfo);
 
             }
@@ -308,7 +308,7 @@ namespace Quaretix.ValleTra.Designer.Modules.AboutBox
         {
             try
             {
-                if (MSRestrictions.Instance.infrastructure == null)
+                if (MSRestrictions.Instance.Infrastructure == null)
                     MSRestrictions.Instance.Infrastructure = InstanceInfo.Infrastructure;
             }
             catch (Exception ex)

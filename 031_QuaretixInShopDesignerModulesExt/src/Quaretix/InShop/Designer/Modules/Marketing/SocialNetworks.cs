@@ -641,7 +641,7 @@ namespace Quaretix.InShop.Designer.Modules.Marketing
             this.eProfileUrl.AcceptsTab = true;
             this.eProfileUrl.EmptyText = "";
             this.eProfileUrl.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
-            this.eProfileUrl.LabelPosition = LabelPosition.Top;
+            this.eProfileUrl.LabelPosition = LabelPosition.Above;
             this.eProfileUrl.LabelSpacing = 4;
             this.eProfileUrl.LabelText = "Url adresa profilu";
             this.eProfileUrl.Location = new System.Drawing.Point(23, 42);

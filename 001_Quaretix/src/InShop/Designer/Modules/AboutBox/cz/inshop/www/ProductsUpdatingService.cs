@@ -17,6 +17,13 @@ namespace Quaretix.InShop.Designer.Modules.AboutBox.cz.inshop.www {
     [System.Web.Services.WebServiceBindingAttribute(Name="ProductsUpdatingServiceSoap", Namespace="http://127.0.0.1/Update/")]
     public partial class ProductsUpdatingService : System.Web.Services.Protocols.SoapHttpClientProtocol {
         
+        /// <summary>
+        /// Adresa služby aktualizací je v nastavení programu (config.xml, sekce Designer.Update, klíč ProductsUpdatingService).
+        /// </summary>
+        public ProductsUpdatingService() {
+            this.Url = InstanceInfo.Infrastructure.ConfigManager.ReadValue("Designer.Update", "ProductsUpdatingService");
+        }
+        
         /// <remarks/>
         [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://127.0.0.1/Update/GetBestUpdatingFile", RequestNamespace="http://127.0.0.1/Update/", ResponseNamespace="http://127.0.0.1/Update/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
