@@ -206,5 +206,14 @@ namespace Quaretix.InShop.LayoutModule
     public override void SetPictureGuid(string Property, string guid) { Guid = guid; }
     public override Boolean ThumbIsDisabled(string property) { return false; }
     #endregion
+
+    /// <summary>
+    /// Skupiny obrazku podle priority identifikatoru (LAY_ImageIdentifier.intPriority).
+    /// </summary>
+    public enum ImagePriorities
+    {
+      Slideshow = 5,
+      Background = 7
+    }
   }
 }

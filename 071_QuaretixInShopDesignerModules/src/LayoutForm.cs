@@ -78,29 +78,29 @@ namespace Quaretix.InShop.Designer.Modules
                 string name = string.Empty;
                 switch ((Layout)lbLayouts.Items[e.Index])
                 {
-                    case Quaretix.InShop.LayoutModule.Layout.Slim:
+                    case Quaretix.InShop.LayoutModule.Layout.H_3COL:
                         // Image indexes 0 to 5 must follow this order in the image list; a layout
                         // not listed here draws image 0 with no name.
                         name = this.infrastructure.LanguageManager.GetString(StringId.LayoutWide);
                         imgIndex = 0;
                         break;
-                    case Quaretix.InShop.LayoutModule.Layout.MenuRight:
+                    case Quaretix.InShop.LayoutModule.Layout.H_HLAVNI_PRAVY:
                         name = this.infrastructure.LanguageManager.GetString(StringId.LayoutMenuRight);
                         imgIndex = 1;
                         break;
-                    case Quaretix.InShop.LayoutModule.Layout.MenuLeft:
+                    case Quaretix.InShop.LayoutModule.Layout.H_LEVY_HLAVNI:
                         name = this.infrastructure.LanguageManager.GetString(StringId.LayoutMenuLeft);
                         imgIndex = 2;
                         break;
-                    case Quaretix.InShop.LayoutModule.Layout.MenuTop:
+                    case Quaretix.InShop.LayoutModule.Layout.H_3COL_F:
                         name = this.infrastructure.LanguageManager.GetString(StringId.LayoutMenuTop);
                         imgIndex = 3;
                         break;
-                    case Quaretix.InShop.LayoutModule.Layout.MenuNone:
+                    case Quaretix.InShop.LayoutModule.Layout.H_LEVY_HLAVNI_F:
                         name = this.infrastructure.LanguageManager.GetString(StringId.LayoutMenuNone);
                         imgIndex = 4;
                         break;
-                    case Quaretix.InShop.LayoutModule.Layout.Portrait:
+                    case Quaretix.InShop.LayoutModule.Layout.H_HLAVNI_PRAVY_F:
                         name = this.infrastructure.LanguageManager.GetString(StringId.LayoutPortrait);
                         imgIndex = 5;
                         break;

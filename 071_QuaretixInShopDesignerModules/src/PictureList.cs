@@ -14,6 +14,7 @@ using Quaretix.InShop.Designer.Modules.Properties;
 using Quaretix.InShop.Designer.SQLFS;
 using Quaretix.InShop.LayoutModule;
 using Quaretix.InShop.Designer.GUI.Components;
+using Quaretix.InShop.Designer.Modules.CssSettingsClientComponents;
 using Image = System.Drawing.Image;
 
 
@@ -399,7 +400,7 @@ namespace Quaretix.InShop.Designer.Modules
         for (int i = 0; i <= imageCollection.Count - 1; i++)
         {
           ImageListBoxImageHolder holder = new ImageListBoxImageHolder();
-          holder.ImageIdentifier = imageCollection[i];
+          holder.ImageIdentifier = (ImageIdentifier)imageCollection[i];
           bool visibility = getIsImageVisible(holder.ImageIdentifier.Name, currentTemplateName);
 
           if (visibility)
@@ -891,7 +892,7 @@ namespace Quaretix.InShop.Designer.Modules
       {
         // Level 0 of the image files is loaded into sqlFileSystem. The flag is set only after the
         // load succeeds, so a failed load is tried again on the next call.
-        sqlFileSystem.LoadFilesFromLevel(SQLLevels.Images, 0);
+        sqlFileSystem.LoadFilesFromLevel(SQLLevels.SkinImages, 0);
         imagesLoaded = true;
       }
       finally
@@ -1011,9 +1012,9 @@ namespace Quaretix.InShop.Designer.Modules
 
       if (ImageSelector.ImageSelector.SelectImage(InstanceInfo.Infrastructure, out fileName, out urlAdress, out returnCode, true))
       {
-        if (returnCode == ImageSelectorReturnType.fileName)
+        if (returnCode == ImageSelectorReturnType.FileName)
         {
-          SQLFile file = sqlFileSystem.CreateFile(SQLLevels.Images, 0);
+          SQLFile file = sqlFileSystem.CreateFile(SQLLevels.SkinImages, 0);
           using (MemoryStream stream = new MemoryStream())
           {
             int width, height;
@@ -1034,7 +1035,7 @@ namespace Quaretix.InShop.Designer.Modules
             file.AssignDataFromFile(fileName);
             file.DataWidth = width;
             file.DataHeight = height;
-            file.ImageType = (int)ImageType.File;
+            file.ImageType = (int)SQLFileImageType.ImageFile;
             CheckAndDeleteSelectedImage(holder);
             holder.ImageIdentifier.CreateImage();
             holder.ImageIdentifier.SelectedImage.Guid = file.ID.ToString();
@@ -1048,7 +1049,7 @@ namespace Quaretix.InShop.Designer.Modules
           }
 
         }
-        else if (returnCode == ImageSelectorReturnType.url)
+        else if (returnCode == ImageSelectorReturnType.URL)
         {
 
           using (MemoryStream stream = new MemoryStream())
@@ -1065,7 +1066,7 @@ namespace Quaretix.InShop.Designer.Modules
               {
                 case UrlImageRequestResult.success:
                   {
-                    SQLFile file = sqlFileSystem.CreateFile(SQLLevels.Images, 0);
+                    SQLFile file = sqlFileSystem.CreateFile(SQLLevels.SkinImages, 0);
                     file.OriginalFileName = fileName;
                     file.OriginalExtension = ".url";
                     file.DataAssigned = true;
@@ -1073,7 +1074,7 @@ namespace Quaretix.InShop.Designer.Modules
                     file.DataHeight = height;
                     file.Size = size;
                     sqlFileSystem.SetFileDescription(file, file.OriginalExtension);
-                    file.ImageType = (int)ImageType.Url;
+                    file.ImageType = (int)SQLFileImageType.Url;
                     file.AssignThumbnailFromStream(stream);
                     CheckAndDeleteSelectedImage(holder);
                     holder.ImageIdentifier.CreateImage();
@@ -1106,12 +1107,12 @@ namespace Quaretix.InShop.Designer.Modules
             else createUrlForm = true;
             if (createUrlForm)
             {
-              SQLFile file = sqlFileSystem.CreateFile(SQLLevels.Images, 0);
+              SQLFile file = sqlFileSystem.CreateFile(SQLLevels.SkinImages, 0);
               file.OriginalFileName = fileName;
               file.OriginalExtension = ".url";
               file.DataAssigned = true;
               sqlFileSystem.SetFileDescription(file, file.OriginalExtension);
-              file.ImageType = (int)ImageType.Url;
+              file.ImageType = (int)SQLFileImageType.Url;
               CheckAndDeleteSelectedImage(holder);
               holder.ImageIdentifier.CreateImage();
               holder.ImageIdentifier.SelectedImage.Guid = file.ID.ToString();

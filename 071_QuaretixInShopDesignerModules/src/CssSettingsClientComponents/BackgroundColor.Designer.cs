@@ -1,5 +1,4 @@
 using Quaretix.InShop.Designer.GUI.Components;
-using Quaretix.InShop.Designer.CssClientComponents.ColorSettingComponent;
 
 namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
 {

@@ -6,11 +6,9 @@ using System.Drawing.Drawing2D;
 using System.Text;
 using System.Windows.Forms;
 using Quaretix.InShop.Designer.Modules.LayoutModule;
-using CSSParser;
 using System.IO;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.DesignerUtilities;
-using Quaretix.InShop.Designer.CssClientComponents.ColorSettingComponent;
 using Quaretix.InShop.Designer.Modules.Properties;
 using System.Runtime.InteropServices;
 

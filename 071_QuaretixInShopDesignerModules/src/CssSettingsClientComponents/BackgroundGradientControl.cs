@@ -26,7 +26,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
     /// the extra colour stops, the orientation, the repeat mode and the fallback choice into CSS
     /// for several browser families. It also renders a live GDI+ preview and an SVG fallback image.
     /// </summary>
-    public class BackgroundGradientControl : UserControl, ICssBackgroundLayerControl, ICssSettingsParentWindow
+    public class BackgroundGradientControl : UserControl, ICssBackgroundLayerControl, ICssSettingsParentWindow, ICssSettingsClientComponent
     {
         #region Private members
 
@@ -218,7 +218,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
 
         public Quaretix.InShop.Designer.DesignerUtilities.BackgroundElement.RepeatEnum BackgroundRepeat
         {
-            get { return Quaretix.InShop.Designer.DesignerUtilities.BackgroundElement.RepeatEnum.no_repeat; }
+            get { return Quaretix.InShop.Designer.DesignerUtilities.BackgroundElement.RepeatEnum.norepeat; }
             set
             {
             }
@@ -246,7 +246,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
             // does not scroll with the page. Nothing is appended when the gradient is empty.
             get
             {
-                string result = acceptGradient(BrowserCompatibilityEnum.Other, false);
+                string result = acceptGradient(BrowserCompatibilityEnum.standard, false);
                 if (!string.IsNullOrEmpty(result))
                 {
                     if (this.styleName == "body")
@@ -411,12 +411,12 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
             if (position != defaultPosition)
             {
                 string pos = acceptColorPosition(position);
-                if (compatibility != BrowserCompatibilityEnum.Webkit)
+                if (compatibility != BrowserCompatibilityEnum.WebkitOld)
                     result = appendValue(result, pos);
                 else
                     result = appendColorStopValue(pos, result);
             }
-            if (compatibility == BrowserCompatibilityEnum.Webkit)
+            if (compatibility == BrowserCompatibilityEnum.WebkitOld)
                 result = "color-stop(" + result + ")";
             return result;
         }
@@ -436,7 +436,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
             string func = string.Empty;
             // Old WebKit syntax needs the gradient type as its first argument, for example
             // "-webkit-gradient(linear, <orientation>, color-stop(...), ...)".
-            if (compatibility == BrowserCompatibilityEnum.Webkit)
+            if (compatibility == BrowserCompatibilityEnum.WebkitOld)
                 func = "linear";
             if (compatibility != BrowserCompatibilityEnum.IE8)
                 gradient = appendColorStopValue(func, orientation);
@@ -472,15 +472,15 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
         {
             switch (compatibility)
             {
-                case BrowserCompatibilityEnum.Webkit:
+                case BrowserCompatibilityEnum.WebkitOld:
                     return "-webkit-gradient";
-                case BrowserCompatibilityEnum.Webkit3:
+                case BrowserCompatibilityEnum.Webkit:
                     return "-webkit-linear-gradient";
                 case BrowserCompatibilityEnum.Opera:
                     return "-o-linear-gradient";
-                case BrowserCompatibilityEnum.Moz:
+                case BrowserCompatibilityEnum.Mozilla:
                     return "-moz-linear-gradient";
-                case BrowserCompatibilityEnum.Edge:
+                case BrowserCompatibilityEnum.IE10:
                     return "-ms-linear-gradient";
                 case BrowserCompatibilityEnum.IE8:
                     return "progid:DXImageTransform.Microsoft.gradient";
@@ -528,13 +528,13 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                 case BackgroundElement.RepeatEnum.repeat:
                     index = 0;
                     break;
-                case BackgroundElement.RepeatEnum.repeat_x:
+                case BackgroundElement.RepeatEnum.repeatX:
                     index = 1;
                     break;
-                case BackgroundElement.RepeatEnum.repeat_y:
+                case BackgroundElement.RepeatEnum.repeatY:
                     index = 2;
                     break;
-                case BackgroundElement.RepeatEnum.no_repeat:
+                case BackgroundElement.RepeatEnum.norepeat:
                     index = 3;
                     break;
                 case BackgroundElement.RepeatEnum.inherit:
@@ -557,11 +557,11 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                 case 0:
                     return BackgroundElement.RepeatEnum.repeat;
                 case 1:
-                    return BackgroundElement.RepeatEnum.repeat_x;
+                    return BackgroundElement.RepeatEnum.repeatX;
                 case 2:
-                    return BackgroundElement.RepeatEnum.repeat_y;
+                    return BackgroundElement.RepeatEnum.repeatY;
                 case 3:
-                    return BackgroundElement.RepeatEnum.no_repeat;
+                    return BackgroundElement.RepeatEnum.norepeat;
                 case 4:
                     return BackgroundElement.RepeatEnum.inherit;
                 default:
@@ -880,7 +880,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
 
         private string getSVGImageUrl(bool forPreview)
         {
-            string orientationValue = acceptOrientation(BrowserCompatibilityEnum.Other);
+            string orientationValue = acceptOrientation(BrowserCompatibilityEnum.standard);
             string result, startValue, startValueWithPos, colorValue;
             string startPosValue = string.Empty, endPosValue = string.Empty;
             if (!forPreview)
@@ -923,7 +923,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                 for (int i = 0; i < colorStopControls.Count; i++)
                 {
                     colorValue = colorToSVGString(colorStopControls[i].ColorForPreview.Color);
-                    string stop = acceptColorStop(colorValue, colorStopControls[i].Position, 0, BrowserCompatibilityEnum.SVG);
+                    string stop = acceptColorStop(colorValue, colorStopControls[i].Position, 0, BrowserCompatibilityEnum.standard);
                     svgStops[i] = stop;
                     svgStopsList += appendValue(svgStopsList, stop, ",");
                 }
@@ -1011,7 +1011,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
             fallBack = "url('" + getSVGImageUrl(forPreview) + "')";
             fallBacks.Add(fallBack);
 
-            fallBack = acceptGradient(BrowserCompatibilityEnum.Moz, forPreview);
+            fallBack = acceptGradient(BrowserCompatibilityEnum.Mozilla, forPreview);
             if (!string.IsNullOrEmpty(fallBack) && this.styleName == "body")
             {
                 fallBack += " fixed";
@@ -1025,6 +1025,13 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
             }
             fallBacks.Add(fallBack);
 
+            fallBack = acceptGradient(BrowserCompatibilityEnum.WebkitOld, forPreview);
+            if (!string.IsNullOrEmpty(fallBack) && this.styleName == "body")
+            {
+                fallBack += " fixed";
+            }
+            fallBacks.Add(fallBack);
+
             fallBack = acceptGradient(BrowserCompatibilityEnum.Webkit, forPreview);
             if (!string.IsNullOrEmpty(fallBack) && this.styleName == "body")
             {
@@ -1032,14 +1039,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
             }
             fallBacks.Add(fallBack);
 
-            fallBack = acceptGradient(BrowserCompatibilityEnum.Webkit3, forPreview);
-            if (!string.IsNullOrEmpty(fallBack) && this.styleName == "body")
-            {
-                fallBack += " fixed";
-            }
-            fallBacks.Add(fallBack);
-
-            fallBack = acceptGradient(BrowserCompatibilityEnum.Edge, forPreview);
+            fallBack = acceptGradient(BrowserCompatibilityEnum.IE10, forPreview);
             if (!string.IsNullOrEmpty(fallBack) && this.styleName == "body")
             {
                 fallBack += " fixed";
@@ -1274,7 +1274,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                 if (CustomColors == null)
                     return true;
 
-                int customIndex = CustomColors.IndexOf(value);
+                int customIndex = CustomColors.FindIndex(nc => nc.Value.ToArgb() == value.ToArgb());
                 if (customIndex == -1)
                 {
                     return true;
@@ -1683,7 +1683,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
         private void showOrientation(BackgroundElement.GradientOrientation orientation)
         {
             this.cbOrientation.SelectedIndex = getComboOrientationIndex(orientation);
-            if (orientation.AngleType == BackgroundElement.GradientOrientationEnum.Angle)
+            if (orientation.AngleType == BackgroundElement.GradientOrientationEnum.custom)
             {
                 this.numAngle.Value = (decimal)orientation.AngleValue;
             }
@@ -1697,23 +1697,23 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
         {
             switch (orientation.AngleType)
             {
-                case BackgroundElement.GradientOrientationEnum.ToDown:
+                case BackgroundElement.GradientOrientationEnum.toDown:
                     return 0;
-                case BackgroundElement.GradientOrientationEnum.ToUp:
+                case BackgroundElement.GradientOrientationEnum.toUp:
                     return 1;
-                case BackgroundElement.GradientOrientationEnum.ToRight:
+                case BackgroundElement.GradientOrientationEnum.toRight:
                     return 2;
-                case BackgroundElement.GradientOrientationEnum.ToLeft:
+                case BackgroundElement.GradientOrientationEnum.toLeft:
                     return 3;
-                case BackgroundElement.GradientOrientationEnum.ToDownLeft:
+                case BackgroundElement.GradientOrientationEnum.toLeftDown:
                     return 4;
-                case BackgroundElement.GradientOrientationEnum.ToDownRight:
+                case BackgroundElement.GradientOrientationEnum.toRightDown:
                     return 5;
-                case BackgroundElement.GradientOrientationEnum.ToUpLeft:
+                case BackgroundElement.GradientOrientationEnum.toLeftUp:
                     return 6;
-                case BackgroundElement.GradientOrientationEnum.ToUpRight:
+                case BackgroundElement.GradientOrientationEnum.toRightUp:
                     return 7;
-                case BackgroundElement.GradientOrientationEnum.Angle:
+                case BackgroundElement.GradientOrientationEnum.custom:
                     return 8;
             }
             return 8;
@@ -1725,35 +1725,35 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
             switch (cbOrientation.SelectedIndex)
             {
                 case 0:
-                    orientation.AngleType = BackgroundElement.GradientOrientationEnum.ToDown;
+                    orientation.AngleType = BackgroundElement.GradientOrientationEnum.toDown;
                     break;
                 case 1:
-                    orientation.AngleType = BackgroundElement.GradientOrientationEnum.ToUp;
+                    orientation.AngleType = BackgroundElement.GradientOrientationEnum.toUp;
                     break;
                 case 2:
-                    orientation.AngleType = BackgroundElement.GradientOrientationEnum.ToRight;
+                    orientation.AngleType = BackgroundElement.GradientOrientationEnum.toRight;
                     break;
                 case 3:
-                    orientation.AngleType = BackgroundElement.GradientOrientationEnum.ToLeft;
+                    orientation.AngleType = BackgroundElement.GradientOrientationEnum.toLeft;
                     break;
                 case 4:
-                    orientation.AngleType = BackgroundElement.GradientOrientationEnum.ToDownLeft;
+                    orientation.AngleType = BackgroundElement.GradientOrientationEnum.toLeftDown;
                     break;
                 case 5:
-                    orientation.AngleType = BackgroundElement.GradientOrientationEnum.ToDownRight;
+                    orientation.AngleType = BackgroundElement.GradientOrientationEnum.toRightDown;
                     break;
                 case 6:
-                    orientation.AngleType = BackgroundElement.GradientOrientationEnum.ToUpLeft;
+                    orientation.AngleType = BackgroundElement.GradientOrientationEnum.toLeftUp;
                     break;
                 case 7:
-                    orientation.AngleType = BackgroundElement.GradientOrientationEnum.ToUpRight;
+                    orientation.AngleType = BackgroundElement.GradientOrientationEnum.toRightUp;
                     break;
                 case 8:
-                    orientation.AngleType = BackgroundElement.GradientOrientationEnum.Angle;
+                    orientation.AngleType = BackgroundElement.GradientOrientationEnum.custom;
                     orientation.AngleValue = (double)this.numAngle.Value;
                     break;
                 default:
-                    orientation.AngleType = BackgroundElement.GradientOrientationEnum.ToDown;
+                    orientation.AngleType = BackgroundElement.GradientOrientationEnum.toDown;
                     break;
             }
             return orientation;
@@ -2142,23 +2142,23 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
         {
             switch (orientation.AngleType)
             {
-                case BackgroundElement.GradientOrientationEnum.ToDown:
+                case BackgroundElement.GradientOrientationEnum.toDown:
                     return new Point(rect.X + rect.Width / 2, rect.Top);
-                case BackgroundElement.GradientOrientationEnum.ToDownRight:
+                case BackgroundElement.GradientOrientationEnum.toRightDown:
                     return new Point(rect.X, rect.Top);
-                case BackgroundElement.GradientOrientationEnum.ToUp:
+                case BackgroundElement.GradientOrientationEnum.toUp:
                     return new Point(rect.X + rect.Width / 2, rect.Bottom);
-                case BackgroundElement.GradientOrientationEnum.ToUpRight:
+                case BackgroundElement.GradientOrientationEnum.toRightUp:
                     return new Point(rect.X, rect.Bottom);
-                case BackgroundElement.GradientOrientationEnum.ToLeft:
+                case BackgroundElement.GradientOrientationEnum.toLeft:
                     return new Point(rect.Right, rect.Top + rect.Height / 2);
-                case BackgroundElement.GradientOrientationEnum.ToRight:
+                case BackgroundElement.GradientOrientationEnum.toRight:
                     return new Point(rect.X, rect.Top + rect.Height / 2);
-                case BackgroundElement.GradientOrientationEnum.ToDownLeft:
+                case BackgroundElement.GradientOrientationEnum.toLeftDown:
                     return new Point(rect.Right, rect.Top);
-                case BackgroundElement.GradientOrientationEnum.ToUpLeft:
+                case BackgroundElement.GradientOrientationEnum.toLeftUp:
                     return new Point(rect.Right, rect.Bottom);
-                case BackgroundElement.GradientOrientationEnum.Angle:
+                case BackgroundElement.GradientOrientationEnum.custom:
                     break;
             }
             double angle = getBaseAngle(orientation.AngleValue);
@@ -2197,23 +2197,23 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
         {
             switch (orientation.AngleType)
             {
-                case BackgroundElement.GradientOrientationEnum.ToDown:
+                case BackgroundElement.GradientOrientationEnum.toDown:
                     return new Point(rect.X + rect.Width / 2, rect.Bottom);
-                case BackgroundElement.GradientOrientationEnum.ToDownRight:
+                case BackgroundElement.GradientOrientationEnum.toRightDown:
                     return new Point(rect.Right, rect.Bottom);
-                case BackgroundElement.GradientOrientationEnum.ToUp:
+                case BackgroundElement.GradientOrientationEnum.toUp:
                     return new Point(rect.X + rect.Width / 2, rect.Top);
-                case BackgroundElement.GradientOrientationEnum.ToUpRight:
+                case BackgroundElement.GradientOrientationEnum.toRightUp:
                     return new Point(rect.Right, rect.Top);
-                case BackgroundElement.GradientOrientationEnum.ToLeft:
+                case BackgroundElement.GradientOrientationEnum.toLeft:
                     return new Point(rect.Left, rect.Top + rect.Height / 2);
-                case BackgroundElement.GradientOrientationEnum.ToRight:
+                case BackgroundElement.GradientOrientationEnum.toRight:
                     return new Point(rect.Right, rect.Top + rect.Height / 2);
-                case BackgroundElement.GradientOrientationEnum.ToDownLeft:
+                case BackgroundElement.GradientOrientationEnum.toLeftDown:
                     return new Point(rect.Left, rect.Bottom);
-                case BackgroundElement.GradientOrientationEnum.ToUpLeft:
+                case BackgroundElement.GradientOrientationEnum.toLeftUp:
                     return new Point(rect.Left, rect.Top);
-                case BackgroundElement.GradientOrientationEnum.Angle:
+                case BackgroundElement.GradientOrientationEnum.custom:
                     break;
             }
             // Adding 180 turns the multiple-of-90 table into the end point. Non-right angles use
@@ -2265,93 +2265,93 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
 
             switch (angleType)
             {
-                case BackgroundElement.GradientOrientationEnum.ToDown:
+                case BackgroundElement.GradientOrientationEnum.toDown:
                     A = new PointF(rect.X, rect.Y);
                     B = new PointF(rect.Right, rect.Y);
                     C = new PointF(rect.Right, pt1.Y + increment);
                     D = new PointF(rect.X, pt1.Y + increment);
                     return new PointF[] { A, B, C, D };
 
-                case BackgroundElement.GradientOrientationEnum.ToDownRight:
+                case BackgroundElement.GradientOrientationEnum.toRightDown:
                     A = new PointF(rect.Left, rect.Top); //top left
 
                     line1concreteOrientation = new Line(A, new Point(rect.Left, rect.Bottom));
                     // If the normal runs parallel to one of the edges, no triangle exists. The
                     // straight direction along the other edge is used instead.
                     if (line1concreteOrientation.isParallel(normalLine))
-                        return getStartingRegion(pt1, pt2, BackgroundElement.GradientOrientationEnum.ToRight, rect, increment);
+                        return getStartingRegion(pt1, pt2, BackgroundElement.GradientOrientationEnum.toRight, rect, increment);
                     B = line1concreteOrientation.getIntersection(normalLine);
                     B.Y += shorterSide;
 
                     line2concreteOrientation = new Line(A, new Point(rect.Right, rect.Top));
                     if (line2concreteOrientation.isParallel(normalLine))
-                        return getStartingRegion(pt1, pt2, BackgroundElement.GradientOrientationEnum.ToDown, rect, increment);
+                        return getStartingRegion(pt1, pt2, BackgroundElement.GradientOrientationEnum.toDown, rect, increment);
                     C = line2concreteOrientation.getIntersection(normalLine);
                     C.X += shorterSide;
                     return new PointF[] { A, B, C};
 
-                case BackgroundElement.GradientOrientationEnum.ToUp:
+                case BackgroundElement.GradientOrientationEnum.toUp:
                 default:
                     A = new PointF(rect.X, rect.Bottom);
                     B = new PointF(rect.Right, rect.Bottom);
                     C = new PointF(rect.Right, pt1.Y - increment);
                     D = new PointF(rect.X, pt1.Y - increment);
                     return new PointF[] { A, B, C, D };
-                case BackgroundElement.GradientOrientationEnum.ToUpRight:
+                case BackgroundElement.GradientOrientationEnum.toRightUp:
                     A = new PointF(rect.Left, rect.Bottom); //bottom left
                     line1concreteOrientation = new Line(A, new Point(rect.Left, rect.Top));
                     if (line1concreteOrientation.isParallel(normalLine))
-                        return getStartingRegion(pt1, pt2, BackgroundElement.GradientOrientationEnum.ToRight, rect, increment);
+                        return getStartingRegion(pt1, pt2, BackgroundElement.GradientOrientationEnum.toRight, rect, increment);
                     B = line1concreteOrientation.getIntersection(normalLine);
                     B.Y -= shorterSide;
 
                     line2concreteOrientation = new Line(A, new Point(rect.Right, rect.Bottom));
                     if (line2concreteOrientation.isParallel(normalLine))
-                        return getStartingRegion(pt1, pt2, BackgroundElement.GradientOrientationEnum.ToUp, rect, increment);
+                        return getStartingRegion(pt1, pt2, BackgroundElement.GradientOrientationEnum.toUp, rect, increment);
 
                     C = line2concreteOrientation.getIntersection(normalLine);
                     C.X += shorterSide;
                     return new PointF[] { A, B, C};
 
-                case BackgroundElement.GradientOrientationEnum.ToLeft:
+                case BackgroundElement.GradientOrientationEnum.toLeft:
                     A = new PointF(rect.Right, rect.Bottom);
                     B = new PointF(rect.Right, rect.Y);
                     C = new PointF(pt1.X - increment, rect.Y);
                     D = new PointF(pt1.X - increment, rect.Bottom);
                     return new PointF[] { A, B, C, D };
 
-                case BackgroundElement.GradientOrientationEnum.ToRight:
+                case BackgroundElement.GradientOrientationEnum.toRight:
                     A = new PointF(rect.Left, rect.Bottom);
                     B = new PointF(rect.Left, rect.Y);
                     C = new PointF(pt1.X + increment, rect.Y);
                     D = new PointF(pt1.X + increment, rect.Bottom);
                     return new PointF[] { A, B, C, D };
-                case BackgroundElement.GradientOrientationEnum.ToDownLeft:
+                case BackgroundElement.GradientOrientationEnum.toLeftDown:
                     A = new PointF(rect.Right, rect.Top); //top right
                     line1concreteOrientation = new Line(A, new Point(rect.Right, rect.Bottom));
                     if (line1concreteOrientation.isParallel(normalLine))
-                        return getStartingRegion(pt1, pt2, BackgroundElement.GradientOrientationEnum.ToLeft, rect, increment);
+                        return getStartingRegion(pt1, pt2, BackgroundElement.GradientOrientationEnum.toLeft, rect, increment);
                     B = line1concreteOrientation.getIntersection(normalLine);
                     B.Y += shorterSide;
 
                     line2concreteOrientation = new Line(A, new Point(rect.Left, rect.Top));
                     if (line2concreteOrientation.isParallel(normalLine))
-                        return getStartingRegion(pt1, pt2, BackgroundElement.GradientOrientationEnum.ToDown, rect, increment);
+                        return getStartingRegion(pt1, pt2, BackgroundElement.GradientOrientationEnum.toDown, rect, increment);
                     C = line2concreteOrientation.getIntersection(normalLine);
                     C.X -= shorterSide;
                     return new PointF[] { A, B, C };
 
-                case BackgroundElement.GradientOrientationEnum.ToUpLeft:
+                case BackgroundElement.GradientOrientationEnum.toLeftUp:
                     A = new PointF(rect.Right, rect.Bottom); //bottom right
                     line1concreteOrientation = new Line(A, new Point(rect.Right, rect.Top));
                     if (line1concreteOrientation.isParallel(normalLine))
-                        return getStartingRegion(pt1, pt2, BackgroundElement.GradientOrientationEnum.ToLeft, rect, increment);
+                        return getStartingRegion(pt1, pt2, BackgroundElement.GradientOrientationEnum.toLeft, rect, increment);
                     B = line1concreteOrientation.getIntersection(normalLine);
                     B.Y -= shorterSide;
 
                     line2concreteOrientation = new Line(A, new Point(rect.Left, rect.Bottom));
                     if (line2concreteOrientation.isParallel(normalLine))
-                        return getStartingRegion(pt1, pt2, BackgroundElement.GradientOrientationEnum.ToUp, rect, increment);
+                        return getStartingRegion(pt1, pt2, BackgroundElement.GradientOrientationEnum.toUp, rect, increment);
                     C = line2concreteOrientation.getIntersection(normalLine);
                     C.X -= shorterSide;
                     return new PointF[] { A, B, C};
@@ -2374,95 +2374,95 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
 
             switch (angleType)
             {
-                case BackgroundElement.GradientOrientationEnum.ToUp:
+                case BackgroundElement.GradientOrientationEnum.toUp:
                     A = new PointF(rect.X, rect.Y);
                     B = new PointF(rect.Right, rect.Y);
                     C = new PointF(rect.Right, pt2.Y + increment);
                     D = new PointF(rect.X, pt2.Y + increment);
                     return new PointF[] { A, B, C, D };
 
-                case BackgroundElement.GradientOrientationEnum.ToUpLeft:
+                case BackgroundElement.GradientOrientationEnum.toLeftUp:
                     A = new PointF(rect.Left, rect.Top); //top left
 
                     line1concreteOrientation = new Line(A, new Point(rect.Left, rect.Bottom));
                     if (line1concreteOrientation.isParallel(normalLine))
-                        return getEndingRegion(pt1, pt2, BackgroundElement.GradientOrientationEnum.ToLeft, rect, increment);
+                        return getEndingRegion(pt1, pt2, BackgroundElement.GradientOrientationEnum.toLeft, rect, increment);
                     B = line1concreteOrientation.getIntersection(normalLine);
                     B.Y += shorterSide;
 
                     line2concreteOrientation = new Line(A, new Point(rect.Right, rect.Top));
                     if (line2concreteOrientation.isParallel(normalLine))
-                        return getEndingRegion(pt1, pt2, BackgroundElement.GradientOrientationEnum.ToUp, rect, increment);
+                        return getEndingRegion(pt1, pt2, BackgroundElement.GradientOrientationEnum.toUp, rect, increment);
                     C = line2concreteOrientation.getIntersection(normalLine);
                     C.X += shorterSide;
                     return new PointF[] { A, B, C};
 
-                case BackgroundElement.GradientOrientationEnum.ToDown:
+                case BackgroundElement.GradientOrientationEnum.toDown:
                 default:
                     A = new PointF(rect.X, rect.Bottom);
                     B = new PointF(rect.Right, rect.Bottom);
                     C = new PointF(rect.Right, pt2.Y - increment);
                     D = new PointF(rect.X, pt2.Y - increment);
                     return new PointF[] { A, B, C, D };
-                case BackgroundElement.GradientOrientationEnum.ToDownLeft:
+                case BackgroundElement.GradientOrientationEnum.toLeftDown:
                     A = new PointF(rect.Left, rect.Bottom); //bottom left
 
                     line1concreteOrientation = new Line(A, new Point(rect.Left, rect.Top));
                     if (line1concreteOrientation.isParallel(normalLine))
-                        return getEndingRegion(pt1, pt2, BackgroundElement.GradientOrientationEnum.ToLeft, rect, increment);
+                        return getEndingRegion(pt1, pt2, BackgroundElement.GradientOrientationEnum.toLeft, rect, increment);
                     B = line1concreteOrientation.getIntersection(normalLine);
                     B.Y -= shorterSide;
 
                     line2concreteOrientation = new Line(A, new Point(rect.Right, rect.Bottom));
                     if (line2concreteOrientation.isParallel(normalLine))
-                        return getEndingRegion(pt1, pt2, BackgroundElement.GradientOrientationEnum.ToDown, rect, increment);
+                        return getEndingRegion(pt1, pt2, BackgroundElement.GradientOrientationEnum.toDown, rect, increment);
                     C = line2concreteOrientation.getIntersection(normalLine);
                     C.X += shorterSide;
                     return new PointF[] { A, B, C};
 
-                case BackgroundElement.GradientOrientationEnum.ToRight:
+                case BackgroundElement.GradientOrientationEnum.toRight:
                     A = new PointF(rect.Right, rect.Bottom);
                     B = new PointF(rect.Right, rect.Y);
                     C = new PointF(pt2.X - increment, rect.Y);
                     D = new PointF(pt2.X - increment, rect.Bottom);
                     return new PointF[] { A, B, C, D };
 
-                case BackgroundElement.GradientOrientationEnum.ToLeft:
+                case BackgroundElement.GradientOrientationEnum.toLeft:
                     A = new PointF(rect.Left, rect.Bottom);
                     B = new PointF(rect.Left, rect.Y);
                     C = new PointF(pt2.X + increment, rect.Y);
                     D = new PointF(pt2.X + increment, rect.Bottom);
                     return new PointF[] { A, B, C, D };
 
-                case BackgroundElement.GradientOrientationEnum.ToUpRight:
+                case BackgroundElement.GradientOrientationEnum.toRightUp:
                     A = new PointF(rect.Right, rect.Top); //top right;
 
                     line1concreteOrientation = new Line(A, new Point(rect.Right, rect.Bottom));
                     if (line1concreteOrientation.isParallel(normalLine))
-                        return getEndingRegion(pt1, pt2, BackgroundElement.GradientOrientationEnum.ToRight, rect, increment);
+                        return getEndingRegion(pt1, pt2, BackgroundElement.GradientOrientationEnum.toRight, rect, increment);
 
                     B = line1concreteOrientation.getIntersection(normalLine);
                     B.Y += shorterSide;
 
                     line2concreteOrientation = new Line(A, new Point(rect.Left, rect.Top));
                     if (line2concreteOrientation.isParallel(normalLine))
-                        return getEndingRegion(pt1, pt2, BackgroundElement.GradientOrientationEnum.ToUp, rect, increment);
+                        return getEndingRegion(pt1, pt2, BackgroundElement.GradientOrientationEnum.toUp, rect, increment);
                     C = line2concreteOrientation.getIntersection(normalLine);
                     C.X -= shorterSide;
                     return new PointF[] { A, B, C};
 
-                case BackgroundElement.GradientOrientationEnum.ToDownRight:
+                case BackgroundElement.GradientOrientationEnum.toRightDown:
                     A = new PointF(rect.Right, rect.Bottom); //bottom right;
 
                     line1concreteOrientation = new Line(A, new Point(rect.Right, rect.Top));
                     if (line1concreteOrientation.isParallel(normalLine))
-                        return getEndingRegion(pt1, pt2, BackgroundElement.GradientOrientationEnum.ToRight, rect, increment);
+                        return getEndingRegion(pt1, pt2, BackgroundElement.GradientOrientationEnum.toRight, rect, increment);
                     B = line1concreteOrientation.getIntersection(normalLine);
                     B.Y -= shorterSide;
 
                     line2concreteOrientation = new Line(A, new Point(rect.Left, rect.Bottom));
                     if (line2concreteOrientation.isParallel(normalLine))
-                        return getEndingRegion(pt1, pt2, BackgroundElement.GradientOrientationEnum.ToDown, rect, increment);
+                        return getEndingRegion(pt1, pt2, BackgroundElement.GradientOrientationEnum.toDown, rect, increment);
                     C = line2concreteOrientation.getIntersection(normalLine);
                     C.X -= shorterSide;
                     return new PointF[] { A, B, C};
@@ -2484,7 +2484,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
             Line gradientLine = new Line(pt1, pt2);
             Line normalLine = gradientLine.getNormalLine(pt1);
 
-            if (orientation.AngleType != BackgroundElement.GradientOrientationEnum.Angle)
+            if (orientation.AngleType != BackgroundElement.GradientOrientationEnum.custom)
                 return getStartingRegion(pt1, pt2, orientation.AngleType, rect, increment);
 
             double angle = getBaseAngle(orientation.AngleValue);
@@ -2505,17 +2505,17 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                 Point leftBottom = new Point(rect.Left, rect.Bottom);
                 Point rightBottom = new Point(rect.Right, rect.Bottom);
 
-                concreteOrientation = BackgroundElement.GradientOrientationEnum.ToDownRight;
+                concreteOrientation = BackgroundElement.GradientOrientationEnum.toRightDown;
                 if (cornerPoint.Equals(leftTop))
                 {
-                    concreteOrientation = BackgroundElement.GradientOrientationEnum.ToDownRight;
+                    concreteOrientation = BackgroundElement.GradientOrientationEnum.toRightDown;
                 }
                 else if (cornerPoint.Equals(rightTop))
-                    concreteOrientation = BackgroundElement.GradientOrientationEnum.ToDownLeft;
+                    concreteOrientation = BackgroundElement.GradientOrientationEnum.toLeftDown;
                 else if (cornerPoint.Equals(leftBottom))
-                    concreteOrientation = BackgroundElement.GradientOrientationEnum.ToUpRight;
+                    concreteOrientation = BackgroundElement.GradientOrientationEnum.toRightUp;
                 else
-                    concreteOrientation = BackgroundElement.GradientOrientationEnum.ToUpLeft;
+                    concreteOrientation = BackgroundElement.GradientOrientationEnum.toLeftUp;
                 return getStartingRegion(pt1, pt2, concreteOrientation, rect, increment);
             }
         }
@@ -2528,7 +2528,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
             Line gradientLine = new Line(pt1, pt2);
             Line normalLine = gradientLine.getNormalLine(pt1);
 
-            if (orientation.AngleType != BackgroundElement.GradientOrientationEnum.Angle)
+            if (orientation.AngleType != BackgroundElement.GradientOrientationEnum.custom)
                 return getEndingRegion(pt1, pt2, orientation.AngleType, rect, increment);
 
             double angle = getBaseAngle(orientation.AngleValue);
@@ -2549,17 +2549,17 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                 Point leftBottom = new Point(rect.Left, rect.Bottom);
                 Point rightBottom = new Point(rect.Right, rect.Bottom);
 
-                concreteOrientation = BackgroundElement.GradientOrientationEnum.ToDownRight;
+                concreteOrientation = BackgroundElement.GradientOrientationEnum.toRightDown;
                 if (cornerPoint.Equals(leftTop))
                 {
-                    concreteOrientation = BackgroundElement.GradientOrientationEnum.ToDownRight;
+                    concreteOrientation = BackgroundElement.GradientOrientationEnum.toRightDown;
                 }
                 else if (cornerPoint.Equals(rightTop))
-                    concreteOrientation = BackgroundElement.GradientOrientationEnum.ToDownLeft;
+                    concreteOrientation = BackgroundElement.GradientOrientationEnum.toLeftDown;
                 else if (cornerPoint.Equals(leftBottom))
-                    concreteOrientation = BackgroundElement.GradientOrientationEnum.ToUpRight;
+                    concreteOrientation = BackgroundElement.GradientOrientationEnum.toRightUp;
                 else
-                    concreteOrientation = BackgroundElement.GradientOrientationEnum.ToUpLeft;
+                    concreteOrientation = BackgroundElement.GradientOrientationEnum.toLeftUp;
                 return getEndingRegion(pt1, pt2, concreteOrientation, rect, increment);
             }
         }
@@ -2571,25 +2571,25 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
         private static BackgroundElement.GradientOrientationEnum getDirectionByAngle(double angle)
         {
             double baseAngle = getBaseAngle(angle);
-            BackgroundElement.GradientOrientationEnum concreteOrientation = BackgroundElement.GradientOrientationEnum.ToUp;
+            BackgroundElement.GradientOrientationEnum concreteOrientation = BackgroundElement.GradientOrientationEnum.toUp;
             if (baseAngle == 0)
             {
-                concreteOrientation = BackgroundElement.GradientOrientationEnum.ToUp;
+                concreteOrientation = BackgroundElement.GradientOrientationEnum.toUp;
             }
             else if (baseAngle == 90 || baseAngle == -270)
             {
-                concreteOrientation = BackgroundElement.GradientOrientationEnum.ToRight;
+                concreteOrientation = BackgroundElement.GradientOrientationEnum.toRight;
             }
             else if (baseAngle == 180 || baseAngle == -180)
             {
-                concreteOrientation = BackgroundElement.GradientOrientationEnum.ToDown;
+                concreteOrientation = BackgroundElement.GradientOrientationEnum.toDown;
             }
             else if (baseAngle == 270 || baseAngle == -90)
             {
-                concreteOrientation = BackgroundElement.GradientOrientationEnum.ToLeft;
+                concreteOrientation = BackgroundElement.GradientOrientationEnum.toLeft;
             }
             else
-                concreteOrientation = BackgroundElement.GradientOrientationEnum.ToUp;
+                concreteOrientation = BackgroundElement.GradientOrientationEnum.toUp;
             return concreteOrientation;
         }
 
@@ -2759,7 +2759,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
             ColorCssValue color1Value = new ColorCssValue(this.cbColors1.CssValueForPreview);
             ColorCssValue color2Value = new ColorCssValue(this.cbColors2.CssValueForPreview);
             if (fallBack == "transparent" && (color1Value.Color != Color.Transparent || color2Value.Color != Color.Transparent))
-                RaiseWarning(WarningPanelStyle.TransparentFallback, getText("Warning.FallbackColorIsTransparent"));
+                RaiseWarning(WarningPanelStyle.LightWarning, getText("Warning.FallbackColorIsTransparent"));
         }
 
         private void RaiseWarning(WarningPanelStyle warningStyle, string message)

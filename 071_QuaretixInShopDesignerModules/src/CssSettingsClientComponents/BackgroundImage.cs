@@ -9,12 +9,8 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
 using Quaretix.InShop.BusinessLayer;
-using Quaretix.InShop.Categories;
-using Quaretix.InShop.CategoryList;
 using Quaretix.InShop.Designer.DesignerUtilities;
-using Quaretix.InShop.Designer.Localization;
 using Quaretix.InShop.Designer.Modules.LayoutModule;
-using CategoriesViewer = Quaretix.InShop.Categories.CategoryViewer;
 using Quaretix.InShop.Designer.Modules.Properties;
 using Quaretix.InShop.LayoutModule;
 using Image = Quaretix.InShop.LayoutModule.Image;
@@ -108,7 +104,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
             Cursor.Current = Cursors.WaitCursor;
             try
             {
-                sqlFileSystem.LoadFilesFromLevel(SQLLevels.EXTENSION_NONE, 0);
+                sqlFileSystem.LoadFilesFromLevel(SQLLevels.SkinImages, 0);
                 imagesLoaded = true;
             }
             finally
@@ -343,19 +339,19 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
             int idx;
             switch (repeat)
             {
-                case BackgroundElement.RepeatEnum.Repeat:
+                case BackgroundElement.RepeatEnum.repeat:
                     idx = 0;
                     break;
-                case BackgroundElement.RepeatEnum.RepeatX:
+                case BackgroundElement.RepeatEnum.repeatX:
                     idx = 1;
                     break;
-                case BackgroundElement.RepeatEnum.RepeatY:
+                case BackgroundElement.RepeatEnum.repeatY:
                     idx = 2;
                     break;
-                case BackgroundElement.RepeatEnum.NoRepeat:
+                case BackgroundElement.RepeatEnum.norepeat:
                     idx = 3;
                     break;
-                case BackgroundElement.RepeatEnum.Inherit:
+                case BackgroundElement.RepeatEnum.inherit:
                     idx = 4;
                     break;
                 default:
@@ -374,17 +370,17 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
             switch (cbRepeat.SelectedIndex)
             {
                 case 0:
-                    return BackgroundElement.RepeatEnum.Repeat;
+                    return BackgroundElement.RepeatEnum.repeat;
                 case 1:
-                    return BackgroundElement.RepeatEnum.RepeatX;
+                    return BackgroundElement.RepeatEnum.repeatX;
                 case 2:
-                    return BackgroundElement.RepeatEnum.RepeatY;
+                    return BackgroundElement.RepeatEnum.repeatY;
                 case 3:
-                    return BackgroundElement.RepeatEnum.NoRepeat;
+                    return BackgroundElement.RepeatEnum.norepeat;
                 case 4:
-                    return BackgroundElement.RepeatEnum.Inherit;
+                    return BackgroundElement.RepeatEnum.inherit;
                 default:
-                    return BackgroundElement.RepeatEnum.Repeat;
+                    return BackgroundElement.RepeatEnum.repeat;
             }
         }
 
@@ -524,9 +520,9 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
         BackgroundElement.AttachmentEnum acceptAttachment()
         {
             if (cbAttachment.SelectedIndex == 0)
-                return BackgroundElement.AttachmentEnum.Scroll;
+                return BackgroundElement.AttachmentEnum.scroll;
             else
-                return BackgroundElement.AttachmentEnum.Fixed;
+                return BackgroundElement.AttachmentEnum.fixed_;
         }
 
         /// <summary>
@@ -543,7 +539,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
 
         void showAttachment(BackgroundElement.AttachmentEnum value)
         {
-            if (value == BackgroundElement.AttachmentEnum.Scroll)
+            if (value == BackgroundElement.AttachmentEnum.scroll)
                 cbAttachment.SelectedIndex = 0;
             else
                 cbAttachment.SelectedIndex = 1;

@@ -1,16 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using Quaretix.InShop.Designer.GUI.Infrastructure;
 using System.Windows.Forms;
-using CssParser.Selectors;
 using System.IO;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.Modules.LayoutModule;
-using CssParser.Property;
-using CssParser.Property.Backgrounds;
-using CssParser.Property.BasicUserInterface;
-using Quaretix.InShop.Designer.Constants;
 using System.Runtime.InteropServices;
 
 namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents

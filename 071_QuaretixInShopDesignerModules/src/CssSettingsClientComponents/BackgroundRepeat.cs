@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
-using Quaretix.InShop.Designer.Modules.VirtualTemplate.Utils;
 using Quaretix.InShop.Designer.Modules.LayoutModule;
 
 namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents

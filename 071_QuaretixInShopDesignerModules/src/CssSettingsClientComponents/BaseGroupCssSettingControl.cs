@@ -172,7 +172,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents {
                 // BringToFront together with DockStyle.Top stacks later controls below earlier
                 // ones, because the most recently fronted control docks last.
                 lbl.BringToFront();
-                lbl.Margin = new Padding(0, 15, 0, 0);
+                lbl.Margin = new System.Windows.Forms.Padding(0, 15, 0, 0);
                 lbl.Height = 24;
                 lbl.TextAlign = ContentAlignment.BottomLeft;
                 lbl.LineStartTop = 22;
@@ -478,7 +478,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents {
                 }
                 TabPage result = new TabPage(getText("TabPage." + name, name));
                 result.Name = name;
-                result.Padding = new Padding(3, 10, 3, 3);
+                result.Padding = new System.Windows.Forms.Padding(3, 10, 3, 3);
                 mainTabControl.TabPages.Add(result);
                 return result;
             }
@@ -577,9 +577,9 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents {
                 BaseElement e = CssParser.GetElement(cssXmlElement.StyleName, cssXmlElement.ElementName);
                 if (e != null) {
                     Color col = this.ForeColor;
-                    if (e.ElementState == ElementStateEnum.ExplicitlyModified)
+                    if (e.ElementState == ElementStateEnum.New)
                         col = Color.Red;
-                    else if (isImplicitValue && e.ElementState == ElementStateEnum.ImplicitlyModified)
+                    else if (isImplicitValue && e.ElementState == ElementStateEnum.Modified)
                         col = Color.Blue;
                     instance.Label.ForeColor = col;
                 }

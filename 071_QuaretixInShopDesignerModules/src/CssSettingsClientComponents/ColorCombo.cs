@@ -9,7 +9,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.Linq;
 
-using Quaretix.InShop.Common.Utils;
 using Quaretix.InShop.Designer.DesignerUtilities;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.GUI.Dialogs;
@@ -547,7 +546,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
 
             if (CustomColors != null)
             {
-                int customIndex = CustomColors.IndexOf(c);
+                int customIndex = CustomColors.FindIndex(nc => nc.Value.ToArgb() == c.ToArgb());
                 if (customIndex > -1)
                 {
                     // A custom colour keeps its custom name only at its own position, or one place
@@ -888,7 +887,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
 
             // Even if the colour is in the dialog's list, it is not offered again when
             // CustomColors already has it.
-            int d = CustomColors.IndexOf(value);
+            int d = CustomColors.FindIndex(nc => nc.Value.ToArgb() == value.ToArgb());
             
             if (d==-1)
             {
@@ -1209,7 +1208,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                 Color sc = getSelectedColor(false);
 
                 
-                int ci = CustomColors.IndexOf(value);
+                int ci = CustomColors.FindIndex(nc => nc.Value.ToArgb() == value.ToArgb());
 
                 if (ci != -1)
                 {

@@ -7,14 +7,12 @@ using System.Text;
 using System.Windows.Forms;
 using Quaretix.InShop.Designer.DesignerUtilities;
 using Quaretix.InShop.Designer.Modules.LayoutModule;
-using Quaretix.InShop.Designer.Modules.LayoutModule.WizardPages;
 using Quaretix.InShop.Designer.Modules.Properties;
 using Quaretix.InShop.Designer.SQLFS;
 using Quaretix.InShop.LayoutModule;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.GUI;
 using System.Runtime.InteropServices;
-using Quaretix.InShop.CacheManager;
 
 namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
 {
@@ -220,7 +218,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
             try
             {
                 // Only the FileData level is loaded (per the comment "pouze FileData").
-                sqlFileSystem.LoadFilesFromLevel(SQLLevels.FileData, 0);//pouze FileData
+                sqlFileSystem.LoadFilesFromLevel(SQLLevels.SkinImages, 0);//pouze FileData
                 imagesLoaded = true;
             }
             finally
@@ -624,7 +622,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                 case BackgroundElement.RepeatEnum.repeatY:
                     newIndex = 2;
                     break;
-                case BackgroundElement.RepeatEnum.noRepeat:
+                case BackgroundElement.RepeatEnum.norepeat:
                     newIndex = 3;
                     break;
                 case BackgroundElement.RepeatEnum.inherit:
@@ -649,7 +647,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                 case 2:
                     return BackgroundElement.RepeatEnum.repeatY;
                 case 3:
-                    return BackgroundElement.RepeatEnum.noRepeat;
+                    return BackgroundElement.RepeatEnum.norepeat;
                 case 4:
                     return BackgroundElement.RepeatEnum.inherit;
                 default:
@@ -790,7 +788,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
             // Every index other than 0, including -1, maps to fixed.
             if (cbAttachment.SelectedIndex == 0)
                 return BackgroundElement.AttachmentEnum.scroll;
-            else return BackgroundElement.AttachmentEnum.fixedPosition;
+            else return BackgroundElement.AttachmentEnum.fixed_;
         }
 
         private void showAttachment(BackgroundElement.AttachmentEnum value)
@@ -1429,7 +1427,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
             else if (CustomColors == null) return true;
             else
             {
-                int cindex = CustomColors.IndexOf(value);
+                int cindex = CustomColors.FindIndex(nc => nc.Value.ToArgb() == value.ToArgb());
                 if (cindex == -1)
                 {
                     return true;
@@ -2633,7 +2631,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
             // 
             this.backgroundGradientControl1.BackgroundAttachment = BackgroundElement.AttachmentEnum.scroll;
             this.backgroundGradientControl1.BackgroundPosition = "";
-            this.backgroundGradientControl1.BackgroundRepeat = BackgroundElement.RepeatEnum.noRepeat;
+            this.backgroundGradientControl1.BackgroundRepeat = BackgroundElement.RepeatEnum.norepeat;
             this.backgroundGradientControl1.BaseColorValue = "rgba(255,255,255,0.00)";
             this.backgroundGradientControl1.CssXmlElement = null;
             this.backgroundGradientControl1.CustomColors = null;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
-using Quaretix.InShop.Designer.Infrastructure;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.DesignerUtilities;
 using System.Globalization;

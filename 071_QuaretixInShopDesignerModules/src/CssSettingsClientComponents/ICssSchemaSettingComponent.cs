@@ -4,7 +4,7 @@ using Quaretix.InShop.Designer.DesignerUtilities;
 namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
 {
     /// <summary>
-    /// Carries no data; the event only signals that the schema image changed.
+    /// The changed image identifier of the schema and the file chosen for it.
     /// </summary>
     public class SchemaImageEventArgs : EventArgs
     {
@@ -13,7 +13,17 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
         {
 
         }
+
+        public SchemaImageEventArgs(Quaretix.InShop.LayoutModule.ImageIdentifier imageIdentifier, string fileName) : base()
+        {
+            ImageIdentifier = imageIdentifier;
+            FileName = fileName;
+        }
 #endregion konstruktory
+
+        public Quaretix.InShop.LayoutModule.ImageIdentifier ImageIdentifier { get; private set; }
+
+        public string FileName { get; private set; }
     }
 
     public interface ICssSchemaImageSettingComponent

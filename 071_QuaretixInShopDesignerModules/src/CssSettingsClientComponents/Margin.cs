@@ -391,7 +391,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
       }      
     }
 
-    public Quaretix.InShop.Designer.DesignerInfrastructure Infrastructure
+    public Quaretix.InShop.Designer.Modules.DesignerInfrastructure Infrastructure
     {
       get
       {

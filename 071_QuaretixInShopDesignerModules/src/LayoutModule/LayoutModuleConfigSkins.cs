@@ -21,12 +21,12 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
 
         public DesignerModuleInstanceType InstanceType
         {
-            get { return DesignerModuleInstanceType.ClientPainted; }
+            get { return DesignerModuleInstanceType.StandardMode; }
         }
 
         public DesignerModuleLayoutType LayoutType
         {
-            get { return DesignerModuleLayoutType.Config; }
+            get { return DesignerModuleLayoutType.ClientArea; }
         }
 
         public UserControl ClientInstance

@@ -8,7 +8,6 @@ using System.Xml.Xsl;
 
 #region Export/Import S3D enhancements
 
-using Quaretix.InShop.Designer.Utils.ExportImport;
 
 #endregion   // Export/Import S3D enhancements
 
@@ -409,7 +408,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
                     // The save prompt appears only when unsaved changes exist and no programmatic
                     // update is in progress, so list refreshes done under eventsLock never ask the
                     // user anything.
-                    switch (Dialogs.StandardHTMLDialog.Show(ParentForm.Text + " - " + InstanceInfo.Infrastructure.LanguageManager.GetString(1506),
+                    switch (GUI.Dialogs.StandardHTMLDialog.Show(ParentForm.Text + " - " + InstanceInfo.Infrastructure.LanguageManager.GetString(1506),
                         getText("QuerySaveChanges"),
                         MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question))
                     {

@@ -5,19 +5,15 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Windows.Forms;
-using LayoutModuleDataSaver;
 using Quaretix.InShop.BusinessLayer;
-using Quaretix.InShop.Common.CssParser;
-using Quaretix.InShop.DBEngine;
 using Quaretix.InShop.Designer.DesignerUtilities;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.Modules.CssSettingsClientComponents;
-using Quaretix.InShop.Designer.Modules.LayoutImportExportModule;
 using Quaretix.InShop.Designer.Modules.Properties;
 using Quaretix.InShop.Designer.SQLFS;
 using Quaretix.InShop.LayoutModule;
 using Quaretix.InShop.Modules;
-using Quaretix.Interfaces;
+using Image = System.Drawing.Image;
 
 namespace Quaretix.InShop.Designer.Modules.LayoutModule {
   /// <summary>
@@ -67,15 +63,15 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule {
             cbSchemata.Items.Add(colSchemata[i]);
             // Tag 0 means normal and Tag 1 means preferred. cbSchemata_NeedBitmap casts Tag to int
             // to choose the icon, so every listed schema must get a value here.
-            colSchemata[i].Tag = 0;
+            ((Schema)colSchemata[i]).Tag = 0;
 
             if (!showAllSchemata)
             {
               for (int ix1 = 0;ix1 <= prefSchemata.Count - 1;ix1++)
               {
-                if (prefSchemata[ix1].PrimaryKey == colSchemata[i].PrimaryKey)
+                if (((Schema)prefSchemata[ix1]).PrimaryKey == ((Schema)colSchemata[i]).PrimaryKey)
                 {
-                  colSchemata[i].Tag = 1;
+                  ((Schema)colSchemata[i]).Tag = 1;
                   break;
                 }
               }
@@ -264,7 +260,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule {
         for (int ix1 = 0;ix1 <= col.Count - 1;ix1++)
         {
           ImageListBoxImageHolder img = new ImageListBoxImageHolder();
-          img.ImageIdentifier = col[ix1];
+          img.ImageIdentifier = (ImageIdentifier)col[ix1];
           bool visible = this.getIsImageVisible(img.ImageIdentifier.Name);
           // Here sliders are recognised by the name prefix rather than by priority. The number
           // rule is the same as in updateImageGroupVisibility.

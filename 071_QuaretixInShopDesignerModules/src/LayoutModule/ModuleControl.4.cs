@@ -4,15 +4,11 @@ using System.Drawing;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
-using Quaretix.InShop.Designer.Constants;
 using Quaretix.InShop.Designer.GUI.Dialogs;
 using Quaretix.InShop.Designer.ImageSelector;
-using Quaretix.InShop.Designer.Interfaces;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.Designer.Modules.CssSettingsClientComponents;
-using Quaretix.InShop.Designer.Modules.CssSettingsComponents;
 using Quaretix.InShop.Designer.SQLFS;
-using Quaretix.InShop.Designer.Utils;
 using Quaretix.InShop.LayoutModule;
 
 namespace Quaretix.InShop.Designer.Modules.LayoutModule
@@ -265,7 +261,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
                     {
                         // ImageType 0 marks a file image that keeps its data, and ImageType 1
                         // marks a URL image that stores only a link and, at most, a thumbnail.
-                        SQLFile sqlPicfile = sqlFileSystem.CreateFile( SQLLevels.Bw_basket_libraries, 0 );
+                        SQLFile sqlPicfile = sqlFileSystem.CreateFile( SQLLevels.SkinImages, 0 );
 
                         using( MemoryStream thumbStream = new MemoryStream() )
                         {
@@ -317,7 +313,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
                             schemaImageChanged( holder.ImageIdentifier, sqlPicfile.OriginalFileName + sqlPicfile.OriginalExtension );
                         }
                     }
-                    else if( returnType == ImageSelectorReturnType.URLAdress )
+                    else if( returnType == ImageSelectorReturnType.URL )
                     {
                         using( MemoryStream thumbStream = new MemoryStream() )
                             {
@@ -335,7 +331,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
                             // stores nothing.
                             if( res == 0 )
                             {
-                                SQLFile sqlPicfile = sqlFileSystem.CreateFile( SQLLevels.Bw_basket_libraries,
+                                SQLFile sqlPicfile = sqlFileSystem.CreateFile( SQLLevels.SkinImages,
                                                                                0 );
                                 sqlPicfile.OriginalFileName = returnValue;
                                 sqlPicfile.OriginalExtension = ".url";
@@ -387,7 +383,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
                         // this case.
                         if( bCreateURLImage )
                         {
-                            SQLFile sqlPicfile = sqlFileSystem.CreateFile( SQLLevels.Bw_basket_libraries,
+                            SQLFile sqlPicfile = sqlFileSystem.CreateFile( SQLLevels.SkinImages,
                                                                            0 );
                             sqlPicfile.OriginalFileName = returnValue;
                             sqlPicfile.OriginalExtension = ".url";
@@ -719,7 +715,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
 
         private void pnlImageWarning_Paint( object sender, PaintEventArgs e )
         {
-            using( System.Drawing.Drawing2D.LinearGradientBrush brush = new System.Drawing.Drawing2D.LinearGradientBrush( pnlImageWarning.ClientRectangle, Color.FromArgb( 255, 220, 220 ), System.Drawing.SystemColors.Window, 0 ) )
+            using( System.Drawing.Drawing2D.LinearGradientBrush brush = new System.Drawing.Drawing2D.LinearGradientBrush( pnlImageWarning.ClientRectangle, Color.FromArgb( 255, 220, 220 ), System.Drawing.SystemColors.Window, 0f ) )
             {
                 e.Graphics.FillRectangle( brush, pnlImageWarning.ClientRectangle );
             }

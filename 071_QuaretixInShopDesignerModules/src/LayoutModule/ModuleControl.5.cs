@@ -8,11 +8,8 @@ using System.Resources;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml;
-using CSSParser;
-using Interfaces = Quaretix.InShop.Designer.Interfaces;
 using Quaretix.InShop.Designer.DesignerUtilities;
 using Quaretix.InShop.Designer.GUI.Dialogs;
-using Quaretix.InShop.Designer.LanguageManager;
 using Quaretix.InShop.LayoutModule;
 using Quaretix.InShop.Designer.Modules.CssSettingsClientComponents;
 
@@ -65,31 +62,31 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
             string text = string.Empty;
             int imageIndex = 0;
 
-            Interfaces.DesignerInfrastructure infrastructure = InstanceInfo.Infrastructure;
+            DesignerInfrastructure infrastructure = InstanceInfo.Infrastructure;
 
             switch (layout)
             {
-                case Quaretix.InShop.LayoutModule.Layout.SidebarLeft:
+                case Quaretix.InShop.LayoutModule.Layout.H_LEVY_HLAVNI:
                     text = infrastructure.LanguageManager.GetString(1477);
                     imageIndex = 0;
                     break;
-                case Quaretix.InShop.LayoutModule.Layout.SidebarRight:
+                case Quaretix.InShop.LayoutModule.Layout.H_HLAVNI_PRAVY:
                     text = infrastructure.LanguageManager.GetString(1478);
                     imageIndex = 1;
                     break;
-                case Quaretix.InShop.LayoutModule.Layout.Sidebars12:
+                case Quaretix.InShop.LayoutModule.Layout.H_3COL:
                     text = infrastructure.LanguageManager.GetString(1479);
                     imageIndex = 2;
                     break;
-                case Quaretix.InShop.LayoutModule.Layout.Sidebars21:
+                case Quaretix.InShop.LayoutModule.Layout.H_3COL_F:
                     text = infrastructure.LanguageManager.GetString(1480);
                     imageIndex = 3;
                     break;
-                case Quaretix.InShop.LayoutModule.Layout.NoSidebar:
+                case Quaretix.InShop.LayoutModule.Layout.H_LEVY_HLAVNI_F:
                     text = infrastructure.LanguageManager.GetString(1481);
                     imageIndex = 4;
                     break;
-                case Quaretix.InShop.LayoutModule.Layout.OwnLayout:
+                case Quaretix.InShop.LayoutModule.Layout.H_HLAVNI_PRAVY_F:
                     text = infrastructure.LanguageManager.GetString(1482);
                     imageIndex = 5;
                     break;
@@ -163,27 +160,27 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
 
             switch (layout)
             {
-                case Quaretix.InShop.LayoutModule.Layout.SidebarLeft:
+                case Quaretix.InShop.LayoutModule.Layout.H_LEVY_HLAVNI:
                     text = InstanceInfo.Infrastructure.LanguageManager.GetString(1477);
                     imageIndex = 0;
                     break;
-                case Quaretix.InShop.LayoutModule.Layout.SidebarRight:
+                case Quaretix.InShop.LayoutModule.Layout.H_HLAVNI_PRAVY:
                     text = InstanceInfo.Infrastructure.LanguageManager.GetString(1478);
                     imageIndex = 1;
                     break;
-                case Quaretix.InShop.LayoutModule.Layout.Sidebars12:
+                case Quaretix.InShop.LayoutModule.Layout.H_3COL:
                     text = InstanceInfo.Infrastructure.LanguageManager.GetString(1479);
                     imageIndex = 2;
                     break;
-                case Quaretix.InShop.LayoutModule.Layout.Sidebars21:
+                case Quaretix.InShop.LayoutModule.Layout.H_3COL_F:
                     text = InstanceInfo.Infrastructure.LanguageManager.GetString(1480);
                     imageIndex = 3;
                     break;
-                case Quaretix.InShop.LayoutModule.Layout.NoSidebar:
+                case Quaretix.InShop.LayoutModule.Layout.H_LEVY_HLAVNI_F:
                     text = InstanceInfo.Infrastructure.LanguageManager.GetString(1481);
                     imageIndex = 4;
                     break;
-                case Quaretix.InShop.LayoutModule.Layout.OwnLayout:
+                case Quaretix.InShop.LayoutModule.Layout.H_HLAVNI_PRAVY_F:
                     text = InstanceInfo.Infrastructure.LanguageManager.GetString(1482);
                     imageIndex = 5;
                     break;
@@ -573,7 +570,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
                         levelTreeNode.Nodes.Add(node1);
 
 						ElementStateEnum nodeState = getNodeSaveState(node1);
-                        if ((CanEditActualSchema()) && (nodeState != ElementStateEnum.none))
+                        if ((CanEditActualSchema()) && (nodeState != ElementStateEnum.Unchanged))
                         {
                             change = true;
                             hasChanges = true;                            

@@ -7,22 +7,9 @@ using Quaretix.InShop.Designer.DesignerUtilities;
 using System.IO;
 using System.Windows.Forms;
 using Quaretix.InShop.LayoutModule;
-using Quaretix.InShop.Designer.Utils;
-using Quaretix.InShop.Designer.CMSUtils;
-using Quaretix.InShop.Designer.DialogsUI;
-using Quaretix.InShop.Designer.GUI.Parts;
-using Quaretix.InShop.Designer.Modules.CMSModuleControlPackage;
-using Quaretix.InShop.Designer.DesignerUtilities.Templates;
 using System.Reflection;
 using Quaretix.InShop.Designer.GUI.Components;
-using Quaretix.InShop.Designer.GUI.Interface;
-using Quaretix.InShop.Designer.Dialogs;
-using Quaretix.InShop.Designer.Modules.TemplateLibraryModule;
-using Quaretix.InShop.Designer.Modules.WizardModule.ControlUI.LayoutImport;
 using Quaretix.InShop.Designer.Codebooks;
-using Win32Helper;
-using CsActivator;
-using Quaretix.InShop.Designer.Categories;
 
 namespace Quaretix.InShop.Designer.Modules.LayoutModule
 {
@@ -725,7 +712,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
             string tmpDir = InstanceInfo.Infrastructure.DesignerPaths.Temp;
             foreach (BaseStyle bsTmp in CurrentCssParser.Styles)
             {
-                if (bsTmp.ElementType == StyleType.CSS)
+                if (bsTmp.ElementType == StyleType.Style)
                 {
                     foreach (BaseElement elm in bsTmp.Elements)
                     {

@@ -14,7 +14,6 @@ using Quaretix.Utils;
 using Quaretix.InShop.Modules;
 using Quaretix.InShop.Designer.Modules.CssSettingsClientComponents;
 using Quaretix.InShop.Designer.GUI.Dialogs;
-using Quaretix.InShop.Designer.PreviewInstanceInfo;
 using Quaretix.InShop.Designer.DesignerUtilities;
 using Quaretix.InShop.Designer.SQLFS;
 
@@ -175,7 +174,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
             try
             {
 
-                sqlFileSystem.LoadFilesFromLevel(SQLLevels.Skin, 0);
+                sqlFileSystem.LoadFilesFromLevel(SQLLevels.SkinImages, 0);
                 imagesLoaded = true;
             }
             finally
@@ -323,7 +322,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
             string filename = actualSchema.Directory + "/" + "Common.xml";
             int hash = filename.GetHashCode();
             cssSQLFileSystem.Clear();
-            cssSQLFileSystem.LoadFilesFromLevel(SQLLevels.CssSettings, hash);
+            cssSQLFileSystem.LoadFilesFromLevel(SQLLevels.CascadingStyleSheets, hash);
             if (cssSQLFileSystem.Files.Count == 0)
                 return string.Empty;
             SQLFile cssSQLFile = cssSQLFileSystem.Files[0];
@@ -382,7 +381,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
             string originalCssPath = string.Empty;
             string originalCssSaved = string.Empty;
             cssSQLFileSystem.Clear();
-            cssSQLFileSystem.LoadFilesFromLevel(SQLLevels.CssSettings, hash);
+            cssSQLFileSystem.LoadFilesFromLevel(SQLLevels.CascadingStyleSheets, hash);
             if (cssSQLFileSystem.Files.Count == 0)
             {
                 string cssInnerText = "/*<?xml version=\"1.0\" encoding=\"UTF-8\"?><css></css>*/";
@@ -394,7 +393,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
                     // Files is cleared before the second lookup so that Files[0] is the original
                     // CSS and not the layout row loaded above.
                     cssSQLFileSystem.Files.Clear();
-                    cssSQLFileSystem.LoadFilesFromLevel(SQLLevels.CssSettings, originalCssPath.GetHashCode());
+                    cssSQLFileSystem.LoadFilesFromLevel(SQLLevels.CascadingStyleSheets, originalCssPath.GetHashCode());
                     if (cssSQLFileSystem.Files.Count != 0)
                         originalCssSaved = UTF8Encoding.UTF8.GetString(cssSQLFileSystem.Files[0].Data, 0, cssSQLFileSystem.Files[0].Data.Length);
 
@@ -414,7 +413,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
                 if (originalCssPath != string.Empty)
                 {
                      cssSQLFileSystem.Files.Clear();
-                    cssSQLFileSystem.LoadFilesFromLevel(SQLLevels.CssSettings, originalCssPath.GetHashCode());
+                    cssSQLFileSystem.LoadFilesFromLevel(SQLLevels.CascadingStyleSheets, originalCssPath.GetHashCode());
                     if (cssSQLFileSystem.Files.Count != 0)
                         originalCssSaved = UTF8Encoding.UTF8.GetString(cssSQLFileSystem.Files[0].Data, 0, cssSQLFileSystem.Files[0].Data.Length);
 
@@ -439,7 +438,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
             string originalCssPath = string.Empty;
             string originalCssSaved = string.Empty;
             cssSQLFileSystem.Clear();
-            cssSQLFileSystem.LoadFilesFromLevel(SQLLevels.CssSettings, hash);
+            cssSQLFileSystem.LoadFilesFromLevel(SQLLevels.CascadingStyleSheets, hash);
             if (cssSQLFileSystem.Files.Count == 0)
             {
                 string cssInnerText = "/*<?xml version=\"1.0\" encoding=\"UTF-8\"?><css></css>*/";
@@ -450,7 +449,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
                 if (originalCssPath != string.Empty)
                 {
                     cssSQLFileSystem.Files.Clear();
-                    cssSQLFileSystem.LoadFilesFromLevel(SQLLevels.CssSettings, originalCssPath.GetHashCode());
+                    cssSQLFileSystem.LoadFilesFromLevel(SQLLevels.CascadingStyleSheets, originalCssPath.GetHashCode());
                     if (cssSQLFileSystem.Files.Count != 0)
                         originalCssSaved = UTF8Encoding.UTF8.GetString(cssSQLFileSystem.Files[0].Data, 0, cssSQLFileSystem.Files[0].Data.Length);
 
@@ -472,7 +471,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
                 if (originalCssPath != string.Empty)
                 {
                     cssSQLFileSystem.Files.Clear();
-                    cssSQLFileSystem.LoadFilesFromLevel(SQLLevels.CssSettings, originalCssPath.GetHashCode());
+                    cssSQLFileSystem.LoadFilesFromLevel(SQLLevels.CascadingStyleSheets, originalCssPath.GetHashCode());
                     if (cssSQLFileSystem.Files.Count != 0)
                         originalCssSaved = UTF8Encoding.UTF8.GetString(cssSQLFileSystem.Files[0].Data, 0, cssSQLFileSystem.Files[0].Data.Length);
 
@@ -529,12 +528,12 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
 
             string filename = GetActiveLayoutCssFileName();
             cssSQLFileSystem.Files.Clear();
-            cssSQLFileSystem.LoadFilesFromLevel(SQLLevels.CssSettings, filename.GetHashCode());
+            cssSQLFileSystem.LoadFilesFromLevel(SQLLevels.CascadingStyleSheets, filename.GetHashCode());
             int hash;
             if (cssSQLFileSystem.Files.Count == 0)
             {
                 hash = filename.GetHashCode();
-                cssSQLFileSystem.CreateFile(SQLLevels.CssSettings, hash);
+                cssSQLFileSystem.CreateFile(SQLLevels.CascadingStyleSheets, hash);
             }
             SQLFile cssSQLFile = cssSQLFileSystem.Files[0];
               
@@ -611,12 +610,12 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
             }
 
             cssSQLFileSystem.Files.Clear();
-            cssSQLFileSystem.LoadFilesFromLevel(SQLLevels.CssSettings, filename.GetHashCode());
+            cssSQLFileSystem.LoadFilesFromLevel(SQLLevels.CascadingStyleSheets, filename.GetHashCode());
             int hash;
             if (cssSQLFileSystem.Files.Count == 0)
             {
                 hash = filename.GetHashCode();
-                cssSQLFileSystem.CreateFile(SQLLevels.CssSettings, hash);
+                cssSQLFileSystem.CreateFile(SQLLevels.CascadingStyleSheets, hash);
             }
             SQLFile cssSQLFile = cssSQLFileSystem.Files[0];
 

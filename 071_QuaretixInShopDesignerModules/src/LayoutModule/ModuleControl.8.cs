@@ -9,37 +9,12 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml;
-using DKIS;
-using Quaretix.InShop.InstanceInfo;
-using Quaretix.InShop.Profiler;
-using Quaretix.InShop.BussinessLayer;
-using Quaretix.InShop.BussinessLayer.Entities.Application.Functions;
-using Quaretix.InShop.BussinessLayer.Entities.Application.Modules;
-using Quaretix.InShop.Categories;
-using Quaretix.InShop.Constants;
-using Quaretix.InShop.Dialogs;
-using Quaretix.InShop.Dialogs.ImageSelector;
-using Quaretix.InShop.DBEngine;
-using Quaretix.InShop.DBEngine.General;
-using Quaretix.InShop.LanguageManager;
-using Quaretix.InShop.Logging;
 using Quaretix.InShop.Utils;
-using Quaretix.InShop.WizardForm.Trunk.Editors.ImageEditor;
-using Quaretix.InShop.WizardModule;
-using Quaretix.InShop.Thumbs;
-using Quaretix.InShop.Designer.GUI.Dialogs.ReadMailInfos;
-using Quaretix.InShop.DesignerLayout;
 using Quaretix.InShop.Designer.DesignerUtilities;
 using Quaretix.InShop.Designer.Modules.CssSettingsClientComponents;
-using Quaretix.InShop.Designer.DesignerUtilities.FontWeb;
-using Quaretix.InShop.Designer.Modules.ResourceImageToWebClientCompoenent;
-using Quaretix.InShop.Designer.DesignerUtilities.ParserNodes;
 using Quaretix.InShop.Designer.GUI.Dialogs;
-using Quaretix.InShop.BussinessLayer.FileSystem.Internet.FTPSync;
-using Quaretix.InShop.Designer.DesignerUtilities.HTMLSourceEditor;
-using Quaretix.ExterneSluzby.GastroMenu;
-using Quaretix.InShop.Designer.DesignerUtilities.StyleEditor;
 using Quaretix.InShop.LayoutModule;
+using Padding = System.Windows.Forms.Padding;
 
 namespace Quaretix.InShop.Designer.Modules.LayoutModule
 {

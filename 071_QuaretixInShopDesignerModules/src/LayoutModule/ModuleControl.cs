@@ -11,7 +11,6 @@ using Quaretix.InShop.Designer.DesignerUtilities;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.GUI.Dialogs;
 using Quaretix.InShop.Designer.Modules.CssSettingsClientComponents;
-using Quaretix.InShop.Designer.DesignerUtilities.StyleSheet;
 
 namespace Quaretix.InShop.Designer.Modules.LayoutModule
 {
@@ -44,11 +43,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
 			get { return getCurrentCssParser(); }
 		}
 
-		public enum PreviewPositionEnum { Bottom, Right, Separate }
-
 		PreviewPositionEnum previewPosition = PreviewPositionEnum.Bottom;
-		int previewWidth = 0;
-		int previewHeight = 0;
 		DesignerUtilities.EnhCSSParser cachedCssParser = null;
 
 		/// <summary>
@@ -188,7 +183,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
 				syncStructure.UploadChanges = true;
 				syncStructure.DownloadChanges = false;
 				syncStructure.SyncEnabled = false;
-				strip.Infrastructure = Quaretix.InShop.Designer.Modules.InstanceInfo.Infrastructure;
+				strip.Infrastructure = InstanceInfo.Infrastructure;
 				strip.LoadStrips(syncStructure);
 
 				// Settings are loaded last, after the components, the browser setup, the profiles
@@ -310,10 +305,10 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
 			_customColors = new NamedColorList();
 			_colorVariables = new List<DerivedNamedColor>();
 			//hlavni modul
-			layoutModule = new Quaretix.InShop.LayoutModule.LayoutModule(Quaretix.InShop.Designer.Modules.InstanceInfo.Infrastructure.DbEngine, Quaretix.InShop.Designer.Modules.InstanceInfo.Infrastructure.LogObject, Quaretix.InShop.Designer.Modules.InstanceInfo.Infrastructure.CacheManager, Quaretix.InShop.Designer.Modules.InstanceInfo.Infrastructure.BusinessCore);
+			layoutModule = new Quaretix.InShop.LayoutModule.LayoutModule(InstanceInfo.Infrastructure.DbEngine, InstanceInfo.Infrastructure.LogObject, InstanceInfo.Infrastructure.CacheManager, InstanceInfo.Infrastructure.BusinessCore);
 			//systemy souborů
-			sqlFileSystem = new Quaretix.InShop.Designer.SQLFS.SQLFileSystem(Quaretix.InShop.Designer.Modules.InstanceInfo.Infrastructure);
-			cssSQLFileSystem = new Quaretix.InShop.Designer.SQLFS.SQLFileSystem(Quaretix.InShop.Designer.Modules.InstanceInfo.Infrastructure);
+			sqlFileSystem = new Quaretix.InShop.Designer.SQLFS.SQLFileSystem(InstanceInfo.Infrastructure);
+			cssSQLFileSystem = new Quaretix.InShop.Designer.SQLFS.SQLFileSystem(InstanceInfo.Infrastructure);
 			fillPredefinedFonts();
 			OwnFontFamilies = new Quaretix.InShop.Designer.Modules.CssSettingsClientComponents.ListWebFontFamilyList();
 		}
@@ -350,7 +345,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
 		void parser_OnGetIsChangedImage(object sender, EnhCSSParser.IsChangedImageEventArgs e) {
 			try {
 				if (!string.IsNullOrEmpty(e.ImageIdent)) {
-					ImageIdentifier ii = new ImageIdentifier(Quaretix.InShop.Designer.Modules.InstanceInfo.Infrastructure.BusinessCore, e.ImageIdent);
+					ImageIdentifier ii = new ImageIdentifier(InstanceInfo.Infrastructure.BusinessCore, e.ImageIdent);
 					int idtemplate = SelectedSkin.IDSchema;
 					foreach (Quaretix.InShop.LayoutModule.Image img in ii.AllImages) {
 						if (img.IDSchema == idtemplate) {
@@ -485,8 +480,8 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
 		/// Nacita ulozena nastavení
 		/// </summary>
 		public void LoadSettings() {
-			Quaretix.InShop.Designer.Modules.InstanceInfo.Infrastructure.FormPlacementManager.LoadProperties(this,
-				Quaretix.InShop.Designer.Modules.InstanceInfo.ModuleInstance.ModuleUniqueID.ToString(),
+			InstanceInfo.Infrastructure.FormPlacementManager.LoadProperties(this,
+				InstanceInfo.ModuleInstance.ModuleUniqueID.ToString(),
 				PropertiesToLoad);
 		}
 
@@ -500,7 +495,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
 				bool resp = true;
 				// Asking is optional. Without it, pending changes are saved straight away.
 				if (ask)
-					resp = StandardHTMLDialog.Show(this.ParentForm.Text + " - " + Quaretix.InShop.Designer.Modules.InstanceInfo.Infrastructure.LanguageManager.GetString(1506), this.getText("QuerySaveChanges"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes;
+					resp = StandardHTMLDialog.Show(this.ParentForm.Text + " - " + InstanceInfo.Infrastructure.LanguageManager.GetString(1506), this.getText("QuerySaveChanges"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes;
 				if (resp) {
 					SaveData();
 					btnSave.Enabled = false;
@@ -514,8 +509,8 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
 		/// Ukládá nastavení
 		/// </summary>
 		private void SaveUserSettings() {
-			Quaretix.InShop.Designer.Modules.InstanceInfo.Infrastructure.FormPlacementManager.SaveProperties(this,
-				Quaretix.InShop.Designer.Modules.InstanceInfo.ModuleInstance.ModuleUniqueID.ToString());
+			InstanceInfo.Infrastructure.FormPlacementManager.SaveProperties(this,
+				InstanceInfo.ModuleInstance.ModuleUniqueID.ToString());
 		}
 	}
 }

@@ -1,0 +1,162 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Quaretix.InShop.Designer.DesignerUtilities;
+using Quaretix.InShop.LayoutModule;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace InShop.Tests.Skins
+{
+	/// <summary>
+	/// The skins module (071) opened from its agenda tree item: the skins of the shop, a skin cloned and deleted from
+	/// the toolbar, a CSS value saved and read back, the CSS exported to a file.
+	/// </summary>
+	[Collection("Designer")]
+	public class SkinsTests
+	{
+		static readonly Guid SkinsID = new Guid("{4DA283AF-F7F1-4445-868B-40DFC243E9EF}");
+		const int SkinsTreeItem = 600100100;
+
+		static Control Open(Designer designer)
+		{
+			designer.ShowTreeItem(SkinsID, SkinsTreeItem);
+			return designer.ClientPanel.Controls.Cast<Control>().Single();
+		}
+
+		static string[] Listed(Control module)
+		{
+			return Designer.Find<ListBox>(module, "lbSkins").Items.Cast<Skin>().Select(s => s.ISObject.TextID).ToArray();
+		}
+
+		static void Click(Control module, string strip, string button)
+		{
+			Designer.Find<ToolStrip>(module, strip).Items[button].PerformClick();
+		}
+
+		static Func<Form, bool> Answer(DialogResult result)
+		{
+			return form => { form.DialogResult = result; return true; };
+		}
+
+		static Func<Form, bool> Enter(string text)
+		{
+			return form =>
+			{
+				form.Controls.Find("labeledEdit", true).Single().Text = text;
+				form.DialogResult = DialogResult.OK;
+				return true;
+			};
+		}
+
+		static System.Collections.Generic.IEnumerable<Control> All(Control parent)
+		{
+			foreach (Control child in parent.Controls)
+			{
+				yield return child;
+				foreach (Control grandChild in All(child))
+					yield return grandChild;
+			}
+		}
+
+		static EnhCSSParser Css(Control module)
+		{
+			return (EnhCSSParser)module.GetType().GetProperty("CurrentCssParser").GetValue(module, null);
+		}
+
+		[Fact]
+		public void TheModuleListsTheSkinsOfTheShop()
+		{
+			using (Designer designer = new Designer())
+			{
+				Control module = Open(designer);
+				string[] stored = designer.Layout().GetAllSkins().Cast<Skin>().Select(s => s.ISObject.TextID).ToArray();
+				Assert.NotEmpty(stored);
+				Assert.Equal(stored, Listed(module));
+				Assert.Empty(designer.Dialogs);
+			}
+		}
+
+		[Fact]
+		public void AClonedSkinIsListed()
+		{
+			using (Designer designer = new Designer())
+			{
+				Control module = Open(designer);
+				designer.OnModal(Answer(DialogResult.Yes), Enter("Zimni skin"));
+				Click(module, "toolStrip2", "tsCloneSkin");
+				Assert.Empty(designer.Dialogs);
+				Assert.Contains("Zimni_skin", Listed(module));
+				Assert.Contains("Zimni_skin", designer.Layout().GetAllSkins().Cast<Skin>().Select(s => s.ISObject.TextID));
+			}
+		}
+
+		[Fact]
+		public void ADeletedSkinLeavesTheListButABuiltInOneStays()
+		{
+			using (Designer designer = new Designer())
+			{
+				Control module = Open(designer);
+				ListBox skins = Designer.Find<ListBox>(module, "lbSkins");
+				string builtIn = Listed(module)[0];
+				designer.OnModal(Answer(DialogResult.OK));
+				Click(module, "toolStrip2", "tsDeleteSkin");
+				Assert.Contains(builtIn, Listed(module));
+
+				designer.OnModal(Answer(DialogResult.Yes), Enter("Letni"));
+				Click(module, "toolStrip2", "tsCloneSkin");
+				skins.SelectedIndex = Array.IndexOf(Listed(module), "Letni");
+				designer.OnModal(Answer(DialogResult.Yes));
+				Click(module, "toolStrip2", "tsDeleteSkin");
+				Assert.Empty(designer.Dialogs);
+				Assert.DoesNotContain("Letni", Listed(module));
+				Assert.DoesNotContain("Letni", designer.Layout().GetAllSkins().Cast<Skin>().Select(s => s.ISObject.TextID));
+			}
+		}
+
+		[Fact]
+		public void ACssValueOfAClonedSchemaIsSavedAndReadBack()
+		{
+			using (Designer designer = new Designer())
+			{
+				Control module = Open(designer);
+				designer.OnModal(Answer(DialogResult.Yes), Enter("Modre"));
+				Designer.Find<Button>(module, "tsCloneSchema").PerformClick();
+				Assert.Equal("modre", ((Schema)Designer.Find<ComboBox>(module, "cbSchemata").SelectedItem).Directory.ToLower());
+				Css(module).SetElementData("body", "color", "#123456");
+				Click(module, "toolStrip1", "btnSave");
+				Assert.Empty(designer.Dialogs);
+			}
+			using (Designer designer = new Designer())
+			{
+				Control module = Open(designer);
+				Assert.Equal("modre", ((Schema)Designer.Find<ComboBox>(module, "cbSchemata").SelectedItem).Directory.ToLower());
+				Assert.Equal("#123456", Css(module).GetElementData("body", "color"));
+			}
+		}
+
+		[Fact]
+		public void TheCssIsExportedToAFile()
+		{
+			string file = Path.Combine(Path.GetTempPath(), "InShopSkinsTests-export.css");
+			File.Delete(file);
+			using (Designer designer = new Designer())
+			{
+				Control module = Open(designer);
+				Css(module).SetElementData("h1", "color", "#654321");
+				designer.OnModal(form =>
+				{
+					// the save dialog: the file name typed in and the dialog confirmed
+					All(form).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+					All(form).OfType<Button>().First(b => b.Text.Replace("&", "") == "Save").PerformClick();
+					return true;
+				});
+				Click(module, "toolStrip1", "btnExportCss");
+				Assert.Empty(designer.Dialogs);
+			}
+			Assert.Contains("#654321", File.ReadAllText(file));
+		}
+	}
+}
