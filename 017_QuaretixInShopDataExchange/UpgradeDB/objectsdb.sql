@@ -10759,8 +10759,8 @@ GO
 
 /* =============================================================================================
 	Orders (Designer module 083): the first order of a new shop, new (state 1), number 00001 (the
-	first number of the order settings' one counter), in CZK with its delivery address; run at
-	the end of spInsertShopStartData
+	first number of the order settings' one counter), in CZK with its delivery address, and the
+	order settings' own fields; run at the end of spInsertShopStartData
 ============================================================================================= */
 CREATE PROCEDURE [dbo].[spInsertOrderSeed]
 AS
@@ -10769,6 +10769,14 @@ SET NOCOUNT ON
 	DECLARE @intIDCurrency int
 	DECLARE @intIDCountry int
 	DECLARE @intIDAddress int
+
+	/* the order settings' own fields of ordered products (Settings module 087), none chosen */
+	INSERT INTO [dbo].[GlobalSettValue] ([intIDGlobalSettSubSection], [strKeyName], [strValue], [strValueType], [strDefaultValue])
+	SELECT SS.[intIDGlobalSettSubSection], K.[strKeyName], N'NONE', N'System.String', N'NONE'
+	FROM [dbo].[GlobalSettSubSection] SS INNER JOIN [dbo].[GlobalSettSection] S ON S.[intIDGlobalSettSection] = SS.[intIDGlobalSettSection],
+		(SELECT N'USERFIELD1' AS [strKeyName] UNION ALL SELECT N'USERFIELD2' UNION ALL SELECT N'USERFIELD3') K
+	WHERE S.[strSectionCode] = N'ORDERSETTINGS' AND SS.[strSubSectionCode] = N'GENERAL'
+		AND NOT EXISTS (SELECT V.[intIDGlobalSettValue] FROM [dbo].[GlobalSettValue] V WHERE V.[intIDGlobalSettSubSection] = SS.[intIDGlobalSettSubSection] AND V.[strKeyName] = K.[strKeyName])
 
 	IF EXISTS (SELECT [intIDOrder] FROM [dbo].[Order]) RETURN
 	SELECT @intIDNest = [intIDNest] FROM [dbo].[Nest] WHERE [strTextID] = N'Server'
@@ -10838,4 +10846,109 @@ BEGIN
 		UNION ALL SELECT N'DefaultCurrencyForLangEnabled', N'Výchozí měna pro objednávky.', N'System.Boolean', N'true', 4
 		UNION ALL SELECT N'DefaultCurrency', N'Vybraná měna', N'System.String', NULL, 5) P
 END
+GO
+
+/* =============================================================================================
+	Mailing (Designer module 076): the state of the last mailing of the news (EXCH_sp_read_last_Mailing:
+	progress text, date, state < 3 running, number of mails, number sent), the tag group MAILING of its
+	settings, the tag group of the news-taking form (NewsTaking) and the text groups of both
+============================================================================================= */
+CREATE TABLE [dbo].[EXCH_Mailing] (
+	[intIDMailing] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[strProgress] nvarchar(4000) NULL,
+	[datCreatedOn] datetime NOT NULL DEFAULT GETDATE(),
+	[intState] int NOT NULL DEFAULT 0,
+	[intCount] int NULL,
+	[intDone] int NULL
+)
+GO
+
+CREATE PROCEDURE [dbo].[EXCH_sp_read_last_Mailing]
+AS
+SET NOCOUNT ON
+	SELECT TOP 1 [intIDMailing], ISNULL([strProgress], N''), [datCreatedOn], [intState],
+		ISNULL([intCount], -2147483648), ISNULL([intDone], -2147483648)
+	FROM [dbo].[EXCH_Mailing] ORDER BY [datCreatedOn] DESC, [intIDMailing] DESC
+GO
+
+SET NOCOUNT ON
+DECLARE @intIDNest int
+DECLARE @intIDGroup int
+DECLARE @intIDTag int
+SELECT @intIDNest = [intIDNest] FROM [dbo].[Nest] WHERE [strTextID] = N'Server'
+
+/* the mailing's settings (tab Nastavení): whom the news go to, the sender */
+IF NOT EXISTS (SELECT [intIDISObject] FROM [dbo].[ISObject] WHERE [intIDISObjectType] = 5021 AND [strExternalID] = N'MAILING')
+BEGIN
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+	VALUES (5021, @intIDNest, GETDATE(), GETDATE(), 0, 1, N'MAILING', 1)
+	INSERT INTO [dbo].[TagGroups] ([intIDISObject], [strName], [strDescription], [intPriority]) VALUES (SCOPE_IDENTITY(), N'MAILING', N'Rozesílání novinek', 12)
+	SET @intIDGroup = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intIDTagGroups], [intPriority]) VALUES (N'Mailing', N'Rozesílání novinek', @intIDGroup, 1)
+	SET @intIDTag = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [intPriority], [intHidden], [intUsing], [bitLangDependant], [bitManagerHidden])
+	SELECT P.[strName], P.[strDescription], P.[strType], @intIDTag, P.[strDefaultValue], P.[intPriority], 0, 0, 0, 0 FROM (
+		SELECT N'SenderAddress' AS [strName], N'Odesílatel novinek' AS [strDescription], N'System.String' AS [strType], NULL AS [strDefaultValue], 1 AS [intPriority]
+		UNION ALL SELECT N'SendToRegistered', N'Rozesílat registrovaným zákazníkům', N'System.Boolean', N'true', 2
+		UNION ALL SELECT N'SendToNewsTaking', N'Rozesílat odběratelům z formuláře Odběr novinek', N'System.Boolean', N'true', 3) P
+END
+
+/* the news-taking form of the shop (tab Odběratelé novinek) */
+IF NOT EXISTS (SELECT [intIDISObject] FROM [dbo].[ISObject] WHERE [intIDISObjectType] = 5021 AND [strExternalID] = N'C47FB6FB-5DBD-453D-BAE4-F9ABD8D23D71')
+BEGIN
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+	VALUES (5021, @intIDNest, GETDATE(), GETDATE(), 0, 1, N'C47FB6FB-5DBD-453D-BAE4-F9ABD8D23D71', 1)
+	INSERT INTO [dbo].[TagGroups] ([intIDISObject], [strName], [strDescription], [intPriority]) VALUES (SCOPE_IDENTITY(), N'General', N'Obecná nastavení', 13)
+	SET @intIDGroup = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intIDTagGroups], [intPriority]) VALUES (N'NewsTaking', N'Formulář Odběr novinek', @intIDGroup, 1)
+	SET @intIDTag = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [strPossibleValues], [strPossibleTexts], [intPriority], [intHidden], [intUsing], [bitLangDependant], [bitManagerHidden])
+	SELECT P.[strName], P.[strDescription], P.[strType], @intIDTag, P.[strDefaultValue], P.[strPossibleValues], P.[strPossibleTexts], P.[intPriority], 0, 0, 0, 0 FROM (
+		SELECT N'ShowForm' AS [strName], N'Zobrazit formulář' AS [strDescription], N'System.Boolean' AS [strType], N'false' AS [strDefaultValue], NULL AS [strPossibleValues], NULL AS [strPossibleTexts], 1 AS [intPriority]
+		UNION ALL SELECT N'Positionform', N'Sloupec s formulářem', N'System.String', N'left', N'left;right', N'Levý sloupec;Pravý sloupec', 2
+		UNION ALL SELECT N'Footer', N'Umístění formuláře', N'System.String', N'footerandcols', NULL, NULL, 3
+		UNION ALL SELECT N'Captcha', N'Ověření opsáním kódu z obrázku', N'System.Boolean', N'false', NULL, NULL, 4
+		UNION ALL SELECT N'ConfirmEmail', N'Potvrzení odběru e-mailem', N'System.Boolean', N'false', NULL, NULL, 5
+		UNION ALL SELECT N'InfoEmailEnabled', N'Informovat obchodníka o novém odběrateli', N'System.Boolean', N'false', NULL, NULL, 6
+		UNION ALL SELECT N'InfoEmail', N'E-mail obchodníka', N'System.String', NULL, NULL, NULL, 7
+		UNION ALL SELECT N'Text1Enabled', N'Zobrazit pole 1', N'System.Boolean', N'false', NULL, NULL, 8
+		UNION ALL SELECT N'Text2Enabled', N'Zobrazit pole 2', N'System.Boolean', N'false', NULL, NULL, 9
+		UNION ALL SELECT N'Text3Enabled', N'Zobrazit pole 3', N'System.Boolean', N'false', NULL, NULL, 10
+		UNION ALL SELECT N'Text1', N'Popis pole 1', N'System.String', NULL, NULL, NULL, 11
+		UNION ALL SELECT N'Text2', N'Popis pole 2', N'System.String', NULL, NULL, NULL, 12
+		UNION ALL SELECT N'Text3', N'Popis pole 3', N'System.String', NULL, NULL, NULL, 13
+		UNION ALL SELECT N'Caption_Enabled', N'Zobrazit nadpis formuláře', N'System.Boolean', N'true', NULL, NULL, 14) P
+END
+
+/* texts of the automatic mails (MAILING) and of the news-taking form (NEWSTAKING) */
+CREATE TABLE #MailingTexts ([strGroup] nvarchar(100), [strGroupName] nvarchar(40), [strText] nvarchar(100), [strTextName] nvarchar(40), [intOrder] int)
+INSERT INTO #MailingTexts ([strGroup], [strGroupName], [strText], [strTextName], [intOrder])
+SELECT N'MAILING', N'Rozesílání novinek', N'Mailing_Subject', N'Předmět e-mailu', 1
+UNION ALL SELECT N'MAILING', N'Rozesílání novinek', N'Mailing_Body', N'Text e-mailu', 2
+UNION ALL SELECT N'MAILING', N'Rozesílání novinek', N'Mailing_Unsubscribe', N'Odhlášení z odběru', 3
+UNION ALL SELECT N'NEWSTAKING', N'Odběr novinek', N'NewsTaking_Caption', N'Nadpis formuláře', 1
+UNION ALL SELECT N'NEWSTAKING', N'Odběr novinek', N'NewsTaking_Success', N'Přihlášení k odběru', 2
+UNION ALL SELECT N'NEWSTAKING', N'Odběr novinek', N'NewsTaking_ConfirmSubject', N'Potvrzení - předmět', 3
+UNION ALL SELECT N'NEWSTAKING', N'Odběr novinek', N'NewsTaking_ConfirmBody', N'Potvrzení - text', 4
+
+INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [strTextID], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+SELECT DISTINCT 5008, T.[strGroupName], @intIDNest, GETDATE(), GETDATE(), 0, 1, T.[strGroup], 1 FROM #MailingTexts T
+WHERE NOT EXISTS (SELECT [intIDISObject] FROM [dbo].[ISObject] WHERE [intIDISObjectType] = 5008 AND [strExternalID] = T.[strGroup])
+INSERT INTO [dbo].[LAY_TextGroup] ([intIDISObject], [intPriority], [intOrderPriority])
+SELECT ISO.[intIDISObject], 1, 1 FROM [dbo].[ISObject] ISO
+WHERE ISO.[intIDISObjectType] = 5008 AND ISO.[strExternalID] IN (SELECT [strGroup] FROM #MailingTexts)
+	AND NOT EXISTS (SELECT [intIDTextGroup] FROM [dbo].[LAY_TextGroup] WHERE [intIDISObject] = ISO.[intIDISObject])
+
+DELETE FROM #MailingTexts WHERE [strText] IN (SELECT [strUserTextIdentifier] FROM [dbo].[LAY_UserText])
+INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [strTextID], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+SELECT 5020, T.[strTextName], @intIDNest, GETDATE(), GETDATE(), 0, 1, T.[strText], 1 FROM #MailingTexts T
+INSERT INTO [dbo].[LAY_UserText] ([intIDISObject], [strUserTextIdentifier], [intCategory], [intOrderPriority])
+SELECT ISO.[intIDISObject], T.[strText], 1, T.[intOrder] FROM #MailingTexts T
+	INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObjectType] = 5020 AND ISO.[strExternalID] = T.[strText]
+INSERT INTO [dbo].[LAY_UserTextInTextGroup] ([intIDUserText], [intIDTextGroup])
+SELECT U.[intIDUserText], G.[intIDTextGroup] FROM #MailingTexts T
+	INNER JOIN [dbo].[LAY_UserText] U ON U.[strUserTextIdentifier] = T.[strText]
+	INNER JOIN [dbo].[ISObject] GISO ON GISO.[intIDISObjectType] = 5008 AND GISO.[strExternalID] = T.[strGroup]
+	INNER JOIN [dbo].[LAY_TextGroup] G ON G.[intIDISObject] = GISO.[intIDISObject]
+DROP TABLE #MailingTexts
 GO

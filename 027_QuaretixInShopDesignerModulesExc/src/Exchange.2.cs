@@ -4,10 +4,8 @@ using System.Text;
 using System.Xml;
 using System.Windows.Forms;
 using Quaretix.InShop.BusinessLayer;
-using Quaretix.InShop.BusinessServices;
 using Quaretix.InShop.DataExchange;
-using Quaretix.Core;
-using Quaretix.Core.Common;
+using Quaretix.InShop.DataTransfer;
 
 using Quaretix.InShop.Designer.Modules.Actions;
 
@@ -15,19 +13,6 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
 {
     #region Exchange
 
-    #region Exchange.Dialogs
-    #region WizzForm
-    #region ExchangeDirect
-    public enum EnumExchangeDirect
-    {
-        None,
-        IMPORT,
-        EXPORT
-    }
-    #endregion // ExchangeDirect
-
-    #endregion // WizzForm
-    #endregion // Exchage.Dialogs
 
     #region MethodInvoker
 
@@ -41,7 +26,7 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
         #region Methods
         public void TestConnectionToServer()
         {
-            InstanceInfo inst = InstanceInfo.Instance;
+            ModuleControl inst = InstanceInfo.Instance;
             try
             {
                 // CheckExchange runs first, so an ELocalExchangeRunning raised here skips the
@@ -96,7 +81,7 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
 
         public new void OnSettingsChanged()
         { 
-            InstanceInfo inst = InstanceInfo.Instance;
+            ModuleControl inst = InstanceInfo.Instance;
             inst.OnSettingsChanged();
         }
         #region ExportData
@@ -156,12 +141,12 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
         #region ImportData
         public void ImportXmlData(string ImportName)
         {
-            ImportData(ImportName, EnumExchangeFile.ExchangeFileTypeXML);
+            ImportData(ImportName, EnumExchangeFile.XML);
         }
 
         public void ImportCSVData(string ImportName)
         {
-            ImportData(ImportName, EnumExchangeFile.ExchangeFileTypeCSV);
+            ImportData(ImportName, EnumExchangeFile.CSV);
         }
         #endregion //ImportData
 
@@ -175,8 +160,8 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
             PrepareExchange.ExchangeMethod = (EnumExchangeMethod)method;
             // ExchangeMode is set only for non-server methods. For the server method it keeps its
             // PreExchange default, so AllItems has no effect there.
-            if (PrepareExchange.ExchangeMethod!=EnumExchangeMethod.ExchangeMethodServer)
-                PrepareExchange.ExchangeMode = AllItems ? (int)EnumItemsToExport.ItemsToExportAll : (int)EnumItemsToExport.ItemsToExportChanges;
+            if (PrepareExchange.ExchangeMethod!=EnumExchangeMethod.SYNCHRONISATION)
+                PrepareExchange.ExchangeMode = AllItems ? (int)EnumExchangeMode.ALL : (int)EnumExchangeMode.CHANGES;
             // Matching ignores case because of ToUpper, and Type must not be null. An unknown name
             // matches no case, so ExchangeTypeNum keeps its default and the exchange is still
             // started.
@@ -209,7 +194,7 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
                     }
             }
 
-            InstanceInfo inst = InstanceInfo.Instance;
+            ModuleControl inst = InstanceInfo.Instance;
             inst.StartExchangeFromAgend(PrepareExchange);
         }
 
@@ -222,8 +207,8 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
             PreExchange PrepareExchange = new PreExchange();
 
             PrepareExchange.ExchangeMethod = (EnumExchangeMethod)method;
-            if (PrepareExchange.ExchangeMethod != EnumExchangeMethod.ExchangeMethodServer)
-                PrepareExchange.ExchangeMode = AllItems ? (int)EnumItemsToExport.ItemsToExportAll : (int)EnumItemsToExport.ItemsToExportChanges;
+            if (PrepareExchange.ExchangeMethod != EnumExchangeMethod.SYNCHRONISATION)
+                PrepareExchange.ExchangeMode = AllItems ? (int)EnumExchangeMode.ALL : (int)EnumExchangeMode.CHANGES;
 
             // This switch is a copy of the one in RunExchangeFromAgend. Both mappings must be kept
             // the same when an exchange type is added.
@@ -258,7 +243,7 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
             // The field is set before the request is handed to StartExchangeFromAgend, so the
             // request already carries it when the exchange starts.
             PrepareExchange.SelectDateFrom = SelectDateFrom;
-            InstanceInfo inst = InstanceInfo.Instance;
+            ModuleControl inst = InstanceInfo.Instance;
             inst.StartExchangeFromAgend(PrepareExchange);
         }
 
@@ -266,7 +251,7 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
 
         public void UploadStore()
         {
-            InstanceInfo inst = InstanceInfo.Instance;
+            ModuleControl inst = InstanceInfo.Instance;
             try
             {
                 // There is no CheckExchange call before the upload. Both the local and the remote
@@ -284,7 +269,7 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
         }
         public void ImportData(string ImportName, EnumExchangeFile ImportFileType)
         {
-            InstanceInfo inst = InstanceInfo.Instance;
+            ModuleControl inst = InstanceInfo.Instance;
             try
             {
                 // A local exchange blocks the import before the wizard is created. The outer

@@ -1,4 +1,6 @@
 using System;
+using System.Diagnostics;
+using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using Quaretix.InShop.Designer.Modules.Menu;
@@ -33,7 +35,7 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
     {
       get
       {
-        return DesignerModuleInstanceType.Singleton;
+        return DesignerModuleInstanceType.SingleMode;
       }
     }
 
@@ -41,7 +43,7 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
     {
       get
       {
-        return DesignerModuleLayoutType.Normal;
+        return DesignerModuleLayoutType.ClientArea;
       }
     }
 
@@ -77,17 +79,20 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
       ToolStripMenuItem i3=new ToolStripMenuItem(InstanceInfo.Infrastructure.LanguageManager.GetString(2413));      
       i3.Image=global::Quaretix.InShop.Designer.Modules.Exchange.Properties.Resources.import_dat_z_inshop3;
       i3.Click += ImportFrom3_Click;
-      menuItems.Items.Add(new MenuItemInfo(InstanceInfo.ModuleInstance.ModuleUniqueID, 1000, 100, 1, i3, MenuItemVisibility.Visible));
+      menuItems.Items.Add(new MenuItemInfo(InstanceInfo.ModuleInstance.ModuleUniqueID, 1000, 100, 1, i3, MenuItemVisibility.Permanent));
     }
 
     public void ImportFrom3_Click(object sender, EventArgs e)
     {
-      // The import runs in a separate main form driven by string arguments: a command name, then
-      // key=value pairs for the warehouse and the current session.
-      frmMain g=new frmMain(new string[]{"ImportFromInshop3",string.Format("StoreRoom={0}",InstanceInfo.Infrastructure.WarehouseIndex),
-                                                              string.Format("SessionID={0}",InstanceInfo.Infrastructure.BusinessCore.UserSession.IDSession)});
-      // Modal with the first open form as owner; this throws if no form is open.
-      g.ShowDialog(Application.OpenForms[0]);
+      // The import runs in the separate data-exchange program (DataExchange.exe beside the Designer)
+      // driven by string arguments: a command name, then key=value pairs for the warehouse and the
+      // current session. The Designer waits until it ends.
+      ProcessStartInfo g=new ProcessStartInfo(Path.Combine(Application.StartupPath, "DataExchange.exe"),
+                                              string.Format("ImportFromInshop3 \"StoreRoom={0}\" \"SessionID={1}\"",InstanceInfo.Infrastructure.WarehouseIndex,
+                                                              InstanceInfo.Infrastructure.BusinessCore.UserSession.IDSession));
+      g.UseShellExecute=false;
+      using (Process p=Process.Start(g))
+        p.WaitForExit();
       // Cached data may be stale after an import, so the cache is cleared whether or not the panel
       // exists.
       InstanceInfo.Infrastructure.CacheManager.ClearCache();

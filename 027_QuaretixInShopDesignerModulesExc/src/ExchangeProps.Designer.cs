@@ -5,7 +5,6 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
     using Quaretix.InShop.Designer.GUI.Components;
     using Quaretix.InShop.Designer.GUI.Dialogs;
     using Quaretix.InShop.Global;
-    using Quaretix.InShop.DataExchange.Taskers;
     using Quaretix.InShop.Designer.Codebooks;
     using System.Windows.Forms;
     using System.Drawing;

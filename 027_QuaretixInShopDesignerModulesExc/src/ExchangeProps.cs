@@ -9,12 +9,12 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
     using System.Windows.Forms;
     using Quaretix.InShop.Designer.Codebooks;
     using Quaretix.InShop.DataExchange;
+    using Quaretix.InShop.DataTransfer;
     using Quaretix.InShop.Designer.GUI.Components;
     using Quaretix.InShop.Designer.GUI.Dialogs;
     using Quaretix.InShop.Global;
     using Quaretix.InShop.LayoutModule;
     using System.Xml;
-    using Quaretix.InShop.DataExchange.Taskers;
 
     public partial class ExchangeProps : Form
     {
@@ -75,13 +75,13 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
             // same mapping in reverse.
             switch (prop.ExchangeMethod)
             {
-                case EnumExchangeMethod.ToClient:
+                case EnumExchangeMethod.SYNCHRONISATION:
                     this.cbExchType.SelectedIndex = 0;
                     break;
-                case EnumExchangeMethod.ToServer:
+                case EnumExchangeMethod.DOWNLOADFROMSERVERTODB:
                     this.cbExchType.SelectedIndex = 1;
                     break;
-                case EnumExchangeMethod.FromClient:
+                case EnumExchangeMethod.UPLOADTOSERVERFROMDB:
                     this.cbExchType.SelectedIndex = 2;
                     break;
             }
@@ -105,11 +105,11 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
             if ((prop.ExchangeTypeNum | 4) == prop.ExchangeTypeNum) cblExchAgends.SetItemChecked(4, true);
 
 
-            this.rbExchAllData.Checked = (prop.ExchangeMode == EnumExchangeMode.All);
+            this.rbExchAllData.Checked = (prop.ExchangeMode == (int)EnumExchangeMode.ALL);
             this.chbExchFiles.Checked = true;
             this.rbExchSelected.Visible = prop.SelectDateFrom;
             this.dtFrom.Visible = prop.SelectDateFrom;
-            if ((prop.ExchangeMode == EnumExchangeMode.LastChanged) && prop.SelectDateFrom)
+            if ((prop.ExchangeMode == (int)EnumExchangeMode.CHANGES) && prop.SelectDateFrom)
             {
                 this.rbExchSelected.Checked = true;
             }
@@ -181,13 +181,13 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
             switch (this.cbExchType.SelectedIndex)
             {
                 case 0:
-                    info.ExchangeMethod = EnumExchangeMethod.ToClient;
+                    info.ExchangeMethod = EnumExchangeMethod.SYNCHRONISATION;
                     break;
                 case 1:
-                    info.ExchangeMethod = EnumExchangeMethod.ToServer;
+                    info.ExchangeMethod = EnumExchangeMethod.DOWNLOADFROMSERVERTODB;
                     break;
                 case 2:
-                    info.ExchangeMethod = EnumExchangeMethod.FromClient;
+                    info.ExchangeMethod = EnumExchangeMethod.UPLOADTOSERVERFROMDB;
                     break;
             }
             info.CheckImportCustAndOrders = this.cbExchCheckCusts.SelectedIndex;
@@ -214,17 +214,17 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
             }
             if (this.rbExchAllData.Checked)
             {
-                info.ExchangeMode = EnumExchangeMode.All;
+                info.ExchangeMode = (int)EnumExchangeMode.ALL;
             }
             if (this.rbExchChangeData.Checked)
             {
-                info.ExchangeMode = EnumExchangeMode.LastChanged;
+                info.ExchangeMode = (int)EnumExchangeMode.CHANGES;
             }
             // The "from date" mode applies only when neither other radio button is checked, and
             // DateFrom is set only in that case.
             if ((!this.rbExchAllData.Checked && !this.rbExchChangeData.Checked) && this.rbExchSelected.Checked)
             {
-                info.ExchangeMode = EnumExchangeMode.Selected;
+                info.ExchangeMode = (int)EnumExchangeMode.CHANGES;
                 info.DateFrom = this.dtFrom.Value;
             }
             return info;

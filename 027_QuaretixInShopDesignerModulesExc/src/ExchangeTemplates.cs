@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
-using Quaretix.InShop.SharedStructures.DataExchange;
-using Quaretix.InShop.Designer.Helpers;
 using System.IO;
 using System.Windows.Forms;
 using Quaretix.InShop.DataExchange;
@@ -106,17 +104,17 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
       if (Data is ExportData)
         switch (Data.ExchangeFileType)
         {
-          case EnumExchangeFile.csv:
+          case EnumExchangeFile.CSV:
             if (InstanceInfo.Infrastructure.SQLConfig.ValueExists(SCHEMA_EXPORT, SCHEMA_EXPORT_CSV))
               sSchema = InstanceInfo.Infrastructure.SQLConfig.ReadString(SCHEMA_EXPORT, SCHEMA_EXPORT_CSV);
             break;
           // The csv and dsv file types share one stored value, so a template saved for one shows
           // up for the other.
-          case EnumExchangeFile.dsv:
+          case EnumExchangeFile.TXT:
             if (InstanceInfo.Infrastructure.SQLConfig.ValueExists(SCHEMA_EXPORT, SCHEMA_EXPORT_CSV))
               sSchema = InstanceInfo.Infrastructure.SQLConfig.ReadString(SCHEMA_EXPORT, SCHEMA_EXPORT_CSV);
             break;
-          case EnumExchangeFile.xml:
+          case EnumExchangeFile.XML:
             if (InstanceInfo.Infrastructure.SQLConfig.ValueExists(SCHEMA_EXPORT, SCHEMA_EXPORT_XML))
               sSchema = InstanceInfo.Infrastructure.SQLConfig.ReadString(SCHEMA_EXPORT, SCHEMA_EXPORT_XML);
             break;
@@ -125,15 +123,15 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
         if (Data is ImportData)
           switch (Data.ExchangeFileType)
           {
-            case EnumExchangeFile.csv:
+            case EnumExchangeFile.CSV:
               if (InstanceInfo.Infrastructure.SQLConfig.ValueExists(SCHEMA_IMPORT, SCHEMA_IMPORT_CSV))
                 sSchema = InstanceInfo.Infrastructure.SQLConfig.ReadString(SCHEMA_IMPORT, SCHEMA_IMPORT_CSV);
               break;
-            case EnumExchangeFile.dsv:
+            case EnumExchangeFile.TXT:
               if (InstanceInfo.Infrastructure.SQLConfig.ValueExists(SCHEMA_IMPORT, SCHEMA_IMPORT_CSV))
                 sSchema = InstanceInfo.Infrastructure.SQLConfig.ReadString(SCHEMA_IMPORT, SCHEMA_IMPORT_CSV);
               break;
-            case EnumExchangeFile.xml:
+            case EnumExchangeFile.XML:
               if (InstanceInfo.Infrastructure.SQLConfig.ValueExists(SCHEMA_IMPORT, SCHEMA_EXPORT_XML))
                 sSchema = InstanceInfo.Infrastructure.SQLConfig.ReadString(SCHEMA_IMPORT, SCHEMA_EXPORT_XML);
               break;
@@ -161,13 +159,13 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
       if (Data is ExportData)
         switch (Data.ExchangeFileType)
         {
-          case EnumExchangeFile.csv:
+          case EnumExchangeFile.CSV:
             InstanceInfo.Infrastructure.SQLConfig.WriteValue(SCHEMA_EXPORT, SCHEMA_EXPORT_CSV, sSchema);
             break;
-          case EnumExchangeFile.dsv:
+          case EnumExchangeFile.TXT:
             InstanceInfo.Infrastructure.SQLConfig.WriteValue(SCHEMA_EXPORT, SCHEMA_EXPORT_CSV, sSchema);
             break;
-          case EnumExchangeFile.xml:
+          case EnumExchangeFile.XML:
             InstanceInfo.Infrastructure.SQLConfig.WriteValue(SCHEMA_EXPORT, SCHEMA_EXPORT_XML, sSchema);
             break;
         }
@@ -175,13 +173,13 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
         if (Data is ImportData)
           switch (Data.ExchangeFileType)
           {
-            case EnumExchangeFile.csv:
+            case EnumExchangeFile.CSV:
               InstanceInfo.Infrastructure.SQLConfig.WriteValue(SCHEMA_IMPORT, SCHEMA_IMPORT_CSV, sSchema);
               break;
-            case EnumExchangeFile.dsv:
+            case EnumExchangeFile.TXT:
               InstanceInfo.Infrastructure.SQLConfig.WriteValue(SCHEMA_IMPORT, SCHEMA_IMPORT_CSV, sSchema);
               break;
-            case EnumExchangeFile.xml:
+            case EnumExchangeFile.XML:
               InstanceInfo.Infrastructure.SQLConfig.WriteValue(SCHEMA_IMPORT, SCHEMA_EXPORT_XML, sSchema);
               break;
           }

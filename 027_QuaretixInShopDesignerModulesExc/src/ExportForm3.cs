@@ -4,7 +4,6 @@ using System.Data;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using Quaretix.InShop.Infrastructure;
 using System.IO;
 using Quaretix.InShop.DataExchange;
 
@@ -92,7 +91,7 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
             clientControl.InitCore(Path.Combine(InstanceInfo.Infrastructure.DesignerPaths.ApplicationRoot, "Config\\config.xml"),
                 InstanceInfo.Infrastructure.BusinessCore.UserSession.IDSession,
                 InstanceInfo.Infrastructure.WarehouseIndex.ToString());
-            clientControl.ExchangeMethod = EnumExchangeMethod.DataSet;
+            clientControl.ExchangeMethod = EnumExchangeMethod.ONLYEXPORT;
             clientControl.ProtocolPath =  Path.Combine(InstanceInfo.Infrastructure.DesignerPaths.LocalUser, "ExportProtocol.xml");
             clientControl.ExportXmlSchema = Path.Combine(
                 InshopInstaller.GetRoot(),
@@ -133,27 +132,27 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
             // and CriticalError and Warning share text 1727.
             switch (Args.Result)
             {
-                case EnumFinishState.CriticalError:
+                case EnumFinishState.ABORT:
                     {
                         finishControl.Result = InstanceInfo.Infrastructure.LanguageManager.GetString(1727);
                         finishControl.ShowProtocol();
                         break;
                     }
 
-                case EnumFinishState.Stopped:
+                case EnumFinishState.CANCELLED:
                     {
                         finishControl.Result = InstanceInfo.Infrastructure.LanguageManager.GetString(1726);
                         finishControl.ShowProtocol();
                         break;
                     }
 
-                case EnumFinishState.Success:
+                case EnumFinishState.SUCCESS:
                     {
                         finishControl.Result = InstanceInfo.Infrastructure.LanguageManager.GetString(1725);
                         break;
                     }
 
-                case EnumFinishState.Warning:
+                case EnumFinishState.WITHERRORS:
                     {
                         finishControl.Result = InstanceInfo.Infrastructure.LanguageManager.GetString(1727);
                         finishControl.ShowProtocol();

@@ -281,7 +281,7 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
             this.lbDescription.AcceptsTab = true;
             this.lbDescription.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.lbDescription.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
-            this.lbDescription.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+            this.lbDescription.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
             this.lbDescription.LabelSpacing = 3;
             this.lbDescription.LabelText = "Popis pole";
             this.lbDescription.Location = new System.Drawing.Point(8, 196);

@@ -7,7 +7,6 @@ using System.Text;
 using System.Windows.Forms;
 using Quaretix.InShop.DataExchange;
 using Quaretix.InShop.Misc.General;
-using csvmapping = Quaretix.InShop.Designer.Modules.Exchange.ExchangerDefinitionCls.CSVMapping;
 using Quaretix.InShop.Designer.GUI.Components;
 
 namespace Quaretix.InShop.Designer.Modules.Exchange
@@ -142,7 +141,7 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
             // Object nodes only group their children and are never listed, but their children are
             // still walked; a disabled non-object node is hidden while its children are still
             // walked too.
-            if (Node.ItemTypeEnum != CSVNode.EnumObjectType.Object)
+            if (Node.ItemTypeEnum != CSVNode.EnumObjectType.ISOBJECTBASE)
             {
                 if (!Node.TreeDisabled)
                 {
@@ -384,11 +383,11 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
 
             // Both sides are lowered and stripped of diacritics, so a search without accents still
             // matches an accented name; an empty search lists every node.
-            String search = txbSearch.Text.ToLower().RemoveDiacriticsStr();
+            String search = StringUtils.RemoveDiacriticsStr(txbSearch.Text.ToLower());
 
             foreach (CSVNode item in allNodes)
             {
-                if (item.DisplayName.ToLower().RemoveDiacriticsStr().Contains(search.ToLower())) lNodes.Items.Add(item);
+                if (StringUtils.RemoveDiacriticsStr(item.DisplayName.ToLower()).Contains(search.ToLower())) lNodes.Items.Add(item);
             }
 
             // Ticking here also raises ItemCheck, but these nodes are already bound to this

@@ -7,22 +7,14 @@ using System.Security.Cryptography;
 
 using System.Windows.Forms;
 
-using Quaretix.InShop.Infrastructure;
-using Quaretix.InShop.Exchange;
 
 using Quaretix.InShop.Designer.Modules.Exchange.Properties;
-using Quaretix.InShop.Dialogs;
 
 using Quaretix.InShop.DataTransfer;
-using Quaretix.InShop.Data;
-using Quaretix.InShop.Business;
-using Quaretix.InShop.Exchange.DataExchange;
 using Quaretix.InShop.Designer;
 
-using Quaretix.ConfigManager;
 using System.Drawing.Imaging;
 
-using InstanceInfo = Quaretix.InShop.Designer.InstanceInfo;
 using Quaretix.InShop.DataExchange;
 
 namespace Quaretix.InShop.Designer.Modules.Exchange
@@ -270,16 +262,16 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
             // Any state outside these four cases clears the icon, because img stays null.
             switch (state)
             {
-                case EnumFinishState.CriticalError :
+                case EnumFinishState.ABORT :
                     img = Resources.criticalError_36x35;                    
                     break;
-                 case EnumFinishState.Stopped:
+                 case EnumFinishState.CANCELLED:
                     img = Resources.Stop_30x30;
                     break;
-                case EnumFinishState.Warning:
+                case EnumFinishState.WITHERRORS:
                     img = Resources.WithErrors_25x25;
                     break;
-                case EnumFinishState.Success:
+                case EnumFinishState.SUCCESS:
                     img = Resources.success_36x35;
                     break;
             }

@@ -92,33 +92,33 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
     {
       switch (objecttype)
       {
-        case ISObjectTypeEnum.isotProducts: return "Zboží";
-        case ISObjectTypeEnum.isotProductGroups: return "Kategorie";
-        case ISObjectTypeEnum.isotProductVendors: return "Výrobci";
+        case ISObjectTypeEnum.PRODUCT: return "Zboží";
+        case ISObjectTypeEnum.LEVEL: return "Kategorie";
+        case ISObjectTypeEnum.MANUFACTURER: return "Výrobci";
 
-        case ISObjectTypeEnum.isotPriceLevels: return "Ceníky";
+        case ISObjectTypeEnum.PRICELIST: return "Ceníky";
 
-        case ISObjectTypeEnum.isotProperties: return "Vlastnosti";
-        case ISObjectTypeEnum.isotPropertyGroups: return "Skupiny vlastností";
-        case ISObjectTypeEnum.isotPropertyValues: return "Hodnoty vlastností";
+        case ISObjectTypeEnum.PROPERTY: return "Vlastnosti";
+        case ISObjectTypeEnum.PROPERTYGROUP: return "Skupiny vlastností";
+        case ISObjectTypeEnum.PROPERTYTEXTVALUE: return "Hodnoty vlastností";
 
-        case ISObjectTypeEnum.isotCustomers: return "Zákazníci";
+        case ISObjectTypeEnum.ACCOUNT: return "Zákazníci";
 
 
 
-        case ISObjectTypeEnum.isotOrders: return "Objednávky";
-        case ISObjectTypeEnum.isotOrderItems: return "Položky objednávek";
-        case ISObjectTypeEnum.isotCustomerGroups: return "Skupiny zákazníků";
+        case ISObjectTypeEnum.ORDER: return "Objednávky";
+        case ISObjectTypeEnum.ORDEREDPRODUCT: return "Položky objednávek";
+        case ISObjectTypeEnum.ACCOUNTGROUP: return "Skupiny zákazníků";
 
-        case ISObjectTypeEnum.isotComponentGroups: return "Skupiny komponent";
-        case ISObjectTypeEnum.isotOrderComponents: return "Komponenty v objednávkách";
+        case ISObjectTypeEnum.COMPONENTGROUP: return "Skupiny komponent";
+        case ISObjectTypeEnum.COMPONENTOFORDEREDPRODUCT: return "Komponenty v objednávkách";
 
-        case ISObjectTypeEnum.isotCountries: return "Země";
-        case ISObjectTypeEnum.isotCurrencies: return "Měny";
+        case ISObjectTypeEnum.COUNTRY: return "Země";
+        case ISObjectTypeEnum.CURRENCY: return "Měny";
 
-        case ISObjectTypeEnum.isotSuppliers: return "Dodavatelé";
+        case ISObjectTypeEnum.SUPPLIER: return "Dodavatelé";
 
-        case ISObjectTypeEnum.isotVATRates: return "Sazby DPH";
+        case ISObjectTypeEnum.VATRATE: return "Sazby DPH";
 
         default: return objecttype.ToString();
       }
@@ -126,12 +126,12 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
 
     private void AddHeader(string key, string header)
     {
-      grid.AddHeader(key, header, true);
+      grid.AddHeader(key, header, true, 0);
     }
 
     private void AddText(string key, string header)
     {
-      grid.AddStringPropertyItemReadOnly(key, header, string.Empty);
+      grid.AddStringPropertyItemReadOnly(key, header, string.Empty, false);
     }
 
     private void AddRow(string key, string defCaption, int value)

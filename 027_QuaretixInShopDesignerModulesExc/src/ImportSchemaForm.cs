@@ -7,7 +7,6 @@ namespace Quaretix.InShop.Designer.Modules.Exchange {
     using System.Xml;
 
     using Quaretix.InShop.Misc.General;
-    using Quaretix.InShop.Misc.Reflection;
     using Quaretix.InShop.DataExchange;
     using Quaretix.InShop.BusinessLayer;
 

@@ -11,20 +11,12 @@ using System.Windows.Forms;
 
 using Quaretix.InShop.Designer;
 using Quaretix.InShop.DataExchange;
-using Quaretix.InShop.Filters;
-using Quaretix.InShop.Dialogs.InformationForm;
-using Quaretix.InShop.Infrastructure;
 
 using System.IO;
 
 using Quaretix.InShop.DataTransfer;
-using Quaretix.InShop.Data;
-using Quaretix.ConfigManager;
 using System.Xml;
-using Quaretix.InShop.Exchange;
 
-using Engines.CSV;
-using Quaretix.InShop.Business;
 
 #endregion
 
@@ -165,7 +157,7 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
             
             clientControl.ForcedImportType = _Data.ImportMode;
 
-            clientControl.ExchangeMethod = EnumExchangeMethod.Document;
+            clientControl.ExchangeMethod = EnumExchangeMethod.ONLYIMPORT;
             clientControl.WithFiles = _Data.WithFiles;
             // The same WithFiles flag drives both attached-file transfer and building the import
             // file list, so the two always agree.
@@ -255,7 +247,7 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
             finishControl.ImportState = Args.Result;
             switch (Args.Result)
             {
-                case EnumFinishState.CriticalError:
+                case EnumFinishState.ABORT:
                     {
                         // CriticalError and Warning share text 2327. Only the icon tells them
                         // apart.
@@ -264,14 +256,14 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
                         break;
                     }
 
-                case EnumFinishState.Stopped:
+                case EnumFinishState.CANCELLED:
                     {
                         finishControl.Result = InstanceInfo.Infrastructure.LanguageManager.GetString(2326);
                         finishControl.ShowProtocol();
                         break;
                     }
 
-                case EnumFinishState.Success:
+                case EnumFinishState.SUCCESS:
                     {
                         // On success, Next is turned into a closing button with
                         // DialogResult.Cancel, and Back and Cancel are disabled, so a completed
@@ -285,7 +277,7 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
                         break;
                     }
 
-                case EnumFinishState.Warning:
+                case EnumFinishState.WITHERRORS:
                     {
                         finishControl.Result = InstanceInfo.Infrastructure.LanguageManager.GetString(2327);
                         finishControl.ShowProtocol();

@@ -907,9 +907,9 @@ namespace Quaretix.InShop.Designer.Modules.Exchange {
             exchangeForm.ExchangeClientControl.WithFiles = preExchange.WithFiles;
 
             switch (preExchange.ExchangeMethod) {
-                case EnumExchangeMethod.TEST:
+                case EnumExchangeMethod.TESTCONNECTION:
                     return;
-                case EnumExchangeMethod.SMTPOut:
+                case EnumExchangeMethod.UPLOADTOSERVERFROMDB:
                     break;
                 default:
                     break;
@@ -928,7 +928,7 @@ namespace Quaretix.InShop.Designer.Modules.Exchange {
                 // The user is asked only while the action is still running and has not been
                 // cancelled. If the user answers No, the form and exchangeForm are kept and the
                 // running flag stays set.
-                if (exchangeForm.ExchangeClientControl.ActionRunning && exchangeForm.finishState != EnumFinishState.Cancelled) {
+                if (exchangeForm.ExchangeClientControl.ActionRunning && exchangeForm.finishState != EnumFinishState.CANCELLED) {
                     if (StandardHTMLDialog.Show(InstanceInfo.Infrastructure.LanguageManager.GetString(StringId.MessageCaptionDialog), InstanceInfo.Infrastructure.LanguageManager.GetString(StringId.ExchangeInProgressSuspend), MessageBoxButtons.YesNo) == DialogResult.Yes) {
                         try {
                             exchangeForm.ExchangeClientControl.DeInitCore();
@@ -968,7 +968,7 @@ namespace Quaretix.InShop.Designer.Modules.Exchange {
 
                 //Set transfer status
                 switch (Args.Result) {
-                    case EnumFinishState.Cancelled:
+                    case EnumFinishState.CANCELLED:
                         try {
                             lastTransferStatus = TransferStatus.Cancelled;
                             _ExchangeRunning = false;
@@ -976,18 +976,13 @@ namespace Quaretix.InShop.Designer.Modules.Exchange {
                             ProtocolSender.Instance.LogException(ex);
                         }
                         break;
-                    case EnumFinishState.Completed:
+                    case EnumFinishState.SUCCESS:
                         lastTransferStatus = TransferStatus.OK;
                         break;
-                    case EnumFinishState.CompletedWithWarnings:
+                    case EnumFinishState.WITHERRORS:
                         lastTransferStatus = TransferStatus.Warning;
                         break;
-                    case EnumFinishState.Warning:
-                        // A Warning finish is recorded as Cancelled. ShowExchangeResult then
-                        // reports it as an interruption rather than a failure.
-                        lastTransferStatus = TransferStatus.Cancelled;
-                        break;
-                    case EnumFinishState.Aborted:
+                    case EnumFinishState.ABORT:
                         lastTransferStatus = TransferStatus.Aborted;
                         break;
                     default:
@@ -1000,7 +995,7 @@ namespace Quaretix.InShop.Designer.Modules.Exchange {
                 DisposeExchangeForm();
 
                 //Inform testing connection
-                if (exchangeMethod == EnumExchangeMethod.TEST) {
+                if (exchangeMethod == EnumExchangeMethod.TESTCONNECTION) {
                     // Arguments for ShowTestConnectionResult, in this order: whether the test
                     // succeeded, and whether it was cancelled.
                     object[] args = new object[] { lastTransferStatus == TransferStatus.OK, lastTransferStatus == TransferStatus.Cancelled };
@@ -1012,7 +1007,7 @@ namespace Quaretix.InShop.Designer.Modules.Exchange {
                 } else {
 
                     // Notifikace o vysledku exchange
-                    if (!_Autosync && (exchangeMethod == EnumExchangeMethod.SMTPOut || exchangeMethod == EnumExchangeMethod.GETConfig || exchangeMethod == EnumExchangeMethod.GETMessage || exchangeMethod == EnumExchangeMethod.UploadStore)) {
+                    if (!_Autosync && (exchangeMethod == EnumExchangeMethod.UPLOADTOSERVERFROMDB || exchangeMethod == EnumExchangeMethod.DOWNLOADFROMSERVERTODB || exchangeMethod == EnumExchangeMethod.SYNCHRONISATION || exchangeMethod == EnumExchangeMethod.UPLOAD_STORE)) {
                         ShowExchangeResult(lastTransferStatus == TransferStatus.OK, lastTransferStatus == TransferStatus.Cancelled);
                     }
                 }
@@ -1038,7 +1033,7 @@ namespace Quaretix.InShop.Designer.Modules.Exchange {
                 InstanceInfo.Infrastructure.CacheManager.ClearCache();
 
                 if (InstanceInfo.Instance != null) {
-                    if (exchangeMethod != EnumExchangeMethod.TEST) {
+                    if (exchangeMethod != EnumExchangeMethod.TESTCONNECTION) {
                         InstanceInfo.Infrastructure.ModuleManager.InvokeModuleMethod("__$$ModuleBroadcast$_", "RefreshData");
                         InstanceInfo.Infrastructure.ModuleManager.InvokeModuleMethod("__$$ModuleBroadcast$_", "Refresh");
                     }
@@ -1056,9 +1051,8 @@ namespace Quaretix.InShop.Designer.Modules.Exchange {
                 CaptionAdd += " - " + InstanceInfo.Infrastructure.ConfigManager.ReadValue(result, WWW_ADDRESS);
             }
 
-            // Results are suppressed after a user cancel. A Warning finish still reaches this
-            // method with Cancel true and shows the interruption message.
-            if (exchangeFormfinishState != DataExchange.EnumFinishState.Cancelled) // don't show when exchange was cancelled by the user.
+            // Results are suppressed after a user cancel.
+            if (exchangeFormfinishState != DataExchange.EnumFinishState.CANCELLED) // don't show when exchange was cancelled by the user.
             {
                 if (Completed) {
                     WarningMessage = InstanceInfo.Infrastructure.LanguageManager.GetString(StringId.ExchangeSuccessful);
@@ -1120,7 +1114,7 @@ namespace Quaretix.InShop.Designer.Modules.Exchange {
             // PrepareExchangeForm stops after copying the settings, and ExchangeCompleted reports
             // the result to the calling module instead of showing a dialog.
             PreExchange preTest = new PreExchange();
-            preTest.ExchangeMethod = EnumExchangeMethod.TEST;
+            preTest.ExchangeMethod = EnumExchangeMethod.TESTCONNECTION;
             StartExchange(false, preTest);
         }
 
@@ -1149,7 +1143,7 @@ namespace Quaretix.InShop.Designer.Modules.Exchange {
             exchangeForm.ExchangeClientControl.SendNewsLetter = false;
             exchangeForm.ExchangeClientControl.ShowMailingPreview = false;
             exchangeForm.ExchangeClientControl.ExportXmlSchema = ExportXmlSchema;
-            exchangeForm.ExchangeClientControl.ExchangeMethod = EnumExchangeMethod.UploadStore;
+            exchangeForm.ExchangeClientControl.ExchangeMethod = EnumExchangeMethod.UPLOAD_STORE;
             exchangeForm.ExchangeClientControl.ExchangeMode = 1;
             exchangeForm.ExchangeClientControl.ExchangeType = "STORE";
             exchangeForm.ExchangeClientControl.WithFiles = false;
@@ -1194,22 +1188,17 @@ namespace Quaretix.InShop.Designer.Modules.Exchange {
         /// <returns></returns>
         private TransferStatus GetLastTransferFromDB(TransferStatus ActiveStatus) {
             // Reads the finish state of the last logged exchange as an integer and maps it onto
-            // the panel's own status values. Any value not listed, including the raw value for
-            // Cancelled, returns ActiveStatus unchanged. When ActiveStatus is NotTransferredYet,
+            // the panel's own status values. Any value not listed returns ActiveStatus unchanged. When ActiveStatus is NotTransferredYet,
             // the last-exchange panel therefore stays hidden.
             int lastProtocolStatus = Convert.ToInt32(InstanceInfo.Infrastructure.DbEngine.ExecuteScalar(CommandType.StoredProcedure, "sp_Exch__getlastprotocolstatus"));
             switch (lastProtocolStatus) {
-                case (int)Quaretix.InShop.DataExchange.EnumFinishState.Aborted:
+                case (int)Quaretix.InShop.DataExchange.EnumFinishState.ABORT:
                     return TransferStatus.Error;
-                // A Warning finish state is shown as Cancelled, the same mapping ExchangeCompleted
-                // uses for a live result.
-                case (int)Quaretix.InShop.DataExchange.EnumFinishState.Warning:
-                    return TransferStatus.Cancelled;
-                case (int)Quaretix.InShop.DataExchange.EnumFinishState.Stopped:
+                case (int)Quaretix.InShop.DataExchange.EnumFinishState.CANCELLED:
                     return TransferStatus.Stopped;
-                case (int)Quaretix.InShop.DataExchange.EnumFinishState.CompletedWithWarnings:
+                case (int)Quaretix.InShop.DataExchange.EnumFinishState.WITHERRORS:
                     return TransferStatus.Warning;
-                case (int)Quaretix.InShop.DataExchange.EnumFinishState.Completed:
+                case (int)Quaretix.InShop.DataExchange.EnumFinishState.SUCCESS:
                     return TransferStatus.OK;
                 default:
                     return ActiveStatus;
@@ -1281,7 +1270,7 @@ namespace Quaretix.InShop.Designer.Modules.Exchange {
 
         private void pnlClientArea_Paint(object sender, PaintEventArgs e) {
             try {
-                ColorElementData colorData = ThemeColorManager.GetColorElementData(ColorElement.Standard_Background);
+                ColorElementData colorData = ThemeColorManager.GetColorElementData(ColorElement.FormGradientBackground);
                 // The sender must be a Panel. The gradient comes from the current theme's standard
                 // background.
                 using (LinearGradientBrush br = new LinearGradientBrush(((Panel)sender).ClientRectangle, colorData.FirstColor, colorData.SecondColor, colorData.GradientAngle)) {
@@ -1479,7 +1468,7 @@ namespace Quaretix.InShop.Designer.Modules.Exchange {
                     // The licence limits are checked only for runs that export, meaning EXPORT or
                     // IMPORT_AND_EXPORT. Import-only runs are allowed even when limits are
                     // exceeded.
-                    if ((exchangeProps.SelectedExchangeType != ExchangeProps.EnumDataExchangeType.EXPORT && exchangeProps.SelectedExchangeType != ExchangeProps.EnumDataExchangeType.IMPORT_AND_EXPORT)
+                    if ((exchangeProps.SelectedExchangeType != ExchangeProps.EnumDataExchangeType.EXPORT && exchangeProps.SelectedExchangeType != ExchangeProps.EnumDataExchangeType.SYNC)
                         || CheckRestrictions())
                     {
                         saveExchangeValues = exchangeProps.SaveSettings();

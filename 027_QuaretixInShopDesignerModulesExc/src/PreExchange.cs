@@ -232,14 +232,14 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
             // the templates were still rebuilt and the folder created.
             switch (_ExchangeMethod)
             {
-                case EnumExchangeMethod.FTP_EXPORT:
+                case EnumExchangeMethod.SYNCHRONISATION:
                     _ExportTemplate = Path.Combine(dir, XMLFILE_ACTIVE_EXPORT);
                     _ExportXmlSchema.Save(_ExportTemplate);
 
                     _ImportTemplate = Path.Combine(dir, XMLFILE_ACTIVE_IMPORT);
                     _ImportXmlSchema.Save(_ImportTemplate);
                     break;
-                case EnumExchangeMethod.HTTP_IMPORT:
+                case EnumExchangeMethod.DOWNLOADFROMSERVERTODB:
                     // Both branches save under the active export file name; when rewriting
                     // everything on the client the export template is saved as the import
                     // template.
@@ -254,11 +254,11 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
                         _ExportXmlSchema.Save(_ImportTemplate);
                     }
                     break;
-                case EnumExchangeMethod.LOCAL_IMPORT:
+                case EnumExchangeMethod.UPLOADTOSERVERFROMDB:
                     _ExportTemplate = Path.Combine(dir, XMLFILE_ACTIVE_EXPORT);
                     _ExportXmlSchema.Save(_ExportTemplate);
                     break;
-                case EnumExchangeMethod.WEBUPLOAD_EXPORT:
+                case EnumExchangeMethod.UPLOAD_STORE:
                     // Web upload reuses the store template name, so the saved file lands under the
                     // same name as the store template in the user's folder.
                     _ExportTemplate = Path.Combine(dir, XMLFILE_STORE_EXPORT);
@@ -276,7 +276,7 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
         {
             // The method is forced to FTP_EXPORT so both templates are written below, whatever was
             // set before.
-            _ExchangeMethod = EnumExchangeMethod.FTP_EXPORT;  // musi se nastavit jinak se to nezapise
+            _ExchangeMethod = EnumExchangeMethod.SYNCHRONISATION;  // musi se nastavit jinak se to nezapise
             _ExchangeMode = 1;                                // nastaveni importu
             // SyncAgend is a bit mask of areas: 1 catalogue, 2 customers, 4 layout, 8 settings, 16
             // orders, 32 store. For example 9 selects settings and catalogue.

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.DataTransfer;
 using Quaretix.InShop.Designer.Codebooks;
+using Quaretix.InShop.LayoutModule;
 
 namespace Quaretix.InShop.Designer.Modules.Exchange
 {

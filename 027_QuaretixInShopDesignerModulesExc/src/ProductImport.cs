@@ -12,7 +12,6 @@ using Quaretix.InShop.Designer.GUI;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.GUI.Dialogs;
 using Quaretix.InShop.Designer.Modules;
-using Quaretix.InShop.Modules.CAIS;
 
 namespace Quaretix.InShop.Designer.Modules.Exchange
     {
@@ -89,7 +88,7 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
                 return res;
             }
 
-            void IWizzardItem.LoadConfig(Quaretix.InShop.DataExchange.IExchangeData ExchangeData)
+            void IWizzardItem.LoadConfig(IExchangeData ExchangeData)
             {
                 (this.ParentForm as WizzForm).PictureVisible = true;
                 if (FirstRun)
@@ -120,8 +119,8 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
                 // The drop-way choice is shown only for a simple import. It is still passed on in
                 // FillData whatever the mode.
                 importData = ExchangeData as ImportData;
-                this.cbDropWay.Visible = (importData.ImportMode == DataExchange.EnumImportMode.SimpleImport);
-                this.lDropWay.Visible = (importData.ImportMode == DataExchange.EnumImportMode.SimpleImport);
+                this.cbDropWay.Visible = (importData.ImportMode == DataExchange.EnumImportMode.ALL);
+                this.lDropWay.Visible = (importData.ImportMode == DataExchange.EnumImportMode.ALL);
 
                 // Restoring comes after the lists are filled and after importData is set, so that
                 // saved keys can be matched against listed items.
@@ -350,9 +349,9 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
                     // turns these into localized text, and the order of the list is the index
                     // saved as DropWay.
                     this.cbDropWay.Items.Clear();
-                    this.cbDropWay.Items.Add(SpecialProductImport.EnumDropWay.DropAll);
-                    this.cbDropWay.Items.Add(SpecialProductImport.EnumDropWay.DropOnlyNotDefinedInDepartment);
-                    this.cbDropWay.Items.Add(SpecialProductImport.EnumDropWay.DropOnlyFromDepartment);
+                    this.cbDropWay.Items.Add(SpecialProductImport.EnumDropWay.DELETE);
+                    this.cbDropWay.Items.Add(SpecialProductImport.EnumDropWay.DELETESELDEPARTMENT);
+                    this.cbDropWay.Items.Add(SpecialProductImport.EnumDropWay.DELETEINLEVELS);
                     this.cbDropWay.SelectedIndex = 0;
                 }
                 finally
@@ -451,13 +450,13 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
                 if (e.ListItem is SpecialProductImport.EnumDropWay)
                     switch ((SpecialProductImport.EnumDropWay)e.ListItem)
                     {
-                        case SpecialProductImport.EnumDropWay.DropAll :
+                        case SpecialProductImport.EnumDropWay.DELETE :
                             e.Value = InstanceInfo.Infrastructure.LanguageManager.GetString(2381);
                             break;
-                        case SpecialProductImport.EnumDropWay.DropOnlyNotDefinedInDepartment:
+                        case SpecialProductImport.EnumDropWay.DELETESELDEPARTMENT:
                             e.Value = InstanceInfo.Infrastructure.LanguageManager.GetString(2382);
                             break;
-                        case SpecialProductImport.EnumDropWay.DropOnlyFromDepartment :
+                        case SpecialProductImport.EnumDropWay.DELETEINLEVELS :
                             e.Value = InstanceInfo.Infrastructure.LanguageManager.GetString(2383);
                             break;
                     }

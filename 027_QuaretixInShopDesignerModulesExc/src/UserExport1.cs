@@ -8,10 +8,8 @@ using Quaretix.InShop.Designer.Codebooks;
 using Quaretix.InShop.Misc.General;
 using Quaretix.InShop.Designer.Modules.Exchange.Properties;
 using System.IO;
-using Quaretix.InShop.Hinta.Module.Search.Iface;
 using System.Xml.XPath;
 using Quaretix.InShop.DataExchange;
-using Quaretix.InShop.Designer.DataExchange;
 using Quaretix.InShop.Designer.GUI.Components;
 
 namespace Quaretix.InShop.Designer.Modules.Exchange

@@ -149,6 +149,14 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
 
         #endregion
 
+        private System.Windows.Forms.PictureBox pictureBox1;
+        private System.Windows.Forms.Button btnCancel;
+        private Quaretix.InShop.Designer.GUI.Components.DoubleBufferedPanel pnlBack;
+        private Quaretix.InShop.Designer.GUI.Components.DoubleBufferedPanel pnlClientPanel;
+        private Quaretix.InShop.Designer.GUI.Components.DoubleBufferedPanel pnlButtons;
+        private System.Windows.Forms.Button btnBack;
+        private System.Windows.Forms.Button btnNext;
+
         public ExportData ExportData
         {
             get
@@ -254,7 +262,7 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
                     break;
 
                 case EnumExchangeDirect.IMPORT:
-                    if (ImportData.ImportFileType == EnumExchangeFile.EXCHANGE_XML)
+                    if (ImportData.ImportFileType == EnumExchangeFile.XML)
                         LoadXmlImportControls();
                     else
                         LoadTxtImportControls();

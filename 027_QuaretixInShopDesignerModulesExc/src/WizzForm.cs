@@ -59,7 +59,7 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
                     case EnumExchangeDirect.EXPORT: break;
                     case EnumExchangeDirect.IMPORT:
 
-                        if (ImportData.ImportFileType == EnumExchangeFile.EXCHANGE_XML)
+                        if (ImportData.ImportFileType == EnumExchangeFile.XML)
                             btnBack.Enabled = (index > 0) && (index != 1);
 
                         break;

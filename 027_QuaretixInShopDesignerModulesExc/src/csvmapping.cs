@@ -16,9 +16,7 @@ using System.Xml;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Misc.Exceptions;
 using Quaretix.InShop.BusinessLayer.BusinessConfig;
-using Quaretix.InShop.BusinessLayer.Core;
 using Quaretix.InShop.Designer.GUI.Dialogs;
-using Quaretix.InShop.DataExchanger;
 using Quaretix.InShop.Designer.Codebooks;
 
 namespace Quaretix.InShop.Designer.Modules.Exchange
@@ -955,7 +953,7 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
       }
       else
       {
-        if (Node.ItemTypeEnum == CSVNode.EnumObjectType.IS)
+        if (Node.ItemTypeEnum == CSVNode.EnumObjectType.NORMAL)
         {
           if (!Node.TreeDisabled)
           {

@@ -1,8 +1,8 @@
 using System;
-using Quaretix.InShop.DataExchange.MainExchanger;
+using static Quaretix.InShop.DataExchange.MainExchanger;
 using Quaretix.InShop.DataConnectors;
 using Quaretix.InShop.DataExchange.DataConnectors;
-using Quaretix.InShop.DataExchange.ExchangeClientControl;
+using static Quaretix.InShop.DataExchange.ExchangeClientControl;
 
 namespace Quaretix.InShop.Designer.Modules.DataConnectorModuleLibrary
 {

@@ -5,15 +5,12 @@ using System.Drawing;
 using System.Data;
 using System.Text;
 using System.Windows.Forms;
-using Quaretix.InShop.Modules.PriceModule.CalcPrice;
+using static Quaretix.InShop.Modules.PriceModule.CalcPrice;
 using Quaretix.InShop.Designer.Languages;
 using Quaretix.InShop.BusinessLayer.Loyalty;
 using Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties;
 using Quaretix.InShop.Designer.Modules.LayoutModule;
-using Quaretix.InShop.Designer.Modules.Loyalty.Connectors;
 using Quaretix.InShop.BusinessLayer;
-using Quaretix.InShop.Designer.GUI.Document;
-using Quaretix.InShop.Designer.Documents;
 using Quaretix.InShop.Designer.Codebooks;
 
 
@@ -119,15 +116,15 @@ namespace Quaretix.InShop.Designer.Modules.Loyalty {
         }
 
         /// <summary>
-        /// The settings content is editable only while the service is `NotStarted` or its state is
-        /// `Unknown`. In every other state the panel is disabled.
+        /// The settings content is editable only while the service is `ENABLED` on the shop server or its
+        /// state is `UNCHECKED`. In every other state the panel is disabled.
         /// </summary>
         private void msServiceStatusPanel_OnChangeState(object sender, EventArgs e) {
             // The guard matters because the designer-created controls exist before this panel is
             // assigned.
             if (msServiceStatusPanel != null)
-                pnlContent.Enabled = (msServiceStatusPanel.State == MSServiceStatusPanel.ServiceState.NotStarted
-                                     || msServiceStatusPanel.State == MSServiceStatusPanel.ServiceState.Unknown);
+                pnlContent.Enabled = (msServiceStatusPanel.State == MSServiceStatusPanel.ServiceState.ENABLED
+                                     || msServiceStatusPanel.State == MSServiceStatusPanel.ServiceState.UNCHECKED);
 
         }
         /// <summary>
@@ -378,10 +375,10 @@ namespace Quaretix.InShop.Designer.Modules.Loyalty {
         private int getRoundTypeIndex(EnumRoundType value) {
             int index = 1;
             switch (value) {
-                case EnumRoundType.Floor:
+                case EnumRoundType.FLOOR:
                     index = 0;
                     break;
-                case EnumRoundType.Ceiling:
+                case EnumRoundType.CEILING:
                     index = 1;
                     break;
             }
@@ -405,10 +402,10 @@ namespace Quaretix.InShop.Designer.Modules.Loyalty {
         private void showOrderPointsSubmitting(OrderPointsSubmittingEnum value) {
             int index = 0;
             switch (value) {
-                case OrderPointsSubmittingEnum.immediatelly:
+                case OrderPointsSubmittingEnum.IMMEDIATELY:
                     index = 0;
                     break;
-                case OrderPointsSubmittingEnum.onexecute:
+                case OrderPointsSubmittingEnum.WHENEXECUTED:
                     index = 1;
                     break;
             }
@@ -450,13 +447,13 @@ namespace Quaretix.InShop.Designer.Modules.Loyalty {
         private EnumRoundType getRoundType(int index) {
             switch (index) {
                 case 0:
-                    return EnumRoundType.Floor;
+                    return EnumRoundType.FLOOR;
                 case 1:
-                    return EnumRoundType.Ceiling;
+                    return EnumRoundType.CEILING;
                 default:
                     break;
             }
-            return EnumRoundType.Ceiling;
+            return EnumRoundType.CEILING;
         }
 
         /// <summary>
@@ -476,13 +473,13 @@ namespace Quaretix.InShop.Designer.Modules.Loyalty {
         private OrderPointsSubmittingEnum getOrderPointsSubmitting(int index) {
             switch (index) {
                 case 0:
-                    return OrderPointsSubmittingEnum.immediatelly;
+                    return OrderPointsSubmittingEnum.IMMEDIATELY;
                 case 1:
-                    return OrderPointsSubmittingEnum.onexecute;
+                    return OrderPointsSubmittingEnum.WHENEXECUTED;
                 default:
                     break;
             }
-            return OrderPointsSubmittingEnum.onexecute;
+            return OrderPointsSubmittingEnum.WHENEXECUTED;
         }
 
         /// <summary>
@@ -621,7 +618,7 @@ namespace Quaretix.InShop.Designer.Modules.Loyalty {
                 CurrentlySelectedLevel = InstanceInfo.Infrastructure.BusinessCore.GetLevelByExternalID(Setting.BuyingForPointsSetting.SelectedDepartment);
             // Only final-level categories can be picked; the current selection is preselected when
             // one is stored.
-            Level level = CategorySelectorHelper.ShowDialog(null, CurrentlySelectedLevel, new List<EnumLevelType>(new EnumLevelType[] { EnumLevelType.Final }));
+            Level level = CategorySelectorHelper.ShowDialog(null, CurrentlySelectedLevel, new List<EnumLevelType>(new EnumLevelType[] { EnumLevelType.CATEGORY }));
             if (level != null) {
                 this.avleNewLevelParentLevel.Text = level.Name;
                 this.toolTip1.SetToolTip(this.avleNewLevelParentLevel, level.LevelPath);

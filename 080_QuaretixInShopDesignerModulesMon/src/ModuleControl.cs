@@ -440,7 +440,7 @@ namespace Quaretix.InShop.Designer.Modules.MoneyConnectorModule
                 else
                 {
                     connectorManager.Settings.Level = string.Empty;
-                    connectorManager.Settings.LevelType = (int)EnumLevelType.Tree;
+                    connectorManager.Settings.LevelType = (int)EnumLevelType.ROOT;
                 }
             }
             else
@@ -461,7 +461,7 @@ namespace Quaretix.InShop.Designer.Modules.MoneyConnectorModule
                 else
                 {
                     connectorManager.Settings.Level = string.Empty;
-                    connectorManager.Settings.LevelType = (int)EnumLevelType.Department;
+                    connectorManager.Settings.LevelType = (int)EnumLevelType.DEPARTMENT;
                 }
             }
 
@@ -1054,7 +1054,7 @@ namespace Quaretix.InShop.Designer.Modules.MoneyConnectorModule
         {
             // Only department levels can be picked; cancelling keeps the current category.
             var level =
-                CategorySelectorHelper.ShowDialog(new List<EnumLevelType>(new EnumLevelType[] { EnumLevelType.Department }));
+                CategorySelectorHelper.ShowDialog(new List<EnumLevelType>(new EnumLevelType[] { EnumLevelType.DEPARTMENT }));
             if (level != null)
             {
                 avleNewLevelParentLevel.Text = level.Name;

@@ -463,7 +463,7 @@ namespace Quaretix.InShop.Designer.Modules.MoneyS5ConnectorModule
             // current selection as it is.
             Level lvl = CategorySelectorHelper.ShowDialog(
                 new List<Quaretix.InShop.BusinessLayer.EnumLevelType> 
-                    { EnumLevelType.InternetMenu });
+                    { EnumLevelType.DEPARTMENT });
             if (lvl != null)
             {
                 avleNewLevelParentLevel.Text = lvl.Name;

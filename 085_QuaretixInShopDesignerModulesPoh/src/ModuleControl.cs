@@ -275,7 +275,7 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule
 		{
 			// Only category levels can be picked. Cancelling the dialog returns null and leaves
 			// the current choice unchanged.
-			Level level = CategorySelectorHelper.ShowDialog(new List<EnumLevelType> { EnumLevelType.Category });
+			Level level = CategorySelectorHelper.ShowDialog(new List<EnumLevelType> { EnumLevelType.CATEGORY });
 			if (level != null)
 			{
 				avleNewLevelParentLevel.Text = level.Name;

@@ -6,7 +6,6 @@ using Quaretix.InShop.Designer.Codebooks;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.GUI.Dialogs;
-using Quaretix.InShop.Utils.Threading;
 using Quaretix.InShop.Designer.Modules.Properties;
 
 namespace Quaretix.InShop.Designer.Modules
@@ -43,7 +42,7 @@ namespace Quaretix.InShop.Designer.Modules
     {
       base.ExportFileName = "LEVEL";
       base.ImportFileName = "LEVEL";//Importujeme do atributu Level
-      base.InfoPanelPosition = InfoPanelPositionEnum.Bottom;
+      base.InfoPanelPosition = InfoPanelPositionEnum.BOTTOM;
       base.InfoPanelVisible = true;
       base.HelpTopic = "katalog\\oddeleni.html";
     }
@@ -54,9 +53,9 @@ namespace Quaretix.InShop.Designer.Modules
     /// Returns null when an edit form for the same primary key is already open; callers must check
     /// for null. Add mode skips this check and ignores index.
     /// </summary>
-    public override MasterEditForm GetMasterEditFormForEdit(MasterEditForm.EditorModes editorMode, int index)
+    public override MasterEditForm GetMasterEditFormForEdit(EditorModes editorMode, int index)
     {
-      if (editorMode == MasterEditForm.EditorModes.Edit)
+      if (editorMode == EditorModes.Edit)
       {
         // The existing window is restored and focused instead of opening a second editor for the
         // same record.
@@ -73,7 +72,7 @@ namespace Quaretix.InShop.Designer.Modules
       result.Codebook = this;
       result.DataCollection = base.DataCollection;
       // In Add mode the index is meaningless, so it is not passed on.
-      if (editorMode != MasterEditForm.EditorModes.Add)
+      if (editorMode != EditorModes.Add)
         result.Index = index;
       result.ClientUserControl = (UserControl)Activator.CreateInstance(CLIENT_USER_CONTROL_TYPE);
       ((CategoriesCodebookEdit)result.ClientUserControl).CategoryTreeView = categoryTreeView;
@@ -308,7 +307,7 @@ namespace Quaretix.InShop.Designer.Modules
     {
       MasterEditForm frm;
       // The index 0 is ignored in Add mode. A null result means no new form was opened.
-      frm = GetMasterEditFormForEdit(MasterEditForm.EditorModes.Add, 0);
+      frm = GetMasterEditFormForEdit(EditorModes.Add, 0);
       if (frm == null)
         return;
       PrepareMasterEditForm(frm);
@@ -333,15 +332,15 @@ namespace Quaretix.InShop.Designer.Modules
           {
             switch (level.Type)
             {
-              case (int)EnumLevelType.eltDepartment:
+              case (int)EnumLevelType.DEPARTMENT:
                 e.ImageIndex = 0;
                 e.ImageXPos = 6;
                 break;
-              case (int)EnumLevelType.eltSection:
+              case (int)EnumLevelType.CATEGORIZATION:
                 e.ImageIndex = 1;
                 e.ImageXPos = 6;
                 break;
-              case (int)EnumLevelType.eltCategory:
+              case (int)EnumLevelType.CATEGORY:
                 {
                   // Hidden takes precedence over SaleForbidden when both are set.
                   if (level.Hidden)
@@ -467,7 +466,7 @@ namespace Quaretix.InShop.Designer.Modules
         if (bbo is Level)
         {
           Level level = bbo as Level;
-          if (level.Type == (int)EnumLevelType.eltDepartment)
+          if (level.Type == (int)EnumLevelType.DEPARTMENT)
           {
             // Every department added through this form is immediately given one saved child
             // category with the default name.

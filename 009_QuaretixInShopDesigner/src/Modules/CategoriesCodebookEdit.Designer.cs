@@ -1098,7 +1098,7 @@ namespace Quaretix.InShop.Designer.Modules
             this.warningPanel.SoundForInfoEnabled = false;
             this.warningPanel.SoundForLightWarningEnabled = false;
             this.warningPanel.SoundsEnabled = true;
-            this.warningPanel.Style = Quaretix.InShop.Designer.GUI.Components.WarningPanelStyle.Default;
+            this.warningPanel.Style = Quaretix.InShop.Designer.GUI.Components.WarningPanelStyle.LightWarning;
             this.warningPanel.TabIndex = 5;
             this.warningPanel.TextColor = System.Drawing.Color.Firebrick;
             this.warningPanel.TextStyle = System.Drawing.FontStyle.Regular;

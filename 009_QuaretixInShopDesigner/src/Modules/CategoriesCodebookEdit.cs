@@ -46,7 +46,7 @@ namespace Quaretix.InShop.Designer.Modules
             // Inserted description image files are removed only when the item has unsaved changes.
             // After a successful UpdateObject the _insertedFiles list is cleared, so nothing that
             // was already saved is deleted here.
-            if (ActualItemObject.GetTotalSaveState() != EnumSaveState.NotModifold)
+            if (ActualItemObject.GetTotalSaveState() != EnumSaveState.UNCHANGED)
             {
                 //pokud jsem nejake obrazky vytvoril a ulozil na webserver, tak je smazu
                 this.removeInsertedFiles();
@@ -163,7 +163,7 @@ namespace Quaretix.InShop.Designer.Modules
                     masterEditForm.HeaderText = string.Format(infrastructure.LanguageManager.GetString(483), InstanceInfo.GetLevelLabel4st(ActualItemObject));
 
                     // uzel ma be vyskrtnuty skryti, protoze by slo skryt i celou vetev se vsemi vyrobky, pouze dovol. polozky je mozno skryt
-                    if (ActualItemObject != null && ActualItemObject.Type == (short)EnumLevelType.ltCategory)
+                    if (ActualItemObject != null && ActualItemObject.Type == (short)EnumLevelType.CATEGORY)
                     {
                         // For items of type ltCategory the hidden flag is cleared and saved
                         // straight away, outside the normal UpdateObject path. Hiding such a node
@@ -246,8 +246,8 @@ namespace Quaretix.InShop.Designer.Modules
                 dgAccountDiscount.Columns[0].HeaderText = infrastructure.LanguageManager.GetString(1448);
                 dgAccountDiscount.Columns[1].HeaderText = infrastructure.LanguageManager.GetString(1449);
 
-                dgAccountDiscount.DefaultCellStyle.BackColor = dgAccountGroupDiscount.DefaultCellStyle.BackColor = ThemeColorManager.GetColorElementData(ColorElement.DataGridView).FirstColor;
-                dgAccountDiscount.AlternatingRowsDefaultCellStyle.BackColor = dgAccountGroupDiscount.AlternatingRowsDefaultCellStyle.BackColor = ThemeColorManager.GetColorElementData(ColorElement.DataGridViewAlternate).FirstColor;
+                dgAccountDiscount.DefaultCellStyle.BackColor = dgAccountGroupDiscount.DefaultCellStyle.BackColor = ThemeColorManager.GetColorElementData(ColorElement.GridOddLineBackground).FirstColor;
+                dgAccountDiscount.AlternatingRowsDefaultCellStyle.BackColor = dgAccountGroupDiscount.AlternatingRowsDefaultCellStyle.BackColor = ThemeColorManager.GetColorElementData(ColorElement.GridEvenLineBackground).FirstColor;
 
                 if (tbLangAttrs.Infrastructure == null) tbLangAttrs.Infrastructure = infrastructure;
 
@@ -440,15 +440,15 @@ namespace Quaretix.InShop.Designer.Modules
             // image edits.
             if (lastLoadedImagesID != ((Level)actualItem).IDLevel)
             {
-                sqlFileSystem.LoadFilesFromLevel(SQLLevels.slLevels, ((Level)actualItem).IDLevel);
+                sqlFileSystem.LoadFilesFromLevel(SQLLevels.Categories, ((Level)actualItem).IDLevel);
                 lastLoadedImagesID = ((Level)actualItem).IDLevel;
 
-                customerRole = infrastructure.BusinessCore.GetRole((int)EnumRole.Customer);
+                customerRole = infrastructure.BusinessCore.GetRole(EnumRole.CUSTOMER);
                 guestAccount = infrastructure.BusinessCore.GetAnonymousAccount();
 
                 // A new item has no stored discount to read yet. Any value left from an earlier
                 // item is not cleared here.
-                if (((Level)actualItem).GetTotalSaveState() != EnumSaveState.NewItem)
+                if (((Level)actualItem).GetTotalSaveState() != EnumSaveState.INSERTED)
                     customerRoleDiscount = customerRole.RightsHolder.GetSpecialDiscountForLevel((Level)actualItem);
 
                 guestDiscount = GetGuestDiscount();
@@ -1303,9 +1303,9 @@ namespace Quaretix.InShop.Designer.Modules
                     }
                 }
 
-                if (imageType == ImageSelectorReturnType.File)
+                if (imageType == ImageSelectorReturnType.FileName)
                 {
-                    SQLFile sqlFile = sqlFileSystem.CreateFile(SQLLevels.slLevels, ((Level)actualItem).IDLevel);
+                    SQLFile sqlFile = sqlFileSystem.CreateFile(SQLLevels.Categories, ((Level)actualItem).IDLevel);
 
                     using (MemoryStream memStream = new MemoryStream())
                     {
@@ -1348,7 +1348,7 @@ namespace Quaretix.InShop.Designer.Modules
                             if (createRes == 0)
                             {
                                 // jde vytvorit thumbnail
-                                SQLFile sqlFile = sqlFileSystem.CreateFile(SQLLevels.slLevels, ((Level)actualItem).IDLevel);
+                                SQLFile sqlFile = sqlFileSystem.CreateFile(SQLLevels.Categories, ((Level)actualItem).IDLevel);
                                 sqlFile.OriginalFileName = fileName;
                                 sqlFile.OriginalExtension = ".url";
                                 sqlFile.DataAssigned = true;
@@ -1381,7 +1381,7 @@ namespace Quaretix.InShop.Designer.Modules
                         // is also used when the selection is neither a file nor a URL.
                         if (needToCreateSingleFile)
                         {
-                            SQLFile sqlFile = sqlFileSystem.CreateFile(SQLLevels.slLevels, ((Level)actualItem).IDLevel);
+                            SQLFile sqlFile = sqlFileSystem.CreateFile(SQLLevels.Categories, ((Level)actualItem).IDLevel);
                             sqlFile.OriginalFileName = fileName;
                             sqlFile.OriginalExtension = ".url";
                             sqlFile.DataAssigned = true;
@@ -1426,9 +1426,9 @@ namespace Quaretix.InShop.Designer.Modules
                 }
 
                 // podle typu se vytvori obrazek
-                if (imageType == ImageSelectorReturnType.File)
+                if (imageType == ImageSelectorReturnType.FileName)
                 {
-                    SQLFile sqlFile = sqlFileSystem.CreateFile(SQLLevels.slLevels, ((Level)actualItem).IDLevel);
+                    SQLFile sqlFile = sqlFileSystem.CreateFile(SQLLevels.Categories, ((Level)actualItem).IDLevel);
 
                     using (MemoryStream memStream = new MemoryStream())
                     {
@@ -1464,7 +1464,7 @@ namespace Quaretix.InShop.Designer.Modules
                             if (createRes == 0)
                             {
                                 // jde vytvorit thumbnail
-                                SQLFile sqlFile = sqlFileSystem.CreateFile(SQLLevels.slLevels, ((Level)actualItem).IDLevel);
+                                SQLFile sqlFile = sqlFileSystem.CreateFile(SQLLevels.Categories, ((Level)actualItem).IDLevel);
                                 sqlFile.OriginalFileName = fileName;
                                 sqlFile.OriginalExtension = ".url";
                                 sqlFile.DataAssigned = true;
@@ -1495,7 +1495,7 @@ namespace Quaretix.InShop.Designer.Modules
 
                         if (needToCreateSingleFile)
                         {
-                            SQLFile sqlFile = sqlFileSystem.CreateFile(SQLLevels.slLevels, ((Level)actualItem).IDLevel);
+                            SQLFile sqlFile = sqlFileSystem.CreateFile(SQLLevels.Categories, ((Level)actualItem).IDLevel);
                             sqlFile.OriginalFileName = fileName;
                             sqlFile.OriginalExtension = ".url";
                             sqlFile.DataAssigned = true;
@@ -1606,7 +1606,7 @@ namespace Quaretix.InShop.Designer.Modules
                     if (accountDiscounts[e.RowIndex].Subject != null)
                     {
                         if (accountDiscounts[e.RowIndex].Subject.ContactAddress != null)
-                            e.Value = accountDiscounts[e.RowIndex].Subject.ContactAddress.GetFormatAddress(Address.FormatAddressType.fatDetailContact);
+                            e.Value = accountDiscounts[e.RowIndex].Subject.ContactAddress.GetFormatAddress(Address.FormatAddressType.NAME);
                         else
                             e.Value = accountDiscounts[e.RowIndex].Username;
                     }
@@ -2110,9 +2110,9 @@ namespace Quaretix.InShop.Designer.Modules
                         }
                     }
 
-                    if (imageType == ImageSelectorReturnType.File)
+                    if (imageType == ImageSelectorReturnType.FileName)
                     {
-                        SQLFile sqlFile = sqlFileSystem.CreateFile(SQLLevels.slLevels, ((Level)actualItem).IDLevel);
+                        SQLFile sqlFile = sqlFileSystem.CreateFile(SQLLevels.Categories, ((Level)actualItem).IDLevel);
 
                         using (MemoryStream memStream = new MemoryStream())
                         {
@@ -2150,7 +2150,7 @@ namespace Quaretix.InShop.Designer.Modules
                                 if (createRes == 0)
                                 {
                                     // jde vytvorit thumbnail
-                                    SQLFile sqlFile = sqlFileSystem.CreateFile(SQLLevels.slLevels, ((Level)actualItem).IDLevel);
+                                    SQLFile sqlFile = sqlFileSystem.CreateFile(SQLLevels.Categories, ((Level)actualItem).IDLevel);
                                     sqlFile.OriginalFileName = fileName;
                                     sqlFile.OriginalExtension = ".url";
                                     sqlFile.DataAssigned = true;
@@ -2180,7 +2180,7 @@ namespace Quaretix.InShop.Designer.Modules
 
                             if (needToCreateSingleFile)
                             {
-                                SQLFile sqlFile = sqlFileSystem.CreateFile(SQLLevels.slLevels, ((Level)actualItem).IDLevel);
+                                SQLFile sqlFile = sqlFileSystem.CreateFile(SQLLevels.Categories, ((Level)actualItem).IDLevel);
                                 sqlFile.OriginalFileName = fileName;
                                 sqlFile.OriginalExtension = ".url";
                                 sqlFile.DataAssigned = true;
@@ -2265,16 +2265,16 @@ namespace Quaretix.InShop.Designer.Modules
             {
                 // Both lists cover all languages in the toolbar and are filled only once per item,
                 // until IndexChanged clears them.
-                _prevDescriptionImages = imgHelper.getDescriptionFiles(BusinessLayer.URLReference.EnumUrlReferenceType.CategoryDescription, tbLangAttrs.Languages);
-                _prevEnhDescriptionImages = imgHelper.getDescriptionFiles(BusinessLayer.URLReference.EnumUrlReferenceType.CategoryEnhancedDescription, tbLangAttrs.Languages);
+                _prevDescriptionImages = imgHelper.getDescriptionFiles(BusinessLayer.URLReference.EnumUrlReferenceType.DESCRIPTIONFILES, tbLangAttrs.Languages);
+                _prevEnhDescriptionImages = imgHelper.getDescriptionFiles(BusinessLayer.URLReference.EnumUrlReferenceType.ENHDESCRIPTIONFILES, tbLangAttrs.Languages);
             }
         }
 
         private string getXhtmlBody(WYSIWYGEditor editor)
         {
-            var refType = BusinessLayer.URLReference.EnumUrlReferenceType.CategoryDescription;
+            var refType = BusinessLayer.URLReference.EnumUrlReferenceType.DESCRIPTIONFILES;
             if (editor == wysiwygEditorEnhancedDescription)
-                refType = BusinessLayer.URLReference.EnumUrlReferenceType.CategoryEnhancedDescription;
+                refType = BusinessLayer.URLReference.EnumUrlReferenceType.ENHDESCRIPTIONFILES;
 
             return getXhtmlBody(editor, refType);
         }

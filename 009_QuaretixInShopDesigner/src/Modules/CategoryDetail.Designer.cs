@@ -717,17 +717,17 @@ namespace Quaretix.InShop.Designer.Modules
             Image result = null;
             switch (level.Type)
             {
-                case (int)Doc.Control.LevelTypes.Brand:
+                case (int)EnumLevelType.DEPARTMENT:
                     result = Resources.cube_red_32;
                     imageFile = "cube_red_32.png";
                     break;
 
-                case (int)Doc.Control.LevelTypes.Producer:
+                case (int)EnumLevelType.CATEGORIZATION:
                     result = Resources.cube_orange_32;
                     imageFile = "cube_orange_32.png";
                     break;
 
-                case (int)Doc.Control.LevelTypes.Category:
+                case (int)EnumLevelType.CATEGORY:
                     result = Resources.folder_32;
                     imageFile = "folder_32.png";
 

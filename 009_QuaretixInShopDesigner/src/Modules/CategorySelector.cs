@@ -18,6 +18,8 @@ namespace Quaretix.InShop.Designer.Modules
     private Button btnOK;
     private Button btnCancel;
     private List<EnumLevelType> forbiddenLevels;
+    // The level the user last selected: Mono's tree loses its selection when the dialog closes.
+    private Level selectedLevel;
     public List<EnumLevelType> ForbiddenLevels
     {
       get { return forbiddenLevels; }
@@ -66,7 +68,7 @@ namespace Quaretix.InShop.Designer.Modules
 
     public Level GetSelectedLevel()
     {
-      return this.categoryTreeView.CategoryTreeView.GetSelectedLevel();
+      return selectedLevel;
     }
 
     private void CategoryTreeView_AfterSelect(object sender, TreeViewEventArgs e)
@@ -74,6 +76,7 @@ namespace Quaretix.InShop.Designer.Modules
       try
       {
         Level level = this.categoryTreeView.CategoryTreeView.GetSelectedLevel();
+        selectedLevel = level;
 
         // With no ForbiddenLevels list, any selected level is accepted. With no selection, OK is
         // disabled.

@@ -473,7 +473,7 @@ namespace Quaretix.InShop.Designer.Modules
                     wait.IncreaseProgressBarValue(1);
                 }
                 // pokud je kategorie ,ktera zbyla po mazani prazdnou bude znovu smazana
-                if (cat.Type == (short)EnumLevelType.Level && (cat.ChildLevels == null || cat.ChildLevels.Count == 0) && (cat.ProductsInLevel == null || cat.ProductsInLevel.Count == 0))
+                if (cat.Type == (short)EnumLevelType.CATEGORY && (cat.ChildLevels == null || cat.ChildLevels.Count == 0) && (cat.ProductsInLevel == null || cat.ProductsInLevel.Count == 0))
                 {
                     cat.SignedAsDeleted(false);
                     cat.Save();
@@ -616,7 +616,7 @@ namespace Quaretix.InShop.Designer.Modules
                 // A node without a Tag is treated as a TreeItem, meaning the root of the tree. In
                 // that case level is not read, so a null level is never dereferenced here.
                 if (e.Node.Tag == null)
-                    levelType = (short)EnumLevelType.TreeItem;
+                    levelType = (short)EnumLevelType.ROOT;
                 else
                     levelType = level.Type;
 
@@ -625,7 +625,7 @@ namespace Quaretix.InShop.Designer.Modules
                     // On the root only adding is offered: departments in the full view, categories
                     // in the compact view, because the compact view's root already stands for the
                     // chosen categorization. Delete is disabled.
-                    case (short)EnumLevelType.TreeItem:
+                    case (short)EnumLevelType.ROOT:
                         if (categoryTreeView.ViewMode == CategoryTreeViewMode.FullView)
                         {
                             tsbDelete.Enabled = false;
@@ -649,7 +649,7 @@ namespace Quaretix.InShop.Designer.Modules
                             tsmiEdit.Enabled = btnEdit.Enabled = true;
                         }
                         break;
-                    case (short)EnumLevelType.Department:
+                    case (short)EnumLevelType.DEPARTMENT:
                         tsmiEdit.Enabled = btnEdit.Enabled = tsbDelete.Enabled = true;
                         tsbiDepartment.Visible = false;
                         tsbiCategorization.Visible = true;
@@ -658,7 +658,7 @@ namespace Quaretix.InShop.Designer.Modules
                         tsmiCategorization.Visible = true;
                         tsmiCategory.Visible = false;
                         break;
-                    case (short)EnumLevelType.Categorization:
+                    case (short)EnumLevelType.CATEGORIZATION:
                         tsmiEdit.Enabled = btnEdit.Enabled = tsbDelete.Enabled = true;
                         tsbiDepartment.Visible = false;
                         tsbiCategorization.Visible = false;
@@ -667,7 +667,7 @@ namespace Quaretix.InShop.Designer.Modules
                         tsmiCategorization.Visible = false;
                         tsmiCategory.Visible = true;
                         break;
-                    case (short)EnumLevelType.Level:
+                    case (short)EnumLevelType.CATEGORY:
                         tsmiEdit.Enabled = btnEdit.Enabled = tsbDelete.Enabled = true;
                         tsbiDepartment.Visible = false;
                         tsbiCategorization.Visible = false;
@@ -915,7 +915,7 @@ namespace Quaretix.InShop.Designer.Modules
         {
             try
             {
-                categoryTreeView.DoCreateNewNode(EnumLevelType.Department);
+                categoryTreeView.DoCreateNewNode(EnumLevelType.DEPARTMENT);
             }
             catch (Exception ex)
             {
@@ -933,7 +933,7 @@ namespace Quaretix.InShop.Designer.Modules
         {
             try
             {
-                categoryTreeView.DoCreateNewNode(EnumLevelType.Categorization);
+                categoryTreeView.DoCreateNewNode(EnumLevelType.CATEGORIZATION);
             }
             catch (Exception ex)
             {
@@ -950,7 +950,7 @@ namespace Quaretix.InShop.Designer.Modules
         {
             try
             {
-                categoryTreeView.DoCreateNewNode(EnumLevelType.Level);
+                categoryTreeView.DoCreateNewNode(EnumLevelType.CATEGORY);
                 Quaretix.InShop.Designer.Modules.InstanceInfo.Infrastructure.ModuleManager.InterModuleMethodInvoker.InvokeModuleMethod(new Guid("1D518F87-CD77-405d-97EE-C0621487B75A"), "RefreshCategory");
             }
             catch (Exception ex)

@@ -32,13 +32,13 @@ namespace Quaretix.InShop.Designer.Modules
       {
         switch (level.Type)
         {
-          case (int)EnumLevelType.eltCategory:
+          case (int)EnumLevelType.CATEGORY:
             return Infrastructure.LanguageManager.GetString(StringId.NewCategory);
-          case (int)EnumLevelType.eltDepartment:
+          case (int)EnumLevelType.DEPARTMENT:
             return Infrastructure.LanguageManager.GetString(StringId.NewDepartment);
-          case (int)EnumLevelType.eltSection:
+          case (int)EnumLevelType.CATEGORIZATION:
             return Infrastructure.LanguageManager.GetString(StringId.NewSection);
-          case (int)EnumLevelType.eltRoot:
+          case (int)EnumLevelType.ROOT:
             return Infrastructure.LanguageManager.GetString(StringId.RootItem);
           default:
             return Infrastructure.LanguageManager.GetString(StringId.WRONGSTVRECTOADD);
@@ -56,13 +56,13 @@ namespace Quaretix.InShop.Designer.Modules
       {
         switch (level.Type)
         {
-          case (int)EnumLevelType.eltCategory:
+          case (int)EnumLevelType.CATEGORY:
             return Infrastructure.LanguageManager.GetString(StringId.NewCategoryClicking);
-          case (int)EnumLevelType.eltDepartment:
+          case (int)EnumLevelType.DEPARTMENT:
             return Infrastructure.LanguageManager.GetString(StringId.NewDepartmentClicking);
-          case (int)EnumLevelType.eltSection:
+          case (int)EnumLevelType.CATEGORIZATION:
             return Infrastructure.LanguageManager.GetString(StringId.NewSectionClicking);
-          case (int)EnumLevelType.eltRoot:
+          case (int)EnumLevelType.ROOT:
             return Infrastructure.LanguageManager.GetString(StringId.RootItemClicking);
           default:
             return Infrastructure.LanguageManager.GetString(StringId.WRONGSROOTCLICKING);

@@ -346,7 +346,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
 
                                 // The walk stops at the first ancestor that is not a Subcategory,
                                 // or at the root.
-                                if ((parentNode.Tag as LevelTag).Level.Type == (int)EnumLevelType.Subcategory)
+                                if ((parentNode.Tag as LevelTag).Level.Type == (int)EnumLevelType.CATEGORY)
                                 {
                                     if (parentNode == draggedItem)
                                     {
@@ -365,12 +365,12 @@ namespace Quaretix.InShop.Designer.GUI.Components
                                 {
                                     switch ((draggedItem.Tag as LevelTag).Level.Type)
                                     {
-                                        case (int)EnumLevelType.Subcategory:
+                                        case (int)EnumLevelType.CATEGORY:
                                             // A subcategory may only be dropped on a level that is
                                             // neither a categorization nor another subcategory. A
                                             // categorization may only be dropped on a department.
-                                            if ((targetNode.Tag as LevelTag).Level.Type != (int)EnumLevelType.Subcategories &&
-                                                (targetNode.Tag as LevelTag).Level.Type != (int)EnumLevelType.Subcategory)
+                                            if ((targetNode.Tag as LevelTag).Level.Type != (int)EnumLevelType.CATEGORIZATION &&
+                                                (targetNode.Tag as LevelTag).Level.Type != (int)EnumLevelType.CATEGORY)
                                             {
                                                 if ((e.KeyState & 8) == 8)
                                                     effect = DragDropEffects.Copy;
@@ -379,8 +379,8 @@ namespace Quaretix.InShop.Designer.GUI.Components
                                             }
                                             break;
 
-                                        case (int)EnumLevelType.Subcategories:
-                                            if ((targetNode.Tag as LevelTag).Level.Type == (int)EnumLevelType.Departments)
+                                        case (int)EnumLevelType.CATEGORIZATION:
+                                            if ((targetNode.Tag as LevelTag).Level.Type == (int)EnumLevelType.DEPARTMENT)
                                             {
                                                 if ((e.KeyState & 8) == 8)
                                                     effect = DragDropEffects.Copy;
@@ -596,7 +596,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
 
             node.Text = strText;
 
-            if (levelChecked.Type == (int)EnumLevelType.Departments)
+            if (levelChecked.Type == (int)EnumLevelType.DEPARTMENT)
             {
                 node.NodeFont = new Font(this.Font, FontStyle.Bold);
                 switch (typeHighlight)
@@ -615,7 +615,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
                         break;
                 }
             }
-            else if (levelChecked.Type == (int)EnumLevelType.Subcategories)
+            else if (levelChecked.Type == (int)EnumLevelType.CATEGORIZATION)
             {
                 node.NodeFont = new Font(this.Font, FontStyle.Bold);
                 switch (typeHighlight)
@@ -760,7 +760,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
 
             TreeNode newNode = parentNode.Nodes.Add(strText);
 
-            if (subLevelTag.Level.Type == (int)EnumLevelType.Departments)
+            if (subLevelTag.Level.Type == (int)EnumLevelType.DEPARTMENT)
             {
                 newNode.NodeFont = new Font(this.Font, FontStyle.Bold);
                 switch (typeHighlight)
@@ -779,7 +779,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
                         break;
                 }
             }
-            else if (subLevelTag.Level.Type == (int)EnumLevelType.Subcategories)
+            else if (subLevelTag.Level.Type == (int)EnumLevelType.CATEGORIZATION)
             {
                 newNode.NodeFont = new Font(this.Font, FontStyle.Bold);
                 switch (typeHighlight)
@@ -851,7 +851,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
             for (int i = 0; i <= root.ChildLevels.Count - 1; i++)
             {
                 Level Dep = root.ChildLevels[i] as Level;
-                if (Dep.Type == (int)EnumLevelType.Departments)
+                if (Dep.Type == (int)EnumLevelType.DEPARTMENT)
                     departments.Add(Dep);
             }
 
@@ -867,7 +867,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
 
             for (int i = 0; i <= department.ChildLevels.Count - 1; i++)
             {
-                if (((Level)department.ChildLevels[i]).Type == (int)EnumLevelType.Subcategories)
+                if (((Level)department.ChildLevels[i]).Type == (int)EnumLevelType.CATEGORIZATION)
                     categorizations.Add((Level)department.ChildLevels[i]);
             }
 
@@ -892,7 +892,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
                 {
                     // Only leaf Subcategory levels without product assignments are collected. The
                     // list is a field, so it accumulates across calls and is never cleared here.
-                    if ((level.Inlevels == null || level.Inlevels.Count == 0) && level.Type == (int)EnumLevelType.Subcategory)
+                    if ((level.Inlevels == null || level.Inlevels.Count == 0) && level.Type == (int)EnumLevelType.CATEGORY)
                         listOfEmptyLevels.Add(level);
                 }
             }
@@ -1375,7 +1375,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
                                             typeof(LevelLangAttrs),
                                             typeof(Inlevels),
                                             typeof(LevelPropertyRefinement),
-                                            typeof(LevelPropertyTextValueRefinement),
+                                            /*TMP*/
                                             typeof(Discount),
                                             typeof(DiscountForRightsHolder),
                                             typeof(DiscountForAccount),
@@ -1467,10 +1467,10 @@ namespace Quaretix.InShop.Designer.GUI.Components
                 default:
                     levelLangAttrs.Name = infrastructure.LanguageManager.GetString(521);
                     break;
-                case (int)EnumLevelType.Departments:
+                case (int)EnumLevelType.DEPARTMENT:
                     levelLangAttrs.Name = infrastructure.LanguageManager.GetString(522);
                     break;
-                case (int)EnumLevelType.Subcategories:
+                case (int)EnumLevelType.CATEGORIZATION:
                     levelLangAttrs.Name = infrastructure.LanguageManager.GetString(523);
                     break;
             }
@@ -1481,7 +1481,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
             // A new department gets one child level at once, named from resource 531. The tree is
             // then reloaded, and the new node is looked up by ID because the reload replaced the
             // node built just before.
-            if (newLevelMaster.Type == (int)EnumLevelType.Departments)
+            if (newLevelMaster.Type == (int)EnumLevelType.DEPARTMENT)
             {
                 Level newLevelVirtual = newLevelMaster.CreateSubLevel();
                 newLevelVirtual.Name = infrastructure.LanguageManager.GetString(531);
@@ -1560,7 +1560,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
             if (t == null)
                 e.Cancel = true;
             else
-                e.Cancel = t.Type == (int)EnumLevelType.Subcategories;
+                e.Cancel = t.Type == (int)EnumLevelType.CATEGORIZATION;
         }
 
         protected override void OnAfterCheck(TreeViewEventArgs e)
@@ -1935,11 +1935,11 @@ namespace Quaretix.InShop.Designer.GUI.Components
                         // The root fetches a whole subtree in one query, 4 levels deep when its
                         // level is of type Settings and 2 otherwise. The filter on LevelDepth with
                         // the More operator is applied before GetTree reads that depth.
-                        int viewDeep = Level.Type == (int)EnumLevelType.Settings ? COMPLETE_TREE_DEEP : COMPACT_TREE_DEEP;
+                        int viewDeep = Level.Type == (int)EnumLevelType.ROOT ? COMPLETE_TREE_DEEP : COMPACT_TREE_DEEP;
 
                         WhereFilterValue valueParam = Level.ChildLevels.ViewFilter.FilterRoot.AddFilterValue(InstanceInfo.Infrastructure.BusinessCore.Config.GetConstraint("LevelDepth"));
                         valueParam.Value = viewDeep;
-                        valueParam.CompareOperator = EnumCompareOperator.More;
+                        valueParam.CompareOperator = EnumCompareOperator.HIGHER;
 
                         Tree items = Level.ChildLevels.GetTree(viewDeep);
                         for (int i = 0; i < items.Count; ++i)

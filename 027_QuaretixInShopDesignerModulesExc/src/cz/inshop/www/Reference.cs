@@ -7,55 +7,6 @@ namespace Quaretix.InShop.Designer.Modules.Exchange.cz.inshop.www {
     using System.Web.Services;
     
     
-    /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.233")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://inshop4.cz/")]
-    public enum ProtocolSendingError {
-        
-        /// <remarks/>
-        OK,
-        
-        /// <remarks/>
-        UNSPECIFIED_ERROR,
-        
-        /// <remarks/>
-        NOT_AUTHORIZED,
-        
-        /// <remarks/>
-        INVALID_SENDER,
-        
-        /// <remarks/>
-        INVALID_RECIPIENT,
-        
-        /// <remarks/>
-        INVALID_PROTOCOL,
-        
-        /// <remarks/>
-        EXCEPTION_OCCURED,
-    }
-
-    /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.0.30319.1")]
-    public delegate void GetHotlineEmailCompletedEventHandler(object sender, GetHotlineEmailCompletedEventArgs e);
-
-    /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.0.30319.1")]
-    public delegate void GetSMTPCompletedEventHandler(object sender, GetSMTPCompletedEventArgs e);
-
-    /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.0.30319.1")]
-    public delegate void SendProtocolCompletedEventHandler(object sender, SendProtocolCompletedEventArgs e);
-
-    /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.0.30319.1")]
-    public delegate void SendProtocolToHotlineCompletedEventHandler(object sender, SendProtocolToHotlineCompletedEventArgs e);
-
-    /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.0.30319.1")]
-    public delegate void SendProtocolToHotlineTestCompletedEventHandler(object sender, SendProtocolToHotlineTestCompletedEventArgs e);
 }
 
 namespace Quaretix.InShop.Designer.Modules.Exchange

@@ -1,0 +1,138 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+using System.Diagnostics;
+using System.IO;
+using System.Text;
+using System.Xml;
+using Quaretix.InShop.DatabaseLayer;
+using Quaretix.InShop.DataExchange;
+using Quaretix.InShop.Misc.Configuration;
+using Xunit;
+
+namespace InShop.Tests.ExchangeModule
+{
+	/// <summary>
+	/// The shop database made from the build's UpgradeDB folder on the SQL Server stand-in (the installer's steps), the
+	/// test's layout (Modules\ with the Exchange module, ExchangeClient\ with the exchange configurations and the
+	/// wizard's column definitions, bin\ with the test host) and the Designer started in this process over it.
+	/// </summary>
+	public class ExchangeDesignerFixture : IDisposable
+	{
+		public const string DatabaseName = "InShopExchangeModuleTests";
+		public static readonly string TestDir = Path.GetDirectoryName(new Uri(typeof(ExchangeDesignerFixture).Assembly.CodeBase).LocalPath);
+		public static readonly string OutDir = Path.GetFullPath(Path.Combine(TestDir, "..", ".."));
+		public static readonly string Work = Path.Combine(Path.GetTempPath(), DatabaseName);
+		public readonly ExchangeDesigner Designer;
+
+		public ExchangeDesignerFixture()
+		{
+			CreateDatabase();
+			string modules = Path.Combine(TestDir, "Modules");
+			Directory.CreateDirectory(modules);
+			File.Copy(Path.Combine(TestDir, "Quaretix.InShop.Designer.Modules.Exchange.dll"), Path.Combine(modules, "Quaretix.InShop.Designer.Modules.Exchange.dll"), true);
+			Directory.CreateDirectory(Path.Combine(TestDir, "ExchangeClient"));
+			foreach (string file in Directory.GetFiles(Path.Combine(OutDir, "ExchangeClient")))
+				File.Copy(file, Path.Combine(TestDir, "ExchangeClient", Path.GetFileName(file)), true);
+			// the exchange programs' texts (ExchangeClientControl reads <root>\languages)
+			Directory.CreateDirectory(Path.Combine(TestDir, "languages"));
+			File.Copy(Path.Combine(OutDir, "Languages", "Czech.dll"), Path.Combine(TestDir, "languages", "Czech.dll"), true);
+			Designer = new ExchangeDesigner(DatabaseName, OutDir, modules, Work);
+		}
+
+		/// <summary>The test host's scenario (a wizard of the module in its own process): its output lines.</summary>
+		public string Run(string scenario, string path)
+		{
+			ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(TestDir, "bin", "ExchangeModuleTestHost.exe") + "\" " + DatabaseName
+				+ " \"" + OutDir + "\" \"" + Path.Combine(Work, scenario) + "\" " + scenario + " \"" + path + "\"");
+			start.UseShellExecute = false;
+			start.RedirectStandardOutput = true;
+			start.EnvironmentVariables["MONO_IOMAP"] = "all";
+			using (Process process = Process.Start(start))
+			{
+				System.Threading.Tasks.Task<string> read = process.StandardOutput.ReadToEndAsync();
+				if (!process.WaitForExit(240000))
+				{
+					process.Kill();
+					throw new TimeoutException(scenario + ": " + read.Result);
+				}
+				return read.Result;
+			}
+		}
+
+		static void CreateDatabase()
+		{
+			string upgradeDB = Path.Combine(OutDir, "UpgradeDB");
+			using (DBEngine master = new DBEngine(ExchangeDesigner.ConnectionString("master")))
+				master.ExecuteNonQuery(CommandType.Text, "IF DB_ID(N'" + DatabaseName + "') IS NOT NULL DROP DATABASE [" + DatabaseName + "]");
+			Hashtable markers = new Hashtable();
+			foreach (string line in File.ReadAllLines(Path.Combine(upgradeDB, "installdb.sql.rep")))
+				if (line.IndexOf('=') > 0)
+					markers[line.Substring(0, line.IndexOf('=')).Trim()] = line.Substring(line.IndexOf('=') + 1).Trim();
+			markers["<DBNAME>"] = DatabaseName;
+			using (SqlConnection connection = new SqlConnection(ExchangeDesigner.ConnectionString("master")))
+			{
+				connection.Open();
+				foreach (string batch in Batches(Path.Combine(upgradeDB, "installdb.sql")))
+				{
+					StringBuilder sql = new StringBuilder(batch);
+					foreach (string marker in markers.Keys)
+						sql.Replace(marker, (string)markers[marker]);
+					using (SqlCommand command = new SqlCommand(sql.ToString(), connection))
+						command.ExecuteNonQuery();
+				}
+			}
+			// the first start's install steps (objects, install data: price lists, VAT rates ...)
+			ConfigManager config = new ConfigManager();
+			config.LoadConfig(Path.Combine(OutDir, "Config", "config.xml"));
+			config.WriteValue("Shop.Directories", "UpgradeDB", upgradeDB);
+			config.WriteValue("Shop.Directories.BusinessCore", "Config", Path.Combine(OutDir, "bin", "config"));
+			config.WriteValue("Shop.Exchange.Config", "ConfigFile", Path.Combine(OutDir, "bin", "config", "exchange_cfg.xml"));
+			config.WriteValue("Shop.DatabaseLayer.ConnectionString.0", "SQLSERVER", ExchangeDesigner.Server);
+			config.WriteValue("Shop.DatabaseLayer.ConnectionString.0", "DATABASENAME", DatabaseName);
+			string configPath = Path.Combine(Work, "install", "config.xml");
+			Directory.CreateDirectory(Path.GetDirectoryName(configPath));
+			config.SaveConfig(configPath);
+			new InshopInstaller(configPath, "0", "admin", "demo").RunInstall("admin", "demo", 1, 0, 0);
+		}
+
+		/// <summary>The GO-separated batches of a script, as the installer splits them.</summary>
+		static string[] Batches(string file)
+		{
+			List<string> batches = new List<string>();
+			StringBuilder batch = new StringBuilder();
+			foreach (string line in File.ReadAllLines(file))
+			{
+				if (string.Compare(line.Trim(), "go", true) == 0)
+				{
+					if (batch.ToString().Trim().Length > 0)
+						batches.Add(batch.ToString());
+					batch.Length = 0;
+				}
+				else
+					batch.Append(line).Append('\n');
+			}
+			if (batch.ToString().Trim().Length > 0)
+				batches.Add(batch.ToString());
+			return batches.ToArray();
+		}
+
+		public static object Scalar(string sql)
+		{
+			using (DBEngine db = new DBEngine(ExchangeDesigner.ConnectionString(DatabaseName)))
+				return db.ExecuteScalar(CommandType.Text, sql);
+		}
+
+		public void Dispose()
+		{
+			Designer.Dispose();
+		}
+	}
+
+	[CollectionDefinition("Exchange designer")]
+	public class ExchangeDesignerCollection : ICollectionFixture<ExchangeDesignerFixture>
+	{
+	}
+}

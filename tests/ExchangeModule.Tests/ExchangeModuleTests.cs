@@ -1,0 +1,121 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml;
+using Quaretix.InShop.DataExchange;
+using Quaretix.InShop.Designer.Modules;
+using Quaretix.InShop.Designer;
+using Quaretix.InShop.Designer.Modules.Menu;
+using Quaretix.InShop.Designer.Modules.Exchange;
+using ModuleControl = Quaretix.InShop.Designer.Modules.Exchange.ModuleControl;
+using Xunit;
+using EnumExchangeDirect = Quaretix.InShop.Designer.Modules.Exchange.EnumExchangeDirect;
+
+namespace InShop.Tests.ExchangeModule
+{
+	[Collection("Exchange designer")]
+	public class ExchangeModuleTests
+	{
+		readonly ExchangeDesignerFixture fixture;
+		readonly ExchangeDesigner designer;
+
+		public ExchangeModuleTests(ExchangeDesignerFixture fixture)
+		{
+			this.fixture = fixture;
+			designer = fixture.Designer;
+		}
+
+		static string VatRate(string externalID)
+		{
+			return (string)ExchangeDesignerFixture.Scalar("SELECT [strDescription] FROM [VATRate] WHERE [intIDISObject] IN (SELECT [intIDISObject] FROM [ISObject] WHERE [strExternalID] = '" + externalID + "')");
+		}
+
+		static T Find<T>(Control parent, string name) where T : Control
+		{
+			return (T)parent.Controls.Find(name, true).Single();
+		}
+
+		[Fact]
+		public void OpeningTheModule_ShowsItsTreeItemsAndTheTransferStatus()
+		{
+			IDesignerModule module = designer.Manager.GetModuleInfo(ExchangeDesigner.ExchangeID).ModuleInstance;
+			TreeItems tree = new TreeItems();
+			module.CreateTreeItems(tree);
+			Assert.Equal(new[] { designer.Infrastructure.LanguageManager.GetString(1175), designer.Infrastructure.LanguageManager.GetString(1176) },
+				tree.Items.Cast<TreeItemInfo>().Select(i => i.Text).ToArray());
+
+			designer.Manager.ShowModule(ExchangeDesigner.ExchangeID, tree.Items.Cast<TreeItemInfo>().Last());
+			ModuleControl control = Assert.IsType<ModuleControl>(module.ClientInstance);
+			Assert.Same(designer.ClientPanel, control.Parent);
+			Assert.Equal(designer.Infrastructure.LanguageManager.GetString(StringId.ExchangeNotYet), Find<Label>(control, "lblStatus").Text);
+		}
+
+		[Fact]
+		public void CsvImportWithTheColumnDefinition_WritesTheRowsToTheDatabase()
+		{
+			// the column mapping page opens the file by its lower-cased path (csvmapping.LoadConfig): a lower-case folder
+			string file = Path.Combine(Path.GetTempPath(), "inshop-exchange-module-csv", "sazby.csv");
+			Directory.CreateDirectory(Path.GetDirectoryName(file));
+			File.Copy(Path.Combine(ExchangeDesignerFixture.TestDir, "Data", "sazby.csv"), file, true);
+			string output = fixture.Run("import", file);
+
+			Assert.Contains("page=csvmapping", output);
+			Assert.Contains("result=SUCCESS", output);
+			Assert.Equal("Základní sazba z modulu", VatRate("BASIC"));
+			Assert.Equal("Druhá sazba z modulu", VatRate("SECOND"));
+		}
+
+		[Fact]
+		public void CsvFileNamingAColumnTwice_KeepsTheWizardOnItsFirstPage()
+		{
+			string file = Path.Combine(Path.GetTempPath(), "inshop-exchange-module-csv", "duplicita.csv");
+			Directory.CreateDirectory(Path.GetDirectoryName(file));
+			File.WriteAllText(file, "Kod;Popis;kod\r\nBASIC;Jiný popis;X\r\n");
+			string output = fixture.Run("import", file);
+
+			Assert.Contains("dialog=" + designer.Infrastructure.LanguageManager.GetString(StringId.CSVDuplicateColumnNameCaption), output);
+			Assert.DoesNotContain("page=csvmapping", output);
+			Assert.NotEqual("Jiný popis", VatRate("BASIC"));
+		}
+
+		[Fact]
+		public void Export_WritesTheFile()
+		{
+			string folder = Path.Combine(ExchangeDesignerFixture.Work, "exported");
+			Directory.CreateDirectory(folder);
+			string output = fixture.Run("export", folder);
+
+			Assert.Contains("page=UserExportFilters", output);
+			Assert.Contains("result=" + designer.Infrastructure.LanguageManager.GetString(1725), output);
+			XmlDocument data = new XmlDocument();
+			data.Load(Directory.GetFiles(folder, "*.xml").Single());
+			Assert.NotNull(data.SelectSingleNode("//*[@UniqueID='BASIC']"));
+		}
+
+		[Fact]
+		public void SavedColumnDefinition_IsReadBackAsTheUsersOwn()
+		{
+			ImportData data = new ImportData();
+			data.ExchangeName = "VATRATE";
+			data.ImportFileType = EnumExchangeFile.CSV;
+			string builtIn = Path.Combine(ExchangeDesignerFixture.TestDir, "ExchangeClient", csvmapping.XML_IMPORT_CSV);
+			ExchangeTemplates saving = new ExchangeTemplates();
+			saving.Data = data;
+			saving.BuiltSchemaPath = builtIn;
+			XmlDocument own = new XmlDocument();
+			own.LoadXml("<EXPORT><AMINE ISObjectType=\"VATRATE\" IsObjectType=\"VATRATE\" Description=\"Moje sazby\" ImportField=\"Kod\"><Description ImportField=\"Text\" /></AMINE></EXPORT>");
+			saving.WriteOwnSchemas(own, "AMINE");
+
+			ExchangeTemplates reading = new ExchangeTemplates();
+			reading.Data = data;
+			reading.BuiltSchemaPath = builtIn;
+			reading.ReadXmlConfig(false);
+			ExchangeTemplates.MyDictEntry entry = reading.Entries.Single(e => e.Key == "AMINE");
+			Assert.Equal("Moje sazby", entry.Value);
+			Assert.False(entry.BuiltIn);
+			Assert.Equal("Text", reading.Document.SelectSingleNode("/*/AMINE/Description/@ImportField").Value);
+			Assert.Contains(reading.Entries, e => e.BuiltIn);
+		}
+	}
+}
