@@ -30,12 +30,12 @@ namespace Quaretix.InShop.Designer.Modules
 
         public DesignerModuleInstanceType InstanceType
         {
-            get { return DesignerModuleInstanceType.Unique; }
+            get { return DesignerModuleInstanceType.SingleMode; }
         }
 
         public DesignerModuleLayoutType LayoutType
         {
-            get { return DesignerModuleLayoutType.None; }
+            get { return DesignerModuleLayoutType.ClientArea; }
         }
 
         public System.Windows.Forms.UserControl ClientInstance

@@ -2,11 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using LanguageManager;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.Designer.Codebooks;
-using Dialogs;
-using ControlForm;
 
 namespace Quaretix.InShop.Designer.Modules
 {
@@ -80,7 +77,7 @@ namespace Quaretix.InShop.Designer.Modules
             // gets the group and is saved one by one; an empty selection saves nothing and only
             // refreshes.
             AccountsModuleControl cCodebook = new AccountsModuleControl();
-            cCodebook.ActiveEnumRole = EnumRole.Customer;
+            cCodebook.ActiveEnumRole = EnumRole.CUSTOMER;
             cCodebook.ShowBuiltIn = false;
             List<BaseBusinessObject> lstAccounts = CodebookHelper.ShowCodebookForSelection(true, cCodebook, InstanceInfo.Infrastructure, InstanceInfo.Invoker);
 
@@ -119,7 +116,7 @@ namespace Quaretix.InShop.Designer.Modules
             // instead of opening a second editor; null tells the caller no new form was made.
             if( editorMode == EditorModes.Edit )
             {
-                MasterEditForm openedMasterForm = GetOpenedMasterForm( DataCollection[index].PrimaryKey );
+                MasterEditForm openedMasterForm = GetOpenedMasterForm( ((BaseBusinessObject)DataCollection[index]).PrimaryKey );
                 if( openedMasterForm != null )
                 {
                     if( openedMasterForm.WindowState == FormWindowState.Minimized )
@@ -135,7 +132,7 @@ namespace Quaretix.InShop.Designer.Modules
             f.DataCollection = DataCollection;
 
             // In create mode no index is given, because there is no existing row to point at.
-            if( editorMode != EditorModes.Create )
+            if( editorMode != EditorModes.Add )
                 f.Index = index;
 
             f.ClientUserControl = (UserControl)Activator.CreateInstance( CLIENT_USER_CONTROL_TYPE );

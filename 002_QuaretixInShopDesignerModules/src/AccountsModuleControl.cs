@@ -8,10 +8,8 @@ using Quaretix.InShop.Designer.Codebooks;
 using Quaretix.InShop.Designer.GUI.Dialogs;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.BusinessLayer;
-using Quaretix.InShop.RemoteCommunicator;
 using Quaretix.InShop.Misc;
 using Quaretix.InShop.Misc.Exceptions;
-using Quaretix.InShop.ModuleInterfaces;
 using Quaretix.InShop.Designer.Modules.Properties;
 using Quaretix.InShop.Designer.WaitForm;
 using System.Collections.Generic;
@@ -37,7 +35,7 @@ namespace Quaretix.InShop.Designer.Modules
         private FirmDetail firmDetailControl;
         private WaitFormHelper wf;
         private bool doTheSameForAll = false;
-        private EnumRole activeEnumRole = EnumRole.Customer;
+        private EnumRole activeEnumRole = EnumRole.CUSTOMER;
         private DoWithAccountEnum doWithAccount = DoWithAccountEnum.DoNothing;
         private bool? _ShowBuiltIn = null;       
 
@@ -88,7 +86,7 @@ namespace Quaretix.InShop.Designer.Modules
             var form = new MasterEditForm(this.GetType().Name, Infrastructure, Infrastructure.InterModuleMethodInvoker, editorMode);
             form.Codebook = this;
             form.DataCollection = DataCollection;
-            if (editorMode != EditorModes.New)
+            if (editorMode != EditorModes.Add)
                 form.Index = index;
 
             form.ClientUserControl = (UserControl)Activator.CreateInstance(CLIENT_USER_CONTROL_TYPE);
@@ -674,14 +672,14 @@ namespace Quaretix.InShop.Designer.Modules
                 ToolStripMenuItem mniFirm = new ToolStripMenuItem();
                 mniFirm.Text = Infrastructure.LanguageManager.GetString(StrId._229);
                 // AddButtonClick reads the Tag as an int: 2 sets creatingNewFirm and any other
-                // value clears it. That means the item with Tag 1 leaves it false.
-                mniFirm.Tag = 1;
+                // value clears it.
+                mniFirm.Tag = 2;
                 mniFirm.Click += AddButtonClick;
                 ddBtn.DropDownItems.Add(mniFirm);
 
                 ToolStripMenuItem mniPerson = new ToolStripMenuItem();
                 mniPerson.Text = Infrastructure.LanguageManager.GetString(StrId._230);
-                mniPerson.Tag = 2;
+                mniPerson.Tag = 1;
                 mniPerson.Click += AddButtonClick;
                 ddBtn.DropDownItems.Add(mniPerson);
 
@@ -786,13 +784,13 @@ namespace Quaretix.InShop.Designer.Modules
             if (sColumnName.CompareTo("subjectstreet") == 0)
             {
                 if (account.Subject != null && account.Subject.ContactAddress != null)
-                    e.Value = account.Subject.ContactAddress.GetFormatAddress(Address.FormatAddressType.Street);
+                    e.Value = account.Subject.ContactAddress.GetFormatAddress(Address.FormatAddressType.STREETADDRESS);
             }
             else
                 if (sColumnName.CompareTo("subjectcity") == 0)
                 {
                     if (account.Subject != null && account.Subject.ContactAddress != null)
-                        e.Value = account.Subject.ContactAddress.GetFormatAddress(Address.FormatAddressType.City);
+                        e.Value = account.Subject.ContactAddress.GetFormatAddress(Address.FormatAddressType.CITYADDRESS);
                 }
                 else
                     if (sColumnName.CompareTo("lastaccess") == 0)

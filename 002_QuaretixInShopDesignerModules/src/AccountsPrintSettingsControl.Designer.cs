@@ -49,7 +49,7 @@ namespace Quaretix.InShop.Designer.Modules
             this.ceHorizontalLabelCount.ForeColor = System.Drawing.SystemColors.ControlText;
             this.ceHorizontalLabelCount.IgnoreDecimalSeparator = false;
             this.ceHorizontalLabelCount.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-            this.ceHorizontalLabelCount.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+            this.ceHorizontalLabelCount.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
             this.ceHorizontalLabelCount.LabelSpacing = 0;
             this.ceHorizontalLabelCount.LabelText = "Vodorovne";
             this.ceHorizontalLabelCount.Location = new System.Drawing.Point(10, 102);
@@ -70,7 +70,7 @@ namespace Quaretix.InShop.Designer.Modules
             this.ceVerticalLabelCount.ForeColor = System.Drawing.SystemColors.ControlText;
             this.ceVerticalLabelCount.IgnoreDecimalSeparator = false;
             this.ceVerticalLabelCount.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-            this.ceVerticalLabelCount.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+            this.ceVerticalLabelCount.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
             this.ceVerticalLabelCount.LabelSpacing = 0;
             this.ceVerticalLabelCount.LabelText = "Svisle";
             this.ceVerticalLabelCount.Location = new System.Drawing.Point(99, 102);
@@ -111,7 +111,7 @@ namespace Quaretix.InShop.Designer.Modules
             this.ceLabelHeight.ForeColor = System.Drawing.SystemColors.ControlText;
             this.ceLabelHeight.IgnoreDecimalSeparator = false;
             this.ceLabelHeight.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-            this.ceLabelHeight.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+            this.ceLabelHeight.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
             this.ceLabelHeight.LabelSpacing = 0;
             this.ceLabelHeight.LabelText = "Vyska";
             this.ceLabelHeight.Location = new System.Drawing.Point(304, 102);
@@ -132,7 +132,7 @@ namespace Quaretix.InShop.Designer.Modules
             this.ceLabelWidth.ForeColor = System.Drawing.SystemColors.ControlText;
             this.ceLabelWidth.IgnoreDecimalSeparator = false;
             this.ceLabelWidth.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-            this.ceLabelWidth.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+            this.ceLabelWidth.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
             this.ceLabelWidth.LabelSpacing = 0;
             this.ceLabelWidth.LabelText = "Sirka";
             this.ceLabelWidth.Location = new System.Drawing.Point(215, 102);
@@ -163,7 +163,7 @@ namespace Quaretix.InShop.Designer.Modules
             this.ceVerticalIndent.ForeColor = System.Drawing.SystemColors.ControlText;
             this.ceVerticalIndent.IgnoreDecimalSeparator = false;
             this.ceVerticalIndent.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-            this.ceVerticalIndent.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+            this.ceVerticalIndent.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
             this.ceVerticalIndent.LabelSpacing = 0;
             this.ceVerticalIndent.LabelText = "Horni";
             this.ceVerticalIndent.Location = new System.Drawing.Point(99, 38);
@@ -184,7 +184,7 @@ namespace Quaretix.InShop.Designer.Modules
             this.ceHorizontalIndent.ForeColor = System.Drawing.SystemColors.ControlText;
             this.ceHorizontalIndent.IgnoreDecimalSeparator = false;
             this.ceHorizontalIndent.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-            this.ceHorizontalIndent.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+            this.ceHorizontalIndent.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
             this.ceHorizontalIndent.LabelSpacing = 0;
             this.ceHorizontalIndent.LabelText = "Zleva";
             this.ceHorizontalIndent.Location = new System.Drawing.Point(10, 38);

@@ -122,7 +122,7 @@ namespace Quaretix.InShop.Designer.Modules
             // then keep whatever the previous account or the designer left in them.
             if(account.Subject != null && account.Subject.ContactAddress != null)
             {
-                tbContactAddress.Text = account.Subject.ContactAddress.GetFormatAddress(BusinessLayer.Address.FormatAddressType.SingleLine);
+                tbContactAddress.Text = account.Subject.ContactAddress.GetFormatAddress(BusinessLayer.Address.FormatAddressType.ADDRESS);
                 pnlContactAddress.Visible = true;
                 SetEditText(account.Subject.ContactAddress.Email, lblContactAddressEmail, tbContactAddressEmail);
                 SetEditText(account.Subject.ContactAddress.Phone, lblContactAddressPhone, tbContactAddressPhone);
@@ -134,7 +134,7 @@ namespace Quaretix.InShop.Designer.Modules
 
             if (account.Subject != null && account.Subject.DeliveryAddress != null)
             {
-                tbDeliveryAddress.Text = account.Subject.DeliveryAddress.GetFormatAddress(BusinessLayer.Address.FormatAddressType.SingleLine);
+                tbDeliveryAddress.Text = account.Subject.DeliveryAddress.GetFormatAddress(BusinessLayer.Address.FormatAddressType.ADDRESS);
                 pnlDeliveryAddress.Visible = true;
                 SetEditText(account.Subject.DeliveryAddress.Email, lblDeliveryAddressEmail, tbDeliveryAddressEmail);
                 SetEditText(account.Subject.DeliveryAddress.Phone, lblDeliveryAddressPhone, tbDeliveryAddressPhone);
@@ -146,7 +146,7 @@ namespace Quaretix.InShop.Designer.Modules
 
             if (account.Subject != null && account.Subject.InvoiceAddress != null)
             {
-                tbInvoiceAddress.Text = account.Subject.InvoiceAddress.GetFormatAddress(BusinessLayer.Address.FormatAddressType.SingleLine);
+                tbInvoiceAddress.Text = account.Subject.InvoiceAddress.GetFormatAddress(BusinessLayer.Address.FormatAddressType.ADDRESS);
                 pnlInvoiceAddress.Visible = true;
                 SetEditText(account.Subject.InvoiceAddress.Email, lblInvoiceAddressEmail, tbInvoiceAddressEmail);
                 SetEditText(account.Subject.InvoiceAddress.Phone, lblInvoiceAddressPhone, tbInvoiceAddressPhone);

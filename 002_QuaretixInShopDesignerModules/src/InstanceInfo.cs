@@ -1,8 +1,4 @@
 using System;
-using Quaretix.InShop.Core.Configuration;
-using Quaretix.InShop.Designer.Common;
-using Quaretix.InShop.Designer.Infrastructure;
-using Quaretix.InShop.Designer.Infrastructure.MethodInvoker;
 
 
 namespace Quaretix.InShop.Designer.Modules

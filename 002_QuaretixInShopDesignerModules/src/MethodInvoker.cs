@@ -2,8 +2,6 @@ using System;
 using System.Windows.Forms;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.Designer.Codebooks;
-using LanguageManager;
-using ControlForm;
 using Quaretix.InShop.Designer.Modules.Menu;
 
 namespace Quaretix.InShop.Designer.Modules
@@ -49,16 +47,16 @@ namespace Quaretix.InShop.Designer.Modules
             {
                 default:
 
-                    InstanceInfo.Instance.ActiveEnumRole = EnumRole.Customer;
+                    InstanceInfo.Instance.ActiveEnumRole = EnumRole.CUSTOMER;
                     InstanceInfo.Instance.ShowBuiltIn = false;
                     break;
                 case 1003:
 
-                    InstanceInfo.Instance.ActiveEnumRole = EnumRole.Supplier;
+                    InstanceInfo.Instance.ActiveEnumRole = EnumRole.MERCHANT;
                     break;
                     
                 case 1004:
-                    InstanceInfo.Instance.ActiveEnumRole = EnumRole.Competition;
+                    InstanceInfo.Instance.ActiveEnumRole = EnumRole.PARTNER;
                     break;
             }
         }

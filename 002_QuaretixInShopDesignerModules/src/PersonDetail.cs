@@ -9,7 +9,6 @@ using System.Drawing;
 
 using InstanceInfo = Quaretix.InShop.Designer.Modules.InstanceInfo;
 using Quaretix.InShop.Utils;
-using Quaretix.InShop.Interfaces;
 
 namespace Quaretix.InShop.Designer.Modules {
   public partial class PersonDetail : UserControl {
@@ -68,7 +67,7 @@ namespace Quaretix.InShop.Designer.Modules {
       // Without a subject or contact address, the header falls back to the username, so it is
       // never left with the designer text.
       if (account.Subject != null && account.Subject.ContactAddress != null)
-        this.tbFullName.Text = account.Subject.ContactAddress.GetFormatAddress(Address.FormatAddressType.FullAddress);
+        this.tbFullName.Text = account.Subject.ContactAddress.GetFormatAddress(Address.FormatAddressType.NAME);
       else
         this.tbFullName.Text = account.Username;
       this.tbUsername.Text = account.Username;
@@ -90,7 +89,7 @@ namespace Quaretix.InShop.Designer.Modules {
       // The three address blocks follow the same rule: a missing address hides its whole panel,
       // including the e-mail link.
       if (account.Subject != null && account.Subject.ContactAddress != null) {
-        this.tbContactAddress.Text = account.Subject.ContactAddress.GetFormatAddress(Address.FormatAddressType.FullPlainAddress);
+        this.tbContactAddress.Text = account.Subject.ContactAddress.GetFormatAddress(Address.FormatAddressType.ADDRESS);
         this.pnlContactAddress.Visible = true;
         SetEditText(account.Subject.ContactAddress.Email, this.lblContactAddressEmail, this.tbContactAddressEmail);
         SetEditText(account.Subject.ContactAddress.Phone, this.lblContactAddressPhone, this.tbContactAddressPhone);
@@ -101,7 +100,7 @@ namespace Quaretix.InShop.Designer.Modules {
       }
 
       if (account.Subject != null && account.Subject.DeliveryAddress != null) {
-        this.tbDeliveryAddress.Text = account.Subject.DeliveryAddress.GetFormatAddress(Address.FormatAddressType.FullPlainAddress);
+        this.tbDeliveryAddress.Text = account.Subject.DeliveryAddress.GetFormatAddress(Address.FormatAddressType.ADDRESS);
         this.pnlDeliveryAddress.Visible = true;
         SetEditText(account.Subject.DeliveryAddress.Email, this.lblDeliveryAddressEmail, this.tbDeliveryAddressEmail);
         SetEditText(account.Subject.DeliveryAddress.Phone, this.lblDeliveryAddressPhone, this.tbDeliveryAddressPhone);
@@ -112,7 +111,7 @@ namespace Quaretix.InShop.Designer.Modules {
       }
 
       if (account.Subject != null && account.Subject.InvoiceAddress != null) {
-        this.tbInvoiceAddress.Text = account.Subject.InvoiceAddress.GetFormatAddress(Address.FormatAddressType.FullPlainAddress);
+        this.tbInvoiceAddress.Text = account.Subject.InvoiceAddress.GetFormatAddress(Address.FormatAddressType.ADDRESS);
         this.pnlInvoiceAddress.Visible = true;
         SetEditText(account.Subject.InvoiceAddress.Email, this.lblInvoiceAddressEmail, this.tbInvoiceAddressEmail);
         SetEditText(account.Subject.InvoiceAddress.Phone, this.lblInvoiceAddressPhone, this.tbInvoiceAddressPhone);

@@ -132,14 +132,14 @@ namespace Quaretix.InShop.Designer.Modules.Discounts
                 dgDiscounts.Rows[i].Cells[2].Value = this.DataCollection[i].Value.ToString() + "%";
 
                 DataGridViewCellStyle rowStyle = dgDiscounts.Rows[i].DefaultCellStyle;
-                rowStyle.BackColor = i % 2 == 0 ? ThemeColorManager.GetColorElementData(ColorElement.BackGradientStart).FirstColor : ThemeColorManager.GetColorElementData(ColorElement.BackGradientEnd).FirstColor;
+                rowStyle.BackColor = i % 2 == 0 ? ThemeColorManager.GetColorElementData(ColorElement.GridOddLineBackground).FirstColor : ThemeColorManager.GetColorElementData(ColorElement.GridEvenLineBackground).FirstColor;
 
                 // The open-ended maximum of the last tier cannot be edited. Its selection colours
                 // match its normal colours, so selecting it shows no highlight.
                 if (this.DataCollection[i].MaximumPrice == MAX_PRICE)
                 {
                     dgDiscounts.Rows[i].Cells[1].ReadOnly = true;
-                    dgDiscounts.Rows[i].Cells[1].Style.BackColor = dgDiscounts.Rows[i].Cells[1].Style.SelectionBackColor = i % 2 == 0 ? ThemeColorManager.GetColorElementData(ColorElement.BackGradientStart).FirstColor : ThemeColorManager.GetColorElementData(ColorElement.BackGradientEnd).FirstColor;
+                    dgDiscounts.Rows[i].Cells[1].Style.BackColor = dgDiscounts.Rows[i].Cells[1].Style.SelectionBackColor = i % 2 == 0 ? ThemeColorManager.GetColorElementData(ColorElement.GridOddLineBackground).FirstColor : ThemeColorManager.GetColorElementData(ColorElement.GridEvenLineBackground).FirstColor;
                     dgDiscounts.Rows[i].Cells[1].Style.ForeColor = dgDiscounts.Rows[i].Cells[1].Style.SelectionForeColor = SystemColors.GrayText;
                 }
                 else
@@ -148,7 +148,7 @@ namespace Quaretix.InShop.Designer.Modules.Discounts
                     // unchanged, and a cell may still carry the read-only look from before.
                     dgDiscounts.Rows[i].Cells[1].ReadOnly = false;
                     dgDiscounts.Rows[i].Cells[1].Style.ForeColor = SystemColors.ControlText;
-                    dgDiscounts.Rows[i].Cells[1].Style.BackColor = i % 2 == 0 ? ThemeColorManager.GetColorElementData(ColorElement.BackGradientStart).FirstColor : ThemeColorManager.GetColorElementData(ColorElement.BackGradientEnd).FirstColor;
+                    dgDiscounts.Rows[i].Cells[1].Style.BackColor = i % 2 == 0 ? ThemeColorManager.GetColorElementData(ColorElement.GridOddLineBackground).FirstColor : ThemeColorManager.GetColorElementData(ColorElement.GridEvenLineBackground).FirstColor;
                     dgDiscounts.Rows[i].Cells[1].Style.SelectionForeColor = SystemColors.HighlightText;
                     dgDiscounts.Rows[i].Cells[1].Style.SelectionBackColor = SystemColors.Highlight;
                 }
@@ -333,7 +333,7 @@ namespace Quaretix.InShop.Designer.Modules.Discounts
                 this.dgDiscounts.Rows[e.RowIndex].Cells[e.ColumnIndex].Style.ForeColor = SystemColors.ControlText;
                 // Even rows use the gradient start colour and odd rows the end colour, matching
                 // ShowDiscounts.
-                this.dgDiscounts.Rows[e.RowIndex].Cells[e.ColumnIndex].Style.BackColor = e.RowIndex % 2 == 0 ? ThemeColorManager.GetColorElementData(ColorElement.BackGradientStart).FirstColor : ThemeColorManager.GetColorElementData(ColorElement.BackGradientEnd).FirstColor;
+                this.dgDiscounts.Rows[e.RowIndex].Cells[e.ColumnIndex].Style.BackColor = e.RowIndex % 2 == 0 ? ThemeColorManager.GetColorElementData(ColorElement.GridOddLineBackground).FirstColor : ThemeColorManager.GetColorElementData(ColorElement.GridEvenLineBackground).FirstColor;
                 
                 this.ShowDiscounts();
                 this.btnDelete.Enabled = this.btnAdd.Enabled = true;

@@ -108,18 +108,18 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
             if (rbExport.Checked) return res;
             else
             {
-                if (res == DataConnectors.Mode.bcModeChanges)
+                if (res == DataConnectors.Mode.OnlyChange)
                 {
-                    if (checkMirror.Checked && checkWithFiles.Checked) return DataConnectors.Mode.bcImportUpdates7;
-                    else if (checkMirror.Checked) return DataConnectors.Mode.bcImportUpdates5;
-                    else if (checkWithFiles.Checked) return DataConnectors.Mode.bcImportOnlyPDF3;
+                    if (checkMirror.Checked && checkWithFiles.Checked) return DataConnectors.Mode.OnlyChangeWithFilesMirror;
+                    else if (checkMirror.Checked) return DataConnectors.Mode.OnlyChangeMirror;
+                    else if (checkWithFiles.Checked) return DataConnectors.Mode.OnlyChangeWithFiles;
                     else return res;
                 }
                 else
                 {
-                    if (checkMirror.Checked && checkWithFiles.Checked) return DataConnectors.Mode.bcModeAll8;
-                    else if (checkMirror.Checked) return DataConnectors.Mode.bcModeAll6;
-                    else if (checkWithFiles.Checked) return DataConnectors.Mode.bcModeAll4;
+                    if (checkMirror.Checked && checkWithFiles.Checked) return DataConnectors.Mode.AllWithFilesMirror;
+                    else if (checkMirror.Checked) return DataConnectors.Mode.AllMirror;
+                    else if (checkWithFiles.Checked) return DataConnectors.Mode.AllWithFiles;
                     else return res;
                 }
             }
@@ -138,18 +138,18 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
             checkMirror.Checked = false;
             switch (mode)
             {
-                case Quaretix.InShop.DataConnectors.Mode.bcModeChanges: 
-                case Quaretix.InShop.DataConnectors.Mode.bcModeAll:
+                case Quaretix.InShop.DataConnectors.Mode.OnlyChange: 
+                case Quaretix.InShop.DataConnectors.Mode.All:
                     //nezatrhavat nic
                     break;
-                case Quaretix.InShop.DataConnectors.Mode.bcImportUpdates5: 
-                case Quaretix.InShop.DataConnectors.Mode.bcModeAll6:  
+                case Quaretix.InShop.DataConnectors.Mode.OnlyChangeMirror: 
+                case Quaretix.InShop.DataConnectors.Mode.AllMirror:  
                     checkMirror.Checked = true; break;
-                case Quaretix.InShop.DataConnectors.Mode.bcImportOnlyPDF3: 
-                case Quaretix.InShop.DataConnectors.Mode.bcModeAll4: 
+                case Quaretix.InShop.DataConnectors.Mode.OnlyChangeWithFiles: 
+                case Quaretix.InShop.DataConnectors.Mode.AllWithFiles: 
                     checkWithFiles.Checked = true; break;
-                case Quaretix.InShop.DataConnectors.Mode.bcImportUpdates7: 
-                case Quaretix.InShop.DataConnectors.Mode.bcModeAll8:
+                case Quaretix.InShop.DataConnectors.Mode.OnlyChangeWithFilesMirror: 
+                case Quaretix.InShop.DataConnectors.Mode.AllWithFilesMirror:
                     checkWithFiles.Checked = true; checkMirror.Checked = true; break;
             }
             checkMirror.Enabled = !_ReadOnly;
@@ -163,8 +163,8 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
         /// </summary>
         private DataConnectors.Mode getModeByComboIndex(int index)
         {
-            if (index == 0) return DataConnectors.Mode.bcModeAll;
-            else return DataConnectors.Mode.bcModeChanges;
+            if (index == 0) return DataConnectors.Mode.All;
+            else return DataConnectors.Mode.OnlyChange;
         }
 
         /// <summary>
@@ -247,10 +247,10 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
         {
             switch (mode)
             {
-                case Quaretix.InShop.DataConnectors.Mode.bcModeChanges:
-                case Quaretix.InShop.DataConnectors.Mode.bcImportOnlyPDF3:
-                case Quaretix.InShop.DataConnectors.Mode.bcImportUpdates5:
-                case Quaretix.InShop.DataConnectors.Mode.bcImportUpdates7:
+                case Quaretix.InShop.DataConnectors.Mode.OnlyChange:
+                case Quaretix.InShop.DataConnectors.Mode.OnlyChangeWithFiles:
+                case Quaretix.InShop.DataConnectors.Mode.OnlyChangeMirror:
+                case Quaretix.InShop.DataConnectors.Mode.OnlyChangeWithFilesMirror:
                     return 1;
                 default: return 0;
             }

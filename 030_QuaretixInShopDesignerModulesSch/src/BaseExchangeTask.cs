@@ -11,10 +11,9 @@ using Quaretix.InShop.Designer.Modules.DataConnectorModuleLibrary;
 
 using Quaretix.InShop.DataExchange.DataConnectors;
 
-using LM = Quaretix.InShop.Designer.Modules.LanguageManager;
 using Quaretix.InShop.DataExchange;
 using Quaretix.InShop.DataExchange.DataConnectors.Pohoda;
-using Quaretix.InShop.DataExchange.MainExchanger;
+using static Quaretix.InShop.DataExchange.MainExchanger;
 
 namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
 {
@@ -65,7 +64,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
 
         public TaskRunResultEnum Run(string taskName, TaskBase task, int RunID, ScheduledTask scheduledTask)
         {
-            result = TaskRunResultEnum.Unknown;
+            result = TaskRunResultEnum.UNKNOWN;
 
             // A fresh infrastructure is made for every run and disposed in the finally block, so
             // nothing from it outlives the run.
@@ -157,12 +156,12 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
                    }
                    _lastError = new Exception(exmsg, ex);
                 }
-                result = TaskRunResultEnum.Settings;
+                result = TaskRunResultEnum.MISCONFIGURED;
             }
             catch (Exception ex)
             {
                 _lastError = ex;
-                result = TaskRunResultEnum.Failed;
+                result = TaskRunResultEnum.FAILED;
             }
             finally
             {
@@ -292,7 +291,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
             Settings.ImportImages = ESTaskSetting.WithFiles;
             // The mirror flag depends only on the mode and is set even when the catalogue import
             // is off.
-            bool bImportKatalogMirror = ((ESTaskSetting.Mode == Mode.DownloadWeb) || (ESTaskSetting.Mode == Mode.InventoryMode));
+            bool bImportKatalogMirror = ((ESTaskSetting.Mode == Mode.AllMirror) || (ESTaskSetting.Mode == Mode.AllWithFilesMirror));
             Settings.ImportProductsMirror = bImportKatalogMirror;
 
             // import skladu
@@ -311,13 +310,12 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
         {
             switch (state)
             {
-                case EnumFinishState.ExitError: return TaskRunResultEnum.Failed;
-                case EnumFinishState.LicenseMissing: return TaskRunResultEnum.Failed;
-                case EnumFinishState.Cancelled: return TaskRunResultEnum.Cancelled;
-                case EnumFinishState.CriticalError: return TaskRunResultEnum.Failed;
-                case EnumFinishState.Success: return TaskRunResultEnum.Ok;
-                case EnumFinishState.ImportError: return TaskRunResultEnum.Warnings;
-                default: return TaskRunResultEnum.Unknown;
+                case EnumFinishState.ABORT: return TaskRunResultEnum.FAILED;
+                case EnumFinishState.BROKEN_LICENCE: return TaskRunResultEnum.FAILED;
+                case EnumFinishState.CANCELLED: return TaskRunResultEnum.CANCELLED;
+                case EnumFinishState.SUCCESS: return TaskRunResultEnum.SUCCESS;
+                case EnumFinishState.WITHERRORS: return TaskRunResultEnum.FINISHEDWITHERROR;
+                default: return TaskRunResultEnum.UNKNOWN;
             }
         }
         #endregion
@@ -337,7 +335,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
         {
             if (_ExchangerActions != null)
             {
-                ActionInfo item = _ExchangerActions.FindGuidDeep(e.GuidAction);
+                MainExchanger.ActionInfo item = _ExchangerActions.FindGuidDeep(e.GuidAction);
                 // The maximum is set only once: a maximum already recorded is not replaced.
                 if (item != null && item.MaxValue <= 0)
                 {
@@ -357,7 +355,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
             {
                 if (_ExchangerActions != null)
                 {
-                    ActionInfo item = ActionsHelper.findActionInfo(_ExchangerActions, e);
+                    MainExchanger.ActionInfo item = ActionsHelper.findActionInfo(_ExchangerActions, e);
                     if (item != null)
                     {
                         ActionInfo local = ActionsHelper.getActionInfo(_ExchangerActions, item);

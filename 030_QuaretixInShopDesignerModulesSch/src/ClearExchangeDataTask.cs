@@ -1,6 +1,5 @@
 using System;
 
-using Quaretix.InShop.DataExchanger;
 using Quaretix.InShop.Modules.Scheduler;
 using Microsoft.Win32;
 using System.IO;
@@ -145,10 +144,10 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
 
 			// Merges the two root results: Failed wins, then SuccessWithErrors. A Stopped result
 			// from the personal root alone is not carried over.
-			if (result == TaskRunResultEnum.Failed)
-				result2 = TaskRunResultEnum.Failed;
-			if (result2 != TaskRunResultEnum.Failed && result == TaskRunResultEnum.SuccessWithErrors)
-				result2 = TaskRunResultEnum.SuccessWithErrors;
+			if (result == TaskRunResultEnum.FAILED)
+				result2 = TaskRunResultEnum.FAILED;
+			if (result2 != TaskRunResultEnum.FAILED && result == TaskRunResultEnum.FINISHEDWITHERROR)
+				result2 = TaskRunResultEnum.FINISHEDWITHERROR;
 
 			// This overwrites the message set in deleteDataInRoot, and any error message too.
 			_message = string.Format("Deleted {0} files in {1} directories", totalDeletedFiles, clearedDirectories);
@@ -182,7 +181,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
 
 				string connRoot = Path.Combine(RootDir, connectorName);
 
-				TaskRunResultEnum result = TaskRunResultEnum.Success;
+				TaskRunResultEnum result = TaskRunResultEnum.SUCCESS;
 				result = RemoveData(connRoot, daysLive, out clearedDirectories, out totalDeletedFiles, out checkedDirectories);
 				return result;
 			}
@@ -192,7 +191,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
 				// not Success, so later connectors stay untouched.
 				string allConns = "MoneyS5Connector;MoneyConnector;PohodaConnector";
 				string[] conns = allConns.Split(';');
-				TaskRunResultEnum result = TaskRunResultEnum.Success;
+				TaskRunResultEnum result = TaskRunResultEnum.SUCCESS;
 				foreach (string con in conns)
 				{
 					string dir = Path.Combine(RootDir, con);
@@ -203,11 +202,11 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
 					totalDeletedFiles += tmpTotDelFiles;
 					checkedDirectories += tmpCheckedDirs;
 					
-					if (result != TaskRunResultEnum.Success)
+					if (result != TaskRunResultEnum.SUCCESS)
 						break;
 					if (isStopping())
 					{
-						return TaskRunResultEnum.Stopped;
+						return TaskRunResultEnum.CANCELLED;
 					}
 				}
 
@@ -228,11 +227,11 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
 			string logroot = Path.Combine(connectorRoot, "Logovací služba");
 			
 			if (!Directory.Exists(logroot))
-				return TaskRunResultEnum.Success;
+				return TaskRunResultEnum.SUCCESS;
 
 			string[] logDirs = Directory.GetDirectories(logroot);
 			
-			TaskRunResultEnum result = TaskRunResultEnum.Success;
+			TaskRunResultEnum result = TaskRunResultEnum.SUCCESS;
 			int index = 0;
 			string connectorName = Path.GetFileName(connectorRoot);
 			bool wasError = false;
@@ -241,7 +240,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
 				index += 1;
 				if (isStopping())
 				{
-					return TaskRunResultEnum.Stopped;
+					return TaskRunResultEnum.CANCELLED;
 				}
 
 				string subdir = Path.GetFileName(logDir);
@@ -257,14 +256,14 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
 						index += 1;
 						if (isStopping())
 						{
-							return TaskRunResultEnum.Stopped;
+							return TaskRunResultEnum.CANCELLED;
 						}
 						TaskRunResultEnum dirResult = RemoveDataInDir(connectorName, subdir2, index, logDirs.Length, minDaysOld, ref clearedDirectories,
 							ref totalDeletedFiles, ref checkedDirectories, ref wasError);
-						if (dirResult != TaskRunResultEnum.Success)
+						if (dirResult != TaskRunResultEnum.SUCCESS)
 						{
 							result = dirResult;
-							if (result != TaskRunResultEnum.SuccessWithErrors)
+							if (result != TaskRunResultEnum.FINISHEDWITHERROR)
 								return result;
 						}
 
@@ -275,16 +274,16 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
 				{
 					TaskRunResultEnum dirResult = RemoveDataInDir(connectorName, logDir, index, logDirs.Length, minDaysOld, ref clearedDirectories,
 						ref totalDeletedFiles, ref checkedDirectories, ref wasError);
-					if(dirResult != TaskRunResultEnum.Success)
+					if(dirResult != TaskRunResultEnum.SUCCESS)
 					{
 						result = dirResult;
-						if(result != TaskRunResultEnum.SuccessWithErrors)
+						if(result != TaskRunResultEnum.FINISHEDWITHERROR)
 							return result;
 					}
 				}
 			}
-			if (result == TaskRunResultEnum.Success && wasError)
-				return TaskRunResultEnum.SuccessWithErrors;
+			if (result == TaskRunResultEnum.SUCCESS && wasError)
+				return TaskRunResultEnum.FINISHEDWITHERROR;
 			return result;
 			
 		}
@@ -295,7 +294,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
 		/// </summary>
 		private TaskRunResultEnum RemoveDataInDir(string connectorName, string dir, int index, int dirsCount, int minDaysOld, ref int clearedDirectories, ref int totalDeletedFiles, ref int checkedDirectories, ref bool wasError)
 		{
-			TaskRunResultEnum result = TaskRunResultEnum.Success;
+			TaskRunResultEnum result = TaskRunResultEnum.SUCCESS;
 			string subdir = Path.GetFileName(dir);
 			DateTime dirDate;
 			CultureInfo info = CultureInfo.InvariantCulture;
@@ -321,9 +320,9 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
 				{
 					result = DeleteFiles(connectorName, subdir, dirPath, minDaysOld, out targetFilesCount);
 					totalDeletedFiles += targetFilesCount;
-					if (result != TaskRunResultEnum.Success && result != TaskRunResultEnum.SuccessWithErrors)
+					if (result != TaskRunResultEnum.SUCCESS && result != TaskRunResultEnum.FINISHEDWITHERROR)
 						return result;
-					else if (result == TaskRunResultEnum.SuccessWithErrors)
+					else if (result == TaskRunResultEnum.FINISHEDWITHERROR)
 						wasError = true;
 
 				}
@@ -332,9 +331,9 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
 				{
 					result = DeleteFiles(connectorName,subdir, dirPath, minDaysOld,out sourcesFilesCount);
 					totalDeletedFiles += sourcesFilesCount;
-					if (result != TaskRunResultEnum.Success && result != TaskRunResultEnum.SuccessWithErrors)
+					if (result != TaskRunResultEnum.SUCCESS && result != TaskRunResultEnum.FINISHEDWITHERROR)
 						return result;
-					else if (result == TaskRunResultEnum.SuccessWithErrors)
+					else if (result == TaskRunResultEnum.FINISHEDWITHERROR)
 						wasError = true;
 				}
 
@@ -343,7 +342,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
 					clearedDirectories += 1;
 				
 			}
-			result = TaskRunResultEnum.Success;
+			result = TaskRunResultEnum.SUCCESS;
 			return result;
 
 		}
@@ -365,7 +364,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
 			{
 				if (isStopping())
 				{
-					return TaskRunResultEnum.Stopped;
+					return TaskRunResultEnum.CANCELLED;
 				}
 
 				position += 1;
@@ -390,11 +389,11 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
 			}
 				deletedFiles = delCount;
 				if (!wasError)
-					return TaskRunResultEnum.Success;
+					return TaskRunResultEnum.SUCCESS;
 				else if(delCount > 0)
-					return TaskRunResultEnum.SuccessWithErrors;
+					return TaskRunResultEnum.FINISHEDWITHERROR;
 				else
-					return TaskRunResultEnum.Failed;
+					return TaskRunResultEnum.FAILED;
 		}
 
 		private void ReportLog(int position, int maxCount, string connectorName, string logDir)

@@ -76,7 +76,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
 			// message and no exception.
 			ESTaskData data = new ESTaskData(task);
 
-			TaskRunResultEnum result = TaskRunResultEnum.Success;
+			TaskRunResultEnum result = TaskRunResultEnum.SUCCESS;
 			switch(data.ESName.ToUpper())
 			{
 				case "MONEY":
@@ -100,7 +100,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
 					break;
 				default:
 					_lastMessage = "Unsupported ES " + data.ESName;
-					result = TaskRunResultEnum.Failed;
+					result = TaskRunResultEnum.FAILED;
 					break;
 			}
 			return result;

@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using Quaretix.InShop.Modules.ImportExport;
 using Quaretix.InShop.Modules;
 using System.Windows.Forms;
 using Quaretix.InShop.Designer.Modules;
-using Translations.LanguageManager;
-using Quaretix.InShop.DataConnector;
 
 namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Windows.Forms;
+using Quaretix.InShop.Designer.Modules.Exchange;
 using Quaretix.InShop.DataConnectors.Configurations.Designer;
 using Quaretix.InShop.DataExchange;
 using Quaretix.InShop.DataExchange.DataConnectors;

@@ -9,7 +9,7 @@ using Quaretix.InShop.DataConnectors.Exceptions;
 using Quaretix.InShop.DataExchange;
 using Quaretix.InShop.DataExchange.DataConnectors.MoneyS5;
 using Quaretix.InShop.DataExchange.ExchangeClientControl;
-using Quaretix.InShop.DataExchange.MainExchanger;
+using static Quaretix.InShop.DataExchange.MainExchanger;
 using Quaretix.InShop.Designer.Modules.DataConnectorModuleLibrary;
 using Quaretix.InShop.Designer.Modules.MoneyS5ConnectorModule;
 using Quaretix.InShop.Scheduler;

@@ -5,7 +5,7 @@ using Quaretix.InShop.UI;
 using Quaretix.InShop.Designer.Languages;
 using System.Windows.Forms;
 using Quaretix.InShop.DataExchange;
-using Quaretix.InShop.DataExchange.MainExchanger;
+using static Quaretix.InShop.DataExchange.MainExchanger;
 using Quaretix.InShop.DataConnectors;
 using Quaretix.InShop.DataConnectors.Exceptions;
 using System.ComponentModel;
@@ -38,7 +38,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
         /// <summary>
         /// Stays Unknown unless completion or a caught exception assigns it.
         /// </summary>
-        TaskRunResultEnum result = TaskRunResultEnum.Unknown;
+        TaskRunResultEnum result = TaskRunResultEnum.UNKNOWN;
 
         ActionInfoList _ExchangerActions = null;
 
@@ -156,13 +156,13 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
                     }
                     this._lastError = new Exception(message, ice);
                   }
-                  this.result = TaskRunResultEnum.ParamsError;
+                  this.result = TaskRunResultEnum.MISCONFIGURED;
                 }
                 catch (Exception ex)
                 {
                     _lastError = ex;
                     _lastPhase = form.LastPhase;
-                    result = TaskRunResultEnum.OtherError;
+                    result = TaskRunResultEnum.FAILED;
                 }
             }
             finally
@@ -305,19 +305,19 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
                 // Incomplete, aborted and failed runs all count as OtherError. Warnings still
                 // count as success, reported as SuccessWithErrors.
                 case EnumFinishState.NotCompleted:
-                    return TaskRunResultEnum.OtherError;
+                    return TaskRunResultEnum.FAILED;
                 case EnumFinishState.Aborted:
-                    return TaskRunResultEnum.OtherError;
+                    return TaskRunResultEnum.FAILED;
                 case EnumFinishState.Cancelled:
-                    return TaskRunResultEnum.Cancelled;
+                    return TaskRunResultEnum.CANCELLED;
                 case EnumFinishState.Error:
-                    return TaskRunResultEnum.OtherError;
+                    return TaskRunResultEnum.FAILED;
                 case EnumFinishState.Successful:
-                    return TaskRunResultEnum.Success;
+                    return TaskRunResultEnum.SUCCESS;
                 case EnumFinishState.Warnings:
-                    return TaskRunResultEnum.SuccessWithErrors;
+                    return TaskRunResultEnum.FINISHEDWITHERROR;
                 default:
-                    return TaskRunResultEnum.Unknown;
+                    return TaskRunResultEnum.UNKNOWN;
             }
         }
     }

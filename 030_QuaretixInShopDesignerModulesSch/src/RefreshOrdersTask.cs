@@ -2,9 +2,8 @@ using System;
 using System.Data;
 using System.Security.Cryptography;
 using Quaretix.InShop.Modules.Scheduler;
-using Quaretix.InShop.Designer.Consignation;
 using Quaretix.InShop.DataExchange;
-using Quaretix.InShop.DataExchange.MainExchanger;
+using static Quaretix.InShop.DataExchange.MainExchanger;
 using Quaretix.InShop.Designer.Modules.Exchange;
 using Quaretix.InShop.Designer.Codebooks;
 using System.Windows.Forms;
@@ -21,8 +20,8 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
 		private const string WWW_ADDRESS = "WWWAddress";
 
 		private TaskInfrastructure infrastructure;
-		private TransferStatus status = TransferStatus.NotStarted;
-		private TransferStatus lastTransferStatus = TransferStatus.None;
+		private TransferStatus status = TransferStatus.NotTransferredYet;
+		private TransferStatus lastTransferStatus = TransferStatus.Warning;
 		private ExchangeForm exchangeForm = null;
 		private bool _ExchangeRunning;
 		private bool _Visible = false;
@@ -154,7 +153,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
 			else
 			{
 
-				status = TransferStatus.Started;
+				status = TransferStatus.Active;
 				try
 				{
 					// Always true here, so the else branches for the visible, non-auto-sync form
@@ -221,22 +220,22 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
 		{
 			switch (status)
 			{
-				case TransferStatus.WaitingForComplete:
-					return TaskRunResultEnum.Ok;
+				case TransferStatus.OK:
+					return TaskRunResultEnum.SUCCESS;
 				case TransferStatus.Error:
-					return TaskRunResultEnum.Error;
+					return TaskRunResultEnum.FAILED;
 				case TransferStatus.Cancelled:
-					return TaskRunResultEnum.Cancelled;
-				case TransferStatus.None:
-					return TaskRunResultEnum.OkWithWarning;
-				case TransferStatus.NotStarted:
-					return TaskRunResultEnum.Aborted;
-				case TransferStatus.Stopping:
-					return TaskRunResultEnum.Error;
+					return TaskRunResultEnum.CANCELLED;
+				case TransferStatus.Warning:
+					return TaskRunResultEnum.FINISHEDWITHERROR;
+				case TransferStatus.NotTransferredYet:
+					return TaskRunResultEnum.CANCELLED;
+				case TransferStatus.Aborted:
+					return TaskRunResultEnum.FAILED;
 				case TransferStatus.Stopped:
-					return TaskRunResultEnum.Cancelled;
+					return TaskRunResultEnum.CANCELLED;
 				default:
-					return TaskRunResultEnum.OkWithWarning;
+					return TaskRunResultEnum.FINISHEDWITHERROR;
 			}
 		}
 
@@ -334,7 +333,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
 
 				// The form is torn down only when no action is still running or when the user
 				// finished it manually. The shared infrastructure below is disposed either way.
-				if (!exchangeForm.ExchangeClientControl.ActionRunning || exchangeForm.finishState == EnumFinishState.Manual)
+				if (!exchangeForm.ExchangeClientControl.ActionRunning || exchangeForm.finishState == EnumFinishState.UNDEFINED)
 				{
 					try
 					{
@@ -382,14 +381,14 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
 				exchangeForm.finishState = Args.Result;
 				exchangeFormfinishState = exchangeForm.finishState;
 				_ProtocolPath = exchangeForm.ExchangeClientControl.ProtocolPath;
-				// Both Manual and Stopping map to LeftFormOpen. Any finish state not listed maps
+				// UNDEFINED (left for the user) maps to Waiting. Any finish state not listed maps
 				// to Error.
 				switch (Args.Result)
 				{
-					case EnumFinishState.Manual:
+					case EnumFinishState.UNDEFINED:
 						try
 						{
-							lastTransferStatus = TransferStatus.LeftFormOpen;
+							lastTransferStatus = TransferStatus.Waiting;
 							_ExchangeRunning = false;
 						}
 						catch (System.Exception exc)
@@ -400,16 +399,13 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
 					default:
 						lastTransferStatus = TransferStatus.Error;
 						break;
-					case EnumFinishState.Ok:
-						lastTransferStatus = TransferStatus.WaitingForComplete;
+					case EnumFinishState.SUCCESS:
+						lastTransferStatus = TransferStatus.OK;
 						break;
-					case EnumFinishState.Action:
-						lastTransferStatus = TransferStatus.Stopping;
+					case EnumFinishState.SKIPPED:
+						lastTransferStatus = TransferStatus.Aborted;
 						break;
-					case EnumFinishState.Stopping:
-						lastTransferStatus = TransferStatus.LeftFormOpen;
-						break;
-					case EnumFinishState.Cancelled:
+					case EnumFinishState.CANCELLED:
 						lastTransferStatus = TransferStatus.Cancelled;
 						break;
 				}

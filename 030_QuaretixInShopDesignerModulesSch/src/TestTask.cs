@@ -1,6 +1,5 @@
 using System;
 using Quaretix.InShop.Modules.Scheduler;
-using Quaretix.InShop.Designer.Consignation;
 using System.Threading;
 using System.IO;
 
@@ -59,7 +58,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
 				if (isStopping())
 				{
 					writeToFile("cancelled");
-					return TaskRunResultEnum.Aborted;
+					return TaskRunResultEnum.CANCELLED;
 				}
 				writeToFile(RunID, scheduledTask, i);
 				for (int j = 0; j < 4; j++)
@@ -68,11 +67,11 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
 					if (isStopping())
 					{
 						writeToFile("cancelled");
-						return TaskRunResultEnum.Aborted;
+						return TaskRunResultEnum.CANCELLED;
 					}
 				}
 			}
-			return TaskRunResultEnum.Ok;
+			return TaskRunResultEnum.SUCCESS;
 		}
 
 		private void writeToFile(int RunID, ScheduledTask scheduledTask, int index)

@@ -119,7 +119,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
         {
             // The task list and detail are usable only while the service status is OK.
             if (msServiceStatusPanel != null)
-                pModuleContent.Enabled = msServiceStatusPanel.State == MSServiceStatusPanel.ServiceState.OK;
+                pModuleContent.Enabled = msServiceStatusPanel.State == MSServiceStatusPanel.ServiceState.ENABLED;
         }
 
         void TaskServiceController_TaskProgressChanged(object sender, TaskProgressChangedEventArgs e)
@@ -152,9 +152,9 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
             {
                 // A start-pending service is treated as running and gets stopped; any other state,
                 // such as a pending stop, is ignored.
-                if (codebook.ServiceStatus == ServiceStatusEnum.Running || codebook.ServiceStatus == ServiceStatusEnum.StartPending)
+                if (codebook.ServiceStatus == ServiceStatusEnum.RUNNING || codebook.ServiceStatus == ServiceStatusEnum.RUNNINGNOTCONNECTED)
                     stopService();
-                else if (codebook.ServiceStatus == ServiceStatusEnum.Stopped)
+                else if (codebook.ServiceStatus == ServiceStatusEnum.STOPPED)
                 {
                     startService();
                 }

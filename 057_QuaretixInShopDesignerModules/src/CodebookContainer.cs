@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using Quaretix.InShop.Designer.Interfaces;
 using System.Windows.Forms;
 using Quaretix.InShop.Designer.Codebooks;
 using Quaretix.InShop.Designer.Modules.Menu;
@@ -38,7 +37,7 @@ namespace Quaretix.InShop.Designer.Modules
         /// </summary>
         public DesignerModuleInstanceType InstanceType
         {
-            get { return DesignerModuleInstanceType.Schedule; }
+            get { return DesignerModuleInstanceType.StandardMode; }
         }
         
         /// <summary>
@@ -46,7 +45,7 @@ namespace Quaretix.InShop.Designer.Modules
         /// </summary>
         public DesignerModuleLayoutType LayoutType
         {
-            get { return DesignerModuleLayoutType.None; }
+            get { return DesignerModuleLayoutType.ClientArea; }
         }
 
         /// <summary>

@@ -150,8 +150,7 @@ namespace Quaretix.InShop.Designer.Modules {
         /// <summary>
         /// Passes the changed default currency to the active codebook
         /// </summary>
-        /// <param name="currency"></param>
-        public void DefaultCurrencyChanged(Currency currency) {
+        public void DefaultCurrencyChanged() {
             // As with the language, a currency change is ignored while Instance is null.
             if (InstanceInfo.Instance != null) {
                 InstanceInfo.Instance.ActiveCodebook.DefaultCurrencyChanged(InstanceInfo.Infrastructure.DefaultCurrency);

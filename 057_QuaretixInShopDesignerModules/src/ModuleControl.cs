@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Xml.Serialization;
-using Quaretix.InShop.Designer.Interfaces;
-using Quaretix.InShop.Designer.BussinesLayer;
 using Quaretix.InShop.Designer.Codebooks;
 
 namespace Quaretix.InShop.Designer.Modules

@@ -94,7 +94,7 @@ namespace Quaretix.InShop.Designer.Modules.Loyalty
             this.warningPanel1.SoundForInfoEnabled = false;
             this.warningPanel1.SoundForLightWarningEnabled = false;
             this.warningPanel1.SoundsEnabled = false;
-            this.warningPanel1.Style = Quaretix.InShop.Designer.GUI.Components.WarningPanelStyle.Rectangle;
+            this.warningPanel1.Style = Quaretix.InShop.Designer.GUI.Components.WarningPanelStyle.Custom;
             this.warningPanel1.TabIndex = 21;
             this.warningPanel1.TextColor = System.Drawing.SystemColors.InfoText;
             this.warningPanel1.TextStyle = System.Drawing.FontStyle.Regular;

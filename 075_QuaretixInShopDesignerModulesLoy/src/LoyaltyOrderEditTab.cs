@@ -4,24 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Web.Services;
-using Quaretix.InShop.DomainModel;
-using Quaretix.InShop.DomainModel.Codebooks;
-using Quaretix.InShop.DomainModel.Utils;
-using Quaretix.InShop.DomainModel.Commands.JobFactory;
-using Quaretix.InShop.DomainModel.Commands;
-using Quaretix.InShop.Designer.GUI.Docking;
 using Quaretix.InShop.Designer.GUI.Components;
-using Quaretix.InShop.Designer.GUI.Filters;
-using Quaretix.InShop.Designer.GUI.LayoutModuleComponents;
-using Quaretix.InShop.Designer.BusinessLayer.Categories;
-using Quaretix.InShop.Designer.DataLayer.Translator;
-using Quaretix.InShop.Designer.Infrastructure;
-using Quaretix.InShop.Designer.Infrastructure.Events;
-using Quaretix.InShop.Designer.Infrastructure.Plugin;
-using Quaretix.InShop.Designer.Infrastructure.Plugin.Extensions;
-using Quaretix.InShop.Designer.Infrastructure.Plugin.Context;
-using Quaretix.InShop.Designer.Infrastructure.Wsdl;
-using Quaretix.InShop.Designer.Infrastructure.Wsdl.BO;
 using Quaretix.InShop.Designer.Modules.Loyalty.LoyaltyService;
 
 using Quaretix.InShop.BusinessLayer;
@@ -210,7 +193,7 @@ namespace Quaretix.InShop.Designer.Modules.Loyalty
         #endregion // IIntegrableEditControl interface members
 
         #region Privates
-        private EditorModes editorMode = EditorModes.ELookUp;
+        private EditorModes editorMode = EditorModes.Edit;
         private LoyaltyConnector _Connector;
 
         private Quaretix.InShop.BusinessLayer.BaseBusinessObject actualItem = null;
@@ -272,8 +255,8 @@ namespace Quaretix.InShop.Designer.Modules.Loyalty
 
         /// <summary>
         /// This maps a checkbox state to the per-item flag according to the configured item range.
-        /// Checked gives True only for EnabledItems. Unchecked gives False for AllItems and
-        /// DisabledItems. Every other combination gives Auto.
+        /// Checked gives ENABLED only for OnlyMarkedItems. Unchecked gives DISABLED for AllItems.
+        /// Every other combination gives UNSPECIFIED.
         /// </summary>
         private CanBuyForPointsEnum BoolToCanBuyForPoints( bool value )
         {
@@ -281,20 +264,19 @@ namespace Quaretix.InShop.Designer.Modules.Loyalty
             {
                 switch (setting.BuyingForPointsSetting.ItemsRange)
                 {
-                    case BuyingForPointsSetting.BuyingItemsRangeEnum.EnabledItems:
-                        return CanBuyForPointsEnum.True;
+                    case BuyingForPointsSetting.BuyingItemsRangeEnum.OnlyMarkedItems:
+                        return CanBuyForPointsEnum.ENABLED;
                 }
-                return CanBuyForPointsEnum.Auto;
+                return CanBuyForPointsEnum.UNSPECIFIED;
             }
             else
             {
                 switch (setting.BuyingForPointsSetting.ItemsRange)
                 {
                     case BuyingForPointsSetting.BuyingItemsRangeEnum.AllItems:
-                    case BuyingForPointsSetting.BuyingItemsRangeEnum.DisabledItems:
-                        return CanBuyForPointsEnum.False;
+                        return CanBuyForPointsEnum.DISABLED;
                 }
-                return CanBuyForPointsEnum.Auto;
+                return CanBuyForPointsEnum.UNSPECIFIED;
             }            
         }
 

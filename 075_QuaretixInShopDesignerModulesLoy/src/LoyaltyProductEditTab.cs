@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using Quaretix.InShop.Designer;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.BusinessLayer.Loyalty;
-using Quaretix.InShop.BusinessLayer.Categories;
 using Quaretix.InShop.Designer.GUI.Components;
 
 namespace Quaretix.InShop.Designer.Modules.Loyalty
@@ -29,7 +28,7 @@ namespace Quaretix.InShop.Designer.Modules.Loyalty
         private Label lblPriceInPoints;
         private WarningPanel warningPanel1;
 
-        private EditorModes editorMode = EditorModes.WriteMode;
+        private EditorModes editorMode = EditorModes.Edit;
         private int _eventsLock = 0;
         private bool _isDataChanged = false;
 
@@ -276,7 +275,7 @@ namespace Quaretix.InShop.Designer.Modules.Loyalty
             try
             {
                 //Checkboxy se zobrazují podle BuyingForPointsgeneralSetting.ItemsRange
-                if (setting.BuyingForPointsSetting.ItemsRange == BuyingForPointsSetting.BuyingItemsRangeEnum.OnlyDisabled)
+                if (setting.BuyingForPointsSetting.ItemsRange == BuyingForPointsSetting.BuyingItemsRangeEnum.OnlyMarkedItems)
                 {
                     chkBuyForPointsEnabled.Visible = true;
                     chkBuyForPointsDisabled.Visible = false;
@@ -344,7 +343,7 @@ namespace Quaretix.InShop.Designer.Modules.Loyalty
             Level level;
             Boolean found;
 
-            if ((setting.BuyingForPointsSetting.ItemsRange == BuyingForPointsSetting.BuyingItemsRangeEnum.FromDepartment) &&
+            if ((setting.BuyingForPointsSetting.ItemsRange == BuyingForPointsSetting.BuyingItemsRangeEnum.InSelectedDepartment) &&
                 (!String.IsNullOrEmpty(setting.BuyingForPointsSetting.SelectedDepartment)))
             {
                 //najdu level definovany v GeneralSetting
@@ -407,8 +406,8 @@ namespace Quaretix.InShop.Designer.Modules.Loyalty
         }
 
         /// <summary>
-        /// In the OnlyDisabled range, true maps to OnlyDisabled and false maps to Enabled. In every
-        /// other range, true maps to Enabled and false maps to Disabled.
+        /// In the OnlyMarkedItems range, true maps to ENABLED and false maps to UNSPECIFIED. In every
+        /// other range, true maps to UNSPECIFIED and false maps to DISABLED.
         /// </summary>
         private CanBuyForPointsEnum BoolToCanBuyForPoints(bool value)
         {
@@ -416,26 +415,26 @@ namespace Quaretix.InShop.Designer.Modules.Loyalty
             if (value)
             {
                 if (setting.BuyingForPointsSetting.ItemsRange == 
-                    BuyingForPointsSetting.BuyingItemsRangeEnum.OnlyDisabled)
+                    BuyingForPointsSetting.BuyingItemsRangeEnum.OnlyMarkedItems)
                 {
-                    return CanBuyForPointsEnum.OnlyDisabled;
+                    return CanBuyForPointsEnum.ENABLED;
                 }
                 else
                 {
-                    return CanBuyForPointsEnum.Enabled;
+                    return CanBuyForPointsEnum.UNSPECIFIED;
                 }
             }
             else
             {
                 switch (setting.BuyingForPointsSetting.ItemsRange)
                 {
-                    case BuyingForPointsSetting.BuyingItemsRangeEnum.OnlyDisabled:
+                    case BuyingForPointsSetting.BuyingItemsRangeEnum.OnlyMarkedItems:
 
-                        return CanBuyForPointsEnum.Enabled;
-                    case BuyingForPointsSetting.BuyingItemsRangeEnum.FromDepartment:
-                        return CanBuyForPointsEnum.Disabled;
+                        return CanBuyForPointsEnum.UNSPECIFIED;
+                    case BuyingForPointsSetting.BuyingItemsRangeEnum.InSelectedDepartment:
+                        return CanBuyForPointsEnum.DISABLED;
                     default:
-                        return CanBuyForPointsEnum.Disabled;
+                        return CanBuyForPointsEnum.DISABLED;
                 }
                 
             }

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using Quaretix.InShop.Designer.Modules.Exchange;
 using Quaretix.InShop.Designer.Codebooks;
-using Quaretix.InShop.Designer.Databases;
 using Quaretix.InShop.DataExchange;
 using System.IO;
 using System.Drawing;
@@ -147,9 +146,9 @@ namespace Quaretix.InShop.Designer.Modules.Mailing
                         int not_sended = exch_count - exch_done;
                         if (not_sended < 0) not_sended = 0;
 
-                        lSendedCount_Value.Text = not_sended.ToString();
+                        lSendedCount_Value.Text = exch_done.ToString();
                         lSendedCount_Value.ForeColor = Color.Green;
-                        lNotSendedCount_Value.Text = exch_done.ToString();
+                        lNotSendedCount_Value.Text = not_sended.ToString();
                         lNotSendedCount_Value.ForeColor = Color.Red;
 
                         string exch_progress = dr.GetString(1);
@@ -205,7 +204,7 @@ namespace Quaretix.InShop.Designer.Modules.Mailing
                 // The completion handler is attached before the run starts, so a fast finish
                 // cannot be missed. It is the only place where the running flag is cleared.
                 exchangeForm.ExchangeClientControl.OnCompletedAction += new ExchangeClientControl.CompletedAction(ExchangeCompleted);
-                exchangeForm.ExchangeClientControl.ExchangeMethod = EnumExchangeMethod.MailingComplete;
+                exchangeForm.ExchangeClientControl.ExchangeMethod = EnumExchangeMethod.COMPLETEMAILING;
                 try
                 {
                     ExchangeInit();                    
@@ -258,7 +257,7 @@ namespace Quaretix.InShop.Designer.Modules.Mailing
             {
                 exchangeForm = new ExchangeForm();
                 exchangeForm.ExchangeClientControl.OnCompletedAction += new ExchangeClientControl.CompletedAction(ExchangeCompleted);
-                exchangeForm.ExchangeClientControl.ExchangeMethod = EnumExchangeMethod.MailingSend;
+                exchangeForm.ExchangeClientControl.ExchangeMethod = EnumExchangeMethod.SENDNEWMAILING;
                 // The preview choice is read when the run is created, so toggling the checkbox
                 // later does not affect a run already started.
                 exchangeForm.ExchangeClientControl.ShowMailingPreview = cbWithPreview.Checked;
@@ -289,7 +288,7 @@ namespace Quaretix.InShop.Designer.Modules.Mailing
             {
                 exchangeForm = new ExchangeForm();
                 exchangeForm.ExchangeClientControl.OnCompletedAction += new ExchangeClientControl.CompletedAction(ExchangeCompleted);
-                exchangeForm.ExchangeClientControl.ExchangeMethod = EnumExchangeMethod.MailingConfig;
+                exchangeForm.ExchangeClientControl.ExchangeMethod = EnumExchangeMethod.MAILINGCONFIG;
                 exchangeForm.ExchangeClientControl.ProtocolPath = Path.Combine(InstanceInfo.Infrastructure.DesignerPaths.LocalUser, "ExchangeProtocol.xml");
                 exchangeForm.ExchangeClientControl.ExportXmlSchema = Path.Combine(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), GlobalConstants.ExchangeClientExchangeDir), "mailing.xml");
                 try
@@ -364,24 +363,23 @@ namespace Quaretix.InShop.Designer.Modules.Mailing
                 switch (Args.Result)
                 {
                     // prusvih
-                    case EnumFinishState.ConnectionError:
-                    case EnumFinishState.PackageError:
+                    case EnumFinishState.ABORT:
                         message = InstanceInfo.Infrastructure.LanguageManager.GetString(LanguageTexts.ExchangeFailure);
                         icon = System.Windows.Forms.MessageBoxIcon.Error;
                         break;
                     // vse OK
-                    case EnumFinishState.Completed:
+                    case EnumFinishState.SUCCESS:
                         message = InstanceInfo.Infrastructure.LanguageManager.GetString(LanguageTexts.ExchangeCompleted);
                         icon = System.Windows.Forms.MessageBoxIcon.Information;
                         break;
-                    case EnumFinishState.Canceled:
+                    case EnumFinishState.CANCELLED:
                         message = InstanceInfo.Infrastructure.LanguageManager.GetString(LanguageTexts.ExchangeCanceled);
                         // A cancelled run is reported with the error icon, the same as a failure.
                         icon = MessageBoxIcon.Error;
                         break;
 
                     // nemusi byt chyba, muze byt jen varovani
-                    case EnumFinishState.CompletedWithWarning:
+                    case EnumFinishState.WITHERRORS:
                         {
                             
                             // A warning result may carry no error, in which case only the generic

@@ -6,19 +6,14 @@ using System.ComponentModel;
 using System.Text;
 using System.Windows.Forms;
 using Quaretix.InShop.BusinessLayer;
-using Quaretix.InShop.DBEngine;
-using Quaretix.InShop.Logging;
 using Quaretix.InShop.Designer.GUI;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.GUI.Dialogs;
-using Quaretix.InShop.Designer.Common;
-using Quaretix.InShop.Designer.LayoutModuleConfigTags.Forms;
 using Quaretix.InShop.LayoutModule;
 using Quaretix.InShop.Designer.Modules.LayoutModule;
 using Quaretix.InShop.Designer.Codebooks;
 using Quaretix.InShop.Designer.Modules.Mailing.NewsService;
 using Quaretix.InShop.Designer.WaitForm;
-using Quaretix.InShop.Designer.Exchange.Functionality;
 
 namespace Quaretix.InShop.Designer.Modules.Mailing
 {

@@ -15,5 +15,14 @@ namespace Quaretix.InShop.Designer.Modules.Orders
             }
         }
 
+        /// <summary>
+        /// Znovu nacte seznam objednavek (volaji jej moduly, ktere objednavky zmenily, napr. po
+        /// stazeni ze serveru); bez otevreneho modulu nedela nic.
+        /// </summary>
+        public void Refresh()
+        {
+            if (InstanceInfo.Instance != null)
+                InstanceInfo.Instance.OrdersCodebook.RefreshAllData();
+        }
     }
 }

@@ -1,10 +1,7 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 using Quaretix.InShop.Designer.GUI.Components;
-using Quaretix.InShop.Designer.LanguageManager;
 using Quaretix.InShop.Designer.Codebooks;
-using Quaretix.InShop.Designer.ConfigManager;
-using DBEngine;
 
 namespace Quaretix.InShop.Designer.Modules.Orders
 {

@@ -84,7 +84,7 @@ namespace Quaretix.InShop.Designer.Modules.Orders
 			this.avleContactFax.AcceptsTab = true;
 			this.avleContactFax.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
 			this.avleContactFax.LabelFont = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-			this.avleContactFax.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+			this.avleContactFax.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
 			this.avleContactFax.LabelSpacing = 0;
 			this.avleContactFax.LabelText = "Fax";
 			this.avleContactFax.Location = new System.Drawing.Point(127, 293);
@@ -99,7 +99,7 @@ namespace Quaretix.InShop.Designer.Modules.Orders
 			this.avleContactPhone.AcceptsTab = true;
 			this.avleContactPhone.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
 			this.avleContactPhone.LabelFont = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-			this.avleContactPhone.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+			this.avleContactPhone.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
 			this.avleContactPhone.LabelSpacing = 0;
 			this.avleContactPhone.LabelText = "Telefon";
 			this.avleContactPhone.Location = new System.Drawing.Point(3, 293);
@@ -114,7 +114,7 @@ namespace Quaretix.InShop.Designer.Modules.Orders
 			this.avleContactDic.AcceptsTab = true;
 			this.avleContactDic.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
 			this.avleContactDic.LabelFont = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-			this.avleContactDic.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+			this.avleContactDic.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
 			this.avleContactDic.LabelSpacing = 0;
 			this.avleContactDic.LabelText = "DIČ";
 			this.avleContactDic.Location = new System.Drawing.Point(127, 58);
@@ -129,7 +129,7 @@ namespace Quaretix.InShop.Designer.Modules.Orders
 			this.avleContactIc.AcceptsTab = true;
 			this.avleContactIc.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
 			this.avleContactIc.LabelFont = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-			this.avleContactIc.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+			this.avleContactIc.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
 			this.avleContactIc.LabelSpacing = 0;
 			this.avleContactIc.LabelText = "IČO";
 			this.avleContactIc.Location = new System.Drawing.Point(3, 58);
@@ -144,7 +144,7 @@ namespace Quaretix.InShop.Designer.Modules.Orders
 			this.avleContactEmail.AcceptsTab = true;
 			this.avleContactEmail.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
 			this.avleContactEmail.LabelFont = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-			this.avleContactEmail.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+			this.avleContactEmail.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
 			this.avleContactEmail.LabelSpacing = 0;
 			this.avleContactEmail.LabelText = "Mail";
 			this.avleContactEmail.Location = new System.Drawing.Point(3, 254);
@@ -159,7 +159,7 @@ namespace Quaretix.InShop.Designer.Modules.Orders
 			this.avleContactState.AcceptsTab = true;
 			this.avleContactState.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
 			this.avleContactState.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-			this.avleContactState.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+			this.avleContactState.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
 			this.avleContactState.LabelSpacing = 0;
 			this.avleContactState.LabelText = "Stat";
 			this.avleContactState.Location = new System.Drawing.Point(139, 214);
@@ -174,7 +174,7 @@ namespace Quaretix.InShop.Designer.Modules.Orders
 			this.avleContactCountry.AcceptsTab = true;
 			this.avleContactCountry.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
 			this.avleContactCountry.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-			this.avleContactCountry.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+			this.avleContactCountry.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
 			this.avleContactCountry.LabelSpacing = 0;
 			this.avleContactCountry.LabelText = "Zeme";
 			this.avleContactCountry.Location = new System.Drawing.Point(3, 214);
@@ -190,7 +190,7 @@ namespace Quaretix.InShop.Designer.Modules.Orders
 			this.avleContactZip.AcceptsTab = true;
 			this.avleContactZip.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
 			this.avleContactZip.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-			this.avleContactZip.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+			this.avleContactZip.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
 			this.avleContactZip.LabelSpacing = 0;
 			this.avleContactZip.LabelText = "PSC";
 			this.avleContactZip.Location = new System.Drawing.Point(172, 175);
@@ -205,7 +205,7 @@ namespace Quaretix.InShop.Designer.Modules.Orders
 			this.avleContactCity.AcceptsTab = true;
 			this.avleContactCity.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
 			this.avleContactCity.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-			this.avleContactCity.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+			this.avleContactCity.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
 			this.avleContactCity.LabelSpacing = 0;
 			this.avleContactCity.LabelText = "Mesto";
 			this.avleContactCity.Location = new System.Drawing.Point(3, 175);
@@ -220,7 +220,7 @@ namespace Quaretix.InShop.Designer.Modules.Orders
 			this.avleContactCo.AcceptsTab = true;
 			this.avleContactCo.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
 			this.avleContactCo.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-			this.avleContactCo.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+			this.avleContactCo.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
 			this.avleContactCo.LabelSpacing = 0;
 			this.avleContactCo.LabelText = "c.o.";
 			this.avleContactCo.Location = new System.Drawing.Point(139, 136);
@@ -235,7 +235,7 @@ namespace Quaretix.InShop.Designer.Modules.Orders
 			this.avleContactCp.AcceptsTab = true;
 			this.avleContactCp.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
 			this.avleContactCp.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-			this.avleContactCp.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+			this.avleContactCp.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
 			this.avleContactCp.LabelSpacing = 0;
 			this.avleContactCp.LabelText = "c.p.";
 			this.avleContactCp.Location = new System.Drawing.Point(197, 136);
@@ -250,7 +250,7 @@ namespace Quaretix.InShop.Designer.Modules.Orders
 			this.avleContactStreet.AcceptsTab = true;
 			this.avleContactStreet.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
 			this.avleContactStreet.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-			this.avleContactStreet.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+			this.avleContactStreet.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
 			this.avleContactStreet.LabelSpacing = 0;
 			this.avleContactStreet.LabelText = "Ulice";
 			this.avleContactStreet.Location = new System.Drawing.Point(3, 136);
@@ -265,7 +265,7 @@ namespace Quaretix.InShop.Designer.Modules.Orders
 			this.avleContactTitleAfter.AcceptsTab = true;
 			this.avleContactTitleAfter.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
 			this.avleContactTitleAfter.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-			this.avleContactTitleAfter.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+			this.avleContactTitleAfter.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
 			this.avleContactTitleAfter.LabelSpacing = 0;
 			this.avleContactTitleAfter.LabelText = "Titul";
 			this.avleContactTitleAfter.Location = new System.Drawing.Point(209, 97);
@@ -280,7 +280,7 @@ namespace Quaretix.InShop.Designer.Modules.Orders
 			this.avleContactSurname.AcceptsTab = true;
 			this.avleContactSurname.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
 			this.avleContactSurname.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-			this.avleContactSurname.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+			this.avleContactSurname.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
 			this.avleContactSurname.LabelSpacing = 0;
 			this.avleContactSurname.LabelText = "Prijmeni";
 			this.avleContactSurname.Location = new System.Drawing.Point(137, 97);
@@ -295,7 +295,7 @@ namespace Quaretix.InShop.Designer.Modules.Orders
 			this.avleContactFirstName.AcceptsTab = true;
 			this.avleContactFirstName.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
 			this.avleContactFirstName.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-			this.avleContactFirstName.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+			this.avleContactFirstName.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
 			this.avleContactFirstName.LabelSpacing = 0;
 			this.avleContactFirstName.LabelText = "Jmeno";
 			this.avleContactFirstName.Location = new System.Drawing.Point(44, 97);
@@ -309,7 +309,7 @@ namespace Quaretix.InShop.Designer.Modules.Orders
 			this.avleContactTitle.AcceptsReturn = true;
 			this.avleContactTitle.AcceptsTab = true;
 			this.avleContactTitle.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-			this.avleContactTitle.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+			this.avleContactTitle.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
 			this.avleContactTitle.LabelSpacing = 0;
 			this.avleContactTitle.LabelText = "Titul";
 			this.avleContactTitle.Location = new System.Drawing.Point(3, 97);
@@ -324,7 +324,7 @@ namespace Quaretix.InShop.Designer.Modules.Orders
 			this.avleContactCompanyName.AcceptsTab = true;
 			this.avleContactCompanyName.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
 			this.avleContactCompanyName.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-			this.avleContactCompanyName.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+			this.avleContactCompanyName.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
 			this.avleContactCompanyName.LabelSpacing = 0;
 			this.avleContactCompanyName.LabelText = "Firma";
 			this.avleContactCompanyName.Location = new System.Drawing.Point(3, 19);

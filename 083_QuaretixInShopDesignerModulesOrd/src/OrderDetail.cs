@@ -80,19 +80,16 @@ namespace Quaretix.InShop.Designer.Modules.Orders {
         private string GetDeliveryStatusText(EnumDeliveryState state) {
             // A state without a case here shows the localized emptyString text.
             switch (state) {
-                case EnumDeliveryState.Assigned: {
+                case EnumDeliveryState.WAITINGFOREXPEDITION: {
                     return infrastructure.LanguageManager.GetString(StringId.deliveryNew);
                 }
-                case EnumDeliveryState.Received: {
+                case EnumDeliveryState.EXPEDITED: {
                     return infrastructure.LanguageManager.GetString(StringId.deliveryReceived);
                 }
-                case EnumDeliveryState.Accepted: {
+                case EnumDeliveryState.ONTHEROAD: {
                     return infrastructure.LanguageManager.GetString(StringId.deliveryAccepted);
                 }
-                case EnumDeliveryState.Changed: {
-                    return infrastructure.LanguageManager.GetString(StringId.deliveryChanged);
-                }
-                case EnumDeliveryState.Delivered: {
+                case EnumDeliveryState.DELIVERED: {
                     return infrastructure.LanguageManager.GetString(StringId.deliveryDelivered);
                 }
                 default: {
@@ -118,7 +115,7 @@ namespace Quaretix.InShop.Designer.Modules.Orders {
             // Trim removes the trailing " - " separator's space when the delivery address formats
             // to an empty string.
             if (order.DeliveryAddress != null)
-                tbItemName.Text = string.Format("{0} - {1}", order.DocumentNumber, order.DeliveryAddress.GetFormatAddress(Address.FormatAddressType.FirmOrPerson)).Trim();
+                tbItemName.Text = string.Format("{0} - {1}", order.DocumentNumber, order.DeliveryAddress.GetFormatAddress(Address.FormatAddressType.NAME)).Trim();
             else
                 tbItemName.Text = string.Format("{0} - {1}", order.DocumentNumber, string.Empty).Trim();
             // A guest order is recognised by this fixed account UniqueID and is marked in the
@@ -131,33 +128,24 @@ namespace Quaretix.InShop.Designer.Modules.Orders {
             PutValueToTextBox(leCreatedOn, order.CreatedOn.ToString(), order.CreatedOn == DateTime.MinValue);
             PutValueToTextBox(leAccepted, order.AcceptedOn.ToString(), order.AcceptedOn == DateTime.MinValue, infrastructure.LanguageManager.GetString(StringId.orderNotAccepted));
             PutValueToTextBox(leExecuted, order.ExecutedOn.ToString(), order.ExecutedOn == DateTime.MinValue, infrastructure.LanguageManager.GetString(StringId.orderNotFinished));
-            switch (order.OrderState) {
-                case EnumOrderState.Accepted:
+            switch ((EnumOrderState)order.OrderState) {
+                case EnumOrderState.ACCEPTED:
                     leStatus.Text = infrastructure.LanguageManager.GetString(StringId.orderStateAccepted);
                     break;
-                case EnumOrderState.Completed:
+                case EnumOrderState.FINISHED:
                     leStatus.Text = infrastructure.LanguageManager.GetString(StringId.orderStateCompleted);
                     break;
-                case EnumOrderState.Blocked:
+                case EnumOrderState.UNEXECUTABLE:
                     leStatus.Text = infrastructure.LanguageManager.GetString(StringId.orderStateBlocked);
                     break;
-                case EnumOrderState.New:
+                case EnumOrderState.ISSUED:
                     leStatus.Text = infrastructure.LanguageManager.GetString(StringId.orderStateNew);
                     break;
-                case EnumOrderState.Storned:
+                case EnumOrderState.CANCELLED:
                     leStatus.Text = infrastructure.LanguageManager.GetString(StringId.orderStateStorned);
                     break;
-                case EnumOrderState.CanceledAdmin:
-                    leStatus.Text = infrastructure.LanguageManager.GetString(StringId.orderStateCancelledAdmin);
-                    break;
-                case EnumOrderState.CanceledMerchant:
-                    leStatus.Text = infrastructure.LanguageManager.GetString(StringId.orderStateCancelledMerchant);
-                    break;
-                case EnumOrderState.ResolutionNotRecommended:
+                case EnumOrderState.REACTION:
                     leStatus.Text = infrastructure.LanguageManager.GetString(StringId.orderStateResolutionNotRecommended);
-                    break;
-                case EnumOrderState.CanceledCustomer:
-                    leStatus.Text = infrastructure.LanguageManager.GetString(StringId.orderStateCancelledCustomer);
                     break;
             }
             pbOrderStatus.Image = statusImagesProvider.GetOrderStateImage(order.OrderState);
@@ -166,9 +154,9 @@ namespace Quaretix.InShop.Designer.Modules.Orders {
             lePreorder.Text = order.PreOrder ? infrastructure.LanguageManager.GetString(StringId.yes) : infrastructure.LanguageManager.GetString(StringId.no);
 
             if (order.DeliveryAddress != null) {
-                tbDeliveryAddress.Text = order.DeliveryAddress.GetFormatAddress(Address.FormatAddressType.WholeAddress);
+                tbDeliveryAddress.Text = order.DeliveryAddress.GetFormatAddress(Address.FormatAddressType.FULLADDRESS);
                 if (string.IsNullOrEmpty(tbDeliveryAddress.Text))
-                    tbDeliveryAddress.Text = order.DeliveryAddress.GetFormatAddress(Address.FormatAddressType.PersonFirm);
+                    tbDeliveryAddress.Text = order.DeliveryAddress.GetFormatAddress(Address.FormatAddressType.NAME);
             }
 
             // Email comes first, followed by a tab, then the phone. The contact line is always
@@ -182,20 +170,20 @@ namespace Quaretix.InShop.Designer.Modules.Orders {
             // source falls back to the PersonFirm format when WholeAddress formats to an empty
             // string.
             if (order.InvoiceAddress != null) {
-                tbInvoiceAddress.Text = order.InvoiceAddress.GetFormatAddress(Address.FormatAddressType.WholeAddress);
+                tbInvoiceAddress.Text = order.InvoiceAddress.GetFormatAddress(Address.FormatAddressType.FULLADDRESS);
                 if (string.IsNullOrEmpty(tbInvoiceAddress.Text))
-                    tbInvoiceAddress.Text = order.InvoiceAddress.GetFormatAddress(Address.FormatAddressType.PersonFirm);
+                    tbInvoiceAddress.Text = order.InvoiceAddress.GetFormatAddress(Address.FormatAddressType.NAME);
             } else if (order.OrderingAccount != null && order.OrderingAccount.Subject != null && order.OrderingAccount.Subject.IDInvoiceAddress != int.MinValue) {
-                tbInvoiceAddress.Text = order.OrderingAccount.Subject.InvoiceAddress.GetFormatAddress(Address.FormatAddressType.WholeAddress);
+                tbInvoiceAddress.Text = order.OrderingAccount.Subject.InvoiceAddress.GetFormatAddress(Address.FormatAddressType.FULLADDRESS);
                 if (string.IsNullOrEmpty(tbInvoiceAddress.Text))
-                    tbInvoiceAddress.Text = order.OrderingAccount.Subject.InvoiceAddress.GetFormatAddress(Address.FormatAddressType.PersonFirm);
+                    tbInvoiceAddress.Text = order.OrderingAccount.Subject.InvoiceAddress.GetFormatAddress(Address.FormatAddressType.NAME);
                 s = string.IsNullOrEmpty(order.OrderingAccount.Subject.InvoiceAddress.Email) ? string.Empty : InstanceInfo.Infrastructure.LanguageManager.GetString(StringId.addEmail) + order.OrderingAccount.Subject.InvoiceAddress.Email + "\t";
                 s += string.IsNullOrEmpty(order.OrderingAccount.Subject.InvoiceAddress.Phone) ? string.Empty : InstanceInfo.Infrastructure.LanguageManager.GetString(StringId.addPhone) + order.OrderingAccount.Subject.InvoiceAddress.Phone;
                 tbInvoiceAddress.Text += "\r\n" + s;
             } else if (order.OrderingAccount != null && order.OrderingAccount.Subject != null && order.OrderingAccount.Subject.IDContactAddress != int.MinValue) {
-                tbInvoiceAddress.Text = order.OrderingAccount.Subject.ContactAddress.GetFormatAddress(Address.FormatAddressType.WholeAddress);
+                tbInvoiceAddress.Text = order.OrderingAccount.Subject.ContactAddress.GetFormatAddress(Address.FormatAddressType.FULLADDRESS);
                 if (string.IsNullOrEmpty(tbInvoiceAddress.Text))
-                    tbInvoiceAddress.Text = order.OrderingAccount.Subject.ContactAddress.GetFormatAddress(Address.FormatAddressType.PersonFirm);
+                    tbInvoiceAddress.Text = order.OrderingAccount.Subject.ContactAddress.GetFormatAddress(Address.FormatAddressType.NAME);
                 s = string.IsNullOrEmpty(order.OrderingAccount.Subject.ContactAddress.Email) ? string.Empty : InstanceInfo.Infrastructure.LanguageManager.GetString(StringId.addEmail) + order.OrderingAccount.Subject.ContactAddress.Email + "\t";
                 s += string.IsNullOrEmpty(order.OrderingAccount.Subject.ContactAddress.Phone) ? string.Empty : InstanceInfo.Infrastructure.LanguageManager.GetString(StringId.addPhone) + order.OrderingAccount.Subject.ContactAddress.Phone;
                 tbInvoiceAddress.Text += "\r\n" + s;
@@ -224,26 +212,23 @@ namespace Quaretix.InShop.Designer.Modules.Orders {
                 // in gray.
                 PutValueToTextBox(leVarSymbol, order.SelectedPaymentMethod.VarSymbol, order.SelectedPaymentMethod.VarSymbol.Trim() == string.Empty);
                 s = string.Empty;
-                switch (order.SelectedPaymentMethod.PaymentState) {
-                    case EnumOrderPaymentState.Pending:
+                switch ((EnumPaymentState)order.SelectedPaymentMethod.PaymentState) {
+                    case EnumPaymentState.ISSUED:
                         s = infrastructure.LanguageManager.GetString(StringId.payStatePendingAccept);
                         break;
-                    case EnumOrderPaymentState.Advance:
-                        s = infrastructure.LanguageManager.GetString(StringId.payStateAdvance);
-                        break;
-                    case EnumOrderPaymentState.InDunning:
+                    case EnumPaymentState.REQUEST_ACCEPTED:
                         s = infrastructure.LanguageManager.GetString(StringId.payStateInDunning);
                         break;
-                    case EnumOrderPaymentState.Repaid:
+                    case EnumPaymentState.REFUSED:
                         s = infrastructure.LanguageManager.GetString(StringId.payStateRepaid);
                         break;
-                    case EnumOrderPaymentState.Accepted:
+                    case EnumPaymentState.ACCEPTED:
                         s = infrastructure.LanguageManager.GetString(StringId.payStateAccept);
                         break;
-                    case EnumOrderPaymentState.NotPaid:
+                    case EnumPaymentState.NOTISSUEDYET:
                         s = infrastructure.LanguageManager.GetString(StringId.payStateNotPaid);
                         break;
-                    case EnumOrderPaymentState.PaidAfterStorning:
+                    case EnumPaymentState.FINISHED:
                         s = infrastructure.LanguageManager.GetString(StringId.payStateAfterStorn);
                         break;
                 }
@@ -265,7 +250,7 @@ namespace Quaretix.InShop.Designer.Modules.Orders {
                 leDeliveryMethodPrice.Text = order.Currency.FormatPrice(order.SelectedDeliveryMethod.SumPrice);
                 leDeliveryMethodPriceVAT.Text = order.Currency.FormatPrice(order.SelectedDeliveryMethod.SumPriceWithVAT);
                 lblDeliveryPointName.Text = order.SelectedDeliveryMethod.DeliveryPointName;
-                PutValueToTextBox(leDeliveryMethodStatus, GetDeliveryStatusText(order.SelectedDeliveryMethod.DeliveryState), false);
+                PutValueToTextBox(leDeliveryMethodStatus, GetDeliveryStatusText((EnumDeliveryState)order.SelectedDeliveryMethod.DeliveryState), false);
                 pbDeliveryStatus.Image = statusImagesProvider.GetDeliveryStateImage(order.SelectedDeliveryMethod.DeliveryState);
 
                 lePostagePrice.Text = order.Currency.FormatPrice(order.SelectedDeliveryMethod.PostagePrice);

@@ -8,12 +8,9 @@ using Microsoft.Win32;
 using Quaretix.InShop.BusinessLayer;
 
 using Quaretix.InShop.Designer.Codebooks;
-using Quaretix.InShop.Designer.Interfaces;
 using Quaretix.InShop.Designer.WaitForm;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.GUI.Dialogs;
-using Quaretix.InShop.Designer.GUI.Controls;
-using Quaretix.InShop.Designer.BussinesLayer;
 
 namespace Quaretix.InShop.Designer.Modules.Orders
 {
@@ -61,7 +58,7 @@ namespace Quaretix.InShop.Designer.Modules.Orders
                     // the base settings.
                     if (int.TryParse(firstCharForStore, out closedStoreMonths))
                     {
-                        base.FilterToolbarControl.DateToolbar.PeriodSelectionType = PeriodSelectionTypeEnum.CustomPeriod;
+                        base.FilterToolbarControl.DateToolbar.PeriodSelectionType = PeriodSelectionTypeEnum.Custom;
                         base.FilterToolbarControl.DateToolbar.IsFilterActive = true;
                         base.FilterToolbarControl.DateToolbar.Period = new Period(closedStoreMonths);
                     }
@@ -70,7 +67,7 @@ namespace Quaretix.InShop.Designer.Modules.Orders
             base.LoadSettings();
             if (!base.FilterToolbarControl.DateToolbar.WasUserChange && !base.FilterToolbarControl.DateToolbar.IsFilterActive)
             {
-                base.FilterToolbarControl.DateToolbar.ShorthandPeriod = ShorthandPeriodEnum.CurrentMonth;
+                base.FilterToolbarControl.DateToolbar.ShorthandPeriod = ShorthandPeriodEnum.ThisMonth;
                 base.FilterToolbarControl.DateToolbar.IsFilterActive = true;
             }
         }
@@ -141,9 +138,9 @@ namespace Quaretix.InShop.Designer.Modules.Orders
         public override MasterEditForm GetMasterEditFormForEdit(EditorModes editorMode, int index)
         {
             MasterEditForm me;
-            if (editorMode == EditorModes.edtExist)
+            if (editorMode == EditorModes.Edit)
             {
-                me = GetOpenedMasterForm(DataCollection[index].PrimaryKey);
+                me = GetOpenedMasterForm(((BaseBusinessObject)DataCollection[index]).PrimaryKey);
                 if (me != null)
                 {
                     if (me.WindowState == FormWindowState.Minimized)
@@ -158,7 +155,7 @@ namespace Quaretix.InShop.Designer.Modules.Orders
             me = new MasterEditForm(this.GetType().Name, InstanceInfo.Infrastructure, InstanceInfo.Infrastructure.InterModuleMethodInvoker, editorMode);
             me.Codebook = (BaseCodebook)this;
             me.DataCollection = DataCollection;
-            if (editorMode != EditorModes.edtInsert)
+            if (editorMode != EditorModes.Add)
                 me.Index = index;
             me.ClientUserControl = (UserControl)Activator.CreateInstance(CLIENT_USER_CONTROL_TYPE);
 
@@ -278,24 +275,22 @@ namespace Quaretix.InShop.Designer.Modules.Orders
             {
                 default:
                     return InstanceInfo.Infrastructure.LanguageManager.GetString(1364); // Nová
-                case EnumOrderState.Accepted:
+                case EnumOrderState.ACCEPTED:
                     return InstanceInfo.Infrastructure.LanguageManager.GetString(1317);
-                case EnumOrderState.Paid:
+                case EnumOrderState.PROCESSING:
                     return InstanceInfo.Infrastructure.LanguageManager.GetString(1318);
-                case EnumOrderState.Executed:
+                case EnumOrderState.FINISHED:
                     return InstanceInfo.Infrastructure.LanguageManager.GetString(1319);
-                case EnumOrderState.New:
+                case EnumOrderState.ISSUED:
                     return InstanceInfo.Infrastructure.LanguageManager.GetString(1320);
-                case EnumOrderState.Cancelled:
+                case EnumOrderState.CANCELLED:
                     return InstanceInfo.Infrastructure.LanguageManager.GetString(1321);
-                case EnumOrderState.Reserved:
+                case EnumOrderState.PARTIALLY_EXECUTED:
                     return InstanceInfo.Infrastructure.LanguageManager.GetString(1322);
-                case EnumOrderState.Returned:
+                case EnumOrderState.UNEXECUTABLE:
                     return InstanceInfo.Infrastructure.LanguageManager.GetString(1323);
-                case EnumOrderState.Negotiating:
+                case EnumOrderState.REACTION:
                     return InstanceInfo.Infrastructure.LanguageManager.GetString(1324);
-                case EnumOrderState.NegotiatingStarted:
-                    return InstanceInfo.Infrastructure.LanguageManager.GetString(1958);
             }
         }
 
@@ -309,24 +304,22 @@ namespace Quaretix.InShop.Designer.Modules.Orders
             {
                 default:
                     return 0; // Nová
-                case EnumOrderState.Accepted:
+                case EnumOrderState.ACCEPTED:
                     return 4;
-                case EnumOrderState.Paid:
+                case EnumOrderState.PROCESSING:
                     return 6;
-                case EnumOrderState.Executed:
+                case EnumOrderState.FINISHED:
                     return 3;
-                case EnumOrderState.New:
+                case EnumOrderState.ISSUED:
                     return 7;
-                case EnumOrderState.Cancelled:
+                case EnumOrderState.CANCELLED:
                     return 8;
-                case EnumOrderState.Reserved:
+                case EnumOrderState.PARTIALLY_EXECUTED:
                     return 0;
-                case EnumOrderState.Returned:
+                case EnumOrderState.UNEXECUTABLE:
                     return 5;
-                case EnumOrderState.Negotiating:
+                case EnumOrderState.REACTION:
                     return 6;
-                case EnumOrderState.NegotiatingStarted:
-                    return 9;
             }
         }
 
@@ -470,10 +463,10 @@ namespace Quaretix.InShop.Designer.Modules.Orders
                         // DateTime.Now; the other states leave the date fields as they are.
                         switch (newState)
                         {
-                            case EnumOrderState.Accepted:
+                            case EnumOrderState.ACCEPTED:
                                 order.AcceptedOn = DateTime.Now;
                                 break;
-                            case EnumOrderState.Executed:
+                            case EnumOrderState.FINISHED:
                                 order.ExecutedOn = DateTime.Now;
                                 break;
                         }
@@ -486,7 +479,7 @@ namespace Quaretix.InShop.Designer.Modules.Orders
                         StringBuilder message = new StringBuilder();
                         // An executed order gets a single message with no list of other states;
                         // every other order also lists the states it may move to.
-                        if (order.OrderState == (int)EnumOrderState.Executed)
+                        if (order.OrderState == (int)EnumOrderState.FINISHED)
                         {
                             message.Append(String.Format(InstanceInfo.Infrastructure.LanguageManager.GetString(1926), order.DocumentNumber));
                         }
@@ -541,76 +534,68 @@ namespace Quaretix.InShop.Designer.Modules.Orders
 
             switch (order.OrderState)
             {
-                case (int)EnumOrderState.Accepted: // prijata
-                    e.GridViewCellPaintingEventArgs.CellStyle.BackColor = ThemeColorManager.GetColorElementData(ColorElement.OrderListAccepted).FirstColor;
+                case (int)EnumOrderState.ACCEPTED: // prijata
+                    e.GridViewCellPaintingEventArgs.CellStyle.BackColor = ThemeColorManager.GetColorElementData(ColorElement.OrderStateACCEPTED).FirstColor;
                     if (iDisplayIndex == 0)
                     {
                         e.ImageList = imageList;
                         e.ImageIndex = 4;
                     }
                     break;
-                case (int)EnumOrderState.Paid: // uhrazena
-                    e.GridViewCellPaintingEventArgs.CellStyle.BackColor = ThemeColorManager.GetColorElementData(ColorElement.OrderListPaid).FirstColor;
+                case (int)EnumOrderState.PROCESSING: // uhrazena
+                    e.GridViewCellPaintingEventArgs.CellStyle.BackColor = ThemeColorManager.GetColorElementData(ColorElement.OrderStatePROCESSING).FirstColor;
                     if (iDisplayIndex == 0)
                     {
                         e.ImageList = imageList;
                         e.ImageIndex = 6;
                     }
                     break;
-                case (int)EnumOrderState.Executed: // vyrizena
-                    e.GridViewCellPaintingEventArgs.CellStyle.BackColor = ThemeColorManager.GetColorElementData(ColorElement.OrderListExecuted).FirstColor;
+                case (int)EnumOrderState.FINISHED: // vyrizena
+                    e.GridViewCellPaintingEventArgs.CellStyle.BackColor = ThemeColorManager.GetColorElementData(ColorElement.OrderStateFINISHED).FirstColor;
                     if (iDisplayIndex == 0)
                     {
                         e.ImageList = imageList;
                         e.ImageIndex = 3;
                     }
                     break;
-                case (int)EnumOrderState.New: // nová
-                    e.GridViewCellPaintingEventArgs.CellStyle.BackColor = ThemeColorManager.GetColorElementData(ColorElement.OrderListNew).FirstColor;
+                case (int)EnumOrderState.ISSUED: // nová
+                    e.GridViewCellPaintingEventArgs.CellStyle.BackColor = ThemeColorManager.GetColorElementData(ColorElement.OrderStateISSUED).FirstColor;
                     if (iDisplayIndex == 0)
                     {
                         e.ImageList = imageList;
                         e.ImageIndex = 7;
                     }
                     break;
-                case (int)EnumOrderState.Cancelled: // stornována
-                    e.GridViewCellPaintingEventArgs.CellStyle.BackColor = ThemeColorManager.GetColorElementData(ColorElement.OrderListCancelled).FirstColor;
+                case (int)EnumOrderState.CANCELLED: // stornována
+                    e.GridViewCellPaintingEventArgs.CellStyle.BackColor = ThemeColorManager.GetColorElementData(ColorElement.OrderStateCANCELLED).FirstColor;
                     if (iDisplayIndex == 0)
                     {
                         e.ImageList = imageList;
                         e.ImageIndex = 8;
                     }
                     break;
-                case (int)EnumOrderState.Reserved: // rezervovana
-                    e.GridViewCellPaintingEventArgs.CellStyle.BackColor = ThemeColorManager.GetColorElementData(ColorElement.OrderListReserved).FirstColor;
+                case (int)EnumOrderState.PARTIALLY_EXECUTED: // rezervovana
+                    e.GridViewCellPaintingEventArgs.CellStyle.BackColor = ThemeColorManager.GetColorElementData(ColorElement.OrderStatePARTIALLY_EXECUTED).FirstColor;
                     if (iDisplayIndex == 0)
                     {
                         e.ImageList = imageList;
                         e.ImageIndex = 0;
                     }
                     break;
-                case (int)EnumOrderState.Returned: // vrácena
-                    e.GridViewCellPaintingEventArgs.CellStyle.BackColor = ThemeColorManager.GetColorElementData(ColorElement.OrderListReturned).FirstColor;
+                case (int)EnumOrderState.UNEXECUTABLE: // vrácena
+                    e.GridViewCellPaintingEventArgs.CellStyle.BackColor = ThemeColorManager.GetColorElementData(ColorElement.OrderStateUNEXECUTABLE).FirstColor;
                     if (iDisplayIndex == 0)
                     {
                         e.ImageList = imageList;
                         e.ImageIndex = 5;
                     }
                     break;
-                case (int)EnumOrderState.Negotiating: // vyjednavana
-                    e.GridViewCellPaintingEventArgs.CellStyle.BackColor = ThemeColorManager.GetColorElementData(ColorElement.OrderListNegotiating).FirstColor;
+                case (int)EnumOrderState.REACTION: // vyjednavana
+                    e.GridViewCellPaintingEventArgs.CellStyle.BackColor = ThemeColorManager.GetColorElementData(ColorElement.OrderStateREACTION).FirstColor;
                     if (iDisplayIndex == 0)
                     {
                         e.ImageList = imageList;
                         e.ImageIndex = 6;
-                    }
-                    break;
-                case (int)EnumOrderState.NegotiatingStarted:
-                    e.GridViewCellPaintingEventArgs.CellStyle.BackColor = ThemeColorManager.GetColorElementData(ColorElement.OrderListNegotiatingStarted).FirstColor;
-                    if (iDisplayIndex == 0)
-                    {
-                        e.ImageList = imageList;
-                        e.ImageIndex = 9;
                     }
                     break;
             }
@@ -648,32 +633,29 @@ namespace Quaretix.InShop.Designer.Modules.Orders
             {
                 switch (order.OrderState)
                 {
-                    case (int)EnumOrderState.Accepted: // prijata
+                    case (int)EnumOrderState.ACCEPTED: // prijata
                         e.Value = InstanceInfo.Infrastructure.LanguageManager.GetString(1317);
                         break;
-                    case (int)EnumOrderState.Paid: // uhrazena
+                    case (int)EnumOrderState.PROCESSING: // uhrazena
                         e.Value = InstanceInfo.Infrastructure.LanguageManager.GetString(1318);
                         break;
-                    case (int)EnumOrderState.Executed: // vyrizena
+                    case (int)EnumOrderState.FINISHED: // vyrizena
                         e.Value = InstanceInfo.Infrastructure.LanguageManager.GetString(1319);
                         break;
-                    case (int)EnumOrderState.New: // nová
+                    case (int)EnumOrderState.ISSUED: // nová
                         e.Value = InstanceInfo.Infrastructure.LanguageManager.GetString(1320);
                         break;
-                    case (int)EnumOrderState.Cancelled: // stornována
+                    case (int)EnumOrderState.CANCELLED: // stornována
                         e.Value = InstanceInfo.Infrastructure.LanguageManager.GetString(1321);
                         break;
-                    case (int)EnumOrderState.Reserved: // rezervovana
+                    case (int)EnumOrderState.PARTIALLY_EXECUTED: // rezervovana
                         e.Value = InstanceInfo.Infrastructure.LanguageManager.GetString(1322);
                         break;
-                    case (int)EnumOrderState.Returned: // vrácena
+                    case (int)EnumOrderState.UNEXECUTABLE: // vrácena
                         e.Value = InstanceInfo.Infrastructure.LanguageManager.GetString(1323);
                         break;
-                    case (int)EnumOrderState.Negotiating: // vyjednavana
+                    case (int)EnumOrderState.REACTION: // vyjednavana
                         e.Value = InstanceInfo.Infrastructure.LanguageManager.GetString(1324);
-                        break;
-                    case (int)EnumOrderState.NegotiatingStarted:
-                        e.Value = InstanceInfo.Infrastructure.LanguageManager.GetString(1958);
                         break;
                 }
             }
@@ -683,8 +665,8 @@ namespace Quaretix.InShop.Designer.Modules.Orders
                 {
                     // The name is followed by a comma only when it is not empty, so an address
                     // with no name does not start with ", ".
-                    addressText = order.DeliveryAddress.GetFormatAddress(Address.FormatAddressType.NameOnly).Trim();
-                    e.Value = addressText + ((addressText != String.Empty) ? ", " : "") + order.DeliveryAddress.GetFormatAddress(Address.FormatAddressType.AddressSimple);
+                    addressText = order.DeliveryAddress.GetFormatAddress(Address.FormatAddressType.NAME).Trim();
+                    e.Value = addressText + ((addressText != String.Empty) ? ", " : "") + order.DeliveryAddress.GetFormatAddress(Address.FormatAddressType.ADDRESS);
                 }
                 else
                 {
@@ -692,8 +674,8 @@ namespace Quaretix.InShop.Designer.Modules.Orders
                     // address is used; if that is missing too, e.Value is left unset.
                     if (order.OrderingAccount != null && order.OrderingAccount.Subject != null && order.OrderingAccount.Subject.DeliveryAddress != null)
                     {
-                        addressText = order.OrderingAccount.Subject.DeliveryAddress.GetFormatAddress(Address.FormatAddressType.NameOnly).Trim();
-                        e.Value = addressText + ((addressText != String.Empty) ? ", " : "") + order.OrderingAccount.Subject.DeliveryAddress.GetFormatAddress(Address.FormatAddressType.AddressSimple);
+                        addressText = order.OrderingAccount.Subject.DeliveryAddress.GetFormatAddress(Address.FormatAddressType.NAME).Trim();
+                        e.Value = addressText + ((addressText != String.Empty) ? ", " : "") + order.OrderingAccount.Subject.DeliveryAddress.GetFormatAddress(Address.FormatAddressType.ADDRESS);
                     }
                 }
             }
@@ -727,21 +709,21 @@ namespace Quaretix.InShop.Designer.Modules.Orders
                 // order's delivery address; OrderingAccount is dereferenced here without a null
                 // check.
                 if (order.OrderingAccount.Subject != null && order.OrderingAccount.Subject.ContactAddress != null)
-                    e.Value = order.OrderingAccount.Subject.ContactAddress.GetFormatAddress(Address.FormatAddressType.Normal);
+                    e.Value = order.OrderingAccount.Subject.ContactAddress.GetFormatAddress(Address.FormatAddressType.FULLADDRESS);
                 else
-                    e.Value = order.DeliveryAddress.GetFormatAddress(Address.FormatAddressType.Normal);
+                    e.Value = order.DeliveryAddress.GetFormatAddress(Address.FormatAddressType.FULLADDRESS);
             }
             else if (propertyName.CompareTo("contactaddress") == 0)
             {
                 if (order.OrderingAccount.Subject != null && order.OrderingAccount.Subject.ContactAddress != null)
                 {
-                    addressText = order.OrderingAccount.Subject.ContactAddress.GetFormatAddress(Address.FormatAddressType.NameOnly).Trim();
-                    e.Value = addressText + ((addressText != String.Empty) ? ", " : "") + order.OrderingAccount.Subject.ContactAddress.GetFormatAddress(Address.FormatAddressType.AddressSimple);
+                    addressText = order.OrderingAccount.Subject.ContactAddress.GetFormatAddress(Address.FormatAddressType.NAME).Trim();
+                    e.Value = addressText + ((addressText != String.Empty) ? ", " : "") + order.OrderingAccount.Subject.ContactAddress.GetFormatAddress(Address.FormatAddressType.ADDRESS);
                 }
                 else
                 {
-                    addressText = order.DeliveryAddress.GetFormatAddress(Address.FormatAddressType.NameOnly).Trim();
-                    e.Value = addressText + ((addressText != String.Empty) ? ", " : "") + order.DeliveryAddress.GetFormatAddress(Address.FormatAddressType.AddressSimple);
+                    addressText = order.DeliveryAddress.GetFormatAddress(Address.FormatAddressType.NAME).Trim();
+                    e.Value = addressText + ((addressText != String.Empty) ? ", " : "") + order.DeliveryAddress.GetFormatAddress(Address.FormatAddressType.ADDRESS);
                 }
             }
             else if (propertyName.CompareTo("contactphone") == 0)
@@ -793,23 +775,23 @@ namespace Quaretix.InShop.Designer.Modules.Orders
                 // contact address.
                 if (order.OrderingAccount != null && order.OrderingAccount.UniqueID == "ACCOUNT_GUEST" && order.InvoiceAddress != null)
                 {
-                    addressText = order.InvoiceAddress.GetFormatAddress(Address.FormatAddressType.NameOnly).Trim();
-                    e.Value = addressText + ((addressText != String.Empty) ? ", " : "") + order.InvoiceAddress.GetFormatAddress(Address.FormatAddressType.AddressSimple);
+                    addressText = order.InvoiceAddress.GetFormatAddress(Address.FormatAddressType.NAME).Trim();
+                    e.Value = addressText + ((addressText != String.Empty) ? ", " : "") + order.InvoiceAddress.GetFormatAddress(Address.FormatAddressType.ADDRESS);
                 }
                 else if (order.OrderingAccount != null && order.OrderingAccount.UniqueID == "ACCOUNT_GUEST" && order.DeliveryAddress != null)
                 {
-                    addressText = order.DeliveryAddress.GetFormatAddress(Address.FormatAddressType.NameOnly).Trim();
-                    e.Value = addressText + ((addressText != String.Empty) ? ", " : "") + order.DeliveryAddress.GetFormatAddress(Address.FormatAddressType.AddressSimple);
+                    addressText = order.DeliveryAddress.GetFormatAddress(Address.FormatAddressType.NAME).Trim();
+                    e.Value = addressText + ((addressText != String.Empty) ? ", " : "") + order.DeliveryAddress.GetFormatAddress(Address.FormatAddressType.ADDRESS);
                 }
                 else if (order.OrderingAccount != null && order.OrderingAccount.UniqueID != "ACCOUNT_GUEST" && order.OrderingAccount.Subject != null && order.OrderingAccount.Subject.InvoiceAddress != null)
                 {
-                    addressText = order.OrderingAccount.Subject.InvoiceAddress.GetFormatAddress(Address.FormatAddressType.NameOnly);
-                    e.Value = addressText + ((addressText != String.Empty) ? ", " : "") + order.OrderingAccount.Subject.InvoiceAddress.GetFormatAddress(Address.FormatAddressType.AddressSimple);
+                    addressText = order.OrderingAccount.Subject.InvoiceAddress.GetFormatAddress(Address.FormatAddressType.NAME);
+                    e.Value = addressText + ((addressText != String.Empty) ? ", " : "") + order.OrderingAccount.Subject.InvoiceAddress.GetFormatAddress(Address.FormatAddressType.ADDRESS);
                 }
                 else if (order.OrderingAccount != null && order.OrderingAccount.Subject != null && order.OrderingAccount.Subject.ContactAddress != null)
                 {
-                    addressText = order.OrderingAccount.Subject.ContactAddress.GetFormatAddress(Address.FormatAddressType.NameOnly);
-                    e.Value = addressText + ((addressText != String.Empty) ? ", " : "") + order.OrderingAccount.Subject.ContactAddress.GetFormatAddress(Address.FormatAddressType.AddressSimple);
+                    addressText = order.OrderingAccount.Subject.ContactAddress.GetFormatAddress(Address.FormatAddressType.NAME);
+                    e.Value = addressText + ((addressText != String.Empty) ? ", " : "") + order.OrderingAccount.Subject.ContactAddress.GetFormatAddress(Address.FormatAddressType.ADDRESS);
                 }
                 else
                 {

@@ -1472,7 +1472,7 @@ namespace Quaretix.InShop.Designer.Modules.Orders
             {
                 // A new item with no currency is given the default currency, but the grid is not
                 // filled on this pass. The values appear on the next refresh.
-                if(this.ActualItemObject.Currency == null && this.editorMode == EditorModes.NewItem)
+                if(this.ActualItemObject.Currency == null && this.editorMode == EditorModes.Add)
                 {
                     ActualItemObject.Currency = this.infrastructure.BusinessCore.PriceModule.DefaultCurrency;
                 }
@@ -1619,7 +1619,7 @@ namespace Quaretix.InShop.Designer.Modules.Orders
             this.dtpPaymentIssued.Value = this.ActualItemObject.CreatedOn;
             this.dtpPaymentAccepted.Value = this.ActualItemObject.CreatedOn;
             // Payment dates are shown only when a payment method exists and its state is not None.
-            if (this.ActualItemObject.SelectedPaymentMethod == null || this.ActualItemObject.SelectedPaymentMethod.PaymentState == (short)EnumPaymentState.None)
+            if (this.ActualItemObject.SelectedPaymentMethod == null || this.ActualItemObject.SelectedPaymentMethod.PaymentState == (short)EnumPaymentState.NOTISSUEDYET)
             {
                 this.dtpPaymentIssued.Visible = false;
                 this.dtpPaymentAccepted.Visible = false;
@@ -1637,7 +1637,7 @@ namespace Quaretix.InShop.Designer.Modules.Orders
                 this.leVarSymbol.Text = this.ActualItemObject.SelectedPaymentMethod.VarSymbol;
                 // The accepted date is shown only in the Accepted state; a missing date is filled
                 // with now on the order before it is displayed.
-                if (this.ActualItemObject.SelectedPaymentMethod.PaymentState == (short)EnumPaymentState.Accepted)
+                if (this.ActualItemObject.SelectedPaymentMethod.PaymentState == (short)EnumPaymentState.ACCEPTED)
                 {
                     if (this.ActualItemObject.SelectedPaymentMethod.PaymentAcceptedOn == DateTime.MinValue)
                         this.ActualItemObject.SelectedPaymentMethod.PaymentAcceptedOn = DateTime.Now;
@@ -1941,7 +1941,7 @@ namespace Quaretix.InShop.Designer.Modules.Orders
         {
         }
 
-        void Quaretix.InShop.Designer.Codebooks.IMasterEditControl.BeforeMasterFormClosing()
+        void Quaretix.InShop.Designer.Modules.IMasterEditControl.BeforeMasterFormClosing()
         {
 
         }
@@ -1979,7 +1979,7 @@ namespace Quaretix.InShop.Designer.Modules.Orders
             {
                 // The title is the mode text. It is formatted with the order number once the
                 // number is not blank.
-                string retVal = this.editorMode == EditorModes.NewItem ? infrastructure.LanguageManager.GetString(482) : infrastructure.LanguageManager.GetString(1410);
+                string retVal = this.editorMode == EditorModes.Add ? infrastructure.LanguageManager.GetString(482) : infrastructure.LanguageManager.GetString(1410);
                 if (this.leOrderNumber.Text.Trim() != string.Empty)
                     retVal = (string.Format(this.masterEditForm.TaskBarTextFormat, this.leOrderNumber.Text, retVal));
                 return retVal;
@@ -2107,24 +2107,22 @@ namespace Quaretix.InShop.Designer.Modules.Orders
         {
             switch (state)
             {
-                case EnumOrderState.Accepted:
+                case EnumOrderState.ACCEPTED:
                     return InstanceInfo.Infrastructure.LanguageManager.GetString(1317);
-                case EnumOrderState.Ordered:
+                case EnumOrderState.PROCESSING:
                     return InstanceInfo.Infrastructure.LanguageManager.GetString(1318);
-                case EnumOrderState.Cancelled:
+                case EnumOrderState.FINISHED:
                     return InstanceInfo.Infrastructure.LanguageManager.GetString(1319);
-                case EnumOrderState.New:
+                case EnumOrderState.ISSUED:
                     return InstanceInfo.Infrastructure.LanguageManager.GetString(1320);
-                case EnumOrderState.PaymentRejected:
+                case EnumOrderState.CANCELLED:
                     return InstanceInfo.Infrastructure.LanguageManager.GetString(1321);
-                case EnumOrderState.PaymentAccepted:
+                case EnumOrderState.PARTIALLY_EXECUTED:
                     return InstanceInfo.Infrastructure.LanguageManager.GetString(1322);
-                case EnumOrderState.CancelledByAdmin:
+                case EnumOrderState.UNEXECUTABLE:
                     return InstanceInfo.Infrastructure.LanguageManager.GetString(1323);
-                case EnumOrderState.Currying:
+                case EnumOrderState.REACTION:
                     return InstanceInfo.Infrastructure.LanguageManager.GetString(1324);
-                case EnumOrderState.Preorder:
-                    return InstanceInfo.Infrastructure.LanguageManager.GetString(1958);
             }
             return InstanceInfo.Infrastructure.LanguageManager.GetString(1364);
         }
@@ -2133,19 +2131,19 @@ namespace Quaretix.InShop.Designer.Modules.Orders
         {
             switch (state)
             {
-                case EnumPaymentState.None:
+                case EnumPaymentState.NOTISSUEDYET:
                     return InstanceInfo.Infrastructure.LanguageManager.GetString(1411);
-                case EnumPaymentState.Issued:
+                case EnumPaymentState.ISSUED:
                     return InstanceInfo.Infrastructure.LanguageManager.GetString(1358);
-                case EnumPaymentState.Returned:
+                case EnumPaymentState.REFUSED:
                     return InstanceInfo.Infrastructure.LanguageManager.GetString(1359);
-                case EnumPaymentState.Accepted:
+                case EnumPaymentState.ACCEPTED:
                     return InstanceInfo.Infrastructure.LanguageManager.GetString(1360);
-                case EnumPaymentState.Finished:
+                case EnumPaymentState.FINISHED:
                     return InstanceInfo.Infrastructure.LanguageManager.GetString(1361);
-                case EnumPaymentState.Warning:
+                case EnumPaymentState.CANCELLED:
                     return InstanceInfo.Infrastructure.LanguageManager.GetString(1362);
-                case EnumPaymentState.Reminder:
+                case EnumPaymentState.REQUEST_ACCEPTED:
                     return InstanceInfo.Infrastructure.LanguageManager.GetString(1363);
             }
             return InstanceInfo.Infrastructure.LanguageManager.GetString(1364);
@@ -2295,14 +2293,14 @@ namespace Quaretix.InShop.Designer.Modules.Orders
             {
                 switch ((EnumOrderState)this.cbStatus.SelectedItem)
                 {
-                    case EnumOrderState.Cancelled:
+                    case EnumOrderState.FINISHED:
 
                         this.ActualItemObject.ExecutedOn = DateTime.Now;
                         break;
-                    case EnumOrderState.CancelledByAdmin:
+                    case EnumOrderState.UNEXECUTABLE:
                         this.ActualItemObject.ExecutedOn = DateTime.Now;
                         break;
-                    case EnumOrderState.Currying:
+                    case EnumOrderState.REACTION:
                         this.ActualItemObject.ExecutedOn = DateTime.Now;
                         break;
                 }
@@ -2322,11 +2320,11 @@ namespace Quaretix.InShop.Designer.Modules.Orders
             // Moving to any state other than None stamps a missing issue date. Missing is compared
             // against DBEngine.DATETIME_NULL_VALUE here, while UpdateGUIData compares against
             // DateTime.MinValue.
-            if (state != EnumPaymentState.None && this.ActualItemObject.SelectedPaymentMethod.PaymentIssuedOn == DBEngine.DATETIME_NULL_VALUE)
+            if (state != EnumPaymentState.NOTISSUEDYET && this.ActualItemObject.SelectedPaymentMethod.PaymentIssuedOn == DBEngine.DATETIME_NULL_VALUE)
                 this.ActualItemObject.SelectedPaymentMethod.PaymentIssuedOn = DateTime.Now;
             this.ActualItemObject.SelectedPaymentMethod.PaymentState = (short)(EnumPaymentState)this.cbPaymentState.SelectedItem;
             // Every state except Issued stamps a missing accepted date, None included.
-            if (state != EnumPaymentState.Issued && this.ActualItemObject.SelectedPaymentMethod.PaymentAcceptedOn == DBEngine.DATETIME_NULL_VALUE)
+            if (state != EnumPaymentState.ISSUED && this.ActualItemObject.SelectedPaymentMethod.PaymentAcceptedOn == DBEngine.DATETIME_NULL_VALUE)
                 this.ActualItemObject.SelectedPaymentMethod.PaymentAcceptedOn = DateTime.Now;
             this.DataChanged();
             this.UpdateGUIData();
@@ -2627,7 +2625,7 @@ namespace Quaretix.InShop.Designer.Modules.Orders
         /// </summary>
         private void btnResetOrderState_Click(object sender, EventArgs e)
         {
-            ActualItemObject.OrderState = (short)EnumOrderState.New;
+            ActualItemObject.OrderState = (short)EnumOrderState.ISSUED;
             this.DataChanged();
             if (!disableEvents)
                 this.UpdateGUIData();
@@ -2636,7 +2634,7 @@ namespace Quaretix.InShop.Designer.Modules.Orders
         private void btnResetPayment_Click(object sender, EventArgs e)
         {
             // Assumes a payment method exists.
-            ActualItemObject.SelectedPaymentMethod.PaymentState = (short)EnumPaymentState.None;
+            ActualItemObject.SelectedPaymentMethod.PaymentState = (short)EnumPaymentState.NOTISSUEDYET;
             this.DataChanged();
             if (!disableEvents)
                 this.UpdateGUIData();
@@ -2646,7 +2644,7 @@ namespace Quaretix.InShop.Designer.Modules.Orders
         {
             // Assumes a delivery method exists; the delivery combo box is disabled without one,
             // but this button is not.
-            ActualItemObject.SelectedDeliveryMethod.DeliveryState = (short)EnumDeliveryState.None;
+            ActualItemObject.SelectedDeliveryMethod.DeliveryState = (short)EnumDeliveryState.NoTDEFINED;
             this.DataChanged();
             if (!disableEvents)
                 this.UpdateGUIData();
@@ -2893,15 +2891,15 @@ namespace Quaretix.InShop.Designer.Modules.Orders
         {
             switch (state)
             {
-                case EnumDeliveryState.None:
+                case EnumDeliveryState.NoTDEFINED:
                     return InstanceInfo.Infrastructure.LanguageManager.GetString(1412);
-                case EnumDeliveryState.New:
+                case EnumDeliveryState.WAITINGFOREXPEDITION:
                     return InstanceInfo.Infrastructure.LanguageManager.GetString(1406);
-                case EnumDeliveryState.Prepared:
+                case EnumDeliveryState.EXPEDITED:
                     return InstanceInfo.Infrastructure.LanguageManager.GetString(1407);
-                case EnumDeliveryState.Sent:
+                case EnumDeliveryState.ONTHEROAD:
                     return InstanceInfo.Infrastructure.LanguageManager.GetString(1408);
-                case EnumDeliveryState.Delivered:
+                case EnumDeliveryState.DELIVERED:
                     return InstanceInfo.Infrastructure.LanguageManager.GetString(1409);
             }
             return InstanceInfo.Infrastructure.LanguageManager.GetString(1364);

@@ -1,8 +1,5 @@
 using System.ComponentModel;
 using System.Windows.Forms;
-using DBEngine;
-using Quaretix.InShop.Designer.Dialogs;
-using Quaretix.InShop.Designer.LanguageManager;
 using Quaretix.InShop.Designer.Modules.Orders.dashoboardservices;
 
 namespace Quaretix.InShop.Designer.Modules.Orders

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Collections;
+using Quaretix.InShop.BusinessLayer;
 
 namespace Quaretix.InShop.Designer.Modules.Orders
 {
@@ -71,31 +72,31 @@ namespace Quaretix.InShop.Designer.Modules.Orders
         {
             switch (state)
             {
-                case (int)codOrders.OrderState.NEW:
+                case (int)EnumOrderState.ISSUED:
                     return "Quaretix.InShop.Designer.Modules.Orders.Resources.status_orange.png";
 
-                case (int)codOrders.OrderState.STORNO:
+                case (int)EnumOrderState.CANCELLED:
                     return "Quaretix.InShop.Designer.Modules.Orders.Resources.status_red.png";
 
-                case (int)codOrders.OrderState.ACCEPTED:
+                case (int)EnumOrderState.ACCEPTED:
                     return "Quaretix.InShop.Designer.Modules.Orders.Resources.status_green.png";
 
-                case (int)codOrders.OrderState.TRANS:
+                case (int)EnumOrderState.SHIPPED:
                     return "Quaretix.InShop.Designer.Modules.Orders.Resources.status_violet.png";
 
-                case (int)codOrders.OrderState.BACKORDER:
+                case (int)EnumOrderState.PROCESSING:
                     return "Quaretix.InShop.Designer.Modules.Orders.Resources.status_yellow.png";
 
-                case (int)codOrders.OrderState.DONE:
+                case (int)EnumOrderState.FINISHED:
                     return "Quaretix.InShop.Designer.Modules.Orders.Resources.status_blue.png";
 
-                case (int)codOrders.OrderState.PARTIAL:
+                case (int)EnumOrderState.PARTIALLY_EXECUTED:
                     return "Quaretix.InShop.Designer.Modules.Orders.Resources.status_pink.png";
 
-                case (int)codOrders.OrderState.READY:
+                case (int)EnumOrderState.UNEXECUTABLE:
                     return "Quaretix.InShop.Designer.Modules.Orders.Resources.status_red.png";
 
-                case (int)codOrders.OrderState.EXPORTED:
+                case (int)EnumOrderState.REACTION:
                     return "Quaretix.InShop.Designer.Modules.Orders.Resources.status_light_green.png";
                 default:
                     return "Quaretix.InShop.Designer.Modules.Orders.Resources.status_gray.png";
@@ -109,19 +110,16 @@ namespace Quaretix.InShop.Designer.Modules.Orders
         {
             switch (state)
             {
-                case (int)codOrders.DeliveryState.NEW:
+                case (int)EnumDeliveryState.WAITINGFOREXPEDITION:
                     return "Quaretix.InShop.Designer.Modules.Orders.Resources.status_pink.png";
 
-                case (int)codOrders.DeliveryState.IN_PROGRESS:
+                case (int)EnumDeliveryState.EXPEDITED:
                     return "Quaretix.InShop.Designer.Modules.Orders.Resources.status_blue.png";
 
-                case (int)codOrders.DeliveryState.SENT:
+                case (int)EnumDeliveryState.ONTHEROAD:
                     return "Quaretix.InShop.Designer.Modules.Orders.Resources.status_yellow.png";
 
-                case (int)codOrders.DeliveryState.ERROR:
-                    return "Quaretix.InShop.Designer.Modules.Orders.Resources.status_orange.png";
-
-                case (int)codOrders.DeliveryState.SUCCESS:
+                case (int)EnumDeliveryState.DELIVERED:
                     return "Quaretix.InShop.Designer.Modules.Orders.Resources.status_green.png";
 
                 default:
@@ -136,25 +134,22 @@ namespace Quaretix.InShop.Designer.Modules.Orders
         {
             switch (state)
             {
-                case (int)codOrders.PaymentState.NEW:
+                case (int)EnumPaymentState.ISSUED:
                     return "Quaretix.InShop.Designer.Modules.Orders.Resources.status_violet.png";
 
-                case (int)codOrders.PaymentState.VERIFIED:
+                case (int)EnumPaymentState.REQUEST_ACCEPTED:
                     return "Quaretix.InShop.Designer.Modules.Orders.Resources.status_yellow.png";
 
-                case (int)codOrders.PaymentState.ERROR:
+                case (int)EnumPaymentState.REFUSED:
                     return "Quaretix.InShop.Designer.Modules.Orders.Resources.status_red.png";
 
-                case (int)codOrders.PaymentState.SUCCESS:
+                case (int)EnumPaymentState.FINISHED:
                     return "Quaretix.InShop.Designer.Modules.Orders.Resources.status_green.png";
 
-                case (int)codOrders.PaymentState.IN_PROGRESS:
+                case (int)EnumPaymentState.ACCEPTED:
                     return "Quaretix.InShop.Designer.Modules.Orders.Resources.status_blue.png";
 
-                case (int)codOrders.PaymentState.IN_PROGRESS_WITH_FEEDBACK:
-                    return "Quaretix.InShop.Designer.Modules.Orders.Resources.status_pink.png";
-
-                case (int)codOrders.PaymentState.CANCELED:
+                case (int)EnumPaymentState.CANCELLED:
                     return "Quaretix.InShop.Designer.Modules.Orders.Resources.status_orange.png";
 
                 default:

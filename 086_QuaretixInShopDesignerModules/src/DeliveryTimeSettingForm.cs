@@ -6,11 +6,9 @@ using System.Text;
 using System.Windows.Forms;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.Designer.Languages;
-using Quaretix.InShop.Framework.Common;
 
 using Quaretix.InShop.Designer.GUI.Components;
 using System.Resources;
-using Quaretix.InShop.Designer.Infrastructure;
 
 
 namespace Quaretix.InShop.Designer.Modules
@@ -87,9 +85,9 @@ namespace Quaretix.InShop.Designer.Modules
             this.checkUseValueForSaleForbidden.Checked = Setting.UseValueForSaleForbidden;
             this.numValueForSaleForbidden.Value = Setting.ValueForSaleForbidden;
 
-            this.rbModeAlways.Checked = Setting.Mode == DeliveryTimeSetting.DeliveryTimeUsage.Always;
-            this.rbModeInStore.Checked = Setting.Mode == DeliveryTimeSetting.DeliveryTimeUsage.InStoreMode;
-            this.rbModeNotInStore.Checked = Setting.Mode == DeliveryTimeSetting.DeliveryTimeUsage.NotInStoreMode;
+            this.rbModeAlways.Checked = Setting.Mode == DeliveryTimeSetting.DeliveryTimeUsage.ALWAYS;
+            this.rbModeInStore.Checked = Setting.Mode == DeliveryTimeSetting.DeliveryTimeUsage.INSTORE;
+            this.rbModeNotInStore.Checked = Setting.Mode == DeliveryTimeSetting.DeliveryTimeUsage.NOTINSTORE;
 
             this.numValueForInStore.Value = Setting.ValueForInStore;
             this.numValueForNotInStore.Value = Setting.ValueForNotInStore;
@@ -129,11 +127,11 @@ namespace Quaretix.InShop.Designer.Modules
 
             // If no radio button is checked, this falls through to NotInStoreMode.
             if (this.rbModeAlways.Checked)
-                Setting.Mode = DeliveryTimeSetting.DeliveryTimeUsage.Always;
+                Setting.Mode = DeliveryTimeSetting.DeliveryTimeUsage.ALWAYS;
             else if (this.rbModeInStore.Checked)
-                Setting.Mode = DeliveryTimeSetting.DeliveryTimeUsage.InStoreMode;
+                Setting.Mode = DeliveryTimeSetting.DeliveryTimeUsage.INSTORE;
             else
-                Setting.Mode = DeliveryTimeSetting.DeliveryTimeUsage.NotInStoreMode;
+                Setting.Mode = DeliveryTimeSetting.DeliveryTimeUsage.NOTINSTORE;
 
             Setting.ValueForInStore = (double)this.numValueForInStore.Value;
             Setting.ValueForNotInStore = (double)this.numValueForNotInStore.Value;
@@ -147,7 +145,7 @@ namespace Quaretix.InShop.Designer.Modules
             // This matches comboInStoreDetection_SelectedIndexChanged, which disables
             // checkAutoNotInStore for DetectionByFlag. A box left ticked while disabled is
             // therefore stored as false.
-            if (Setting.NotInStoreDetection == DeliveryTimeSetting.NotInStoreDetectionEnum.DetectionByFlag)
+            if (Setting.NotInStoreDetection == DeliveryTimeSetting.NotInStoreDetectionEnum.FLAG)
                 Setting.AutoSetNotInStore = false;
             else
                 Setting.AutoSetNotInStore = this.checkAutoNotInStore.Checked;
@@ -169,11 +167,11 @@ namespace Quaretix.InShop.Designer.Modules
         {
             switch (value)
             {
-                case DeliveryTimeSetting.NotInStoreDetectionEnum.DetectionByFlag:
+                case DeliveryTimeSetting.NotInStoreDetectionEnum.FLAG:
                     return 0;
-                case DeliveryTimeSetting.NotInStoreDetectionEnum.DetectionByAmountInStore:
+                case DeliveryTimeSetting.NotInStoreDetectionEnum.AMOUNT:
                     return 1;
-                case DeliveryTimeSetting.NotInStoreDetectionEnum.DetectionCombine:
+                case DeliveryTimeSetting.NotInStoreDetectionEnum.COMBINE:
                     return 2;
             }
 
@@ -189,14 +187,14 @@ namespace Quaretix.InShop.Designer.Modules
             switch (index)
             {
                 case 0:
-                    return DeliveryTimeSetting.NotInStoreDetectionEnum.DetectionByFlag;
+                    return DeliveryTimeSetting.NotInStoreDetectionEnum.FLAG;
                 case 1:
-                    return DeliveryTimeSetting.NotInStoreDetectionEnum.DetectionByAmountInStore;
+                    return DeliveryTimeSetting.NotInStoreDetectionEnum.AMOUNT;
                 case 2:
-                    return DeliveryTimeSetting.NotInStoreDetectionEnum.DetectionCombine;
+                    return DeliveryTimeSetting.NotInStoreDetectionEnum.COMBINE;
             }
 
-            return DeliveryTimeSetting.NotInStoreDetectionEnum.DetectionByFlag;
+            return DeliveryTimeSetting.NotInStoreDetectionEnum.FLAG;
         }
 
         #endregion
@@ -245,14 +243,14 @@ namespace Quaretix.InShop.Designer.Modules
             string suffix = string.Empty;
             switch (detection)
             {
-                case DeliveryTimeSetting.NotInStoreDetectionEnum.DetectionByFlag:
+                case DeliveryTimeSetting.NotInStoreDetectionEnum.FLAG:
                     suffix = "ByFlag";
                     enabled = false;
                     break;
-                case DeliveryTimeSetting.NotInStoreDetectionEnum.DetectionByAmountInStore:
+                case DeliveryTimeSetting.NotInStoreDetectionEnum.AMOUNT:
                     suffix = "ByAmountInStore";
                     break;
-                case DeliveryTimeSetting.NotInStoreDetectionEnum.DetectionCombine:
+                case DeliveryTimeSetting.NotInStoreDetectionEnum.COMBINE:
                     suffix = "Combine";
                     break;
             }

@@ -3,18 +3,11 @@ namespace Quaretix.InShop.Designer.Modules
     using Quaretix.InShop.Designer.Modules.Products;
     using System.Windows.Forms;
     using Quaretix.InShop.BusinessLayer;
-    using Quaretix.InShop.Codebooks;
     using Quaretix.InShop.Designer;
-    using Quaretix.InShop.Designer.DBEngine;
-    using Quaretix.InShop.Designer.Dialogs;
-    using Quaretix.InShop.Designer.Dialogs.Aukro;
-    using Quaretix.InShop.Designer.Dialogs.Categories;
-    using Quaretix.InShop.Designer.FilterToolbar;
     using Quaretix.InShop.Designer.Filters;
     using Quaretix.InShop.Designer.GUI;
     using Quaretix.InShop.Designer.GUI.Components;
     using Quaretix.InShop.Designer.ImageSelector;
-    using Quaretix.InShop.Designer.Interfaces;
 
     /// <summary>
     /// Static services shared across the module. PriceInPoints reads Infrastructure in its

@@ -1,5 +1,4 @@
 using System;
-using Quaretix.InShop.Designer.BussinesLayer;
 
 namespace Quaretix.InShop.Designer.Modules
 {

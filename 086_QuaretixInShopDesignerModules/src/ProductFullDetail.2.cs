@@ -6,19 +6,11 @@ using System.Windows.Forms;
 
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.Designer.Codebooks;
-using Quaretix.InShop.Designer.Dialogs;
 using Quaretix.InShop.Designer.GUI.Components;
-using Quaretix.InShop.Designer.Interfaces;
-using Quaretix.InShop.Designer.LanguageManager;
 using Quaretix.InShop.Designer.Modules.Properties;
-using Quaretix.InShop.Designer.StringSourceManager;
-using Quaretix.InShop.Designer.Utilities;
 using Quaretix.InShop.Modules.Aukro;
-using Quaretix.InShop.Designer.BussinesLayer;
 
-using ZenCoder.Win32.Windows.Controls;
 
-using Quaretix.InShop.Designer.PersModifiying;
 
 namespace Quaretix.InShop.Designer.Modules {
     public partial class ProductFullDetail : UserControl {
@@ -468,7 +460,7 @@ namespace Quaretix.InShop.Designer.Modules {
                             DataGridViewCellStyle cs2 = dgPriceLists.Rows[i].Cells[1].Style;
                             DataGridViewCellStyle cs3 = dgPriceLists.Rows[i].Cells[2].Style;
                             Color c;
-                            dgPriceLists.Rows[i].Cells[3].Style.BackColor = c = ThemeColorManager.GetColorElementData(ColorElement.GridCellSecondBackColor).FirstColor;
+                            dgPriceLists.Rows[i].Cells[3].Style.BackColor = c = ThemeColorManager.GetColorElementData(ColorElement.GridEvenLineBackground).FirstColor;
                             cs3.BackColor = c = c;
                             cs2.BackColor = c = c;
                             cs1.BackColor = c;
@@ -479,7 +471,7 @@ namespace Quaretix.InShop.Designer.Modules {
                             DataGridViewCellStyle cs2 = dgPriceLists.Rows[i].Cells[1].Style;
                             DataGridViewCellStyle cs3 = dgPriceLists.Rows[i].Cells[2].Style;
                             Color c;
-                            dgPriceLists.Rows[i].Cells[3].Style.BackColor = c = ThemeColorManager.GetColorElementData(ColorElement.GridCellBackColor).FirstColor;
+                            dgPriceLists.Rows[i].Cells[3].Style.BackColor = c = ThemeColorManager.GetColorElementData(ColorElement.GridOddLineBackground).FirstColor;
                             cs3.BackColor = c = c;
                             cs2.BackColor = c = c;
                             cs1.BackColor = c;

@@ -4,18 +4,13 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using Quaretix.InShop.Designer.LanguageManager;
 using Quaretix.InShop.Designer.Codebooks;
-using Quaretix.InShop.Designer.BusinessConfig;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.Modules.Properties;
 using Quaretix.InShop.Designer.SQLFS;
 using Quaretix.InShop.BusinessLayer;
-using Quaretix.InShop.Framework;
 using Quaretix.InShop.Modules;
-using Quaretix.InShop.Framework.Imaging;
 using Quaretix.InShop.Designer.ImageViewer;
-using Button = Quaretix.InShop.Designer.GUI.Components.Button;
 
 namespace Quaretix.InShop.Designer.Modules {
     public partial class ProductFullDetail : UserControl {
@@ -42,10 +37,10 @@ namespace Quaretix.InShop.Designer.Modules {
 
                         //nejdriv zkusit jestli je pro hlavni jazyk
                         for (int j = 0; j <= currencies[i].LanguageDependant.LanguageAttrs.Count - 1; j++)
-                            if (currencies[i].LanguageDependant.LanguageAttrs[j].IDLanguage == infrastructure.DefaultLanguage.IDLanguage) {
+                            if (((LanguageAttrs)currencies[i].LanguageDependant.LanguageAttrs[j]).IDLanguage == infrastructure.DefaultLanguage.IDLanguage) {
                                 // Only the first attribute set matching the default language is
                                 // used.
-                                caption = currencies[i].LanguageDependant.LanguageAttrs[j].Name;
+                                caption = ((LanguageAttrs)currencies[i].LanguageDependant.LanguageAttrs[j]).Name;
                                 break;
                             }
 
@@ -179,7 +174,7 @@ namespace Quaretix.InShop.Designer.Modules {
                 // The file cache is cleared and refilled from this product's level before the IDs
                 // are looked up in it.
                 sqlFileSystem.Clear();
-                sqlFileSystem.LoadFilesFromLevel(SQLLevels.Product, product.IDProduct);
+                sqlFileSystem.LoadFilesFromLevel(SQLLevels.Products, product.IDProduct);
                 imageListBox.BeginUpdate();
                 try {
                     imageListBox.Items.Clear();

@@ -8,13 +8,6 @@ namespace Quaretix.InShop.Designer.Modules {
 	using System;
 	using System.Data;
 	using System.Drawing;
-	using Quaretix.InShop.BussinesLayer;
-	using Quaretix.InShop.BusinessConfig;
-	using Quaretix.InShop.Modules.Filters.Filter.DataLayers;
-	using Quaretix.Codebooks;
-	using Quaretix.InShop.Designer.Interfaces.Navigation;
-	using Quaretix.InShop.Designer.Interfaces.DataLayerServices;
-	using Quaretix.InShop.Designer.Interfaces;
 
 	public partial class ProductFullDetail : UserControl {
 
@@ -28,11 +21,6 @@ namespace Quaretix.InShop.Designer.Modules {
 		#endregion
 		//--------------------------------------------------------------------------
 		#region Members
-
-		/// <summary>
-		/// Required designer variable.
-		/// </summary>
-		private System.ComponentModel.IContainer components = null;
 
 		private int oldPnlFirstLineHeight = 0;
 		private int oldPnlProperties = 0;

@@ -6,9 +6,9 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using Quaretix.InShop.Designer.Codebooks;
+using Quaretix.InShop.Designer.Filters;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.Designer.Modules.Properties;
-using Quaretix.InShop.Designer.Modules.DataModel;
 using Quaretix.InShop.Misc.Exceptions;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.WaitForm;
@@ -99,13 +99,13 @@ namespace Quaretix.InShop.Designer.Modules
             Filter frw = new Filter();
 
             FilterLevel flvl = new FilterLevel();
-            flvl.LogicalOperator = EnumLogicalOperator.lrOR;
+            flvl.LogicalOperator = EnumLogicalOperator.OR;
 
             SelectCondition cond = new SelectCondition();
             cond.Constraint = new Constraint();
             cond.Constraint.ConstraintName = "ProductCatalogueNumber";
             cond.Constraint.DataType = typeof(string);
-            cond.SearchOperator = EnumSearchOperator.soStartWith;
+            cond.SearchOperator = EnumSearchOperator.STARTSWITH;
 
             flvl.SelectConditions.Add(cond);
 
@@ -222,7 +222,7 @@ namespace Quaretix.InShop.Designer.Modules
             SyncDropDown.DropDownItems.Add(it);
         }
 
-        protected override void ReloadObjectDetail(BaseBusinessObject obj)
+        protected virtual void ReloadObjectDetail(BaseBusinessObject obj)
         {
             if (OnReloadDetailNeeded != null)
                 OnReloadDetailNeeded(this, new ProductEventArgs(obj as Product));
@@ -289,7 +289,7 @@ namespace Quaretix.InShop.Designer.Modules
         {
             try
             {
-                if (sourceLevel.Type == LevelIdent.ltSortiment)
+                if (sourceLevel.Type == (int)EnumLevelType.ROOT)
                     PrepareData();
                 else if (CategoryTreeView.Nodes.Count > 0)
                     CategoryTreeView.SelectedNode = CategoryTreeView.Nodes[0];
@@ -661,8 +661,8 @@ namespace Quaretix.InShop.Designer.Modules
                                 }
                                 // Prices rejected as duplicates or invalid are counted. The final
                                 // dialog reports that count and the remaining selected rows.
-                                if ((newPrice.GetTotalSaveState() == EnumSaveState.osDuplicity) ||
-                                    (newPrice.GetTotalSaveState() == EnumSaveState.osInvalid))
+                                if ((newPrice.GetTotalSaveState() == EnumSaveState.INVALID) ||
+                                    (newPrice.GetTotalSaveState() == EnumSaveState.INVALID))
                                     area++;
                             }
                             
@@ -753,7 +753,7 @@ namespace Quaretix.InShop.Designer.Modules
                             }
                             // Products whose save state is invalid after the removal are counted
                             // for the final report.
-                            if ((prod.GetTotalSaveState() == EnumSaveState.osInvalid))
+                            if ((prod.GetTotalSaveState() == EnumSaveState.INVALID))
                                 amnt++;
 
                             prod.Save();
@@ -781,7 +781,7 @@ namespace Quaretix.InShop.Designer.Modules
 
         public override MasterEditForm GetMasterEditFormForEdit(EditorModes editorMode, int index)
         {
-            if (editorMode == EditorModes.emEdit)
+            if (editorMode == EditorModes.Edit)
             {
                 // If the product is already open for editing, that window is restored and brought
                 // to front, and null is returned instead of a new form.
@@ -799,7 +799,7 @@ namespace Quaretix.InShop.Designer.Modules
               Infrastructure.InterModuleMethodInvoker, editorMode);
             frm.Codebook = this;
             frm.DataCollection = DataCollection;
-            if (editorMode != EditorModes.emAdd)
+            if (editorMode != EditorModes.Add)
                 frm.Index = index;
             // The edit control receives the current level through its constructor.
             frm.ClientUserControl = (UserControl)Activator.CreateInstance(CLIENT_USER_CONTROL_TYPE, 
@@ -840,7 +840,7 @@ namespace Quaretix.InShop.Designer.Modules
             dlg.ButtonTextNo = InstanceInfo.Infrastructure.LanguageManager.GetString(2388);
             // "No" (remove from the current level only) has no meaning in the whole assortment, so
             // it is disabled there.
-            dlg.ButtonNoEnabled = SourceLevel.Type != Quaretix.InShop.BusinessLayer.LevelIdent.ltSortiment;
+            dlg.ButtonNoEnabled = SourceLevel.Type != (int)Quaretix.InShop.BusinessLayer.EnumLevelType.ROOT;
 
             dlg.MessageBoxIcon = MessageBoxIcon.Question;
             DialogResult resdlg = dlg.Show(InstanceInfo.Infrastructure.LanguageManager.GetString(70), message, MessageBoxButtons.YesNoCancel);
@@ -1000,13 +1000,13 @@ namespace Quaretix.InShop.Designer.Modules
               if (i == 0)
               {
                 sqlFileSystem.DeleteFileImmediately(urlReference.LangInDependent ?
-                    SQLLevels.LanguageIndependent : SQLLevels.CurrentLanguage,
+                    SQLLevels.UrlReferencesLanguageIndependent : SQLLevels.UrlReferences,
                     index);
               }
               else
               {
                 sqlFileSystem.DeleteFileImmediately(urlReference.LangInDependent ?
-                    SQLLevels.LanguageIndependent : SQLLevels.CurrentLanguage,
+                    SQLLevels.UrlReferencesLanguageIndependent : SQLLevels.UrlReferences,
                     index);
               }
             }
@@ -1048,7 +1048,7 @@ namespace Quaretix.InShop.Designer.Modules
               sqlFileSystem = new SQLFileSystem(InstanceInfo.Infrastructure);
             // The product's files in all languages are loaded first, so GetFileByID can find the
             // file. An ID that is not found is ignored.
-            sqlFileSystem.LoadFilesFromLevel(SQLLevels.AllLanguages, product.IDProduct);
+            sqlFileSystem.LoadFilesFromLevel(SQLLevels.Products, product.IDProduct);
             SQLFile file = sqlFileSystem.GetFileByID(IdFile);
             if (file != null)
             {
@@ -1198,9 +1198,9 @@ namespace Quaretix.InShop.Designer.Modules
                 if (sourceLevel != null)
                 {
                     if (sqlFileSystem != null)
-                        menu.Enabled = sourceLevel.Type != LevelIdent.ltSortiment;
-                    menuAll.Enabled = sourceLevel.Type != LevelIdent.ltSortiment;
-                    mDeleteFromDep.Enabled = sourceLevel.Type != LevelIdent.ltSortiment;
+                        menu.Enabled = sourceLevel.Type != (int)EnumLevelType.ROOT;
+                    menuAll.Enabled = sourceLevel.Type != (int)EnumLevelType.ROOT;
+                    mDeleteFromDep.Enabled = sourceLevel.Type != (int)EnumLevelType.ROOT;
                     DataGrid.Rows.Clear();
                     if ((DataCollection != null) && (DataCollection.BasicCollection != null))
                     {
@@ -1326,7 +1326,7 @@ namespace Quaretix.InShop.Designer.Modules
             if (LastImg != product.PrimaryKey)
             {
                 sqlFileSystem.Clear();
-                sqlFileSystem.LoadFilesFromLevel(SQLLevels.AllLanguages, product.PrimaryKey);
+                sqlFileSystem.LoadFilesFromLevel(SQLLevels.Products, product.PrimaryKey);
                 LastImg = product.PrimaryKey;
             }
 
@@ -1391,7 +1391,7 @@ namespace Quaretix.InShop.Designer.Modules
             {
                 // Unsorted products can be shown only in the whole assortment. Elsewhere the
                 // toggle is unchecked again.
-                if ((sourceLevel.Type == LevelIdent.ltSortiment) && (FilterToolbarControl.ViewSortedButtonChecked))
+                if ((sourceLevel.Type == (int)EnumLevelType.ROOT) && (FilterToolbarControl.ViewSortedButtonChecked))
                 {
                     ((ProductCollection)DataCollection.BasicCollection).ShowUnSorted = true;
                 }
@@ -1626,7 +1626,7 @@ namespace Quaretix.InShop.Designer.Modules
             // The copies are created in the edit form's file system, so they are saved with the
             // new product.
             SQLFileSystem sfsout = (form.ClientUserControl as ProductsCodebookEdit).SqlFileSystem;
-            sfsin.LoadFilesFromLevel(SQLLevels.AllLanguages, ((Product)originalProduct).IDProduct);
+            sfsin.LoadFilesFromLevel(SQLLevels.Products, ((Product)originalProduct).IDProduct);
             SQLFile sqlFile = null, sqlFile2 = null;
             if (((Product)originalProduct).IDThumbnail != string.Empty)
             {
@@ -1641,13 +1641,13 @@ namespace Quaretix.InShop.Designer.Modules
             {
                 // Thumbnail and picture each get a new file under the new product's key, and the
                 // product's IDs point to the copies.
-                SQLFile file2 = sfsout.CreateFile(SQLLevels.AllLanguages, DuplicitProduct.PrimaryKey);
+                SQLFile file2 = sfsout.CreateFile(SQLLevels.Products, DuplicitProduct.PrimaryKey);
                 file2.AssignFromSqlFile(sqlFile);
                 ((Product)DuplicitProduct).IDThumbnail = file2.ID.ToString();
             }
             if (sqlFile2 != null)
             {
-                SQLFile file3 = sfsout.CreateFile(SQLLevels.AllLanguages, DuplicitProduct.PrimaryKey);
+                SQLFile file3 = sfsout.CreateFile(SQLLevels.Products, DuplicitProduct.PrimaryKey);
                 file3.AssignFromSqlFile(sqlFile2);
                 ((Product)DuplicitProduct).IDPicture = file3.ID.ToString();
             }
@@ -2442,7 +2442,7 @@ namespace Quaretix.InShop.Designer.Modules
             }
             catch (Exception ex)
             {
-                ProtocolSender.Instance.Logger(ex, Infrastructure);
+                ProtocolSender.Instance.LogException(ex, Infrastructure);
             }
         }
 
@@ -2456,7 +2456,7 @@ namespace Quaretix.InShop.Designer.Modules
                 {
                     // Items tagged 1 (removal from a level or department) only make sense inside a
                     // category.
-                    item.Enabled = SourceLevel.Type != LevelIdent.ltSortiment;
+                    item.Enabled = SourceLevel.Type != (int)EnumLevelType.ROOT;
                 }
             }
         }

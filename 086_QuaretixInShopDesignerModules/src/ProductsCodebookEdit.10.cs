@@ -5,27 +5,13 @@ using System.Drawing;
 
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.Designer.Codebooks;
-using Quaretix.InShop.Designer.Dialogs;
 using Quaretix.InShop.Designer.Filters;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.GUI.Dialogs;
-using Quaretix.InShop.Designer.Interfaces;
-using Quaretix.InShop.Designer.Modules.Image;
-using Quaretix.InShop.Designer.Modules.SQLFileSystem;
-using Quaretix.InShop.Designer.Modules.BarcodeOtherWrite;
 using Quaretix.InShop.Designer.Modules;
 using Quaretix.InShop.Designer.UrlReferences;
 using Quaretix.InShop.Designer.WaitForm;
-using Quaretix.InShop.Designer.Utils;
-using Quaretix.InShop.Designer.MonitorCBModifies;
-using Quaretix.InShop.Designer.Shipping;
-using Quaretix.InShop.Designer.Network;
-using Quaretix.InShop.Designer.Network.SMS;
 
-using ISDB = Quaretix.InShop.DB;
-using Quaretix.Utils.Converters;
-using Logger = Quaretix.InShop.Designer.Common.Logger;
-using Quaretix.InShop.Designer.GUI.Dialogs.MatchProductsByCatNoMDI;
 
 namespace Quaretix.InShop.Designer.Modules
 {
@@ -291,7 +277,7 @@ namespace Quaretix.InShop.Designer.Modules
                     ComponentGroupForProduct cgfp = ActualItemObject.ComponentGroupForProducts[i];
 
                     // StandardWithComponents allows at most one chosen component in each assembly.
-                    if (productType == EnumProductType.StandardWithComponents)
+                    if (productType == EnumProductType.CONFIGURABLEASSEMBLY)
                     {
                         if (cgfp.ComponentForProductCompGroups.Count > 1)
                         {
@@ -307,7 +293,7 @@ namespace Quaretix.InShop.Designer.Modules
                     // Standard and add-on products must have no assemblies at all. This check
                     // triggers on the first pass whenever any assembly exists, so the per-assembly
                     // component check below is reached only when the list is empty.
-                    if (productType == EnumProductType.StandardAddon || productType == EnumProductType.Standard)
+                    if (productType == EnumProductType.ASSEMBLYCOMPONENT || productType == EnumProductType.STANDARTPRODUCT)
                     {
                         if (ActualItemObject.ComponentGroupForProducts.Count > 0)
                         {
@@ -392,7 +378,7 @@ namespace Quaretix.InShop.Designer.Modules
             {
                 // Standard and add-on products have no assemblies to check. An exception thrown
                 // while reading the type is only logged, and the checks below then run anyway.
-                if (ActualItemObject.Type == EnumProductType.Standard || ActualItemObject.Type == EnumProductType.StandardAddon)
+                if (ActualItemObject.Type == (int)EnumProductType.STANDARTPRODUCT || ActualItemObject.Type == (int)EnumProductType.ASSEMBLYCOMPONENT)
                     return true;
             }
             catch (Exception exception)
@@ -410,7 +396,7 @@ namespace Quaretix.InShop.Designer.Modules
 
                     // A plain Assembly needs at least one component in each group.
                     // StandardWithComponents needs exactly one.
-                    if (ActualItemObject.Type == EnumProductType.Assembly)
+                    if (ActualItemObject.Type == (int)EnumProductType.ASSEMBLY)
                     {
                         if (cgfp.ComponentForProductCompGroups.Count == 0)
                         {
@@ -422,7 +408,7 @@ namespace Quaretix.InShop.Designer.Modules
                             break;
                         }
                     }
-                    else if (ActualItemObject.Type == EnumProductType.StandardWithComponents)
+                    else if (ActualItemObject.Type == (int)EnumProductType.CONFIGURABLEASSEMBLY)
                     {
                         if (cgfp.ComponentForProductCompGroups.Count == 0)
                         {
@@ -448,7 +434,7 @@ namespace Quaretix.InShop.Designer.Modules
                     // Other types treat the default as found.
                     bool defFound = false;
 
-                    if (ActualItemObject.Type == EnumProductType.StandardWithComponents)
+                    if (ActualItemObject.Type == (int)EnumProductType.CONFIGURABLEASSEMBLY)
                     {
                         // !!! assembly components must have specified prices
                         for (int j = 0; j < cgfp.ComponentForProductCompGroups.Count; j++)

@@ -9,28 +9,16 @@ using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.GUI.Dialogs;
 using Quaretix.InShop.Designer.WaitForm;
 using Quaretix.InShop.Designer.Filters;
-using Quaretix.InShop.Designer.Utils;
 using Quaretix.InShop.Designer.Modules;
 using Quaretix.InShop.Designer.GUI;
-using Quaretix.InShop.Designer.Dialogs;
-using Quaretix.InShop.DynamicSQL;
-using Quaretix.InShop.Designer.Modules.Enums;
 using Quaretix.InShop.Misc.Exceptions;
-using Quaretix.InShop.Designer.GUI.Filters;
-using Quaretix.InShop.Designer.DBEngine;
-using Quaretix.InShop.Configuration;
-using Quaretix.InShop.Designer.Interfaces;
 using Quaretix.InShop.Misc;
 using Quaretix.InShop.Modules;
 using Quaretix.InShop.Modules.PriceModule;
-using Quaretix.InShop.Designer.BussinesLayer;
-using Quaretix.InShop.Codebooks;
 using Quaretix.InShop.Designer.Codebooks;
 using Quaretix.InShop.Designer.ImageSelector;
-using Infrastructure=Quaretix.InShop.Designer.Dialogs.Infrastructure;
 using System.IO;
 using Quaretix.InShop.Designer.SQLFS;
-using Quaretix.TemporaryStorage;
 using System.ComponentModel;
 
 namespace Quaretix.InShop.Designer.Modules
@@ -153,7 +141,7 @@ namespace Quaretix.InShop.Designer.Modules
           // The thumbnail is written to a fixed temp file name, which is overwritten on each run.
           thumbForm.Tool.Thumbnail.Save(fullPath, format);
 
-          SQLFile file = sqlFileSystem.CreateFile(SQLLevels.SQLFSDoAttached, ActualItemObject.IDProduct);
+          SQLFile file = sqlFileSystem.CreateFile(SQLLevels.Products, ActualItemObject.IDProduct);
 
           using (MemoryStream stream = new MemoryStream())
           {
@@ -309,7 +297,7 @@ namespace Quaretix.InShop.Designer.Modules
 
         // A new product has to be saved before it can be bound to others. Yes saves it only if the
         // name and the catalogue number pass validation.
-        if (actualItem.GetTotalSaveState() == EnumSaveState.NEW)
+        if (actualItem.GetTotalSaveState() == EnumSaveState.INSERTED)
         {
           DialogResult newProductRes =
             StandardHTMLDialog.Show(infrastructure.LanguageManager.GetString(StringId.SavingErrorCaption),
@@ -460,7 +448,7 @@ namespace Quaretix.InShop.Designer.Modules
     {
       try
       {
-        if (actualItem.GetTotalSaveState() == EnumSaveState.NEW)
+        if (actualItem.GetTotalSaveState() == EnumSaveState.INSERTED)
         {
           DialogResult newProductRes =
             StandardHTMLDialog.Show(infrastructure.LanguageManager.GetString(StringId.SavingErrorCaption),

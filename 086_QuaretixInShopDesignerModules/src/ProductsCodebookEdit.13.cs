@@ -9,8 +9,6 @@ using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.Designer.Codebooks;
 using Quaretix.InShop.Misc.Exceptions;
 using Quaretix.InShop.Designer.GUI.Components;
-using Quaretix.InShop.Designer.GUI.Components.WYSIWYGEditor;
-using Quaretix.InShop.Designer.Common;
 
 namespace Quaretix.InShop.Designer.Modules
 {
@@ -438,7 +436,7 @@ namespace Quaretix.InShop.Designer.Modules
                 // Text properties show the value for the selected language; when there is none,
                 // the property's default text for that language is shown with " *" to mark it as
                 // inherited.
-                if (refinement.Property.Type == (int)Property.EnumProperyType.propTextDB || refinement.Property.Type == (int)Property.EnumProperyType.propText)
+                if (refinement.Property.Type == (int)EnumPropertyType.VALUELIST || refinement.Property.Type == (int)EnumPropertyType.STRING)
                 {
                     e.FormattingApplied = true;
                     object ret = refinement.GetParamValueForLang(IDLanguage);
@@ -460,7 +458,7 @@ namespace Quaretix.InShop.Designer.Modules
                         e.Value = string.Empty;
                     }
                 }
-                else if (refinement.Property.Type == (int)Property.EnumProperyType.propDateInterval)
+                else if (refinement.Property.Type == (int)EnumPropertyType.DATETIMEINTERVAL)
                 {
                     e.FormattingApplied = true;
                     e.Value = refinement.DateFrom.ToString() + "—" + refinement.DateTo.ToString();
@@ -469,21 +467,21 @@ namespace Quaretix.InShop.Designer.Modules
                     if (refinement.DB_DateFrom == DateTime.MinValue)
                         e.Value = e.Value + " *";
                 }
-                else if (refinement.Property.Type == (int)Property.EnumProperyType.propDate)
+                else if (refinement.Property.Type == (int)EnumPropertyType.DATETIME)
                 {
                     e.FormattingApplied = true;
                     e.Value = refinement.DefaultDate.ToString();
                     if (refinement.DB_DefaultDate == DateTime.MinValue)
                         e.Value = e.Value + " *";
                 }
-                else if (refinement.Property.Type == (int)Property.EnumProperyType.propFloatInterval)
+                else if (refinement.Property.Type == (int)EnumPropertyType.NUMERICINTERVAL)
                 {
                     e.FormattingApplied = true;
                     e.Value = refinement.NumberFrom.ToString() + "—" + refinement.NumberTo.ToString();
                     if (refinement.DB_NumberFrom == int.MinValue)
                         e.Value = e.Value + " *";
                 }
-                else if (refinement.Property.Type == (int)Property.EnumProperyType.propBool)
+                else if (refinement.Property.Type == (int)EnumPropertyType.LOGICAL)
                 {
                     e.FormattingApplied = true;
                     // This cast assumes DefaultValue holds a bool for bool properties; a null
@@ -526,7 +524,7 @@ namespace Quaretix.InShop.Designer.Modules
                 int IDLanguage = this.GetSelectedLanguageID();
 
                 ProductPropertyRefinement refinement = dgSelectableParameters.Rows[e.RowIndex].DataBoundItem as ProductPropertyRefinement;
-                if (refinement.Property.Type == (int)Property.EnumProperyType.propText)
+                if (refinement.Property.Type == (int)EnumPropertyType.STRING)
                 {
                     e.FormattingApplied = true;
                     object ret = refinement.GetParamValueForLang(IDLanguage);
@@ -549,7 +547,7 @@ namespace Quaretix.InShop.Designer.Modules
                 // propText and propTextDB are tested in separate if statements, so both branches
                 // never run for one row; for propTextDB all chosen values are joined with commas,
                 // and a missing translation leaves an empty slot, for example "red,,blue".
-                if (refinement.Property.Type == (int)Property.EnumProperyType.propTextDB)
+                if (refinement.Property.Type == (int)EnumPropertyType.VALUELIST)
                 {
                     e.FormattingApplied = true;
                     List<string> translations = new List<string>();
@@ -626,7 +624,7 @@ namespace Quaretix.InShop.Designer.Modules
 
         private void editProperty(Property property)
         {
-            PropertyCollection pc = infrastructure.BusinessCore.GetEmptyCollection(typeof(PropertyCollection)) as PropertyCollection;
+            Quaretix.InShop.BusinessLayer.PropertyCollection pc = infrastructure.BusinessCore.GetEmptyCollection(typeof(Quaretix.InShop.BusinessLayer.PropertyCollection)) as Quaretix.InShop.BusinessLayer.PropertyCollection;
             CodebookHelper.ShowEditFormForOneItem(property, pc, typeof(PropertiesCodebookEdit),
                 typeof(PropertiesCodebookEdit).Name, infrastructure,
                 new ObjectUpdatedDelegate(onPropertyEdited));
@@ -719,7 +717,7 @@ namespace Quaretix.InShop.Designer.Modules
             foreach (ChangeItem item in items)
             {
                 // Only deletions are handled; other change kinds are ignored.
-                if (item.ActionState == EnumSaveState.DELETE)
+                if (item.ActionState == EnumSaveState.DELETED)
                 {
 
                     switch (item.Type.Name.ToLower())
@@ -816,7 +814,7 @@ namespace Quaretix.InShop.Designer.Modules
             switch (e.warning)
             {
                 // Too many images is the only warning shown as a strong warning.
-                case WYSIWYGEditor.WarningEnum.warnManyImages:
+                case WYSIWYGEditor.WarningEnum.DataLost:
                     warningPanel1.AddStrongWarning(warning, null, null, "description");
                     break;                
                 default:
@@ -830,7 +828,7 @@ namespace Quaretix.InShop.Designer.Modules
             string warning = getText("EnhDescriptionWarning." + e.warning.ToString());
             switch (e.warning)
             {
-                case WYSIWYGEditor.WarningEnum.warnManyImages:
+                case WYSIWYGEditor.WarningEnum.DataLost:
                     // Warnings from the enhanced description are filed under the same
                     // "description" key as those from the main description.
                     warningPanel1.AddStrongWarning(warning, null, null, "description");

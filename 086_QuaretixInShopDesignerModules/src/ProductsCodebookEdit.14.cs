@@ -7,17 +7,8 @@ using System.Text;
 using System.Windows.Forms;
 
 using Quaretix.InShop.BusinessLayer;
-using Quaretix.InShop.Infrastructure;
 using Quaretix.InShop.Designer;
 using Quaretix.InShop.Designer.GUI.Components;
-using Quaretix.Shop.Common.Data.SQL.DynSql;
-using Quaretix.Shop.Common.Data.SQL;
-using Quaretix.InShop.Designer.ProductGroups;
-using Quaretix.InShop.Modules.Integration;
-using Quaretix.InShop.Infrastructure.UnitOfWork;
-using Quaretix.InShop.Infrastructure.Utils;
-using Quaretix.InShop.Designer.Dialogs.Products;
-using Quaretix.InShop.Designer.Common.Dialogs.Forms;
 using Quaretix.InShop.Modules;
 using Quaretix.InShop.Designer.Codebooks;
 using Quaretix.InShop.Designer.UrlReferences;
@@ -191,11 +182,11 @@ namespace Quaretix.InShop.Designer.Modules
 			// formatAmountPriceRow, so a corrected cell gets back its striped background.
 			if (iRow % 2 != 0)
 			{
-				baseColor = ThemeColorManager.GetColorElementData(ColorElement.SelectedGridColor).FirstColor; 
+				baseColor = ThemeColorManager.GetColorElementData(ColorElement.GridEvenLineBackground).FirstColor; 
 			}
 			else
 			{
-				baseColor = ThemeColorManager.GetColorElementData(ColorElement.GridColor).FirstColor;
+				baseColor = ThemeColorManager.GetColorElementData(ColorElement.GridOddLineBackground).FirstColor;
 			}
 			Price pAmount = dgAmountPrices.Rows[iRow].Cells[0].Tag as Price;
 			if (pAmount.MinAmount <= 0)
@@ -322,7 +313,7 @@ namespace Quaretix.InShop.Designer.Modules
 				DataGridViewCellStyle style = dgAmountPrices.Rows[actRow].Cells[0].Style;
 				DataGridViewCellStyle style1 = dgAmountPrices.Rows[actRow].Cells[1].Style;
 				DataGridViewCellStyle style2 = dgAmountPrices.Rows[actRow].Cells[2].Style;
-				baseColor = ThemeColorManager.GetColorElementData(ColorElement.SelectedGridColor).FirstColor;
+				baseColor = ThemeColorManager.GetColorElementData(ColorElement.GridEvenLineBackground).FirstColor;
 				dgAmountPrices.Rows[actRow].Cells[3].Style.BackColor = style2.BackColor = style1.BackColor = style.BackColor = baseColor;
 			}
 			else
@@ -330,7 +321,7 @@ namespace Quaretix.InShop.Designer.Modules
 				DataGridViewCellStyle style = dgAmountPrices.Rows[actRow].Cells[0].Style;
 				DataGridViewCellStyle style1 = dgAmountPrices.Rows[actRow].Cells[1].Style;
 				DataGridViewCellStyle style2 = dgAmountPrices.Rows[actRow].Cells[2].Style;
-				baseColor = ThemeColorManager.GetColorElementData(ColorElement.GridColor).FirstColor;
+				baseColor = ThemeColorManager.GetColorElementData(ColorElement.GridOddLineBackground).FirstColor;
 				dgAmountPrices.Rows[actRow].Cells[3].Style.BackColor = style2.BackColor = style1.BackColor = style.BackColor = baseColor;
 			}
 			Price pAmount = dgAmountPrices.Rows[iRow].Cells[0].Tag as Price;
@@ -584,17 +575,17 @@ namespace Quaretix.InShop.Designer.Modules
 			{
 				// Both lists are loaded together, so the enhanced-description snapshot is never
 				// taken without the normal one.
-				_prevDescriptionImages = imgHelper.getDescriptionFiles(URLReference.EnumUrlReferenceType.DescriptionImages, this.tbLangAttrs.Languages);
-				_prevEnhDescriptionImages = imgHelper.getDescriptionFiles(URLReference.EnumUrlReferenceType.DescriptionOwnFiles, this.tbLangAttrs.Languages);
+				_prevDescriptionImages = imgHelper.getDescriptionFiles(URLReference.EnumUrlReferenceType.DESCRIPTIONFILES, this.tbLangAttrs.Languages);
+				_prevEnhDescriptionImages = imgHelper.getDescriptionFiles(URLReference.EnumUrlReferenceType.ENHDESCRIPTIONFILES, this.tbLangAttrs.Languages);
 			}
 		}
 		private string getXhtmlBody(WYSIWYGEditor editor)
 		{
-			URLReference.EnumUrlReferenceType refType = URLReference.EnumUrlReferenceType.DescriptionImages;
+			URLReference.EnumUrlReferenceType refType = URLReference.EnumUrlReferenceType.DESCRIPTIONFILES;
 			// The enhanced description stores its files as own files, and every other editor
 			// stores them as description images.
 			if (editor == weEnhancedDescription)
-				refType = URLReference.EnumUrlReferenceType.DescriptionOwnFiles;
+				refType = URLReference.EnumUrlReferenceType.ENHDESCRIPTIONFILES;
 			return getXhtmlBody(editor, refType);
 		}
 		private string getXhtmlBody(WYSIWYGEditor editor, Quaretix.InShop.BusinessLayer.URLReference.EnumUrlReferenceType refType)

@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
-using Quaretix.InShop.Designer.BussinesLayer;
 using Quaretix.InShop.Designer.Codebooks;
-using Common.Codebooks.Lib.Modelling;
 using Quaretix.InShop.Designer.DesignerGlobalConstants;
 
 namespace Quaretix.InShop.Designer.Modules

@@ -303,7 +303,7 @@ namespace Quaretix.InShop.Designer.Modules
 			this.btnDeleteProperty.Click += new System.EventHandler(this.btnDeleteProperty_Click);
 			 
 			this.tsSelectableParamUp.DataGrid = null;
-			this.tsSelectableParamUp.Direction = Quaretix.InShop.Designer.GUI.Components.MKMoveToolStrip.EnumDirection.Up;
+			this.tsSelectableParamUp.Direction = Quaretix.InShop.Designer.GUI.Components.MKMoveToolStrip.EnumDirection.UP;
 			this.tsSelectableParamUp.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
 			this.tsSelectableParamUp.DownImage = ((System.Drawing.Image)(resources.GetObject("tsSelectableParamUp.DownImage")));
 			this.tsSelectableParamUp.DownText = null;
@@ -317,7 +317,7 @@ namespace Quaretix.InShop.Designer.Modules
 			this.tsSelectableParamUp.UpText = null;
 			 
 			this.tsSelectableParamDown.DataGrid = null;
-			this.tsSelectableParamDown.Direction = Quaretix.InShop.Designer.GUI.Components.MKMoveToolStrip.EnumDirection.Down;
+			this.tsSelectableParamDown.Direction = Quaretix.InShop.Designer.GUI.Components.MKMoveToolStrip.EnumDirection.DOWN;
 			this.tsSelectableParamDown.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
 			this.tsSelectableParamDown.DownImage = ((System.Drawing.Image)(resources.GetObject("tsSelectableParamDown.DownImage")));
 			this.tsSelectableParamDown.DownText = null;
@@ -437,7 +437,7 @@ namespace Quaretix.InShop.Designer.Modules
 			this.gbActionSeason.Text = "Akcni sezona";
 
 			this.dtpActionDiscountValidSince.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-			this.dtpActionDiscountValidSince.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+			this.dtpActionDiscountValidSince.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
 			this.dtpActionDiscountValidSince.LabelSpacing = 0;
 			this.dtpActionDiscountValidSince.LabelText = "Platnost od";
 			this.dtpActionDiscountValidSince.Location = new System.Drawing.Point(6, 43);
@@ -447,7 +447,7 @@ namespace Quaretix.InShop.Designer.Modules
 			this.dtpActionDiscountValidSince.Value = new System.DateTime(2007, 6, 20, 9, 36, 25, 368);
 			this.dtpActionDiscountValidSince.ValueChanged += new System.EventHandler(this.dtpActionDiscountValidSince_ValueChanged);
 			this.dtpActionDiscountValidThru.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-			this.dtpActionDiscountValidThru.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+			this.dtpActionDiscountValidThru.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
 			this.dtpActionDiscountValidThru.LabelSpacing = 0;
 			this.dtpActionDiscountValidThru.LabelText = "Platnost do";
 			this.dtpActionDiscountValidThru.Location = new System.Drawing.Point(138, 43);
@@ -476,7 +476,7 @@ namespace Quaretix.InShop.Designer.Modules
 			this.ceDiscountValue.ForeColor = System.Drawing.SystemColors.ControlText;
 			this.ceDiscountValue.IgnoreDecimalSeparator = false;
 			this.ceDiscountValue.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-			this.ceDiscountValue.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+			this.ceDiscountValue.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
 			this.ceDiscountValue.LabelSpacing = 0;
 			this.ceDiscountValue.LabelText = "Sleva";
 			this.ceDiscountValue.Location = new System.Drawing.Point(6, 43);
@@ -499,7 +499,7 @@ namespace Quaretix.InShop.Designer.Modules
 			this.ceFinallyValue.ForeColor = System.Drawing.SystemColors.ControlText;
 			this.ceFinallyValue.IgnoreDecimalSeparator = false;
 			this.ceFinallyValue.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-			this.ceFinallyValue.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+			this.ceFinallyValue.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
 			this.ceFinallyValue.LabelSpacing = 0;
 			this.ceFinallyValue.LabelText = "Vysledna hodnota";
 			this.ceFinallyValue.Location = new System.Drawing.Point(224, 43);
@@ -522,7 +522,7 @@ namespace Quaretix.InShop.Designer.Modules
 			this.ceActionDiscount.ForeColor = System.Drawing.SystemColors.ControlText;
 			this.ceActionDiscount.IgnoreDecimalSeparator = false;
 			this.ceActionDiscount.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-			this.ceActionDiscount.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+			this.ceActionDiscount.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
 			this.ceActionDiscount.LabelSpacing = 0;
 			this.ceActionDiscount.LabelText = "Sleva";
 			this.ceActionDiscount.Location = new System.Drawing.Point(115, 43);

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Quaretix.InShop.Designer.Modules.Codebooks;
-using Quaretix.InShop.Designer.Utilities.GUI.Codebooks;
 
 namespace Quaretix.InShop.Designer.Modules {
     /// <summary>
@@ -1006,7 +1004,7 @@ namespace Quaretix.InShop.Designer.Modules {
             // tsParamUp
             // 
             this.tsParamUp.DataGrid = null;
-            this.tsParamUp.Direction = Quaretix.InShop.Designer.GUI.Components.MKMoveToolStrip.EnumDirection.MoveUp;
+            this.tsParamUp.Direction = Quaretix.InShop.Designer.GUI.Components.MKMoveToolStrip.EnumDirection.UP;
             this.tsParamUp.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
             this.tsParamUp.DownImage = (System.Drawing.Image) (resources.GetObject("tsParamUp.DownImage"));
             this.tsParamUp.DownText = null;
@@ -1022,7 +1020,7 @@ namespace Quaretix.InShop.Designer.Modules {
             // tsParamDown
             // 
             this.tsParamDown.DataGrid = null;
-            this.tsParamDown.Direction = Quaretix.InShop.Designer.GUI.Components.MKMoveToolStrip.EnumDirection.MoveDown;
+            this.tsParamDown.Direction = Quaretix.InShop.Designer.GUI.Components.MKMoveToolStrip.EnumDirection.DOWN;
             this.tsParamDown.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
             this.tsParamDown.DownImage = (System.Drawing.Image) (resources.GetObject("tsParamDown.DownImage"));
             this.tsParamDown.DownText = null;

@@ -7,51 +7,26 @@ using System.Windows.Forms;
 using System.Resources;
 using System.Data.Sql;
 
-using Db = Quaretix.InShop.Designer.BussinesLayer.DAL;
 using Ui = Quaretix.InShop.Designer.GUI.Components;
-using Quaretix.InShop.Designer.BussinesLayer.Integrated.CodebookEdit;
-using Quaretix.InShop.Designer.Config;
-using Quaretix.InShop.Designer.Configuration;
-using Quaretix.InShop.Designer.DynSql.DSql;
 
-using Quaretix.InShop.Designer.DynSql.DSql.Values;
-using Quaretix.InShop.Designer.Utils.OuterLogger;
-using Quaretix.InShop.Designer.Filters.Implementation;
 using Quaretix.InShop.Designer.Filters;
 
-using Quaretix.InShop.Designer.BussinesLayer.DAL;
-using Quaretix.InShop.Designer.Dialogs;
-using Quaretix.InShop.Designer.BussinesLayer;
-using Quaretix.InShop.Designer.Constants;
-using Quaretix.InShop.Designer.Interfaces;
-using Quaretix.InShop.Designer.LanguageManager;
 
 using Quaretix.InShop.Designer.GUI.Components;
 using System.Data.SqlClient;
-using Quaretix.InShop.Designer.Dialogs.Products;
 
 using System.Security.AccessControl;
-using Quaretix.InShop.Designer.BussinesLayer.DAL.Common;
-using Quaretix.InShop.Designer.LanguageManager.LProducts;
 using Quaretix.InShop.Designer.ImageViewer;
-using Quaretix.InShop.Designer.LanguageManager.LCommon;
 using Quaretix.InShop.Designer.Modules.Properties;
-using Quaretix.InShop.Designer.LanguageManager.LDialogs;
-using Quaretix.InShop.Designer.LanguageManager.LCommonDialogs;
 
 
 
-using Quaretix.InShop.Designer.DynSql.DSql.Conditions;
 
 namespace Quaretix.InShop.Designer.Modules
 {
     public partial class ProductsCodebookEdit
 
     {
-        /// <summary> 
-        /// Required designer variable.
-        /// </summary>
-        private System.ComponentModel.IContainer components = null;
 
         /// <summary> 
         /// Clean up any resources being used.
@@ -340,7 +315,7 @@ namespace Quaretix.InShop.Designer.Modules
             this.leDefaultAmount.ForeColor = System.Drawing.SystemColors.GrayText;
             this.leDefaultAmount.IgnoreDecimalSeparator = false;
             this.leDefaultAmount.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-            this.leDefaultAmount.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+            this.leDefaultAmount.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
             this.leDefaultAmount.LabelSpacing = 0;
             this.leDefaultAmount.LabelText = "Pocet instanci" /*no translate*/;
             this.leDefaultAmount.Location = new System.Drawing.Point(9, 60);
@@ -618,7 +593,7 @@ namespace Quaretix.InShop.Designer.Modules
             this.warningPanel1.SoundForInfoEnabled = false;
             this.warningPanel1.SoundForLightWarningEnabled = false;
             this.warningPanel1.SoundsEnabled = false;
-            this.warningPanel1.Style = Quaretix.InShop.Designer.GUI.Components.WarningPanelStyle.UseDefinitedColors;
+            this.warningPanel1.Style = Quaretix.InShop.Designer.GUI.Components.WarningPanelStyle.Custom;
             this.warningPanel1.TabIndex = 124;
             this.warningPanel1.TextColor = System.Drawing.SystemColors.InfoText;
             this.warningPanel1.TextStyle = System.Drawing.FontStyle.Regular;

@@ -6,24 +6,15 @@ using System.Data;
 using System.Text;
 using System.Windows.Forms;
 using Quaretix.InShop.BusinessLayer;
-using Quaretix.InShop.Designer.Categories;
 using Quaretix.InShop.Designer.Codebooks;
-using Quaretix.InShop.Designer.Dialogs;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.Filters;
 
-using Quaretix.InShop.Common.Constants;
-using Quaretix.InShop.Common.Constants.V45;
 using System.Linq;
-using Quaretix.InShop.Designer.BussinesLayer;
-using Quaretix.InShop.Designer.LanguageManager;
-using Quaretix.InShop.Designer.Interfaces;
 using System.ComponentModel;
 using Quaretix.InShop.Designer.Modules.Properties;
 using Quaretix.InShop.Designer.Modules.PropertiesSettings;
 using Quaretix.InShop.Designer.Modules.PropertiesForSelectionSettings;
-using Quaretix.InShop.BasicComponents;
-using Quaretix.InShop.BusinessLayer.Common;
 using Quaretix.InShop.Designer.SQLFS;
 
 #endregion
@@ -34,7 +25,7 @@ namespace Quaretix.InShop.Designer.Modules
   /// Editace zakladnich parametru produktu
   /// </summary>
   public partial class ProductsCodebookEdit : UserControl, IAcceptIntegratedModuleEditor,
-    Quaretix.InShop.Designer.Dialogs.IMasterEditControl, Interfaces.IChangesListener
+    IMasterEditControl, IChangesListener
   {
 
     // Zablokovani reakci na eventy behem nacitani dat a sestavovani GUI
@@ -408,7 +399,7 @@ namespace Quaretix.InShop.Designer.Modules
       {
         // Text 745 is used in modal mode and 746 otherwise; when the product name is not blank it
         // is combined with that text through the master form's task bar format.
-        string s = ((editorMode == EditorModes.emModal) ? infrastructure.LanguageManager.GetString(745) : infrastructure.LanguageManager.GetString(746));
+        string s = ((editorMode == EditorModes.Add) ? infrastructure.LanguageManager.GetString(745) : infrastructure.LanguageManager.GetString(746));
         if (leProductName.Text.Trim() != string.Empty)
           s = string.Format(masterEditForm.TaskBarTextFormat, leProductName.Text, s);
         return s;

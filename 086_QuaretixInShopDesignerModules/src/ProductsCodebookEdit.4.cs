@@ -2,14 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using Quaretix.Html;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.Designer.Codebooks;
-using Quaretix.InShop.Designer.Controls;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.GUI.Dialogs;
-using Quaretix.InShop.Designer.GUI.ImageSelector;
-using Quaretix.InShop.Designer.Interfaces;
 using Quaretix.InShop.Designer.UrlReferences;
 namespace Quaretix.InShop.Designer.Modules
 {
@@ -540,7 +536,7 @@ namespace Quaretix.InShop.Designer.Modules
           }
           // The Components tab is shown only for types other than Package and Normal. IndexOf
           // guards prevent removing it twice or adding it twice.
-          if(ActualItemObject.Type == (int)EnumProductType.Package || ActualItemObject.Type == (int)EnumProductType.Normal)
+          if(ActualItemObject.Type == (int)EnumProductType.MAINGROUPINGPRODUCT || ActualItemObject.Type == (int)EnumProductType.STANDARTPRODUCT)
           {
             if(tcMain.TabPages.IndexOf(tpComponents) >= 0)
               tcMain.TabPages.Remove(tpComponents);

@@ -9,12 +9,8 @@ using Quaretix.InShop.Designer;
 using Quaretix.InShop.Designer.Codebooks;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.GUI.Dialogs;
-using Quaretix.InShop.Designer.GUI.UrlReferences;
 using Quaretix.InShop.Designer.Modules;
-using Quaretix.InShop.Designer.Utils;
-using Quaretix.InShop.Designer.SQLFileSystem;
 using Quaretix.InShop.Modules;
-using Quaretix.InShop.Designer.DynSql;
 
 namespace Quaretix.InShop.Designer.Modules
 {
@@ -770,7 +766,7 @@ namespace Quaretix.InShop.Designer.Modules
         {
             // Files inserted during editing are removed when the product has unsaved changes. Tree
             // expansion state is saved in either case.
-            if (ActualItemObject.GetTotalSaveState() != EnumSaveState.NOT_MODIFIED)
+            if (ActualItemObject.GetTotalSaveState() != EnumSaveState.UNCHANGED)
             {
                 removeInsertedFiles();
             }

@@ -9,18 +9,11 @@ using System.Text;
 using System.Windows.Forms;
 
 using Quaretix.InShop.BusinessLayer;
-using Quaretix.InShop.Constants;
 using Quaretix.InShop.Designer.Codebooks;
-using Quaretix.InShop.Designer.Codebooks.Images;
 using Quaretix.InShop.Designer.DesignerUtilities;
 using Quaretix.InShop.Designer.GUI.Components;
-using Quaretix.InShop.Designer.Modules.ProductValues;
-using Quaretix.InShop.LanguageManager;
 using Quaretix.InShop.Modules;
 using Quaretix.InShop.Utils;
-using Quaretix.InShop.Designer.Codebooks.Aukro;
-using Quaretix.InShop.BusinessConfig;
-using Quaretix.InShop.Designer.Codebooks.UrlReferences;
 
 #endregion using directives
 
@@ -138,14 +131,14 @@ namespace Quaretix.InShop.Designer.Modules
                 // can override this colour.
                 if (i % 2 != 0)
                 {
-                    dgPriceLists.Rows[i].Cells[3].Style.BackColor = bkColor = ThemeColorManager.GetColorElementData(ColorElement.GridAlternationColor1).FirstColor;
+                    dgPriceLists.Rows[i].Cells[3].Style.BackColor = bkColor = ThemeColorManager.GetColorElementData(ColorElement.GridEvenLineBackground).FirstColor;
                     dgPriceLists.Rows[i].Cells[2].Style.BackColor = bkColor = bkColor;
                     dgPriceLists.Rows[i].Cells[1].Style.BackColor = bkColor = bkColor;
                     dgPriceLists.Rows[i].Cells[0].Style.BackColor = bkColor;
                 }
                 else
                 {
-                    dgPriceLists.Rows[i].Cells[3].Style.BackColor = bkColor = ThemeColorManager.GetColorElementData(ColorElement.GridAlternationColor2).FirstColor;
+                    dgPriceLists.Rows[i].Cells[3].Style.BackColor = bkColor = ThemeColorManager.GetColorElementData(ColorElement.GridOddLineBackground).FirstColor;
                     dgPriceLists.Rows[i].Cells[2].Style.BackColor = bkColor = bkColor;
                     dgPriceLists.Rows[i].Cells[1].Style.BackColor = bkColor = bkColor;
                     dgPriceLists.Rows[i].Cells[0].Style.BackColor = bkColor;
@@ -507,7 +500,7 @@ namespace Quaretix.InShop.Designer.Modules
                                     // not edit it in place. The old price is removed and a new one
                                     // is created that copies both values. Prices that are new in
                                     // this session are simply changed.
-                                    if (oldMinAmount != number && (((BaseBusinessObject)current).GetTotalSaveState() != EnumSaveState.sNew))
+                                    if (oldMinAmount != number && (((BaseBusinessObject)current).GetTotalSaveState() != EnumSaveState.INSERTED))
                                     {//zalozit novou, hodnota se musi zachovat.
                                         Price oldPrice = current;
                                         int idCurrency = (cbCurrencies.Tag as List<int>)[cbCurrencies.SelectedIndex];
@@ -596,12 +589,12 @@ namespace Quaretix.InShop.Designer.Modules
         {
             switch (relType)
             {
-                case ProductsRelationsType.AlternativeProducts: return CoupledProduct.EnumCoupledSignficance.cvAlternative;
-                case ProductsRelationsType.BandedProducts: return CoupledProduct.EnumCoupledSignficance.cvCrosselling;
-                case ProductsRelationsType.GroupedProducts: return CoupledProduct.EnumCoupledSignficance.cvRelated;
-                case ProductsRelationsType.RecommendedProducts: return CoupledProduct.EnumCoupledSignficance.cvRecommended;
-                case ProductsRelationsType.SpeciallyRecommendedProducts: return CoupledProduct.EnumCoupledSignficance.cvSpecial;
-                default: return CoupledProduct.EnumCoupledSignficance.cvRecommended;
+                case ProductsRelationsType.AlternativeProducts: return CoupledProduct.EnumCoupledSignficance.ALTERNATIVE;
+                case ProductsRelationsType.BandedProducts: return CoupledProduct.EnumCoupledSignficance.BANDED;
+                case ProductsRelationsType.GroupedProducts: return CoupledProduct.EnumCoupledSignficance.GROUPED;
+                case ProductsRelationsType.RecommendedProducts: return CoupledProduct.EnumCoupledSignficance.RECOMMENDED;
+                case ProductsRelationsType.SpeciallyRecommendedProducts: return CoupledProduct.EnumCoupledSignficance.SPECIALLYRECOMMENDED;
+                default: return CoupledProduct.EnumCoupledSignficance.RECOMMENDED;
             }
         }
 
@@ -669,14 +662,14 @@ namespace Quaretix.InShop.Designer.Modules
                         Color bkColor;
                         if (i % 2 != 0)
                         {
-                            dgRelations.Rows[i].Cells[3].Style.BackColor = bkColor = ThemeColorManager.GetColorElementData(ColorElement.GridAlternationColor1).FirstColor;
+                            dgRelations.Rows[i].Cells[3].Style.BackColor = bkColor = ThemeColorManager.GetColorElementData(ColorElement.GridEvenLineBackground).FirstColor;
                             dgRelations.Rows[i].Cells[2].Style.BackColor = bkColor = bkColor;
                             dgRelations.Rows[i].Cells[1].Style.BackColor = bkColor = bkColor;
                             dgRelations.Rows[i].Cells[0].Style.BackColor = bkColor;
                         }
                         else
                         {
-                            dgRelations.Rows[i].Cells[3].Style.BackColor = bkColor = ThemeColorManager.GetColorElementData(ColorElement.GridAlternationColor2).FirstColor;
+                            dgRelations.Rows[i].Cells[3].Style.BackColor = bkColor = ThemeColorManager.GetColorElementData(ColorElement.GridOddLineBackground).FirstColor;
                             dgRelations.Rows[i].Cells[2].Style.BackColor = bkColor = bkColor;
                             dgRelations.Rows[i].Cells[1].Style.BackColor = bkColor = bkColor;
                             dgRelations.Rows[i].Cells[0].Style.BackColor = bkColor;

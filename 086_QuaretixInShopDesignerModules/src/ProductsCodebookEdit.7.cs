@@ -8,17 +8,12 @@ using System.Windows.Forms;
 using Quaretix.Utils;
 
 using Quaretix.InShop.Designer.Codebooks;
-using Quaretix.InShop.Designer.Dialogs;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.GUI.Dialogs;
 using Quaretix.InShop.Designer.ImageSelector;
 using Quaretix.InShop.Designer.ImageViewer;
 using Quaretix.InShop.Designer.SQLFS;
-using Quaretix.InShop.Designer.Utilities;
-using Quaretix.InShop.BusinessConfigLib;
 using Quaretix.InShop.BusinessLayer;
-using Quaretix.InShop.Designer.DBEngine.Helpers;
-using Quaretix.InShop.DBEngine.DynSql;
 using Quaretix.InShop.Misc.Exceptions;
 using Quaretix.InShop.Modules;
 
@@ -54,14 +49,14 @@ namespace Quaretix.InShop.Designer.Modules
                     dgRelations.Rows[row].Cells[3].Style.BackColor =
                         dgRelations.Rows[row].Cells[2].Style.BackColor =
                             dgRelations.Rows[row].Cells[1].Style.BackColor =
-                                dgRelations.Rows[row].Cells[0].Style.BackColor = ThemeColorManager.GetColorElementData(ColorElement.ConstraintedComboStripesDark).FirstColor;
+                                dgRelations.Rows[row].Cells[0].Style.BackColor = ThemeColorManager.GetColorElementData(ColorElement.GridEvenLineBackground).FirstColor;
                 }
                 else
                 {
                     dgRelations.Rows[row].Cells[3].Style.BackColor =
                         dgRelations.Rows[row].Cells[2].Style.BackColor =
                             dgRelations.Rows[row].Cells[1].Style.BackColor =
-                                dgRelations.Rows[row].Cells[0].Style.BackColor = ThemeColorManager.GetColorElementData(ColorElement.ConstraintedComboStripesLight).FirstColor;
+                                dgRelations.Rows[row].Cells[0].Style.BackColor = ThemeColorManager.GetColorElementData(ColorElement.GridOddLineBackground).FirstColor;
                 }
             }
         }
@@ -270,27 +265,27 @@ namespace Quaretix.InShop.Designer.Modules
         /// </summary>
         private Quaretix.InShop.BusinessLayer.CoupledProduct.EnumCoupledSignficance getCurrentSignificance()
         {
-            Quaretix.InShop.BusinessLayer.CoupledProduct.EnumCoupledSignficance retVal = Quaretix.InShop.BusinessLayer.CoupledProduct.EnumCoupledSignficance.CenteredRelationship;
+            Quaretix.InShop.BusinessLayer.CoupledProduct.EnumCoupledSignficance retVal = Quaretix.InShop.BusinessLayer.CoupledProduct.EnumCoupledSignficance.BANDED;
             switch (getCurrentRelationsType())
             {
                 case ProductsRelationsType.BandedProducts:
-                    retVal = Quaretix.InShop.BusinessLayer.CoupledProduct.EnumCoupledSignficance.CenteredRelationship;
+                    retVal = Quaretix.InShop.BusinessLayer.CoupledProduct.EnumCoupledSignficance.BANDED;
                     break;
 
                 case ProductsRelationsType.GroupedProducts:
-                    retVal = Quaretix.InShop.BusinessLayer.CoupledProduct.EnumCoupledSignficance.StronglyOutstanding;
+                    retVal = Quaretix.InShop.BusinessLayer.CoupledProduct.EnumCoupledSignficance.GROUPED;
                     break;
 
                 case ProductsRelationsType.RecommendedProducts:
-                    retVal = Quaretix.InShop.BusinessLayer.CoupledProduct.EnumCoupledSignficance.OverAverage;
+                    retVal = Quaretix.InShop.BusinessLayer.CoupledProduct.EnumCoupledSignficance.RECOMMENDED;
                     break;
 
                 case ProductsRelationsType.SpeciallyRecommendedProducts:
-                    retVal = Quaretix.InShop.BusinessLayer.CoupledProduct.EnumCoupledSignficance.BelowAverage;
+                    retVal = Quaretix.InShop.BusinessLayer.CoupledProduct.EnumCoupledSignficance.SPECIALLYRECOMMENDED;
                     break;
 
                 case ProductsRelationsType.AlternativeProducts:
-                    retVal = Quaretix.InShop.BusinessLayer.CoupledProduct.EnumCoupledSignficance.Alternative;
+                    retVal = Quaretix.InShop.BusinessLayer.CoupledProduct.EnumCoupledSignficance.ALTERNATIVE;
                     break;
             };
             return retVal;
@@ -461,9 +456,9 @@ namespace Quaretix.InShop.Designer.Modules
 					// Thumbnails from a local file get ImageType 0 and carry the file data. Those
 					// from an address get ImageType 1, and the address itself is kept as the name
 					// with a ".url" extension.
-					if (returnType == ImageSelectorReturnType.File)
+					if (returnType == ImageSelectorReturnType.FileName)
 					{
-						sqlFile = sqlFileSystem.CreateFile(SQLLevels.WWW, ActualItemObject.IDProduct);
+						sqlFile = sqlFileSystem.CreateFile(SQLLevels.Products, ActualItemObject.IDProduct);
 						using (MemoryStream ms = new MemoryStream())
 						{
 							int width;
@@ -506,7 +501,7 @@ namespace Quaretix.InShop.Designer.Modules
 								// and nothing is stored.
 								if (result == 0)
 								{
-									sqlFile = sqlFileSystem.CreateFile(SQLLevels.WWW, ActualItemObject.IDProduct);
+									sqlFile = sqlFileSystem.CreateFile(SQLLevels.Products, ActualItemObject.IDProduct);
 									sqlFile.OriginalFileName = fileName;
 									sqlFile.OriginalExtension = ".url";
 									sqlFile.DataAssigned = true;
@@ -537,7 +532,7 @@ namespace Quaretix.InShop.Designer.Modules
 
 							if (saveURL)
 							{
-								sqlFile = sqlFileSystem.CreateFile(SQLLevels.WWW, ActualItemObject.IDProduct);
+								sqlFile = sqlFileSystem.CreateFile(SQLLevels.Products, ActualItemObject.IDProduct);
 								sqlFile.OriginalFileName = fileName;
 								sqlFile.OriginalExtension = ".url";
 								sqlFile.DataAssigned = true;
@@ -593,9 +588,9 @@ namespace Quaretix.InShop.Designer.Modules
 					}
 
 					SQLFile sqlFile;
-					if (returnType == ImageSelectorReturnType.File)
+					if (returnType == ImageSelectorReturnType.FileName)
 					{
-						sqlFile = sqlFileSystem.CreateFile(SQLLevels.WWW, ActualItemObject.IDProduct);
+						sqlFile = sqlFileSystem.CreateFile(SQLLevels.Products, ActualItemObject.IDProduct);
 						using (MemoryStream ms = new MemoryStream())
 						{
 							int width;
@@ -634,7 +629,7 @@ namespace Quaretix.InShop.Designer.Modules
 								int result = ImageProcessor.CreateThumbnailFromURL(fileName, ms, infrastructure, out width, out height, out length, out data);
 								if (result == 0)
 								{
-									sqlFile = sqlFileSystem.CreateFile(SQLLevels.WWW, ActualItemObject.IDProduct);
+									sqlFile = sqlFileSystem.CreateFile(SQLLevels.Products, ActualItemObject.IDProduct);
 									sqlFile.OriginalFileName = fileName;
 									sqlFile.OriginalExtension = ".url";
 									sqlFile.DataAssigned = true;
@@ -666,7 +661,7 @@ namespace Quaretix.InShop.Designer.Modules
 
 							if (saveURL)
 							{
-								sqlFile = sqlFileSystem.CreateFile(SQLLevels.WWW, ActualItemObject.IDProduct);
+								sqlFile = sqlFileSystem.CreateFile(SQLLevels.Products, ActualItemObject.IDProduct);
 								sqlFile.OriginalFileName = fileName;
 								sqlFile.OriginalExtension = ".url";
 								sqlFile.DataAssigned = true;

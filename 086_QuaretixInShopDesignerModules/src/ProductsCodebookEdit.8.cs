@@ -13,20 +13,8 @@ using Quaretix.InShop.Modules.PriceModule;
 using Quaretix.InShop.Designer.Codebooks;
 using Quaretix.InShop.Designer.GUI;
 using Quaretix.InShop.Designer.GUI.Dialogs;
-using Quaretix.InShop.Designer.GUI.Common;
-using Quaretix.InShop.Designer.GUI.Images;
-using Quaretix.InShop.Designer.GUI.FileDialogs;
-using Quaretix.InShop.Designer.GUI.Items;
-using Quaretix.InShop.Designer.Liabilities;
-using Quaretix.InShop.Designer.DataUtils;
 using Quaretix.InShop.Designer.Modules.Properties;
-using Quaretix.InShop.Designer.Scripting;
-using Quaretix.InShop.Designer.LoadSave;
-using Quaretix.InShop.Designer.GUI.Filters;
-using Quaretix.InShop.Misc.Reflection.VersionRestrictions;
-using Quaretix.InShop.Misc.Containers;
 using Quaretix.InShop.Misc.Exceptions;
-using Quaretix.InShop.Designer.Codebooks.Categories;
 using Quaretix.InShop.Designer.GUI.Components;
 
 namespace Quaretix.InShop.Designer.Modules
@@ -89,7 +77,7 @@ namespace Quaretix.InShop.Designer.Modules
 
                             CountryVATRate vatCR = InstanceInfo.Infrastructure.BusinessCore.PriceModule.ActiveVatCountry.CountryVATRates.FindValueByVATRate(((this.actualItem as Product)).IDVATRate);
 
-                            Modules.PriceModule.CalcPrice calc = new Quaretix.InShop.Modules.PriceModule.CalcPrice(InstanceInfo.Infrastructure.BusinessCore, p.Currency, vatCR);
+                            Quaretix.InShop.Modules.PriceModule.CalcPrice calc = new Quaretix.InShop.Modules.PriceModule.CalcPrice(InstanceInfo.Infrastructure.BusinessCore, p.Currency, vatCR);
                             // Both amounts are copied over before CalculatePricesForVat runs. The
                             // calculation can then derive whichever one is unset from the other,
                             // using the VAT rate of the product's own rate in the active VAT

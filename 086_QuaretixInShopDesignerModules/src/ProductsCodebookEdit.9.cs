@@ -6,22 +6,11 @@ using System.Text;
 using System.Windows.Forms;
 using System.Data.SqlClient;
 using Quaretix.InShop.BusinessLayer;
-using Quaretix.InShop.Constants;
 using Quaretix.InShop.Designer.Codebooks;
-using Quaretix.InShop.Designer.FilesManagement;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.GUI.Dialogs;
-using Quaretix.InShop.Designer.Misc.Exceptions;
-using Quaretix.InShop.Designer.Misc.Logger;
-using Quaretix.InShop.Designer.Tools;
 using Quaretix.InShop.Modules;
 using Quaretix.InShop.Misc.Exceptions;
-using Quaretix.InShop.Designer.Misc.Tools.GtpCharts;
-using Quaretix.InShop.Designer.Modules.CategoriesProductsDialog;
-using Quaretix.InShop.Designer.ExternalModules;
-using Quaretix.InShop.BusinessLayer.RewriteRules;
-using Quaretix.InShop.Designer.Sklad.Report;
-using Quaretix.InShop.Designer.Misc.Tools;
 
 namespace Quaretix.InShop.Designer.Modules
 {

@@ -204,7 +204,7 @@ namespace Quaretix.InShop.Designer.Modules
             this.leCatalogueNumber.BackColor = System.Drawing.Color.LightSalmon;
             this.leCatalogueNumber.EmptyText = "";
             this.leCatalogueNumber.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-            this.leCatalogueNumber.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+            this.leCatalogueNumber.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
             this.leCatalogueNumber.LabelSpacing = 0;
             this.leCatalogueNumber.LabelText = "Katalogove cislo";
             this.leCatalogueNumber.Location = new System.Drawing.Point(589, 17);
@@ -223,7 +223,7 @@ namespace Quaretix.InShop.Designer.Modules
             this.leProductName.BackColor = System.Drawing.Color.LightSalmon;
             this.leProductName.EmptyText = "";
             this.leProductName.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-            this.leProductName.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+            this.leProductName.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
             this.leProductName.LabelSpacing = 0;
             this.leProductName.LabelText = "Nazev";
             this.leProductName.Location = new System.Drawing.Point(9, 17);

@@ -2,17 +2,9 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Structs=Quaretix.InShop.Interfaces.Structs;
 
 using Quaretix.InShop.Designer.GUI.Components;
-using Quaretix.InShop.Designer.Dialogs;
-using Quaretix.InShop.Designer.Utils;
-using Quaretix.InShop.Designer.Categories;
-using Quaretix.InShop.Designer.Interfaces;
 using Quaretix.InShop.Designer.Codebooks;
-using Quaretix.InShop.Designer.Constants;
-using Quaretix.InShop.Designer.Categories.Codebooks;
-using Quaretix.InShop.Designer.Categories.AssemblyProperty;
 using System.Drawing.Imaging;
 using GUI = Quaretix.InShop.Designer.GUI;
 
@@ -352,11 +344,6 @@ namespace Quaretix.InShop.Designer.Modules
 		private ToolStrip tsParamsTop;
 		private ToolStripLabel toolStripLabel4;
         private MKToolTip mkToolTip1;
-		/// <summary>
-		/// Owns the components passed to its constructor, the timer and the move tool strips, and
-		/// disposes them when it is disposed.
-		/// </summary>
-		private System.ComponentModel.IContainer components;
 		private UnderlineLabel ulPostage;
 		private Button btnSelectVATRate;
 		private DataGridViewImageColumn Column4;

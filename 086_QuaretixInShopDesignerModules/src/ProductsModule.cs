@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using Quaretix.InShop.Designer.Modules.Menu;
 using System.Windows.Forms;
-using Quaretix.InShop.Designer.ModulesCore.Utilities.Extensions;
 
 namespace Quaretix.InShop.Designer.Modules
 {
@@ -35,12 +34,12 @@ namespace Quaretix.InShop.Designer.Modules
 
 		public DesignerModuleInstanceType InstanceType
 		{
-			get { return DesignerModuleInstanceType.Multiinstance; }
+			get { return DesignerModuleInstanceType.StandardMode; }
 		}
 
 		public DesignerModuleLayoutType LayoutType
 		{
-			get { return DesignerModuleLayoutType.Docked; }
+			get { return DesignerModuleLayoutType.ClientArea; }
 		}
 
 		public System.Windows.Forms.UserControl ClientInstance

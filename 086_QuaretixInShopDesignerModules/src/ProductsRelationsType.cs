@@ -1,4 +1,3 @@
-using Quaretix.InShop.Designer.BussinesLayer;
 
 namespace Quaretix.InShop.Designer.Modules
 {

@@ -8,6 +8,7 @@ using Quaretix.InShop.Designer.Codebooks;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.GUI.Dialogs;
 using Quaretix.InShop.Designer.Languages;
+using Quaretix.InShop.Designer.Warehouses;
 
 namespace Quaretix.InShop.Designer.Modules.Settings
 {
@@ -297,7 +298,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings
 
         private void pnlClientArea_Paint(object sender, PaintEventArgs e)
         {
-            ColorElementData background = ThemeColorManager.GetColorElementData(ColorElement.SettingsSectionHeaderBackground);
+            ColorElementData background = ThemeColorManager.GetColorElementData(ColorElement.GradientPanel);
             // The gradient colours and angle come from the current theme, so the background
             // follows theme changes on each repaint.
             using (LinearGradientBrush Lb = new LinearGradientBrush(pnlClientArea.ClientRectangle,

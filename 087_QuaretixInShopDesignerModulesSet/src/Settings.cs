@@ -67,7 +67,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings
         {
             get
             {
-                return DesignerModuleInstanceType.ClientArea;
+                return DesignerModuleInstanceType.StandardMode;
             }
         }
 
@@ -75,7 +75,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings
         {
             get
             {
-                return DesignerModuleLayoutType.Tree;
+                return DesignerModuleLayoutType.ClientArea;
             }
         }
 

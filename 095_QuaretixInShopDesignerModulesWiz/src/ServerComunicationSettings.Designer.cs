@@ -88,7 +88,7 @@ namespace Quaretix.InShop.Designer.Modules.WizardModule
             this.leServerPWD.BackColor = System.Drawing.Color.LightSalmon;
             this.leServerPWD.EmptyText = "";
             this.leServerPWD.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-            this.leServerPWD.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.lpWest;
+            this.leServerPWD.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Left;
             this.leServerPWD.LabelSpacing = 8;
             this.leServerPWD.LabelText = "Heslo";
             this.leServerPWD.Location = new System.Drawing.Point(245, 222);
@@ -107,7 +107,7 @@ namespace Quaretix.InShop.Designer.Modules.WizardModule
             this.leServerUID.BackColor = System.Drawing.Color.LightSalmon;
             this.leServerUID.EmptyText = "";
             this.leServerUID.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-            this.leServerUID.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.lpWest;
+            this.leServerUID.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Left;
             this.leServerUID.LabelSpacing = 8;
             this.leServerUID.LabelText = "Prihlasovaci jmeno k serveru";
             this.leServerUID.Location = new System.Drawing.Point(245, 198);
@@ -125,7 +125,7 @@ namespace Quaretix.InShop.Designer.Modules.WizardModule
             this.leWWWAddress.BackColor = System.Drawing.Color.LightSalmon;
             this.leWWWAddress.EmptyText = "";
             this.leWWWAddress.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-            this.leWWWAddress.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.lpWest;
+            this.leWWWAddress.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Left;
             this.leWWWAddress.LabelSpacing = 8;
             this.leWWWAddress.LabelText = "WWW adresa   http://";
             this.leWWWAddress.Location = new System.Drawing.Point(245, 156);
@@ -143,7 +143,7 @@ namespace Quaretix.InShop.Designer.Modules.WizardModule
             this.leFTPPWD.BackColor = System.Drawing.Color.LightSalmon;
             this.leFTPPWD.EmptyText = "";
             this.leFTPPWD.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-            this.leFTPPWD.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.lpWest;
+            this.leFTPPWD.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Left;
             this.leFTPPWD.LabelSpacing = 8;
             this.leFTPPWD.LabelText = "Heslo";
             this.leFTPPWD.Location = new System.Drawing.Point(245, 129);
@@ -161,7 +161,7 @@ namespace Quaretix.InShop.Designer.Modules.WizardModule
             this.leFTPUID.BackColor = System.Drawing.Color.LightSalmon;
             this.leFTPUID.EmptyText = "";
             this.leFTPUID.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-            this.leFTPUID.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.lpWest;
+            this.leFTPUID.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Left;
             this.leFTPUID.LabelSpacing = 8;
             this.leFTPUID.LabelText = "Prihlasovaci jmeno";
             this.leFTPUID.Location = new System.Drawing.Point(245, 105);
@@ -179,7 +179,7 @@ namespace Quaretix.InShop.Designer.Modules.WizardModule
             this.leFTPAddress.BackColor = System.Drawing.Color.LightSalmon;
             this.leFTPAddress.EmptyText = "";
             this.leFTPAddress.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-            this.leFTPAddress.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.lpWest;
+            this.leFTPAddress.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Left;
             this.leFTPAddress.LabelSpacing = 8;
             this.leFTPAddress.LabelText = "Adresa FTP serveru   ftp://";
             this.leFTPAddress.Location = new System.Drawing.Point(245, 81);

@@ -7,14 +7,13 @@ using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
 using System.IO;
 using Quaretix.InShop.Designer.GUI;
-using Quaretix.InShop.Designer.Infrastructure;
-using Interfaces;
 using Quaretix.InShop.Designer.Codebooks;
 using Quaretix.InShop.Designer.Modules.Settings;
 using Quaretix.InShop.Designer.Modules.WizardModule;
 using Quaretix.InShop.Designer.Modules.Settings.SettingsControls;
 using Quaretix.InShop.Designer.GUI.Dialogs;
 using Quaretix.InShop.Designer.GUI.Components;
+using Quaretix.InShop.Designer.Warehouses;
 
 
 

@@ -1,13 +1,6 @@
 using System;
 using System.Windows.Forms;
-using Quaretix.InShop.Designer.BussinesLayer.Settings;
-using Quaretix.InShop.Designer.GUI.Components.Utils;
-using Quaretix.InShop.Designer.Interfaces;
-using Quaretix.InShop.Designer.LanguageManager;
 using Quaretix.InShop.Designer.Modules.AboutBox;
-using Quaretix.InShop.Designer.Modules.WizardModule.Base;
-using Quaretix.InShop.Designer.Modules.WizardModuleProfile;
-using Quaretix.InShop.Designer.Settings;
 
 namespace Quaretix.InShop.Designer.Modules.WizardModule {
     /// <summary>

@@ -158,11 +158,11 @@ namespace Quaretix.InShop.Designer.Modules.PropertiesSettings
                 switch (MessageBox.Show(InstanceInfo.Infrastructure.LanguageManager.GetString(3067) + resultValue + " " + InstanceInfo.Infrastructure.LanguageManager.GetString(3065) + "?", InstanceInfo.Infrastructure.LanguageManager.GetString(3068), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question))
                 {
                     case DialogResult.Yes:
-                        LoyaltyConnector.LoyaltyService.LoyaltyRequestResult[] results = _Connector.setValues(_AccountIDs, resultValue, chbWaiting.Checked, txtRemark.Text);
+                        Loyalty.LoyaltyService.LoyaltyRequestResult[] results = _Connector.setValues(_AccountIDs, resultValue, chbWaiting.Checked, txtRemark.Text);
                         int totalErr = 0;
                         // Each failed result shows its own message box, so N failures mean N
                         // boxes.
-                        foreach (LoyaltyConnector.LoyaltyService.LoyaltyRequestResult project in results)
+                        foreach (Loyalty.LoyaltyService.LoyaltyRequestResult project in results)
                         {
                             if (!project.Result)
                             {

@@ -22,12 +22,12 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
 
     public DesignerModuleInstanceType InstanceType
     {
-      get { return DesignerModuleInstanceType.Preinstalled; }
+      get { return DesignerModuleInstanceType.PermanentMode; }
     }
 
     public DesignerModuleLayoutType LayoutType
     {
-      get { return DesignerModuleLayoutType.AsLayout; }
+      get { return DesignerModuleLayoutType.ClientArea; }
     }
 
     public UserControl ClientInstance

@@ -3,11 +3,33 @@ using Quaretix.InShop.Designer.Modules.Menu;
 namespace Quaretix.InShop.Designer.Modules.Products
 {
   /// <summary>
-  /// Every handler is empty, so any method dispatched here by name does nothing and returns no
-  /// value.
+  /// Methods of the products module called by name (ModuleMethodInvoker): Refresh (other modules
+  /// after data changes), RefreshCategory (categories module after its tree changed) and the
+  /// Designer's notifications.
   /// </summary>
   public class MethodInvoker : Actions.ModuleMethodInvoker
   {
+    public void Refresh()
+    {
+      if (InstanceInfo.Instance != null && InstanceInfo.Instance.ProductsCodebook != null)
+        InstanceInfo.Instance.ProductsCodebook.RefreshGrid();
+    }
+
+    /// <summary>
+    /// The category tree changed: a shown module reloads its tree now, a hidden one on its next
+    /// Show (ProductsModule.RefreshCategory).
+    /// </summary>
+    public void RefreshCategory()
+    {
+      if (InstanceInfo.Instance != null && InstanceInfo.Instance.Visible && InstanceInfo.Instance.CategoryTreeViewControl != null)
+      {
+        InstanceInfo.Instance.CategoryTreeViewControl.CategoryTreeView.RefreshTree(true);
+        Refresh();
+      }
+      else if (InstanceInfo.ModuleInstance is ProductsModule)
+        ((ProductsModule)InstanceInfo.ModuleInstance).RefreshCategory = true;
+    }
+
     public void OnMenuItemClick(MenuItemInfo menuItemInfo)
     {
     }
@@ -34,6 +56,8 @@ namespace Quaretix.InShop.Designer.Modules.Products
 
     public void ActiveLanguageChanged(BusinessLayer.Language language)
     {
+      if (InstanceInfo.Instance != null && InstanceInfo.Instance.ProductsCodebook != null)
+        InstanceInfo.Instance.ProductsCodebook.ActiveLanguageChanged(language);
     }
   }
 }

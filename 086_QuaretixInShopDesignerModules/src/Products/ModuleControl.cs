@@ -3,7 +3,6 @@ using System.Text;
 using System.Windows.Forms;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.Codebooks;
-using Quaretix.InShop.Designer.BussinesLayer;
 
 namespace Quaretix.InShop.Designer.Modules.Products
 {
@@ -17,7 +16,7 @@ namespace Quaretix.InShop.Designer.Modules.Products
 		private CategoryTreeViewControl categoryTreeViewControl;
 		private ProductsCodebook productsCodebook;
 
-		private Products.ProductFullDetail fullDetail;
+		private ProductFullDetail fullDetail;
 
 		/// <summary>
 		/// Constructor

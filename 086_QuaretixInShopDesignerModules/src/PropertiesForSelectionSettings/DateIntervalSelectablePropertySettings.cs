@@ -66,7 +66,7 @@ namespace Quaretix.InShop.Designer.Modules.PropertiesForSelectionSettings
 
 		public EnumPropertyType PropertyType
 		{
-			get { return EnumPropertyType.DATE_VALUE_INTERVAL_SELECTABLE; }
+			get { return EnumPropertyType.DATETIMEINTERVAL; }
 		}
 
 		public void ShowData()

@@ -34,7 +34,7 @@ namespace Quaretix.InShop.Designer.Modules.PropertiesForSelectionSettings
 
         public EnumPropertyType PropertyType
         {
-            get { return EnumPropertyType.DateTimeParameter; }
+            get { return EnumPropertyType.DATETIME; }
         }
 
         public void ShowData()

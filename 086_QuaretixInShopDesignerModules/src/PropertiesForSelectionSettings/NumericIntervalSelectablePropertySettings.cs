@@ -60,7 +60,7 @@ namespace Quaretix.InShop.Designer.Modules.PropertiesForSelectionSettings
         /// </summary>
         public EnumPropertyType PropertyType
         {
-            get { return EnumPropertyType.PT_NUMERIC_INTERVAL; }
+            get { return EnumPropertyType.NUMERICINTERVAL; }
         }
 
         public event EventHandler OnDataChanged

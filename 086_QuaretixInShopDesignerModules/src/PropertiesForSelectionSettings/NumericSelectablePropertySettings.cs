@@ -34,7 +34,7 @@ namespace Quaretix.InShop.Designer.Modules.PropertiesForSelectionSettings
 
         public EnumPropertyType PropertyType
         {
-            get { return EnumPropertyType.NumericParameter; }
+            get { return EnumPropertyType.NUMERIC; }
         }
 
         public void ShowData()

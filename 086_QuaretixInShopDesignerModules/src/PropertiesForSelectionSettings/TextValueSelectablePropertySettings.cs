@@ -45,7 +45,7 @@ namespace Quaretix.InShop.Designer.Modules.PropertiesForSelectionSettings
 
 		public EnumPropertyType PropertyType
 		{
-			get { return EnumPropertyType.TXT_VALUE_SELECTABLE; }
+			get { return EnumPropertyType.STRING; }
 		}
 
 		/// <summary>

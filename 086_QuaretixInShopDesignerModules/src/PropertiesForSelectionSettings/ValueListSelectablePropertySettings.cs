@@ -7,7 +7,6 @@ using System.Text;
 using System.Windows.Forms;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.Designer.Codebooks;
-using Quaretix.InShop.Modules.Executables;
 using Quaretix.InShop.Designer.GUI.Dialogs;
 
 namespace Quaretix.InShop.Designer.Modules.PropertiesForSelectionSettings {
@@ -52,7 +51,7 @@ namespace Quaretix.InShop.Designer.Modules.PropertiesForSelectionSettings {
 		}
 
 		public EnumPropertyType PropertyType {
-			get { return EnumPropertyType.ValueList; }
+			get { return EnumPropertyType.VALUELIST; }
 		}
 
 		public void ShowData() {

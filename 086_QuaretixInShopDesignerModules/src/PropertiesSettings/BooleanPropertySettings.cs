@@ -63,7 +63,7 @@ namespace Quaretix.InShop.Designer.Modules.PropertiesSettings
 
         public EnumPropertyType PropertyType
         {
-            get { return EnumPropertyType.Bool; }
+            get { return EnumPropertyType.LOGICAL; }
         }
 
         public void ShowData()
@@ -72,12 +72,12 @@ namespace Quaretix.InShop.Designer.Modules.PropertiesSettings
 
             // A snapshot is reloaded only for objects that already exist; a new one has no stored
             // state to reset to.
-            if (CodebookEdit.ActualObjectProperty.GetTotalSaveState() !=  EnumSaveState.New)
+            if (CodebookEdit.ActualObjectProperty.GetTotalSaveState() !=  EnumSaveState.INSERTED)
                 originalObject = new ProductPropertyRefinement(CodebookEdit.Infrastructure.BusinessCore, CodebookEdit.ActualObjectProperty.PrimaryKey);
             else
                 originalObject = null;
 
-            btnReset.Enabled = CodebookEdit.ActualObjectProperty.GetTotalSaveState() == EnumSaveState.Modified;
+            btnReset.Enabled = CodebookEdit.ActualObjectProperty.GetTotalSaveState() == EnumSaveState.UPDATED;
         }
 
         private void showData()
@@ -192,7 +192,7 @@ namespace Quaretix.InShop.Designer.Modules.PropertiesSettings
                 showData();
                 // Reset returns to the saved state, so the button is enabled again only if that
                 // state still counts as modified.
-                btnReset.Enabled = CodebookEdit.ActualObjectProperty.GetTotalSaveState() == EnumSaveState.Modified;
+                btnReset.Enabled = CodebookEdit.ActualObjectProperty.GetTotalSaveState() == EnumSaveState.UPDATED;
                 if (OnDataChanged != null)
                     OnDataChanged(this, EventArgs.Empty);
             }

@@ -145,7 +145,7 @@ namespace Quaretix.InShop.Designer.Modules.PropertiesSettings
         public void ShowData()
         {
             this.showData();
-            if (this.codebookEdit.ActualObjectProperty.GetTotalSaveState() != EnumSaveState.IsValid)
+            if (this.codebookEdit.ActualObjectProperty.GetTotalSaveState() != EnumSaveState.INSERTED)
             {
                 this.originalObject = new ProductPropertyRefinement(this.codebookEdit.Infrastructure.BusinessCore, this.codebookEdit.ActualObjectProperty.PrimaryKey);
             }
@@ -154,7 +154,7 @@ namespace Quaretix.InShop.Designer.Modules.PropertiesSettings
                 this.originalObject = null;
             }
             // Undo is offered only when the state is IsChanged.
-            this.btnReset.Enabled = this.codebookEdit.ActualObjectProperty.GetTotalSaveState() == EnumSaveState.IsChanged;
+            this.btnReset.Enabled = this.codebookEdit.ActualObjectProperty.GetTotalSaveState() == EnumSaveState.UPDATED;
         }
 
         protected override void Dispose(bool disposing)
@@ -364,7 +364,7 @@ namespace Quaretix.InShop.Designer.Modules.PropertiesSettings
             {
                 this.originalObject.CopyTo(this.codebookEdit.ActualObjectProperty);
                 this.showData();
-                this.btnReset.Enabled = this.codebookEdit.ActualObjectProperty.GetTotalSaveState() == EnumSaveState.IsChanged;
+                this.btnReset.Enabled = this.codebookEdit.ActualObjectProperty.GetTotalSaveState() == EnumSaveState.UPDATED;
                 if (this.OnDataChangedHandler != null)
                 {
                     this.OnDataChangedHandler(this, EventArgs.Empty);
@@ -469,7 +469,7 @@ namespace Quaretix.InShop.Designer.Modules.PropertiesSettings
         {
             get
             {
-                return EnumPropertyType.PT_DATEINTERVAL;
+                return EnumPropertyType.DATETIMEINTERVAL;
             }
         }
     }

@@ -7,11 +7,7 @@ using System.Text;
 using System.Windows.Forms;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.Codebooks;
-using Quaretix.InShop.Designer.Modules.PropertiesSetting;
 using Quaretix.InShop.Designer.Modules.Properties;
-using Quaretix.InShop.Designer.Modules.Properties.Properties;
-using Quaretix.InShop.InShopCommonObjects.Dialogs;
-using Quaretix.InShop.Designer.Modules.Properties.Categories;
 
 namespace Quaretix.InShop.Designer.Modules.PropertiesSettings
 {
@@ -53,7 +49,7 @@ namespace Quaretix.InShop.Designer.Modules.PropertiesSettings
         {
             get
             {
-                return BusinessLayer.EnumPropertyType.Date;
+                return BusinessLayer.EnumPropertyType.DATETIME;
             }
         }
 
@@ -72,14 +68,14 @@ namespace Quaretix.InShop.Designer.Modules.PropertiesSettings
             showData();
 
             // ulozime si originalni objekt jen pokud je objekt perzistentni (kvuli rychlosti)
-            if (codebookEdit.ActualObjectProperty.GetTotalSaveState() != BusinessLayer.EnumSaveState.New)
+            if (codebookEdit.ActualObjectProperty.GetTotalSaveState() != BusinessLayer.EnumSaveState.INSERTED)
             {
                 originalObject = new Quaretix.InShop.BusinessLayer.ProductPropertyRefinement(codebookEdit.Infrastructure.BusinessCore, codebookEdit.ActualObjectProperty.PrimaryKey);
             }
             else
                 originalObject = null;
 
-            btnReset.Enabled = codebookEdit.ActualObjectProperty.GetTotalSaveState() == BusinessLayer.EnumSaveState.LocalUpdated;
+            btnReset.Enabled = codebookEdit.ActualObjectProperty.GetTotalSaveState() == BusinessLayer.EnumSaveState.UPDATED;
         }
 
         /// <summary>
@@ -93,7 +89,7 @@ namespace Quaretix.InShop.Designer.Modules.PropertiesSettings
                 originalObject.CopyTo(codebookEdit.ActualObjectProperty);
                 showData();
 
-                btnReset.Enabled = codebookEdit.ActualObjectProperty.GetTotalSaveState() == BusinessLayer.EnumSaveState.LocalUpdated;
+                btnReset.Enabled = codebookEdit.ActualObjectProperty.GetTotalSaveState() == BusinessLayer.EnumSaveState.UPDATED;
                 if (OnDataChanged != null)
                     OnDataChanged(this, EventArgs.Empty);
             }

@@ -42,14 +42,14 @@ namespace Quaretix.InShop.Designer.Modules.PropertiesSettings
         }
         public EnumPropertyType PropertyType
         {
-            get { return EnumPropertyType.NumericBasedInterval; }
+            get { return EnumPropertyType.NUMERICINTERVAL; }
         }
         public void ShowData()
         {
             showData();
             // A property that is new and not yet committed has nothing to reload, so the reset has
             // no original and does nothing.
-            if (codebookEdit.ActualObjectProperty.GetTotalSaveState() != EnumSaveState.AddNewForCommit)
+            if (codebookEdit.ActualObjectProperty.GetTotalSaveState() != EnumSaveState.INSERTED)
             {
                 // The original is read again by primary key so that Reset can restore the saved
                 // state.
@@ -58,7 +58,7 @@ namespace Quaretix.InShop.Designer.Modules.PropertiesSettings
             else
                 originalObject = null;
             // Reset is offered only when the property has edits against its saved state.
-            btnReset.Enabled = codebookEdit.ActualObjectProperty.GetTotalSaveState() == EnumSaveState.Edited;
+            btnReset.Enabled = codebookEdit.ActualObjectProperty.GetTotalSaveState() == EnumSaveState.UPDATED;
         }
         private void ResetData()
         {
@@ -68,7 +68,7 @@ namespace Quaretix.InShop.Designer.Modules.PropertiesSettings
                 // listeners are notified, because showData itself raises no event.
                 originalObject.CopyTo(codebookEdit.ActualObjectProperty);
                 showData();
-                btnReset.Enabled = codebookEdit.ActualObjectProperty.GetTotalSaveState() == EnumSaveState.Edited;
+                btnReset.Enabled = codebookEdit.ActualObjectProperty.GetTotalSaveState() == EnumSaveState.UPDATED;
                 if (OnDataChanged != null) OnDataChanged(this, EventArgs.Empty);
             }
         }

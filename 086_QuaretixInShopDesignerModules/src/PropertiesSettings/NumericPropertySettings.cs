@@ -41,7 +41,7 @@ namespace Quaretix.InShop.Designer.Modules.PropertiesSettings
 
         public EnumPropertyType PropertyType
         {
-            get { return EnumPropertyType.NumericParameter; }
+            get { return EnumPropertyType.NUMERIC; }
         }
 
         /// <summary>
@@ -62,12 +62,12 @@ namespace Quaretix.InShop.Designer.Modules.PropertiesSettings
             showData();
             // A new property has no stored row to reload, so undo has nothing to return to and
             // stays unavailable.
-            if (codebookEdit.ActualObjectProperty.GetTotalSaveState() != EnumSaveState.IsNew)
+            if (codebookEdit.ActualObjectProperty.GetTotalSaveState() != EnumSaveState.INSERTED)
                 originalObject = new ProductPropertyRefinement(codebookEdit.Infrastructure.BusinessCore, codebookEdit.ActualObjectProperty.PrimaryKey);
             else
                 originalObject = null;
             // Undo is offered only while the loaded property already differs from what is stored.
-            btnReset.Enabled = codebookEdit.ActualObjectProperty.GetTotalSaveState() == EnumSaveState.Modified;
+            btnReset.Enabled = codebookEdit.ActualObjectProperty.GetTotalSaveState() == EnumSaveState.UPDATED;
             if (ceValue.CanFocus)
             {
                 ceValue.SelectAll();
@@ -82,7 +82,7 @@ namespace Quaretix.InShop.Designer.Modules.PropertiesSettings
                 // ShowData.
                 originalObject.CopyTo(codebookEdit.ActualObjectProperty);
                 showData();
-                btnReset.Enabled = codebookEdit.ActualObjectProperty.GetTotalSaveState() == EnumSaveState.Modified;
+                btnReset.Enabled = codebookEdit.ActualObjectProperty.GetTotalSaveState() == EnumSaveState.UPDATED;
                 if (OnDataChanged != null)
                     OnDataChanged(this, EventArgs.Empty);
             }

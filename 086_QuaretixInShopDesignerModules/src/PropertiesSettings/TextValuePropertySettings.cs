@@ -8,10 +8,6 @@ using System.Windows.Forms;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.Codebooks;
 using Quaretix.InShop.Designer.Modules.Properties;
-using Quaretix.InShop.Designer.Modules.Properties.Properties;
-using Quaretix.InShop.InShopCommonObjects.Dialogs;
-using Quaretix.InShop.Designer.Modules.Properties.Categories;
-using Quaretix.InShop.Designer.Modules.PropertiesSetting;
 
 
 namespace Quaretix.InShop.Designer.Modules.PropertiesSettings
@@ -59,7 +55,7 @@ namespace Quaretix.InShop.Designer.Modules.PropertiesSettings
         {
             get
             {
-                return BusinessLayer.EnumPropertyType.TextValue;
+                return BusinessLayer.EnumPropertyType.STRING;
             }
         }
         
@@ -99,7 +95,7 @@ namespace Quaretix.InShop.Designer.Modules.PropertiesSettings
             showData();
             
             // ulozime si originalni objekt jen pokud je objekt perzistentni (kvuli rychlosti)
-            if (codebookEdit.ActualObjectProperty.GetTotalSaveState() != BusinessLayer.EnumSaveState.New)
+            if (codebookEdit.ActualObjectProperty.GetTotalSaveState() != BusinessLayer.EnumSaveState.INSERTED)
             {
                 originalObject = new Quaretix.InShop.BusinessLayer.ProductPropertyRefinement(codebookEdit.Infrastructure.BusinessCore, codebookEdit.ActualObjectProperty.PrimaryKey);
             }
@@ -107,7 +103,7 @@ namespace Quaretix.InShop.Designer.Modules.PropertiesSettings
                 originalObject = null;
 
             // Reset is offered only when the object has local unsaved updates.
-            btnReset.Enabled = codebookEdit.ActualObjectProperty.GetTotalSaveState() == BusinessLayer.EnumSaveState.LocalUpdated;
+            btnReset.Enabled = codebookEdit.ActualObjectProperty.GetTotalSaveState() == BusinessLayer.EnumSaveState.UPDATED;
 
             if (tbValue.CanFocus)
             {
@@ -138,7 +134,7 @@ namespace Quaretix.InShop.Designer.Modules.PropertiesSettings
                 originalObject.CopyTo(codebookEdit.ActualObjectProperty);
                 showData();
 
-                btnReset.Enabled = codebookEdit.ActualObjectProperty.GetTotalSaveState() == BusinessLayer.EnumSaveState.LocalUpdated;
+                btnReset.Enabled = codebookEdit.ActualObjectProperty.GetTotalSaveState() == BusinessLayer.EnumSaveState.UPDATED;
 
                 if (OnDataChanged != null)
                     OnDataChanged(this, EventArgs.Empty);

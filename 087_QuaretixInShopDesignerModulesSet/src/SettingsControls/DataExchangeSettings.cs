@@ -5,8 +5,6 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using Quaretix.InShop.Designer.Codebooks;
-using Quaretix.InShop.Designer.Interfaces;
-using Quaretix.InShop.Designer.Interfaces.Messaging;
 using Microsoft.Win32;
 
 namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls

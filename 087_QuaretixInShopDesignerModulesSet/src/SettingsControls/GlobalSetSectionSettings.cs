@@ -22,7 +22,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
 	/// that does not match ShowPayRules, so the control shows only one of them. Values are read
 	/// from and written to the "PRICESETTINGS" and "ORDERSETTINGS" global settings sections.
 	/// </summary>
-	[TabIDAttribute((int)AppDesignerTabEnum.GlobalSetSectionSettings)]
+	[TabIDAttribute((int)TabNames.GlobalSetSectionSettings)]
 	public class GlobalSetSectionSettings : System.Windows.Forms.UserControl, ISettingsInterface
     {
         public delegate void DataChangedEventHandler(object sender);
@@ -109,7 +109,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
             this.calcPrice = new Quaretix.InShop.Modules.PriceModule.CalcPrice(InstanceInfo.Infrastructure.BusinessCore, InstanceInfo.Infrastructure.BusinessCore.ActiveLanguage.Currency, null);
             
             this.level = InstanceInfo.Infrastructure.BusinessCore.GetLevelRoot();
-            this.role = InstanceInfo.Infrastructure.BusinessCore.GetRole(EnumRole.Sales);
+            this.role = InstanceInfo.Infrastructure.BusinessCore.GetRole(EnumRole.CUSTOMER);
 
             // This runs before any caller can set ShowPayRules, so _ShowPayRules still holds its
             // initial false here. The tab shown in the end is decided in LoadSettings.
@@ -151,7 +151,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
 
             // On any theme other than the default, the section panels go transparent so the themed
             // background shows through.
-            if (ThemeColorManager.GetActiveTheme() != ThemeColorManager.XPTheme.ThemeColor_Default)
+            if (ThemeColorManager.GetActiveTheme() != ThemeColorManager.XPTheme.None)
             {
                 Color backColor = Color.Transparent;
                 this.pDefaultDPHCountry.BackColor = backColor;
@@ -211,9 +211,9 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
                     // The mask items are written with a dot ("0.05"), so they are parsed with
                     // en-US culture. This reads the same value whatever the UI culture is.
                     double roundingMask = Convert.ToDouble(SelRoundMask, new System.Globalization.CultureInfo("en-US"));
-                    // The combo index is 0-based and the stored rounding type is 1-based. Index 0
-                    // maps to enum value 1, the same +1 that SaveSettings writes.
-                    result = Quaretix.InShop.Modules.PriceModule.CalcPrice.RoundValue(BaseValue, (Quaretix.InShop.Modules.PriceModule.CalcPrice.EnumRoundType)Enum.ToObject(typeof(Quaretix.InShop.Modules.PriceModule.CalcPrice.EnumRoundType), SelRoundTypeIndex + 1), roundingMask).ToString();
+                    // Both rounding combos hold the same items; the item's value is the rounding
+                    // type that SaveSettings writes.
+                    result = Quaretix.InShop.Modules.PriceModule.CalcPrice.RoundValue(BaseValue, (Quaretix.InShop.Modules.PriceModule.CalcPrice.EnumRoundType)((ComboItem)cmbPriceRoundingType.Items[SelRoundTypeIndex]).Value, roundingMask).ToString();
                 }
                 catch (Exception) { }
             }
@@ -364,7 +364,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
             if (leBuingPriceMargin.Enabled)
             {
                 if (buyingPriceDiscount == null)
-                    buyingPriceDiscount = role.RightsHolder.AddDiscountForLevel(level, Quaretix.InShop.BusinessLayer.EnumDiscountType.BuyingPrice);
+                    buyingPriceDiscount = role.RightsHolder.AddDiscountForLevel(level, Quaretix.InShop.BusinessLayer.EnumDiscountType.MARGINTOBUYINGPRICE);
                 // An empty edit saves 0. Other text is parsed with en-US culture, so "2.5" means
                 // 2.5, and text that is not a number makes Convert throw.
                 buyingPriceDiscount.Value = leBuingPriceMargin.Text.Trim() == string.Empty ? 0 : Convert.ToDouble(leBuingPriceMargin.Text, new System.Globalization.CultureInfo("en-US"));
@@ -377,7 +377,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
             if (leRecommendedPriceMargin.Enabled)
             {
                 if (recommPriceDiscount == null)
-                    recommPriceDiscount = role.RightsHolder.AddDiscountForLevel(level, Quaretix.InShop.BusinessLayer.EnumDiscountType.RecommPrice);
+                    recommPriceDiscount = role.RightsHolder.AddDiscountForLevel(level, Quaretix.InShop.BusinessLayer.EnumDiscountType.MARGINTORECOMMENDEDPRICE);
                 recommPriceDiscount.Value = (leRecommendedPriceMargin.Text.Trim() == string.Empty) ? 0 : Convert.ToDouble(leRecommendedPriceMargin.Text, new System.Globalization.CultureInfo("en-US"));
                 recommPriceDiscount.Save();
                 role.Save();
@@ -388,7 +388,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
             if (leMinBuyingPriceMargin.Enabled)
             {
                 if (minBuyingPriceDiscount == null)
-                    minBuyingPriceDiscount = role.RightsHolder.AddDiscountForLevel(level, Quaretix.InShop.BusinessLayer.EnumDiscountType.MinBuyingPrice);
+                    minBuyingPriceDiscount = role.RightsHolder.AddDiscountForLevel(level, Quaretix.InShop.BusinessLayer.EnumDiscountType.MINIMALMARGINTOBUYINGPRICE);
                 // This check compares the text untrimmed. TextBoxesLeave trims it, but only when
                 // focus leaves the edit.
                 minBuyingPriceDiscount.Value = leMinBuyingPriceMargin.Text == string.Empty ? 0 : Convert.ToDouble(leMinBuyingPriceMargin.Text, new System.Globalization.CultureInfo("en-US"));
@@ -399,7 +399,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
             // The combo indexes are stored 1-based. LoadSettings subtracts 1 again when it reads
             // them back.
             gsValue = priceSettings.SetValue("BASIC", "COMPONENTDISCOUNTAPPLYWAY", cmbComponentDiscountApplyWay.SelectedIndex + 1);
-            gsValue = priceSettings.SetValue("BASIC", "COMPONENTROUNDINGTYPE", cmbPriceRoundingType.SelectedIndex + 1);
+            gsValue = priceSettings.SetValue("BASIC", "COMPONENTROUNDINGTYPE", (int)((ComboItem)cmbPriceRoundingType.SelectedItem).Value);
             gsValue = priceSettings.SetValue("BASIC", "COMPONENTROUNDINGMASK", Convert.ToDouble(cmbPriceRoundingMask.SelectedItem, new System.Globalization.CultureInfo("en-US")));
             gsValue = priceSettings.SetValue("BASIC", "NOTAPPPLYDISCOUNTONTINDIVIDUALPRICE", chbIndividualPrice.Checked);
             gsValue = priceSettings.SetValue("BASIC", "NOTAPPPLYDISCOUNTONTGROUPPRICE", chbPriceGroup.Checked);
@@ -427,7 +427,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
             // int.Parse throws on empty or non-numeric text. The exception leaves the method after
             // the price settings have already been saved.
             gsValue = orderSettings.SetValue("GENERAL", "EXPIRATIONTIME", int.Parse(leExpirationTime.Text));
-            gsValue = orderSettings.SetValue("GENERAL", "ORDERROUNDINGTYPE", cmbOrderRoundingType.SelectedIndex + 1);
+            gsValue = orderSettings.SetValue("GENERAL", "ORDERROUNDINGTYPE", (int)((ComboItem)cmbOrderRoundingType.SelectedItem).Value);
             gsValue = orderSettings.SetValue("GENERAL", "ORDERROUNDINGMASK", Convert.ToDouble(cmbOrderRoundingMask.SelectedItem, new System.Globalization.CultureInfo("en-US")));
 			gsValue = orderSettings.SetValue("GENERAL", "PAYMENTFREEBYDELIVERY", chbPaymentFreeByDelivery.Checked);
             // Creates the pre-order subsection when it is not found, so the two SetValue calls
@@ -484,7 +484,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
             object value = priceSettings.FindValue("BASIC", "USINGBUYINGPRICE");
             // A missing value reads as unchecked. An unchecked box disables its margin edit below.
             cbUsingBuyingPrice.Checked = (value == null) ? false : (bool)value;
-            buyingPriceDiscount = role.RightsHolder.GetDiscountForLevel(level, Quaretix.InShop.BusinessLayer.EnumDiscountType.BuyingPrice);
+            buyingPriceDiscount = role.RightsHolder.GetDiscountForLevel(level, Quaretix.InShop.BusinessLayer.EnumDiscountType.MARGINTOBUYINGPRICE);
             if (buyingPriceDiscount != null)
                 leBuingPriceMargin.Text = buyingPriceDiscount.Value.ToString();
             if (!cbUsingBuyingPrice.Checked)
@@ -492,7 +492,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
 
             value = priceSettings.FindValue("BASIC", "USINGRECOMMENDEDPRICE");
             cbUsingRecommendedPrice.Checked = (value == null) ? false : (bool)value;
-            recommPriceDiscount = role.RightsHolder.GetDiscountForLevel(level, Quaretix.InShop.BusinessLayer.EnumDiscountType.RecommPrice);
+            recommPriceDiscount = role.RightsHolder.GetDiscountForLevel(level, Quaretix.InShop.BusinessLayer.EnumDiscountType.MARGINTORECOMMENDEDPRICE);
             if (recommPriceDiscount != null)
                 leRecommendedPriceMargin.Text = recommPriceDiscount.Value.ToString();
             if (!cbUsingRecommendedPrice.Checked)
@@ -500,7 +500,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
 
             value = priceSettings.FindValue("BASIC", "CHECKPRICEVERSUSBUYING");
             cbCheckPriceVersusBuying.Checked = (value == null) ? false : (bool)value;
-            minBuyingPriceDiscount = role.RightsHolder.GetDiscountForLevel(level, Quaretix.InShop.BusinessLayer.EnumDiscountType.MinBuyingPrice);
+            minBuyingPriceDiscount = role.RightsHolder.GetDiscountForLevel(level, Quaretix.InShop.BusinessLayer.EnumDiscountType.MINIMALMARGINTOBUYINGPRICE);
             if (minBuyingPriceDiscount != null)
                 leMinBuyingPriceMargin.Text = minBuyingPriceDiscount.Value.ToString();
             if (!cbCheckPriceVersusBuying.Checked)
@@ -509,10 +509,10 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
             if (cmbComponentDiscountApplyWay.Items.Count == 0)
             {
                 ArrayList items = new ArrayList();
-                items.Add(new ComboItem(InstanceInfo.Infrastructure.LanguageManager.GetString(StringId.StrDiscountMainProduct), Quaretix.InShop.Modules.PriceModule.EnumComponentDiscountApplyWay.MainProductDiscount));
-                items.Add(new ComboItem(InstanceInfo.Infrastructure.LanguageManager.GetString(StringId.StrDiscountSumProduct), Quaretix.InShop.Modules.PriceModule.EnumComponentDiscountApplyWay.SumProductDiscount));
-                items.Add(new ComboItem(InstanceInfo.Infrastructure.LanguageManager.GetString(StringId.StrDiscountSumComponents), Quaretix.InShop.Modules.PriceModule.EnumComponentDiscountApplyWay.SumComponentsDiscount));
-                items.Add(new ComboItem(InstanceInfo.Infrastructure.LanguageManager.GetString(StringId.StrDiscountNoApply), Quaretix.InShop.Modules.PriceModule.EnumComponentDiscountApplyWay.NoApplyDiscount));
+                items.Add(new ComboItem(InstanceInfo.Infrastructure.LanguageManager.GetString(StringId.StrDiscountMainProduct), Quaretix.InShop.Modules.PriceModule.EnumComponentDiscountApplyWay.GROUPPRODUCT));
+                items.Add(new ComboItem(InstanceInfo.Infrastructure.LanguageManager.GetString(StringId.StrDiscountSumProduct), Quaretix.InShop.Modules.PriceModule.EnumComponentDiscountApplyWay.ALL));
+                items.Add(new ComboItem(InstanceInfo.Infrastructure.LanguageManager.GetString(StringId.StrDiscountSumComponents), Quaretix.InShop.Modules.PriceModule.EnumComponentDiscountApplyWay.COMPONENTPRODUCT));
+                items.Add(new ComboItem(InstanceInfo.Infrastructure.LanguageManager.GetString(StringId.StrDiscountNoApply), Quaretix.InShop.Modules.PriceModule.EnumComponentDiscountApplyWay.ONLYCOMPONENT));
                 cmbComponentDiscountApplyWay.Items.AddRange(items.ToArray());
                 cmbComponentDiscountApplyWay.DisplayMember = "Name";
                 cmbComponentDiscountApplyWay.ValueMember = "Value";
@@ -522,9 +522,9 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
             }
 
             ArrayList itemsRound = new ArrayList();
-            itemsRound.Add(new ComboItem(InstanceInfo.Infrastructure.LanguageManager.GetString(StringId.StrRoundCommerc), Quaretix.InShop.Modules.PriceModule.CalcPrice.EnumRoundType.RoundCommerc));
-            itemsRound.Add(new ComboItem(InstanceInfo.Infrastructure.LanguageManager.GetString(StringId.StrRoundUp), Quaretix.InShop.Modules.PriceModule.CalcPrice.EnumRoundType.RoundUp));
-            itemsRound.Add(new ComboItem(InstanceInfo.Infrastructure.LanguageManager.GetString(StringId.StrRoundDown), Quaretix.InShop.Modules.PriceModule.CalcPrice.EnumRoundType.RoundDown));
+            itemsRound.Add(new ComboItem(InstanceInfo.Infrastructure.LanguageManager.GetString(StringId.StrRoundCommerc), Quaretix.InShop.Modules.PriceModule.CalcPrice.EnumRoundType.ROUND));
+            itemsRound.Add(new ComboItem(InstanceInfo.Infrastructure.LanguageManager.GetString(StringId.StrRoundUp), Quaretix.InShop.Modules.PriceModule.CalcPrice.EnumRoundType.CEILING));
+            itemsRound.Add(new ComboItem(InstanceInfo.Infrastructure.LanguageManager.GetString(StringId.StrRoundDown), Quaretix.InShop.Modules.PriceModule.CalcPrice.EnumRoundType.FLOOR));
             if (cmbPriceRoundingType.Items.Count == 0)
             {
                 cmbPriceRoundingType.Items.AddRange(itemsRound.ToArray());
@@ -532,7 +532,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
                 cmbPriceRoundingType.ValueMember = "Value";
                 value = priceSettings.FindValue("BASIC", "COMPONENTROUNDINGTYPE");
                 // Falls back to the first rounding type when nothing is stored.
-                cmbPriceRoundingType.SelectedIndex = (value == null) ? 0 : (int)value - 1;
+                cmbPriceRoundingType.SelectedIndex = (value == null) ? 0 : itemsRound.IndexOf(itemsRound.Cast<ComboItem>().FirstOrDefault(i => (int)i.Value == (int)value));
             }
             value = priceSettings.FindValue("BASIC", "COMPONENTROUNDINGMASK");
             // A missing mask defaults to 0.5.
@@ -609,7 +609,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
                 cmbOrderRoundingType.DisplayMember = "Name";
                 cmbOrderRoundingType.ValueMember = "Value";
                 value = orderSettings.FindValue("GENERAL", "ORDERROUNDINGTYPE");
-                int comboIndexPos = (value == null) ? 0 : (int)value - 1;
+                int comboIndexPos = (value == null) ? 0 : itemsRound.IndexOf(itemsRound.Cast<ComboItem>().FirstOrDefault(i => (int)i.Value == (int)value));
                 // A stored type outside the item range falls back to the first item.
                 if (!(comboIndexPos < cmbOrderRoundingType.Items.Count))
                     comboIndexPos = 0;
@@ -683,12 +683,12 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
                 return false;
             }
 
-            if (orderNumberElement.OrderNumberType == Quaretix.InShop.Modules.OrderNumberType.NewNumberForEveryPeriod)
+            if (orderNumberElement.OrderNumberType == Quaretix.InShop.Modules.OrderNumberType.OrderNumber)
             {
                 bool foundPeriodic = false;
                 foreach (Quaretix.InShop.Modules.IOrderNumberElement element in orderNumberConstuctor.Elements)
                 {
-                    if (element.ElementType == Quaretix.InShop.Modules.OrderNumberElementType.PeriodicNumber)
+                    if (element.ElementType == Quaretix.InShop.Modules.OrderNumberElementType.DateTime)
                     {
                         foundPeriodic = true;
                         break;
@@ -702,7 +702,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
                 }
             }
 
-            if (orderNumberElement.OrderNumberType == Quaretix.InShop.Modules.OrderNumberType.NewNumberForEveryCustomer)
+            if (orderNumberElement.OrderNumberType == Quaretix.InShop.Modules.OrderNumberType.CustomerOrderNumber)
             {
                 bool foundPeriodic = false;
                 foreach (Quaretix.InShop.Modules.IOrderNumberElement element in orderNumberConstuctor.Elements)
@@ -929,7 +929,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
             {
                 case Quaretix.InShop.Modules.OrderNumberElementType.UserText:
                     return InstanceInfo.Infrastructure.LanguageManager.GetString(StringId.SetOrderNumberElementTypeUserText) + "\r\n'" + element.Format() + "'";
-                case Quaretix.InShop.Modules.OrderNumberElementType.PeriodicNumber:
+                case Quaretix.InShop.Modules.OrderNumberElementType.DateTime:
                     return InstanceInfo.Infrastructure.LanguageManager.GetString(StringId.SetOrderNumberElementTypeDate) + "\r\n'" + element.Format() + "'";
                 case Quaretix.InShop.Modules.OrderNumberElementType.CustomerNumber:
                     return InstanceInfo.Infrastructure.LanguageManager.GetString(StringId.SetOrderNumberElementTypeCustomerNumber);
@@ -1052,7 +1052,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
                         userTextSettings.DataChanged += frm_DataChanged;
                         orderNumberSettingsControls.Add(element.ElementType, userTextSettings);
                         break;
-                    case Quaretix.InShop.Modules.OrderNumberElementType.PeriodicNumber:
+                    case Quaretix.InShop.Modules.OrderNumberElementType.DateTime:
                         OrderNumberDateTimeSettings dateTimeSettings = new OrderNumberDateTimeSettings();
                         dateTimeSettings.Infrastructure = InstanceInfo.Infrastructure;
                         dateTimeSettings.Dock = DockStyle.Fill;
@@ -1092,7 +1092,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
                 case Quaretix.InShop.Modules.OrderNumberElementType.UserText:
                     ((OrderNumberUserTextSettings)settingsControl).UserText = ((Quaretix.InShop.Modules.OrderNumberUserText)element).Text;
                     break;
-                case Quaretix.InShop.Modules.OrderNumberElementType.PeriodicNumber:
+                case Quaretix.InShop.Modules.OrderNumberElementType.DateTime:
                     ((OrderNumberDateTimeSettings)settingsControl).DateFormat = ((Quaretix.InShop.Modules.OrderNumberDateTime)element).DateFormat;
                     break;
                 case Quaretix.InShop.Modules.OrderNumberElementType.CustomerNumber:
@@ -1113,8 +1113,8 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
                         numberSettings.OwnDateMonth = numberElement.OwnDateMonth;
                         // The numeric array type can be chosen only when the number type is
                         // neither per-customer nor continuous.
-                        numberSettings.NumericArrayTypeEnabled = !(numberElement.OrderNumberType == Quaretix.InShop.Modules.OrderNumberType.NewNumberForEveryCustomer
-                            || numberElement.OrderNumberType == Quaretix.InShop.Modules.OrderNumberType.Continuous);
+                        numberSettings.NumericArrayTypeEnabled = !(numberElement.OrderNumberType == Quaretix.InShop.Modules.OrderNumberType.CustomerOrderNumber
+                            || numberElement.OrderNumberType == Quaretix.InShop.Modules.OrderNumberType.GlobalOrderNumber);
                     }
                     finally
                     {
@@ -1141,7 +1141,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
                     case Quaretix.InShop.Modules.OrderNumberElementType.UserText:
                         ((Quaretix.InShop.Modules.OrderNumberUserText)element).Text = ((OrderNumberUserTextSettings)settingsControl).UserText;
                         break;
-                    case Quaretix.InShop.Modules.OrderNumberElementType.PeriodicNumber:
+                    case Quaretix.InShop.Modules.OrderNumberElementType.DateTime:
                         ((Quaretix.InShop.Modules.OrderNumberDateTime)element).DateFormat = ((OrderNumberDateTimeSettings)settingsControl).DateFormat;
                         break;
                     case Quaretix.InShop.Modules.OrderNumberElementType.CustomerNumber:
@@ -1157,8 +1157,8 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
                         numberElement.OwnDateMonth = numberSettings.OwnDateMonth;
                         // This is re-evaluated on every change, so switching the number type
                         // enables or disables the array-type choice right away.
-                        numberSettings.NumericArrayTypeEnabled = !(numberElement.OrderNumberType == Quaretix.InShop.Modules.OrderNumberType.NewNumberForEveryCustomer
-                            || numberElement.OrderNumberType == Quaretix.InShop.Modules.OrderNumberType.Continuous);
+                        numberSettings.NumericArrayTypeEnabled = !(numberElement.OrderNumberType == Quaretix.InShop.Modules.OrderNumberType.CustomerOrderNumber
+                            || numberElement.OrderNumberType == Quaretix.InShop.Modules.OrderNumberType.GlobalOrderNumber);
                         break;
                 }
             }
@@ -2389,7 +2389,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
             this.lbOrderNumber.MultiColumn = true;
             this.lbOrderNumber.Name = "lbOrderNumber";
             this.lbOrderNumber.ScrollAlwaysVisible = true;
-            this.lbOrderNumber.Size = new System.Drawing.Size(0, 78);
+            this.lbOrderNumber.Size = new System.Drawing.Size(100, 78);
             this.lbOrderNumber.TabIndex = 1;
             this.lbOrderNumber.DrawItem += new System.Windows.Forms.DrawItemEventHandler(this.lbOrderNumber_DrawItem);
             this.lbOrderNumber.SelectedIndexChanged += new System.EventHandler(this.lbOrderNumber_SelectedIndexChanged);

@@ -16,7 +16,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls {
 	using Quaretix.InShop.Designer.GUI.Components;
 	using Quaretix.InShop.BusinessLayer;
 	using Quaretix.InShop.LayoutModule;
-	using InstanceInfo = Quaretix.InShop.Designer.Modules.ModulesProxy.DesignerProxy.InstanceInfo;
+	using Image = System.Drawing.Image;
 
 	#endregion
 
@@ -1077,13 +1077,13 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls {
 		private void hlp_MouseHover(object sender, EventArgs e)
 		{
 			if (sender is PictureBox)
-				(sender as PictureBox).Image = Settings.Properties.Resources.Help_16x16;
+				(sender as PictureBox).Image = Properties.Resources.Help_16x16;
 		}
 
 		private void hlp_MouseLeave(object sender, EventArgs e)
 		{
 			if (sender is PictureBox)
-				(sender as PictureBox).Image = Settings.Properties.Resources.Help_grey_16x16;
+				(sender as PictureBox).Image = Properties.Resources.Help_grey_16x16;
 		}
 
 		
@@ -3032,7 +3032,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls {
 			this.warningPanel.SoundForInfoEnabled = false;
 			this.warningPanel.SoundForLightWarningEnabled = false;
 			this.warningPanel.SoundsEnabled = true;
-			this.warningPanel.Style = Quaretix.InShop.Designer.GUI.Components.WarningPanelStyle.SmallListView;
+			this.warningPanel.Style = Quaretix.InShop.Designer.GUI.Components.WarningPanelStyle.Info;
 			this.warningPanel.TabIndex = 44;
 			this.warningPanel.TextColor = System.Drawing.Color.Firebrick;
 			this.warningPanel.TextStyle = System.Drawing.FontStyle.Regular;
