@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
@@ -36,7 +36,8 @@ namespace InShop.Tests.LayoutConfig
 		public static readonly string OutDir = Path.GetFullPath(Path.Combine(TestDir, "..", ".."));
 		public static readonly string ModulesDir = Path.Combine(TestDir, "Modules");
 		public static readonly string[] Modules = { "LayoutModuleConfigTagProperties.dll", "LayoutModuleConfigTexts.dll",
-			"Quaretix.InShop.Designer.Modules.DiscussionModule.dll", "Quaretix.InShop.Designer.Modules.CustomerCommunication.dll" };
+			"Quaretix.InShop.Designer.Modules.DiscussionModule.dll", "Quaretix.InShop.Designer.Modules.CustomerCommunication.dll",
+			"Quaretix.InShop.Designer.Modules.BackupRestore.dll" };
 
 		public static string ConnectionString(string database)
 		{
