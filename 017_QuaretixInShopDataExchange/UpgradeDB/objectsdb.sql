@@ -6480,6 +6480,8 @@ SET NOCOUNT ON
 	EXEC [dbo].[spInsertSkinsStartData]
 	/* the first order of a new shop (Designer module 083) */
 	EXEC [dbo].[spInsertOrderSeed]
+	/* the shop's first customers, a person and a firm (Designer module 002) */
+	EXEC [dbo].[spInsertAccountSeed]
 GO
 
 
@@ -10770,6 +10772,11 @@ SET NOCOUNT ON
 	DECLARE @intIDCountry int
 	DECLARE @intIDAddress int
 
+	/* the price settings' amount prices subsection the order settings page saves into (Settings module 087) */
+	INSERT INTO [dbo].[GlobalSettSubSection] ([intIDGlobalSettSection], [strDescription], [strSubSectionCode])
+	SELECT S.[intIDGlobalSettSection], N'Amount prices', N'AMOUNTPRICES' FROM [dbo].[GlobalSettSection] S
+	WHERE S.[strSectionCode] = N'PRICESETTINGS' AND NOT EXISTS (SELECT SS.[intIDGlobalSettSubSection] FROM [dbo].[GlobalSettSubSection] SS
+		WHERE SS.[intIDGlobalSettSection] = S.[intIDGlobalSettSection] AND SS.[strSubSectionCode] = N'AMOUNTPRICES')
 	/* the order settings' own fields of ordered products (Settings module 087), none chosen */
 	INSERT INTO [dbo].[GlobalSettValue] ([intIDGlobalSettSubSection], [strKeyName], [strValue], [strValueType], [strDefaultValue])
 	SELECT SS.[intIDGlobalSettSubSection], K.[strKeyName], N'NONE', N'System.String', N'NONE'
@@ -10951,4 +10958,63 @@ SELECT U.[intIDUserText], G.[intIDTextGroup] FROM #MailingTexts T
 	INNER JOIN [dbo].[ISObject] GISO ON GISO.[intIDISObjectType] = 5008 AND GISO.[strExternalID] = T.[strGroup]
 	INNER JOIN [dbo].[LAY_TextGroup] G ON G.[intIDISObject] = GISO.[intIDISObject]
 DROP TABLE #MailingTexts
+GO
+
+/* =============================================================================================
+	Accounts (Designer module 002): the shop's first customers, a person (novak) and a firm
+	(firma), each with its subject and contact address, in the customer role (1); run at the end
+	of spInsertShopStartData
+============================================================================================= */
+CREATE PROCEDURE [dbo].[spInsertAccountSeed]
+AS
+SET NOCOUNT ON
+	DECLARE @intIDNest int
+	DECLARE @intIDCountry int
+	DECLARE @intIDAddress int
+	DECLARE @intIDFirm int
+	DECLARE @intIDSubject int
+	DECLARE @intIDRightsHolder int
+
+	IF EXISTS (SELECT A.[intIDAccount] FROM [dbo].[Account] A INNER JOIN [dbo].[ISObject] I ON I.[intIDISObject] = A.[intIDISObject] WHERE I.[bitBuiltIn] = 0) RETURN
+	SELECT @intIDNest = [intIDNest] FROM [dbo].[Nest] WHERE [strTextID] = N'Server'
+	SELECT TOP 1 @intIDCountry = [intIDCountry] FROM [dbo].[Country] ORDER BY [intIDCountry]
+
+	/* the person */
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [intVersionID])
+	VALUES (8, @intIDNest, GETDATE(), GETDATE(), 0, 0, 1)
+	INSERT INTO [dbo].[Address] ([intIDISObject], [strFirstName], [strSurname], [strStreet], [strStreetNo], [strCity], [strZipCode], [strEmail], [strPhone], [intIDCountry])
+	VALUES (SCOPE_IDENTITY(), N'Jan', N'Novák', N'Zahradní', N'12', N'Praha', N'11000', N'jan.novak@example.com', N'+420 123 456 789', @intIDCountry)
+	SET @intIDAddress = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [intVersionID])
+	VALUES (5, @intIDNest, GETDATE(), GETDATE(), 0, 0, 1)
+	INSERT INTO [dbo].[Subject] ([intIDISObject], [intIDContactAddress]) VALUES (SCOPE_IDENTITY(), @intIDAddress)
+	SET @intIDSubject = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[RightsHolder] ([intHolderType]) VALUES (1)
+	SET @intIDRightsHolder = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [intVersionID])
+	VALUES (1, @intIDNest, GETDATE(), GETDATE(), 0, 0, 1)
+	INSERT INTO [dbo].[Account] ([intIDISObject], [strUsername], [datPasswordChanged], [intLoginAttempts], [intIDRightsHolder], [intIDSubject], [intIDRole], [datRegistrationDate])
+	VALUES (SCOPE_IDENTITY(), N'novak', GETDATE(), 0, @intIDRightsHolder, @intIDSubject, 1, GETDATE())
+
+	/* the firm */
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [intVersionID])
+	VALUES (8, @intIDNest, GETDATE(), GETDATE(), 0, 0, 1)
+	INSERT INTO [dbo].[Address] ([intIDISObject], [strFirstName], [strSurname], [strStreet], [strStreetNo], [strCity], [strZipCode], [strEmail], [intIDCountry], [strFirmName], [strCompanyID], [strTaxID])
+	VALUES (SCOPE_IDENTITY(), N'Eva', N'Malá', N'Polní', N'3', N'Brno', N'60200', N'info@zahradnictvi.example.com', @intIDCountry, N'Zahradnictví Malá s.r.o.', N'12345678', N'CZ12345678')
+	SET @intIDAddress = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [intVersionID])
+	VALUES (7, @intIDNest, GETDATE(), GETDATE(), 0, 0, 1)
+	INSERT INTO [dbo].[Firm] ([intIDISObject], [strCompanyName], [strCompanyID], [strTaxID], [intIDFirmAddress], [bitTaxPayer])
+	VALUES (SCOPE_IDENTITY(), N'Zahradnictví Malá s.r.o.', N'12345678', N'CZ12345678', @intIDAddress, 1)
+	SET @intIDFirm = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [intVersionID])
+	VALUES (5, @intIDNest, GETDATE(), GETDATE(), 0, 0, 1)
+	INSERT INTO [dbo].[Subject] ([intIDISObject], [intIDContactAddress], [intIDFirm]) VALUES (SCOPE_IDENTITY(), @intIDAddress, @intIDFirm)
+	SET @intIDSubject = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[RightsHolder] ([intHolderType]) VALUES (1)
+	SET @intIDRightsHolder = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [intVersionID])
+	VALUES (1, @intIDNest, GETDATE(), GETDATE(), 0, 0, 1)
+	INSERT INTO [dbo].[Account] ([intIDISObject], [strUsername], [datPasswordChanged], [intLoginAttempts], [intIDRightsHolder], [intIDSubject], [intIDRole], [datRegistrationDate])
+	VALUES (SCOPE_IDENTITY(), N'firma', GETDATE(), 0, @intIDRightsHolder, @intIDSubject, 1, GETDATE())
 GO

@@ -37,7 +37,8 @@ namespace InShop.Tests.LayoutConfig
 		public static readonly string ModulesDir = Path.Combine(TestDir, "Modules");
 		public static readonly string[] Modules = { "LayoutModuleConfigTagProperties.dll", "LayoutModuleConfigTexts.dll",
 			"Quaretix.InShop.Designer.Modules.DiscussionModule.dll", "Quaretix.InShop.Designer.Modules.CustomerCommunication.dll",
-			"Quaretix.InShop.Designer.Modules.BackupRestore.dll" };
+			"Quaretix.InShop.Designer.Modules.BackupRestore.dll", "Quaretix.InShop.Designer.Modules.WizardModule.dll",
+			"Quaretix.InShop.Designer.Modules.Settings.dll" };
 
 		public static string ConnectionString(string database)
 		{
@@ -158,6 +159,9 @@ namespace InShop.Tests.LayoutConfig
 			// frmMain: the programs' folder and the temporary folder (the texts' pictures are put there)
 			paths.Bin = Path.Combine(ShopDatabase.OutDir, "bin");
 			paths.Temp = Path.Combine(work, "Temp");
+			// where the Designer keeps its Config\config.xml (the first-run wizard saves the server connection there)
+			paths.ApplicationRoot = work;
+			Directory.CreateDirectory(Path.Combine(work, "Config"));
 			Directory.CreateDirectory(paths.Temp);
 			Manager.ModulesDirectory = paths.Modules;
 			Manager.CoreModuleName = "core";

@@ -1,0 +1,72 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Quaretix.InShop.Designer.GUI.Components;
+using Quaretix.InShop.LayoutModule;
+using Quaretix.InShop.Misc.Configuration;
+using Xunit;
+
+namespace InShop.Tests.LayoutConfig
+{
+	/// <summary>
+	/// The first-run wizard (095) opened from its tree item: its pages one after another with the Next button, the
+	/// basic settings and the server connection saved when the last page closes it.
+	/// </summary>
+	[Collection("Designer")]
+	public class FirstRunWizardTests
+	{
+		static readonly Guid WizardID = new Guid("{3F7A2C58-91D4-4E6B-A0C2-5B8E17D4F936}");
+
+		static string Page(Form wizard)
+		{
+			object page = wizard.GetType().GetProperty("CurrentPage").GetValue(wizard);
+			return (string)page.GetType().GetProperty("PageKey").GetValue(page);
+		}
+
+		[Fact]
+		public void TheWizardWalksItsPagesAndSavesTheShopAndTheServerConnection()
+		{
+			using (Designer designer = new Designer())
+			{
+				string[] pages = new string[6];
+				designer.OnModal(wizard =>
+				{
+					Button next = Designer.Find<Button>(wizard, "btnNext");
+					pages[0] = Page(wizard);
+					next.PerformClick();
+					pages[1] = Page(wizard);
+					next.PerformClick();
+					pages[2] = Page(wizard);
+					Designer.Find<AVLabeledEdit>(wizard, "tbShopName").Text = "Zahrada u Nováků";
+					Designer.Find<AVLabeledEdit>(wizard, "txMerchantReceiver").Text = "obchod@zahrada.example";
+					Designer.Find<AVLabeledEdit>(wizard, "txMerchantSender").Text = "info@zahrada.example";
+					next.PerformClick();
+					pages[3] = Page(wizard);
+					next.PerformClick();
+					pages[4] = Page(wizard);
+					string[] values = { "ftp.zahrada.example", "zahrada", "ftp-heslo", "http://www.zahrada.example/", "admin", "admin-heslo" };
+					string[] edits = { "leFTPAddress", "leFTPUID", "leFTPPWD", "leWWWAddress", "leServerUID", "leServerPWD" };
+					for (int i = 0; i < edits.Length; i++)
+						Designer.Find<AVLabeledEdit>(wizard, edits[i]).Text = values[i];
+					// Next on the last page finishes the wizard
+					next.PerformClick();
+					pages[5] = wizard.DialogResult.ToString();
+					return true;
+				});
+				designer.Manager.ShowModule(WizardID, designer.Manager.TreeItems.Items.Cast<Quaretix.InShop.Designer.Modules.Menu.TreeItemInfo>()
+					.Single(i => i.ModuleID == WizardID));
+
+				Assert.Empty(designer.Dialogs);
+				Assert.Equal(new[] { "WizardPageStart", "DemoDataPage", "BasicSettings", "QuestionForServer", "ServerComunicationSettings", "OK" }, pages);
+				Assert.Equal("Zahrada u Nováků", new UserText(designer.Infrastructure.BusinessCore, "ShopName").GetTextValue());
+				Assert.Equal("obchod@zahrada.example", designer.Layout().GetTag("MailBasic").GetTagValue("RecipientAddress"));
+
+				ConfigManager saved = new ConfigManager();
+				saved.LoadConfig(Path.Combine(designer.Infrastructure.DesignerPaths.ApplicationRoot, "Config", "config.xml"));
+				Assert.Equal("http://www.zahrada.example/", saved.ReadValue("Shop.Connection.0", "WWWAddress"));
+				Assert.Equal("ftp.zahrada.example", saved.ReadValue("Shop.Connection.0", "FtpAddress"));
+			}
+		}
+	}
+}
