@@ -11018,3 +11018,28 @@ SET NOCOUNT ON
 	INSERT INTO [dbo].[Account] ([intIDISObject], [strUsername], [datPasswordChanged], [intLoginAttempts], [intIDRightsHolder], [intIDSubject], [intIDRole], [datRegistrationDate])
 	VALUES (SCOPE_IDENTITY(), N'firma', GETDATE(), 0, @intIDRightsHolder, @intIDSubject, 1, GETDATE())
 GO
+
+/* =============================================================================================
+	Loyalty accounts (Designer module 075): the price formats of the currencies (section
+	CURRENCYFORMATS, subsection = the currency's format name, key PRICE), which
+	Currency.PriceWithCurrencyFormat reads; an empty value takes the default
+============================================================================================= */
+SET NOCOUNT ON
+DECLARE @intIDNest int
+DECLARE @intIDSection int
+
+IF NOT EXISTS (SELECT [intIDNest] FROM [dbo].[Nest] WHERE [strTextID] = N'Server')
+	INSERT INTO [dbo].[Nest] ([strTextID], [intUseBuyingPriceListInPriceCalculations]) VALUES (N'Server', 0)
+SELECT @intIDNest = [intIDNest] FROM [dbo].[Nest] WHERE [strTextID] = N'Server'
+
+IF NOT EXISTS (SELECT [intIDGlobalSettSection] FROM [dbo].[GlobalSettSection] WHERE [strSectionCode] = N'CURRENCYFORMATS')
+BEGIN
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+	VALUES (16, @intIDNest, GETDATE(), GETDATE(), 0, 1, N'CURRENCYFORMATS', 1)
+	INSERT INTO [dbo].[GlobalSettSection] ([intIDISObject], [strSectionCode]) VALUES (SCOPE_IDENTITY(), N'CURRENCYFORMATS')
+	SET @intIDSection = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[GlobalSettSubSection] ([intIDGlobalSettSection], [strDescription], [strSubSectionCode]) VALUES (@intIDSection, N'Standard price format', N'STANDARD')
+	INSERT INTO [dbo].[GlobalSettValue] ([intIDGlobalSettSubSection], [strKeyName], [strValue], [strValueType], [strDefaultValue])
+	VALUES (SCOPE_IDENTITY(), N'PRICE', N'', N'System.String', N'"#,##0.";"#,##0.00";"{0} {1}"')
+END
+GO

@@ -1,12 +1,14 @@
 using System;
+using System.IO;
 using System.Windows.Forms;
+using Quaretix.InShop.Designer.Codebooks;
 using Quaretix.InShop.DataExchange;
 
 namespace Quaretix.InShop.Designer.Modules.Exchange
 {
     /// <summary>
-    /// Okno s průběhem datové výměny: nese ExchangeClientControl, přes který modul výměnu nastaví
-    /// a spustí (InitCore, RunActionAsync); finishState si modul zapisuje při dokončení.
+    /// Okno s průběhem datové výměny: nese ExchangeClientControl, připravený pro výměnu (InitCore),
+    /// přes který ji modul nastaví a spustí (RunActionAsync); finishState si modul zapisuje při dokončení.
     /// </summary>
     public class ExchangeForm : Form
     {
@@ -15,15 +17,25 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
 
         public EnumFinishState finishState = EnumFinishState.UNDEFINED;
 
+        /// <summary>
+        /// Okno nad infrastrukturou Designeru (ta, kterou Designer pri startu preda MSRestrictions).
+        /// </summary>
         public ExchangeForm()
+            : this(MSRestrictions.Instance.Infrastructure)
         {
-            InitializeComponent();
         }
 
+        /// <summary>
+        /// Okno s vymenou pripravenou (InitCore) pro prihlaseneho uzivatele a aktivni sklad
+        /// infrastruktury; volajici ji po dokonceni uvolni DeInitCore.
+        /// </summary>
         public ExchangeForm(DesignerInfrastructure infrastructure)
-            : this()
         {
+            InitializeComponent();
             _Infrastructure = infrastructure;
+            if (infrastructure != null)
+                exchangeClientControl.InitCore(Path.Combine(infrastructure.DesignerPaths.ApplicationRoot, "Config\\config.xml"),
+                    infrastructure.BusinessCore.UserSession.IDSession, infrastructure.WarehouseIndex.ToString());
         }
 
         public DesignerInfrastructure Infrastructure

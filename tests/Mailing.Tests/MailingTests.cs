@@ -1,0 +1,143 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Quaretix.InShop.BusinessLayer;
+using Quaretix.InShop.DatabaseLayer;
+using Quaretix.InShop.Designer.Modules.Menu;
+using Xunit;
+
+namespace InShop.Tests.Mailing
+{
+	/// <summary>
+	/// The mailing agenda (076): its tree item, the state of the last mailing, the settings of the news-taking
+	/// form it saves, the subscribers it fetches from the shop's news service.
+	/// </summary>
+	[Collection("Designer")]
+	public class MailingTests
+	{
+		static TreeItemInfo MailingItem(Designer designer)
+		{
+			return designer.Manager.TreeItems.Items.Single(i => i.Text == "Rozesílání e-mailů");
+		}
+
+		static T Find<T>(Control control, string name) where T : Control
+		{
+			return (T)control.Controls.Find(name, true).Single();
+		}
+
+		[Fact]
+		public void TheAgendaOpensFromItsTreeItemWithTheLastMailingOfTheShop()
+		{
+			using (DBEngine db = new DBEngine(ShopDatabase.ConnectionString(ShopDatabase.DatabaseName)))
+				db.ExecuteNonQuery(CommandType.Text, "INSERT INTO [dbo].[EXCH_Mailing] ([strProgress], [datCreatedOn], [intState], [intCount], [intDone]) VALUES (@p, @d, 1, 120, 30)",
+					new SqlParameter("@p", "Odesláno 30 z 120"), new SqlParameter("@d", new DateTime(2026, 3, 2, 10, 0, 0)));
+
+			using (Designer designer = new Designer())
+			{
+				TreeItemInfo item = MailingItem(designer);
+				Assert.Equal(100001, item.ParentItemID);
+				UserControl control = designer.Open(item);
+				Assert.Same(designer.ClientPanel, control.Parent);
+				Assert.Equal("Rozesílání", Find<TabPage>(control, "tMailingControl").Text);
+				Assert.Equal(new DateTime(2026, 3, 2, 10, 0, 0).ToString(), Find<Label>(control, "lDate_Value").Text);
+				// an unfinished mailing: it can be completed
+				Assert.Equal("Probíhá", Find<Label>(control, "lState_Value").Text);
+				Assert.True(Find<Button>(control, "bCompleteMailing").Enabled);
+				Assert.Equal("30", Find<Label>(control, "lSendedCount_Value").Text);
+				Assert.Equal("90", Find<Label>(control, "lNotSendedCount_Value").Text);
+				Assert.Equal("Odesláno 30 z 120", Find<RichTextBox>(control, "rtbMessage_Value").Text);
+			}
+		}
+
+		[Fact]
+		public void SettingsOfTheNewsTakingFormAreSavedForTheShopAndShownAgain()
+		{
+			using (Designer designer = new Designer())
+			{
+				UserControl control = designer.Open(MailingItem(designer));
+				Assert.False(Find<CheckBox>(control, "cbCaptcha").Checked);
+				Find<CheckBox>(control, "cbCaptcha").Checked = true;
+				Find<CheckBox>(control, "cbField1Enabled").Checked = true;
+				Find<Control>(control, "txField1").Text = "Jméno";
+				ToolStripButton save = (ToolStripButton)Find<ToolStrip>(control, "tsTools").Items["btnSave"];
+				Assert.True(save.Enabled);
+				save.PerformClick();
+				Assert.False(save.Enabled);
+			}
+
+			using (Designer designer = new Designer())
+			{
+				UserControl control = designer.Open(MailingItem(designer));
+				Assert.True(Find<CheckBox>(control, "cbCaptcha").Checked);
+				Assert.True(Find<CheckBox>(control, "cbField1Enabled").Checked);
+				Assert.Equal("Jméno", Find<Control>(control, "txField1").Text);
+			}
+		}
+
+		[Fact]
+		public void SubscribersOfTheShopAreFetchedFromItsNewsService()
+		{
+			string data = Path.Combine(Path.GetTempPath(), "Mailing.Tests", Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(Path.Combine(data, "exchange"));
+			File.WriteAllText(Path.Combine(data, "exchange", "subscribers.xml"),
+				"<subscribers><subscriber email=\"jana@example.com\" text1=\"Jana\" text2=\"\" text3=\"\" addedOn=\"2026-01-31T10:00:00\" /></subscribers>");
+			int port = FreePort();
+			Process service = Process.Start(new ProcessStartInfo("dotnet",
+				"\"" + Path.Combine(ShopDatabase.OutDir, "stubs", "NewsService", "NewsService.dll") + "\" --port " + port + " --data \"" + data + "\"") { UseShellExecute = false });
+			try
+			{
+				WaitForPort(port);
+				using (Designer designer = new Designer("127.0.0.1:" + port))
+				{
+					UserControl control = designer.Open(MailingItem(designer));
+					Control news = Find<Control>(control, "tpNewsEmailUnregistered").Controls[0];
+					object result = news.GetType().GetMethod("DownloadAddress", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(news, null);
+					string file = Path.Combine(data, "subscribers.csv");
+					news.GetType().GetMethod("WriteToCSV", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(news, new object[] { result, file });
+					string[] lines = File.ReadAllLines(file);
+					Assert.Equal("Email;Text1;Text2;Text3;AddedOn", lines[0]);
+					Assert.StartsWith("\"jana@example.com\";\"Jana\";\"\";\"\";", lines[1]);
+					Assert.Equal(2, lines.Length);
+				}
+			}
+			finally
+			{
+				service.Kill();
+				service.WaitForExit();
+			}
+		}
+
+		static int FreePort()
+		{
+			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+			listener.Start();
+			int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+			listener.Stop();
+			return port;
+		}
+
+		static void WaitForPort(int port)
+		{
+			for (int i = 0; i < 100; i++)
+			{
+				try
+				{
+					using (TcpClient client = new TcpClient("127.0.0.1", port))
+						return;
+				}
+				catch (SocketException)
+				{
+					Thread.Sleep(100);
+				}
+			}
+		}
+	}
+}
