@@ -79,6 +79,9 @@ namespace Quaretix.InShop.Designer.Modules
             // Show and ClientInstance read this control, so it must be created before either is
             // used.
             InstanceInfo.Instance = new AccountsModuleControl();
+            // The customers' first load already leaves the built-in accounts out (ContentTreeNodeSelected
+            // sets this only after the codebook has loaded its data).
+            InstanceInfo.Instance.ShowBuiltIn = false;
             InstanceInfo.Instance.Infrastructure = InstanceInfo.Infrastructure;
 
             return true;

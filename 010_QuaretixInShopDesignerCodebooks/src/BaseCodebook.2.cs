@@ -639,7 +639,7 @@ namespace Quaretix.InShop.Designer.Codebooks
                     {
                         // Only the first row with a matching key gets selected. Keys of zero or
                         // less are ignored, so items that were never saved cannot be selected.
-                        if (((BaseBusinessObject)(DataCollection[i] as ISObjectBase)).PrimaryKey == primaryKey)
+                        if (((BaseBusinessObject)DataCollection[i]).PrimaryKey == primaryKey)
                         {
                             if (DataGrid.SelectedRows.Count > 0)
                                 DataGrid.SelectedRows[0].Selected = false;

@@ -1736,3 +1736,15 @@ CREATE TABLE [dbo].[DiscountForRightsHolder] (
 	[intIDDiscount] int NULL
 )
 GO
+
+-- h080 (Money S3 / Money S5 connector modules 080, 082): the connectors' shop-id <-> accounting-id relations
+-- (017 DataConnectorRelationDatabase; ids kept as text, one set per connector name)
+CREATE TABLE [dbo].[DataConnectorRelationDatabase] (
+	[intIDRow] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[RelationTable] nvarchar(100) NOT NULL,
+	[ExternalID] nvarchar(255) NOT NULL,
+	[InShopID] nvarchar(255) NOT NULL,
+	[ConnectorName] nvarchar(100) NOT NULL,
+	[Updated] datetime NULL
+)
+GO

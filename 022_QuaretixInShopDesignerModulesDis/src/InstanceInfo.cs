@@ -1,0 +1,14 @@
+namespace Quaretix.InShop.Designer.Modules.Discounts
+{
+    /// <summary>
+    /// Sdílené hodnoty modulu; nastaví je InitInfrastructure.
+    /// </summary>
+    internal class InstanceInfo
+    {
+        public static ModuleControl Instance;
+
+        public static DesignerInfrastructure Infrastructure;
+
+        public static IDesignerModule ModuleInstance;
+    }
+}

@@ -1,0 +1,84 @@
+using System;
+using System.Data.SqlClient;
+using System.Linq;
+using System.Windows.Forms;
+using Quaretix.InShop.Designer.Codebooks;
+using Quaretix.InShop.Designer.GUI.Components;
+using Quaretix.InShop.Designer.Modules;
+using Xunit;
+
+namespace InShop.Tests.CodebookModules
+{
+	/// <summary>
+	/// Accounts (002): the shop's customers, persons and firms, in the module's codebook; a new one is
+	/// added from the Add drop-down (firm or person) and edited in its edit window.
+	/// </summary>
+	[Collection("Designer")]
+	public class AccountsTests
+	{
+		const int Customers = 1002;
+		readonly ShopDatabase database;
+
+		public AccountsTests(ShopDatabase database)
+		{
+			this.database = database;
+		}
+
+		static string[] Usernames(BaseCodebook accounts)
+		{
+			return Enumerable.Range(0, accounts.DataCollection.Count).Select(i => ((Quaretix.InShop.BusinessLayer.Account)accounts.DataCollection[i]).Username).ToArray();
+		}
+
+		static MasterEditForm Fill(MasterEditForm form, string username, string surname)
+		{
+			Designer.Pump();
+			Designer.Find<AVLabeledEdit>(form.ClientUserControl, "leUsername").Text = username;
+			Designer.Find<AVLabeledEdit>(form.ClientUserControl, "lePassword").Text = "Heslo-1";
+			Designer.Find<TextBox>(form.ClientUserControl, "tbSurname").Text = surname;
+			return form;
+		}
+
+		[Fact]
+		public void TheTreeItemShowsTheSeededCustomers()
+		{
+			using (Designer designer = new Designer(database))
+			{
+				BaseCodebook accounts = (BaseCodebook)designer.Open(Customers);
+				string[] usernames = Usernames(accounts);
+				Assert.Contains("novak", usernames);
+				Assert.Contains("firma", usernames);
+				Assert.DoesNotContain("GUEST", usernames);
+				Assert.Equal(usernames.Length, accounts.DataGrid.RowCount);
+			}
+		}
+
+		[Fact]
+		public void AFirmAddedFromTheDropDownIsSavedAndItsEditReadBack()
+		{
+			using (Designer designer = new Designer(database))
+			{
+				BaseCodebook accounts = (BaseCodebook)designer.Open(Customers);
+				ToolStripDropDownButton add = (ToolStripDropDownButton)accounts.ToolStrip.Items["btnAddCombo"];
+				add.DropDownItems[0].PerformClick();
+				MasterEditForm form = Fill(Application.OpenForms.OfType<MasterEditForm>().Single(), "zahrady", "Dvořák");
+				Designer.Find<AVLabeledEdit>(form.ClientUserControl, "leCompanyName").Text = "Zahrady s.r.o.";
+				((IMasterEditForm)form).Save();
+				form.ForceClose();
+
+				Assert.Equal("Zahrady s.r.o.", (string)ShopDatabase.Scalar("SELECT F.strCompanyName FROM Account A INNER JOIN Subject S ON S.intIDSubject = A.intIDSubject " +
+					"INNER JOIN Firm F ON F.intIDFirm = S.intIDFirm WHERE A.strUsername = N'zahrady'"));
+				int row = Array.IndexOf(Usernames(accounts), "zahrady");
+				Assert.True(row >= 0);
+
+				form = accounts.ProcessEditOneItem(row);
+				Designer.Pump();
+				Designer.Find<TextBox>(form.ClientUserControl, "tbSurname").Text = "Dvořáková";
+				((IMasterEditForm)form).Save();
+				form.ForceClose();
+
+				Assert.Equal("Dvořáková", (string)ShopDatabase.Scalar("SELECT D.strSurname FROM Account A INNER JOIN Subject S ON S.intIDSubject = A.intIDSubject " +
+					"INNER JOIN Address D ON D.intIDAddress = S.intIDContactAddress WHERE A.strUsername = N'zahrady'"));
+			}
+		}
+	}
+}

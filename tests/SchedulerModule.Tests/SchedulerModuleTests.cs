@@ -1,0 +1,109 @@
+using System;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Quaretix.InShop.BusinessLayer;
+using Quaretix.InShop.Designer.Codebooks;
+using Quaretix.InShop.Designer.GUI.Components;
+using Quaretix.InShop.Designer.Modules.Menu;
+using Quaretix.InShop.Modules.Scheduler;
+using Xunit;
+
+namespace InShop.Tests.SchedulerModule
+{
+	/// <summary>
+	/// The scheduled tasks agenda (045): its tree item, the list of the shop's tasks, a task added through its edit
+	/// form, and the licence gate (the shop's module scheduletasks_enabled, asked through MSServiceStatusPanel).
+	/// </summary>
+	[Collection("Designer")]
+	public class SchedulerModuleTests
+	{
+		static T Find<T>(Control control, string name) where T : Control
+		{
+			return (T)control.Controls.Find(name, true).Single();
+		}
+
+		static BaseCodebook Codebook(Control module)
+		{
+			return Find<Panel>(module, "pModuleContent").Controls.OfType<BaseCodebook>().Single();
+		}
+
+		static void Pump(Func<bool> until)
+		{
+			for (DateTime end = DateTime.Now.AddSeconds(20); !until() && DateTime.Now < end; Thread.Sleep(50))
+				Application.DoEvents();
+		}
+
+		[Fact]
+		public void TheAgendaOpensFromItsTreeItemAndListsTheShopsScheduledTasks()
+		{
+			using (Designer designer = new Designer())
+			{
+				TreeItemInfo item = designer.SchedulerItem();
+				Assert.Equal(100001, item.ParentItemID);
+				UserControl module = designer.Open(item);
+				Assert.Same(designer.ClientPanel, module.Parent);
+
+				AVDataGrid grid = Codebook(module).DataGrid;
+				DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["name"].Value == ShopDatabase.SeededTask);
+				Assert.Equal("Čeká", row.Cells["state"].Value);
+				// switched off: not planned
+				Assert.Equal("Nenaplánován", row.Cells["nextrun"].Value);
+				Assert.Equal("Čas spuštění", grid.Columns["nextrun"].HeaderText);
+			}
+		}
+
+		[Fact]
+		public void ATaskAddedInTheEditFormIsSavedWithItsTiming()
+		{
+			using (Designer designer = new Designer())
+			{
+				BaseCodebook codebook = Codebook(designer.Open(designer.SchedulerItem()));
+				codebook.AddItem();
+				MasterEditForm form = Application.OpenForms.OfType<MasterEditForm>().Single();
+				Control edit = form.ClientUserControl;
+				ComboBox taskType = Find<ComboBox>(edit, "cbTaskType");
+				// the task types of the scheduler's task plug-in (..\Modules\ExchangeTasks.dll)
+				Assert.Contains("RefreshOrders", taskType.Items.Cast<TaskInfo>().Select(t => t.TaskIdent));
+				taskType.SelectedItem = taskType.Items.Cast<TaskInfo>().Single(t => t.TaskIdent == "Test");
+				Find<AVLabeledEdit>(edit, "leName").Text = "Zkušební úloha";
+				DateTime start = new DateTime(DateTime.Now.Year + 1, 3, 4, 5, 6, 0);
+				Find<DateTimePicker>(edit, "dtpBaseTime").Value = start;
+				Find<CheckBox>(edit, "checkRepeat").Checked = true;
+				Find<NumericUpDown>(edit, "nudPeriod").Value = 2;
+				Find<ComboBox>(edit, "comboPeriodUnit").SelectedIndex = 3;
+				Find<Button>(form, "btnOK").PerformClick();
+				Application.DoEvents();
+				form.Dispose();
+
+				BusinessCore core = ShopDatabase.NewCore();
+				core.Login("admin", "demo");
+				ScheduledTaskCollection tasks = new ScheduledTaskCollection(core, "ScheduledTasks");
+				ScheduledTask saved = tasks.Cast<ScheduledTask>().Single(t => t.Name == "Zkušební úloha");
+				Assert.Equal("Test", saved.TaskIdent);
+				Assert.Equal(start, saved.TaskTiming.BaseDateTime);
+				Assert.Equal(TimingTypeEnum.Repeat, saved.TaskTiming.TimingType);
+				Assert.Equal(2, saved.TaskTiming.Period);
+				Assert.Equal(PeriodUnitEnum.Week, saved.TaskTiming.PeriodUnit);
+				Assert.True(saved.TaskTiming.Enabled);
+				// and the agenda lists it
+				Assert.Contains(codebook.DataGrid.Rows.Cast<DataGridViewRow>(), r => (string)r.Cells["name"].Value == "Zkušební úloha");
+			}
+		}
+
+		/// <summary>The shop's services stand-in has no scheduletasks_enabled module: the agenda stays locked.</summary>
+		[Fact]
+		public void TheTaskListIsDisabledWhileTheShopRefusesTheSchedulerModule()
+		{
+			using (Designer designer = new Designer())
+			{
+				UserControl module = designer.Open(designer.SchedulerItem());
+				MSServiceStatusPanel status = Find<Panel>(module, "pModuleHeader").Controls.OfType<MSServiceStatusPanel>().Single();
+				Pump(() => status.State == MSServiceStatusPanel.ServiceState.DISABLED);
+
+				Assert.Equal(MSServiceStatusPanel.ServiceState.DISABLED, status.State);
+				Assert.False(Find<Panel>(module, "pModuleContent").Enabled);
+			}
+		}
+	}
+}
