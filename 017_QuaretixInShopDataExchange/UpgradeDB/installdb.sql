@@ -1748,3 +1748,61 @@ CREATE TABLE [dbo].[DataConnectorRelationDatabase] (
 	[Updated] datetime NULL
 )
 GO
+
+-- h083c (Orders module 083): the payment and delivery methods of an order and its optional fields
+-- (Order.OrderPaymentMethods, OrderDeliveryMethods, OrderOptionalFields, which the order detail reads)
+CREATE TABLE [dbo].[OrderPaymentMethod] (
+	[intIDOrderPaymentMethod] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDISObject] int NULL,
+	[strNameForCust] nvarchar(4000) NULL,
+	[strNameForMerch] nvarchar(4000) NULL,
+	[numPriceExcludingFee] float NULL,
+	[numPriceExcludingFeeWithVAT] float NULL,
+	[numFee] float NULL,
+	[numFeeWithVAT] float NULL,
+	[numVATRate] float NULL,
+	[numPaidAmount] float NULL,
+	[datPaymentIssuedOn] datetime NULL,
+	[datPaymentAcceptedOn] datetime NULL,
+	[strVarSymbol] nvarchar(4000) NULL,
+	[intPaymentState] smallint NULL,
+	[intInnerPaymentState] smallint NULL,
+	[bitIssuedByCustomer] bit NOT NULL DEFAULT 0,
+	[intIDOrder] int NULL,
+	[intIDPaymentMethod] int NULL,
+	[bitRefused] bit NOT NULL DEFAULT 0
+)
+GO
+
+CREATE TABLE [dbo].[OrderDeliveryMethod] (
+	[intIDOrderDeliveryMethod] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDISObject] int NULL,
+	[strNameForCust] nvarchar(4000) NULL,
+	[strNameForMerch] nvarchar(4000) NULL,
+	[numPostageVATRate] float NULL,
+	[numPackingVATRate] float NULL,
+	[numPostagePrice] float NULL,
+	[numPostagePriceWithVAT] float NULL,
+	[numPackingPrice] float NULL,
+	[numPackingPriceWithVAT] float NULL,
+	[numSumPrice] float NULL,
+	[numSumPriceWithVAT] float NULL,
+	[intDeliveryState] smallint NULL,
+	[strPackagesInfo] nvarchar(4000) NULL,
+	[bitOriginallyConfirmedByCustomer] bit NOT NULL DEFAULT 0,
+	[bitDeliveryCancelled] bit NOT NULL DEFAULT 0,
+	[intIDOrder] int NULL,
+	[intIDDeliveryMethod] int NULL,
+	[strShippingCode] nvarchar(4000) NULL,
+	[strIDDeliveryPoint] nvarchar(4000) NULL,
+	[strDeliveryPointName] nvarchar(4000) NULL
+)
+GO
+
+CREATE TABLE [dbo].[OrderOptionalField] (
+	[intIDOrderOptionalField] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[strName] nvarchar(4000) NULL,
+	[strValue] nvarchar(4000) NULL,
+	[intIDOrder] int NULL
+)
+GO

@@ -10771,6 +10771,7 @@ SET NOCOUNT ON
 	DECLARE @intIDCurrency int
 	DECLARE @intIDCountry int
 	DECLARE @intIDAddress int
+	DECLARE @intIDOrder int
 
 	/* the price settings' amount prices subsection the order settings page saves into (Settings module 087) */
 	INSERT INTO [dbo].[GlobalSettSubSection] ([intIDGlobalSettSection], [strDescription], [strSubSectionCode])
@@ -10802,6 +10803,16 @@ SET NOCOUNT ON
 		[intIDCurrency], [intIDRootCurrency], [intIDDeliveryAddress], [strLanguageCode])
 	VALUES (SCOPE_IDENTITY(), N'00001', 1, GETDATE(), 1, 1, N'Zahradní nůžky, 1 ks',
 		1000, 1210, 1000, 1210, 1000, 1210, 1000, 1210, @intIDCurrency, @intIDCurrency, @intIDAddress, N'CS')
+	SET @intIDOrder = SCOPE_IDENTITY()
+	/* its payment (issued, bank transfer) and delivery (waiting for expedition), which the order detail shows */
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [intVersionID])
+	VALUES (26, @intIDNest, GETDATE(), GETDATE(), 0, 0, 1)
+	INSERT INTO [dbo].[OrderPaymentMethod] ([intIDISObject], [strNameForCust], [strNameForMerch], [numFee], [numFeeWithVAT], [numVATRate], [datPaymentIssuedOn], [strVarSymbol], [intPaymentState], [intInnerPaymentState], [bitIssuedByCustomer], [intIDOrder], [bitRefused])
+	VALUES (SCOPE_IDENTITY(), N'Bankovní převod', N'Bankovní převod', 0, 0, 21, GETDATE(), N'0000000001', 1, 0, 1, @intIDOrder, 0)
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [intVersionID])
+	VALUES (27, @intIDNest, GETDATE(), GETDATE(), 0, 0, 1)
+	INSERT INTO [dbo].[OrderDeliveryMethod] ([intIDISObject], [strNameForCust], [strNameForMerch], [numPostageVATRate], [numPackingVATRate], [numPostagePrice], [numPostagePriceWithVAT], [numPackingPrice], [numPackingPriceWithVAT], [numSumPrice], [numSumPriceWithVAT], [intDeliveryState], [bitOriginallyConfirmedByCustomer], [bitDeliveryCancelled], [intIDOrder])
+	VALUES (SCOPE_IDENTITY(), N'Česká pošta', N'Česká pošta', 21, 21, 0, 0, 0, 0, 0, 0, 0, 1, 0, @intIDOrder)
 GO
 
 /* =============================================================================================
@@ -11042,4 +11053,322 @@ BEGIN
 	INSERT INTO [dbo].[GlobalSettValue] ([intIDGlobalSettSubSection], [strKeyName], [strValue], [strValueType], [strDefaultValue])
 	VALUES (SCOPE_IDENTITY(), N'PRICE', N'', N'System.String', N'"#,##0.";"#,##0.00";"{0} {1}"')
 END
+GO
+
+/* =============================================================================================
+	h083c (Orders module 083): read, create, update and delete of an order's payment and delivery
+	methods and its optional fields
+============================================================================================= */
+CREATE PROCEDURE [dbo].[sp_read_OrderPaymentMethod]
+	@intIDOrderPaymentMethod int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDOrderPaymentMethod],
+		T.[intIDISObject],
+		T.[strNameForCust],
+		T.[strNameForMerch],
+		T.[numPriceExcludingFee],
+		T.[numPriceExcludingFeeWithVAT],
+		T.[numFee],
+		T.[numFeeWithVAT],
+		T.[numVATRate],
+		T.[numPaidAmount],
+		T.[datPaymentIssuedOn],
+		T.[datPaymentAcceptedOn],
+		T.[strVarSymbol],
+		T.[intPaymentState],
+		T.[intInnerPaymentState],
+		T.[bitIssuedByCustomer],
+		T.[intIDOrder],
+		T.[intIDPaymentMethod],
+		T.[bitRefused],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[OrderPaymentMethod] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE T.[intIDOrderPaymentMethod] = @intIDOrderPaymentMethod
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_OrderPaymentMethod]
+	@intIDISObject int,
+	@strNameForCust nvarchar(4000),
+	@strNameForMerch nvarchar(4000),
+	@numPriceExcludingFee float,
+	@numPriceExcludingFeeWithVAT float,
+	@numFee float,
+	@numFeeWithVAT float,
+	@numVATRate float,
+	@numPaidAmount float,
+	@datPaymentIssuedOn datetime,
+	@datPaymentAcceptedOn datetime,
+	@strVarSymbol nvarchar(4000),
+	@intPaymentState smallint,
+	@intInnerPaymentState smallint,
+	@bitIssuedByCustomer bit,
+	@intIDOrder int,
+	@intIDPaymentMethod int,
+	@bitRefused bit
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[OrderPaymentMethod] ([intIDISObject], [strNameForCust], [strNameForMerch], [numPriceExcludingFee], [numPriceExcludingFeeWithVAT], [numFee], [numFeeWithVAT], [numVATRate], [numPaidAmount], [datPaymentIssuedOn], [datPaymentAcceptedOn], [strVarSymbol], [intPaymentState], [intInnerPaymentState], [bitIssuedByCustomer], [intIDOrder], [intIDPaymentMethod], [bitRefused])
+	VALUES (@intIDISObject, @strNameForCust, @strNameForMerch, @numPriceExcludingFee, @numPriceExcludingFeeWithVAT, @numFee, @numFeeWithVAT, @numVATRate, @numPaidAmount, @datPaymentIssuedOn, @datPaymentAcceptedOn, @strVarSymbol, @intPaymentState, @intInnerPaymentState, ISNULL(@bitIssuedByCustomer, 0), @intIDOrder, @intIDPaymentMethod, ISNULL(@bitRefused, 0))
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_OrderPaymentMethod]
+	@intIDOrderPaymentMethod int,
+	@strNameForCust nvarchar(4000),
+	@strNameForMerch nvarchar(4000),
+	@numPriceExcludingFee float,
+	@numPriceExcludingFeeWithVAT float,
+	@numFee float,
+	@numFeeWithVAT float,
+	@numVATRate float,
+	@numPaidAmount float,
+	@datPaymentIssuedOn datetime,
+	@datPaymentAcceptedOn datetime,
+	@strVarSymbol nvarchar(4000),
+	@intPaymentState smallint,
+	@intInnerPaymentState smallint,
+	@bitIssuedByCustomer bit,
+	@intIDOrder int,
+	@intIDPaymentMethod int,
+	@bitRefused bit
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[OrderPaymentMethod] SET
+		[strNameForCust] = @strNameForCust,
+		[strNameForMerch] = @strNameForMerch,
+		[numPriceExcludingFee] = @numPriceExcludingFee,
+		[numPriceExcludingFeeWithVAT] = @numPriceExcludingFeeWithVAT,
+		[numFee] = @numFee,
+		[numFeeWithVAT] = @numFeeWithVAT,
+		[numVATRate] = @numVATRate,
+		[numPaidAmount] = @numPaidAmount,
+		[datPaymentIssuedOn] = @datPaymentIssuedOn,
+		[datPaymentAcceptedOn] = @datPaymentAcceptedOn,
+		[strVarSymbol] = @strVarSymbol,
+		[intPaymentState] = @intPaymentState,
+		[intInnerPaymentState] = @intInnerPaymentState,
+		[bitIssuedByCustomer] = ISNULL(@bitIssuedByCustomer, 0),
+		[intIDOrder] = @intIDOrder,
+		[intIDPaymentMethod] = @intIDPaymentMethod,
+		[bitRefused] = ISNULL(@bitRefused, 0)
+	WHERE [intIDOrderPaymentMethod] = @intIDOrderPaymentMethod
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_OrderPaymentMethod]
+	@intIDOrderPaymentMethod int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	IF ISNULL(@bitforceDelete, 0) = 1
+	BEGIN
+		DECLARE @intIDISObject int
+		SELECT @intIDISObject = [intIDISObject] FROM [dbo].[OrderPaymentMethod] WHERE [intIDOrderPaymentMethod] = @intIDOrderPaymentMethod
+		DELETE FROM [dbo].[OrderPaymentMethod] WHERE [intIDOrderPaymentMethod] = @intIDOrderPaymentMethod
+		DELETE FROM [dbo].[ISObject] WHERE [intIDISObject] = @intIDISObject
+	END
+	ELSE
+		UPDATE [dbo].[ISObject] SET [bitIsDeleted] = 1, [datChangedOn] = GETDATE(), [intVersionID] = [intVersionID] + 1
+		WHERE [intIDISObject] IN (SELECT [intIDISObject] FROM [dbo].[OrderPaymentMethod] WHERE [intIDOrderPaymentMethod] = @intIDOrderPaymentMethod)
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_OrderDeliveryMethod]
+	@intIDOrderDeliveryMethod int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDOrderDeliveryMethod],
+		T.[intIDISObject],
+		T.[strNameForCust],
+		T.[strNameForMerch],
+		T.[numPostageVATRate],
+		T.[numPackingVATRate],
+		T.[numPostagePrice],
+		T.[numPostagePriceWithVAT],
+		T.[numPackingPrice],
+		T.[numPackingPriceWithVAT],
+		T.[numSumPrice],
+		T.[numSumPriceWithVAT],
+		T.[intDeliveryState],
+		T.[strPackagesInfo],
+		T.[bitOriginallyConfirmedByCustomer],
+		T.[bitDeliveryCancelled],
+		T.[intIDOrder],
+		T.[intIDDeliveryMethod],
+		T.[strShippingCode],
+		T.[strIDDeliveryPoint],
+		T.[strDeliveryPointName],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[OrderDeliveryMethod] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE T.[intIDOrderDeliveryMethod] = @intIDOrderDeliveryMethod
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_OrderDeliveryMethod]
+	@intIDISObject int,
+	@strNameForCust nvarchar(4000),
+	@strNameForMerch nvarchar(4000),
+	@numPostageVATRate float,
+	@numPackingVATRate float,
+	@numPostagePrice float,
+	@numPostagePriceWithVAT float,
+	@numPackingPrice float,
+	@numPackingPriceWithVAT float,
+	@numSumPrice float,
+	@numSumPriceWithVAT float,
+	@intDeliveryState smallint,
+	@strPackagesInfo nvarchar(4000),
+	@bitOriginallyConfirmedByCustomer bit,
+	@bitDeliveryCancelled bit,
+	@intIDOrder int,
+	@intIDDeliveryMethod int,
+	@strShippingCode nvarchar(4000),
+	@strIDDeliveryPoint nvarchar(4000),
+	@strDeliveryPointName nvarchar(4000)
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[OrderDeliveryMethod] ([intIDISObject], [strNameForCust], [strNameForMerch], [numPostageVATRate], [numPackingVATRate], [numPostagePrice], [numPostagePriceWithVAT], [numPackingPrice], [numPackingPriceWithVAT], [numSumPrice], [numSumPriceWithVAT], [intDeliveryState], [strPackagesInfo], [bitOriginallyConfirmedByCustomer], [bitDeliveryCancelled], [intIDOrder], [intIDDeliveryMethod], [strShippingCode], [strIDDeliveryPoint], [strDeliveryPointName])
+	VALUES (@intIDISObject, @strNameForCust, @strNameForMerch, @numPostageVATRate, @numPackingVATRate, @numPostagePrice, @numPostagePriceWithVAT, @numPackingPrice, @numPackingPriceWithVAT, @numSumPrice, @numSumPriceWithVAT, @intDeliveryState, @strPackagesInfo, ISNULL(@bitOriginallyConfirmedByCustomer, 0), ISNULL(@bitDeliveryCancelled, 0), @intIDOrder, @intIDDeliveryMethod, @strShippingCode, @strIDDeliveryPoint, @strDeliveryPointName)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_OrderDeliveryMethod]
+	@intIDOrderDeliveryMethod int,
+	@strNameForCust nvarchar(4000),
+	@strNameForMerch nvarchar(4000),
+	@numPostageVATRate float,
+	@numPackingVATRate float,
+	@numPostagePrice float,
+	@numPostagePriceWithVAT float,
+	@numPackingPrice float,
+	@numPackingPriceWithVAT float,
+	@numSumPrice float,
+	@numSumPriceWithVAT float,
+	@intDeliveryState smallint,
+	@strPackagesInfo nvarchar(4000),
+	@bitOriginallyConfirmedByCustomer bit,
+	@bitDeliveryCancelled bit,
+	@intIDOrder int,
+	@intIDDeliveryMethod int,
+	@strShippingCode nvarchar(4000),
+	@strIDDeliveryPoint nvarchar(4000),
+	@strDeliveryPointName nvarchar(4000)
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[OrderDeliveryMethod] SET
+		[strNameForCust] = @strNameForCust,
+		[strNameForMerch] = @strNameForMerch,
+		[numPostageVATRate] = @numPostageVATRate,
+		[numPackingVATRate] = @numPackingVATRate,
+		[numPostagePrice] = @numPostagePrice,
+		[numPostagePriceWithVAT] = @numPostagePriceWithVAT,
+		[numPackingPrice] = @numPackingPrice,
+		[numPackingPriceWithVAT] = @numPackingPriceWithVAT,
+		[numSumPrice] = @numSumPrice,
+		[numSumPriceWithVAT] = @numSumPriceWithVAT,
+		[intDeliveryState] = @intDeliveryState,
+		[strPackagesInfo] = @strPackagesInfo,
+		[bitOriginallyConfirmedByCustomer] = ISNULL(@bitOriginallyConfirmedByCustomer, 0),
+		[bitDeliveryCancelled] = ISNULL(@bitDeliveryCancelled, 0),
+		[intIDOrder] = @intIDOrder,
+		[intIDDeliveryMethod] = @intIDDeliveryMethod,
+		[strShippingCode] = @strShippingCode,
+		[strIDDeliveryPoint] = @strIDDeliveryPoint,
+		[strDeliveryPointName] = @strDeliveryPointName
+	WHERE [intIDOrderDeliveryMethod] = @intIDOrderDeliveryMethod
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_OrderDeliveryMethod]
+	@intIDOrderDeliveryMethod int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	IF ISNULL(@bitforceDelete, 0) = 1
+	BEGIN
+		DECLARE @intIDISObject int
+		SELECT @intIDISObject = [intIDISObject] FROM [dbo].[OrderDeliveryMethod] WHERE [intIDOrderDeliveryMethod] = @intIDOrderDeliveryMethod
+		DELETE FROM [dbo].[OrderDeliveryMethod] WHERE [intIDOrderDeliveryMethod] = @intIDOrderDeliveryMethod
+		DELETE FROM [dbo].[ISObject] WHERE [intIDISObject] = @intIDISObject
+	END
+	ELSE
+		UPDATE [dbo].[ISObject] SET [bitIsDeleted] = 1, [datChangedOn] = GETDATE(), [intVersionID] = [intVersionID] + 1
+		WHERE [intIDISObject] IN (SELECT [intIDISObject] FROM [dbo].[OrderDeliveryMethod] WHERE [intIDOrderDeliveryMethod] = @intIDOrderDeliveryMethod)
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_OrderOptionalField]
+	@intIDOrderOptionalField int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDOrderOptionalField],
+		T.[strName],
+		T.[strValue],
+		T.[intIDOrder]
+	FROM [dbo].[OrderOptionalField] T
+	WHERE T.[intIDOrderOptionalField] = @intIDOrderOptionalField
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_OrderOptionalField]
+	@strName nvarchar(4000),
+	@strValue nvarchar(4000),
+	@intIDOrder int
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[OrderOptionalField] ([strName], [strValue], [intIDOrder])
+	VALUES (@strName, @strValue, @intIDOrder)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_OrderOptionalField]
+	@intIDOrderOptionalField int,
+	@strName nvarchar(4000),
+	@strValue nvarchar(4000),
+	@intIDOrder int
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[OrderOptionalField] SET
+		[strName] = @strName,
+		[strValue] = @strValue,
+		[intIDOrder] = @intIDOrder
+	WHERE [intIDOrderOptionalField] = @intIDOrderOptionalField
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_OrderOptionalField]
+	@intIDOrderOptionalField int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	DELETE FROM [dbo].[OrderOptionalField] WHERE [intIDOrderOptionalField] = @intIDOrderOptionalField
 GO

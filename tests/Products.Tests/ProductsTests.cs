@@ -1,0 +1,95 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Quaretix.InShop.BusinessLayer;
+using Quaretix.InShop.Designer.Codebooks;
+using Quaretix.InShop.Designer.GUI.Components;
+using Quaretix.InShop.Designer.GUI.Dialogs;
+using Quaretix.InShop.Designer.Modules;
+using Xunit;
+
+namespace InShop.Tests.Products
+{
+	/// <summary>
+	/// The products agenda opened from its tree item: the seeded products of a category in the grid, the licence's
+	/// product limit on adding; and the templates module with the shop's templates. (The product editor holds
+	/// WYSIWYGEditors, which wait for a WebBrowser document Mono never completes: it does not open here.)
+	/// </summary>
+	[Collection("Designer")]
+	public class ProductsTests
+	{
+		/// <summary>
+		/// The products module as it opens: the whole catalogue (four products) listed, over the licence's three, so the
+		/// licence's message is shown; its text is returned.
+		/// </summary>
+		static string OpenProducts(Designer designer, out UserControl module)
+		{
+			Func<string> licence = Designer.OnDialog<DropShadowForm>(d => d.DialogResult = DialogResult.OK);
+			module = designer.Open(Designer.ProductsID);
+			return licence();
+		}
+
+		/// <summary>The products module with the category chosen in its tree; the codebook lists its products.</summary>
+		static BaseCodebook OpenCategory(Designer designer, string category)
+		{
+			UserControl module;
+			OpenProducts(designer, out module);
+			TreeView tree = Designer.All<AVCategoryTreeView>(module).Single();
+			tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text.Trim() == category);
+			Designer.Pump();
+			return Designer.All<BaseCodebook>(module).Single();
+		}
+
+		static string[] CatalogueNumbers(BaseCodebook codebook)
+		{
+			return Enumerable.Range(0, codebook.DataCollection.Count).Select(i => ((Product)codebook.DataCollection[i]).CatalogueNumber).OrderBy(c => c).ToArray();
+		}
+
+		[Fact]
+		public void GridShowsTheSeededProductsOfTheCategory()
+		{
+			using (Designer designer = new Designer())
+			{
+				BaseCodebook codebook = OpenCategory(designer, "Nářadí");
+				Assert.Equal(new[] { "HRA-01", "NUZ-01" }, CatalogueNumbers(codebook));
+				Assert.Equal(2, codebook.DataGrid.RowCount);
+				Assert.Equal("Hrábě", codebook.DataGrid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells["name"].Value)).Single(n => n.StartsWith("Hr")));
+				Assert.Empty(designer.StrayDialogs);
+			}
+		}
+
+		[Fact]
+		public void AddIsRefusedAtTheLicencesProductCount()
+		{
+			using (Designer designer = new Designer())
+			{
+				UserControl module;
+				Assert.Contains("omezuje agendu Výrobky: používáte 4 položek, povoleno je 3.", OpenProducts(designer, out module));
+				BaseCodebook codebook = Designer.All<BaseCodebook>(module).Single();
+				Assert.Equal(4, codebook.DataCollection.Count);
+
+				Func<string> message = Designer.OnDialog<DropShadowForm>(d => d.DialogResult = DialogResult.OK);
+				codebook.AddItem();
+				Designer.Pump();
+
+				Assert.Contains("povoleno je 3", message());
+				Assert.Empty(Application.OpenForms.OfType<MasterEditForm>());
+				Assert.Equal(4, Convert.ToInt32(ShopDatabase.Scalar("SELECT COUNT(*) FROM Product")));
+			}
+		}
+
+		[Fact]
+		public void TemplatesModuleListsTheShopsTemplates()
+		{
+			using (Designer designer = new Designer())
+			{
+				UserControl module = designer.Open(Designer.TemplatesID);
+				ListView list = Designer.All<ListView>(module).Single();
+				string[] paths = list.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
+				Assert.Contains("productdetail.ascx", paths);
+				Assert.Contains("cataloguelayout.ascx", paths);
+				Assert.Equal(Convert.ToInt32(ShopDatabase.Scalar("SELECT COUNT(*) FROM LAY_Template")), paths.Length);
+			}
+		}
+	}
+}
