@@ -1806,3 +1806,109 @@ CREATE TABLE [dbo].[OrderOptionalField] (
 	[intIDOrder] int NULL
 )
 GO
+
+/* =============================================================================================
+	004 / 003 auction module: tables of Quaretix.InShop.Modules.Aukro (auction providers, their
+	categories and attributes with options, auctions with their parameters, deals, category
+	mappings). Its procedures are at the end of objectsdb.sql.
+============================================================================================= */
+
+CREATE TABLE [dbo].[Aukro_Provider] (
+	[intIDProvider] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDISObject] int NULL,
+	[intCountryCode] int NULL,
+	[strName] nvarchar(100) NULL,
+	[strUserName] nvarchar(100) NULL,
+	[strUserPassword] nvarchar(100) NULL,
+	[strAttributeVersion] nvarchar(50) NULL,
+	[strCategoryVersion] nvarchar(50) NULL,
+	[strWebAPIkey] nvarchar(100) NULL
+)
+GO
+
+CREATE TABLE [dbo].[Aukro_Auction] (
+	[intIDAuction] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDISObject] int NULL,
+	[intIDProduct] int NULL,
+	[intIDProviderAuction] bigint NULL,
+	[intStatus] int NULL,
+	[intIDProvider] int NULL,
+	[intIDAuctionCategory] int NULL,
+	[datBegin] datetime NULL,
+	[datEnd] datetime NULL,
+	[intQuantityAct] int NULL,
+	[intQuantityStart] int NULL,
+	[numPriceAct] float NULL,
+	[numPriceStart] float NULL,
+	[numPriceBuyNow] float NULL
+)
+GO
+
+CREATE TABLE [dbo].[Aukro_AuctionProperty] (
+	[intIDAuctionProperty] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDAuction] int NULL,
+	[intIDProviderAttribute] int NULL,
+	[intIDAttributeColumn] int NULL,
+	[strValue] nvarchar(max) NULL
+)
+GO
+
+CREATE TABLE [dbo].[Aukro_AuctionCategory] (
+	[intIDAuctionCategory] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[strName] nvarchar(255) NULL,
+	[intIDParentCategory] int NULL,
+	[intIDProvider] int NULL,
+	[intPosition] int NULL,
+	[intIDCategory_Aukro] int NULL
+)
+GO
+
+CREATE TABLE [dbo].[Aukro_AttributeColumn] (
+	[intIDAttributeColumn] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDProvider] int NULL,
+	[intAuctionFID] int NULL,
+	[intIDCategory] int NULL,
+	[intIDType] int NULL,
+	[strTitle] nvarchar(255) NULL,
+	[strDescription] nvarchar(1000) NULL,
+	[strUnit] nvarchar(50) NULL,
+	[strDefaultValue] nvarchar(max) NULL,
+	[strInShopMapping] nvarchar(255) NULL
+)
+GO
+
+CREATE TABLE [dbo].[Aukro_AttributeColumnOption] (
+	[intIDAttributeColumnOption] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDAttributeColumn] int NULL,
+	[strDescription] nvarchar(255) NULL,
+	[intPosition] int NULL,
+	[strValue] nvarchar(255) NULL,
+	[strInShopValue] nvarchar(255) NULL
+)
+GO
+
+CREATE TABLE [dbo].[Aukro_AuctionDeal] (
+	[intIDDeal] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDISObject] int NULL,
+	[intIDAuction] int NULL,
+	[intDealAukroID] int NULL,
+	[intEventType] int NULL,
+	[intIDProvider] int NULL,
+	[intIDOrder] int NULL,
+	[intIDTransaction] int NULL,
+	[datWIN] datetime NULL,
+	[datDELIVERYFILL] datetime NULL,
+	[datCANCELED] datetime NULL,
+	[datPAYD] datetime NULL,
+	[intBuyerAukroID] int NULL,
+	[strObjectDescription] nvarchar(255) NULL
+)
+GO
+
+CREATE TABLE [dbo].[Aukro_CategoryMapping] (
+	[intIDCategoryMapping] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDAuctionCategory] int NULL,
+	[intIDInShopCategory] int NULL
+)
+GO
+

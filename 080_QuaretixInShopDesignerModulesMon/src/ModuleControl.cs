@@ -64,6 +64,8 @@ namespace Quaretix.InShop.Designer.Modules.MoneyConnectorModule
             {
                 InitializeComponent();
 
+                // nastaveni modulu se ctou a ukladaji pres SqlSettingsProvider do konfigurace uzivatele
+                Quaretix.inShop.DatabaseLayer.DBEngine.SqlSettingsProvider.SqlConfig = InstanceInfo.Infrastructure.SQLConfig;
                 connectorManager = new MoneyConnectorManager(InstanceInfo.Infrastructure);
 
                 logProtocolExplorer1.LanguageManager = InstanceInfo.Infrastructure.LanguageManager;
@@ -290,18 +292,18 @@ namespace Quaretix.InShop.Designer.Modules.MoneyConnectorModule
                 // Unknown ordering values fall to index 2 (KeyOrder).
                 if (cmbOrderingLevels.Items.Count == 0)
                 {
-                    cmbOrderingLevels.Items.Add(new ItemObject(LevelOrdering.NameAscending,
+                    cmbOrderingLevels.Items.Add(new ItemObject(LevelOrdering.ByName,
                         InstanceInfo.Infrastructure.LanguageManager.GetString(LMKey.LevelsOrdering_NameAscending)));
-                    cmbOrderingLevels.Items.Add(new ItemObject(LevelOrdering.NameDescending,
+                    cmbOrderingLevels.Items.Add(new ItemObject(LevelOrdering.ByDescript,
                         InstanceInfo.Infrastructure.LanguageManager.GetString(LMKey.LevelsOrdering_NameDescending)));
-                    cmbOrderingLevels.Items.Add(new ItemObject(LevelOrdering.KeyOrder,
+                    cmbOrderingLevels.Items.Add(new ItemObject(LevelOrdering.None,
                         InstanceInfo.Infrastructure.LanguageManager.GetString(LMKey.LevelsOrdering_KeyOrder)));
 
                     cmbOrderingLevels.DisplayMember = "Text";
                     cmbOrderingLevels.ValueMember = "Item";
-                    if (connectorManager.Settings.LevelsOrdering == LevelOrdering.NameAscending)
+                    if (connectorManager.Settings.LevelsOrdering == LevelOrdering.ByName)
                         cmbOrderingLevels.SelectedIndex = 0;
-                    else if (connectorManager.Settings.LevelsOrdering == LevelOrdering.NameDescending)
+                    else if (connectorManager.Settings.LevelsOrdering == LevelOrdering.ByDescript)
                         cmbOrderingLevels.SelectedIndex = 1;
                     else
                         cmbOrderingLevels.SelectedIndex = 2;
@@ -1278,7 +1280,7 @@ namespace Quaretix.InShop.Designer.Modules.MoneyConnectorModule
 
         private void pnlClientArea_Paint(object sender, PaintEventArgs e)
         {
-            ColorElementData borderColorsElement = ThemeColorManager.GetColorElementData(ColorElement.Background);
+            ColorElementData borderColorsElement = ThemeColorManager.GetColorElementData(ColorElement.FormGradientBackground);
             using (LinearGradientBrush brush = new LinearGradientBrush(ClientRectangle, borderColorsElement.FirstColor, borderColorsElement.SecondColor, borderColorsElement.GradientAngle))
             {
                 e.Graphics.FillRectangle(brush, ClientRectangle);

@@ -1,0 +1,145 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Quaretix.inShop.DatabaseLayer.DBEngine;
+using Quaretix.InShop.DataExchange.DataConnectors.Money;
+using Quaretix.InShop.DatabaseLayer;
+using Quaretix.InShop.Designer.Modules;
+using Quaretix.InShop.Designer.Modules.DataConnectorModuleLibrary;
+using Quaretix.InShop.Designer.Modules.Menu;
+using Quaretix.InShop.Designer.Modules.MoneyConnectorModule;
+using Xunit;
+using ModuleControl = Quaretix.InShop.Designer.Modules.MoneyConnectorModule.ModuleControl;
+
+namespace InShop.Tests.MoneyModules
+{
+	[Collection("Money designer")]
+	public class MoneyConnectorModuleTests : IDisposable
+	{
+		readonly MoneyDesignerFixture designer;
+		readonly Timer dialogs = new Timer();
+
+		public MoneyConnectorModuleTests(MoneyDesignerFixture designer)
+		{
+			this.designer = designer;
+			// The user in the module's dialogs: the connector's info dialog is confirmed, the Money finder cancelled.
+			dialogs.Interval = 100;
+			dialogs.Tick += delegate
+			{
+				foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+					if (form.Modal)
+						form.DialogResult = form is InfoForm ? DialogResult.OK : DialogResult.Cancel;
+			};
+			dialogs.Start();
+		}
+
+		/// <summary>The module's settings as a previous session saved them.</summary>
+		void SaveSettings(string moneyAppPath, string agenda, string year)
+		{
+			SqlSettingsProvider.SqlConfig = designer.Infrastructure.SQLConfig;
+			MoneyConnectorManagerSettings settings = new MoneyConnectorManagerSettings();
+			settings.Reload();
+			settings.MoneyAppPath = moneyAppPath;
+			settings.MoneyAgend = agenda;
+			settings.MoneyYear = year;
+			settings.Save();
+			designer.Infrastructure.SQLConfig.ApplyChanges();
+		}
+
+		/// <summary>Opens the module from its tree item, as the Designer's navigation tree does.</summary>
+		ModuleControl Open()
+		{
+			IDesignerModule module = designer.Manager.GetModuleInfo(MoneyDesignerFixture.MoneyID).ModuleInstance;
+			TreeItems tree = new TreeItems();
+			module.CreateTreeItems(tree);
+			TreeItemInfo item = tree.Items.Cast<TreeItemInfo>().Single();
+			Assert.Equal(designer.Infrastructure.LanguageManager.GetString(5423), item.Text);
+			Assert.True(designer.Manager.ShowModule(MoneyDesignerFixture.MoneyID, item));
+			ModuleControl control = Assert.IsType<ModuleControl>(module.ClientInstance);
+			Assert.Same(designer.ClientPanel, control.Parent);
+			Application.DoEvents();
+			return control;
+		}
+
+		static T Find<T>(Control parent, string name) where T : System.ComponentModel.Component
+		{
+			return (T)(object)parent.Controls.Find(name, true).Single();
+		}
+
+		static ToolStripItem Tool(Control control, string name)
+		{
+			return control.Controls.Find("toolStrip1", true).Cast<ToolStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>()).Single(i => i.Name == name);
+		}
+
+		string Text(string key)
+		{
+			return designer.Infrastructure.LanguageManager.GetString("Exchanges", key);
+		}
+
+		[Fact]
+		public void OpeningTheModule_ShowsTheSavedMoneyAgendaAndAsksForTheConversionFirst()
+		{
+			SaveSettings(designer.MoneyAppPath, "ABC", "2024");
+			ModuleControl control = Open();
+
+			Assert.Equal("ABC", Find<ComboBox>(control, "cmbAgenda").SelectedValue);
+			Assert.Equal("2024", Find<ComboBox>(control, "cmbYear").SelectedValue);
+			// the year's currency in Money
+			Assert.Equal("CZK", Find<TextBox>(control, "txbExternalHomeCurrency").Text);
+			// a new shop has not been through the switch from the old connection yet
+			SetupWarning warning = Find<SetupWarning>(control, "warningControl");
+			Assert.True(warning.Visible);
+			Assert.Equal(Text("DataConnectorModuleLibrary.msgConvertRequired"), warning.Message);
+			Assert.True(Tool(control, "tsbConvert").Enabled);
+			Assert.False(Tool(control, "tsbImport").Enabled);
+		}
+
+		[Fact]
+		public void SavedSettings_AreReadBackFromTheDatabase()
+		{
+			SaveSettings(designer.MoneyAppPath, "ABC", "2024");
+			ModuleControl control = Open();
+			Find<CheckBox>(control, "chbUseDiscountAsAction").Checked = true;
+			Find<TextBox>(control, "txbPassword").Text = "heslo-1";
+			ToolStripItem save = Tool(control, "btnSaveChanges");
+			Assert.True(save.Enabled);
+			save.PerformClick();
+			Assert.False(save.Enabled);
+
+			// another session of the same user reads the stored values
+			SQLConfig sqlConfig = new SQLConfig(designer.Infrastructure.DbEngine);
+			sqlConfig.AccountID = designer.Infrastructure.SQLConfig.AccountID;
+			sqlConfig.LoadConfig();
+			SqlSettingsProvider.SqlConfig = sqlConfig;
+			MoneyConnectorManagerSettings settings = new MoneyConnectorManagerSettings();
+			settings.Reload();
+			SqlSettingsProvider.SqlConfig = designer.Infrastructure.SQLConfig;
+			Assert.True(settings.UseDiscountAsAction);
+			Assert.Equal("heslo-1", settings.Password);
+			Assert.Equal("ABC", settings.MoneyAgend);
+			Assert.Equal("CZK", settings.HomeCurrency);
+		}
+
+		[Fact]
+		public void WithoutMoneyAndItsAgenda_NoExchangeCanBeStarted()
+		{
+			// no Money program: the finder opens and the user cancels it
+			SaveSettings("", null, null);
+			ModuleControl control = Open();
+
+			Assert.Null(Find<ComboBox>(control, "cmbAgenda").SelectedValue);
+			SetupWarning warning = Find<SetupWarning>(control, "warningControl");
+			Assert.True(warning.Visible);
+			Assert.Equal(Text("MoneyConnectorModule.msgMainSetupMissing"), warning.Message);
+			Assert.False(Tool(control, "tsbImport").Enabled);
+			Assert.False(Tool(control, "tsbExport").Enabled);
+			Assert.False(Tool(control, "tsbConvert").Enabled);
+		}
+
+		public void Dispose()
+		{
+			designer.Manager.DisposeModuleInstances();
+			dialogs.Dispose();
+		}
+	}
+}
