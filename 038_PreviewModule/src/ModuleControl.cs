@@ -1,10 +1,6 @@
 using System;
 using Quaretix.InShop.Designer.GUI.Dialogs;
 using CF = System.Windows.Forms;
-using Quaretix.InShop.CommonGUI;
-using Quaretix.InShop.CommonGUI.InteractiveDataGridView;
-using Quaretix.InShop.Designer.GUI.Grid.GridHelpers;
-using Quaretix.InShop.Designer.GUI.Print;
 using System.Threading;
 using System.IO;
 using System.Text;

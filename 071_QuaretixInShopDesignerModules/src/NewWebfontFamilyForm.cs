@@ -88,6 +88,7 @@ namespace Quaretix.InShop.Designer.Modules
                     selTypeData.FontType = FontSelectionTypeData.FontTypeEnum.system;
 
                 selTypeData.FamilyName = family.Families[0].Name;
+                selTypeData.Url = family.Families[0].Url;
                 _Data.Add("SelectFontType", selTypeData);
                 // AlternativeNames skips the first family, so page two only sees the fallbacks,
                 // e.g. "Arial, \"Times New Roman\"".

@@ -35,7 +35,7 @@ namespace InShop.Tests.Skins
 		// The build's layout: out/tests/Skins.Tests/ next to out/Modules, out/Languages, out/UpgradeDB, out/bin/config.
 		public static readonly string OutDir = Path.GetFullPath(Path.Combine(TestDir, "..", ".."));
 		public static readonly string ModulesDir = Path.Combine(TestDir, "Modules");
-		public static readonly string[] Modules = { "LayoutModuleConfigSkins.dll" };
+		public static readonly string[] Modules = { "LayoutModuleConfigSkins.dll", "Quaretix.InShop.Designer.Modules.WizardModule.dll" };
 
 		public static string ConnectionString(string database)
 		{

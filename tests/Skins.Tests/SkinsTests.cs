@@ -158,5 +158,63 @@ namespace InShop.Tests.Skins
 			}
 			Assert.Contains("#654321", File.ReadAllText(file));
 		}
+	
+
+		static System.Collections.Generic.IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)
+		{
+			foreach (TreeNode node in nodes)
+			{
+				yield return node;
+				foreach (TreeNode child in Nodes(node.Nodes))
+					yield return child;
+			}
+		}
+
+		[Fact]
+		public void TheFontFamilyEditorAddsAWebFontThroughTheWizardAndTheValueIsSavedAndReadBack()
+		{
+			// a style sheet whose settings tree offers the body's font-family, imported into a schema of its own
+			string file = Path.Combine(Path.GetTempPath(), "InShopSkinsTests-fonts.css");
+			File.WriteAllText(file, "/*<?xml version=\"1.0\" encoding=\"UTF-8\"?><css><levels><level name=\"Texty\"><elements>"
+				+ "<element name=\"Pismo\" mode=\"1\" stylename=\"body\" elementname=\"font-family\" /></elements></level></levels></css>*/\r\n"
+				+ "body { color: #111111; }\r\n");
+			using (Designer designer = new Designer())
+			{
+				Control module = Open(designer);
+				designer.OnModal(Answer(DialogResult.Yes), Enter("Pisma"));
+				Designer.Find<Button>(module, "tsCloneSchema").PerformClick();
+				designer.OnModal(form =>
+				{
+					All(form).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+					All(form).OfType<Button>().First(b => b.Text.Replace("&", "") == "Open").PerformClick();
+					return true;
+				});
+				Click(module, "toolStrip1", "btnImportCss");
+				TreeView levels = Designer.Find<TreeView>(module, "tvLevels");
+				levels.SelectedNode = Nodes(levels.Nodes).Single(n => n.Text == "Pismo");
+
+				designer.OnModal(form =>
+				{
+					// page 1: a web font and its address; page 2: its alternatives; Next on the last page finishes
+					((RadioButton)form.Controls.Find("rbWebFont", true).Single()).Checked = true;
+					form.Controls.Find("eFamilyName", true).Single().Text = "Lobster";
+					form.Controls.Find("eUrl", true).Single().Text = "http://fonts.googleapis.com/css?family=Lobster";
+					Button next = (Button)form.Controls.Find("btnNext", true).Single();
+					next.PerformClick();
+					form.Controls.Find("eFamilies", true).Single().Text = "Georgia, serif";
+					next.PerformClick();
+					return form.DialogResult == DialogResult.OK;
+				});
+				Designer.Find<Button>(module, "btnAddFont").PerformClick();
+				Click(module, "toolStrip1", "btnSave");
+				Assert.Empty(designer.Dialogs);
+			}
+			using (Designer designer = new Designer())
+			{
+				Control module = Open(designer);
+				Assert.Equal("pisma", ((Schema)Designer.Find<ComboBox>(module, "cbSchemata").SelectedItem).Directory.ToLower());
+				Assert.Equal("Lobster, Georgia, serif", Css(module).GetElementData("body", "font-family"));
+			}
+		}
 	}
 }
