@@ -1,18 +1,7 @@
 using System;
 using System.Windows.Forms;
-using Quaretix.InShop.Mpsv.Categories;
 using Quaretix.InShop.Designer.Modules.PohodaConnectorModule.Properties;
-using Quaretix.Windows.FrameworkBase;
-using Quaretix.InShop.Designer.Interfaces;
-using Quaretix.InShop.Mpsv.Exchange.Messages;
-using Quaretix.Platform.Interfaces;
-using Quaretix.InShop.Mpsv.Platform.Modules.Common;
 using System.ComponentModel;
-using Quaretix.InShop.Designer.Helpers;
-using Quaretix.InShop.Designer.Connective;
-using Quaretix.InShop.Codebooks.Messages;
-using Quaretix.InShop.Mpsv.Codebooks;
-using Quaretix.InShop.Designer.BusinessLayer.Interfaces;
 
 namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule
 {

@@ -8,7 +8,6 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule {
     using Quaretix.InShop.DataExchange.DataConnectors;
 
     using ContentsTreeView = Quaretix.InShop.Designer.GUI.Components.DropDownTreeView;
-    using TableTreeView = Quaretix.InShop.Designer.GUI.Components.TableTreeView;
 
     public partial class ModuleControl {
         public void LoadSettings() {
@@ -89,25 +88,25 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule {
                 //Services for EShop Section
                 if (cmbNameFrom.Items.Count == 0) {
                     cmbNameFrom.Items.Add(new UIMappingHelper.ItemObject(
-                        Quaretix.InShop.PohodaConnectors.ProductImportNameFrom.Tab1,
+                        Quaretix.InShop.PohodaConnectors.ProductImportNameFrom.Name,
                         InstanceInfo.Infrastructure.LanguageManager.GetString(4552)));
                     cmbNameFrom.Items.Add(new UIMappingHelper.ItemObject(
-                        Quaretix.InShop.PohodaConnectors.ProductImportNameFrom.Tab2,
+                        Quaretix.InShop.PohodaConnectors.ProductImportNameFrom.ShortName,
                         InstanceInfo.Infrastructure.LanguageManager.GetString(4553)));
                     cmbNameFrom.Items.Add(new UIMappingHelper.ItemObject(
-                        Quaretix.InShop.PohodaConnectors.ProductImportNameFrom.Tag1,
+                        Quaretix.InShop.PohodaConnectors.ProductImportNameFrom.Text,
                         InstanceInfo.Infrastructure.LanguageManager.GetString(4554)));
                     cmbNameFrom.DisplayMember = "Text";
                     cmbNameFrom.ValueMember = "Item";
                 }
                 switch (connectorManager.Settings.NameFrom) {
-                    case Quaretix.InShop.PohodaConnectors.ProductImportNameFrom.Tab1:
+                    case Quaretix.InShop.PohodaConnectors.ProductImportNameFrom.Name:
                         cmbNameFrom.SelectedIndex = 0;
                         break;
-                    case Quaretix.InShop.PohodaConnectors.ProductImportNameFrom.Tab2:
+                    case Quaretix.InShop.PohodaConnectors.ProductImportNameFrom.ShortName:
                         cmbNameFrom.SelectedIndex = 1;
                         break;
-                    case Quaretix.InShop.PohodaConnectors.ProductImportNameFrom.Tag1:
+                    case Quaretix.InShop.PohodaConnectors.ProductImportNameFrom.Text:
                         cmbNameFrom.SelectedIndex = 2;
                         break;
                     default:
@@ -119,7 +118,7 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule {
                         Quaretix.InShop.PohodaConnectors.ProductImportDescriptionFrom.Note,
                         InstanceInfo.Infrastructure.LanguageManager.GetString(4559)));
                     cmbDescriptionFrom.Items.Add(new UIMappingHelper.ItemObject(
-                        Quaretix.InShop.PohodaConnectors.ProductImportDescriptionFrom.Accompanying,
+                        Quaretix.InShop.PohodaConnectors.ProductImportDescriptionFrom.Description,
                         InstanceInfo.Infrastructure.LanguageManager.GetString(4560)));
                     cmbDescriptionFrom.Items.Add(new UIMappingHelper.ItemObject(
                         Quaretix.InShop.PohodaConnectors.ProductImportDescriptionFrom.None,
@@ -131,7 +130,7 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule {
                     case Quaretix.InShop.PohodaConnectors.ProductImportDescriptionFrom.Note:
                         cmbDescriptionFrom.SelectedIndex = 0;
                         break;
-                    case Quaretix.InShop.PohodaConnectors.ProductImportDescriptionFrom.Accompanying:
+                    case Quaretix.InShop.PohodaConnectors.ProductImportDescriptionFrom.Description:
                         cmbDescriptionFrom.SelectedIndex = 1;
                         break;
                     case Quaretix.InShop.PohodaConnectors.ProductImportDescriptionFrom.None:
@@ -146,7 +145,7 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule {
                         Quaretix.InShop.PohodaConnectors.ProductImportDescriptionFrom.Note,
                         InstanceInfo.Infrastructure.LanguageManager.GetString(4559)));
                     cmbEnhancedDescriptionFrom.Items.Add(new UIMappingHelper.ItemObject(
-                        Quaretix.InShop.PohodaConnectors.ProductImportDescriptionFrom.Accompanying,
+                        Quaretix.InShop.PohodaConnectors.ProductImportDescriptionFrom.Description,
                         InstanceInfo.Infrastructure.LanguageManager.GetString(4560)));
                     cmbEnhancedDescriptionFrom.Items.Add(new UIMappingHelper.ItemObject(
                         Quaretix.InShop.PohodaConnectors.ProductImportDescriptionFrom.None,
@@ -158,7 +157,7 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule {
                     case Quaretix.InShop.PohodaConnectors.ProductImportDescriptionFrom.Note:
                         cmbEnhancedDescriptionFrom.SelectedIndex = 0;
                         break;
-                    case Quaretix.InShop.PohodaConnectors.ProductImportDescriptionFrom.Accompanying:
+                    case Quaretix.InShop.PohodaConnectors.ProductImportDescriptionFrom.Description:
                         cmbEnhancedDescriptionFrom.SelectedIndex = 1;
                         break;
                         case Quaretix.InShop.PohodaConnectors.ProductImportDescriptionFrom.None:
@@ -242,19 +241,19 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule {
                 //UI mapping stuff follows
                 if (cmbAddress.Items.Count == 0) {
                     cmbAddress.Items.Add(new UIMappingHelper.ItemObject(
-                        Quaretix.InShop.PohodaConnectors.CustomerImportExportAddressFromTo.To,
+                        Quaretix.InShop.PohodaConnectors.CustomerImportExportAddressFromTo.ContactAddress,
                         InstanceInfo.Infrastructure.LanguageManager.GetString(4577)));
                     cmbAddress.Items.Add(new UIMappingHelper.ItemObject(
-                        Quaretix.InShop.PohodaConnectors.CustomerImportExportAddressFromTo.From,
+                        Quaretix.InShop.PohodaConnectors.CustomerImportExportAddressFromTo.InvoiceAddress,
                         InstanceInfo.Infrastructure.LanguageManager.GetString(4578)));
                     cmbAddress.DisplayMember = "Text";
                     cmbAddress.ValueMember = "Item";
                 }
                 switch (connectorManager.Settings.AddressFromTo) {
-                    case Quaretix.InShop.PohodaConnectors.CustomerImportExportAddressFromTo.To:
+                    case Quaretix.InShop.PohodaConnectors.CustomerImportExportAddressFromTo.ContactAddress:
                         cmbAddress.SelectedIndex = 0;
                         break;
-                    case Quaretix.InShop.PohodaConnectors.CustomerImportExportAddressFromTo.From:
+                    case Quaretix.InShop.PohodaConnectors.CustomerImportExportAddressFromTo.InvoiceAddress:
                         cmbAddress.SelectedIndex = 1;
                         break;
                     default:
@@ -342,7 +341,7 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule {
             string cellValue = e.Value as string;
             e.CellStyle.BackColor = String.IsNullOrEmpty(cellValue) || validValues.Exists(
                 delegate(Quaretix.InShop.DataConnectors.Configurations.Designer.DatabaseRow obj) {
-                    return (obj == null) ? false : obj.ExternalId == cellValue;
+                    return (obj == null) ? false : obj.Code == cellValue;
                 }) ? Color.White : Color.LightSalmon;
         }
         private void RefreshAccountingUnit() {

@@ -15,8 +15,7 @@ using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.Modules.DataConnectorModuleLibrary;
 using Quaretix.InShop.DataExchange.DataConnectors;
 using Quaretix.InShop.DataExchange.DataConnectors.Pohoda;
-using Quaretix.InShop.DataExchange.DataConnectors.UIMappingHelper;
-using Quaretix.Windows.Forms.Components;
+using static Quaretix.InShop.DataExchange.DataConnectors.UIMappingHelper;
 
 namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule
 {
@@ -195,7 +194,7 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule
 		{
 			// The background gradient uses the theme colours of the connector area and fills the
 			// whole client rectangle.
-			ColorElementData cedControlConnectorArea = ThemeColorManager.GetColorElementData(ColorElement.ConnectorArea);
+			ColorElementData cedControlConnectorArea = ThemeColorManager.GetColorElementData(ColorElement.FormGradientBackground);
 			// The brush is disposed after every paint, because a new one is created on each call.
 			using (LinearGradientBrush brush = new LinearGradientBrush(this.ClientRectangle,
 			                                                           cedControlConnectorArea.FirstColor,

@@ -9,15 +9,13 @@ using System.Windows.Forms;
 using Quaretix.InShop.Designer.Modules.DataConnectorModuleLibrary;
 using Quaretix.InShop.Designer.Modules.WizardModule;
 using Quaretix.InShop.DataExchange;
-using Quaretix.InShop.DataExchange.MainExchanger;
-using Quaretix.InShop.DbEngine;
+using static Quaretix.InShop.DataExchange.MainExchanger;
 using Quaretix.InShop.DataConnectors;
 using Quaretix.InShop.DataConnectors.DataTransformLayer;
 using Quaretix.InShop.DataConnectors.DataExchangeLayer;
 using Quaretix.InShop.DataExchange.DataConnectors.Pohoda;
 using Quaretix.InShop.DataConnectors.Log;
 using Quaretix.InShop.DataExchange.DataConnectors;
-using Quaretix.InShop.BusinessObjects;
 using Quaretix.InShop.PohodaConnectors;
 using Quaretix.InShop.DataConnectors.Log.File;
 using Quaretix.InShop.Designer.Modules.Exchange;
@@ -60,14 +58,14 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule
         DesignerInfrastructure _Infrastructure = null;
 
         bool import = false;
-        Mode importAccounts = Mode.Disable;
-        Mode importOrders = Mode.Disable;
-        Mode importProducts = Mode.Disable;
-        Mode importStore = Mode.Disable;
+        Mode importAccounts = Mode.None;
+        Mode importOrders = Mode.None;
+        Mode importProducts = Mode.None;
+        Mode importStore = Mode.None;
         bool afterImportSendToServer = false;
 
-        Mode exportAccounts = Mode.Disable;
-        Mode exportOrders = Mode.Disable;
+        Mode exportAccounts = Mode.None;
+        Mode exportOrders = Mode.None;
 
         string _runningPhase = "initialization";
         bool beforeExportDownloadFromServer = false;
@@ -125,9 +123,9 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule
         {
 
             if (ConnectorManager.Settings.ImportAccounts)
-                importAccounts = ConnectorManager.Settings.ImportAccountsChanges ? Mode.Changes : Mode.Full;
+                importAccounts = ConnectorManager.Settings.ImportAccountsChanges ? Mode.OnlyChange : Mode.All;
             if (ConnectorManager.Settings.ImportOrders)
-                importOrders = ConnectorManager.Settings.ImportOrdersChanges ? Mode.Changes : Mode.Full;
+                importOrders = ConnectorManager.Settings.ImportOrdersChanges ? Mode.OnlyChange : Mode.All;
 
             if (ConnectorManager.Settings.ImportProducts)
             {
@@ -135,26 +133,26 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule
                 // importStore is set.
                 if (ConnectorManager.Settings.ImportStore)
                 {
-                    importStore = Mode.Changes;
+                    importStore = Mode.OnlyChange;
                 }
                 else
                 {
-                    importProducts = ConnectorManager.Settings.ImportImages ? Mode.FullWithImages : Mode.Full;
+                    importProducts = ConnectorManager.Settings.ImportImages ? Mode.AllWithFiles : Mode.All;
                     // Later settings win: Mirror overrides Changes, which overrides Full, and each
                     // keeps the images choice.
                     if (ConnectorManager.Settings.ImportProductsChanges)
-                        importProducts = ConnectorManager.Settings.ImportImages ? Mode.ChangesWithImages : Mode.Changes;
+                        importProducts = ConnectorManager.Settings.ImportImages ? Mode.OnlyChangeWithFiles : Mode.OnlyChange;
                     if (ConnectorManager.Settings.ImportProductsMirror)
-                        importProducts = ConnectorManager.Settings.ImportImages ? Mode.MirrorWithImages : Mode.Mirror;
+                        importProducts = ConnectorManager.Settings.ImportImages ? Mode.AllWithFilesMirror : Mode.AllMirror;
                 }
             }
             afterImportSendToServer = ConnectorManager.Settings.AfterImportSendToServer;
             beforeExportDownloadFromServer = ConnectorManager.Settings.SynchronizeBeforeExport;
 
             if (ConnectorManager.Settings.ExportAccounts)
-                exportAccounts = ConnectorManager.Settings.ExportAccountsChanges ? Mode.Changes : Mode.Full;
+                exportAccounts = ConnectorManager.Settings.ExportAccountsChanges ? Mode.OnlyChange : Mode.All;
             if (ConnectorManager.Settings.ExportOrders)
-                exportOrders = ConnectorManager.Settings.ExportOrdersChanges ? Mode.Changes : Mode.Full;
+                exportOrders = ConnectorManager.Settings.ExportOrdersChanges ? Mode.OnlyChange : Mode.All;
 
 
             // Full order connection adds two routes to the ImportOrder channel's OrderT1 transform
@@ -167,24 +165,24 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule
                 rSubform.IsEnable = true;
                 configurationModify.addModification(new ConfigurationItemModifyAction(new IConfigurationItemTypeParam[]
                     {
-                        new IConfigurationItemTypeParam(ConfigurationItemType.Root),
-                        new IConfigurationItemTypeParam(ChannelsItemType.Root),
-                        new IConfigurationItemTypeParam(ChannelItemType.Name, "ImportOrder"),
-                        new IConfigurationItemTypeParam(ExchangeEntityItemType.TransformKey, "OrderT1"),
-                        new IConfigurationItemTypeParam(TransformItemType.Route)
-                    }, ConfigurationItemModifyActionType.Put, rSubform));
+                        new IConfigurationItemTypeParam(ConfigurationItemType.Channels),
+                        new IConfigurationItemTypeParam(ChannelsItemType.Import),
+                        new IConfigurationItemTypeParam(ChannelItemType.EntitesByName, "ImportOrder"),
+                        new IConfigurationItemTypeParam(ExchangeEntityItemType.TransfersById, "OrderT1"),
+                        new IConfigurationItemTypeParam(TransformItemType.Routes)
+                    }, ConfigurationItemModifyActionType.Add, rSubform));
 
                 Route rItem = new Route("OrderedProductAllImportDataTemplate.xslt", "OrderedProduct.xml");
                 rItem.DefaultRelationTable = "Orders";
                 rItem.IsEnable = true;
                 configurationModify.addModification(new ConfigurationItemModifyAction(new IConfigurationItemTypeParam[]
                     {
-                        new IConfigurationItemTypeParam(ConfigurationItemType.Root),
-                        new IConfigurationItemTypeParam(ChannelsItemType.Root),
-                        new IConfigurationItemTypeParam(ChannelItemType.Name, "ImportOrder"),
-                        new IConfigurationItemTypeParam(ExchangeEntityItemType.TransformKey, "OrderT1"),
-                        new IConfigurationItemTypeParam(TransformItemType.Route)
-                    }, ConfigurationItemModifyActionType.Put, rItem));
+                        new IConfigurationItemTypeParam(ConfigurationItemType.Channels),
+                        new IConfigurationItemTypeParam(ChannelsItemType.Import),
+                        new IConfigurationItemTypeParam(ChannelItemType.EntitesByName, "ImportOrder"),
+                        new IConfigurationItemTypeParam(ExchangeEntityItemType.TransfersById, "OrderT1"),
+                        new IConfigurationItemTypeParam(TransformItemType.Routes)
+                    }, ConfigurationItemModifyActionType.Add, rItem));
 
                 // ConnectorManager is already used unguarded above, so this check does not protect
                 // the Settings reads.
@@ -317,16 +315,16 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule
             _runningPhase = "Preparing LoadDataFromServer";
 
             PreExchange preExchangeSetup = new PreExchange();
-            preExchangeSetup.ExchangeMethod = EnumExchangeMethod.DownloadChangeData;
+            preExchangeSetup.ExchangeMethod = EnumExchangeMethod.DOWNLOADFROMSERVERTODB;
             // Products are always synchronised. Orders and accounts are added only when their
             // export is enabled. The flags are summed, so each enum value is expected to be a
             // distinct bit.
             preExchangeSetup.SyncAgend += (int)EnumSyncAgend.Products;
-            if (exportOrders != Mode.Disable)
+            if (exportOrders != Mode.None)
                 preExchangeSetup.SyncAgend += (int)EnumSyncAgend.Orders;
-            if (exportAccounts != Mode.Disable)
+            if (exportAccounts != Mode.None)
                 preExchangeSetup.SyncAgend += (int)EnumSyncAgend.Accounts;
-            preExchangeSetup.ExchangeMode = (int)EnumExchangeMode.IncrementalExchange;
+            preExchangeSetup.ExchangeMode = (int)Quaretix.InShop.DataTransfer.EnumExchangeMode.CHANGES;
             preExchangeSetup.ExchangeDir = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.ExecutablePath), "..\\ExchangeClient"); ;
             preExchangeSetup.PrepareExchange(getWarehouseSubdir());
 
@@ -371,7 +369,7 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule
         {
             get
             {
-                return (_InvokeInfo != null && _InvokeInfo.InvokeType == EnumExchangeInvokeType.ScheduledTask);
+                return (_InvokeInfo != null && _InvokeInfo.InvokeType == EnumExchangeInvokeType.SCHEDULED);
             }
         }
 
@@ -414,19 +412,19 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule
             Debug("UpdateDataToServer start");
 
             PreExchange preExchangeSetup = new PreExchange();
-            preExchangeSetup.ExchangeMethod = EnumExchangeMethod.UploadChangeData;
+            preExchangeSetup.ExchangeMethod = EnumExchangeMethod.UPLOADTOSERVERFROMDB;
             // The assignment, not +=, resets whatever PrepareExchange or an earlier stage left in
             // SyncAgend.
             preExchangeSetup.SyncAgend = (int)EnumSyncAgend.Products;
-            if (importOrders != Mode.Disable)
+            if (importOrders != Mode.None)
                 preExchangeSetup.SyncAgend += (int)EnumSyncAgend.Orders;
-            if (importAccounts != Mode.Disable)
+            if (importAccounts != Mode.None)
                 preExchangeSetup.SyncAgend += (int)EnumSyncAgend.Accounts;
             // ProductsStatuses is included only when products were imported in a full, changes or
             // mirror mode. Store-only runs leave importProducts at Disable.
-            if (importProducts != Mode.Disable)
+            if (importProducts != Mode.None)
                 preExchangeSetup.SyncAgend += (int)EnumSyncAgend.ProductsStatuses;
-            preExchangeSetup.ExchangeMode = (int)EnumExchangeMode.IncrementalExchange;
+            preExchangeSetup.ExchangeMode = (int)Quaretix.InShop.DataTransfer.EnumExchangeMode.CHANGES;
             preExchangeSetup.WithFiles = importProducts.ToString().Contains("WithFiles");
             preExchangeSetup.ExchangeDir = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.ExecutablePath), "..\\ExchangeClient"); ;
             preExchangeSetup.PrepareExchange(getWarehouseSubdir());
@@ -523,8 +521,8 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule
             {
                 clientControl.IDSelectedlanguage = this.Infrastructure.BusinessCore.ActiveLanguage.IDLanguage;
             }
-            clientControl.ForcedImportType = EnumImportMode.NoSelected;
-            clientControl.ExchangeMethod = import ? EnumExchangeMethod.ImportData : EnumExchangeMethod.ExportData;
+            clientControl.ForcedImportType = EnumImportMode.UNDEFINED;
+            clientControl.ExchangeMethod = import ? EnumExchangeMethod.IMPORTFROMESTOINSHOP : EnumExchangeMethod.EXPORTFROMINSHOPTOES;
 
             clientControl.WithFiles = importProducts.ToString().Contains("WithFiles");
             clientControl.CreateImportFileList = importProducts.ToString().Contains("WithFiles");
@@ -533,7 +531,7 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule
             clientControl.InputDir = connector.Configuration.Channels.Import.Locations.TargetDataLocation;
             clientControl.DestDir = connector.Configuration.Channels.Export.Locations.SourceDataLocation;
             clientControl.ImportFileRootDir = clientControl.InputDir;
-            clientControl.ExportTypeFile = EnumExchangeFile.XmlFile;
+            clientControl.ExportTypeFile = EnumExchangeFile.XML;
             clientControl.ProtocolPath = getProtocolPath();
 
             // Download and upload handlers are removed first because the same clientControl is
@@ -564,7 +562,7 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule
 
             if (import)
             {
-                ConnectorManager.GenerateInShopImportSchema(esConnectorTemplatePath, importAccounts, importOrders, importProducts, Mode.Disable);
+                ConnectorManager.GenerateInShopImportSchema(esConnectorTemplatePath, importAccounts, importOrders, importProducts, Mode.None);
                 clientControl.ImportXmlSchema = esConnectorTemplatePath;
                 connector.Configuration.Channels.Import.Locations.ESConnectorTemplatePath = esConnectorTemplatePath;
 
@@ -621,7 +619,7 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule
                 this.ExchangeWizard.DataWereChanged = true;
             // Only a successful download goes on to the ES exchange. Any other result ends the run
             // here and reports it.
-            if (args.Result == EnumFinishState.Success)
+            if (args.Result == EnumFinishState.SUCCESS)
             {
                 Debug("clientControl_OnCompletedDownloadAction: calling LoadESExchange");
                 LoadESExchange();
@@ -643,7 +641,7 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule
                 {
                     Debug("clientControl_OnCompletedDownloadAction: calling ExchangeCompleted");
                     // The phase is stamped only on Fail, naming the stage that was running.
-                    if (args.Result == EnumFinishState.Fail)
+                    if (args.Result == EnumFinishState.ABORT)
                         args.Phase = _runningPhase;
                     ExchangeCompleted(args);
                     Debug("clientControl_OnCompletedDownloadAction: after ExchangeCompleted");
@@ -682,15 +680,15 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule
                 // reported in place of the upload result, so the first failing stage is what
                 // scheduled tasks see. If the upload failed too, the import result is raised to
                 // Fail so the combined outcome is never better than either stage.
-                if (esResultData != null && esResultData.Result != EnumFinishState.MakeAction && esResultData.Result != EnumFinishState.Success)
+                if (esResultData != null && esResultData.Result != EnumFinishState.SKIPPED && esResultData.Result != EnumFinishState.SUCCESS)
                 {
                     arg = esResultData;
                     // This changes the stored esResultData object itself, not a copy, so later
                     // readers of esResultData also see Fail.
-                    if (arg.Result != EnumFinishState.Fail && args.Result == EnumFinishState.Fail)
-                        arg.Result = EnumFinishState.Fail;
+                    if (arg.Result != EnumFinishState.ABORT && args.Result == EnumFinishState.ABORT)
+                        arg.Result = EnumFinishState.ABORT;
                 }
-                else if (args.Result == EnumFinishState.Fail)
+                else if (args.Result == EnumFinishState.ABORT)
                     args.Phase = _runningPhase;
 
                 Debug("clientControl_OnCompletedUploadAction: calling ExchangeCompleted");
@@ -711,7 +709,7 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule
             // the real one and then resets the Temp stamp to MinValue. A failed import only resets
             // the Temp stamps, so the next changes-only run starts again from the last successful
             // transfer. Export runs never touch the stamps.
-            if (import ? args.Result == EnumFinishState.Success : false)
+            if (import ? args.Result == EnumFinishState.SUCCESS : false)
             {
                 foreach (ExchangeEntity item in clientControl.ESConnector.CurrentChannel.Entites)
                 {
@@ -728,7 +726,7 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule
             }
             else
             {
-                if (import ? args.Result != EnumFinishState.Success : false)
+                if (import ? args.Result != EnumFinishState.SUCCESS : false)
                 {
                     foreach (ExchangeEntity item in clientControl.ESConnector.CurrentChannel.Entites)
                     {
@@ -787,7 +785,7 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule
                         Wizard.EnableMoveToNextStep();
                     if (ExchangeCompleted != null)
                     {
-                        if (args.Result == EnumFinishState.Fail)
+                        if (args.Result == EnumFinishState.ABORT)
                             args.Phase = _runningPhase;
                         ExchangeCompleted(args);
                     }
@@ -810,7 +808,7 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule
                 // including an existing file or a missing folder, is swallowed so that logging
                 // cannot break the exchange.
                 if (!string.IsNullOrEmpty(esConnectorTemplatePath))
-                    File.Copy(esConnectorTemplatePath, Path.Combine(Path.Combine(e.LogFolder, ((int)BackupFolder.Schemes).ToString()), new FileInfo(esConnectorTemplatePath).Name));
+                    File.Copy(esConnectorTemplatePath, Path.Combine(Path.Combine(e.LogFolder, ((int)BackupFolder.Miscellaneously).ToString()), new FileInfo(esConnectorTemplatePath).Name));
                 Debug("LogManager_LogFinish: after zalohovani importniho schematu");
             }
             catch (Exception)
@@ -906,7 +904,7 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule
 
         private void Debug(string msg)
         {
-            if (_InvokeInfo != null && _InvokeInfo.InvokeType == EnumExchangeInvokeType.ScheduledTask && _debugEnabled)
+            if (_InvokeInfo != null && _InvokeInfo.InvokeType == EnumExchangeInvokeType.SCHEDULED && _debugEnabled)
             {
                 var pce = new ProgressChangedEventArgs(0, "Debug: " + msg);
                 OnProgressChanged(this, pce);
@@ -981,7 +979,7 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule
                 if (!exchangeActive && ExchangeCompleted != null)
                 {
                     ResultData arg = new ResultData();
-                    arg.Result = EnumFinishState.Fail;
+                    arg.Result = EnumFinishState.ABORT;
                     // Set to "initialization" directly rather than from _runningPhase, so startup
                     // failures are always labelled the same way.
                     arg.Phase = "initialization";

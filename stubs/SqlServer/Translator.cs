@@ -606,6 +606,14 @@ namespace SqlServerStandIn
 					return money.Value.TrimStart('$');
 				case StringLiteral text:
 					return Literal(text.Value);
+				case OdbcLiteral odbc:
+					// {ts '...'}, {d '...'}, {t '...'}: the value cast to the type the escape names
+				{
+					string value = odbc.Value;
+					if (value.IndexOf('\'') >= 0)
+						value = value.Substring(value.IndexOf('\'') + 1, value.LastIndexOf('\'') - value.IndexOf('\'') - 1);
+					return "tsql_cast(" + Literal(value) + ", " + Literal(TypeOf(odbc).ToString()) + ", -1, " + Literal(new SqlType(SqlKind.VarChar, Math.Max(1, value.Length)).ToString()) + ")";
+				}
 				case IdentifierLiteral identifier:
 					return Literal(identifier.Value);
 				case NullLiteral _:
@@ -787,6 +795,8 @@ namespace SqlServerStandIn
 					return SqlType.Money;
 				case StringLiteral text:
 					return new SqlType(text.IsNational ? SqlKind.NVarChar : SqlKind.VarChar, Math.Max(1, text.Value.Length));
+				case OdbcLiteral odbc:
+					return odbc.OdbcLiteralType == OdbcLiteralType.Guid ? SqlType.Guid : SqlType.DateTime;
 				case BinaryLiteral _:
 					return SqlType.VarBinaryMax;
 				case VariableReference variable:

@@ -182,6 +182,7 @@ namespace InShop.Tests.OrdersSettings
 			paths.Modules = ShopDatabase.ModulesDir;
 			paths.Languages = languages.LanguageDirectory;
 			paths.Log = Path.Combine(ShopDatabase.WorkDir, "Log");
+			paths.Temp = Directory.CreateDirectory(Path.Combine(ShopDatabase.WorkDir, "Temp")).FullName;
 			Manager.ModulesDirectory = paths.Modules;
 			Manager.CoreModuleName = "core";
 			Manager.OnCoreActionArrived += delegate(object sender, string methodName, ref object result, object[] parameters)
