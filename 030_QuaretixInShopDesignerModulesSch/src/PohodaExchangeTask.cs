@@ -1,5 +1,6 @@
 using Quaretix.InShop.Designer.Modules.PohodaConnectorModule;
 using Quaretix.InShop.DataExchange.DataConnectors.Pohoda;
+using Quaretix.InShop.Designer.Modules.DataConnectorModuleLibrary;
 
 namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
 {
