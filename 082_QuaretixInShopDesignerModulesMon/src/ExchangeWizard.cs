@@ -4,7 +4,6 @@ using Quaretix.InShop.Designer.Modules.DataConnectorModuleLibrary;
 using Quaretix.InShop.Designer.Modules.WizardModule;
 using Quaretix.InShop.Designer.Modules.MoneyS5ConnectorModule.Properties;
 using Quaretix.InShop.DataExchange.DataConnectors.MoneyS5;
-using Quaretix.InShop.Infrastructure.Language;
 
 namespace Quaretix.InShop.Designer.Modules.MoneyS5ConnectorModule
 {
@@ -77,18 +76,18 @@ namespace Quaretix.InShop.Designer.Modules.MoneyS5ConnectorModule
       // ViewRunning. An unknown mode adds no pages, but StartWizard is still called.
       switch (WizardMode)
       {
-        case WizardMode.ImportAndExport:
+        case WizardMode.Both:
           Text = InstanceInfo.Infrastructure.LanguageManager.GetString(4389);
           AddWizardPage(new SettingForExport());
           AddWizardPage(new SettingForImport());
           AddWizardPage(new ViewRunning(false));
           break;
-        case WizardMode.OnlyImport:
+        case WizardMode.Import:
           Text = InstanceInfo.Infrastructure.LanguageManager.GetString(4390);
           AddWizardPage(new SettingForImport());
           AddWizardPage(new ViewRunning(true));
           break;
-        case WizardMode.OnlyExport:
+        case WizardMode.Export:
           Text = InstanceInfo.Infrastructure.LanguageManager.GetString(4391);
           AddWizardPage(new SettingForExport());
           AddWizardPage(new ViewRunning(false));

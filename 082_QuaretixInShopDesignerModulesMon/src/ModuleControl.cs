@@ -143,7 +143,7 @@ namespace Quaretix.InShop.Designer.Modules.MoneyS5ConnectorModule
                 tsbExport.Enabled = false;
                 tsbImport.Enabled = false;
                 tsbConvert.Enabled = false;
-                showWarning(DCWarningSetupEnum.SetupMissing);
+                showWarning(DCWarningSetupEnum.MainSetupMissing);
             }
             else
             {
@@ -155,7 +155,7 @@ namespace Quaretix.InShop.Designer.Modules.MoneyS5ConnectorModule
                     tsbExport.Enabled = false;
                     tsbImport.Enabled = false;
                     tsbConvert.Enabled = true;
-                    showWarning(DCWarningSetupEnum.ConvertOldConnector);
+                    showWarning(DCWarningSetupEnum.ConvertRequired);
                 }
                 else
                 {
@@ -202,12 +202,12 @@ namespace Quaretix.InShop.Designer.Modules.MoneyS5ConnectorModule
             warningControl.Visible = true;
             switch (warning)
             {
-                case DCWarningSetupEnum.SetupMissing:
+                case DCWarningSetupEnum.MainSetupMissing:
                     warningControl.Caption = getText("captionMainSetupMissing", "Chybí základní údaje propojení");
                     warningControl.Message = getText("msgMainSetupMissing", "Nejsou zadány všechny údaje pro propojení s DB JetSoft Money S5 nebo jsou chybné.");
                     break;
 
-                case DCWarningSetupEnum.ConvertOldConnector:
+                case DCWarningSetupEnum.ConvertRequired:
                     warningControl.Caption = getText("captionConvertRequired", "Nebyl proveden přechod ze starého propojení");
                     warningControl.Message = getText("msgConvertRequired", "Je zapotřebí provést přechod ze starého propojení nebo v průvodci přechodem zvolit, že nebylo staré propojení používáno.");
                     break;

@@ -47,7 +47,7 @@ namespace Quaretix.InShop.Designer.Modules.MoneyS5ConnectorModule
 		{
 			get
 			{
-				return DesignerModuleInstanceType.Singleton;
+				return DesignerModuleInstanceType.SingleMode;
 			}
 		}
 
@@ -58,7 +58,7 @@ namespace Quaretix.InShop.Designer.Modules.MoneyS5ConnectorModule
 		{
 			get
 			{
-				return DesignerModuleLayoutType.Middle;
+				return DesignerModuleLayoutType.ClientArea;
 			}
 		}
 

@@ -6,7 +6,6 @@ using Quaretix.InShop.DataConnectors;
 using Quaretix.InShop.DataConnectors.Log;
 using Quaretix.InShop.DataExchange.DataConnectors;
 using Quaretix.InShop.Designer.Modules.WizardModule;
-using Quaretix.InShop.Infrastructure.Language;
 using EventArgsSetCountConvert = Quaretix.InShop.DataExchange.DataConnectors.DataConnectorConvertor.EventArgsSetCountConvert;
 
 namespace Quaretix.InShop.Designer.Modules.MoneyS5ConnectorModule.DataConvertorWizard
@@ -163,7 +162,7 @@ namespace Quaretix.InShop.Designer.Modules.MoneyS5ConnectorModule.DataConvertorW
 
                   if (e.IsSuccess)
                   {
-                    state = States.Complete;
+                    state = States.Success;
                     // On success the wizard moves on to the page named by MainNextPageKey.
                     dlgProgress = new ProgressDelegate(_wizard.MoveToNextStep);
                     Invoke(dlgProgress);
@@ -171,7 +170,7 @@ namespace Quaretix.InShop.Designer.Modules.MoneyS5ConnectorModule.DataConvertorW
                   }
                   else
                   {
-                    state = States.Error;
+                    state = States.Failed;
                     var dlgExeption = new ProgressDelegateExeption(ShowException);
                     Invoke(dlgExeption, e.Exception);
                   }
