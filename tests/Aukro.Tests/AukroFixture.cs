@@ -151,7 +151,7 @@ namespace InShop.Tests.Aukro
 			}
 			using (DBEngine db = new DBEngine(ConnectionString(DatabaseName)))
 			{
-				foreach (string script in new string[] { "objectsdb.sql", "fulltextdb.sql", "aukro.sql" })
+				foreach (string script in new string[] { "objectsdb.sql", "fulltextdb.sql" })
 					foreach (string batch in Batches(Path.Combine(upgradeDB, script)))
 						db.ExecuteNonQuery(CommandType.Text, batch);
 				XmlDocument types = new XmlDocument();
