@@ -12,7 +12,6 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
     using Quaretix.InShop.Designer.Modules.Exchange;
   using Quaretix.InShop.Designer.Modules.Menu;
   using Quaretix.InShop.Designer.Modules.Products;
-  using Quaretix.InShop.Designer.Products.Codebooks;
   using Quaretix.InShop.DataExchange;
   using Quaretix.InShop.Modules.Aukro;
 
@@ -193,12 +192,12 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
       {
         exchangeForm = new ExchangeForm();
         exchangeForm.ExchangeClientControl.OnCompletedAction += new ExchangeClientControl.CompletedAction(DownloadCompleted);
-        exchangeForm.ExchangeClientControl.ExchangeMethod = EnumExchangeMethod.Import;
+        exchangeForm.ExchangeClientControl.ExchangeMethod = EnumExchangeMethod.DOWNLOADFROMSERVERTODB;
         exchangeForm.ExchangeClientControl.ExchangeType = "AUCTIONDEALS";
         if (AllDeals)
-          exchangeForm.ExchangeClientControl.ExchangeMode = EnumExchangeMode.Full;
+          exchangeForm.ExchangeClientControl.ExchangeMode = (int)Quaretix.InShop.DataTransfer.EnumExchangeMode.ALL;
         else
-          exchangeForm.ExchangeClientControl.ExchangeMode = EnumExchangeMode.Update;
+          exchangeForm.ExchangeClientControl.ExchangeMode = (int)Quaretix.InShop.DataTransfer.EnumExchangeMode.CHANGES;
         // The protocol file is kept in the local user folder. The import schema is read from the
         // ExchangeClient folder next to the executable's folder.
         exchangeForm.ExchangeClientControl.ProtocolPath = Path.Combine(InstanceInfo.Infrastructure.DesignerPaths.LocalUser, "ExchangeProtocol.xml");
@@ -257,16 +256,16 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
         bool hasError = false;
         switch (Args.Result)
         {
-          case EnumFinishState.Completed:
+          case EnumFinishState.SUCCESS:
             message = InstanceInfo.Infrastructure.LanguageManager.GetString(4265);
             icon = MessageBoxIcon.Information;
             break;
-          case EnumFinishState.CompletedWithErrors:
+          case EnumFinishState.WITHERRORS:
             message = InstanceInfo.Infrastructure.LanguageManager.GetString(4266);
             iszip = false;
             icon = MessageBoxIcon.Error;
             break;
-          case EnumFinishState.Failed:
+          case EnumFinishState.ABORT:
             if (Args.Error != null)
               message = InstanceInfo.Infrastructure.LanguageManager.GetString(4267) + "\n" + Args.Error.Message;
             else
@@ -292,7 +291,7 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
         InstanceInfo.Instance.UpdateProvidersData();
         // Only a clean completion gets a plain message box. Every other result opens ResultForm,
         // which shows the protocol file.
-        if (Args.Result == EnumFinishState.Completed)
+        if (Args.Result == EnumFinishState.SUCCESS)
           MessageBox.Show(message, InstanceInfo.Infrastructure.LanguageManager.GetString(2211), MessageBoxButtons.OK, icon);
         else
           ResultForm.ShowForm(Application.ProductName, message, iszip, hasError, null, protocolPath, icon);

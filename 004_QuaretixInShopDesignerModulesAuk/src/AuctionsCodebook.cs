@@ -11,12 +11,10 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
     using Quaretix.InShop.DataExchange;
     using Quaretix.InShop.Designer.Codebooks;
     using Quaretix.InShop.Designer.GUI.Dialogs;
-    using Quaretix.InShop.Designer.GUI.Forms;
     using Quaretix.InShop.Designer.Modules.Aukro.Controls;
     using Quaretix.InShop.Designer.Modules.Aukro.Properties;
     using Quaretix.InShop.Designer.Modules.Exchange;
     using Quaretix.InShop.Designer.Printing;
-    using Quaretix.InShop.Designer.Products;
     using Quaretix.InShop.Designer.WaitForm;
     using Quaretix.InShop.Modules;
     using Quaretix.InShop.Modules.Aukro;
@@ -161,37 +159,37 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
                 // The status buttons are joined with OR under the filter root. Checking several
                 // buttons widens the result, and when no button is checked no status filter is
                 // added, so every status is shown.
-                FilterBindOperator fbo = ((FilterBindOperator)DataCollection.BasicCollection.DynamicSql.FilterRoot).AddFilterOperator(EnumBindOperator.OperatorOR);
+                FilterBindOperator fbo = ((FilterBindOperator)DataCollection.BasicCollection.DynamicSql.FilterRoot).AddFilterOperator(EnumBindOperator.OR);
                 WhereFilterValue wfv ;
                 if (btnPreparing.Checked)
                 {
                     wfv = fbo.AddFilterValue(InstanceInfo.Infrastructure.BusinessCore.Config.GetConstraint("status"));
-                    wfv.CompareOperator = EnumCompareOperator.CompareOperatorEqual;
+                    wfv.CompareOperator = EnumCompareOperator.ISEQUAL;
                     wfv.Value = Auction.STATUSPREPARING;
                     // An auction whose status is null counts as preparing, so a second IsNull test
                     // sits next to the equality test. The Value assigned with IsNull takes no part
                     // in the comparison.
                     wfv = fbo.AddFilterValue(InstanceInfo.Infrastructure.BusinessCore.Config.GetConstraint("status"));
-                    wfv.CompareOperator = EnumCompareOperator.CompareOperatorIsNull;
+                    wfv.CompareOperator = EnumCompareOperator.ISNULL;
                     wfv.Value = Auction.STATUSPREPARING;
                 }
                 if (btnFinished.Checked)
                 {
                     wfv = fbo.AddFilterValue(InstanceInfo.Infrastructure.BusinessCore.Config.GetConstraint("status"));
                     wfv.Value = Auction.STATUSFINISHED;
-                    wfv.CompareOperator = EnumCompareOperator.CompareOperatorEqual;
+                    wfv.CompareOperator = EnumCompareOperator.ISEQUAL;
                 }
                 if (btnWaiting.Checked)
                 {
                     wfv = fbo.AddFilterValue(InstanceInfo.Infrastructure.BusinessCore.Config.GetConstraint("status"));
                     wfv.Value = Auction.STATUSWATING;
-                    wfv.CompareOperator = EnumCompareOperator.CompareOperatorEqual;
+                    wfv.CompareOperator = EnumCompareOperator.ISEQUAL;
                 }
                 if (btnPublished.Checked)
                 {
                     wfv = fbo.AddFilterValue(InstanceInfo.Infrastructure.BusinessCore.Config.GetConstraint("status"));
                     wfv.Value = Auction.STATUSPUBLISHED;
-                    wfv.CompareOperator = EnumCompareOperator.CompareOperatorEqual;
+                    wfv.CompareOperator = EnumCompareOperator.ISEQUAL;
                 }
             }
 
@@ -547,12 +545,12 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
                             string s = InstanceInfo.Infrastructure.LanguageManager.GetString(4235);
                             // After Yes-all or No-all the stored answer is reused, so the user is
                             // asked no further questions for the rest of this loop.
-                            if (dlgRes != MemoryDialogResult.YesAll && dlgRes != MemoryDialogResult.NoAll)
+                            if (dlgRes != MemoryDialogResult.YesToAll && dlgRes != MemoryDialogResult.NoToAll)
                             {
                                 s = string.Format(s, selectedAuction.Product.Name);
-                                dlgRes = StandardHTMLDialog.Show(Application.ProductName, s, MemoryBoxButtons.YesNoYesAllNoAll, (Icon)null, MessageBoxIcon.Asterisk);
+                                dlgRes = StandardHTMLDialog.Show(Application.ProductName, s, MemoryBoxButtons.YesNoAll, (Icon)null, MessageBoxIcon.Asterisk);
                             }
-                            if (dlgRes == MemoryDialogResult.No || dlgRes == MemoryDialogResult.NoAll)
+                            if (dlgRes == MemoryDialogResult.No || dlgRes == MemoryDialogResult.NoToAll)
                                 allowSave = false;
                         }
                         if (allowSave)
@@ -578,7 +576,7 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
        
  
                 
-                AukroMasterEditForm f = new AukroMasterEditForm(this.GetType().Name, Infrastructure, Infrastructure.InterModuleMethodInvoker, EditorModes.AddNewItem);
+                AukroMasterEditForm f = new AukroMasterEditForm(this.GetType().Name, Infrastructure, Infrastructure.InterModuleMethodInvoker, EditorModes.Add);
                 f.Codebook = this;
                 f.DataCollection = this.DataCollection;
                 // The form receives a ready clone through ActualItem, so it must not create an
@@ -772,10 +770,10 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
 
                 exchangeForm = new ExchangeForm();
                 exchangeForm.ExchangeClientControl.OnCompletedAction += new DataExchange.ExchangeClientControl.CompletedAction(ExchangeCompleted);
-                exchangeForm.ExchangeClientControl.ExchangeMethod = EnumExchangeMethod.Local;
+                exchangeForm.ExchangeClientControl.ExchangeMethod = EnumExchangeMethod.UPLOADAUCTIONS;
                 // Publishing runs as a local exchange that exports through auctions.xml. The
                 // result comes back asynchronously in ExchangeCompleted.
-                exchangeForm.ExchangeClientControl.ForcedImportType = DataExchange.EnumImportMode.ResetAndDeleteFromConfig;
+                exchangeForm.ExchangeClientControl.ForcedImportType = DataExchange.EnumImportMode.ALL;
                 exchangeForm.ExchangeClientControl.ProtocolPath = Path.Combine(InstanceInfo.Infrastructure.DesignerPaths.LocalUser, "ExchangeProtocol.xml");
                 exchangeForm.ExchangeClientControl.ExportXmlSchema = Path.Combine(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "..\\ExchangeClient"), "auctions.xml");
 
@@ -810,8 +808,8 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
             {
                 exchangeForm = new ExchangeForm();
                 exchangeForm.ExchangeClientControl.OnCompletedAction += new DataExchange.ExchangeClientControl.CompletedAction(DownloadCompleted);
-                exchangeForm.ExchangeClientControl.ExchangeMethod = EnumExchangeMethod.WithServer;
-                exchangeForm.ExchangeClientControl.ExchangeMode = (EnumExchangeMode)ExchangeModeServer.DownloadAll;
+                exchangeForm.ExchangeClientControl.ExchangeMethod = EnumExchangeMethod.DOWNLOADFROMSERVERTODB;
+                exchangeForm.ExchangeClientControl.ExchangeMode = (int)Quaretix.InShop.DataTransfer.EnumExchangeMode.ALL;
                 exchangeForm.ExchangeClientControl.ExchangeType = "AUCTIONS";
                 exchangeForm.ExchangeClientControl.ProtocolPath = Path.Combine(InstanceInfo.Infrastructure.DesignerPaths.LocalUser, "ExchangeProtocol.xml");
                 exchangeForm.ExchangeClientControl.ImportXmlSchema = Path.Combine(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "..\\ExchangeClient"), "auctions_import.xml");
@@ -849,16 +847,16 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
 
                 switch (Args.Result)
                 {
-                    case DataExchange.EnumFinishState.ActionCompleted:
+                    case DataExchange.EnumFinishState.SUCCESS:
                         message = InstanceInfo.Infrastructure.LanguageManager.GetString(4190);
                         icon = MessageBoxIcon.Information;
                         break;
-                    case DataExchange.EnumFinishState.ConfigError:
+                    case DataExchange.EnumFinishState.WITHERRORS:
                         message = InstanceInfo.Infrastructure.LanguageManager.GetString(4191);
                         showForm = false;
                         icon = MessageBoxIcon.Error;
                         break;
-                    case DataExchange.EnumFinishState.Error:
+                    case DataExchange.EnumFinishState.ABORT:
                         if (Args.Error != null)
                             message = InstanceInfo.Infrastructure.LanguageManager.GetString(4193) + "\n" + Args.Error.Message;
                         else
@@ -880,7 +878,7 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
                 DisposeExchangeForm();
 
 
-                if (Args.Result == DataExchange.EnumFinishState.ActionCompleted)
+                if (Args.Result == DataExchange.EnumFinishState.SUCCESS)
                     MessageBox.Show(message, InstanceInfo.Infrastructure.LanguageManager.GetString(2211), MessageBoxButtons.OK, icon);
 
                 else
@@ -905,16 +903,16 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
 
                 switch (Args.Result)
                 {
-                    case DataExchange.EnumFinishState.ActionCompleted:
+                    case DataExchange.EnumFinishState.SUCCESS:
                         message = InstanceInfo.Infrastructure.LanguageManager.GetString(4265);
                         icon = MessageBoxIcon.Information;
                         break;
-                    case DataExchange.EnumFinishState.ConfigError:
+                    case DataExchange.EnumFinishState.WITHERRORS:
                         message = InstanceInfo.Infrastructure.LanguageManager.GetString(4266);
                         icon = MessageBoxIcon.Error;
                         showForm = false;
                         break;
-                    case DataExchange.EnumFinishState.Error:
+                    case DataExchange.EnumFinishState.ABORT:
                         if (Args.Error != null)
                             message = InstanceInfo.Infrastructure.LanguageManager.GetString(4267) + "\n" + Args.Error.Message;
                         else
@@ -937,7 +935,7 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
                 InstanceInfo.Instance.AuctionProvider = InstanceInfo.Instance.AukroModule.GetAukroczProvider();
                 InstanceInfo.Instance.UpdateProvidersData();
                 
-                if (Args.Result == DataExchange.EnumFinishState.ActionCompleted)
+                if (Args.Result == DataExchange.EnumFinishState.SUCCESS)
                     MessageBox.Show(message, InstanceInfo.Infrastructure.LanguageManager.GetString(2211), MessageBoxButtons.OK, icon);
                 else
                 {
@@ -1097,7 +1095,7 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
                         // Only buy-now auctions in preparation take the product's auction price.
                         // Any others in the selection are skipped, and processed counts only the
                         // updated ones.
-                        if (auction.GetAuctionType() == AuctionProvider.AUCTIONTYPEENUM.OnlyForBuyNow)
+                        if (auction.GetAuctionType() == AuctionProvider.AUCTIONTYPEENUM.BUYNOW)
                         {
                             auction.BuyNowPrice = auction.Product.AuctionPrice;
                             auction.Save();
@@ -1132,7 +1130,7 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
                     auction = DataCollection[DataGrid.SelectedRows[i].Index] as Auction;
                     if (auction.Status == Auction.STATUSPREPARING)
                     {
-                        if (auction.GetAuctionType() == AuctionProvider.AUCTIONTYPEENUM.OnlyForBuyNow)
+                        if (auction.GetAuctionType() == AuctionProvider.AUCTIONTYPEENUM.BUYNOW)
                         {
                             // The starting amount is the stock cast to int, with a minimum of 1.
                             // For example, a stock of 0 or 0.5 gives 1, and a stock of 7.9 gives
@@ -1901,7 +1899,7 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
             {
                 
                 case Auction.STATUSPUBLISHED:
-                    e.GridViewCellPaintingEventArgs.CellStyle.BackColor = ThemeColorManager.GetColorElementData(ColorElement.Aukce_Publikovane_Pozadi).FirstColor;
+                    e.GridViewCellPaintingEventArgs.CellStyle.BackColor = ThemeColorManager.GetColorElementData(ColorElement.OrderStatePROCESSING).FirstColor;
                     if (id == 0)
                     {
                         e.ImageList = imageList;
@@ -1910,7 +1908,7 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
                     break;
 
                 case Auction.STATUSFINISHED:
-                    e.GridViewCellPaintingEventArgs.CellStyle.BackColor = ThemeColorManager.GetColorElementData(ColorElement.Aukce_Zrusene_Pozadi).FirstColor;
+                    e.GridViewCellPaintingEventArgs.CellStyle.BackColor = ThemeColorManager.GetColorElementData(ColorElement.OrderStateCANCELLED).FirstColor;
                     if (id == 0)
                     {
                         e.ImageList = imageList;
@@ -1919,7 +1917,7 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
                 break;
                     
                 case Auction.STATUSWATING:
-                    e.GridViewCellPaintingEventArgs.CellStyle.BackColor = ThemeColorManager.GetColorElementData(ColorElement.Aukce_Pripravene_Pozadi).FirstColor;
+                    e.GridViewCellPaintingEventArgs.CellStyle.BackColor = ThemeColorManager.GetColorElementData(ColorElement.OrderStateACCEPTED).FirstColor;
                     if (id == 0)
                     {
 
@@ -1930,7 +1928,7 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
                 default:
                     // Preparing and unknown statuses use the published background colour with the
                     // preparing icon at index 4.
-                    e.GridViewCellPaintingEventArgs.CellStyle.BackColor = ThemeColorManager.GetColorElementData(ColorElement.Aukce_Publikovane_Pozadi).FirstColor;
+                    e.GridViewCellPaintingEventArgs.CellStyle.BackColor = ThemeColorManager.GetColorElementData(ColorElement.OrderStatePROCESSING).FirstColor;
                     if (id == 0)
                     {
 
@@ -2007,12 +2005,12 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
                             if (InstanceInfo.Instance.AuctionProvider.ProductInActiveAuction(prod.IDProduct))
                             {
                                 string s = InstanceInfo.Infrastructure.LanguageManager.GetString(4235);
-                                if (dlgRes != MemoryDialogResult.YesAll && dlgRes != MemoryDialogResult.NoAll)
+                                if (dlgRes != MemoryDialogResult.YesToAll && dlgRes != MemoryDialogResult.NoToAll)
                                 {
                                     s = string.Format(s, prod.Name);
-                                    dlgRes = StandardHTMLDialog.Show(Application.ProductName, s, MemoryBoxButtons.YesNoYesAllNoAll, (Icon)null, MessageBoxIcon.Asterisk);
+                                    dlgRes = StandardHTMLDialog.Show(Application.ProductName, s, MemoryBoxButtons.YesNoAll, (Icon)null, MessageBoxIcon.Asterisk);
                                 }
-                                if (dlgRes == MemoryDialogResult.No || dlgRes == MemoryDialogResult.NoAll)
+                                if (dlgRes == MemoryDialogResult.No || dlgRes == MemoryDialogResult.NoToAll)
                                     allowSave = false;
 
                             }
@@ -2038,7 +2036,7 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
             
             f1.Codebook = this;
             f1.DataCollection = this.DataCollection;
-            if (!(editorMode == EditorModes.AddNewItem))
+            if (!(editorMode == EditorModes.Add))
                 f1.Index = index;
             f1.ClientUserControl = aukceItemEdit;
             return f1;

@@ -4,29 +4,18 @@ using System.Text;
 using System.Windows.Forms;
 using System.ComponentModel;
 
-using Quaretix.InShop.FileProcessing;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.Designer.Codebooks;
-using Quaretix.InShop.Designer.Dialogs;
-using Quaretix.InShop.Designer.Fields;
 
 using Quaretix.InShop.Designer.GUI.Dialogs;
-using Quaretix.InShop.Designer.GUI.SearchEngine;
-using Quaretix.InShop.Designer.Modules.Print;
 
-using Quaretix.InShop.FileProcessing.Schemes;
 using Gui = Quaretix.InShop.Designer.GUI;
-using Zdata = Quaretix.InShop.Data;
 using Quaretix.InShop.Designer.GUI.Components;
-using Quaretix.InShop.Designer.GUI.Components.Grid;
 
 
 using Quaretix.InShop.Modules;
 using Quaretix.InShop.Modules.Aukro;
 using Quaretix.InShop.Designer.Modules.Aukro.Controls;
-using Quaretix.InShop.Designer.GUI.Components.HtmlTranslation;
-using Quaretix.InShop.Designer.Modules.Mediaserver;
-using Quaretix.InShop.Designer.Modules.Status;
 
 namespace Quaretix.InShop.Designer.Modules.Aukro
 {
@@ -86,7 +75,7 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
             {
                 // If an editor for this row's key is already open, it is restored and brought
                 // forward. Returning null prevents a second editor for the same auction.
-                MasterEditForm host = GetOpenedMasterForm(DataCollection[index].PrimaryKey);
+                MasterEditForm host = GetOpenedMasterForm((DataCollection[index] as BaseBusinessObject).PrimaryKey);
 
                 if (host != null)
                 {

@@ -3,7 +3,6 @@ using System.Text;
 using System.Windows.Forms;
 using Quaretix.InShop.Designer;
 using Quaretix.InShop.Designer.Codebooks;
-using Quaretix.InShop.Designer.Interfaces;
 using Quaretix.InShop.Modules;
 using Quaretix.InShop.Modules.Aukro;
 

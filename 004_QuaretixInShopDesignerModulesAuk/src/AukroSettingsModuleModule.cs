@@ -28,12 +28,12 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
 		{
 			get 
 			{  
-				return DesignerModuleInstanceType.Singleton;
+				return DesignerModuleInstanceType.SingleMode;
 			}
 		}
 		public DesignerModuleLayoutType LayoutType
 		{
-			get { return DesignerModuleLayoutType.SingleTabExpandable; }
+			get { return DesignerModuleLayoutType.ClientArea; }
 		}
 
 		public UserControl ClientInstance

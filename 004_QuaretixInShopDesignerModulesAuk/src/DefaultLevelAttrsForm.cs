@@ -9,9 +9,7 @@ using Quaretix.InShop.Modules.Aukro;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.Designer.Modules.Aukro.Controls;
 using Quaretix.InShop.Designer.GUI.Dialogs;
-using Quaretix.InShop.Designer.Fields;
 using Quaretix.InShop.Designer.Codebooks;
-using Quaretix.InShop.Designer.Dialogs;
 
 namespace Quaretix.InShop.Designer.Modules.Aukro
 {

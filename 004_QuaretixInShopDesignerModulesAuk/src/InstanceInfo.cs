@@ -1,5 +1,4 @@
 using Quaretix.InShop.Designer.Modules.Aukro.Controls;
-using Quaretix.InShop.Components.DB;
 
 namespace Quaretix.InShop.Designer.Modules.Aukro
 {

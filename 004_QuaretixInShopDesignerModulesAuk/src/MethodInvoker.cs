@@ -8,7 +8,6 @@
 using Quaretix.InShop.Designer.GUI.Dialogs;
   using Quaretix.InShop.Designer.Modules.Actions;
   using Quaretix.InShop.Designer.Modules.Menu;
-  using Quaretix.InShop.Designer.Products.Codebooks;
   using Quaretix.InShop.Designer.WaitForm;
 using Quaretix.InShop.Modules;
 using Quaretix.InShop.Modules.Aukro;
@@ -129,14 +128,14 @@ using Quaretix.InShop.Modules.Aukro;
               string Msg= InstanceInfo.Infrastructure.LanguageManager.GetString(4235);
               // Once the user answers "yes to all" or "no to all", the question is not asked again
               // and that answer applies to the rest.
-              if (dlgMsg != MemoryDialogResult.AllYes && dlgMsg != MemoryDialogResult.AllNo)
+              if (dlgMsg != MemoryDialogResult.YesToAll && dlgMsg != MemoryDialogResult.NoToAll)
               {
                 Msg = string.Format(Msg, CurrentProduct.Name);
-                dlgMsg = StandardHTMLDialog.Show(Application.ProductName, Msg, MemoryBoxButtons.YesNoAllYesAll, null, MessageBoxIcon.Information);
+                dlgMsg = StandardHTMLDialog.Show(Application.ProductName, Msg, MemoryBoxButtons.YesNoAll, null, MessageBoxIcon.Information);
               }
               // A plain Yes or No applies only to the current product. The next product in an
               // active auction asks again.
-              if (dlgMsg == MemoryDialogResult.No || dlgMsg == MemoryDialogResult.AllNo)
+              if (dlgMsg == MemoryDialogResult.No || dlgMsg == MemoryDialogResult.NoToAll)
                 allowCreation = false;
             }
             if(allowCreation)

@@ -142,16 +142,16 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
             try
             {
                 if ((sender as PictureBox).Name == "picEditCommonProperties")
-                    codebook.EditItemProperties(Quaretix.InShop.Designer.DesignerGlobalConstants.Constants.EnumEditItemProperty.ebpCommon);
+                    codebook.EditItemProperties(Quaretix.InShop.Designer.DesignerGlobalConstants.Constants.EnumEditItemProperty.EditCommon);
 
                 if ((sender as PictureBox).Name == "picEditAuctionState")
-                    codebook.EditItemProperties(Quaretix.InShop.Designer.DesignerGlobalConstants.Constants.EnumEditItemProperty.ebpCommon);
+                    codebook.EditItemProperties(Quaretix.InShop.Designer.DesignerGlobalConstants.Constants.EnumEditItemProperty.EditCommon);
 
                 if ((sender as PictureBox).Name == "picEditDescription")
-                    codebook.EditItemProperties(Quaretix.InShop.Designer.DesignerGlobalConstants.Constants.EnumEditItemProperty.ebpCommon);
+                    codebook.EditItemProperties(Quaretix.InShop.Designer.DesignerGlobalConstants.Constants.EnumEditItemProperty.EditCommon);
 
                 if ((sender as PictureBox).Name == "picEditPicture")
-                    codebook.EditItemProperties(Quaretix.InShop.Designer.DesignerGlobalConstants.Constants.EnumEditItemProperty.ebpImage);
+                    codebook.EditItemProperties(Quaretix.InShop.Designer.DesignerGlobalConstants.Constants.EnumEditItemProperty.EditPictures);
             }
             catch (Exception ex)
             {
@@ -255,7 +255,7 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
                     MessageBoxButtons.OK);
             else if (errType == EnumInstallErr.EMPTYAUKROLOGIN)
                 Quaretix.InShop.Designer.GUI.Dialogs.StandardHTMLDialog.Show(Application.ProductName,
-                    InstanceInfo.Infrastructure.LanguageManager.GetString(4276),
+                    InstanceInfo.Infrastructure.LanguageManager.GetString(4279),
                     MessageBoxButtons.OK);
             else if (errType == EnumInstallErr.INVALIDSHOPURL || errType == EnumInstallErr.SHOPNOTENABLED)
                 Quaretix.InShop.Designer.GUI.Dialogs.StandardHTMLDialog.Show(Application.ProductName,

@@ -103,7 +103,7 @@ namespace InShop.Tests.Aukro
 
 		/// <summary>
 		/// The shop database made once on the SQL Server stand-in the way the installer makes it
-		/// (installdb.sql, objectsdb.sql, start and basic data) with the auction module's aukro.sql
+		/// (installdb.sql, objectsdb.sql, start and basic data) with the auction module's tables
 		/// and its provider, and a business core logged in as the demo administrator in the
 		/// "Server" nest, as the Designer works.
 		/// </summary>

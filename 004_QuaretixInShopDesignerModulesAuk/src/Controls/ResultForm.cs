@@ -7,10 +7,9 @@ using System.Windows.Forms;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.DataExchange;
 using Quaretix.InShop.Designer.Codebooks;
-using Quaretix.InShop.Designer.Infrastructure;
-using Quaretix.InShop.Misc.General.Dialogs;
 using Quaretix.InShop.Modules;
 using Quaretix.InShop.Modules.Aukro;
+using Quaretix.InShop.Designer.Modules.Exchange;
 
 namespace Quaretix.InShop.Designer.Modules.Aukro.Controls {
 

@@ -63,7 +63,7 @@ namespace Quaretix.InShop.Designer.Modules.Aukro.Controls
 			this.txValue.ForeColor = System.Drawing.SystemColors.GrayText;
 			this.txValue.IgnoreDecimalSeparator = false;
 			this.txValue.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
-			this.txValue.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+			this.txValue.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
 			this.txValue.LabelSpacing = 3;
 			this.txValue.LabelText = "LabeledCurrencyEdit";
 			this.txValue.Location = new System.Drawing.Point(16, 19);

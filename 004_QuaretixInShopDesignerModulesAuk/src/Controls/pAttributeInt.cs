@@ -4,7 +4,6 @@ namespace Quaretix.InShop.Designer.Modules.Aukro.Controls
     using System.ComponentModel;
     using System.Drawing;
     using System.Windows.Forms;
-    using Quaretix.InShop.Infrastructure.Interface;
     using Quaretix.InShop.Misc.Xml;
     using Quaretix.InShop.Modules.Aukro;
     using Quaretix.InShop.Designer.GUI.Components;

@@ -47,7 +47,7 @@ namespace Quaretix.InShop.Designer.Modules.Aukro.Controls
             this.txValue.AcceptsReturn = true;
             this.txValue.AcceptsTab = true;
             this.txValue.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
-            this.txValue.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
+            this.txValue.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Above;
             this.txValue.LabelSpacing = 3;
             this.txValue.LabelText = "AVLabeledEdit";
             this.txValue.Location = new System.Drawing.Point(16, 29);
