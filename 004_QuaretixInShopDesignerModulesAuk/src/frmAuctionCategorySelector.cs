@@ -45,8 +45,12 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
 
         public Quaretix.InShop.Modules.Aukro.AuctionCategory GetSelectedLevel()
         {
-            return this.categoryTreeView.GetSelectedCategory();
+            // The category chosen in AfterSelect: the tree's selection is not kept once the dialog
+            // has closed (Mono).
+            return selectedCategory;
         }
+
+        private Quaretix.InShop.Modules.Aukro.AuctionCategory selectedCategory;
 
         private void CategoryTreeView_AfterSelect(object sender, TreeViewEventArgs e)
         {
@@ -54,6 +58,7 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
             try
             {
                 Quaretix.InShop.Modules.Aukro.AuctionCategory category = this.categoryTreeView.GetSelectedCategory();
+                selectedCategory = category;
                 if (category != null)
                 {
                     // A category with child nodes cannot be chosen; OK is enabled only for a leaf

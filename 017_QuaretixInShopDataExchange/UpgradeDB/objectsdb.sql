@@ -2662,6 +2662,9 @@ SET NOCOUNT ON
 
 	/* the web shop's start data (layout, catalogue, profile) */
 	EXEC [dbo].[spInsertShopStartData]
+
+	/* the auction site's account of the auction module (003) */
+	EXEC [dbo].[spInstallAukroProvider]
 GO
 
 /* =============================================================================================

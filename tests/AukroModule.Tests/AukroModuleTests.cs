@@ -1,0 +1,162 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+using System.Linq;
+using System.Windows.Forms;
+using Quaretix.InShop.BusinessLayer;
+using Quaretix.InShop.Designer.GUI.Dialogs;
+using Quaretix.InShop.Modules.Aukro;
+using Xunit;
+
+namespace InShop.Tests.AukroModule
+{
+	/// <summary>
+	/// The auction module's jobs in the Designer: its agendas opened from their tree items, auctions made from
+	/// products for the products module, the deals of the site, and the checks of the shop's settings on opening.
+	/// </summary>
+	[Collection("Aukro designer")]
+	public class AukroModuleTests
+	{
+		public const string Seller = "inshop-test";
+		readonly AukroDesigner designer;
+
+		public AukroModuleTests(AukroDesigner designer)
+		{
+			this.designer = designer;
+		}
+
+		Product SeededProduct(int index)
+		{
+			using (SqlConnection connection = new SqlConnection(AukroDesigner.ConnectionString(AukroDesigner.DatabaseName)))
+			using (SqlCommand command = new SqlCommand("SELECT intIDProduct FROM Product ORDER BY intIDProduct", connection))
+			{
+				connection.Open();
+				using (SqlDataReader reader = command.ExecuteReader())
+				{
+					for (int i = 0; i < index; i++)
+						reader.Read();
+					Assert.True(reader.Read());
+					return new Product(designer.Core, reader.GetInt32(0));
+				}
+			}
+		}
+
+		/// <summary>The auctions agenda opened with the seller's login: the site's categories taken into its tree.</summary>
+		UserControl OpenAuctions()
+		{
+			designer.OnDialogs(dialog => false);
+			designer.SetLogin(Seller, "Aukce-Test-1", "webapi-test-key");
+			return designer.Open(151002);
+		}
+
+		/// <summary>A property of the module's objects (the module's assembly is loaded from the Modules folder).</summary>
+		static object Get(object item, string name)
+		{
+			return item.GetType().GetProperty(name).GetValue(item, null);
+		}
+
+		static System.Collections.Generic.IEnumerable<object> Listed(object codebook)
+		{
+			Quaretix.InShop.Designer.Modules.SortedCollection items = (Quaretix.InShop.Designer.Modules.SortedCollection)Get(codebook, "DataCollection");
+			return Enumerable.Range(0, items.Count).Select(i => items[i]);
+		}
+
+		static AuctionCategory Category(AuctionProvider provider, int idCategoryAukro)
+		{
+			for (int i = 0; i < provider.Categories.Count; i++)
+				if ((provider.Categories[i] as AuctionCategory).IDCategory_Aukro == idCategoryAukro)
+					return provider.Categories[i] as AuctionCategory;
+			return null;
+		}
+
+		[Fact]
+		public void AuctionsItemShowsTheSitesCategoriesAndTheShopsAuctions()
+		{
+			UserControl module = OpenAuctions();
+			TreeView tree = AukroDesigner.All<TreeView>(module).First();
+			Assert.Contains("Mobilní telefony", AukroDesigner.Nodes(tree.Nodes).Select(n => n.Text));
+
+			Auction auction = Category((AuctionProvider)Get(module, "AuctionProvider"), 21).CreateNewAuction(SeededProduct(0));
+			auction.Title = "Nabíječka do auta";
+			auction.Save();
+			object codebook = Get(module, "Codebook");
+			codebook.GetType().GetMethod("RefreshGrid").Invoke(codebook, null);
+			Assert.Contains("Nabíječka do auta", Listed(codebook).Select(a => ((Auction)a).Title));
+		}
+
+		[Fact]
+		public void ProductsModuleMakesAnAuctionOfAProductInTheChosenCategory()
+		{
+			OpenAuctions();
+			Product product = SeededProduct(1);
+			ProductCollection products = new ProductCollection(designer.Core, "aukce");
+			products.ManuallyFilled = true;
+			products.Add(product);
+			// the category chosen in the picker; no jump to the auctions afterwards
+			List<string> dialogs = designer.OnDialogs(delegate(Form dialog)
+			{
+				if (dialog.GetType().Name == "AuctionCategorySelector")
+				{
+					TreeView tree = AukroDesigner.All<TreeView>(dialog).First();
+					tree.SelectedNode = AukroDesigner.Nodes(tree.Nodes).Single(n => n.Text == "Mobilní telefony");
+					dialog.DialogResult = DialogResult.OK;
+				}
+				else
+					dialog.DialogResult = DialogResult.No;
+				return true;
+			});
+
+			designer.Manager.InterModuleMethodInvoker.InvokeModuleMethod(AukroDesigner.AukroID, "CreateAuctions", products);
+
+			AuctionProvider provider = new AukroBaseModule(designer.Core).GetAukroczProvider();
+			Assert.Equal(2, dialogs.Count);
+			Assert.True(provider.ProductInActiveAuction(product.IDProduct));
+			Auction made = Enumerable.Range(0, provider.Auctions.Count).Select(i => (Auction)provider.Auctions[i]).Single(a => a.IDProduct == product.IDProduct);
+			Assert.Equal(20, made.AuctionCategory.IDCategory_Aukro);
+			Assert.Equal(Auction.STATUSPREPARING, made.Status);
+		}
+
+		[Fact]
+		public void DealsItemShowsTheSitesDealsWithTheirOrders()
+		{
+			UserControl module = OpenAuctions();
+			AuctionProvider provider = (AuctionProvider)Get(module, "AuctionProvider");
+			AukroConnector connector = new AukroConnector(designer.Core, provider);
+			connector.url = "127.0.0.1:" + designer.Port;
+			AuctionCategory books = Category(provider, 30);
+			Auction auction = books.CreateNewAuction(SeededProduct(2));
+			auction.Title = "Kniha";
+			auction.StartAmmount = 2;
+			auction.BuyNowPrice = 120;
+			auction.Save();
+			string message;
+			Assert.True(connector.getLogin(), connector.LastError);
+			Assert.True(connector.vystavAukci(auction, out message), message);
+			long deal = designer.Buy(new Auction(designer.Core, auction.IDAuction).IDProviderAuction, "kupujici2", 1);
+			Assert.True(connector.generateOrders().Result);
+
+			designer.Open(151003);
+			Control deals = AukroDesigner.All<Control>(module).Single(c => c.GetType().Name == "AuctionDealCodebook");
+			AuctionDeal listed = Listed(deals).Cast<AuctionDeal>().Single(d => d.DealAukroID == (int)deal);
+			Assert.True(listed.IDOrder > 0);
+			Assert.Equal("Eva Malá", listed.Order.InvoiceAddress.Surname);
+		}
+
+		[Fact]
+		public void OpeningWithoutTheSellersLoginAsksForItAndRefusesToConnect()
+		{
+			designer.SetLogin(null, null, null);
+			List<string> dialogs = designer.OnDialogs(delegate(Form dialog)
+			{
+				dialog.DialogResult = DialogResult.Cancel;
+				return true;
+			});
+
+			designer.Open(151002);
+
+			// the account's settings are asked for, then the module refuses to connect without them
+			Assert.Equal(new[] { "Aukro", designer.Infrastructure.LanguageManager.GetString(4279) }, dialogs);
+		}
+	}
+}
