@@ -85,6 +85,8 @@ namespace Quaretix.InShop.DataExchange
                 }
                 this.Progress(i, string.Empty, out this._Cancel);
             }
+            // The failed auctions with their error codes, for the result window of the caller.
+            this._UserData.ActionParams["auctionpublish"] = this._ErrorData;
             // Stays UNDEFINED when no auction failed, including when there were none.
             return res;
         }

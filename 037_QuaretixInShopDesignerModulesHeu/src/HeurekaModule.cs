@@ -22,7 +22,7 @@ namespace Quaretix.InShop.Designer.Modules.Heureka
     /// </summary>
     public class HeurekaModule : IDesignerModule
     {
-        public const int TREEITEM_HEUREKA = 21140;
+        public const int TREEITEM_HEUREKA = 21170;
 
         public Guid ModuleUniqueID
         {

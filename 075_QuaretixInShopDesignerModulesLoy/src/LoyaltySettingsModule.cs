@@ -66,7 +66,7 @@ namespace Quaretix.InShop.Designer.Modules.Loyalty
             if (!String.IsNullOrEmpty(keywords))
                 arrKeywords = keywords.Replace(", ", ";").Replace(',', ';').Split(';');
 
-            treeItems.Items.Add(new TreeItemInfo(ModuleUniqueID, 21140, 100001, 78,
+            treeItems.Items.Add(new TreeItemInfo(ModuleUniqueID, 21160, 100001, 78,
                 InstanceInfo.Infrastructure.LanguageManager.GetString("LoyaltySettingsModule.AgendTreeItem1.Text"), toolTip, arrKeywords,
                 Properties.Resources.clubcard_gif_32x32));
         }

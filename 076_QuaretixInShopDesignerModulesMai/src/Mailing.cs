@@ -10,7 +10,7 @@ namespace Quaretix.InShop.Designer.Modules.Mailing
 	/// </summary>
 	public class Mailing : IDesignerModule
 	{
-		public const int TREEITEM_MAILING = 21140;
+		public const int TREEITEM_MAILING = 21180;
 
 		public Guid ModuleUniqueID
 		{

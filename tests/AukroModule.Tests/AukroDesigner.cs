@@ -35,7 +35,10 @@ namespace InShop.Tests.AukroModule
 	/// folder on the SQL Server stand-in as the installer makes it (its auction tables and procedures included) with
 	/// the shop's auction site account, and the Designer as frmMain starts it (shipped Config/config.xml with
 	/// warehouse 0 pointed at the test database and its web address at the site, login of the demo administrator,
-	/// LoadModules from a Modules folder holding the auction module and the modules it calls).
+	/// LoadModules from a Modules folder holding the auction module and the modules it calls). The shop's web address
+	/// is a forwarder on a free port: the auction service to the site, the rest (the exchange) to the shop server
+	/// stand-in of the shipped config. The test folder is laid out as the programs' folder (Config\config.xml as
+	/// written here, ExchangeClient\, languages\), for the test host in its bin\ (Hosted: the Designer only, over it).
 	/// </summary>
 	public class AukroDesigner : IDisposable
 	{
@@ -45,11 +48,13 @@ namespace InShop.Tests.AukroModule
 			"Quaretix.InShop.Designer.Modules.Products.dll", "Quaretix.InShop.Designer.Modules.Categories.dll",
 			"Quaretix.InShop.Designer.Modules.Exchange.dll" };
 		static readonly string Server = Environment.GetEnvironmentVariable("INSHOP_SQLSERVER") ?? "127.0.0.1,14330";
-		static readonly string TestDir = AppDomain.CurrentDomain.BaseDirectory;
-		static readonly string OutDir = Path.GetFullPath(Path.Combine(TestDir, "..", ".."));
-		static readonly string ModulesDir = Path.Combine(TestDir, "Modules");
+		public static string TestDir = AppDomain.CurrentDomain.BaseDirectory;
+		public static bool Hosted;
+		static string OutDir { get { return Path.GetFullPath(Path.Combine(TestDir, "..", "..")); } }
+		static string ModulesDir { get { return Path.Combine(TestDir, "Modules"); } }
 
 		readonly Process site;
+		readonly HttpListener web = new HttpListener();
 		public readonly int Port;
 		public readonly Form Form = new Form();
 		public readonly Panel ClientPanel = new Panel();
@@ -67,22 +72,16 @@ namespace InShop.Tests.AukroModule
 		public AukroDesigner()
 		{
 
-			Directory.CreateDirectory(ModulesDir);
-			foreach (string moduleFile in ModuleFiles)
-				File.Copy(Path.Combine(OutDir, "Modules", moduleFile), Path.Combine(ModulesDir, moduleFile), true);
+			if (!Hosted)
+				Prepare(out site, out Port);
 			AppDomain.CurrentDomain.AssemblyResolve += delegate(object sender, ResolveEventArgs e)
 			{
-				string file = Path.Combine(ModulesDir, new AssemblyName(e.Name).Name + ".dll");
-				return File.Exists(file) ? Assembly.LoadFrom(file) : null;
+				// the modules, then the programs' libraries (bin\ of the build) the modules use
+				foreach (string folder in new[] { ModulesDir, Path.Combine(OutDir, "bin") })
+					if (File.Exists(Path.Combine(folder, new AssemblyName(e.Name).Name + ".dll")))
+						return Assembly.LoadFrom(Path.Combine(folder, new AssemblyName(e.Name).Name + ".dll"));
+				return null;
 			};
-			MakeDatabase();
-			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-			probe.Start();
-			Port = ((IPEndPoint)probe.LocalEndpoint).Port;
-			probe.Stop();
-			site = Process.Start(new ProcessStartInfo("dotnet", "\"" + Path.Combine(OutDir, "stubs", "AuctionSite", "AuctionSite.dll") + "\" --port " + Port)
-			{ UseShellExecute = false, RedirectStandardOutput = true });
-			site.StandardOutput.ReadLine();
 
 			List<Form> seen = new List<Form>();
 			guard.Interval = 3000;
@@ -103,10 +102,7 @@ namespace InShop.Tests.AukroModule
 			Form.Size = new System.Drawing.Size(1000, 700);
 
 			ConfigManager config = new ConfigManager();
-			config.LoadConfig(Path.Combine(OutDir, "Config", "config.xml"));
-			config.WriteValue("Shop.DatabaseLayer.ConnectionString.0", "SQLSERVER", Server);
-			config.WriteValue("Shop.DatabaseLayer.ConnectionString.0", "DATABASENAME", DatabaseName);
-			config.WriteValue("Shop.Connection.0", "WWWAddress", "127.0.0.1:" + Port);
+			config.LoadConfig(Path.Combine(TestDir, "Config", "config.xml"));
 
 			string work = Path.Combine(Path.GetTempPath(), DatabaseName);
 			Directory.CreateDirectory(Path.Combine(work, "Log"));
@@ -123,9 +119,11 @@ namespace InShop.Tests.AukroModule
 			languages.SelectLanguage("cs-CZ");
 
 			DesignerPaths paths = new DesignerPaths();
+			paths.ApplicationRoot = TestDir;
 			paths.Modules = ModulesDir;
 			paths.Languages = languages.LanguageDirectory;
 			paths.Temp = Path.Combine(work, "Temp");
+			paths.LocalUser = work;
 			Directory.CreateDirectory(paths.Temp);
 			Manager.ModulesDirectory = paths.Modules;
 			Manager.CoreModuleName = "core";
@@ -156,6 +154,108 @@ namespace InShop.Tests.AukroModule
 			MSRestrictions.Instance.Infrastructure = Infrastructure;
 			Manager.LoadModules();
 			Form.Show();
+		}
+
+		void Prepare(out Process site, out int port)
+		{
+			Directory.CreateDirectory(ModulesDir);
+			foreach (string moduleFile in ModuleFiles)
+				File.Copy(Path.Combine(OutDir, "Modules", moduleFile), Path.Combine(ModulesDir, moduleFile), true);
+			foreach (string folder in new[] { "Config", "ExchangeClient", "languages" })
+				Directory.CreateDirectory(Path.Combine(TestDir, folder));
+			foreach (string file in Directory.GetFiles(Path.Combine(OutDir, "ExchangeClient")))
+				File.Copy(file, Path.Combine(TestDir, "ExchangeClient", Path.GetFileName(file)), true);
+			File.Copy(Path.Combine(OutDir, "Languages", "Czech.dll"), Path.Combine(TestDir, "languages", "Czech.dll"), true);
+			MakeDatabase();
+			port = FreePort();
+			site = Process.Start(new ProcessStartInfo("dotnet", "\"" + Path.Combine(OutDir, "stubs", "AuctionSite", "AuctionSite.dll") + "\" --port " + port)
+			{ UseShellExecute = false, RedirectStandardOutput = true });
+			site.StandardOutput.ReadLine();
+
+			ConfigManager config = new ConfigManager();
+			config.LoadConfig(Path.Combine(OutDir, "Config", "config.xml"));
+			string shop = "http://" + config.ReadValue("Shop.Connection.0", "WWWAddress");
+			string auctions = "http://127.0.0.1:" + port;
+			int webPort = FreePort();
+			web.Prefixes.Add("http://127.0.0.1:" + webPort + "/");
+			web.Start();
+			new System.Threading.Thread(delegate()
+			{
+				while (web.IsListening)
+				{
+					HttpListenerContext context;
+					try { context = web.GetContext(); }
+					catch (Exception) { return; }
+					bool aukro = context.Request.Url.AbsolutePath.ToLowerInvariant() == "/inshop/webservices/aukroservice.asmx";
+					System.Threading.ThreadPool.QueueUserWorkItem(_ => Forward(context, aukro ? auctions : shop));
+				}
+			}) { IsBackground = true }.Start();
+			config.WriteValue("Shop.DatabaseLayer.ConnectionString.0", "SQLSERVER", Server);
+			config.WriteValue("Shop.DatabaseLayer.ConnectionString.0", "DATABASENAME", DatabaseName);
+			config.WriteValue("Shop.Connection.0", "WWWAddress", "127.0.0.1:" + webPort);
+			config.WriteValue("Shop.Directories.BusinessCore", "Config", Path.Combine(OutDir, "bin", "config"));
+			config.WriteValue("Shop.Exchange.Config", "ConfigFile", Path.Combine(OutDir, "bin", "config", "exchange_cfg.xml"));
+			config.SaveConfig(Path.Combine(TestDir, "Config", "config.xml"));
+		}
+
+		static int FreePort()
+		{
+			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
+			return port;
+		}
+
+		/// <summary>A request to the shop's web address handed on to the server behind it, its answer back.</summary>
+		static void Forward(HttpListenerContext context, string server)
+		{
+			try
+			{
+				HttpWebRequest request = (HttpWebRequest)WebRequest.Create(server + context.Request.Url.PathAndQuery);
+				request.Method = context.Request.HttpMethod;
+				request.KeepAlive = false;
+				request.ContentType = context.Request.ContentType;
+				foreach (string header in new[] { "SOAPAction", "Cookie" })
+					if (context.Request.Headers[header] != null)
+						request.Headers[header] = context.Request.Headers[header];
+				if (context.Request.HasEntityBody)
+					using (Stream body = request.GetRequestStream())
+						context.Request.InputStream.CopyTo(body);
+				HttpWebResponse response;
+				try { response = (HttpWebResponse)request.GetResponse(); }
+				catch (WebException e) when (e.Response != null) { response = (HttpWebResponse)e.Response; }
+				using (response)
+				using (Stream data = response.GetResponseStream())
+				{
+					context.Response.StatusCode = (int)response.StatusCode;
+					context.Response.ContentType = response.ContentType;
+					if (response.Headers["Set-Cookie"] != null)
+						context.Response.AppendHeader("Set-Cookie", response.Headers["Set-Cookie"]);
+					data.CopyTo(context.Response.OutputStream);
+				}
+			}
+			catch (Exception)
+			{
+				context.Response.StatusCode = 502;
+			}
+			context.Response.Close();
+		}
+
+		/// <summary>The test host (bin\AukroModuleTestHost.exe) over the prepared folder: a job of the module; its output.</summary>
+		public string RunHost(string job)
+		{
+			ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(TestDir, "bin", "AukroModuleTestHost.exe") + "\" " + job);
+			start.UseShellExecute = false;
+			start.RedirectStandardOutput = true;
+			start.EnvironmentVariables["MONO_IOMAP"] = "all";
+			using (Process host = Process.Start(start))
+			{
+				System.Threading.Tasks.Task<string> output = host.StandardOutput.ReadToEndAsync();
+				if (!host.WaitForExit(240000))
+					host.Kill();
+				return output.Result;
+			}
 		}
 
 		void MakeDatabase()
@@ -317,6 +417,9 @@ namespace InShop.Tests.AukroModule
 				answers.Dispose();
 			Manager.DisposeModuleInstances();
 			Form.Dispose();
+			if (site == null)
+				return;
+			web.Close();
 			try { site.Kill(); } catch (InvalidOperationException) { }
 			site.Dispose();
 		}

@@ -13,7 +13,8 @@ namespace InShop.Tests.AukroModule
 {
 	/// <summary>
 	/// The auction module's jobs in the Designer: its agendas opened from their tree items, auctions made from
-	/// products for the products module, the deals of the site, and the checks of the shop's settings on opening.
+	/// products for the products module, the deals of the site, the exchanges of its Aukce menu (publishing, download)
+	/// run by the test host in the programs' layout, and the checks of the shop's settings on opening.
 	/// </summary>
 	[Collection("Aukro designer")]
 	public class AukroModuleTests
@@ -141,6 +142,40 @@ namespace InShop.Tests.AukroModule
 			AuctionDeal listed = Listed(deals).Cast<AuctionDeal>().Single(d => d.DealAukroID == (int)deal);
 			Assert.True(listed.IDOrder > 0);
 			Assert.Equal("Eva Malá", listed.Order.InvoiceAddress.Surname);
+		}
+
+		[Fact]
+		public void PublishingFromTheAuctionsMenuPutsThePreparedAuctionUpOnTheSite()
+		{
+			AuctionProvider provider = (AuctionProvider)Get(OpenAuctions(), "AuctionProvider");
+			Auction auction = Category(provider, 30).CreateNewAuction(SeededProduct(3));
+			auction.Title = "Sbírka básní";
+			auction.StartAmmount = 1;
+			auction.BuyNowPrice = 150;
+			auction.Save();
+			// auctions are published only of products the catalogue exchange has put on the shop's server
+			using (SqlConnection connection = new SqlConnection(AukroDesigner.ConnectionString(AukroDesigner.DatabaseName)))
+			using (SqlCommand command = new SqlCommand("UPDATE [ISObject] SET [datServerUpdating] = GETDATE() WHERE [intIDISObject] IN (SELECT [intIDISObject] FROM [Product])", connection))
+			{
+				connection.Open();
+				command.ExecuteNonQuery();
+			}
+
+			string output = designer.RunHost("publish");
+
+			Auction published = new Auction(designer.Core, auction.IDAuction);
+			Assert.True(published.IDProviderAuction > 0, output);
+			Assert.Equal(Auction.STATUSPUBLISHED, published.Status);
+		}
+
+		[Fact]
+		public void DownloadingFromTheAuctionsMenuRunsTheExchange()
+		{
+			designer.SetLogin(Seller, "Aukce-Test-1", "webapi-test-key");
+
+			string output = designer.RunHost("download");
+
+			Assert.Contains("result=SUCCESS", output);
 		}
 
 		[Fact]

@@ -87,6 +87,26 @@ namespace InShop.Tests.CodebookModules
 		}
 
 		[Fact]
+		public void AnEditedLanguageIsSavedAndReadBackKeepingItsCode()
+		{
+			using (Designer designer = new Designer(database))
+			{
+				BaseCodebook languages = Shown(designer.Open(Languages));
+				int row = Array.IndexOf(Column(languages, "code"), "EN");
+				Language english = (Language)languages.DataCollection[row];
+
+				MasterEditForm form = languages.ProcessEditOneItem(row);
+				Designer.Pump();
+				Assert.True(Designer.Find<AVLabeledEdit>(form.ClientUserControl, "leCode").ReadOnly);
+				Designer.Find<AVLabeledEdit>(form.ClientUserControl, "leName").Text = "Angličtina";
+				((IMasterEditForm)form).Save();
+				form.ForceClose();
+
+				Assert.Equal("Angličtina", (string)ShopDatabase.Scalar("SELECT strName FROM Language WHERE intIDLanguage = @id", new SqlParameter("@id", english.IDLanguage)));
+			}
+		}
+
+		[Fact]
 		public void AnEditWithoutTheRequiredNameIsRefusedAndNothingIsSaved()
 		{
 			using (Designer designer = new Designer(database))

@@ -16,8 +16,8 @@ using Xunit;
 namespace InShop.Tests.Designer
 {
 	/// <summary>
-	/// The Designer's layout for the tests (out/tests/Designer.Tests: bin\, Config\config.xml, Modules\ with ContentPanel
-	/// and StatusBar) and its shop database, made with the first-run Wizard's CommandExecutor (installdb.sql) and the
+	/// The Designer's layout for the tests (out/tests/Designer.Tests: bin\ with the libraries of out\bin, Config\config.xml, Modules\ with every module)
+	/// and its shop database, made with the first-run Wizard's CommandExecutor (installdb.sql) and the
 	/// install steps of InshopInstaller.
 	/// </summary>
 	public class DesignerLayout
@@ -33,8 +33,12 @@ namespace InShop.Tests.Designer
 		public DesignerLayout()
 		{
 			Directory.CreateDirectory(Path.Combine(Root, "Modules"));
-			foreach (string module in new string[] { "Quaretix.InShop.Designer.Modules.ContentPanel.dll", "Quaretix.InShop.Designer.Modules.StatusBar.dll" })
-				File.Copy(Path.Combine(OutDir, "Modules", module), Path.Combine(Root, "Modules", module), true);
+			// the whole program: every module, and the libraries of out\bin the modules use
+			foreach (string module in Directory.GetFiles(Path.Combine(OutDir, "Modules"), "*.dll"))
+				File.Copy(module, Path.Combine(Root, "Modules", Path.GetFileName(module)), true);
+			foreach (string library in Directory.GetFiles(Path.Combine(OutDir, "bin"), "*.dll"))
+				if (!File.Exists(Path.Combine(BinDir, Path.GetFileName(library))))
+					File.Copy(library, Path.Combine(BinDir, Path.GetFileName(library)));
 
 			string upgradeDB = Path.Combine(OutDir, "UpgradeDB");
 			// the first-run Wizard reads its script from <root>\UpgradeDB (WizardPage7)

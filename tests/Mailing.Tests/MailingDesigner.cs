@@ -30,7 +30,9 @@ namespace InShop.Tests.Mailing
 		public const string DatabaseName = "InShopMailingTests";
 		public static readonly string Server = Environment.GetEnvironmentVariable("INSHOP_SQLSERVER") ?? "127.0.0.1,14330";
 
-		static readonly string TestDir = AppDomain.CurrentDomain.BaseDirectory;
+		// the test's folder (MailingTestHost.exe runs from its bin\)
+		public static readonly string TestDir = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
+			File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MailingTestHost.exe")) ? ".." : "."));
 		// The build's layout: out/tests/Mailing.Tests/ next to out/Modules, out/Languages, out/Config, out/UpgradeDB, out/bin/config.
 		public static readonly string OutDir = Path.GetFullPath(Path.Combine(TestDir, "..", ".."));
 		public static readonly string ModulesDir = Path.Combine(TestDir, "Modules");
@@ -132,7 +134,12 @@ namespace InShop.Tests.Mailing
 		}
 
 		/// <param name="wwwAddress">the shop's address of the connection (Shop.Connection.0), with its server account</param>
-		public Designer(string wwwAddress)
+		public Designer(string wwwAddress) : this(wwwAddress, null)
+		{
+		}
+
+		/// <param name="ftpAddress">the FTP address of the connection (the exchange's uploads), its account as shipped</param>
+		public Designer(string wwwAddress, string ftpAddress)
 		{
 			ClientPanel.Dock = DockStyle.Fill;
 			Form.Controls.Add(ClientPanel);
@@ -147,6 +154,15 @@ namespace InShop.Tests.Mailing
 				config.WriteValue("Shop.Connection.0", "ServerUser", "exchange");
 				config.WriteValue("Shop.Connection.0", "ServerPassword", "Exchange-Test-1");
 			}
+			if (ftpAddress != null)
+				config.WriteValue("Shop.Connection.0", "FtpAddress", ftpAddress);
+			// the program's folder: its Config\config.xml is what the exchange reads
+			string root = Path.Combine(Path.GetTempPath(), ShopDatabase.DatabaseName, "Designer");
+			Directory.CreateDirectory(Path.Combine(root, "Config"));
+			Directory.CreateDirectory(Path.Combine(root, "User"));
+			config.WriteValue("Shop.Directories.BusinessCore", "Config", Path.Combine(ShopDatabase.OutDir, "bin", "config"));
+			config.WriteValue("Shop.Exchange.Config", "ConfigFile", Path.Combine(ShopDatabase.OutDir, "bin", "config", "exchange_cfg.xml"));
+			config.SaveConfig(Path.Combine(root, "Config", "config.xml"));
 
 			BusinessCore core = NewCore();
 			DBEngine dbe = core.DBEngineMod;
@@ -158,6 +174,8 @@ namespace InShop.Tests.Mailing
 			DesignerPaths paths = new DesignerPaths();
 			paths.Modules = ShopDatabase.ModulesDir;
 			paths.Languages = languages.LanguageDirectory;
+			paths.ApplicationRoot = root;
+			paths.LocalUser = Path.Combine(root, "User");
 			Manager.ModulesDirectory = paths.Modules;
 			Manager.CoreModuleName = "core";
 			Manager.OnClientAreaNeeded += delegate(object sender, DesignerModuleLayoutType layoutType, ref ScrollableControl clientArea)
@@ -176,6 +194,8 @@ namespace InShop.Tests.Mailing
 			Infrastructure.WarehouseIndex = 0;
 
 			Infrastructure.Session = core.Login("admin", "demo");
+			// frmMain's login: the licence check's infrastructure (the exchange window's too)
+			Quaretix.InShop.Designer.Codebooks.MSRestrictions.Instance.Infrastructure = Infrastructure;
 			core.UserSession.UserNest = core.GetNest("Server");
 			sqlConfig.AccountID = core.UserSession.IDAccount;
 			// frmMain.SetActiveLanguage: the default profile and its default language

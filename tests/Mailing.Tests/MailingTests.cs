@@ -18,7 +18,7 @@ namespace InShop.Tests.Mailing
 {
 	/// <summary>
 	/// The mailing agenda (076): its tree item, the state of the last mailing, the settings of the news-taking
-	/// form it saves, the subscribers it fetches from the shop's news service.
+	/// form it saves, the subscribers it fetches from the shop's news service, the newsletter it has the shop send.
 	/// </summary>
 	[Collection("Designer")]
 	public class MailingTests
@@ -112,6 +112,48 @@ namespace InShop.Tests.Mailing
 			{
 				service.Kill();
 				service.WaitForExit();
+			}
+		}
+
+		/// <summary>
+		/// A newsletter sent from the agenda ("Odeslat", no preview) by the Designer's program: the exchange uploads the
+		/// mailing's package to the shop and has it mail the news to its subscribers (the shop's services stand-in,
+		/// which has no mail engine, notes the sending in its mail folder), then reports success.
+		/// </summary>
+		[Fact]
+		public void NewsletterSentFromTheAgendaIsMailedByTheShopToItsSubscribers()
+		{
+			string shopRoot = Path.Combine(Path.GetTempPath(), "Mailing.Tests", Guid.NewGuid().ToString("N"));
+			int port = FreePort(), ftpPort = FreePort();
+			Process shop = Process.Start(new ProcessStartInfo("dotnet", "\"" + Path.Combine(ShopDatabase.OutDir, "stubs", "ShopWebServices", "ShopWebServices.dll")
+				+ "\" --http-port " + port + " --ftp-port " + ftpPort + " --root \"" + shopRoot + "\"") { UseShellExecute = false });
+			try
+			{
+				WaitForPort(port);
+				// the program's layout: the exchange's schemas and texts in ExchangeClient\ and languages\ beside its folder
+				Directory.CreateDirectory(Path.Combine(ShopDatabase.TestDir, "ExchangeClient"));
+				File.Copy(Path.Combine(ShopDatabase.OutDir, "ExchangeClient", "mailing.xml"), Path.Combine(ShopDatabase.TestDir, "ExchangeClient", "mailing.xml"), true);
+				Directory.CreateDirectory(Path.Combine(ShopDatabase.TestDir, "languages"));
+				File.Copy(Path.Combine(ShopDatabase.OutDir, "Languages", "Czech.dll"), Path.Combine(ShopDatabase.TestDir, "languages", "Czech.dll"), true);
+				ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(ShopDatabase.TestDir, "bin", "MailingTestHost.exe") + "\" 127.0.0.1:" + port + " 127.0.0.1:" + ftpPort)
+					{ UseShellExecute = false, RedirectStandardOutput = true };
+				start.EnvironmentVariables["MONO_IOMAP"] = "all";
+				string output;
+				using (Process host = Process.Start(start))
+				{
+					output = host.StandardOutput.ReadToEnd();
+					host.WaitForExit();
+					Assert.True(host.ExitCode == 0, output);
+				}
+				Assert.Contains("dialog=Opravdu chcete rozeslat e-maily všem odběratelům?", output);
+				Assert.Contains("dialog=Rozesílání bylo úspěšně dokončeno.", output);
+				string mail = Directory.GetFiles(Path.Combine(shopRoot, "Inshop_Data", "mail"), "infomail-*.txt").Single();
+				Assert.Equal("send the info mail to the subscribers", File.ReadAllText(mail));
+			}
+			finally
+			{
+				shop.Kill();
+				shop.WaitForExit();
 			}
 		}
 

@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.Designer.Codebooks;
+using Quaretix.InShop.Designer.Modules;
 using Xunit;
 
 namespace InShop.Tests.OrdersSettings
@@ -96,6 +98,58 @@ namespace InShop.Tests.OrdersSettings
 				SqlParameter number = new SqlParameter("@number", "00001");
 				Assert.Equal((int)EnumOrderState.ACCEPTED, Convert.ToInt32(ShopDatabase.Scalar("SELECT [intOrderState] FROM [dbo].[Order] WHERE [strDocumentNumber] = @number", number)));
 				Assert.NotEqual(DBNull.Value, ShopDatabase.Scalar("SELECT [datAcceptedOn] FROM [dbo].[Order] WHERE [strDocumentNumber] = @number", new SqlParameter("@number", "00001")));
+			}
+		}
+
+		/// <summary>
+		/// The selected order printed from the toolbar's print menu with the order template (the print dialog: the
+		/// selected rows): 048 fills the template with the order and its items, writes the document it previews to
+		/// the user's PrintHelper.txt.
+		/// </summary>
+		[Fact]
+		public void SelectedOrderIsPrintedWithItsNumberAndItems()
+		{
+			ShopDatabase.Scalar("INSERT INTO [dbo].[OrderedProductBase] ([strCatalogueNumber], [strProductNameForCust], [strProductNameForMerch], [numPieces], [strMeasurementUnit], [numAllPiecesPriceWithVAT]) "
+				+ "VALUES (N'ZN-12', N'Zahradní nůžky', N'Zahradní nůžky', 1, N'ks', 1210); DECLARE @base int = SCOPE_IDENTITY(); "
+				+ "INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [intVersionID]) SELECT 24, [intIDNest], GETDATE(), GETDATE(), 0, 0, 1 FROM [dbo].[Nest] WHERE [strTextID] = N'Server'; "
+				+ "INSERT INTO [dbo].[OrderedProduct] ([intIDISObject], [intIDOrder], [intIDOrderedProductBase], [numPieces], [numAllPiecesPriceWithVAT]) "
+				+ "SELECT SCOPE_IDENTITY(), [intIDOrder], @base, 1, 1210 FROM [dbo].[Order] WHERE [strDocumentNumber] = N'00001'");
+			string printed = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "PrintHelper.txt");
+			Directory.CreateDirectory(Path.GetDirectoryName(printed));
+			File.Delete(printed);
+			using (Designer designer = new Designer(database))
+			{
+				Control module;
+				BaseCodebook codebook = OpenSeededOrder(designer, out module);
+				ToolStripItem print = codebook.ToolStrip.Items.OfType<ToolStripDropDownButton>()
+					.SelectMany(b => b.DropDownItems.OfType<ToolStripItem>())
+					.First(i => i.Tag is PrinterTemplate && ((PrinterTemplate)i.Tag).Name == "OrderBase");
+				Timer dialog = new Timer();
+				dialog.Interval = 100;
+				dialog.Tick += delegate
+				{
+					foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Text == "OrderBase").ToArray())
+						((Button)form.AcceptButton).PerformClick();
+				};
+				dialog.Start();
+				print.PerformClick();
+				dialog.Stop();
+				// the document is rendered in the background; the preview it then opens needs a browser engine this
+				// Mono lacks: the user cancels the progress window before it (no message is handled meanwhile, so the
+				// worker's end is only handled after the cancel)
+				for (DateTime end = DateTime.Now.AddSeconds(30); !File.Exists(printed) && DateTime.Now < end; )
+					System.Threading.Thread.Sleep(50);
+				System.Threading.Thread.Sleep(500);
+				Form progress = Application.OpenForms.Cast<Form>().Single(f => f.GetType().Name == "PrintForm");
+				((Button)progress.CancelButton).PerformClick();
+				for (DateTime end = DateTime.Now.AddSeconds(30); !progress.IsDisposed && DateTime.Now < end; )
+					Designer.Pump();
+				Assert.True(progress.IsDisposed);
+
+				string document = File.ReadAllText(printed);
+				Assert.Contains("Objednávka č. 00001", document);
+				Assert.Contains("<td>ZN-12</td><td>Zahradní nůžky</td><td>1&nbsp;ks</td>", document);
+				Assert.Contains("jan.novak@example.com", document);
 			}
 		}
 	}

@@ -16,7 +16,7 @@ namespace InShop.Tests.ToolModules
 	public class HeurekaTests
 	{
 		static readonly Guid HeurekaID = new Guid("{3C9E1B64-7A2F-4E0D-9B58-6F1D2C8A4E73}");
-		const int TreeItem = 21140;
+		const int TreeItem = 21170;
 
 		/// <summary>The stored shop-wide value of a property of the Heureka tag.</summary>
 		static object Stored(string property)

@@ -97,6 +97,8 @@ namespace Quaretix.InShop.Designer.Codebooks.Languages
 
             leName.Text = language.Name;
             leCode.Text = language.ISObject.ExternalID;
+            // The code is an ExternalID, which can only be set before the language is first saved.
+            leCode.ReadOnly = language.ISObject.GetTotalSaveState() != EnumSaveState.INSERTED;
 
             if (currencies == null)
                 currencies = Infrastructure.BusinessCore.GetCurrencies();
@@ -125,7 +127,8 @@ namespace Quaretix.InShop.Designer.Codebooks.Languages
         {
             Language language = ActualLanguage;
             language.Name = leName.Text.Trim();
-            language.ISObject.ExternalID = leCode.Text.Trim();
+            if (!leCode.ReadOnly)
+                language.ISObject.ExternalID = leCode.Text.Trim();
             language.Currency = cbCurrency.SelectedIndex > 0 ? currencies[cbCurrency.SelectedIndex - 1] : null;
         }
 

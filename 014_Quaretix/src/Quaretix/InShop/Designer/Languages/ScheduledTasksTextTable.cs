@@ -290,7 +290,7 @@ namespace Quaretix.InShop.Designer.Languages {
       "[MailReport.Body.TitleForTask]=SOUHRNNÝ PŘEHLED O SPUŠTĚNÍCH ÚLOHY {0}",
       "[MailReport.Body.TitleForES]=SOUHRNNÝ PŘEHLED O PLÁNOVANÝCH DATOVÝCH VÝMĚNÁCH s ES {0}",
       "[MailReport.Body.InTimePeriod]=Ve sledovaném období {0} - {1}",
-      "[MailReport.Body.oneTaskNoRun]=nebyl úkol {1} spuštěn",
+      "[MailReport.Body.oneTaskNoRun]=nebyl úkol {0} spuštěn",
       "[MailReport.Body.oneTaskStart]=byl úkol {0}",
       "[MailReport.Body.TaskRunSummary]=Spuštěn celkem:     {0} x, naposledy: {1}  s výsledkem: {2}",
       "[MailReport.Body.SuccessRunCount]=Počet úspěšných:    {0} x,  naposledy: {1}",

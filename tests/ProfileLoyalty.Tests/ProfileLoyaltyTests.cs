@@ -1,0 +1,151 @@
+using System;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Quaretix.InShop.BusinessLayer;
+using Quaretix.InShop.BusinessLayer.Loyalty;
+using Quaretix.InShop.Designer.Codebooks;
+using Quaretix.InShop.Designer.GUI.Components;
+using Quaretix.InShop.Designer.Modules;
+using Quaretix.InShop.LayoutModule;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace InShop.Tests.ProfileLoyalty
+{
+	/// <summary>
+	/// The shop profile (074) and the loyalty settings (075) opened from their agenda tree items, an edit
+	/// saved and read back as the business layer reads it.
+	/// </summary>
+	[Collection("Designer")]
+	public class ProfileLoyaltyTests
+	{
+		static readonly Guid ProfileID = new Guid("{5C8D2E71-4A3B-4F96-B1E7-92D06A4C3F18}");
+		static readonly Guid LoyaltyID = new Guid("{9A4E6C13-2B7F-4D58-A6E0-3F1C8B75D294}");
+
+		/// <summary>A screen's tool strip button (the screens hold other strips of their own).</summary>
+		static ToolStripItem Button(Control control, string name)
+		{
+			ToolStrip strip = control as ToolStrip;
+			if (strip != null && strip.Items.ContainsKey(name))
+				return strip.Items[name];
+			foreach (Control child in control.Controls)
+			{
+				ToolStripItem item = Button(child, name);
+				if (item != null)
+					return item;
+			}
+			return null;
+		}
+
+		static string ShopName(Designer designer)
+		{
+			return new UserText(designer.Infrastructure.BusinessCore, "ShopName").GetTextValue();
+		}
+
+		[Fact]
+		public void TheProfileShowsTheDefaultProfileAndSavesTheShopsMailAddresses()
+		{
+			using (Designer designer = new Designer())
+			{
+				designer.ShowTreeItem(ProfileID, 600100050);
+				UserControl control = designer.Module(ProfileID).ClientInstance;
+				Tag mail = designer.Layout().GetTag("MailBasic");
+				Assert.Equal(ShopName(designer), Designer.Find<AVLabeledEdit>(control, "txShopName").Text);
+				Assert.Equal(mail.GetTagValue("RecipientAddress").ToString(), Designer.Find<AVLabeledEdit>(control, "txMerchantReceiver").Text);
+				Assert.Equal(mail.GetTagValue("SenderAddress").ToString(), Designer.Find<AVLabeledEdit>(control, "txMerchantSender").Text);
+
+				Designer.Find<AVLabeledEdit>(control, "txMerchantReceiver").Text = "orders@shop.test";
+				Designer.Find<AVLabeledEdit>(control, "txMerchantSender").Text = "info@shop.test";
+				Button(control, "btnSave").PerformClick();
+
+				Assert.Empty(designer.Dialogs);
+				Assert.False(Button(control, "btnSave").Enabled);
+				mail = designer.Layout().GetTag("MailBasic");
+				Assert.Equal("orders@shop.test", mail.GetTagValue("RecipientAddress"));
+				Assert.Equal("info@shop.test", mail.GetTagValue("SenderAddress"));
+			}
+		}
+
+		[Fact]
+		public void AnEmptyShopNameIsRefused()
+		{
+			using (Designer designer = new Designer())
+			{
+				designer.ShowTreeItem(ProfileID, 600100050);
+				UserControl control = designer.Module(ProfileID).ClientInstance;
+				string stored = ShopName(designer);
+				Designer.Find<AVLabeledEdit>(control, "txShopName").Text = string.Empty;
+				Button(control, "btnSave").PerformClick();
+
+				Assert.Contains("Vyplňte položku 'Název obchodu'.", Assert.Single(designer.Dialogs));
+				Assert.True(Button(control, "btnSave").Enabled);
+				Assert.Equal(stored, ShopName(designer));
+			}
+		}
+
+		/// <summary>
+		/// The loyalty settings: a setting saved and read back; the check of the shop's loyalty service
+		/// (run in the background, answering through the window's message loop) then finds the service
+		/// not activated on the shop's server (its stand-in) and locks the settings.
+		/// </summary>
+		[Fact]
+		public void TheLoyaltySettingsSaveTheModuleSwitchAndLockWhenTheServiceIsNotActivated()
+		{
+			using (Designer designer = new Designer())
+			{
+				designer.ShowTreeItem(LoyaltyID, 21160);
+				UserControl control = designer.Module(LoyaltyID).ClientInstance;
+				CheckBox enabled = Designer.Find<CheckBox>(control, "chkModuleEnabled");
+				Assert.False(enabled.Checked);
+				enabled.Checked = true;
+				Button(control, "btnSaveChanges").PerformClick();
+
+				Assert.Empty(designer.Dialogs);
+				Assert.False(Button(control, "btnSaveChanges").Enabled);
+				Assert.True(new LoyaltySetting(designer.Infrastructure.BusinessCore).ModuleEnabled);
+
+				MSServiceStatusPanel status = control.Controls.OfType<MSServiceStatusPanel>().Single();
+				Control check = Designer.Find<Button>(status, "btnServiceCheck");
+				for (DateTime end = DateTime.Now.AddSeconds(20); DateTime.Now < end && !(status.State != MSServiceStatusPanel.ServiceState.UNCHECKED && check.Enabled); )
+				{
+					Application.DoEvents();
+					Thread.Sleep(20);
+				}
+				Assert.Equal(MSServiceStatusPanel.ServiceState.DISABLED, status.State);
+				Assert.False(Designer.Find<Panel>(control, "pnlContent").Enabled);
+			}
+		}
+
+		/// <summary>
+		/// The product editor's tabs from the modules, as ModulesIntegrator asks for and sets them up: the
+		/// loyalty tab shows the product's points settings and writes a change into the product.
+		/// </summary>
+		[Fact]
+		public void TheProductEditorsLoyaltyTabShowsAndChangesTheProductsPoints()
+		{
+			using (Designer designer = new Designer())
+			{
+				IIntegrableEditControl tab = designer.Infrastructure.InterModuleMethodInvoker.getIntegratedItemEditorTabs(typeof(Product), null).Single();
+				Product product = designer.Infrastructure.BusinessCore.CreateNewProduct();
+				product.CanBuyForPoints = (short)CanBuyForPointsEnum.ENABLED;
+				product.PriceInPoints = 150;
+				tab.Infrastructure = designer.Infrastructure;
+				tab.ActualItem = product;
+				tab.IndexChanged();
+
+				CheckBox canBuy = Designer.Find<CheckBox>(tab.ClientUserControl, "chkBuyForPointsEnabled");
+				CurrencyEdit price = Designer.Find<CurrencyEdit>(tab.ClientUserControl, "cePriceInPoints");
+				Assert.True(canBuy.Checked);
+				Assert.Equal(150, price.Value);
+				Assert.False(tab.IsDataChanged);
+
+				canBuy.Checked = false;
+				Assert.Equal((short)CanBuyForPointsEnum.UNSPECIFIED, product.CanBuyForPoints);
+				Assert.False(price.Enabled);
+				Assert.True(tab.IsDataChanged);
+			}
+		}
+	}
+}
