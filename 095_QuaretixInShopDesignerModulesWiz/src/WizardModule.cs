@@ -10,9 +10,6 @@ namespace Quaretix.InShop.Designer.Modules.WizardModule
     /// </summary>
     public class WizardModule : IDesignerModule, IWizardModule
     {
-        private const string CONFIG_SECTION_NAME = "Modules.WizardModule.FirstRunWizard";
-        private const string SHOW_WIZARD_COMPUTER_USER_KEY = "DontShowFirstRunWizardAgain.{0}.{1}";
-
         public Guid ModuleUniqueID
         {
             get { return new Guid("{3F7A2C58-91D4-4E6B-A0C2-5B8E17D4F936}"); }
@@ -101,9 +98,10 @@ namespace Quaretix.InShop.Designer.Modules.WizardModule
         /// </summary>
         public bool ShowFirstRunWizardNeeded()
         {
-            string key = String.Format(SHOW_WIZARD_COMPUTER_USER_KEY, Environment.MachineName, Environment.UserName);
-            return !(InstanceInfo.Infrastructure.SQLConfig.ValueExists(CONFIG_SECTION_NAME, key)
-                && InstanceInfo.Infrastructure.SQLConfig.ReadBoolean(CONFIG_SECTION_NAME, key));
+            // the value that the start page's "don't show again" box writes
+            string key = String.Format(WizardPageStart.SHOW_WIZARD_COMPUTER_USER_KEY, Environment.MachineName, Environment.UserName);
+            return !(InstanceInfo.Infrastructure.SQLConfig.ValueExists(WizardPageStart.CONFIG_SECTION_NAME, key)
+                && InstanceInfo.Infrastructure.SQLConfig.ReadBoolean(WizardPageStart.CONFIG_SECTION_NAME, key));
         }
     }
 }

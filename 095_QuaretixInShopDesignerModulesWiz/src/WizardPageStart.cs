@@ -12,12 +12,12 @@ namespace Quaretix.InShop.Designer.Modules.WizardModule {
         /// <summary>
         /// Nazev sekce konfiguracniho souboru
         /// </summary>
-        private const string CONFIG_SECTION_NAME = "Modules.WizardModule.FirstRunWizard";
+        internal const string CONFIG_SECTION_NAME = "Modules.WizardModule.FirstRunWizard";
 
         /// <summary>
         /// Klic hodnoty
         /// </summary>
-        private const string SHOW_WIZARD_COMPUTER_USER_KEY = "DontShowFirstRunWizardAgain.{0}.{1}";
+        internal const string SHOW_WIZARD_COMPUTER_USER_KEY = "DontShowFirstRunWizardAgain.{0}.{1}";
 
         #endregion Constants
 
