@@ -2646,7 +2646,7 @@ SET NOCOUNT ON
 		SET @intIDCountry = SCOPE_IDENTITY()
 
 		INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
-		VALUES (21, @intIDNest, GETDATE(), GETDATE(), 0, 1, N'BASIC', 1)
+		VALUES (21, @intIDNest, GETDATE(), GETDATE(), 0, 1, N'VATRATE_STANDARD', 1)
 		SET @intIDISObject = SCOPE_IDENTITY()
 		INSERT INTO [dbo].[VATRate] ([intIDISObject], [strDescription]) VALUES (@intIDISObject, N'Základní sazba')
 		SET @intIDVATRate = SCOPE_IDENTITY()
@@ -9162,7 +9162,7 @@ SET NOCOUNT ON
 	IF EXISTS (SELECT [intIDProduct] FROM [dbo].[Product]) RETURN
 	SELECT @intIDNest = [intIDNest] FROM [dbo].[Nest] WHERE [strTextID] = N'Server'
 	SELECT @intIDCurrency = [intIDCurrency] FROM [dbo].[Currency] WHERE [strCode] = N'CZK'
-	SELECT @intIDVATRate = V.[intIDVATRate] FROM [dbo].[VATRate] V INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = V.[intIDISObject] WHERE ISO.[strExternalID] = N'BASIC'
+	SELECT @intIDVATRate = V.[intIDVATRate] FROM [dbo].[VATRate] V INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = V.[intIDISObject] WHERE ISO.[strExternalID] = N'VATRATE_STANDARD'
 	SELECT @intIDTools = L.[intIDLevel] FROM [dbo].[Level] L INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = L.[intIDISObject] WHERE ISO.[strExternalID] = N'TOOLS'
 	SELECT @intIDPlants = L.[intIDLevel] FROM [dbo].[Level] L INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = L.[intIDISObject] WHERE ISO.[strExternalID] = N'PLANTS'
 
@@ -12283,4 +12283,30 @@ SET NOCOUNT ON
 			UNION ALL SELECT N'BANKACCOUNT2', N'System.String', NULL
 			UNION ALL SELECT N'DELIVERYINFO', N'System.String', NULL) V
 	END
+GO
+
+/* =============================================================================================
+	h082 (Money S5 connector module 082): the switch from the old connection
+	(017 MoneyS5ConnectorConvertor): the shop's product of a catalogue number and the shop's
+	account of a user name, each as the object's unique id (ISObject.strExternalID)
+============================================================================================= */
+CREATE PROCEDURE [dbo].[moneyS5_convert_product]
+	@catalogueNumber nvarchar(4000)
+AS
+SET NOCOUNT ON
+	SELECT TOP 1 ISO.[strExternalID]
+	FROM [dbo].[Product] P
+	INNER JOIN [dbo].[ProductBase] PB ON PB.[intIDProductBase] = P.[intIDProductBase]
+	INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = P.[intIDISObject]
+	WHERE PB.[strCatalogueNumber] = @catalogueNumber AND ISO.[bitIsDeleted] = 0
+GO
+
+CREATE PROCEDURE [dbo].[moneyS5_convert_customer]
+	@userName nvarchar(100)
+AS
+SET NOCOUNT ON
+	SELECT TOP 1 ISO.[strExternalID]
+	FROM [dbo].[Account] A
+	INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = A.[intIDISObject]
+	WHERE A.[strUsername] = @userName AND ISO.[bitIsDeleted] = 0
 GO

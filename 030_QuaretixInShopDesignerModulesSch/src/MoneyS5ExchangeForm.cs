@@ -3,16 +3,14 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using Quaretix.InShop.ComponentModel;
 using Quaretix.InShop.DataConnectors.Configurations.Designer;
 using Quaretix.InShop.DataConnectors.Exceptions;
 using Quaretix.InShop.DataExchange;
 using Quaretix.InShop.DataExchange.DataConnectors.MoneyS5;
-using Quaretix.InShop.DataExchange.ExchangeClientControl;
+using static Quaretix.InShop.DataExchange.ExchangeClientControl;
 using static Quaretix.InShop.DataExchange.MainExchanger;
 using Quaretix.InShop.Designer.Modules.DataConnectorModuleLibrary;
 using Quaretix.InShop.Designer.Modules.MoneyS5ConnectorModule;
-using Quaretix.InShop.Scheduler;
 
 namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
 {
@@ -200,11 +198,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
 			// The flag is true for every incremental mode, import included, so it selects the
 			// Changes or All variant for imports as well as exports; exactly one of each
 			// Changes/All pair is set when its base flag is on.
-			bool incremetalExport =
-				ESTaskSetting.Mode == DataConnectors.Mode.IncrementalExport
-				|| ESTaskSetting.Mode == DataConnectors.Mode.IncrementalExportXml
-				|| ESTaskSetting.Mode == DataConnectors.Mode.IncrementalExportDatabase
-				|| ESTaskSetting.Mode == DataConnectors.Mode.IncrementalImport;
+			bool incremetalExport = ESTaskSetting.OnlyChange;
 
 			Settings.ExportOrders = ESTaskSetting.Orders && ESTaskSetting.Export;
 			Settings.ExportOrdersChanges = Settings.ExportOrders && incremetalExport;

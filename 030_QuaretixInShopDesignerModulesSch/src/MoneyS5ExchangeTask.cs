@@ -1,7 +1,6 @@
 using System;
 using Quaretix.InShop.Modules.Scheduler;
 using Quaretix.InShop.Designer.Modules;
-using Quaretix.InShop.UI;
 using Quaretix.InShop.Designer.Languages;
 using System.Windows.Forms;
 using Quaretix.InShop.DataExchange;
@@ -10,7 +9,7 @@ using Quaretix.InShop.DataConnectors;
 using Quaretix.InShop.DataConnectors.Exceptions;
 using System.ComponentModel;
 using Quaretix.inShop.DatabaseLayer.DBEngine;
-using Quaretix.InShop.DataExchange.ExchangeClientControl;
+using static Quaretix.InShop.DataExchange.ExchangeClientControl;
 using System.Data;
 using System.IO;
 
@@ -188,11 +187,11 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
                 {
                     // Without a built plan or a matching action, the form's event is relayed
                     // unchanged.
-                    ActionInfo actionInfo = ActionsHelper.findActionInfo(_ExchangerActions, e);
+                    MainExchanger.ActionInfo actionInfo = ActionsHelper.findActionInfo(_ExchangerActions, e);
 
                     if (actionInfo != null)
                     {
-                        Quaretix.InShop.Modules.Scheduler.ActionInfo action = ActionsHelper.getActionInfo(_ExchangerActions, actionInfo);
+                        ActionInfo action = ActionsHelper.getActionInfo(_ExchangerActions, actionInfo);
                         if (action != null)
                             _lastPhase = action.Name;
 
@@ -257,7 +256,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
         {
             if (_ExchangerActions != null)
             {
-                ActionInfo exchangerAction = _ExchangerActions.FindGuidDeep(e.GuidAction);
+                MainExchanger.ActionInfo exchangerAction = _ExchangerActions.FindGuidDeep(e.GuidAction);
                 // A maximum that is already set is never overwritten; only values of zero or less,
                 // including -1, are replaced.
                 if (exchangerAction != null  && exchangerAction.MaxValue <= 0)
@@ -304,17 +303,15 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
             {
                 // Incomplete, aborted and failed runs all count as OtherError. Warnings still
                 // count as success, reported as SuccessWithErrors.
-                case EnumFinishState.NotCompleted:
+                case EnumFinishState.UNDEFINED:
                     return TaskRunResultEnum.FAILED;
-                case EnumFinishState.Aborted:
+                case EnumFinishState.ABORT:
                     return TaskRunResultEnum.FAILED;
-                case EnumFinishState.Cancelled:
+                case EnumFinishState.CANCELLED:
                     return TaskRunResultEnum.CANCELLED;
-                case EnumFinishState.Error:
-                    return TaskRunResultEnum.FAILED;
-                case EnumFinishState.Successful:
+                case EnumFinishState.SUCCESS:
                     return TaskRunResultEnum.SUCCESS;
-                case EnumFinishState.Warnings:
+                case EnumFinishState.WITHERRORS:
                     return TaskRunResultEnum.FINISHEDWITHERROR;
                 default:
                     return TaskRunResultEnum.UNKNOWN;

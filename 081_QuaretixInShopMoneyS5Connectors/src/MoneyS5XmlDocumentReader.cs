@@ -127,10 +127,10 @@ namespace Quaretix.InShop.MoneyS5Connectors
 		/// <param name="file">cesta k souboru</param>
 		public void Load(string file)
 		{
-			// Takes the text between the last backslash and the last dot as the entity key, so
+			// Takes the text between the last backslash (or slash) and the last dot as the entity key, so
 			// "C:\data\PRODUCT.xml" gives "PRODUCT". A name without a dot makes j equal -1 and
 			// Substring throws.
-			int i = file.LastIndexOf('\\') + 1;
+			int i = Math.Max(file.LastIndexOf('\\'), file.LastIndexOf('/')) + 1;
 			int j = file.LastIndexOf('.');
 			_filename = file.Substring(i, j - i);
 

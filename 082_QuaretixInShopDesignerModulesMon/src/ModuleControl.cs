@@ -9,13 +9,11 @@ using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.DataConnectors.Configurations.Designer;
 using Quaretix.InShop.DataExchange.DataConnectors;
 using Quaretix.InShop.DataExchange.DataConnectors.MoneyS5;
-using Quaretix.InShop.DataExchange.DataConnectors.Tools;
-using Quaretix.InShop.DataExchange.Exchange.Tools;
 using Quaretix.InShop.DataConnectors.Exceptions;
-using Quaretix.InShop.DataConnectors.Infos;
 using Quaretix.InShop.MoneyS5Connectors.Utils;
 using Quaretix.InShop.Designer.Codebooks;
 using Quaretix.InShop.Designer.GUI.Components;
+using Quaretix.InShop.Designer.GUI.Dialogs;
 using Quaretix.InShop.Designer.Modules.DataConnectorModuleLibrary;
 using Quaretix.InShop.Designer.Modules.MoneyS5ConnectorModule.DataConvertorWizard;
 
@@ -23,6 +21,306 @@ namespace Quaretix.InShop.Designer.Modules.MoneyS5ConnectorModule
 {
     public partial class ModuleControl : System.Windows.Forms.UserControl
     {
+        //---- Definition ----
+
+        // Data
+        private Level selectedLevel = null;
+        private MoneyS5ConnectorManager connectorManager;
+
+        private ImportSchemaSetuperUIHelper importSchemaSetuperUIHelper;
+        private ExportSchemaSetuperUIHelper exportSchemaSetuperUIHelper;
+        // udalosti zmen se zpracovavaji az po nacteni hodnot do controlu
+        private bool eventsEnabled = false;
+        private bool isSettingsLoaded = false;
+        // spojeni s DB Money S5 se podarilo a ciselniky jsou nactene
+        private bool ConnectedToMoneyDB = false;
+        // valid values
+        private List<DatabaseRow> validPrices;
+        private List<DatabaseRow> validVatRates;
+        private List<DatabaseRow> validDeliveryMethods;
+        private List<DatabaseRow> validPaymentMethods;
+        private List<DatabaseRow> validLanguages;
+
+        private ComponentResourceManager resources = new ComponentResourceManager(typeof(Quaretix.InShop.Designer.Codebooks.BaseCodebook));
+
+        //---- Constructor ----
+        public ModuleControl()
+        {
+            InitializeComponent();
+
+            // nastaveni modulu se ctou a ukladaji pres SqlSettingsProvider do konfigurace uzivatele
+            Quaretix.inShop.DatabaseLayer.DBEngine.SqlSettingsProvider.SqlConfig = InstanceInfo.Infrastructure.SQLConfig;
+            connectorManager = new MoneyS5ConnectorManager(InstanceInfo.Infrastructure);
+
+            logProtocolExplorer2.AlternativeLogFolderRoot = connectorManager.Setuper.OldLogFolder;
+            logProtocolExplorer2.LogFolderRoot = connectorManager.Setuper.LogFolder;
+
+            importSchemaSetuperUIHelper = new ImportSchemaSetuperUIHelper(InstanceInfo.Infrastructure.LanguageManager, connectorManager);
+            exportSchemaSetuperUIHelper = new ExportSchemaSetuperUIHelper(InstanceInfo.Infrastructure.LanguageManager, connectorManager);
+
+            ThemeColorManager.ThemeForm(this);
+        }
+
+        //---- Methods ----
+
+        internal void ChangeLanguage()
+        {
+        }
+
+        /// <summary>
+        /// Pri zavreni modulu se zepta na ulozeni neulozenych zmen.
+        /// </summary>
+        internal void SaveSettings()
+        {
+            if (btnSaveChanges.Enabled)
+            {
+                if (StandardHTMLDialog.Show(InstanceInfo.Infrastructure.LanguageManager.GetString(4370),
+                        InstanceInfo.Infrastructure.LanguageManager.GetString(5475),
+                        MessageBoxButtons.YesNo,
+                        MessageBoxIcon.Question) == DialogResult.Yes)
+                    Save();
+            }
+        }
+
+        /// <summary>
+        /// Naplni controly z nastaveni konektoru; pri vyplnenem spojeni nacte e-shopy a ciselniky z DB Money S5.
+        /// </summary>
+        public void LoadSettings()
+        {
+            btnSaveChanges.Enabled = false;
+            eventsEnabled = false;
+            try
+            {
+                // stromy pravidel se plni jen poprve, dalsi nacteni zachova upravy uzivatele
+                if (!isSettingsLoaded)
+                {
+                    importSchemaSetuperUIHelper.FillDropDownTreeView(stwCatalogue, connectorManager.CatalogueImportSchemaPath);
+                    importSchemaSetuperUIHelper.FillDropDownTreeView(stwCustomer, connectorManager.CustomerImportSchemaPath);
+                    importSchemaSetuperUIHelper.FillDropDownTreeView(stwOrders, connectorManager.OrdersImportSchemaPath);
+                    exportSchemaSetuperUIHelper.FillDropDownTreeView(stwOrdersExport, connectorManager.Setuper.TransferRulesSetting.GetObjectByID("Orders"));
+                }
+
+                tbServerName.Text = connectorManager.Settings.SQLServerName;
+                tbInstanceName.Text = connectorManager.Settings.SQLInstanceName;
+                rbSQL.Checked = connectorManager.Settings.SQLAuthorization;
+                rbWA.Checked = !connectorManager.Settings.SQLAuthorization;
+                tbUID.Text = connectorManager.Settings.SQLID;
+                tbPassword.Text = connectorManager.Settings.SQLPassword;
+                tbDatabase.Text = connectorManager.Settings.SQLDB;
+
+                // DateTimePicker nesnese hodnotu mimo MinDate..MaxDate
+                dtpOrderDateTimeIgnoreTo.Value = (connectorManager.Settings.OrderDateTimeIgnoreTo < dtpOrderDateTimeIgnoreTo.MinDate) ? dtpOrderDateTimeIgnoreTo.MinDate : connectorManager.Settings.OrderDateTimeIgnoreTo;
+                cbPriceWithVat.Checked = connectorManager.Settings.UsePriceWithVat;
+                cbLogService.Checked = connectorManager.Settings.LogServiceEnable;
+
+                selectedLevel = null;
+                if (!string.IsNullOrEmpty(connectorManager.Settings.Level))
+                    selectedLevel = InstanceInfo.Infrastructure.BusinessCore.GetLevelByExternalID(connectorManager.Settings.Level);
+                avleNewLevelParentLevel.Text = selectedLevel != null ? selectedLevel.Name : string.Empty;
+
+                chbImageCategory.Checked = connectorManager.Settings.ImportCategoryImg;
+                tbFileDirectory.Text = connectorManager.Settings.SourceFileLocationImgCategory;
+                chbImageProduct.Checked = connectorManager.Settings.ImportProductImg;
+                tbFileDirectory2.Text = connectorManager.Settings.SourceFileLocationImgProduct;
+                chbImageDBProduct.Checked = connectorManager.Settings.ImportProductImgDB;
+                chbPrioritizeImageFromDB.Checked = connectorManager.Settings.PrioritizeImageFromDB;
+                chbAttachmentDBProduct.Checked = connectorManager.Settings.ImportProductAttachmentDB;
+                tbFileDirectoryDB.Text = connectorManager.Settings.SourceFileLocationFromDB;
+
+                // e-shopy az po vyplneni spojeni, ciselniky az po volbe e-shopu
+                LoadEShops();
+                LoadMappingCollections();
+
+                RefreshFormMenu();
+                isSettingsLoaded = true;
+            }
+            finally
+            {
+                eventsEnabled = true;
+            }
+        }
+
+        /// <summary>
+        /// Server a instance tak, jak jsou zadany na obrazovce; bez instance jen server.
+        /// </summary>
+        private string getGUI_SQLFullName()
+        {
+            if (string.IsNullOrEmpty(tbServerName.Text))
+                return string.Empty;
+            if (string.IsNullOrEmpty(tbInstanceName.Text))
+                return tbServerName.Text;
+            return tbServerName.Text + "\\" + tbInstanceName.Text;
+        }
+
+        /// <summary>
+        /// GUID e-shopu zvoleneho v Money S5.
+        /// </summary>
+        private string eShopGUID
+        {
+            get { return cmbAgenda.SelectedValue as string; }
+        }
+
+        /// <summary>
+        /// Nazev e-shopu zvoleneho v Money S5 ve tvaru "Nazev (Kod)".
+        /// </summary>
+        private string eShopName
+        {
+            get { return cmbAgenda.SelectedItem is MoneyS5eShopGUID ? ((MoneyS5eShopGUID)cmbAgenda.SelectedItem).Name : null; }
+        }
+
+        /// <summary>
+        /// Nacte e-shopy z DB Money S5 a zvoli ulozeny; bez serveru nebo databaze zustane seznam prazdny.
+        /// </summary>
+        private void LoadEShops()
+        {
+            cmbAgenda.DataSource = null;
+            if (string.IsNullOrEmpty(getGUI_SQLFullName()) || string.IsNullOrEmpty(tbDatabase.Text))
+                return;
+
+            cmbAgenda.DisplayMember = "Name";
+            cmbAgenda.ValueMember = "GUID";
+            cmbAgenda.DataSource = MoneyS5Access.GetEShopGUIDs(tbDatabase.Text, getGUI_SQLFullName(), rbWA.Checked, tbPassword.Text, tbUID.Text);
+            if (!string.IsNullOrEmpty(connectorManager.Settings.eShopGUID))
+                cmbAgenda.SelectedValue = connectorManager.Settings.eShopGUID;
+        }
+
+        /// <summary>
+        ///  Ulozi nastaveni.
+        /// </summary>
+        private void Save()
+        {
+            connectorManager.Settings.SQLServerName = tbServerName.Text;
+            connectorManager.Settings.SQLInstanceName = tbInstanceName.Text;
+            connectorManager.Settings.SQLAuthorization = rbSQL.Checked;
+            connectorManager.Settings.SQLID = tbUID.Text;
+            connectorManager.Settings.SQLPassword = tbPassword.Text;
+            connectorManager.Settings.SQLDB = tbDatabase.Text;
+            connectorManager.Settings.eShopGUID = eShopGUID;
+            connectorManager.Settings.eShopName = eShopName;
+
+            connectorManager.Settings.OrderDateTimeIgnoreTo = dtpOrderDateTimeIgnoreTo.Value.Date;
+            connectorManager.Settings.UsePriceWithVat = cbPriceWithVat.Checked;
+            connectorManager.Settings.LogServiceEnable = cbLogService.Checked;
+
+            // bez zvolene kategorie se pouzije hlavni kategorizace
+            Level level = selectedLevel;
+            if (level == null)
+                level = InstanceInfo.Infrastructure.BusinessCore.GetLevelByExternalID("MAINCATEGORIZATION_LEVEL");
+            if (level != null)
+            {
+                connectorManager.Settings.Level = level.UniqueID;
+                connectorManager.Settings.LevelType = (int)level.Type;
+            }
+            else
+            {
+                connectorManager.Settings.Level = string.Empty;
+                connectorManager.Settings.LevelType = (int)EnumLevelType.ROOT;
+            }
+
+            connectorManager.Settings.ImportCategoryImg = chbImageCategory.Checked;
+            connectorManager.Settings.SourceFileLocationImgCategory = tbFileDirectory.Text;
+            connectorManager.Settings.ImportProductImg = chbImageProduct.Checked;
+            connectorManager.Settings.SourceFileLocationImgProduct = tbFileDirectory2.Text;
+            connectorManager.Settings.ImportProductImgDB = chbImageDBProduct.Checked;
+            connectorManager.Settings.PrioritizeImageFromDB = chbPrioritizeImageFromDB.Checked;
+            connectorManager.Settings.ImportProductAttachmentDB = chbAttachmentDBProduct.Checked;
+            connectorManager.Settings.SourceFileLocationFromDB = tbFileDirectoryDB.Text;
+
+            connectorManager.Settings.VatRateMapping = UIMappingHelper.GetMappingValues(dgvVatRates);
+            connectorManager.Settings.PriceListMapping = UIMappingHelper.GetMappingValues(dgvPriceLists);
+            connectorManager.Settings.CurrencyMapping = UIMappingHelper.GetMappingValues(dgvCurrencies);
+            connectorManager.Settings.CountryMapping = UIMappingHelper.GetMappingValues(dgvCountries);
+            connectorManager.Settings.DeliveryMethodsMapping = UIMappingHelper.GetMappingValues(dgvDeliveryMethods);
+            connectorManager.Settings.PaymentsMapping = UIMappingHelper.GetMappingValues(dgvPaymentMethods);
+            connectorManager.Settings.LanguagesMapping = UIMappingHelper.GetMappingValues(dgvLanguages);
+
+            // pravidla prenosu se ukladaji spolu s nastavenim
+            importSchemaSetuperUIHelper.SaveSchema(connectorManager.CatalogueImportSchemaPath);
+            importSchemaSetuperUIHelper.SaveSchema(connectorManager.CustomerImportSchemaPath);
+            importSchemaSetuperUIHelper.SaveSchema(connectorManager.OrdersImportSchemaPath);
+            exportSchemaSetuperUIHelper.SaveSchema(connectorManager.Setuper.TransferRulesSetting.GetObjectByID("Orders"));
+
+            connectorManager.Settings.Save();
+            InstanceInfo.Infrastructure.SQLConfig.ApplyChanges();
+            btnSaveChanges.Enabled = false;
+        }
+
+        /// <summary>
+        /// Po zmene dat pruvodcem obnovi moduly, ktere je zobrazuji.
+        /// </summary>
+        private void RefreshDataInModules()
+        {
+            InstanceInfo.Infrastructure.ModuleManager.InterModuleMethodInvoker.InvokeModuleMethod(new Guid("BD1E444F-3E8F-4637-88DF-8ACCA26E8DE9"), false, "Refresh");
+            InstanceInfo.Infrastructure.ModuleManager.InterModuleMethodInvoker.InvokeModuleMethod(new Guid("7B5C485D-35E2-437b-96D9-74874800D58E"), false, "Refresh");
+            InstanceInfo.Infrastructure.ModuleManager.InterModuleMethodInvoker.InvokeModuleMethod(new Guid("2691A3A4-0AF7-462b-9BC8-71919F7EB9AF"), false, "Refresh");
+            InstanceInfo.Infrastructure.ModuleManager.InterModuleMethodInvoker.InvokeModuleMethod(new Guid("1D518F87-CD77-405d-97EE-C0621487B75A"), false, "Refresh");
+            InstanceInfo.Infrastructure.ModuleManager.InterModuleMethodInvoker.InvokeModuleMethod(new Guid("FDFE6679-F551-4773-96A9-3E84B009E92F"), false, "Refresh", "Manufacturers,Properties");
+        }
+
+        /// <summary>
+        /// Overi spojeni s DB Money S5; pri uspechu nacte e-shopy a ciselniky, jinak zobrazi chybu.
+        /// </summary>
+        private void btnTestJetsoftMoney_Click(object sender, EventArgs e)
+        {
+            string error;
+            if (MoneyS5Access.DBIsJetSoft(tbDatabase.Text, getGUI_SQLFullName(), rbWA.Checked, tbPassword.Text, tbUID.Text, out error))
+            {
+                LoadEShops();
+                LoadMappingCollections();
+            }
+            else
+            {
+                ConnectedToMoneyDB = false;
+                MessageBox.Show(error, btnTestJetsoftMoney.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
+            SaveEnable();
+            RefreshFormMenu();
+        }
+
+        /// <summary>
+        /// Nabidne databaze Money S5 na zadanem serveru; zvolena se doplni do pole Databaze.
+        /// </summary>
+        private void btnFindJetsoftMoney_Click(object sender, EventArgs e)
+        {
+            ContextMenuStrip menu = new ContextMenuStrip();
+            try
+            {
+                string server = getGUI_SQLFullName();
+                using (System.Data.SqlClient.SqlConnection connection = new System.Data.SqlClient.SqlConnection(rbWA.Checked
+                    ? String.Format("Data Source={0};Initial Catalog=master;Trusted_Connection=yes", server)
+                    : String.Format("Data Source={0};Initial Catalog=master;User ID={1};Password={2}", server, tbUID.Text, tbPassword.Text)))
+                {
+                    connection.Open();
+                    using (System.Data.SqlClient.SqlCommand command = new System.Data.SqlClient.SqlCommand("SELECT name FROM sys.databases ORDER BY name", connection))
+                    using (System.Data.SqlClient.SqlDataReader reader = command.ExecuteReader())
+                        while (reader.Read())
+                            menu.Items.Add(reader.GetString(0));
+                }
+                // jen databaze s pohledy Money S5
+                for (int i = menu.Items.Count - 1; i >= 0; i--)
+                    if (!MoneyS5Access.DBIsJetSoft(menu.Items[i].Text, server, rbWA.Checked, tbPassword.Text, tbUID.Text))
+                        menu.Items.RemoveAt(i);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, btnFindJetsoftMoney.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
+            menu.ItemClicked += delegate(object s, ToolStripItemClickedEventArgs args) { tbDatabase.Text = args.ClickedItem.Text; };
+            menu.Show(btnFindJetsoftMoney, 0, btnFindJetsoftMoney.Height);
+        }
+
+        private void rbWA_CheckedChanged(object sender, EventArgs e)
+        {
+            tbUID.Enabled = tbPassword.Enabled = !rbWA.Checked;
+            SaveEnable();
+        }
+
+        private void settings_Changed(object sender, EventArgs e)
+        {
+            SaveEnable();
+        }
+
         /// <summary>
         /// Loads the codebooks from the Money S5 database and fills every mapping grid. It does
         /// nothing unless a server name and database are given, plus a user name and password when

@@ -33,7 +33,7 @@ namespace DataExchange.Tests
 		{
 			string config = ShopInstallation.Folder(Path.Combine("Data", "vatrates_cfg.xml"));
 			string folder = Path.Combine(shop.Work, "vatrates");
-			string description = VatRate("BASIC");
+			string description = VatRate("VATRATE_STANDARD");
 			MainExchanger export = shop.CreateExchanger();
 			export.UserData.ExportXmlDocument = config;
 			export.UserData.ExchangeMode = EnumExchangeMode.ALL;
@@ -43,15 +43,15 @@ namespace DataExchange.Tests
 
 			XmlDocument data = new XmlDocument();
 			data.Load(Path.Combine(folder, "VATRATES.xml"));
-			Assert.Equal(description, data.SelectSingleNode("//*[@UniqueID='BASIC']/DESCRIPTION")?.InnerText);
+			Assert.Equal(description, data.SelectSingleNode("//*[@UniqueID='VATRATE_STANDARD']/DESCRIPTION")?.InnerText);
 
-			SetVatRate("BASIC", "Jiná");
+			SetVatRate("VATRATE_STANDARD", "Jiná");
 			MainExchanger import = shop.CreateExchanger();
 			import.UserData.ImportXmlDocument = config;
 			import.UserData.ExchangeMode = EnumExchangeMode.ALL;
 			ResultData imported = ShopInstallation.Run(import, () => import.OnlyImportToDB(folder));
 			Assert.True(imported.Result == EnumFinishState.SUCCESS, imported.Error?.ToString());
-			Assert.Equal(description, VatRate("BASIC"));
+			Assert.Equal(description, VatRate("VATRATE_STANDARD"));
 		}
 	
 		[Fact]
@@ -124,7 +124,7 @@ namespace DataExchange.Tests
 			ResultData result = ShopInstallation.Run(exchanger, () => exchanger.OnlyImportToDB(folder));
 			Assert.True(result.Result == EnumFinishState.SUCCESS, result.Error?.ToString());
 
-			Assert.Equal("Základní sazba DPH", VatRate("BASIC"));
+			Assert.Equal("Základní sazba DPH", VatRate("VATRATE_STANDARD"));
 			// "***" marks a value the legacy export left out (CSVImportConversions.getField): the rate keeps its own
 			Assert.Equal(reduced, VatRate("REDUCED"));
 			Assert.Equal("Druhá snížená sazba", VatRate("SECOND"));

@@ -73,7 +73,7 @@ namespace ExchangeClient.Tests
 			Assert.True(exitCode == (int)ExitCodeEnum.SUCCESS, written.OuterXml);
 			// one protocol of each action: the import of the accounting system's files, the upload
 			Assert.Equal(new[] { "ONLYIMPORT", "UPLOADTOSERVERFROMDB" }, new[] { written.SelectNodes("/PROTOCOLS/PROTOCOL/SETTINGS/METHOD")[0].InnerText, written.SelectNodes("/PROTOCOLS/PROTOCOL/SETTINGS/METHOD")[1].InnerText });
-			Assert.Equal("Základní sazba DPH z účetnictví", VatRate("BASIC"));
+			Assert.Equal("Základní sazba DPH z účetnictví", VatRate("VATRATE_STANDARD"));
 			// FinishUploadAction: the shop's version of each VAT rate sent
 			Assert.Equal(0, Convert.ToInt32(ExchangeShop.Scalar("SELECT COUNT(*) FROM [ISObject] WHERE [intIDISObjectType] = 21 AND [intServerVersionID] IS NULL")));
 		}

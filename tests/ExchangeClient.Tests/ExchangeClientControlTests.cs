@@ -33,7 +33,7 @@ namespace ExchangeClient.Tests
 			Assert.Contains("Result=SUCCESS", output);
 			XmlDocument data = new XmlDocument();
 			data.Load(Path.Combine(folder, "VATRATES.xml"));
-			Assert.NotNull(data.SelectSingleNode("//*[@UniqueID='BASIC']"));
+			Assert.NotNull(data.SelectSingleNode("//*[@UniqueID='VATRATE_STANDARD']"));
 		}
 
 		[Fact]

@@ -62,7 +62,7 @@ namespace InShop.Tests.ExchangeModule
 
 			Assert.Contains("page=csvmapping", output);
 			Assert.Contains("result=SUCCESS", output);
-			Assert.Equal("Základní sazba z modulu", VatRate("BASIC"));
+			Assert.Equal("Základní sazba z modulu", VatRate("VATRATE_STANDARD"));
 			Assert.Equal("Druhá sazba z modulu", VatRate("SECOND"));
 		}
 
@@ -71,12 +71,12 @@ namespace InShop.Tests.ExchangeModule
 		{
 			string file = Path.Combine(Path.GetTempPath(), "inshop-exchange-module-csv", "duplicita.csv");
 			Directory.CreateDirectory(Path.GetDirectoryName(file));
-			File.WriteAllText(file, "Kod;Popis;kod\r\nBASIC;Jiný popis;X\r\n");
+			File.WriteAllText(file, "Kod;Popis;kod\r\nVATRATE_STANDARD;Jiný popis;X\r\n");
 			string output = fixture.Run("import", file);
 
 			Assert.Contains("dialog=" + designer.Infrastructure.LanguageManager.GetString(StringId.CSVDuplicateColumnNameCaption), output);
 			Assert.DoesNotContain("page=csvmapping", output);
-			Assert.NotEqual("Jiný popis", VatRate("BASIC"));
+			Assert.NotEqual("Jiný popis", VatRate("VATRATE_STANDARD"));
 		}
 
 		[Fact]
@@ -90,7 +90,7 @@ namespace InShop.Tests.ExchangeModule
 			Assert.Contains("result=" + designer.Infrastructure.LanguageManager.GetString(1725), output);
 			XmlDocument data = new XmlDocument();
 			data.Load(Directory.GetFiles(folder, "*.xml").Single());
-			Assert.NotNull(data.SelectSingleNode("//*[@UniqueID='BASIC']"));
+			Assert.NotNull(data.SelectSingleNode("//*[@UniqueID='VATRATE_STANDARD']"));
 		}
 
 		[Fact]

@@ -95,8 +95,8 @@ namespace InShop.Tests.SchedulerModule
 			AddTask(core, SeededTask, "RefreshOrders", DateTime.Now.AddDays(1), false);
 		}
 
-		/// <summary>The programs' settings: warehouse 0 the test database, its shop server the services stand-in.</summary>
-		public static string Config()
+		/// <summary>The programs' settings: warehouse 0 the test database, its shop server the services stand-in or the given one.</summary>
+		public static string Config(string shopAddress = "127.0.0.1:18080", string serverUser = "exchange", string serverPassword = "Exchange-Test-1")
 		{
 			return @"<?xml version=""1.0"" encoding=""utf-8""?>
 <configuration>
@@ -118,7 +118,7 @@ namespace InShop.Tests.SchedulerModule
     <key name=""BusinessLayerUID"" value=""admin"" /><key name=""BusinessLayerPWD"" value=""demo"" />
   </section>
   <section name=""Shop.Connection.0"">
-    <key name=""WWWAddress"" value=""127.0.0.1:18080"" /><key name=""ServerUser"" value=""exchange"" /><key name=""ServerPassword"" value=""Exchange-Test-1"" />
+    <key name=""WWWAddress"" value=""" + shopAddress + @""" /><key name=""ServerUser"" value=""" + serverUser + @""" /><key name=""ServerPassword"" value=""" + serverPassword + @""" />
   </section>
   <section name=""Shop.Application""><key name=""Language"" value=""cs-CZ"" /></section>
   <section name=""SchedulerService""><key name=""CheckingInterval"" value=""1"" /><key name=""MaxProcessMemoryUsage"" value=""750"" /></section>
@@ -142,7 +142,7 @@ namespace InShop.Tests.SchedulerModule
 			return task;
 		}
 
-		static string[] Batches(string file)
+		public static string[] Batches(string file)
 		{
 			List<string> batches = new List<string>();
 			StringBuilder batch = new StringBuilder();
