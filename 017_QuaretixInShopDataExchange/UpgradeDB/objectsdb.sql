@@ -12310,3 +12310,40 @@ SET NOCOUNT ON
 	INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = A.[intIDISObject]
 	WHERE A.[strUsername] = @userName AND ISO.[bitIsDeleted] = 0
 GO
+
+/* =============================================================================================
+	Money S3 connector module (080): the switch from the old connection (017 MoneyConnectorConvertor):
+	the shop's product of a catalogue number (@ides, Money's own id, is not held by the shop) and the
+	shop's account of a user name, company number, tax number or e-mail, in that order, each as the
+	object's unique id (ISObject.strExternalID)
+============================================================================================= */
+CREATE PROCEDURE [dbo].[money_convert_product]
+	@catalogueNumber nvarchar(4000),
+	@ides nvarchar(4000)
+AS
+SET NOCOUNT ON
+	SELECT TOP 1 ISO.[strExternalID]
+	FROM [dbo].[Product] P
+	INNER JOIN [dbo].[ProductBase] PB ON PB.[intIDProductBase] = P.[intIDProductBase]
+	INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = P.[intIDISObject]
+	WHERE PB.[strCatalogueNumber] = @catalogueNumber AND ISO.[bitIsDeleted] = 0
+GO
+
+CREATE PROCEDURE [dbo].[money_convert_customer]
+	@ic nvarchar(4000),
+	@dic nvarchar(4000),
+	@email nvarchar(4000),
+	@userName nvarchar(100)
+AS
+SET NOCOUNT ON
+	SELECT TOP 1 ISO.[strExternalID]
+	FROM [dbo].[Account] A
+	INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = A.[intIDISObject]
+	LEFT JOIN [dbo].[Subject] S ON S.[intIDSubject] = A.[intIDSubject]
+	LEFT JOIN [dbo].[Firm] F ON F.[intIDFirm] = S.[intIDFirm]
+	LEFT JOIN [dbo].[Address] AD ON AD.[intIDAddress] = S.[intIDContactAddress]
+	WHERE ISO.[bitIsDeleted] = 0
+		AND (A.[strUsername] = @userName OR (@ic <> N'' AND F.[strCompanyID] = @ic)
+			OR (@dic <> N'' AND F.[strTaxID] = @dic) OR (@email <> N'' AND AD.[strEmail] = @email))
+	ORDER BY CASE WHEN A.[strUsername] = @userName THEN 0 WHEN F.[strCompanyID] = @ic THEN 1 WHEN F.[strTaxID] = @dic THEN 2 ELSE 3 END
+GO
