@@ -1,5 +1,5 @@
 <?xml version="1.0" encoding="utf-8"?>
-<!-- Adresář Money S3 (Adresar.xml) do zákazníků obchodu. -->
+<!-- Adresář Money S3 (Adresar.xml) do zákazníků obchodu: údaje firmy v kontaktní adrese subjektu zákazníka. -->
 <xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform" xmlns:ext="xslExtension" exclude-result-prefixes="ext">
   <xsl:output method="xml" encoding="utf-8" indent="yes" />
   <xsl:template match="/">
@@ -12,7 +12,7 @@
           </xsl:choose>
         </xsl:variable>
         <CUSTOMER UniqueID="{ext:TranslateExternalID(GUID, 'Customers')}">
-          <ADDRESS>
+          <SUBJECTOBJECT><CONTACTADDRESSOBJECT>
             <FIRSTNAME><xsl:value-of select="ext:GetFirstName(normalize-space($person))" /></FIRSTNAME>
             <SURNAME><xsl:value-of select="ext:GetSurname(normalize-space($person))" /></SURNAME>
             <xsl:if test="ICO != ''"><FIRMNAME><xsl:value-of select="Nazev" /></FIRMNAME></xsl:if>
@@ -24,7 +24,7 @@
             <ZIPCODE><xsl:value-of select="Adresa/PSC" /></ZIPCODE>
             <EMAIL><xsl:value-of select="EMail" /></EMAIL>
             <PHONE><xsl:value-of select="concat(Tel/Pred, Tel/Cislo)" /></PHONE>
-          </ADDRESS>
+          </CONTACTADDRESSOBJECT></SUBJECTOBJECT>
         </CUSTOMER>
       </xsl:for-each>
     </DATA>

@@ -6,7 +6,7 @@
   <xsl:template match="/">
     <MoneyData>
       <SeznamObjPrij>
-        <xsl:for-each select="DATA/ORDER">
+        <xsl:for-each select="DATA/*">
           <xsl:variable name="number" select="ORDERNUMBER" />
           <xsl:variable name="transfer" select="ext:CreateTransferRecord(@UniqueID, ext:TranslateInShopID(@UniqueID, 'Orders', $number), $number)" />
           <ObjPrij>

@@ -277,7 +277,7 @@ namespace MoneyS3
 		}
 	}
 
-	/// <summary>The INI files of the program and its agendas: [section] and key=value lines.</summary>
+	/// <summary>The INI files of the program and its agendas (ANSI, windows-1250, as the connector writes them): [section] and key=value lines.</summary>
 	internal static class Ini
 	{
 		public static Dictionary<string, Dictionary<string, string>> Read(string path)
@@ -286,7 +286,7 @@ namespace MoneyS3
 			Dictionary<string, string> section = null;
 			if (!File.Exists(path))
 				return sections;
-			foreach (string raw in File.ReadAllLines(path, Encoding.UTF8))
+			foreach (string raw in File.ReadAllLines(path, Encoding.GetEncoding("windows-1250")))
 			{
 				string line = raw.Trim();
 				if (line.StartsWith("[") && line.EndsWith("]"))

@@ -66,17 +66,17 @@ namespace InShop.Tests.MoneyConnectors
 			Assert.Equal("12", products.SelectSingleNode("/DATA/PRODUCT[CATALOGUENUMBER='ZI-2']/VATRATE").InnerText);
 
 			XmlDocument customers = LoadXml(Path.Combine(target, "customers.xml"));
-			XmlElement company = (XmlElement)customers.SelectSingleNode("/DATA/CUSTOMER[ADDRESS/COMPANYID='12345678']");
+			XmlElement company = (XmlElement)customers.SelectSingleNode("/DATA/CUSTOMER[SUBJECTOBJECT/CONTACTADDRESSOBJECT/COMPANYID='12345678']");
 			Assert.Equal("7c1d2e3f4a5b4c6d8e7f901a2b3c4d5e", company.GetAttribute("UniqueID"));
-			Assert.Equal("Jan", company.SelectSingleNode("ADDRESS/FIRSTNAME").InnerText);
-			Assert.Equal("Novák", company.SelectSingleNode("ADDRESS/SURNAME").InnerText);
-			Assert.Equal("Dlouhá Staré Město", company.SelectSingleNode("ADDRESS/STREET").InnerText);
-			Assert.Equal("12", company.SelectSingleNode("ADDRESS/STREETNO").InnerText);
-			Assert.Equal("+420603123456", company.SelectSingleNode("ADDRESS/PHONE").InnerText);
-			XmlElement person = (XmlElement)customers.SelectSingleNode("/DATA/CUSTOMER[ADDRESS/CITY='Brno']");
-			Assert.Equal("Eva", person.SelectSingleNode("ADDRESS/FIRSTNAME").InnerText);
-			Assert.Equal("Malá", person.SelectSingleNode("ADDRESS/SURNAME").InnerText);
-			Assert.Equal("Na Příkopě 3a", person.SelectSingleNode("ADDRESS/STREET").InnerText);
+			Assert.Equal("Jan", company.SelectSingleNode("SUBJECTOBJECT/CONTACTADDRESSOBJECT/FIRSTNAME").InnerText);
+			Assert.Equal("Novák", company.SelectSingleNode("SUBJECTOBJECT/CONTACTADDRESSOBJECT/SURNAME").InnerText);
+			Assert.Equal("Dlouhá Staré Město", company.SelectSingleNode("SUBJECTOBJECT/CONTACTADDRESSOBJECT/STREET").InnerText);
+			Assert.Equal("12", company.SelectSingleNode("SUBJECTOBJECT/CONTACTADDRESSOBJECT/STREETNO").InnerText);
+			Assert.Equal("+420603123456", company.SelectSingleNode("SUBJECTOBJECT/CONTACTADDRESSOBJECT/PHONE").InnerText);
+			XmlElement person = (XmlElement)customers.SelectSingleNode("/DATA/CUSTOMER[SUBJECTOBJECT/CONTACTADDRESSOBJECT/CITY='Brno']");
+			Assert.Equal("Eva", person.SelectSingleNode("SUBJECTOBJECT/CONTACTADDRESSOBJECT/FIRSTNAME").InnerText);
+			Assert.Equal("Malá", person.SelectSingleNode("SUBJECTOBJECT/CONTACTADDRESSOBJECT/SURNAME").InnerText);
+			Assert.Equal("Na Příkopě 3a", person.SelectSingleNode("SUBJECTOBJECT/CONTACTADDRESSOBJECT/STREET").InnerText);
 
 			// only the order the shop had sent comes back, with its state
 			XmlNodeList orders = LoadXml(Path.Combine(target, "orders.xml")).SelectNodes("/DATA/ORDER");

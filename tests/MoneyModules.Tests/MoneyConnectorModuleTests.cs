@@ -1,6 +1,14 @@
 using System;
+using System.Data.SqlClient;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using System.Xml;
+using Quaretix.InShop.BusinessLayer.BusinessConfig.Schemes;
+using Quaretix.InShop.BusinessLayer.DataExchangeConfig;
+using Quaretix.InShop.DataConnectors;
+using Quaretix.InShop.DataExchange;
 using Quaretix.inShop.DatabaseLayer.DBEngine;
 using Quaretix.InShop.DataExchange.DataConnectors.Money;
 using Quaretix.InShop.DatabaseLayer;
@@ -13,6 +21,11 @@ using ModuleControl = Quaretix.InShop.Designer.Modules.MoneyConnectorModule.Modu
 
 namespace InShop.Tests.MoneyModules
 {
+	[CollectionDefinition("Money designer")]
+	public class MoneyDesignerCollection : ICollectionFixture<MoneyDesignerFixture>
+	{
+	}
+
 	[Collection("Money designer")]
 	public class MoneyConnectorModuleTests : IDisposable
 	{
@@ -134,6 +147,69 @@ namespace InShop.Tests.MoneyModules
 			Assert.False(Tool(control, "tsbImport").Enabled);
 			Assert.False(Tool(control, "tsbExport").Enabled);
 			Assert.False(Tool(control, "tsbConvert").Enabled);
+		}
+
+		[Fact]
+		public void TheRunPagesImportSchema_CarriesTheStoredChoicesToTheConnectorsFiles()
+		{
+			SaveSettings(designer.MoneyAppPath, "ABC", "2024");
+			MoneyConnectorManager manager = new MoneyConnectorManager(designer.Infrastructure);
+			// the user chose in the module's tree to take only new customers (stored as the schema's setup values)
+			SchemaSetuperItem customers = manager.SchemaSetuper.GeSchemaWithDBValues(manager.CustomerImportSchemaPath);
+			customers.Items[0].DisplayValue = "OnlyNew";
+			manager.SchemaSetuper.SaveSchemaValuesToDb(manager.CustomerImportSchemaPath, customers);
+
+			// what ViewRunning does for an import of customers (all) and the catalogue (changes)
+			string path = Path.Combine(designer.Infrastructure.DesignerPaths.Temp, "esconnectortemplate.xml");
+			manager.GenerateInShopImportSchema(path, Mode.All, Mode.None, Mode.OnlyChange, Mode.None);
+
+			// the engine's reading of it (LocalImportAction): one table per file the connector writes
+			XmlNode tables = new ExchangeConfig(path).Configuration;
+			Assert.Equal(new[] { "CUSTOMERS", "PRODUCTS" }, tables.ChildNodes.Cast<XmlNode>().Select(n => n.Name));
+			ExchConfig customerTable = new ExchConfig(tables.OwnerDocument, "CUSTOMERS");
+			Assert.Equal("customers", customerTable.XmlFile);
+			Assert.Equal("CUSTOMER", customerTable.ISObjectType);
+			Assert.Equal(ExchConfigItem.EnumItemImportMode.ONLYNEW, customerTable.ImportModeEnum);
+			Assert.Equal("ALL", ((XmlElement)tables.ChildNodes[0]).GetAttribute("ExchangeMode"));
+			ExchConfig productTable = new ExchConfig(tables.OwnerDocument, "PRODUCTS");
+			Assert.Equal("products", productTable.XmlFile);
+			Assert.Equal(ExchConfigItem.EnumItemImportMode.ALWAYS, productTable.ImportModeEnum);
+			Assert.Equal("CHANGES", ((XmlElement)tables.ChildNodes[1]).GetAttribute("ExchangeMode"));
+		}
+
+		/// <summary>Runs the host program (the Designer and the module over the given database, the user in the exchange
+		/// wizard) for an import or export; returns the result its run page showed.</summary>
+		static string RunFromTheModule(string database, string direction)
+		{
+			ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(MoneyDesignerFixture.TestDir, "MoneyModuleTestHost.exe") + "\" " + direction);
+			start.UseShellExecute = false;
+			start.RedirectStandardOutput = true;
+			start.EnvironmentVariables["MONO_IOMAP"] = "all";
+			start.EnvironmentVariables["INSHOP_MONEY_DB"] = database;
+			using (Process process = Process.Start(start))
+			{
+				string output = process.StandardOutput.ReadToEnd();
+				process.WaitForExit();
+				return output.Split('\n').Select(l => l.Trim()).Where(l => l.StartsWith("result=") || l.StartsWith("error=")).Single();
+			}
+		}
+
+		[Fact]
+		public void ImportRunFromTheModule_BringsMoneysAddressBookIntoTheShopsCustomers()
+		{
+			const string database = "InShopMoneyModulesImport";
+			Assert.Equal("result=SUCCESS", RunFromTheModule(database, "import"));
+
+			// the agenda's firms are the shop's customers now, under Money's GUIDs, with their contact addresses
+			using (SqlConnection connection = new SqlConnection(MoneyDesignerFixture.ConnectionString(database)))
+			{
+				connection.Open();
+				SqlCommand customer = new SqlCommand("SELECT AD.strFirstName + ' ' + AD.strSurname + ', ' + AD.strCity FROM [Account] A"
+					+ " INNER JOIN [ISObject] ISO ON ISO.intIDISObject = A.intIDISObject INNER JOIN [Subject] S ON S.intIDSubject = A.intIDSubject"
+					+ " INNER JOIN [Address] AD ON AD.intIDAddress = S.intIDContactAddress WHERE ISO.strExternalID = @id", connection);
+				customer.Parameters.AddWithValue("@id", "7c1d2e3f4a5b4c6d8e7f901a2b3c4d5e");
+				Assert.Equal("Jan Novák, Praha", customer.ExecuteScalar());
+			}
 		}
 
 		public void Dispose()

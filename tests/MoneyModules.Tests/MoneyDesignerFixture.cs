@@ -16,7 +16,6 @@ using Quaretix.InShop.LayoutModule;
 using Quaretix.InShop.Misc.Cache;
 using Quaretix.InShop.Misc.Configuration;
 using Quaretix.InShop.Misc.Logging;
-using Xunit;
 
 namespace InShop.Tests.MoneyModules
 {
@@ -28,7 +27,8 @@ namespace InShop.Tests.MoneyModules
 	/// </summary>
 	public class MoneyDesignerFixture : IDisposable
 	{
-		public const string DatabaseName = "InShopMoneyModulesTests";
+		/// <summary>The database (and work folder) of this process; the exchange runs' host program is given its own.</summary>
+		public static readonly string DatabaseName = Environment.GetEnvironmentVariable("INSHOP_MONEY_DB") ?? "InShopMoneyModulesTests";
 		public static readonly Guid MoneyID = new Guid("5C0D7E21-8A4B-4F3C-9E61-2B7A90D4C318");
 		public static readonly string Server = Environment.GetEnvironmentVariable("INSHOP_SQLSERVER") ?? "127.0.0.1,14330";
 		public static readonly string TestDir = Path.GetDirectoryName(new Uri(typeof(MoneyDesignerFixture).Assembly.CodeBase).LocalPath);
@@ -213,10 +213,5 @@ namespace InShop.Tests.MoneyModules
 		{
 			Form.Dispose();
 		}
-	}
-
-	[CollectionDefinition("Money designer")]
-	public class MoneyDesignerCollection : ICollectionFixture<MoneyDesignerFixture>
-	{
 	}
 }
