@@ -107,7 +107,7 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
         /// </summary>
         private int _ExchangeTypeNum = 0;
 
-        private string _ExchangeType;
+        private string _ExchangeType = string.Empty;
         private int _ExchangeMode;
 
         public int ExchangeTypeNum

@@ -26,6 +26,10 @@ namespace InShop.Tests.ExchangeModule
 		public static readonly string OutDir = Path.GetFullPath(Path.Combine(TestDir, "..", ".."));
 		public static readonly string Work = Path.Combine(Path.GetTempPath(), DatabaseName);
 		public readonly ExchangeDesigner Designer;
+		/// <summary>The shop server stand-in of these tests (stubs/ShopWebServices): its hosting folder, its addresses.</summary>
+		public static readonly string ShopRoot = Path.Combine(Work, "shop");
+		public readonly string ShopAddresses;
+		readonly Process shop;
 
 		public ExchangeDesignerFixture()
 		{
@@ -40,6 +44,31 @@ namespace InShop.Tests.ExchangeModule
 			Directory.CreateDirectory(Path.Combine(TestDir, "languages"));
 			File.Copy(Path.Combine(OutDir, "Languages", "Czech.dll"), Path.Combine(TestDir, "languages", "Czech.dll"), true);
 			Designer = new ExchangeDesigner(DatabaseName, OutDir, modules, Work);
+			int port = FreePort(), ftpPort = FreePort();
+			if (Directory.Exists(ShopRoot))
+				Directory.Delete(ShopRoot, true);
+			shop = Process.Start(new ProcessStartInfo("dotnet", "\"" + Path.Combine(OutDir, "stubs", "ShopWebServices", "ShopWebServices.dll")
+				+ "\" --http-port " + port + " --ftp-port " + ftpPort + " --root \"" + ShopRoot + "\"") { UseShellExecute = false });
+			ShopAddresses = "127.0.0.1:" + port + ";127.0.0.1:" + ftpPort;
+			for (int i = 0; i < 100; i++)
+				try
+				{
+					using (new System.Net.Sockets.TcpClient("127.0.0.1", port))
+						break;
+				}
+				catch (System.Net.Sockets.SocketException)
+				{
+					System.Threading.Thread.Sleep(100);
+				}
+		}
+
+		static int FreePort()
+		{
+			System.Net.Sockets.TcpListener listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+			listener.Start();
+			int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+			listener.Stop();
+			return port;
 		}
 
 		/// <summary>The test host's scenario (a wizard of the module in its own process): its output lines.</summary>
@@ -96,6 +125,10 @@ namespace InShop.Tests.ExchangeModule
 			Directory.CreateDirectory(Path.GetDirectoryName(configPath));
 			config.SaveConfig(configPath);
 			new InshopInstaller(configPath, "0", "admin", "demo").RunInstall("admin", "demo", 1, 0, 0);
+			// the shop's mail addresses (the first-run wizard's page), which an upload needs
+			using (DBEngine db = new DBEngine(ExchangeDesigner.ConnectionString(DatabaseName)))
+				db.ExecuteNonQuery(CommandType.Text, "INSERT INTO [TagPropertiesValues] ([intIDTagProperties], [intIDProfile], [strValue]) SELECT TP.[intIDTagProperties], P.[intIDProfile], N'obchod@example.com' "
+					+ "FROM [TagProperties] TP INNER JOIN [Tag] T ON T.[intIDTag] = TP.[intIDTag] CROSS JOIN [LAY_Profile] P WHERE T.[strName] = N'MailBasic'");
 		}
 
 		/// <summary>The GO-separated batches of a script, as the installer splits them.</summary>
@@ -127,6 +160,8 @@ namespace InShop.Tests.ExchangeModule
 
 		public void Dispose()
 		{
+			shop.Kill();
+			shop.WaitForExit();
 			Designer.Dispose();
 		}
 	}

@@ -117,5 +117,38 @@ namespace InShop.Tests.ExchangeModule
 			Assert.Equal("Text", reading.Document.SelectSingleNode("/*/AMINE/Description/@ImportField").Value);
 			Assert.Contains(reading.Entries, e => e.BuiltIn);
 		}
+
+		/// <summary>The catalogue's strip "send all": the shop stores the catalogue and the Designer its versions.</summary>
+		[Fact]
+		public void CatalogueSentFromItsAgenda_IsStoredByTheShop()
+		{
+			string output = fixture.Run("CATALOGUE", "1;" + fixture.ShopAddresses);
+
+			Assert.Contains("dialog=ExchangeProps", output);
+			Assert.Contains(designer.Infrastructure.LanguageManager.GetString(StringId.ExchangeSuccessful), output);
+			XmlDocument stored = new XmlDocument();
+			stored.Load(Path.Combine(ExchangeDesignerFixture.ShopRoot, "Inshop_Data", "store", "VATRATES.xml"));
+			Assert.Equal(VatRate("VATRATE_STANDARD"), stored.SelectSingleNode("//*[@UniqueID='VATRATE_STANDARD']/DESCRIPTION").InnerText);
+			Assert.Equal(0, Convert.ToInt32(ExchangeDesignerFixture.Scalar("SELECT COUNT(*) FROM [ISObject] WHERE [intIDISObjectType] = 21 AND [intServerVersionID] IS NULL")));
+		}
+
+		/// <summary>
+		/// The orders' strip "fetch all" (as the scheduler's and the connectors' order refresh run it): the orders agenda
+		/// brings the customers with it, so a customer registered in the shop is in the Designer's database.
+		/// </summary>
+		[Fact]
+		public void OrdersFetchedFromTheirAgenda_BringTheShopsNewOrdersAndCustomers()
+		{
+			File.WriteAllText(Path.Combine(ExchangeDesignerFixture.ShopRoot, "Inshop_Data", "store", "ACCOUNTS.xml"),
+				"<DATA Mode=\"all\"><ACCOUNTS UniqueID=\"WEB-NOVAK\" VersionID=\"1\" Deleted=\"\"><USERNAME>novak@example.com</USERNAME><NOTE>Z obchodu</NOTE><SENDNEWS>1</SENDNEWS></ACCOUNTS></DATA>");
+			File.WriteAllText(Path.Combine(ExchangeDesignerFixture.ShopRoot, "Inshop_Data", "store", "ORDERS.xml"),
+				"<DATA Mode=\"all\"><ORDERS UniqueID=\"WEB-2024-7\" VersionID=\"1\" Deleted=\"\"><DOCUMENTNUMBER>2024007</DOCUMENTNUMBER><COMMENT>Z obchodu</COMMENT></ORDERS></DATA>");
+			string output = fixture.Run("ORDERS", "2;" + fixture.ShopAddresses);
+
+			Assert.Contains("dialog=ExchangeProps", output);
+			Assert.Contains(designer.Infrastructure.LanguageManager.GetString(StringId.ExchangeSuccessful), output);
+			Assert.Equal("novak@example.com", ExchangeDesignerFixture.Scalar("SELECT [strUsername] FROM [Account] WHERE [intIDISObject] IN (SELECT [intIDISObject] FROM [ISObject] WHERE [strExternalID] = 'WEB-NOVAK')"));
+			Assert.Equal("Z obchodu", ExchangeDesignerFixture.Scalar("SELECT [strComment] FROM [Order] WHERE [intIDISObject] IN (SELECT [intIDISObject] FROM [ISObject] WHERE [strExternalID] = 'WEB-2024-7')"));
+		}
 	}
 }

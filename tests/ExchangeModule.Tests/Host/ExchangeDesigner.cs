@@ -90,6 +90,7 @@ namespace InShop.Tests.ExchangeModule
 			Infrastructure.WarehouseIndex = 0;
 
 			Infrastructure.Session = core.Login("admin", "demo");
+			Quaretix.InShop.Designer.Codebooks.MSRestrictions.Instance.Infrastructure = Infrastructure;
 			core.UserSession.UserNest = core.GetNest("Server");
 			sqlConfig.AccountID = core.UserSession.IDAccount;
 			sqlConfig.LoadConfig();

@@ -4,16 +4,20 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
 using Quaretix.InShop.DataExchange;
+using Quaretix.InShop.Designer.Modules;
 using Quaretix.InShop.Designer.Modules.Exchange;
+using Quaretix.InShop.Designer.Modules.Menu;
+using Quaretix.InShop.Misc.Configuration;
 using EnumExchangeDirect = Quaretix.InShop.Designer.Modules.Exchange.EnumExchangeDirect;
 
 namespace InShop.Tests.ExchangeModule
 {
 	/// <summary>
-	/// ExchangeModuleTestHost &lt;database&gt; &lt;out folder&gt; &lt;work folder&gt; import &lt;csv file&gt; | export &lt;folder&gt;:
-	/// the Designer with the Exchange module, then its import wizard for a CSV file of VAT rates (the built-in column
-	/// definition) or its export wizard of the VAT rates into a folder, the user's part played by pressing Next.
-	/// Prints page=, dialog= and result= lines.
+	/// ExchangeModuleTestHost &lt;database&gt; &lt;out folder&gt; &lt;work folder&gt; import &lt;csv file&gt; | export &lt;folder&gt; |
+	/// &lt;agenda&gt; &lt;1 upload / 2 download;www;ftp&gt;: the Designer with the Exchange module, then its import wizard for a
+	/// CSV file of VAT rates (the built-in column definition), its export wizard of the VAT rates into a folder, the user's
+	/// part played by pressing Next, or an agenda's exchange with the shop (its strip's "send/fetch all": the module's
+	/// RunExchangeFromAgend, the exchange dialog confirmed). Prints page=, dialog= and result= lines.
 	/// </summary>
 	static class Program
 	{
@@ -37,6 +41,8 @@ namespace InShop.Tests.ExchangeModule
 						}
 				};
 				dialogs.Start();
+				if (args[3] != "import" && args[3] != "export")
+					return Synchronize(designer, dialogs, args[3], args[4].Split(';'), args[2]);
 				wizard.ExchangeDirect = args[3] == "import" ? EnumExchangeDirect.IMPORT : EnumExchangeDirect.EXPORT;
 				if (args[3] == "import")
 				{
@@ -81,9 +87,68 @@ namespace InShop.Tests.ExchangeModule
 			}
 		}
 
+		static int Synchronize(ExchangeDesigner designer, Timer dialogs, string agenda, string[] method, string work)
+		{
+			// the shop's connection (the settings module's page): the shop server stand-in
+			ConfigManager config = designer.Infrastructure.ConfigManager;
+			config.WriteValue("Shop.Connection.0", "WWWAddress", method[1]);
+			config.WriteValue("Shop.Connection.0", "FtpAddress", method[2]);
+			config.WriteValue("Shop.Connection.0", "FtpIsEnabled", "1");
+			config.WriteValue("Shop.Connection.0", "FtpUser", "inshopftp");
+			config.WriteValue("Shop.Connection.0", "FtpPassword", "Ftp-Test-1");
+			config.WriteValue("Shop.Connection.0", "ServerUser", "exchange");
+			config.WriteValue("Shop.Connection.0", "ServerPassword", "Exchange-Test-1");
+			config.WriteValue("Shop.Connection.0", "PassiveMode", "1");
+			config.SaveConfig(Path.Combine(work, "Config", "config.xml"));
+			TreeItems tree = new TreeItems();
+			designer.Manager.GetModuleInfo(ExchangeDesigner.ExchangeID).ModuleInstance.CreateTreeItems(tree);
+			designer.Manager.ShowModule(ExchangeDesigner.ExchangeID, tree.Items.Cast<TreeItemInfo>().Last());
+
+			bool finished = false, started = false;
+			System.Collections.Generic.HashSet<Form> handled = new System.Collections.Generic.HashSet<Form>();
+			dialogs.Stop();
+			dialogs = new Timer();
+			dialogs.Interval = 300;
+			dialogs.Tick += delegate
+			{
+				started |= Application.OpenForms.OfType<ExchangeForm>().Any();
+				foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+					if (form is ExchangeProps && form.Visible)
+					{
+						if (!handled.Add(form))
+							continue;
+						Report("dialog", form.GetType().Name);
+						// a download without the shop's files (DownloadFilesAction asks the shop without its session)
+						if (method[0] == "2")
+							((CheckBox)form.Controls.Find("chbExchFiles", true).Single()).Checked = false;
+						Button start = (Button)form.Controls.Find("button2", true).Single();
+						form.BeginInvoke((Action)start.PerformClick);
+					}
+					else if (form != designer.Form && !(form is ExchangeForm) && form.Visible && !started && form.Controls.Find("yesButton", true).Length > 0)
+					{
+						// the question before fetching all data: the user answers yes
+						if (!handled.Add(form))
+							continue;
+						Report("dialog", form.Text + ": " + Texts(form));
+						form.BeginInvoke((Action)((Button)form.Controls.Find("yesButton", true)[0]).PerformClick);
+					}
+					else if (form != designer.Form && !(form is ExchangeForm) && form.Visible)
+					{
+						Report("dialog", form.Text + ": " + Texts(form) + " " + string.Join(" ", form.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(form))));
+						form.Close();
+						finished = true;
+					}
+			};
+			dialogs.Start();
+			designer.Infrastructure.InterModuleMethodInvoker.InvokeModuleMethod("Exchange", "RunExchangeFromAgend", agenda, true, int.Parse(method[0]));
+			ExchangeDesigner.WaitFor(() => finished);
+			designer.Dispose();
+			return 0;
+		}
+
 		static string Texts(Control control)
 		{
-			return string.Join(" ", control.Controls.Cast<Control>().Select(c => c.Text + " " + Texts(c)).Where(t => t.Trim().Length > 0)).Trim();
+			return string.Join(" ", control.Controls.Cast<Control>().Select(c => (c is Quaretix.InShop.Designer.GUI.Components.AVHTMLLabel ? ((Quaretix.InShop.Designer.GUI.Components.AVHTMLLabel)c).Text : c.Text) + " " + Texts(c)).Where(t => t.Trim().Length > 0)).Trim();
 		}
 
 		static void Report(string name, object value)
