@@ -3,7 +3,7 @@
 <xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform" xmlns:ext="xslExtension" exclude-result-prefixes="ext">
   <xsl:output method="xml" encoding="utf-8" indent="no" />
   <xsl:template match="CUSTOMER">
-    <xsl:variable name="a" select="ADDRESS" />
+    <xsl:variable name="a" select="SUBJECTOBJECT/CONTACTADDRESSOBJECT" />
     <Table Name="Odberatel">
       <Command>EXEC S5JET_SCS5_ImportOdberatele @GUIeShop = @GUIeShop, @ID = @ID, @Nazev = @Nazev, @ICO = @ICO, @DIC = @DIC, @Ulice = @Ulice, @Misto = @Misto, @PSC = @PSC, @Email = @Email, @Telefon = @Telefon</Command>
       <Columns>

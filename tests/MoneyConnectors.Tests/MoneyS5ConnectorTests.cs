@@ -67,7 +67,8 @@ namespace InShop.Tests.MoneyConnectors
 			List<bool> results = new List<bool>();
 			foreach (XmlElement record in shop.DocumentElement.ChildNodes.OfType<XmlElement>())
 			{
-				XmlElement element = writer.CreateElement(record.Name);
+				// the shop's exporter names each record after the schema's table
+				XmlElement element = writer.CreateElement(objectType);
 				foreach (XmlAttribute attribute in record.Attributes)
 					element.SetAttribute(attribute.Name, attribute.Value);
 				foreach (XmlNode child in record.ChildNodes)
