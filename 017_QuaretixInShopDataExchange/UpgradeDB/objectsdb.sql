@@ -12347,3 +12347,55 @@ SET NOCOUNT ON
 			OR (@dic <> N'' AND F.[strTaxID] = @dic) OR (@email <> N'' AND AD.[strEmail] = @email))
 	ORDER BY CASE WHEN A.[strUsername] = @userName THEN 0 WHEN F.[strCompanyID] = @ic THEN 1 WHEN F.[strTaxID] = @dic THEN 2 ELSE 3 END
 GO
+
+/* =============================================================================================
+	Inlevels (the placements of a product in catalogue levels, 007 Inlevels): read, create,
+	update, delete by its row key
+============================================================================================= */
+CREATE PROCEDURE [dbo].[sp_read_Inlevels]
+	@intIDRow int
+AS
+SET NOCOUNT ON
+	SELECT T.[intIDRow], T.[intIDLevel], T.[intIDProduct], T.[bitInherited], T.[bitHidden], T.[bitSaleForbidden]
+	FROM [dbo].[Inlevels] T
+	WHERE T.[intIDRow] = @intIDRow
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_Inlevels]
+	@intIDLevel int,
+	@intIDProduct int,
+	@bitInherited bit,
+	@bitHidden bit,
+	@bitSaleForbidden bit
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[Inlevels] ([intIDLevel], [intIDProduct], [bitInherited], [bitHidden], [bitSaleForbidden])
+	VALUES (@intIDLevel, @intIDProduct, @bitInherited, @bitHidden, @bitSaleForbidden)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_Inlevels]
+	@intIDRow int,
+	@intIDLevel int,
+	@intIDProduct int,
+	@bitInherited bit,
+	@bitHidden bit,
+	@bitSaleForbidden bit
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[Inlevels] SET
+		[intIDLevel] = @intIDLevel,
+		[intIDProduct] = @intIDProduct,
+		[bitInherited] = @bitInherited,
+		[bitHidden] = @bitHidden,
+		[bitSaleForbidden] = @bitSaleForbidden
+	WHERE [intIDRow] = @intIDRow
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_Inlevels]
+	@intIDRow int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	DELETE FROM [dbo].[Inlevels] WHERE [intIDRow] = @intIDRow
+GO

@@ -16,9 +16,11 @@
   <xsl:template match="ctg:category">
     <xsl:param name="parent" />
     <xsl:variable name="id" select="ext:TranslateExternalID(string(ctg:id))" />
-    <LEVEL ID="{$id}" EXTERNALID="{ctg:id}" PARENTID="{$parent}" ORDER="{ctg:sequence}">
+    <LEVEL UniqueID="{$id}" EXTERNALID="{ctg:id}">
       <NAME><xsl:value-of select="ctg:name" /></NAME>
-      <VISIBLE><xsl:value-of select="ctg:displayed = 'true'" /></VISIBLE>
+      <HIDDEN><xsl:value-of select="ctg:displayed != 'true'" /></HIDDEN>
+      <ORDERING><xsl:value-of select="ctg:sequence" /></ORDERING>
+      <PARENTLEVEL UniqueID="{$parent}" />
     </LEVEL>
     <xsl:apply-templates select="ctg:subCategories/ctg:category">
       <xsl:with-param name="parent" select="$id" />

@@ -15,14 +15,17 @@
         <xsl:for-each select="ext:CreateLevels(string(.))">
           <xsl:if test="ext:isEqualLocalVariableWithValue(string(@id), '')">
             <xsl:value-of select="ext:setLocalVariable(string(@id), 'done')" />
-            <LEVEL ID="{ext:TranslateExternalID(string(@id))}" EXTERNALID="{@id}" TYPE="{@type}" ORDER="{@order}">
-              <xsl:attribute name="PARENTID">
-                <xsl:choose>
-                  <xsl:when test="@type = 3"><xsl:value-of select="@parentId" /></xsl:when>
-                  <xsl:otherwise><xsl:value-of select="ext:TranslateExternalID(string(@parentId))" /></xsl:otherwise>
-                </xsl:choose>
-              </xsl:attribute>
+            <LEVEL UniqueID="{ext:TranslateExternalID(string(@id))}" EXTERNALID="{@id}">
               <NAME><xsl:value-of select="." /></NAME>
+              <ORDERING><xsl:value-of select="@order" /></ORDERING>
+              <PARENTLEVEL>
+                <xsl:attribute name="UniqueID">
+                  <xsl:choose>
+                    <xsl:when test="@type = 3"><xsl:value-of select="@parentId" /></xsl:when>
+                    <xsl:otherwise><xsl:value-of select="ext:TranslateExternalID(string(@parentId))" /></xsl:otherwise>
+                  </xsl:choose>
+                </xsl:attribute>
+              </PARENTLEVEL>
             </LEVEL>
           </xsl:if>
         </xsl:for-each>

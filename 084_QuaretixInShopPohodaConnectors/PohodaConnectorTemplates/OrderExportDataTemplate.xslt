@@ -10,54 +10,55 @@
   <xsl:output method="xml" indent="yes" />
   <xsl:template match="/">
     <dat:dataPack id="OrderExportRequest" ico="{ext:GetIco()}" application="InShop" version="2.0" note="Export objednávek">
-      <xsl:for-each select="ORDERLIST/ORDER[ext:IsAllowOrderCustomer(string(CUSTOMERID)) and ext:IsOrderValidByDateCreated(string(DATECREATED))]">
-        <xsl:if test="string(ext:CreateTransferRecord(string(@ID), '', string(NUMBER)))">
-          <dat:dataPackItem id="{@ID}" version="2.0">
+      <xsl:for-each select="DATA/Order[ext:IsAllowOrderCustomer(string(ORDERINGACCOUNT/@UniqueID)) and ext:IsOrderValidByDateCreated(string(CREATEDON))]">
+        <xsl:if test="string(ext:CreateTransferRecord(string(@UniqueID), '', string(DOCUMENTNUMBER)))">
+          <dat:dataPackItem id="{@UniqueID}" version="2.0">
             <ord:order version="2.0">
               <ord:orderHeader>
                 <ord:orderType>receivedOrder</ord:orderType>
-                <ord:numberOrder><xsl:value-of select="ext:ValidDocumentNumberOfOrder(string(NUMBER))" /></ord:numberOrder>
-                <ord:date><xsl:value-of select="substring(DATECREATED, 1, 10)" /></ord:date>
-                <ord:text><xsl:value-of select="ext:UseOrderTextFormator(string(COMMENT), string(PAYMENTNAME), string(DELIVERYNAME), DELIVERYADDRESS, string(TAXPAPERNEEDED), false())" /></ord:text>
+                <ord:numberOrder><xsl:value-of select="ext:ValidDocumentNumberOfOrder(string(DOCUMENTNUMBER))" /></ord:numberOrder>
+                <ord:date><xsl:value-of select="substring(CREATEDON, 1, 10)" /></ord:date>
+                <ord:text><xsl:value-of select="ext:UseOrderTextFormator(string(COMMENT), string(PAYMENTNAME), string(DELIVERYNAME), DELIVERYADDRESS, string(ORDERINGACCOUNT/TAXPAPERNEEDED), false())" /></ord:text>
                 <ord:partnerIdentity>
                   <xsl:choose>
-                    <xsl:when test="string(CUSTOMERID) and ext:ExistsExternalIDForInshopID(string(CUSTOMERID), 'Customers')">
-                      <typ:id><xsl:value-of select="ext:TranslateInShopID(string(CUSTOMERID), 'Customers')" /></typ:id>
+                    <xsl:when test="string(ORDERINGACCOUNT/@UniqueID) and ext:ExistsExternalIDForInshopID(string(ORDERINGACCOUNT/@UniqueID), 'Customers')">
+                      <typ:id><xsl:value-of select="ext:TranslateInShopID(string(ORDERINGACCOUNT/@UniqueID), 'Customers')" /></typ:id>
                     </xsl:when>
                     <xsl:otherwise>
                       <typ:address>
-                        <typ:company><xsl:value-of select="ext:GetSafeCompanyName(string(CONTACTADDRESS/FIRMNAME), string(CONTACTADDRESS/SURNAME))" /></typ:company>
-                        <typ:name><xsl:value-of select="ext:GetSafeCustomerName(string(CONTACTADDRESS/FIRSTNAME), string(CONTACTADDRESS/SURNAME))" /></typ:name>
-                        <typ:city><xsl:value-of select="CONTACTADDRESS/CITY" /></typ:city>
-                        <typ:street><xsl:value-of select="normalize-space(concat(CONTACTADDRESS/STREET, ' ', CONTACTADDRESS/STREETNO))" /></typ:street>
-                        <typ:zip><xsl:value-of select="CONTACTADDRESS/ZIPCODE" /></typ:zip>
+                        <typ:company><xsl:value-of select="ext:GetSafeCompanyName(string(INVOICEADDRESS/FIRMNAME), string(INVOICEADDRESS/SURNAME))" /></typ:company>
+                        <typ:name><xsl:value-of select="ext:GetSafeCustomerName(string(INVOICEADDRESS/FIRSTNAME), string(INVOICEADDRESS/SURNAME))" /></typ:name>
+                        <typ:city><xsl:value-of select="INVOICEADDRESS/CITY" /></typ:city>
+                        <typ:street><xsl:value-of select="normalize-space(concat(INVOICEADDRESS/STREET, ' ', INVOICEADDRESS/STREETNO))" /></typ:street>
+                        <typ:zip><xsl:value-of select="INVOICEADDRESS/ZIPCODE" /></typ:zip>
                       </typ:address>
                     </xsl:otherwise>
                   </xsl:choose>
                 </ord:partnerIdentity>
-                <ord:paymentType><typ:ids><xsl:value-of select="ext:TranslateInShopPaymentType(string(PAYMENT))" /></typ:ids></ord:paymentType>
-                <ord:note><xsl:value-of select="ext:UseOrderCommentFormator(string(COMMENT), string(PAYMENTNAME), string(DELIVERYNAME), ext:GetSafeDeliveryAddress(DELIVERYADDRESS, CONTACTADDRESS), string(TAXPAPERNEEDED), false())" /></ord:note>
+                <ord:paymentType><typ:ids><xsl:value-of select="ext:TranslateInShopPaymentType(string(PAYMENTTEXTCODE))" /></typ:ids></ord:paymentType>
+                <ord:note><xsl:value-of select="ext:UseOrderCommentFormator(string(COMMENT), string(PAYMENTNAME), string(DELIVERYNAME), ext:GetSafeDeliveryAddress(DELIVERYADDRESS, INVOICEADDRESS), string(ORDERINGACCOUNT/TAXPAPERNEEDED), false())" /></ord:note>
               </ord:orderHeader>
               <ord:orderDetail>
-                <xsl:for-each select="ITEMS/ITEM">
+                <xsl:for-each select="ORDEREDPRODUCTS/ORDEREDPRODUCT">
                   <ord:orderItem>
                     <ord:text><xsl:value-of select="NAME" /></ord:text>
-                    <ord:quantity><xsl:value-of select="COUNT" /></ord:quantity>
+                    <ord:quantity><xsl:value-of select="PIECES" /></ord:quantity>
                     <ord:payVAT><xsl:value-of select="ext:GetUsePriceWithVat()" /></ord:payVAT>
-                    <ord:rateVAT><xsl:value-of select="ext:TranslateInShopRateType(string(VATRATE))" /></ord:rateVAT>
-                    <ord:homeCurrency><typ:unitPrice><xsl:value-of select="PRICE" /></typ:unitPrice></ord:homeCurrency>
+                    <ord:rateVAT><xsl:value-of select="ext:TranslateInShopRateType(string(VATRATE/@UniqueID))" /></ord:rateVAT>
+                    <ord:homeCurrency><typ:unitPrice><xsl:value-of select="PIECEPRICE[not(ext:GetUsePriceWithVat())] | PIECEPRICEWITHVAT[ext:GetUsePriceWithVat()]" /></typ:unitPrice></ord:homeCurrency>
                     <xsl:if test="string(CATALOGUENUMBER)">
                       <ord:stockItem><typ:stockItem><typ:ids><xsl:value-of select="CATALOGUENUMBER" /></typ:ids></typ:stockItem></ord:stockItem>
                     </xsl:if>
                   </ord:orderItem>
                 </xsl:for-each>
-                <xsl:if test="ext:GetPostageAsOrderItem(sum(POSTAGE))">
+                <xsl:variable name="postage" select="sum(POSTAGEPRICE[not(ext:GetUseChargesWithVat())] | POSTAGEPRICEWITHVAT[ext:GetUseChargesWithVat()])" />
+                <xsl:if test="ext:GetPostageAsOrderItem($postage)">
                   <ord:orderItem>
                     <ord:text><xsl:value-of select="ext:GetPostageAsOrderItemText('Poštovné')" /></ord:text>
                     <ord:quantity>1</ord:quantity>
                     <ord:payVAT><xsl:value-of select="ext:GetUseChargesWithVat()" /></ord:payVAT>
                     <ord:rateVAT><xsl:value-of select="ext:GetPostageAsOrderItemVatRate()" /></ord:rateVAT>
-                    <ord:homeCurrency><typ:unitPrice><xsl:value-of select="sum(POSTAGE)" /></typ:unitPrice></ord:homeCurrency>
+                    <ord:homeCurrency><typ:unitPrice><xsl:value-of select="$postage" /></typ:unitPrice></ord:homeCurrency>
                   </ord:orderItem>
                 </xsl:if>
               </ord:orderDetail>

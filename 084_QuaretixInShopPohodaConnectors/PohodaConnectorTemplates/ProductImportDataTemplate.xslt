@@ -13,7 +13,7 @@
     </PRODUCTLIST>
   </xsl:template>
   <xsl:template match="stk:stockHeader">
-    <PRODUCT ID="{ext:TranslateExternalID(string(stk:id))}" EXTERNALID="{stk:id}">
+    <PRODUCT UniqueID="{ext:TranslateExternalID(string(stk:id))}" EXTERNALID="{stk:id}">
       <CATALOGUENUMBER>
         <xsl:choose>
           <xsl:when test="ext:CatalogueNumberFrom() = 1"><xsl:value-of select="stk:EAN" /></xsl:when>
@@ -24,13 +24,13 @@
       <NAME><xsl:value-of select="ext:GetNameFrom(string(stk:name), string(stk:nameComplement), string(stk:shortName))" /></NAME>
       <DESCRIPTION><xsl:value-of select="ext:GetDescriptionFrom(string(stk:description), string(stk:description2), string(stk:note))" /></DESCRIPTION>
       <ENHANCEDDESCRIPTION><xsl:value-of select="ext:GetEnhancedDescriptionFrom(string(stk:description), string(stk:description2), string(stk:note))" /></ENHANCEDDESCRIPTION>
-      <UNIT><xsl:value-of select="stk:unit" /></UNIT>
+      <MEASUREMENTUNIT><xsl:value-of select="stk:unit" /></MEASUREMENTUNIT>
       <PRICE WITHVAT="{ext:WithVat(string(stk:sellingPrice/@payVAT))}"><xsl:value-of select="stk:sellingPrice" /></PRICE>
-      <VATRATE><xsl:value-of select="ext:TranslateExternalRateType(string(stk:sellingRateVAT))" /></VATRATE>
-      <COUNT><xsl:value-of select="ext:GetComputedCount(sum(stk:count), sum(stk:countReceivedOrders), sum(stk:reservation))" /></COUNT>
-      <VISIBLE><xsl:value-of select="stk:isInternet = 'true'" /></VISIBLE>
+      <VATRATE UniqueID="{ext:TranslateExternalRateType(string(stk:sellingRateVAT))}" />
+      <AMOUNTINSTORE><xsl:value-of select="ext:GetComputedCount(sum(stk:count), sum(stk:countReceivedOrders), sum(stk:reservation))" /></AMOUNTINSTORE>
+      <HIDDEN><xsl:value-of select="stk:isInternet != 'true'" /></HIDDEN>
       <xsl:if test="ext:GetUseStorageTreeAsLevels() and string(stk:storage/typ:ids)">
-        <LEVEL ID="{ext:TranslateExternalID(string(ext:GetLevels(string(stk:storage/typ:ids))[last()]/@id), 'Levels')}" />
+        <PRODUCTLEVELS><LEVEL UniqueID="{ext:TranslateExternalID(string(ext:GetLevels(string(stk:storage/typ:ids))[last()]/@id), 'Levels')}" /></PRODUCTLEVELS>
       </xsl:if>
     </PRODUCT>
   </xsl:template>

@@ -9,8 +9,8 @@
   <xsl:template match="/">
     <PRODUCTLIST Mode="{ext:GetProductModeAsXmlModeValue()}">
       <xsl:for-each select="rsp:responsePack/rsp:responsePackItem/lStk:listStock/lStk:stock/stk:stockHeader[ext:ExistsExternalID(string(stk:id))]">
-        <PRODUCT ID="{ext:TranslateExternalID(string(stk:id))}" EXTERNALID="{stk:id}">
-          <COUNT><xsl:value-of select="ext:GetComputedCount(sum(stk:count), sum(stk:countReceivedOrders), sum(stk:reservation))" /></COUNT>
+        <PRODUCT UniqueID="{ext:TranslateExternalID(string(stk:id))}" EXTERNALID="{stk:id}">
+          <AMOUNTINSTORE><xsl:value-of select="ext:GetComputedCount(sum(stk:count), sum(stk:countReceivedOrders), sum(stk:reservation))" /></AMOUNTINSTORE>
         </PRODUCT>
       </xsl:for-each>
     </PRODUCTLIST>

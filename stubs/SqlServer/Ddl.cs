@@ -23,7 +23,7 @@ namespace SqlServerStandIn
 					string table = create.SchemaObjectName.BaseIdentifier.Value;
 					bool temp = table.StartsWith("#");
 					CreateTable(table, create.Definition, temp, frame, TextOf(create, script));
-					if (temp && frame.InProc)
+					if (temp && frame.InProc && !table.StartsWith("##"))
 						frame.TempTables.Add(table);
 					return true;
 				}

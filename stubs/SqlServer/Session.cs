@@ -138,8 +138,8 @@ namespace SqlServerStandIn
 				TranCount = 0;
 				ClearSchemaCache();
 			}
-			// temporary tables and table variables end with the connection; otherwise the SQLite connection is kept
-			bool temporary = Scalar("SELECT count(*) FROM sqlite_temp_master WHERE type = 'table' AND (name LIKE '#%' OR name LIKE '@%')") is long n && n > 0;
+			// local temporary tables and table variables end with the connection (global ## ones outlive it); otherwise the SQLite connection is kept
+			bool temporary = Scalar("SELECT count(*) FROM sqlite_temp_master WHERE type = 'table' AND ((name LIKE '#%' AND name NOT LIKE '##%') OR name LIKE '@%')") is long n && n > 0;
 			if (temporary || !string.Equals(Database, loginDatabase, StringComparison.OrdinalIgnoreCase))
 				Open(loginDatabase);
 			NoCount = false;

@@ -33,8 +33,10 @@ namespace InShop.Tests.MoneyS5Module
 		public const string Shop = "E5E5E5E5-0000-4000-8000-000000000001";
 		public static readonly Guid ModuleID = new Guid("9E9151BD-67BE-4F8B-9D02-A5AD5BCBF069");
 		public static readonly string Server = Environment.GetEnvironmentVariable("INSHOP_SQLSERVER") ?? "127.0.0.1,14330";
-		public static readonly string TestDir = Path.GetDirectoryName(new Uri(typeof(MoneyS5Designer).Assembly.CodeBase).LocalPath);
-		public static readonly string OutDir = Path.GetFullPath(Path.Combine(TestDir, "..", ".."));
+		public static string TestDir = Path.GetDirectoryName(new Uri(typeof(MoneyS5Designer).Assembly.CodeBase).LocalPath);
+		/// <summary>In the test host (bin\ of the test folder): the Designer only, over what the tests prepared.</summary>
+		public static bool Hosted;
+		static string OutDir { get { return Path.GetFullPath(Path.Combine(TestDir, "..", "..")); } }
 		public static readonly string Work = Path.Combine(Path.GetTempPath(), DatabaseName);
 
 		public readonly Form Form = new Form();
@@ -49,21 +51,10 @@ namespace InShop.Tests.MoneyS5Module
 
 		public MoneyS5Designer()
 		{
-			if (Directory.Exists(Work))
-				Directory.Delete(Work, true);
-			CreateShopDatabase();
-			CreateMoneyS5Database();
 			string modules = Path.Combine(TestDir, "Modules");
-			Directory.CreateDirectory(modules);
-			foreach (string dll in new[] { "Quaretix.InShop.Designer.Modules.MoneyS5ConnectorModule.dll", "Quaretix.InShop.Designer.Modules.WizardModule.dll" })
-				File.Copy(Path.Combine(OutDir, "Modules", dll), Path.Combine(modules, dll), true);
-			foreach (string dir in new[] { "Config", "User", "Log", "Temp", "exchangeclient" })
-				Directory.CreateDirectory(Path.Combine(Work, dir));
-			foreach (string file in Directory.GetFiles(Path.Combine(OutDir, "exchangeclient")))
-				File.Copy(file, Path.Combine(Work, "exchangeclient", Path.GetFileName(file)));
-
+			if (!Hosted)
+				Prepare(modules);
 			ConfigManager config = Config();
-			config.SaveConfig(Path.Combine(Work, "Config", "config.xml"));
 
 			ClientPanel.Dock = DockStyle.Fill;
 			Form.Controls.Add(ClientPanel);
@@ -115,6 +106,41 @@ namespace InShop.Tests.MoneyS5Module
 			Manager.LoadModules();
 			Manager.CreateMenuItems();
 			Form.Show();
+		}
+
+		static void Prepare(string modules)
+		{
+			if (Directory.Exists(Work))
+				Directory.Delete(Work, true);
+			CreateShopDatabase();
+			CreateMoneyS5Database();
+			Directory.CreateDirectory(modules);
+			foreach (string dll in new[] { "Quaretix.InShop.Designer.Modules.MoneyS5ConnectorModule.dll", "Quaretix.InShop.Designer.Modules.WizardModule.dll" })
+				File.Copy(Path.Combine(OutDir, "Modules", dll), Path.Combine(modules, dll), true);
+			foreach (string dir in new[] { "Config", "User", "Log", "Temp", "exchangeclient" })
+				Directory.CreateDirectory(Path.Combine(Work, dir));
+			foreach (string file in Directory.GetFiles(Path.Combine(OutDir, "exchangeclient")))
+				File.Copy(file, Path.Combine(Work, "exchangeclient", Path.GetFileName(file)));
+			Config().SaveConfig(Path.Combine(Work, "Config", "config.xml"));
+			// the exchange's texts, which ExchangeClientControl reads from languages\ beside the host's bin\
+			Directory.CreateDirectory(Path.Combine(TestDir, "languages"));
+			File.Copy(Path.Combine(OutDir, "Languages", "Czech.dll"), Path.Combine(TestDir, "languages", "Czech.dll"), true);
+		}
+
+		/// <summary>The test host (bin\MoneyS5ModuleTestHost.exe) running a job of the module; its output.</summary>
+		public static string RunHost(string job)
+		{
+			System.Diagnostics.ProcessStartInfo start = new System.Diagnostics.ProcessStartInfo("mono", "\"" + Path.Combine(TestDir, "bin", "MoneyS5ModuleTestHost.exe") + "\" " + job);
+			start.UseShellExecute = false;
+			start.RedirectStandardOutput = true;
+			start.EnvironmentVariables["MONO_IOMAP"] = "all";
+			using (System.Diagnostics.Process host = System.Diagnostics.Process.Start(start))
+			{
+				System.Threading.Tasks.Task<string> output = host.StandardOutput.ReadToEndAsync();
+				if (!host.WaitForExit(240000))
+					host.Kill();
+				return output.Result;
+			}
 		}
 
 		static ConfigManager Config()
@@ -176,7 +202,7 @@ INSERT INTO S5_FirmaObchod (Firma_ID, Obchod_ID) VALUES ('F0000000-0000-4000-800
 		}
 
 		/// <summary>The batches one after another on one connection (a USE in one holds for the next).</summary>
-		static void Run(string database, params string[] batches)
+		public static void Run(string database, params string[] batches)
 		{
 			using (SqlConnection connection = new SqlConnection(ConnectionString(database)))
 			{

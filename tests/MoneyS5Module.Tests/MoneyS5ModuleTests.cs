@@ -1,4 +1,5 @@
 using System;
+using System.Data.SqlClient;
 using System.Linq;
 using System.Windows.Forms;
 using Quaretix.inShop.DatabaseLayer.DBEngine;
@@ -38,6 +39,8 @@ namespace InShop.Tests.MoneyS5Module
 		{
 			designer.Manager.DisposeModuleInstances();
 			dialogs.Dispose();
+			// each test starts with the e-shops not yet through the conversion
+			MoneyS5Designer.Run(MoneyS5Designer.DatabaseName, "DELETE FROM SVR_GARBAGE WHERE strKey LIKE N'MONEYS5CONVERTOR[_]%'");
 		}
 
 		/// <summary>The module's settings as a previous session saved them: the Money S5 database with SQL login, or none.</summary>
@@ -167,7 +170,16 @@ namespace InShop.Tests.MoneyS5Module
 			eshops.SelectedIndex = eshops.FindStringExact("Velkoobchod (VO)");
 			Assert.False(Tool(control, "tsbImport").Enabled);
 
-			// the user in the conversion wizard: the old connection was not used, then Next to its end (the conversion page is skipped)
+			AnswerConversionNotUsed(control);
+
+			Assert.False(Find<SetupWarning>(control, "warningControl").Visible);
+			Assert.True(Tool(control, "tsbImport").Enabled);
+			Assert.True(Tool(control, "tsbExport").Enabled);
+		}
+
+		/// <summary>The user in the conversion wizard: the old connection was not used, then Next to its end (the conversion page is skipped).</summary>
+		static void AnswerConversionNotUsed(ModuleControl control)
+		{
 			using (Timer user = new Timer())
 			{
 				user.Interval = 200;
@@ -182,10 +194,57 @@ namespace InShop.Tests.MoneyS5Module
 				user.Start();
 				Tool(control, "tsbConvert").PerformClick();
 			}
+		}
 
-			Assert.False(Find<SetupWarning>(control, "warningControl").Visible);
-			Assert.True(Tool(control, "tsbImport").Enabled);
-			Assert.True(Tool(control, "tsbExport").Enabled);
+		[Fact]
+		public void ImportRunFromTheModule_BringsTheEshopsArticlesIntoTheShopsProducts()
+		{
+			Store(true);
+			AnswerConversionNotUsed(Open());
+			designer.Manager.DisposeModuleInstances();
+			MoneyS5Designer.Run(MoneyS5Designer.MoneyS5Database, @"INSERT INTO S5_Artikl (ID, Kod, Nazev, Popis, SazbaDPH, DodaciLhuta, Zmeneno) VALUES
+	('A0000000-0000-4000-8000-000000000001', N'STUL-01', N'Dubový stůl', N'Masiv', 21, N'3 dny', '2024-03-01T10:00:00'),
+	('A0000000-0000-4000-8000-000000000002', N'ZIDLE-02', N'Buková židle', NULL, 21, NULL, '2024-03-01T10:00:00'),
+	('A0000000-0000-4000-8000-000000000003', N'REGAL-03', N'Regál', NULL, 21, NULL, '2024-03-01T10:00:00')
+INSERT INTO S5_ArtiklObchod (Artikl_ID, Obchod_ID, Cena) VALUES
+	('A0000000-0000-4000-8000-000000000001', '" + MoneyS5Designer.Shop + @"', 12500),
+	('A0000000-0000-4000-8000-000000000002', '" + MoneyS5Designer.Shop + @"', 1990),
+	('A0000000-0000-4000-8000-000000000003', 'E5E5E5E5-0000-4000-8000-000000000002', 3000)");
+
+			string output = MoneyS5Designer.RunHost("import chbProducts");
+
+			// the e-shop's two articles (not the other e-shop's) are the shop's products now, under their codes
+			using (SqlConnection connection = new SqlConnection(MoneyS5Designer.ConnectionString(MoneyS5Designer.DatabaseName)))
+			using (SqlCommand command = new SqlCommand("SELECT PB.strCatalogueNumber FROM Product P JOIN ProductBase PB ON PB.intIDProductBase = P.intIDProductBase WHERE PB.strCatalogueNumber IN (N'STUL-01', N'ZIDLE-02', N'REGAL-03') ORDER BY 1", connection))
+			{
+				connection.Open();
+				using (SqlDataReader reader = command.ExecuteReader())
+				{
+					string codes = string.Empty;
+					while (reader.Read())
+						codes += reader.GetString(0) + " ";
+					Assert.True(codes == "STUL-01 ZIDLE-02 ", output + " " + codes);
+				}
+			}
+		}
+
+		[Fact]
+		public void CustomerExportRunFromTheModule_StoresTheShopsCustomerInMoneyS5()
+		{
+			Store(true);
+			AnswerConversionNotUsed(Open());
+			designer.Manager.DisposeModuleInstances();
+
+			string output = MoneyS5Designer.RunHost("export chbAccounts");
+
+			// the shop's customer with its firm and contact address, through Money S5's import procedure, in the e-shop's customers
+			using (SqlConnection connection = new SqlConnection(MoneyS5Designer.ConnectionString(MoneyS5Designer.MoneyS5Database)))
+			using (SqlCommand command = new SqlCommand("SELECT Ulice + N', ' + Misto FROM S5JET_SCS5_ViewZakaznici WHERE GUIeShop = @shop AND Nazev = N'Zahradnictví Malá s.r.o.' AND ICO = N'12345678'", connection))
+			{
+				command.Parameters.AddWithValue("@shop", MoneyS5Designer.Shop);
+				connection.Open();
+				Assert.True("Polní 3, Brno" == (string)command.ExecuteScalar(), output);
+			}
 		}
 	}
 }

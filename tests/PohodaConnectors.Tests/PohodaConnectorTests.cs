@@ -180,21 +180,21 @@ namespace InShop.Tests.PohodaConnectors
 			Dictionary<string, XElement> byId = products.Elements("PRODUCT").ToDictionary(p => (string)p.Attribute("EXTERNALID"));
 			Assert.Equal(new[] { "1", "2" }, byId.Keys.OrderBy(k => k));
 			XElement table = byId["1"];
-			Assert.Equal(relations.GetRecordByExternalID("1", "Products").InShopID, (string)table.Attribute("ID"));
+			Assert.Equal(relations.GetRecordByExternalID("1", "Products").InShopID, (string)table.Attribute("UniqueID"));
 			Assert.Equal("STUL-01", (string)table.Element("CATALOGUENUMBER"));
 			Assert.Equal("dubový masiv", (string)table.Element("NAME"));
 			Assert.Equal("Stůl pro šest osob.", (string)table.Element("DESCRIPTION"));
 			Assert.Equal("Olejovaný dub, 180 x 90 cm.", (string)table.Element("ENHANCEDDESCRIPTION"));
-			Assert.Equal("21", (string)table.Element("VATRATE"));
+			Assert.Equal("21", (string)table.Element("VATRATE").Attribute("UniqueID"));
 			// count less the received orders, never below zero
-			Assert.Equal("3", (string)table.Element("COUNT"));
-			Assert.Equal("0", (string)byId["2"].Element("COUNT"));
+			Assert.Equal("3", (string)table.Element("AMOUNTINSTORE"));
+			Assert.Equal("0", (string)byId["2"].Element("AMOUNTINSTORE"));
 
 			// the levels come from the storage paths (the category transfer is switched off), each once
 			XElement[] levels = Imported("Levels.xml").Root.Elements("LEVEL").ToArray();
 			Assert.Equal(new[] { "Zboží", "Nábytek", "Stoly", "Židle" }, levels.Select(l => (string)l.Element("NAME")));
-			Assert.Equal((string)levels[1].Attribute("ID"), (string)levels[2].Attribute("PARENTID"));
-			Assert.Equal((string)levels[2].Attribute("ID"), (string)table.Element("LEVEL").Attribute("ID"));
+			Assert.Equal((string)levels[1].Attribute("UniqueID"), (string)levels[2].Element("PARENTLEVEL").Attribute("UniqueID"));
+			Assert.Equal((string)levels[2].Attribute("UniqueID"), (string)table.Element("PRODUCTLEVELS").Element("LEVEL").Attribute("UniqueID"));
 		}
 
 		[Fact]
@@ -217,7 +217,7 @@ namespace InShop.Tests.PohodaConnectors
 			Assert.Null(run.Failed);
 			XElement[] counts = Imported("Store.xml").Root.Elements("PRODUCT").ToArray();
 			Assert.Equal(new[] { "1", "2" }, counts.Select(p => (string)p.Attribute("EXTERNALID")));
-			Assert.Equal(new[] { "5", "1" }, counts.Select(p => (string)p.Element("COUNT")));
+			Assert.Equal(new[] { "5", "1" }, counts.Select(p => (string)p.Element("AMOUNTINSTORE")));
 		}
 
 		[Fact]

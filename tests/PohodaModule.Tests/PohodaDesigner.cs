@@ -30,7 +30,9 @@ namespace InShop.Tests.PohodaModule
 		public const string DatabaseName = "InShopPohodaModuleTests";
 		public static readonly string Server = Environment.GetEnvironmentVariable("INSHOP_SQLSERVER") ?? "127.0.0.1,14330";
 
-		static readonly string TestDir = AppDomain.CurrentDomain.BaseDirectory;
+		// the test's folder (PohodaModuleTestHost.exe runs from its bin\)
+		public static readonly string TestDir = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
+			File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PohodaModuleTestHost.exe")) ? ".." : "."));
 		// The build's layout: out/tests/PohodaModule.Tests/ next to out/Modules, out/Languages, out/Config, out/UpgradeDB, out/bin/config.
 		public static readonly string OutDir = Path.GetFullPath(Path.Combine(TestDir, "..", ".."));
 		public static readonly string ModulesDir = Path.Combine(TestDir, "Modules");
@@ -43,8 +45,13 @@ namespace InShop.Tests.PohodaModule
 		public ShopDatabase()
 		{
 			Directory.CreateDirectory(ModulesDir);
-			File.Copy(Path.Combine(OutDir, "Modules", "Quaretix.InShop.Designer.Modules.PohodaConnectorModule.dll"),
-				Path.Combine(ModulesDir, "Quaretix.InShop.Designer.Modules.PohodaConnectorModule.dll"), true);
+			// with the wizard module its exchange wizard runs in
+			foreach (string module in new[] { "Quaretix.InShop.Designer.Modules.PohodaConnectorModule.dll", "Quaretix.InShop.Designer.Modules.WizardModule.dll" })
+				File.Copy(Path.Combine(OutDir, "Modules", module), Path.Combine(ModulesDir, module), true);
+
+			// the exchange control's texts: <folder of the running exe>\..\languages (the test host's, in bin\)
+			string languages = Directory.CreateDirectory(Path.Combine(TestDir, "languages")).FullName;
+			File.Copy(Path.Combine(OutDir, "Languages", "Czech.dll"), Path.Combine(languages, "Czech.dll"), true);
 
 			string upgradeDB = Path.Combine(OutDir, "UpgradeDB");
 			using (DBEngine master = new DBEngine(ConnectionString("master")))
@@ -135,6 +142,14 @@ namespace InShop.Tests.PohodaModule
 			config.LoadConfig(Path.Combine(ShopDatabase.OutDir, "Config", "config.xml"));
 			config.WriteValue("Shop.DatabaseLayer.ConnectionString.0", "SQLSERVER", ShopDatabase.Server);
 			config.WriteValue("Shop.DatabaseLayer.ConnectionString.0", "DATABASENAME", ShopDatabase.DatabaseName);
+			// the installation the exchange reads (<root>\Config\config.xml, its folders given whole: the running exe is the test host)
+			string root = Path.Combine(Path.GetTempPath(), ShopDatabase.DatabaseName, "Root");
+			config.WriteValue("Shop.Directories.BusinessCore", "Config", Path.Combine(ShopDatabase.OutDir, "bin", "config"));
+			config.WriteValue("Shop.Exchange.Config", "ConfigFile", Path.Combine(ShopDatabase.OutDir, "bin", "config", "exchange_cfg.xml"));
+			config.SaveConfig(Path.Combine(Directory.CreateDirectory(Path.Combine(root, "Config")).FullName, "config.xml"));
+			Directory.CreateDirectory(Path.Combine(root, "exchangeclient"));
+			foreach (string schema in Directory.GetFiles(Path.Combine(ShopDatabase.OutDir, "exchangeclient")))
+				File.Copy(schema, Path.Combine(root, "exchangeclient", Path.GetFileName(schema)), true);
 
 			BusinessCore core = NewCore();
 			DBEngine dbe = core.DBEngineMod;
@@ -144,7 +159,7 @@ namespace InShop.Tests.PohodaModule
 			languages.SelectLanguage("cs-CZ");
 
 			DesignerPaths paths = new DesignerPaths();
-			paths.ApplicationRoot = ShopDatabase.OutDir;
+			paths.ApplicationRoot = root;
 			paths.Temp = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), ShopDatabase.DatabaseName, "Temp")).FullName;
 			paths.LocalUser = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), ShopDatabase.DatabaseName, "User")).FullName;
 			paths.Modules = ShopDatabase.ModulesDir;

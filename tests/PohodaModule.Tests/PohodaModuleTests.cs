@@ -1,7 +1,9 @@
 using System;
 using System.IO;
+using System.Diagnostics;
 using System.Linq;
 using System.Windows.Forms;
+using System.Xml;
 using Quaretix.inShop.DatabaseLayer.DBEngine;
 using Quaretix.InShop.DataExchange.DataConnectors;
 using Quaretix.InShop.DataExchange.DataConnectors.Pohoda;
@@ -20,19 +22,25 @@ namespace InShop.Tests.PohodaModule
 	public class PohodaModuleTests : IDisposable
 	{
 		const string Unit = "StwPh_12345678_2024";
-		readonly string program = Path.Combine(Path.GetTempPath(), "pohoda_" + Guid.NewGuid().ToString("N"));
+		readonly string program;
 		readonly string appPath;
 
-		public PohodaModuleTests()
+		public PohodaModuleTests() : this(Path.Combine(Path.GetTempPath(), "pohoda_" + Guid.NewGuid().ToString("N")))
 		{
 			string data = Directory.CreateDirectory(Path.Combine(program, "Data")).FullName;
 			Directory.CreateDirectory(Path.Combine(program, "Log"));
-			appPath = Path.Combine(program, "PohodaStandIn.exe");
 			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PohodaStandIn.exe"), appPath);
 			File.WriteAllText(Path.Combine(program, "PhDir.ini"), string.Format("[Dirs]\r\nData=\"{0}\"\r\nLog=\"{1}\"\r\n", data, Path.Combine(program, "Log")));
 			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", Unit + ".xml"), Path.Combine(data, Unit + ".xml"));
 			// no accounting units read from the program on this machine yet
 			File.Delete(Path.Combine(DataConnectorDeployer.GetDocumentRootFolder(typeof(Quaretix.InShop.PohodaConnectors.PohodaConnector)), "ListAccountingUnit.xml"));
+		}
+
+		/// <summary>Over the program a test installed (the test host's run).</summary>
+		PohodaModuleTests(string program)
+		{
+			this.program = program;
+			appPath = Path.Combine(program, "PohodaStandIn.exe");
 		}
 
 		public void Dispose()
@@ -186,6 +194,113 @@ namespace InShop.Tests.PohodaModule
 				Assert.Empty(Application.OpenForms.OfType<Quaretix.InShop.Designer.Modules.WizardModule.DefaultWizard>());
 				Assert.Contains("Není nastavena volba pro způsob načtení zboží", refused);
 			}
+		}
+
+		/// <summary>Runs the exchange a toolbar button starts in its wizard to the end; the result the run page shows.</summary>
+		static string Run(UserControl control, string button)
+		{
+			return Answer<Quaretix.InShop.Designer.Modules.WizardModule.DefaultWizard>(() => Tool(control, button).PerformClick(), w =>
+			{
+				Control result = w.Controls.Find("ActionResult", true).FirstOrDefault();
+				if (result == null || !result.Visible)
+					return null;
+				w.Close();
+				return result.Controls["lblResult"].Text + " " + result.Controls["txbDetail"].Text;
+			});
+		}
+
+		/// <summary>
+		/// The test host's run (PohodaModuleTestHost, its exe folder's ..\languages the exchange's texts): the agenda
+		/// opened over the stored settings, the accounting unit read from the program first (no exchange starts without
+		/// it), and the run the toolbar button starts taken to its end.
+		/// </summary>
+		public static string HostRun(string button, string program)
+		{
+			using (Designer designer = new Designer())
+			{
+				UserControl control = Open(designer);
+				Answer<Form>(() => Find<Button>(control, "btnLoadListAccountingUnit").PerformClick(), f =>
+				{
+					if (!Find<Button>(f, "btnClose").Enabled)
+						return null;
+					f.Close();
+					return "";
+				});
+				return Run(control, button);
+			}
+		}
+
+		/// <summary>The run of a toolbar button in the test host over this test's program; what the host printed.</summary>
+		string Host(string button)
+		{
+			ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(ShopDatabase.TestDir, "bin", "PohodaModuleTestHost.exe") + "\" " + button + " \"" + program + "\"");
+			start.UseShellExecute = false;
+			start.RedirectStandardOutput = true;
+			start.EnvironmentVariables["MONO_IOMAP"] = "all";
+			using (Process host = Process.Start(start))
+			{
+				System.Threading.Tasks.Task<string> output = host.StandardOutput.ReadToEndAsync();
+				if (!host.WaitForExit(240000))
+					host.Kill();
+				return output.Result;
+			}
+		}
+
+		static object Scalar(string sql)
+		{
+			using (Quaretix.InShop.DatabaseLayer.DBEngine db = new Quaretix.InShop.DatabaseLayer.DBEngine(ShopDatabase.ConnectionString(ShopDatabase.DatabaseName)))
+				return db.ExecuteScalar(System.Data.CommandType.Text, sql);
+		}
+
+		[Fact]
+		public void ImportRunBringsTheProgramsStockItemsIntoTheCatalogue()
+		{
+			using (Designer designer = new Designer())
+			{
+				Installed(designer);
+				Store(designer, s =>
+				{
+					s.ImportProducts = true;
+					s.Level = "root";
+					s.VatRateMapping = new System.Collections.Generic.List<string> { ((Quaretix.InShop.BusinessLayer.ISObjectBase)designer.Infrastructure.BusinessCore.GetVatRates()[0]).UniqueID + "@high" };
+				});
+			}
+			string output = Host("tsbImport");
+			// the stock item with its count and the internet flag as the shop's product
+			Assert.True(1 == Convert.ToInt32(Scalar("SELECT COUNT(*) FROM [Product] P INNER JOIN [ProductBase] B ON B.[intIDProductBase] = P.[intIDProductBase] "
+				+ "WHERE B.[strCatalogueNumber] = N'STUL-01' AND P.[numAmountInStore] = 5 AND P.[bitHidden] = 0")), output);
+			// with its name, in the texts of its product base
+			Assert.True(1 == Convert.ToInt32(Scalar("SELECT COUNT(*) FROM [ProductBaseLangAttrs] L INNER JOIN [ProductBase] B ON B.[intIDProductBase] = L.[intIDProductBase] "
+				+ "WHERE B.[strCatalogueNumber] = N'STUL-01' AND L.[strName] = N'Jídelní stůl'")), output);
+		}
+
+		[Fact]
+		public void OrderExportRunHandsTheShopsOrderToTheProgram()
+		{
+			// the first order of a new shop, placed by a customer in the accounting unit's year, paid by the shop's bank transfer
+			// (mapped to the program's payment type)
+			Scalar("EXEC [spInsertOrderSeed]; UPDATE [ISObject] SET [strExternalID] = N'PREVOD' WHERE [intIDISObjectType] = 26; "
+				+ "UPDATE [Order] SET [datCreatedOn] = '2024-05-02T10:15:00', [intIDOrderingAccount] = (SELECT [intIDAccount] FROM [Account] WHERE [strUsername] = N'admin')");
+			using (Designer designer = new Designer())
+			{
+				// the shop's payment method the order's payment stands for
+				Quaretix.InShop.BusinessLayer.PaymentMethod payment = designer.Infrastructure.BusinessCore.CreatePaymentMethod();
+				payment.ISObject.ExternalID = "PREVOD";
+				payment.Save();
+				payment.AddLanguageAttrs(designer.Infrastructure.BusinessCore.ActiveLanguage).Name = "Převodem";
+				payment.Save();
+				Installed(designer);
+				Store(designer, s =>
+				{
+					s.ExportOrders = true;
+					s.PaymentsMapping = new System.Collections.Generic.List<string> { "PREVOD@Příkazem" };
+				});
+			}
+			string output = Host("tsbExport");
+			// the program's agenda holds the shop's order as a received order
+			XmlDocument agenda = new XmlDocument();
+			agenda.Load(Path.Combine(program, "Data", Unit + ".xml"));
+			Assert.True(agenda.SelectNodes("//*[local-name()='orderHeader'][*[local-name()='numberOrder']='00001']").Count == 1, output);
 		}
 	}
 }
