@@ -10799,7 +10799,7 @@ SET NOCOUNT ON
 	VALUES (SCOPE_IDENTITY(), N'Jan', N'Novák', N'Zahradní', N'12', N'Praha', N'11000', N'jan.novak@example.com', N'+420 123 456 789', @intIDCountry)
 	SET @intIDAddress = SCOPE_IDENTITY()
 	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
-	VALUES (23, @intIDNest, GETDATE(), GETDATE(), 0, 0, N'ORDER_FIRST', 1)
+	VALUES (23, @intIDNest, GETDATE(), GETDATE(), 0, 0, N'0d0e0000000040008000000000000001', 1)
 	INSERT INTO [dbo].[Order] ([intIDISObject], [strDocumentNumber], [intDocumentCounter], [datCreatedOn], [intOrderState], [intInnerOrderState], [strComment],
 		[numMerchantPrice], [numMerchantPriceWithVAT], [numMerchantPriceAndPayment], [numMerchantPriceAndPaymentWithVAT],
 		[numCustomerPrice], [numCustomerPriceWithVAT], [numCustomerPriceAndPayment], [numCustomerPriceAndPaymentWithVAT],

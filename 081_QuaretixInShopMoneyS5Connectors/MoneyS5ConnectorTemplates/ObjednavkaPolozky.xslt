@@ -6,15 +6,15 @@
     <Table Name="ObjednavkaPrijataPolozka">
       <Command>EXEC S5JET_SCS5_ImportPolozkyObjednavky @GUIeShop = @GUIeShop, @Cislo = @Cislo, @Kod = @Kod, @Nazev = @Nazev, @Mnozstvi = @Mnozstvi, @JednCena = @JednCena, @SazbaDPH = @SazbaDPH, @_InsertExistOrder = @_InsertExistOrder</Command>
       <Rows>
-        <xsl:for-each select="ITEMS/ORDEREDPRODUCT">
+        <xsl:for-each select="ORDEREDPRODUCTS/ORDEREDPRODUCT">
           <Columns Name="Polozka" Type="Row">
             <Column Name="GUIeShop" Value="{ext:GetGUIDeShop()}" />
-            <Column Name="Cislo" Value="{../../ORDERNUMBER}" />
+            <Column Name="Cislo" Value="{../../DOCUMENTNUMBER}" />
             <Column Name="Kod" Value="{CATALOGUENUMBER}" />
             <Column Name="Nazev" Value="{NAME}" />
-            <Column Name="Mnozstvi" Value="{AMOUNT}" />
-            <Column Name="JednCena" Value="{PRICE}" />
-            <Column Name="SazbaDPH" Value="{VATRATE}" />
+            <Column Name="Mnozstvi" Value="{PIECES}" />
+            <Column Name="JednCena" Value="{PIECEPRICE}" />
+            <Column Name="SazbaDPH" Value="{VATRATEVALUE}" />
           </Columns>
         </xsl:for-each>
       </Rows>

@@ -118,7 +118,7 @@ namespace InShop.Tests.ExchangeModule
 			Assert.Contains(reading.Entries, e => e.BuiltIn);
 		}
 
-		/// <summary>The catalogue's strip "send all": the shop stores the catalogue and the Designer its versions.</summary>
+		/// <summary>The catalogue's strip "send all": the shop stores the catalogue (its products too) and the Designer its versions.</summary>
 		[Fact]
 		public void CatalogueSentFromItsAgenda_IsStoredByTheShop()
 		{
@@ -129,7 +129,9 @@ namespace InShop.Tests.ExchangeModule
 			XmlDocument stored = new XmlDocument();
 			stored.Load(Path.Combine(ExchangeDesignerFixture.ShopRoot, "Inshop_Data", "store", "VATRATES.xml"));
 			Assert.Equal(VatRate("VATRATE_STANDARD"), stored.SelectSingleNode("//*[@UniqueID='VATRATE_STANDARD']/DESCRIPTION").InnerText);
-			Assert.Equal(0, Convert.ToInt32(ExchangeDesignerFixture.Scalar("SELECT COUNT(*) FROM [ISObject] WHERE [intIDISObjectType] = 21 AND [intServerVersionID] IS NULL")));
+			stored.Load(Path.Combine(ExchangeDesignerFixture.ShopRoot, "Inshop_Data", "store", "PRODUCTS.xml"));
+			Assert.Equal("ks", stored.SelectSingleNode("//*[@UniqueID='NUZ-01']/MEASUREMENTUNIT").InnerText);
+			Assert.Equal(0, Convert.ToInt32(ExchangeDesignerFixture.Scalar("SELECT COUNT(*) FROM [ISObject] WHERE [intIDISObjectType] IN (4, 21) AND [intServerVersionID] IS NULL")));
 		}
 
 		/// <summary>

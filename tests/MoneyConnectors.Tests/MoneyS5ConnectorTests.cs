@@ -148,7 +148,7 @@ namespace InShop.Tests.MoneyConnectors
 			Assert.Equal("Dlouhá 12", site.Scalar("SELECT Ulice FROM S5JET_SCS5_ViewZakaznici WHERE ID = 'AAAAAAAA-AAAA-AAAA-AAAA-AAAAAAAAAAAA' AND GUIeShop = '" + MoneyS5Site.Shop + "'"));
 
 			// the second order has an article Money S5 doesn't know: its header is rolled back with it
-			Assert.Equal(new[] { true, false }, Write(connector, "ORDER", "orders.xml"));
+			Assert.Equal(new[] { true, false }, Write(connector, "ORDER", "orders_moneyS5.xml"));
 			Assert.Equal("AAAAAAAA-AAAA-AAAA-AAAA-AAAAAAAAAAAA", Convert.ToString(site.Scalar("SELECT Odberatel_ID FROM S5_ObjednavkaPrijata WHERE CisloObjednavky = N'2024001'")).ToUpperInvariant());
 			// PPL with cash on delivery
 			Assert.Equal("DB000000-0000-4000-8000-000000000001", Convert.ToString(site.Scalar("SELECT DopravaPlatba_ID FROM S5_ObjednavkaPrijata WHERE CisloObjednavky = N'2024001'")).ToUpperInvariant());
@@ -156,7 +156,7 @@ namespace InShop.Tests.MoneyConnectors
 			Assert.Equal(0, Convert.ToInt32(site.Scalar("SELECT COUNT(*) FROM S5_ObjednavkaPrijata WHERE CisloObjednavky = N'2024002'")));
 
 			// an order sent before is refused while the shop does not send exported orders again
-			Assert.False(Write(connector, "ORDER", "orders.xml")[0]);
+			Assert.False(Write(connector, "ORDER", "orders_moneyS5.xml")[0]);
 			Assert.Equal(1, Convert.ToInt32(site.Scalar("SELECT COUNT(*) FROM S5_ObjednavkaPrijata WHERE CisloObjednavky = N'2024001'")));
 			LogManager.Finish(States.Success, null);
 		}

@@ -246,5 +246,27 @@ INSERT INTO S5_ArtiklObchod (Artikl_ID, Obchod_ID, Cena) VALUES
 				Assert.True("Polní 3, Brno" == (string)command.ExecuteScalar(), output);
 			}
 		}
+
+		[Fact]
+		public void OrderExportRunFromTheModule_StoresTheShopsOrderInMoneyS5()
+		{
+			Store(true);
+			AnswerConversionNotUsed(Open());
+			designer.Manager.DisposeModuleInstances();
+			// the shop's first order, placed by its customer novak, who has an external ID of the shop's form
+			MoneyS5Designer.Run(MoneyS5Designer.DatabaseName, @"UPDATE [Order] SET [intIDOrderingAccount] = (SELECT [intIDAccount] FROM [Account] WHERE [strUsername] = N'novak')
+UPDATE [ISObject] SET [strExternalID] = N'0a000000000040008000000000000001' WHERE [intIDISObject] = (SELECT [intIDISObject] FROM [Account] WHERE [strUsername] = N'novak')");
+
+			string output = MoneyS5Designer.RunHost("export chbOrders");
+
+			// Money S5's import procedure stored it as a received order of the e-shop, under the order's and the customer's IDs, with its delivery address
+			using (SqlConnection connection = new SqlConnection(MoneyS5Designer.ConnectionString(MoneyS5Designer.MoneyS5Database)))
+			using (SqlCommand command = new SqlCommand("SELECT UPPER(CAST(ID AS nvarchar(40)) + N' ' + CAST(Odberatel_ID AS nvarchar(40))) + N' ' + Jmeno + N', ' + Misto FROM S5_ObjednavkaPrijata WHERE Obchod_ID = @shop AND CisloObjednavky = N'00001'", connection))
+			{
+				command.Parameters.AddWithValue("@shop", MoneyS5Designer.Shop);
+				connection.Open();
+				Assert.True("0D0E0000-0000-4000-8000-000000000001 0A000000-0000-4000-8000-000000000001 Jan Novák, Praha" == Convert.ToString(command.ExecuteScalar()), output);
+			}
+		}
 	}
 }
