@@ -5,6 +5,7 @@ using System.Windows.Forms;
 
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.Designer.GUI.Components;
+using Quaretix.InShop.Designer.Modules;
 
 namespace Quaretix.InShop.Designer.Codebooks.Languages
 {
@@ -98,7 +99,7 @@ namespace Quaretix.InShop.Designer.Codebooks.Languages
             leName.Text = language.Name;
             leCode.Text = language.ISObject.ExternalID;
             // The code is an ExternalID, which can only be set before the language is first saved.
-            leCode.ReadOnly = language.ISObject.GetTotalSaveState() != EnumSaveState.INSERTED;
+            leCode.ReadOnly = EditorMode != EditorModes.Add;
 
             if (currencies == null)
                 currencies = Infrastructure.BusinessCore.GetCurrencies();
@@ -127,7 +128,7 @@ namespace Quaretix.InShop.Designer.Codebooks.Languages
         {
             Language language = ActualLanguage;
             language.Name = leName.Text.Trim();
-            if (!leCode.ReadOnly)
+            if (EditorMode == EditorModes.Add)
                 language.ISObject.ExternalID = leCode.Text.Trim();
             language.Currency = cbCurrency.SelectedIndex > 0 ? currencies[cbCurrency.SelectedIndex - 1] : null;
         }
