@@ -69,6 +69,7 @@ namespace Quaretix.InShop.DataExchange
         private string _ConfigExchangeFile = string.Empty;
         private UserData _UserData;
         private string InstallDir;
+        private string ModulesDir;
         private bool _canContinueOnExistingObject = false;
 
 
@@ -171,6 +172,8 @@ namespace Quaretix.InShop.DataExchange
 
             _UserData.ConfigTable.NestID = cfgMan.ReadValue("Shop.Exchange.Config", "NestID");
             _UserData.InstallDBDir = cfgMan.ReadValue("Shop.Directories", "UpgradeDB");
+            // The web shop's modules are in the program's bin folder (the shop's web root is the folder above it).
+            ModulesDir = Path.Combine(GetRoot(), (string)confdirs["Bin"]);
             // An empty NestID is replaced by a new GUID, and the config is saved. Later runs reuse
             // the same id.
             if (_UserData.ConfigTable.NestID == string.Empty)
@@ -647,6 +650,8 @@ namespace Quaretix.InShop.DataExchange
             // data flagged as unsuccessful.
             this.InstallOtherData(UserName, Password, "INSTALL");
             this.InstallOtherData(UserName, Password, "INSTALLOTHER", false, true);
+            // The web shop's modules of modules.txt, so that the shop finds its tags and actions.
+            this.RegisterModules(ModulesDir, InstallDir);
             // Marks the data as successful only after both imports have finished without throwing.
             ver.DataSuccess = true;
             this.UpdateVersion(ver);

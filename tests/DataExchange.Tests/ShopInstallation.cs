@@ -41,6 +41,7 @@ namespace DataExchange.Tests
 			ConfigManager config = new ConfigManager();
 			config.LoadConfig(Folder("config.xml"));
 			config.WriteValue("Shop.Directories", "UpgradeDB", Folder("UpgradeDB"));
+			config.WriteValue("Shop.Directories", "Bin", Folder(""));
 			config.WriteValue("Shop.Directories.BusinessCore", "Config", Folder("config"));
 			config.WriteValue("Shop.Exchange.Config", "ConfigFile", Folder(Path.Combine("config", "exchange_cfg.xml")));
 			config.WriteValue("Shop.Exchange.Config", "DataDir", Path.Combine(Work, "Exchange"));

@@ -48,6 +48,7 @@ namespace ExchangeClient.Tests
 			ConfigManager config = new ConfigManager();
 			config.LoadConfig(Folder("config.xml"));
 			config.WriteValue("Shop.Directories", "UpgradeDB", Folder("UpgradeDB"));
+			config.WriteValue("Shop.Directories", "Bin", Path.GetFullPath(Folder(Path.Combine("..", "..", "bin"))));
 			config.WriteValue("Shop.Directories.BusinessCore", "Config", Path.Combine(Bin, "config"));
 			config.WriteValue("Shop.Exchange.Config", "ConfigFile", Path.Combine(Bin, "config", "exchange_cfg.xml"));
 			config.WriteValue("Shop.DatabaseLayer.ConnectionString.0", "SQLSERVER", Server);

@@ -148,6 +148,7 @@ namespace InShop.Tests.MoneyS5Module
 			ConfigManager config = new ConfigManager();
 			config.LoadConfig(Path.Combine(OutDir, "Config", "config.xml"));
 			config.WriteValue("Shop.Directories", "UpgradeDB", Path.Combine(OutDir, "UpgradeDB"));
+			config.WriteValue("Shop.Directories", "Bin", Path.Combine(OutDir, "bin"));
 			config.WriteValue("Shop.Directories.BusinessCore", "Config", Path.Combine(OutDir, "bin", "config"));
 			config.WriteValue("Shop.Exchange.Config", "ConfigFile", Path.Combine(OutDir, "bin", "config", "exchange_cfg.xml"));
 			config.WriteValue("Shop.DatabaseLayer.ConnectionString.0", "SQLSERVER", Server);
