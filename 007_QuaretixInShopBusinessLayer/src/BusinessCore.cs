@@ -2685,10 +2685,11 @@ namespace Quaretix.InShop.BusinessLayer
                 if (_WebAppDomain == null)
                 {
                     // Outside an HTTP request this stays null and is retried on each read. For
-                    // example, host "shop.local" with virtual path "/app" gives "shop.local/app".
+                    // example, host "shop.local" with virtual path "/app" gives "shop.local/app",
+                    // on port 8080 "shop.local:8080/app".
                     if (System.Web.HttpContext.Current != null)
                         if (System.Web.HttpContext.Current.Request != null)
-                            _WebAppDomain = System.Web.HttpContext.Current.Request.Url.Host + System.Web.HttpRuntime.AppDomainAppVirtualPath;
+                            _WebAppDomain = System.Web.HttpContext.Current.Request.Url.Authority + System.Web.HttpRuntime.AppDomainAppVirtualPath;
                 }
                 return _WebAppDomain;
 

@@ -1,8 +1,9 @@
 // Stand-in for xsp4 (Mono's ASP.NET web server, Debian package mono-xsp4), which does not start on
 // Mono 6.8. Serves one ASP.NET application over HTTP: an HttpListener on --address:--port hands each
-// request, read whole, to the application's domain (System.Web.Hosting.ApplicationHost), where
-// HttpRuntime processes it; the response goes back whole. No HTTPS.
-//   mono xsp4.exe [--root DIR] [--applications /:DIR] [--address 127.0.0.1] [--port 8080] [--nonstop]
+// request under the application's virtual path, read whole, to the application's domain
+// (System.Web.Hosting.ApplicationHost), where HttpRuntime processes it; the response goes back whole.
+// No HTTPS. --root DIR is the application / on DIR; --applications VPATH:DIR the application VPATH.
+//   mono xsp4.exe [--root DIR] [--applications /inshop:DIR] [--address 127.0.0.1] [--port 8080] [--nonstop]
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -17,7 +18,7 @@ namespace Xsp4
 	{
 		static int Main(string[] args)
 		{
-			string root = ".", address = "127.0.0.1";
+			string root = ".", address = "127.0.0.1", vpath = "/";
 			int port = 8080;
 			bool nonstop = false;
 			for (int i = 0; i < args.Length; i++)
@@ -26,7 +27,11 @@ namespace Xsp4
 				switch (args[i])
 				{
 					case "--root": root = value; i++; break;
-					case "--applications": root = value.Substring(value.IndexOf(':') + 1); i++; break;
+					case "--applications":
+						vpath = value.Substring(0, value.IndexOf(':'));
+						root = value.Substring(value.IndexOf(':') + 1);
+						i++;
+						break;
 					case "--address": address = value; i++; break;
 					case "--port": port = int.Parse(value, CultureInfo.InvariantCulture); i++; break;
 					case "--nonstop": nonstop = true; break;
@@ -39,13 +44,14 @@ namespace Xsp4
 				Console.Error.WriteLine("xsp4: " + root + " has no bin" + Path.DirectorySeparatorChar + "xsp4.exe");
 				return 1;
 			}
-			AppHost host = (AppHost)ApplicationHost.CreateApplicationHost(typeof(AppHost), "/", root);
+			vpath = "/" + vpath.Trim('/');
+			AppHost host = (AppHost)ApplicationHost.CreateApplicationHost(typeof(AppHost), vpath, root);
 
 			HttpListener listener = new HttpListener();
 			listener.Prefixes.Add("http://" + address + ":" + port + "/");
 			listener.Start();
-			Console.WriteLine("xsp4 (stand-in): listening on address: " + address + ", port: " + port + ", root directory: " + root);
-			new Thread(() => Accept(listener, host)) { IsBackground = true }.Start();
+			Console.WriteLine("xsp4 (stand-in): listening on address: " + address + ", port: " + port + ", application " + vpath + ": " + root);
+			new Thread(() => Accept(listener, host, vpath)) { IsBackground = true }.Start();
 			if (nonstop || Console.IsInputRedirected)
 				Thread.Sleep(Timeout.Infinite);
 			Console.WriteLine("Hit Return to stop the server.");
@@ -54,18 +60,18 @@ namespace Xsp4
 			return 0;
 		}
 
-		static void Accept(HttpListener listener, AppHost host)
+		static void Accept(HttpListener listener, AppHost host, string vpath)
 		{
 			while (listener.IsListening)
 			{
 				HttpListenerContext context;
 				try { context = listener.GetContext(); }
 				catch (HttpListenerException) { return; }
-				ThreadPool.QueueUserWorkItem(_ => Serve(context, host));
+				ThreadPool.QueueUserWorkItem(_ => Serve(context, host, vpath));
 			}
 		}
 
-		static void Serve(HttpListenerContext context, AppHost host)
+		static void Serve(HttpListenerContext context, AppHost host, string vpath)
 		{
 			HttpListenerRequest request = context.Request;
 			HttpListenerResponse response = context.Response;
@@ -78,6 +84,18 @@ namespace Xsp4
 				int query = rawUrl.IndexOf('?');
 				data.Path = Uri.UnescapeDataString(query < 0 ? rawUrl : rawUrl.Substring(0, query));
 				data.Query = query < 0 ? string.Empty : rawUrl.Substring(query + 1);
+				// only the application's own paths; its bare name goes to its folder
+				if (vpath != "/" && !data.Path.StartsWith(vpath + "/", StringComparison.OrdinalIgnoreCase))
+				{
+					if (string.Equals(data.Path, vpath, StringComparison.OrdinalIgnoreCase))
+					{
+						response.StatusCode = 301;
+						response.RedirectLocation = vpath + "/";
+					}
+					else
+						response.StatusCode = 404;
+					return;
+				}
 				data.RemoteAddress = request.RemoteEndPoint.Address.ToString();
 				data.RemotePort = request.RemoteEndPoint.Port;
 				data.LocalAddress = request.LocalEndPoint.Address.ToString();
