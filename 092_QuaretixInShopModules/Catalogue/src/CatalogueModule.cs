@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
@@ -12,8 +13,8 @@ namespace Quaretix.InShop.Modules.Catalogue
 {
     /// <summary>
     /// Modul katalogu: answers the catalogue tags of the tag library (level lists, the product list of a
-    /// level, level and product properties, their links), the text tags and the actions DoChangeLevel and
-    /// DoViewProductDetail, whose pages are productlist_catalogue (productlist_pricelist) and
+    /// level, level and product properties, their links), the text tags and the actions DoChangeLevel,
+    /// DoSearch and DoViewProductDetail, whose pages are productlist_catalogue (productlist_pricelist) and
     /// productdetailsimple.
     /// </summary>
     public class CatalogueModule : IInShopModule, IInShopModuleTagProcessor, IInShopModuleActionProcessor
@@ -21,6 +22,8 @@ namespace Quaretix.InShop.Modules.Catalogue
         private const string PAGE_IDENTIFIER_PRODUCTLIST = "productlist_";
         private const string PAGE_IDENTIFIER_PRODUCTDETAIL = "productdetailsimple";
         private const string SHOP_SCRIPT = "~/scripts/shop.aspx";
+        // the product list's constraints a search (DoSearch) looks in, each its parameter
+        private static readonly string[] SEARCH_CONSTRAINTS = { "ProductName", "ProductCatalogueNumber" };
 
         private InShopModuleInfrastructure infrastructure;
 
@@ -249,7 +252,8 @@ namespace Quaretix.InShop.Modules.Catalogue
 
             SelectedProductCollection products = new SelectedProductCollection(infrastructure.BusinessCore, "ProductList");
             AddFilter(products, "IDLevel", EnumCompareOperator.ISEQUAL, level.IDLevel);
-            if (!level.ShowLeafProducts)
+            // a search looks through the level's sub-levels too
+            if (!level.ShowLeafProducts && !shopManager.SearchFilters.HasConstraints)
                 AddFilter(products, "InLevelsInherited", EnumCompareOperator.ISEQUAL, 0);
             if (!GetBool(parameters, "ShowHidden", false))
                 AddFilter(products, "Hidden", EnumCompareOperator.ISEQUAL, 0);
@@ -393,6 +397,7 @@ namespace Quaretix.InShop.Modules.Catalogue
             switch (actionName.ToLower())
             {
                 case "dochangelevel": return DoChangeLevel(parameters);
+                case "dosearch": return DoSearch(parameters);
                 case "doviewproductdetail": return DoViewProductDetail(parameters);
             }
             throw new EInShopModuleActionIsNotExists(actionName);
@@ -403,6 +408,13 @@ namespace Quaretix.InShop.Modules.Catalogue
             List<InShopModuleActionInfo> actions = new List<InShopModuleActionInfo>();
 
             InShopModuleActionInfo info = new InShopModuleActionInfo("DoChangeLevel", "Zobrazí zboží kategorie");
+            info.ActionParameters.Add(new InShopModuleActionInfoParam("Level", "Identifikátor kategorie", "0", false));
+            info.ActionParameters.Add(new InShopModuleActionInfoParam("PageIndex", "Stránka výpisu", "1", false));
+            actions.Add(info);
+
+            info = new InShopModuleActionInfo("DoSearch", "Vyhledá zboží");
+            foreach (string constraint in SEARCH_CONSTRAINTS)
+                info.ActionParameters.Add(new InShopModuleActionInfoParam(constraint, "Hledaný text", string.Empty, false));
             info.ActionParameters.Add(new InShopModuleActionInfoParam("Level", "Identifikátor kategorie", "0", false));
             info.ActionParameters.Add(new InShopModuleActionInfoParam("PageIndex", "Stránka výpisu", "1", false));
             actions.Add(info);
@@ -445,6 +457,39 @@ namespace Quaretix.InShop.Modules.Catalogue
             LogActionInfo info = new LogActionInfo();
             info.IDLevel = id;
             if (infrastructure.StatLogger != null) infrastructure.StatLogger.LogAction("DoChangeLevel", info);
+
+            return new InShopModuleActionProcessorResult(true, PAGE_IDENTIFIER_PRODUCTLIST + shopManager.ActualProductListDisplayType.ToLower());
+        }
+
+        /// <summary>
+        /// The search: the products whose name (ProductName) or catalogue number (ProductCatalogueNumber)
+        /// contains the given text, in the level Level (else the actual level) and its sub-levels, on page
+        /// PageIndex. The texts are the shop's search filters and the query of the list's pages (Pager);
+        /// without a text the level's own list.
+        /// </summary>
+        private InShopModuleActionProcessorResult DoSearch(InShopModuleParametersTable parameters)
+        {
+            IBaseShopManager shopManager = infrastructure.BaseShopManager;
+            InshopSearchTable searchTable = new InshopSearchTable();
+            Dictionary<string, string> query = new Dictionary<string, string>();
+            foreach (string constraint in SEARCH_CONSTRAINTS)
+            {
+                string text = GetString(parameters, constraint).Trim();
+                if (text == string.Empty) continue;
+                searchTable.Add(new InshopSearchTableItem(new ArrayList { constraint }, new ArrayList { "%" + text + "%" }, (int)EnumCompareOperator.LIKE));
+                query[constraint] = text;
+            }
+            shopManager.SetSearchFilters(searchTable, null);
+            shopManager.AssignBasicSearchQueryForListing(query);
+
+            int id = (int)parameters.GetValue("Level", typeof(int), 0);
+            if (id > 0 && infrastructure.BusinessCore.GetLevel(id, false) != null) shopManager.SetActualLevelID(id);
+            shopManager.ProductListLevelID = shopManager.ActualLevelID;
+            shopManager.ProductListPageIndex = (int)parameters.GetValue("PageIndex", typeof(int), 1);
+
+            LogActionInfo info = new LogActionInfo();
+            info.IDLevel = shopManager.ActualLevelID;
+            if (infrastructure.StatLogger != null) infrastructure.StatLogger.LogAction("DoSearch", info);
 
             return new InShopModuleActionProcessorResult(true, PAGE_IDENTIFIER_PRODUCTLIST + shopManager.ActualProductListDisplayType.ToLower());
         }
