@@ -48,7 +48,52 @@ namespace Quaretix.InShop.Modules.WebAdmin
             action = new InShopModuleActionInfo("WebAdmin", "Webová administrace");
             action.ActionParameters.Add(new InShopModuleActionInfoParam("SubAction", "Popisuje subakci, tj. co se bude administrovat", string.Empty, false));
             actions.Add(action);
+
+            action = new InShopModuleActionInfo("Login", "Přihlášení do webové administrace");
+            action.ActionParameters.Add(new InShopModuleActionInfoParam("UserName", "Uživatelské jméno", string.Empty, false));
+            action.ActionParameters.Add(new InShopModuleActionInfoParam("Password", "Heslo", string.Empty, false));
+            actions.Add(action);
             return actions;
+        }
+
+        /// <summary>
+        /// The login form of the web administration (login.ascx): when the shop's login protector lets the
+        /// attempt through and the password is right, the visitor's session passes from the guest to the
+        /// account; a refused attempt is recorded and the guest stays, with the error for the form. Then the
+        /// action the login interrupted runs again (the shop's NextAction, else the form's nextaction).
+        /// </summary>
+        private InShopModuleActionProcessorResult Login(InShopModuleParametersTable parameters)
+        {
+            IBaseShopManager shopManager = _Infrastructure.BaseShopManager;
+            string userName = (string)parameters.GetValue("UserName", typeof(string), string.Empty);
+            string password = (string)parameters.GetValue("Password", typeof(string), string.Empty);
+            string address = HttpContext.Current.Request.UserHostAddress;
+            InShopNextAction next = shopManager.NextAction;
+            if (next == null)
+                next = new InShopNextAction((string)parameters.GetValue("nextaction", typeof(string), "WebAdmin"), parameters);
+
+            Session session = null;
+            if (shopManager.LoginProtector.CanLogin(address, userName))
+            {
+                _Core.LogOut();
+                try
+                {
+                    session = _Core.Login(userName, password);
+                    shopManager.LoginProtector.WriteSuccessLogin(session.UserAccount, address);
+                }
+                catch (Exception ex)
+                {
+                    shopManager.LoginProtector.WriteFailedLogin(userName, password, address);
+                    _Infrastructure.SetLastError(ex);
+                    session = _Core.Login("Guest", "guest");
+                }
+                session.UserNest = _Core.GetNest("Server");
+                shopManager.UpdateSessionParams(session);
+            }
+            else
+                _Infrastructure.SetLastError(new Quaretix.InShop.Misc.Exceptions.EDisabledAccount());
+
+            return shopManager.ProcessAction(next.NextActionName, next.Parameters, true);
         }
 
         private string getMainBarFile(string subaction, InShopModuleParametersTable parameters, out bool Redirect)
@@ -127,6 +172,8 @@ namespace Quaretix.InShop.Modules.WebAdmin
             InShopModuleActionProcessorResult retVal = new InShopModuleActionProcessorResult();
             int idRole = _Infrastructure.BusinessCore.UserSession.UserAccount.IDRole;
             bool redirect = false;
+            if (actionName.ToLower() == "login")
+                return Login(parameters);
             if (actionName.ToLower() == "webadmin")
             {
                 if ((IsAnonymousAccount()) || ((idRole != 2) && (idRole != 3)))

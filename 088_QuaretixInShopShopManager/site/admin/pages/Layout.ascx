@@ -1,9 +1,9 @@
 <%@ Control Language="C#" %>
 <%-- The web administration's layout (WebAdmin action): the header, left bar, main bar and footer templates
-     the action chose. --%>
+     the action chose. The page gives the head the shop's base address, which the pages' links are relative to. --%>
 <!DOCTYPE html>
 <html>
-<head>
+<head runat="server">
   <title>Web administration</title>
 </head>
 <body>

@@ -3,6 +3,7 @@
 <div id="mainbar" class="login">
   <h2>Web administration: log in</h2>
   <p>Only an administrator or a merchant may administer the shop.</p>
+  <p class="error"><shop:ErrorMessages Property="UserError" runat="server" /></p>
   <form method="post" action="scripts/shop.aspx">
     <input type="hidden" name="action" value="Login" />
     <input type="hidden" name="nextaction" value="WebAdmin" />
