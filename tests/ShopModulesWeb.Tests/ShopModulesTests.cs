@@ -1,4 +1,5 @@
 ﻿using System;
+using System.Collections.Generic;
 using System.Net;
 using System.Net.Http;
 using System.Text.RegularExpressions;
@@ -27,6 +28,16 @@ namespace InShop.Tests.ShopModulesWeb
 		string Get(HttpClient browser, string url)
 		{
 			HttpResponseMessage response = browser.GetAsync(url.StartsWith("http") ? url : site.BaseUrl + url).Result;
+			string html = response.Content.ReadAsStringAsync().Result;
+			Assert.True(response.StatusCode == HttpStatusCode.OK, html);
+			return html;
+		}
+
+		/// <summary>The web administration's login form (admin/pages/login.ascx) sent: the page that follows.</summary>
+		string LogIn(HttpClient browser, string userName, string password)
+		{
+			HttpResponseMessage response = browser.PostAsync(site.BaseUrl + "scripts/shop.aspx", new FormUrlEncodedContent(new Dictionary<string, string> {
+				{ "action", "Login" }, { "nextaction", "WebAdmin" }, { "username", userName }, { "password", password } })).Result;
 			string html = response.Content.ReadAsStringAsync().Result;
 			Assert.True(response.StatusCode == HttpStatusCode.OK, html);
 			return html;
@@ -75,6 +86,8 @@ namespace InShop.Tests.ShopModulesWeb
 				string html = Get(browser, "scripts/tests/enquiry.aspx");
 				string challenge = WebUtility.HtmlDecode(Regex.Match(html, "name=\"enquiry_challenge\" value=\"([^\"]*)\"").Groups[1].Value);
 				Assert.NotEqual("", challenge);
+				// the picture on the shop's own address: its port and application
+				Assert.Contains("<img src=\"" + site.BaseUrl + "Scripts/captcha2.ashx?challenge=", html);
 
 				html = Get(browser, "scripts/tests/enquiry.aspx?action=EnquiryVote&enquiryid=" + poll + "&answer=1&captchacode=0000&enquiry_challenge=" + Uri.EscapeDataString(challenge));
 				Assert.Equal("0", Votes(html, poll, 1));
@@ -106,7 +119,7 @@ namespace InShop.Tests.ShopModulesWeb
 				Assert.Contains("EInvalidCaptcha", AddDiscussionItem(browser, "Refused", false));
 				Assert.Equal("", Regex.Match(AddDiscussionItem(browser, "Welcome", true), "<pre id=\"errors\">([^<]*)</pre>").Groups[1].Value.Trim());
 
-				Get(browser, "scripts/tests/login.aspx?username=admin&password=demo");
+				LogIn(browser, "admin", "demo");
 				string html = Get(browser, "scripts/shop.aspx?action=WebAdmin&SubAction=DiscussionList");
 				Assert.Contains("Welcome(autor: Tom )", html);
 				Assert.DoesNotContain("Refused", html);
@@ -124,11 +137,28 @@ namespace InShop.Tests.ShopModulesWeb
 				string html = Get(browser, "scripts/shop.aspx?action=WebAdmin&SubAction=DiscussionList");
 				Assert.Contains("Web administration: log in", html);
 				Assert.DoesNotContain("First question", html);
+				// the form and links of the administration's pages are relative to the shop's address
+				Assert.Contains("<base href=\"" + site.BaseUrl + "\"/>", html);
+				Assert.Contains("<form method=\"post\" action=\"scripts/shop.aspx\">", html);
 
-				Assert.Contains("<pre id=\"account\">admin</pre>", Get(browser, "scripts/tests/login.aspx?username=admin&password=demo"));
-				html = Get(browser, "scripts/shop.aspx?action=WebAdmin&SubAction=DiscussionList");
+				// the login goes on with the page that asked for it
+				html = LogIn(browser, "admin", "demo");
 				Assert.Contains("First question(autor: Tom )", html);
 				Assert.Contains("An answer(autor: Ann )", html);
+			}
+		}
+
+		[Fact]
+		public void TheWebAdministrationsLoginRefusesAWrongPasswordWithTheShopsMessage()
+		{
+			using (HttpClient browser = Browser())
+			{
+				Get(browser, "scripts/shop.aspx?action=WebAdmin");
+				string html = LogIn(browser, "admin", "wrong password");
+				Assert.Contains("Web administration: log in", html);
+				Assert.Contains("EInvalidPassword", html);
+
+				Assert.Contains("Web administration: log in", Get(browser, "scripts/shop.aspx?action=WebAdmin"));
 			}
 		}
 
@@ -144,10 +174,10 @@ namespace InShop.Tests.ShopModulesWeb
 				"INSERT INTO DISC_Discussion (intIDForum, strAuthor, strSubject, bitHidden, bitForbidden, datAdded) VALUES (@forum, N'Jan', N'Spare parts', 0, 0, GETDATE()) SELECT @forum");
 			using (HttpClient browser = Browser())
 			{
-				Get(browser, "scripts/tests/login.aspx?username=admin&password=demo");
+				LogIn(browser, "admin", "demo");
 				Assert.Contains("Web administration: log in", Get(browser, "scripts/shop.aspx?action=AdminDiscussions"));
 
-				Get(browser, "scripts/tests/login.aspx?username=merchant&password=demo");
+				LogIn(browser, "merchant", "demo");
 				string html = Get(browser, "scripts/shop.aspx?action=AdminDiscussions");
 				Assert.Contains("<td>Delivery time</td><td>Eva</td>", html);
 				Assert.Contains("<td>Spare parts</td><td>Jan</td>", html);
@@ -160,7 +190,7 @@ namespace InShop.Tests.ShopModulesWeb
 			int first = NewPoll(false), second = NewPoll(false);
 			using (HttpClient browser = Browser())
 			{
-				Get(browser, "scripts/tests/login.aspx?username=admin&password=demo");
+				LogIn(browser, "admin", "demo");
 				string html = Get(browser, "scripts/shop.aspx?action=WebAdmin&SubAction=EnquiryList");
 				Assert.Contains("ide=" + first + "\">Do you like it?</a>", html);
 				Assert.Contains("ide=" + second + "\">Do you like it?</a>", html);

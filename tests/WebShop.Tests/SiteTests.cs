@@ -43,7 +43,7 @@ namespace InShop.Tests.WebShop
 				string html = Get(browser, "scripts/shop.aspx");
 
 				Assert.Contains("<base href=\"" + site.BaseUrl + "\"/>", html);
-				Assert.Contains("<link href=\"/layout/schemata/default/schema.css\" type=\"text/css\" rel=\"stylesheet\" />", html);
+				Assert.Contains("<link href=\"/inshop/layout/schemata/default/schema.css\" type=\"text/css\" rel=\"stylesheet\" />", html);
 				Assert.Contains("Obchod InShop", html);
 				Assert.Contains("<div id=\"layout\" data-language=\"CS\" data-currency=\"CZK\">", html);
 			}
@@ -69,6 +69,38 @@ namespace InShop.Tests.WebShop
 				Assert.Contains("data-language=\"EN\" data-currency=\"CZK\"", Get(browser, "scripts/shop.aspx"));
 				using (HttpClient other = Browser())
 					Assert.Contains("data-language=\"CS\" data-currency=\"CZK\"", Get(other, "scripts/shop.aspx"));
+			}
+		}
+
+		[Fact]
+		public void ACategoryListsItsProducts()
+		{
+			object tools = site.Scalar("SELECT L.intIDLevel FROM [Level] L INNER JOIN ISObject ISO ON ISO.intIDISObject = L.intIDISObject WHERE ISO.strExternalID = 'TOOLS'");
+			using (HttpClient browser = Browser())
+			{
+				string html = Get(browser, "scripts/shop.aspx?action=DoChangeLevel&level=" + tools);
+
+				Assert.Contains("Zahradní nůžky", html);
+				Assert.Contains("Hrábě", html);
+				Assert.DoesNotContain("Levandule", html);
+			}
+		}
+
+		[Fact]
+		public void TheSearchListsTheVisibleProductsWhoseNameOrCatalogueNumberHoldsTheText()
+		{
+			using (HttpClient browser = Browser())
+			{
+				string html = Get(browser, "scripts/shop.aspx?action=DoSearch&ProductName=" + Uri.EscapeDataString("nůžky"));
+				Assert.Contains("Zahradní nůžky", html);
+				Assert.DoesNotContain("Hrábě", html);
+
+				// a page of the search's list as the Pager links it; the hidden product stays out
+				html = Get(browser, "scripts/shop.aspx?action=dosearch&ProductCatalogueNumber=-01&pageindex=1");
+				Assert.Contains("Zahradní nůžky", html);
+				Assert.Contains("Hrábě", html);
+				Assert.Contains("Levandule", html);
+				Assert.DoesNotContain("Růže", html);
 			}
 		}
 
