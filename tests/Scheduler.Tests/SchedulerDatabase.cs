@@ -32,26 +32,7 @@ namespace InShop.Tests.Scheduler
 		public SchedulerDatabase()
 		{
 			string upgradeDB = Path.Combine(TestDir, "UpgradeDB");
-			using (DBEngine master = new DBEngine(ConnectionString("master")))
-				master.ExecuteNonQuery(CommandType.Text, "IF DB_ID(N'" + DatabaseName + "') IS NOT NULL DROP DATABASE [" + DatabaseName + "]");
-
-			Hashtable markers = new Hashtable();
-			foreach (string line in File.ReadAllLines(Path.Combine(upgradeDB, "installdb.sql.rep")))
-				if (line.IndexOf('=') > 0)
-					markers[line.Substring(0, line.IndexOf('=')).Trim()] = line.Substring(line.IndexOf('=') + 1).Trim();
-			markers["<DBNAME>"] = DatabaseName;
-			using (SqlConnection connection = new SqlConnection(ConnectionString("master")))
-			{
-				connection.Open();
-				foreach (string batch in Batches(Path.Combine(upgradeDB, "installdb.sql")))
-				{
-					StringBuilder sql = new StringBuilder(batch);
-					foreach (string marker in markers.Keys)
-						sql.Replace(marker, (string)markers[marker]);
-					using (SqlCommand command = new SqlCommand(sql.ToString(), connection))
-						command.ExecuteNonQuery();
-				}
-			}
+			Create(DatabaseName);
 
 			using (DBEngine db = new DBEngine(ConnectionString(DatabaseName)))
 			{
@@ -72,6 +53,31 @@ namespace InShop.Tests.Scheduler
 				}
 				db.ExecuteNonQuery(CommandType.StoredProcedure, "spInsertBasicAppData");
 				db.CommitTransaction();
+			}
+		}
+
+		/// <summary>The first-run Wizard's step: the database made anew by installdb.sql, its markers replaced.</summary>
+		public static void Create(string database)
+		{
+			string upgradeDB = Path.Combine(TestDir, "UpgradeDB");
+			using (DBEngine master = new DBEngine(ConnectionString("master")))
+				master.ExecuteNonQuery(CommandType.Text, "IF DB_ID(N'" + database + "') IS NOT NULL DROP DATABASE [" + database + "]");
+			Hashtable markers = new Hashtable();
+			foreach (string line in File.ReadAllLines(Path.Combine(upgradeDB, "installdb.sql.rep")))
+				if (line.IndexOf('=') > 0)
+					markers[line.Substring(0, line.IndexOf('=')).Trim()] = line.Substring(line.IndexOf('=') + 1).Trim();
+			markers["<DBNAME>"] = database;
+			using (SqlConnection connection = new SqlConnection(ConnectionString("master")))
+			{
+				connection.Open();
+				foreach (string batch in Batches(Path.Combine(upgradeDB, "installdb.sql")))
+				{
+					StringBuilder sql = new StringBuilder(batch);
+					foreach (string marker in markers.Keys)
+						sql.Replace(marker, (string)markers[marker]);
+					using (SqlCommand command = new SqlCommand(sql.ToString(), connection))
+						command.ExecuteNonQuery();
+				}
 			}
 		}
 
@@ -98,12 +104,17 @@ namespace InShop.Tests.Scheduler
 		/// <summary>A business core as the service builds it, the demo administrator logged in, in the "Server" nest.</summary>
 		public BusinessCore LoggedInCore()
 		{
+			return LoggedInCore(DatabaseName);
+		}
+
+		public static BusinessCore LoggedInCore(string database)
+		{
 			string work = Path.Combine(Path.GetTempPath(), "InShopSchedulerTests");
 			Directory.CreateDirectory(Path.Combine(work, "Log"));
 			LogObject log = new LogObject(true, Path.Combine(work, "Log"));
 			Hashtable configTable = new Hashtable();
 			configTable.Add("ConfigPath", Path.Combine(TestDir, "config"));
-			BusinessCore core = new BusinessCore(new DBEngine(ConnectionString(DatabaseName), log, null), log, new CacheManager(Path.Combine(work, "Cache")), configTable);
+			BusinessCore core = new BusinessCore(new DBEngine(ConnectionString(database), log, null), log, new CacheManager(Path.Combine(work, "Cache")), configTable);
 			core.Login("admin", "demo");
 			core.UserSession.UserNest = core.GetNest("Server");
 			return core;
