@@ -5,7 +5,9 @@
 //   MoneyS3.exe /a<agenda> /r<year> /p<password> [/EXP:<list> [/ZMENY] [/OBRAZKY]]... [/IMP]
 //
 // MonS3.ini beside the program names the data root ([Directory] DATAROOT); the agenda lives in
-// <DATAROOT>Agenda.<agenda> (AGENDA.INI, ROK.<year>, its records in Data\<list>.xml). The agenda's
+// <DATAROOT>Agenda.<agenda> (AGENDA.INI, ROK.<year>, its records in Data\<list>.xml). /p must be the
+// agenda's password (AGENDA.INI [iMoney] Heslo; an agenda without one takes the empty password): another
+// password is refused (exit code 4, nothing exported or imported). The agenda's
 // [iMoney] section names the exchange folders: /EXP writes the list (all records, or with /ZMENY
 // those changed since the last export; with /OBRAZKY also the pictures) into UNCExpDataDir and
 // UNCExpPicDir; /IMP imports every file in UNCImpDir into the agenda, deletes it and writes a report
@@ -26,7 +28,7 @@ namespace MoneyS3
 
 		public static int Main(string[] args)
 		{
-			string agenda = null, year = null;
+			string agenda = null, year = null, password = null;
 			List<string> exports = new List<string>();
 			bool changes = false, pictures = false, import = false;
 			foreach (string arg in args)
@@ -37,6 +39,7 @@ namespace MoneyS3
 				else if (arg.Equals("/IMP", StringComparison.OrdinalIgnoreCase)) import = true;
 				else if (arg.StartsWith("/a")) agenda = arg.Substring(2);
 				else if (arg.StartsWith("/r")) year = arg.Substring(2);
+				else if (arg.StartsWith("/p")) password = arg.Substring(2);
 			}
 
 			Dictionary<string, Dictionary<string, string>> program = Ini.Read(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MonS3.ini"));
@@ -50,6 +53,12 @@ namespace MoneyS3
 			Dictionary<string, Dictionary<string, string>> agendaIni = Ini.Read(Path.Combine(agendaDir, "AGENDA.INI"));
 			if (Ini.Get(agendaIni, "iMoney", "LogFileEnabled") == "1")
 				_logFile = Ini.Get(agendaIni, "iMoney", "LogFile");
+			if ((password ?? string.Empty) != (Ini.Get(agendaIni, "iMoney", "Heslo") ?? string.Empty))
+			{
+				Console.Error.WriteLine("Neplatné heslo agendy {0}.", agenda);
+				Log("Neplatné heslo agendy {0}.", agenda);
+				return 4;
+			}
 			if (string.IsNullOrEmpty(year) || !Directory.Exists(Path.Combine(agendaDir, "ROK." + year)))
 			{
 				Log("Účetní rok {0} agendy {1} neexistuje.", year, agenda);

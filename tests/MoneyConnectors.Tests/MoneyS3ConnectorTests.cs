@@ -164,6 +164,22 @@ namespace InShop.Tests.MoneyConnectors
 			Assert.Equal(States.Failed, finished.CompleteState);
 		}
 
+		/// <summary>Money opens the agenda only with its password (ABC has none): set up with another, the import gets nothing.</summary>
+		[Fact]
+		public void ImportWithAPasswordTheAgendaDoesNotHaveGetsNothingFromMoney()
+		{
+			MoneySetuper setuper = site.Deploy("ABC", "2024");
+			setuper.Password = "Heslo-1";
+			setuper.Save();
+			Configuration config = ConfigurationManager.Load(setuper.ConfigurationPath);
+			MoneyConnector connector = new MoneyConnector(config, MoneyS3Site.Relations(), null) { ImportCustomer = Mode.All };
+
+			LogManagerEventArgs finished = MoneyS3Site.Run(connector.ExecuteImport);
+
+			Assert.Equal(States.Failed, finished.CompleteState);
+			Assert.Contains("Neplatné heslo agendy ABC.", File.ReadAllText(setuper.MoneyLogFile));
+		}
+
 		[Fact]
 		public void ImportWithoutMoneysExportFailsTheSelect()
 		{
