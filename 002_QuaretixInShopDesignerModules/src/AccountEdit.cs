@@ -142,11 +142,11 @@ namespace Quaretix.InShop.Designer.Modules
         protected override bool CheckData(bool showMessage)
         {
             if (leUsername.Text.Trim().Length == 0)
-                return Refuse(showMessage, leUsername, TEXT_USERNAME);
+                return RefuseEmpty(showMessage, leUsername, TEXT_USERNAME);
             if (ActualAccount.PrimaryKey <= 0 && lePassword.Text.Length == 0)
-                return Refuse(showMessage, lePassword, TEXT_PASSWORD);
+                return RefuseEmpty(showMessage, lePassword, TEXT_PASSWORD);
             if (isFirm && leCompanyName.Text.Trim().Length == 0)
-                return Refuse(showMessage, leCompanyName, TEXT_COMPANY_NAME);
+                return RefuseEmpty(showMessage, leCompanyName, TEXT_COMPANY_NAME);
             return true;
         }
 

@@ -187,8 +187,11 @@ namespace Quaretix.InShop.BusinessLayer {
     /// The rights holder is saved before the group so the group can store its key.
     /// </summary>
     protected override void SaveAttrs(bool CheckVersion) {
-      if (_RightsHolder != null)
+      if (_RightsHolder != null) {
         _RightsHolder.Save(CheckVersion);
+        if (_SaveState == EnumSaveState.INSERTED)
+          _Attributes.IDRightsHolder = _RightsHolder.IDRightsHolder;
+      }
       base.SaveAttrs(CheckVersion);
     }
 

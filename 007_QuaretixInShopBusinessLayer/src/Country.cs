@@ -48,7 +48,11 @@ namespace Quaretix.InShop.BusinessLayer
             // The language-dependent names are saved before the country's own attributes, so the
             // stored names are written before the base save runs.
             if (_LanguageDependant != null)
+            {
                 _LanguageDependant.Save(CheckVersion);
+                if (_SaveState == EnumSaveState.INSERTED)
+                    _Attributes.IDLanguageDependant = _LanguageDependant.IDLanguageDependant;
+            }
 
             base.SaveAttrs(CheckVersion);
         }

@@ -105,6 +105,20 @@ namespace Quaretix.InShop.BusinessLayer
      }
      #endregion
 
+     /// <summary>
+     /// A new link takes the keys of its rights holder and discount, which RightsHolder.SaveAttrs
+     /// inserts before it saves its links.
+     /// </summary>
+     protected override void SaveAttrs(bool CheckVersion) {
+       if (_SaveState == EnumSaveState.INSERTED) {
+         if (_RightsHolder != null)
+           _Attributes.IDRightsHolder = _RightsHolder.IDRightsHolder;
+         if (_Discount != null)
+           _Attributes.IDDiscount = _Discount.IDDiscount;
+       }
+       base.SaveAttrs(CheckVersion);
+     }
+
      #region Other methods
      public bool IsNewDiscount() {
        if (_Discount == null)

@@ -214,6 +214,10 @@ namespace Quaretix.InShop.BusinessLayer
 
 		protected override void SaveAttrs(Boolean CheckVersion)  
 		{
+			// A row created for a new container takes the container's id once the container has
+			// been inserted (LanguageDependant.SaveAttrs saves it before its texts).
+			if (_SaveState == EnumSaveState.INSERTED && _LanguageDependant != null)
+				_Attributes.IDLanguageDependant = _LanguageDependant.IDLanguageDependant;
 			base.SaveAttrs(CheckVersion);
 		}
 	}

@@ -17,6 +17,7 @@ namespace Quaretix.InShop.Designer.Codebooks
     public class CodebookEditControl : UserControl, IMasterEditControl
     {
         private const int TEXT_ERROR = 267;
+        private const int TEXT_FILL_FIELD = 2626;
 
         /// <summary>
         /// Odsazeni poli a vyska jednoho radku (popisek nad polem).
@@ -214,8 +215,21 @@ namespace Quaretix.InShop.Designer.Codebooks
         /// </summary>
         protected bool Refuse(bool showMessage, Control field, int messageTextID)
         {
+            return Refuse(showMessage, field, GetText(messageTextID));
+        }
+
+        /// <summary>
+        /// Hlaska o nevyplnenem poli s popiskem labelTextID ("Vyplňte položku 'Název'."); pole dostane fokus.
+        /// </summary>
+        protected bool RefuseEmpty(bool showMessage, Control field, int labelTextID)
+        {
+            return Refuse(showMessage, field, string.Format(GetText(TEXT_FILL_FIELD), GetText(labelTextID)));
+        }
+
+        private bool Refuse(bool showMessage, Control field, string message)
+        {
             if (showMessage)
-                StandardHTMLDialog.Show(GetText(TEXT_ERROR), GetText(messageTextID), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                StandardHTMLDialog.Show(GetText(TEXT_ERROR), message, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             if (field != null)
                 field.Focus();
             return false;

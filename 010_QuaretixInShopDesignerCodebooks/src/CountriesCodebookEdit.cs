@@ -62,9 +62,9 @@ namespace Quaretix.InShop.Designer.Codebooks
         protected override bool CheckData(bool showMessage)
         {
             if (leName.Text.Trim().Length == 0)
-                return Refuse(showMessage, leName, TEXT_NAME);
+                return RefuseEmpty(showMessage, leName, TEXT_NAME);
             if (leTextCode.Text.Trim().Length == 0)
-                return Refuse(showMessage, leTextCode, TEXT_CODE);
+                return RefuseEmpty(showMessage, leTextCode, TEXT_CODE);
             return true;
         }
 

@@ -69,7 +69,7 @@ namespace Quaretix.InShop.Designer.Codebooks
         protected override bool CheckData(bool showMessage)
         {
             if (leName.Text.Trim().Length == 0)
-                return Refuse(showMessage, leName, TEXT_NAME);
+                return RefuseEmpty(showMessage, leName, TEXT_NAME);
             return true;
         }
 

@@ -75,7 +75,7 @@ namespace Quaretix.InShop.Designer.Codebooks
         protected override bool CheckData(bool showMessage)
         {
             if (leDescription.Text.Trim().Length == 0)
-                return Refuse(showMessage, leDescription, TEXT_DESCRIPTION);
+                return RefuseEmpty(showMessage, leDescription, TEXT_DESCRIPTION);
             return true;
         }
 

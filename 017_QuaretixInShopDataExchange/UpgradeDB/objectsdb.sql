@@ -6376,8 +6376,8 @@ SET NOCOUNT ON
 	VALUES (@intIDISObject, N'schema.css', N'default', N'H_3COL', N'schema.css', N'H_3COL')
 	SET @intIDSchema = SCOPE_IDENTITY()
 	INSERT INTO [dbo].[LAY_SchemaUsage] ([intIDSchema], [intIDTemplateSet]) VALUES (@intIDSchema, @intIDTemplateSet)
-	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
-	VALUES (5001, @intIDNest, GETDATE(), GETDATE(), 0, 1, N'DEFAULT', 1)
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID], [strTextID])
+	VALUES (5001, @intIDNest, GETDATE(), GETDATE(), 0, 1, N'DEFAULT', 1, N'Default')
 	SET @intIDISObject = SCOPE_IDENTITY()
 	INSERT INTO [dbo].[LAY_Skin] ([intIDISObject], [intIDTemplateSet], [intIDSchema], [intIDDefaultTemplateSet], [intIDDefaultSchema])
 	VALUES (@intIDISObject, @intIDTemplateSet, @intIDSchema, @intIDTemplateSet, @intIDSchema)
@@ -9167,8 +9167,8 @@ SET NOCOUNT ON
 	SELECT @intIDPlants = L.[intIDLevel] FROM [dbo].[Level] L INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = L.[intIDISObject] WHERE ISO.[strExternalID] = N'PLANTS'
 
 	/* the default end price list (type 6), the price list of the default profile */
-	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
-	VALUES (10, @intIDNest, GETDATE(), GETDATE(), 0, 1, N'PRICELIST_DEFAULTEND', 1)
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID], [strTextID])
+	VALUES (10, @intIDNest, GETDATE(), GETDATE(), 0, 1, N'PRICELIST_DEFAULTEND', 1, N'Výchozí ceník')
 	INSERT INTO [dbo].[Pricelist] ([intIDISObject], [intType]) VALUES (SCOPE_IDENTITY(), 6)
 	SET @intIDPriceList = SCOPE_IDENTITY()
 	UPDATE [dbo].[LAY_Profile] SET [intDefaultPriceList] = @intIDPriceList WHERE [bitIsDefault] = 1

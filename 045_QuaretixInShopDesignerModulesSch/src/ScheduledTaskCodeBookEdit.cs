@@ -166,7 +166,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
 		protected override bool CheckData(bool showMessage)
 		{
 			if (leName.Text.Trim().Length == 0)
-				return Refuse(showMessage, leName, TEXT_NAME);
+				return RefuseEmpty(showMessage, leName, TEXT_NAME);
 			if (cbTaskType.SelectedItem == null)
 			{
 				if (showMessage)

@@ -17,7 +17,7 @@ namespace InShop.Tests.CodebookModules
 	[Collection("Designer")]
 	public class CodebookContainerTests
 	{
-		const int Languages = 2001, Currencies = 2003;
+		const int Languages = 2001, Countries = 2002, Currencies = 2003, AccountGroups = 2008, PriceLists = 500000100, DeliveryMethods = 600000200;
 		readonly ShopDatabase database;
 
 		public CodebookContainerTests(ShopDatabase database)
@@ -63,6 +63,86 @@ namespace InShop.Tests.CodebookModules
 				Assert.Contains("CS", Column(languages, "code"));
 
 				Assert.Same(currencies, Shown(designer.Open(Currencies)));
+
+				// the seeded default price list by its name
+				Assert.Contains("Výchozí ceník", Column(Shown(designer.Open(PriceLists)), "name"));
+			}
+		}
+
+		/// <summary>A new item from the codebook's Add button, in its edit window.</summary>
+		static MasterEditForm Add(BaseCodebook codebook)
+		{
+			codebook.ToolStrip.Items["btnAdd"].PerformClick();
+			Designer.Pump();
+			return Application.OpenForms.OfType<MasterEditForm>().Single();
+		}
+
+		[Fact]
+		public void ANewCountryKeepsItsNameAndOpensAgain()
+		{
+			using (Designer designer = new Designer(database))
+			{
+				MasterEditForm form = Add(Shown(designer.Open(Countries)));
+				Designer.Find<AVLabeledEdit>(form.ClientUserControl, "leName").Text = "Slovensko";
+				Designer.Find<AVLabeledEdit>(form.ClientUserControl, "leTextCode").Text = "SK";
+				((IMasterEditForm)form).Save();
+				form.ForceClose();
+
+				Assert.Equal("Slovensko", (string)ShopDatabase.Scalar("SELECT A.strName FROM Country C INNER JOIN LanguageAttrs A ON A.intIDLanguageDependant = C.intIDLanguageDependant " +
+					"WHERE C.strTextCode = N'SK' AND A.intIDLanguage = @language", new SqlParameter("@language", designer.Infrastructure.ActiveLanguage.IDLanguage)));
+			}
+
+			using (Designer designer = new Designer(database))
+			{
+				BaseCodebook countries = Shown(designer.Open(Countries));
+				int row = Array.IndexOf(Column(countries, "code"), "SK");
+				Assert.Equal("Slovensko", Column(countries, "name")[row]);
+				MasterEditForm form = countries.ProcessEditOneItem(row);
+				Designer.Pump();
+				Assert.Equal("Slovensko", Designer.Find<AVLabeledEdit>(form.ClientUserControl, "leName").Text);
+				form.ForceClose();
+			}
+		}
+
+		[Fact]
+		public void TheCheckBoxesOfTheCountryAndDeliveryMethodFormsHaveTheirCaptions()
+		{
+			using (Designer designer = new Designer(database))
+			{
+				MasterEditForm form = Add(Shown(designer.Open(Countries)));
+				string country = Designer.Find<CheckBox>(form.ClientUserControl, "cbDisabled").Text;
+				form.ForceClose();
+				form = Add(Shown(designer.Open(DeliveryMethods)));
+				string deliveryMethod = Designer.Find<CheckBox>(form.ClientUserControl, "cbUsageEnabled").Text;
+				form.ForceClose();
+
+				Assert.Equal("Zakázat doručení do této země", country);
+				Assert.Equal("Způsob dopravy je povolen", deliveryMethod);
+			}
+		}
+
+		[Fact]
+		public void ANewCustomerGroupKeepsItsDiscount()
+		{
+			using (Designer designer = new Designer(database))
+			{
+				MasterEditForm form = Add(Shown(designer.Open(AccountGroups)));
+				Designer.Find<AVLabeledEdit>(form.ClientUserControl, "leName").Text = "Velkoobchod";
+				Designer.Find<LabeledCurrencyEdit>(form.ClientUserControl, "leDiscount").Value = 5;
+				((IMasterEditForm)form).Save();
+				form.ForceClose();
+
+				Assert.Equal(5.0, Convert.ToDouble(ShopDatabase.Scalar("SELECT D.numValue FROM AccountGroup G INNER JOIN ISObject I ON I.intIDISObject = G.intIDISObject " +
+					"INNER JOIN DiscountForRightsHolder R ON R.intIDRightsHolder = G.intIDRightsHolder INNER JOIN Discount D ON D.intIDDiscount = R.intIDDiscount WHERE I.strTextID = N'Velkoobchod'")));
+			}
+
+			using (Designer designer = new Designer(database))
+			{
+				BaseCodebook groups = Shown(designer.Open(AccountGroups));
+				MasterEditForm form = groups.ProcessEditOneItem(Array.IndexOf(Column(groups, "name"), "Velkoobchod"));
+				Designer.Pump();
+				Assert.Equal(5.0, Designer.Find<LabeledCurrencyEdit>(form.ClientUserControl, "leDiscount").Value);
+				form.ForceClose();
 			}
 		}
 
@@ -124,7 +204,7 @@ namespace InShop.Tests.CodebookModules
 				{
 					((IMasterEditForm)form).Save();
 					Assert.True(answers.Done);
-					Assert.Contains("Název", answers.Texts.Single());
+					Assert.Contains("Vyplňte položku 'Název'.", answers.Texts.Single());
 				}
 
 				Assert.True(((IMasterEditControl)form.ClientUserControl).IsDataChanged);

@@ -74,6 +74,7 @@ namespace InShop.Tests.Skins
 				Control module = Open(designer);
 				string[] stored = designer.Layout().GetAllSkins().Cast<Skin>().Select(s => s.ISObject.TextID).ToArray();
 				Assert.NotEmpty(stored);
+				Assert.All(stored, name => Assert.False(string.IsNullOrEmpty(name)));
 				Assert.Equal(stored, Listed(module));
 				Assert.Empty(designer.Dialogs);
 			}

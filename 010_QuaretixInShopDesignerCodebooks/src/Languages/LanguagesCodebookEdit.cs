@@ -118,9 +118,9 @@ namespace Quaretix.InShop.Designer.Codebooks.Languages
         protected override bool CheckData(bool showMessage)
         {
             if (leName.Text.Trim().Length == 0)
-                return Refuse(showMessage, leName, TEXT_NAME);
+                return RefuseEmpty(showMessage, leName, TEXT_NAME);
             if (leCode.Text.Trim().Length == 0)
-                return Refuse(showMessage, leCode, TEXT_CODE);
+                return RefuseEmpty(showMessage, leCode, TEXT_CODE);
             return true;
         }
 

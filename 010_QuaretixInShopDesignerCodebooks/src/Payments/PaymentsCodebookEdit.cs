@@ -278,7 +278,7 @@ namespace Quaretix.InShop.Designer.Codebooks.Payments
             if (leName.Text.Trim().Length == 0)
             {
                 tcMain.SelectedTab = tpCommon;
-                return Refuse(showMessage, leName, TEXT_NAME);
+                return RefuseEmpty(showMessage, leName, TEXT_NAME);
             }
             return true;
         }

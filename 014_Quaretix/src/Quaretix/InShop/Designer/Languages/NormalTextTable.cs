@@ -172,6 +172,8 @@ namespace Quaretix.InShop.Designer.Languages {
 				"[CodebookContainer.AgendTreeItem.Properties.ToolTip]=Charakteristické vlastnosti zboží",
 				"[CodebookContainer.AgendTreeItem.Properties.Keywords]=parametry,seznam parametrů, seznam vlastností, volitelné vlastnosti,technické údaje,technické parametry",
 				"[CodebookContainer.AgendTreeItem.PropertyGroups.ToolTip]=Skupiny parametrů pro snadné přiřazení ke zboží",
+				"[CountriesCodebookEdit.cbDisabled]=Zakázat doručení do této země",
+				"[DeliveryMethodsCodebookEdit.cbUsageEnabled]=Způsob dopravy je povolen",
 				"[LoyaltySettingsModule.AgendTreeItem1.ToolTip]=Nastavení modulu pro vedení věrnostních účtů zákazníků",
 				"[LoyaltySettingsModule.AgendTreeItem1.Text]=Věrnostní účty",
 				"[LoyaltySettingsModule.Keywords]=věrnostní účet,věrnostní účty,body,odměny",
