@@ -1681,6 +1681,39 @@ CREATE TABLE [dbo].[OrderedProduct] (
 )
 GO
 
+/* an ordered product's chosen properties and the components of an ordered assembly */
+CREATE TABLE [dbo].[DecidedProductProperty] (
+	[intIDDecidedProductProperty] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDISObject] int NULL,
+	[datChosenDateValue] datetime NULL,
+	[numChosenFloatValue] float NULL,
+	[bitChosenBoolValue] bit NOT NULL DEFAULT 0,
+	[numCharge] float NULL,
+	[numChargeWithVat] float NULL,
+	[intIDOrderedProductBase] int NULL,
+	[intIDProperty] int NULL,
+	[intType] smallint NULL,
+	[strChosenStringValueForMerch] nvarchar(4000) NULL,
+	[strChosenStringValueForCust] nvarchar(4000) NULL,
+	[strPropertyNameForMerch] nvarchar(4000) NULL,
+	[strPropertyNameForCust] nvarchar(4000) NULL,
+	[intIDChosenTextValue] int NULL
+)
+GO
+
+CREATE TABLE [dbo].[ComponentOfOrderedProduct] (
+	[intIDComponentOfOrderedProduct] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[strComponentGroupNameForMerch] nvarchar(4000) NULL,
+	[strComponentGroupNameForCust] nvarchar(4000) NULL,
+	[intIDComponentOfProduct] int NULL,
+	[intIDProduct] int NULL,
+	[intIDOrderedProductBase] int NULL,
+	[intIDOrderedProduct] int NULL,
+	[intIDComponentGroup] int NULL,
+	[strGuid] nvarchar(100) NULL
+)
+GO
+
 /* =============================================================================================
 	Customers (Designer's Accounts module, 002): an account's subject with its firm and optional
 	fields, account groups and the accounts in them, discounts of a rights holder

@@ -10192,6 +10192,186 @@ SET NOCOUNT ON
 		WHERE [intIDISObject] IN (SELECT [intIDISObject] FROM [dbo].[OrderedProduct] WHERE [intIDOrderedProduct] = @intIDOrderedProduct)
 GO
 
+CREATE PROCEDURE [dbo].[sp_read_DecidedProductProperty]
+	@intIDDecidedProductProperty int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDDecidedProductProperty],
+		T.[intIDISObject],
+		T.[datChosenDateValue],
+		T.[numChosenFloatValue],
+		T.[bitChosenBoolValue],
+		T.[numCharge],
+		T.[numChargeWithVat],
+		T.[intIDOrderedProductBase],
+		T.[intIDProperty],
+		T.[intType],
+		T.[strChosenStringValueForMerch],
+		T.[strChosenStringValueForCust],
+		T.[strPropertyNameForMerch],
+		T.[strPropertyNameForCust],
+		T.[intIDChosenTextValue],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[DecidedProductProperty] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE T.[intIDDecidedProductProperty] = @intIDDecidedProductProperty
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_DecidedProductProperty]
+	@intIDISObject int,
+	@datChosenDateValue datetime,
+	@numChosenFloatValue float,
+	@bitChosenBoolValue bit,
+	@numCharge float,
+	@numChargeWithVat float,
+	@intIDOrderedProductBase int,
+	@intIDProperty int,
+	@intType smallint,
+	@strChosenStringValueForMerch nvarchar(4000),
+	@strChosenStringValueForCust nvarchar(4000),
+	@strPropertyNameForMerch nvarchar(4000),
+	@strPropertyNameForCust nvarchar(4000),
+	@intIDChosenTextValue int
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[DecidedProductProperty] ([intIDISObject], [datChosenDateValue], [numChosenFloatValue], [bitChosenBoolValue], [numCharge], [numChargeWithVat], [intIDOrderedProductBase], [intIDProperty], [intType], [strChosenStringValueForMerch], [strChosenStringValueForCust], [strPropertyNameForMerch], [strPropertyNameForCust], [intIDChosenTextValue])
+	VALUES (@intIDISObject, @datChosenDateValue, @numChosenFloatValue, ISNULL(@bitChosenBoolValue, 0), @numCharge, @numChargeWithVat, @intIDOrderedProductBase, @intIDProperty, @intType, @strChosenStringValueForMerch, @strChosenStringValueForCust, @strPropertyNameForMerch, @strPropertyNameForCust, @intIDChosenTextValue)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_DecidedProductProperty]
+	@intIDDecidedProductProperty int,
+	@datChosenDateValue datetime,
+	@numChosenFloatValue float,
+	@bitChosenBoolValue bit,
+	@numCharge float,
+	@numChargeWithVat float,
+	@intIDOrderedProductBase int,
+	@intIDProperty int,
+	@intType smallint,
+	@strChosenStringValueForMerch nvarchar(4000),
+	@strChosenStringValueForCust nvarchar(4000),
+	@strPropertyNameForMerch nvarchar(4000),
+	@strPropertyNameForCust nvarchar(4000),
+	@intIDChosenTextValue int
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[DecidedProductProperty] SET
+		[datChosenDateValue] = @datChosenDateValue,
+		[numChosenFloatValue] = @numChosenFloatValue,
+		[bitChosenBoolValue] = ISNULL(@bitChosenBoolValue, 0),
+		[numCharge] = @numCharge,
+		[numChargeWithVat] = @numChargeWithVat,
+		[intIDOrderedProductBase] = @intIDOrderedProductBase,
+		[intIDProperty] = @intIDProperty,
+		[intType] = @intType,
+		[strChosenStringValueForMerch] = @strChosenStringValueForMerch,
+		[strChosenStringValueForCust] = @strChosenStringValueForCust,
+		[strPropertyNameForMerch] = @strPropertyNameForMerch,
+		[strPropertyNameForCust] = @strPropertyNameForCust,
+		[intIDChosenTextValue] = @intIDChosenTextValue
+	WHERE [intIDDecidedProductProperty] = @intIDDecidedProductProperty
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_DecidedProductProperty]
+	@intIDDecidedProductProperty int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	IF ISNULL(@bitforceDelete, 0) = 1
+	BEGIN
+		DECLARE @intIDISObject int
+		SELECT @intIDISObject = [intIDISObject] FROM [dbo].[DecidedProductProperty] WHERE [intIDDecidedProductProperty] = @intIDDecidedProductProperty
+		DELETE FROM [dbo].[DecidedProductProperty] WHERE [intIDDecidedProductProperty] = @intIDDecidedProductProperty
+		DELETE FROM [dbo].[ISObject] WHERE [intIDISObject] = @intIDISObject
+	END
+	ELSE
+		UPDATE [dbo].[ISObject] SET [bitIsDeleted] = 1, [datChangedOn] = GETDATE(), [intVersionID] = [intVersionID] + 1
+		WHERE [intIDISObject] IN (SELECT [intIDISObject] FROM [dbo].[DecidedProductProperty] WHERE [intIDDecidedProductProperty] = @intIDDecidedProductProperty)
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_ComponentOfOrderedProduct]
+	@intIDComponentOfOrderedProduct int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDComponentOfOrderedProduct],
+		T.[strComponentGroupNameForMerch],
+		T.[strComponentGroupNameForCust],
+		T.[intIDComponentOfProduct],
+		T.[intIDProduct],
+		T.[intIDOrderedProductBase],
+		T.[intIDOrderedProduct],
+		T.[intIDComponentGroup],
+		T.[strGuid]
+	FROM [dbo].[ComponentOfOrderedProduct] T
+	WHERE T.[intIDComponentOfOrderedProduct] = @intIDComponentOfOrderedProduct
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_ComponentOfOrderedProduct]
+	@strComponentGroupNameForMerch nvarchar(4000),
+	@strComponentGroupNameForCust nvarchar(4000),
+	@intIDComponentOfProduct int,
+	@intIDProduct int,
+	@intIDOrderedProductBase int,
+	@intIDOrderedProduct int,
+	@intIDComponentGroup int,
+	@strGuid nvarchar(100)
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[ComponentOfOrderedProduct] ([strComponentGroupNameForMerch], [strComponentGroupNameForCust], [intIDComponentOfProduct], [intIDProduct], [intIDOrderedProductBase], [intIDOrderedProduct], [intIDComponentGroup], [strGuid])
+	VALUES (@strComponentGroupNameForMerch, @strComponentGroupNameForCust, @intIDComponentOfProduct, @intIDProduct, @intIDOrderedProductBase, @intIDOrderedProduct, @intIDComponentGroup, @strGuid)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_ComponentOfOrderedProduct]
+	@intIDComponentOfOrderedProduct int,
+	@strComponentGroupNameForMerch nvarchar(4000),
+	@strComponentGroupNameForCust nvarchar(4000),
+	@intIDComponentOfProduct int,
+	@intIDProduct int,
+	@intIDOrderedProductBase int,
+	@intIDOrderedProduct int,
+	@intIDComponentGroup int,
+	@strGuid nvarchar(100)
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[ComponentOfOrderedProduct] SET
+		[strComponentGroupNameForMerch] = @strComponentGroupNameForMerch,
+		[strComponentGroupNameForCust] = @strComponentGroupNameForCust,
+		[intIDComponentOfProduct] = @intIDComponentOfProduct,
+		[intIDProduct] = @intIDProduct,
+		[intIDOrderedProductBase] = @intIDOrderedProductBase,
+		[intIDOrderedProduct] = @intIDOrderedProduct,
+		[intIDComponentGroup] = @intIDComponentGroup,
+		[strGuid] = @strGuid
+	WHERE [intIDComponentOfOrderedProduct] = @intIDComponentOfOrderedProduct
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_ComponentOfOrderedProduct]
+	@intIDComponentOfOrderedProduct int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	DELETE FROM [dbo].[ComponentOfOrderedProduct] WHERE [intIDComponentOfOrderedProduct] = @intIDComponentOfOrderedProduct
+GO
+
 /* the last counter of the order numbers of a number type (OrderNumberType: 0 all orders, 1 since the
    reset date, 2 those of the account) before the new order (Order.GetDocumentNumber) */
 CREATE PROCEDURE [dbo].[spGetLastOrderCounter]
@@ -10775,6 +10955,9 @@ SET NOCOUNT ON
 	DECLARE @intIDCountry int
 	DECLARE @intIDAddress int
 	DECLARE @intIDOrder int
+	DECLARE @intIDProduct int
+	DECLARE @intIDVATRate int
+	DECLARE @intIDOrderedProductBase int
 
 	/* the price settings' amount prices subsection the order settings page saves into (Settings module 087) */
 	INSERT INTO [dbo].[GlobalSettSubSection] ([intIDGlobalSettSection], [strDescription], [strSubSectionCode])
@@ -10816,6 +10999,18 @@ SET NOCOUNT ON
 	VALUES (27, @intIDNest, GETDATE(), GETDATE(), 0, 0, 1)
 	INSERT INTO [dbo].[OrderDeliveryMethod] ([intIDISObject], [strNameForCust], [strNameForMerch], [numPostageVATRate], [numPackingVATRate], [numPostagePrice], [numPostagePriceWithVAT], [numPackingPrice], [numPackingPriceWithVAT], [numSumPrice], [numSumPriceWithVAT], [intDeliveryState], [bitOriginallyConfirmedByCustomer], [bitDeliveryCancelled], [intIDOrder])
 	VALUES (SCOPE_IDENTITY(), N'Česká pošta', N'Česká pošta', 21, 21, 0, 0, 0, 0, 0, 0, 0, 1, 0, @intIDOrder)
+	/* its item, the garden shears of the catalogue's start data, which the detail's Zboží tab lists */
+	SELECT @intIDProduct = P.[intIDProduct], @intIDVATRate = P.[intIDVATRate] FROM [dbo].[Product] P
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = P.[intIDISObject] WHERE ISO.[strExternalID] = N'NUZ-01'
+	INSERT INTO [dbo].[OrderedProductBase] ([numVATRate], [numCataloguePrice], [numCataloguePriceWithVAT], [numPieces], [numPiecePrice], [numPiecePriceWithVAT],
+		[numAllPiecesPrice], [numAllPiecesPriceWithVAT], [intIDVATRate], [strCatalogueNumber], [strProductNameForMerch], [strProductNameForCust], [strMeasurementUnit])
+	VALUES (21, 1000, 1210, 1, 1000, 1210, 1000, 1210, @intIDVATRate, N'NUZ-01', N'Zahradní nůžky', N'Zahradní nůžky', N'ks')
+	SET @intIDOrderedProductBase = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [intVersionID])
+	VALUES (24, @intIDNest, GETDATE(), GETDATE(), 0, 0, 1)
+	INSERT INTO [dbo].[OrderedProduct] ([intIDISObject], [bitWasInOriginalOrder], [intIDOrder], [intIDProduct], [intIDOrderedProductBase], [numPieces],
+		[numPiecePrice], [numPiecePriceWithVAT], [numAllPiecesPrice], [numAllPiecesPriceWithVAT])
+	VALUES (SCOPE_IDENTITY(), 1, @intIDOrder, @intIDProduct, @intIDOrderedProductBase, 1, 1000, 1210, 1000, 1210)
 GO
 
 /* =============================================================================================

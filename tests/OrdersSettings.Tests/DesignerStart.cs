@@ -182,7 +182,10 @@ namespace InShop.Tests.OrdersSettings
 			paths.Modules = ShopDatabase.ModulesDir;
 			paths.Languages = languages.LanguageDirectory;
 			paths.Log = Path.Combine(ShopDatabase.WorkDir, "Log");
-			paths.Temp = Directory.CreateDirectory(Path.Combine(ShopDatabase.WorkDir, "Temp")).FullName;
+			// the temporary folder as frmMain's start takes it from the shipped config.xml
+			ConfigManager shipped = new ConfigManager();
+			shipped.LoadConfig(Path.Combine(ShopDatabase.TestDir, "DesignerConfig", "config.xml"));
+			paths.Temp = Path.Combine(Path.GetTempPath(), shipped.ReadValue("Shop.Directories", "Temp"));
 			Manager.ModulesDirectory = paths.Modules;
 			Manager.CoreModuleName = "core";
 			Manager.OnCoreActionArrived += delegate(object sender, string methodName, ref object result, object[] parameters)

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.Designer.Codebooks;
@@ -81,6 +82,26 @@ namespace InShop.Tests.OrdersSettings
 			}
 		}
 
+		/// <summary>
+		/// The seeded order's item in the document its detail's Zboží tab shows (rendered with its gradient images in
+		/// the Designer's temporary folder). Mono's WebBrowser has no engine to hold the document, so it is read from
+		/// the detail's renderer.
+		/// </summary>
+		[Fact]
+		public void TheSeededOrdersItemIsRenderedInItsDetail()
+		{
+			using (Designer designer = new Designer(database))
+			{
+				Control module;
+				OpenSeededOrder(designer, out module);
+				Control detail = Descendants(module).Single(c => c.GetType().Name == "OrderDetail");
+				object renderer = detail.GetType().GetField("renderer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(detail);
+				string document = System.Net.WebUtility.HtmlDecode((string)renderer.GetType().GetProperty("InnerHTML").GetValue(renderer, null));
+				Assert.Contains("NUZ-01", document);
+				Assert.Contains("Zahradní nůžky", document);
+			}
+		}
+
 		/// <summary>The new order is accepted from the toolbar's state menu: the state and the acceptance date are saved.</summary>
 		[Fact]
 		public void OrderStateChangeIsSaved()
@@ -109,11 +130,6 @@ namespace InShop.Tests.OrdersSettings
 		[Fact]
 		public void SelectedOrderIsPrintedWithItsNumberAndItems()
 		{
-			ShopDatabase.Scalar("INSERT INTO [dbo].[OrderedProductBase] ([strCatalogueNumber], [strProductNameForCust], [strProductNameForMerch], [numPieces], [strMeasurementUnit], [numAllPiecesPriceWithVAT]) "
-				+ "VALUES (N'ZN-12', N'Zahradní nůžky', N'Zahradní nůžky', 1, N'ks', 1210); DECLARE @base int = SCOPE_IDENTITY(); "
-				+ "INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [intVersionID]) SELECT 24, [intIDNest], GETDATE(), GETDATE(), 0, 0, 1 FROM [dbo].[Nest] WHERE [strTextID] = N'Server'; "
-				+ "INSERT INTO [dbo].[OrderedProduct] ([intIDISObject], [intIDOrder], [intIDOrderedProductBase], [numPieces], [numAllPiecesPriceWithVAT]) "
-				+ "SELECT SCOPE_IDENTITY(), [intIDOrder], @base, 1, 1210 FROM [dbo].[Order] WHERE [strDocumentNumber] = N'00001'");
 			string printed = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "PrintHelper.txt");
 			Directory.CreateDirectory(Path.GetDirectoryName(printed));
 			File.Delete(printed);
@@ -148,7 +164,7 @@ namespace InShop.Tests.OrdersSettings
 
 				string document = File.ReadAllText(printed);
 				Assert.Contains("Objednávka č. 00001", document);
-				Assert.Contains("<td>ZN-12</td><td>Zahradní nůžky</td><td>1&nbsp;ks</td>", document);
+				Assert.Contains("<td>NUZ-01</td><td>Zahradní nůžky</td><td>1&nbsp;ks</td>", document);
 				Assert.Contains("jan.novak@example.com", document);
 			}
 		}
