@@ -256,6 +256,9 @@ INSERT INTO S5_ArtiklObchod (Artikl_ID, Obchod_ID, Cena) VALUES
 			// the shop's first order, placed by its customer novak, who has an external ID of the shop's form
 			MoneyS5Designer.Run(MoneyS5Designer.DatabaseName, @"UPDATE [Order] SET [intIDOrderingAccount] = (SELECT [intIDAccount] FROM [Account] WHERE [strUsername] = N'novak')
 UPDATE [ISObject] SET [strExternalID] = N'0a000000000040008000000000000001' WHERE [intIDISObject] = (SELECT [intIDISObject] FROM [Account] WHERE [strUsername] = N'novak')");
+			// its item, the shop's garden shears, is an article of Money S5's
+			MoneyS5Designer.Run(MoneyS5Designer.MoneyS5Database, @"IF NOT EXISTS (SELECT ID FROM S5_Artikl WHERE Kod = N'NUZ-01')
+INSERT INTO S5_Artikl (ID, Kod, Nazev, SazbaDPH, Zmeneno) VALUES ('A0000000-0000-4000-8000-000000000011', N'NUZ-01', N'Zahradní nůžky', 21, '2024-03-01T10:00:00')");
 
 			string output = MoneyS5Designer.RunHost("export chbOrders");
 
@@ -266,6 +269,8 @@ UPDATE [ISObject] SET [strExternalID] = N'0a000000000040008000000000000001' WHER
 				command.Parameters.AddWithValue("@shop", MoneyS5Designer.Shop);
 				connection.Open();
 				Assert.True("0D0E0000-0000-4000-8000-000000000001 0A000000-0000-4000-8000-000000000001 Jan Novák, Praha" == Convert.ToString(command.ExecuteScalar()), output);
+				command.CommandText = "SELECT P.Nazev + N' ' + CAST(CAST(P.Mnozstvi AS int) AS nvarchar(10)) FROM S5_ObjednavkaPrijataPolozka P JOIN S5_ObjednavkaPrijata O ON O.ID = P.Objednavka_ID WHERE O.Obchod_ID = @shop AND O.CisloObjednavky = N'00001'";
+				Assert.True("Zahradní nůžky 1" == Convert.ToString(command.ExecuteScalar()), output);
 			}
 		}
 	}
