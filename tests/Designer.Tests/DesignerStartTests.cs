@@ -234,6 +234,46 @@ namespace InShop.Tests.Designer
 		}
 
 		[Fact]
+		public void FirstStartWithAMistypedUserNameIsCompletedByTheNextLogin()
+		{
+			string database = DesignerLayout.DatabaseName + "Mistyped";
+			DesignerLayout.CreateEmptyDatabase(database);
+			DesignerLayout.WriteConfig(true, database);
+			ILookup<string, string> seen = DesignerLayout.Run("mistyped");
+
+			// the first login installs the schema and stops at the data, whose import logs in
+			Assert.Contains("EAccountNotFound", seen["error box"].Single());
+			Assert.Equal(2, seen["login"].Count());
+			Assert.Equal(new[] { "admin" }, seen["statusLabelUserName"]);
+			using (DBEngine db = new DBEngine(DesignerLayout.ConnectionString(database)))
+			{
+				Assert.True((bool)db.ExecuteScalar(CommandType.Text, "SELECT bitDataSucces FROM APP_Version WHERE strKey = 'DB'"));
+				// the start data of the install: the dealer groups' price lists
+				Assert.Equal(4, Convert.ToInt32(db.ExecuteScalar(CommandType.Text, "SELECT COUNT(*) FROM [ISObject] WHERE [strExternalID] LIKE 'PRICELIST_GROUP%'")));
+			}
+		}
+
+		[Fact]
+		public void SpecialUpgradeDataImportsTheSpecialDataFolder()
+		{
+			DesignerLayout.WriteConfig(true);
+			string folder = Path.Combine(DesignerLayout.Root, "SpecialData");
+			Directory.CreateDirectory(Path.Combine(folder, "FILES"));
+			File.WriteAllText(Path.Combine(folder, "PRICELISTS.xml"), "<DATA Mode=\"all\"><PRICELISTS UniqueID=\"PRICELIST_SPECIAL\"><DESCRIPTION>Ceník S</DESCRIPTION><TYPE>2</TYPE></PRICELISTS></DATA>");
+			File.WriteAllText(Path.Combine(folder, "FILES", "fileinfos.xml"), "<FILES />");
+			try
+			{
+				Assert.Equal(new[] { "admin" }, DesignerLayout.Run("start", "131", "87", "/specialupgradedata")["statusLabelUserName"]);
+			}
+			finally
+			{
+				Directory.Delete(folder, true);
+			}
+			using (DBEngine db = new DBEngine(DesignerLayout.ConnectionString(DesignerLayout.DatabaseName)))
+				Assert.Equal(1, Convert.ToInt32(db.ExecuteScalar(CommandType.Text, "SELECT COUNT(*) FROM [ISObject] WHERE [strExternalID] = 'PRICELIST_SPECIAL' AND [bitBuiltIn] = 1")));
+		}
+
+		[Fact]
 		public void ExitKeepsTheWindowPositionForTheNextStart()
 		{
 			DesignerLayout.WriteConfig(true);

@@ -35,10 +35,11 @@ namespace InShop.Tests.Designer.Host
 			{
 				switch (args[0])
 				{
-					case "start": return Start(int.Parse(args[1]), int.Parse(args[2]));
+					case "start": return Start(int.Parse(args[1]), int.Parse(args[2]), args.Skip(3).ToArray());
 					case "reopen": return Reopen();
 					case "logout": return Logout();
 					case "refused": return Refused();
+					case "mistyped": return Mistyped();
 					case "wizard": return Wizard(args[1], args[2]);
 					case "newstore": return NewStore(args[1], args[2]);
 					case "gridlayout": return GridLayout();
@@ -59,12 +60,12 @@ namespace InShop.Tests.Designer.Host
 			Console.WriteLine(name + "=" + value);
 		}
 
-		/// <summary>Log in with the demo administrator, look at the main window, leave it at (x, y): the exit asks,
-		/// "No" keeps the window, "Yes" closes it.</summary>
-		static int Start(int x, int y)
+		/// <summary>Log in with the demo administrator (the Designer's command-line switches after x y), look at the main
+		/// window, leave it at (x, y): the exit asks, "No" keeps the window, "Yes" closes it.</summary>
+		static int Start(int x, int y, string[] switches)
 		{
 			answers.Add(Login("admin", "demo"));
-			if (!StartDesigner())
+			if (!StartDesigner(switches))
 				return 2;
 			main.Shown += delegate
 			{
@@ -136,6 +137,43 @@ namespace InShop.Tests.Designer.Host
 			answers.Add(Cancel("frmLogin"));
 			answers.Add(Cancel("WarehouseSelection"));
 			StartDesigner();
+			return 0;
+		}
+
+		/// <summary>A first login into an empty database with a mistyped user name: the install stops (its error box),
+		/// the warehouse choice (OK), the login of the demo administrator and the main window.</summary>
+		static int Mistyped()
+		{
+			answers.Add(Login("admni", "demo"));
+			answers.Add(delegate(Form form)
+			{
+				System.Reflection.FieldInfo boxText = form.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+				if (boxText == null)
+					return false;
+				Report("error box", form.Text + ": " + boxText.GetValue(form).ToString().Replace("\n", " | "));
+				Flatten(form).OfType<Button>().First().PerformClick();
+				return true;
+			});
+			answers.Add(delegate(Form form)
+			{
+				if (form.GetType().Name != "WarehouseSelection")
+					return false;
+				((Button)form.AcceptButton).PerformClick();
+				return true;
+			});
+			answers.Add(Login("admin", "demo"));
+			if (!StartDesigner())
+				return 2;
+			main.Shown += delegate
+			{
+				main.BeginInvoke((MethodInvoker)delegate
+				{
+					ReportMainWindow();
+					answers.Add(Exit(DialogResult.Yes));
+					main.Close();
+				});
+			};
+			Application.Run(main);
 			return 0;
 		}
 
@@ -320,9 +358,9 @@ namespace InShop.Tests.Designer.Host
 			return 0;
 		}
 
-		static bool StartDesigner()
+		static bool StartDesigner(params string[] switches)
 		{
-			main = Quaretix.InShop.Designer.Program.Start(new string[0]);
+			main = Quaretix.InShop.Designer.Program.Start(switches);
 			Report("started", main != null);
 			return main != null;
 		}
