@@ -53,13 +53,13 @@ namespace Quaretix.InShop.DataExchange
             Params.XslTransformations = new XslTransformationList();
             
             if (_DataType.Customers)
-                Params.XslTransformations.Add(new XslTransformationData("Zákazníci", "Transformace souboru zákazníků", "CUSTOMER.xml", "customers_to_es.xslt", "customers.txt"));
+                Params.XslTransformations.Add(new XslTransformationData("Zákazníci", "Transformace souboru zákazníků", "ACCOUNTS.xml", "customers_to_es.xslt", "customers.txt"));
 
             if (_DataType.Orders)
                 if (String.IsNullOrEmpty(_Params.ExportXmlSchemaForOrders))
-                    Params.XslTransformations.Add(new XslTransformationData("Objednávky", "Transformace souboru objednávek", "ORDER.xml", "orders_to_es.xslt", "orders.txt"));
+                    Params.XslTransformations.Add(new XslTransformationData("Objednávky", "Transformace souboru objednávek", "ORDERS.xml", "orders_to_es.xslt", "orders.txt"));
                 else
-                    Params.XslTransformations.Add(new XslTransformationData("Objednávky", "Transformace souboru objednávek", "ORDER.xml", _Params.ExportXmlSchemaForOrders, "orders.txt"));
+                    Params.XslTransformations.Add(new XslTransformationData("Objednávky", "Transformace souboru objednávek", "ORDERS.xml", _Params.ExportXmlSchemaForOrders, "orders.txt"));
 
             return Params;
         }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Xml;
 using Quaretix.InShop.DataExchange;
 using Quaretix.InShop.DataTransfer;
@@ -76,6 +77,41 @@ namespace ExchangeClient.Tests
 			Assert.Equal("Základní sazba DPH z účetnictví", VatRate("VATRATE_STANDARD"));
 			// FinishUploadAction: the shop's version of each VAT rate sent
 			Assert.Equal(0, Convert.ToInt32(ExchangeShop.Scalar("SELECT COUNT(*) FROM [ISObject] WHERE [intIDISObjectType] = 21 AND [intServerVersionID] IS NULL")));
+		}
+
+		[Fact]
+		public void DownloadBatch_ExportsTheShopsCustomersAndOrdersAsTextFilesIntoTheExportDir()
+		{
+			// the shop's customers and orders: this store's, sent to the shop by the exchange
+			foreach (string type in new[] { "customers", "orders" })
+			{
+				MainExchanger upload = new MainExchanger(shop.ConfigPath, "0", "admin", "demo");
+				upload.UserData.ProtocolPath = Path.Combine(shop.Root, "protocols", "upload_" + type + ".xml");
+				upload.UserData.ExportXmlDocument = Path.Combine(shop.Root, "ExchangeClient", "export_" + type + "_cfg.xml");
+				upload.UserData.ExportType = type.ToUpper();
+				upload.UserData.ExchangeMode = EnumExchangeMode.ALL;
+				ResultData uploaded = null;
+				using (System.Threading.ManualResetEvent done = new System.Threading.ManualResetEvent(false))
+				{
+					upload.onExchangeCompleted += r => { uploaded = r; done.Set(); };
+					upload.UploadToServer(false);
+					Assert.True(done.WaitOne(TimeSpan.FromMinutes(3)));
+				}
+				Assert.True(uploaded.Result == EnumFinishState.SUCCESS, uploaded.Error?.ToString());
+			}
+			string export = Path.Combine(shop.Root, "export");
+			string protocol = Path.Combine(shop.Root, "protocols", "download.xml");
+
+			string output;
+			int exitCode = shop.Run("DataExchange.exe", "\"" + ExchangeShop.Folder(Path.Combine("Data", "download_orders.osf")) + "\" /username=admin /password=demo /storeroom=0 "
+				+ "/suppresserrormessages \"/exportdir=" + export + "\" \"/protocolfilename=" + protocol + "\"", out output);
+
+			XmlDocument written = new XmlDocument();
+			written.Load(protocol);
+			Assert.True(exitCode == (int)ExitCodeEnum.SUCCESS, written.OuterXml);
+			System.Text.Encoding text = System.Text.Encoding.GetEncoding(1250);
+			Assert.Equal(new[] { "UniqueID;Username;Note;SendNews", "\"admin\";\"admin\";\"\";\"False\"" }, File.ReadAllLines(Path.Combine(export, "customers.txt"), text).Take(2));
+			Assert.Contains("\"0d0e0000000040008000000000000001\";\"00001\";\"Zahradní nůžky, 1 ks\";\"1\"", File.ReadAllLines(Path.Combine(export, "orders.txt"), text));
 		}
 
 		[Fact]
