@@ -232,7 +232,11 @@ namespace Quaretix.InShop.BusinessLayer
     protected override void SaveAttrs(bool CheckVersion)
     {
       if (_LanguageDependant != null)
+      {
         _LanguageDependant.Save(CheckVersion);
+        if (_SaveState == EnumSaveState.INSERTED)
+          _Attributes.IDLanguageDependant = _LanguageDependant.IDLanguageDependant;
+      }
       base.SaveAttrs(CheckVersion);
       if (_ComponentInComponentGroups != null)
         _ComponentInComponentGroups.SaveCollection(CheckVersion);

@@ -146,7 +146,11 @@ namespace Quaretix.InShop.BusinessLayer
        protected override void SaveAttrs(bool CheckVersion)
        {
            if ((this._LanguageDependant != null))
+           {
                this._LanguageDependant.Save(CheckVersion);
+               if ((this._SaveState == EnumSaveState.INSERTED))
+                   this._Attributes.IDLanguageDependant = this._LanguageDependant.IDLanguageDependant;
+           }
            base.SaveAttrs(CheckVersion);
            if ((this._PropertiesInPropertyGroup != null))
                this._PropertiesInPropertyGroup.SaveCollection(CheckVersion);

@@ -46,7 +46,7 @@ namespace Quaretix.InShop.Designer.Codebooks
         protected override void LoadData()
         {
             leName.Text = ReadLanguageText(() => ActualComponentGroup.Name);
-            leDescription.Text = ReadLanguageText(() => ActualComponentGroup.Description);
+            leDescription.Text = ReadLanguageText(() => ActualComponentGroup.LangDescription);
         }
 
         protected override bool CheckData(bool showMessage)

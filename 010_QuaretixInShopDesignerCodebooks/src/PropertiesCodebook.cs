@@ -105,8 +105,10 @@ namespace Quaretix.InShop.Designer.Codebooks
       this.lblPropertyGroups.Text = this.Infrastructure.LanguageManager.GetString(815);
       this.InfoPanelPosition = InfoPanelPositionEnum.RIGHT;
 
-      this.ShowPropertyGroups();
+      // The icon is in the list before ShowPropertyGroups selects the first group, which loads and
+      // paints the rows.
       this.ImageList.Images.Add(Codebooks.Properties.Resources.kostka);
+      this.ShowPropertyGroups();
     }
 
     private void ShowPropertyGroups() { this.ShowPropertyGroups(true); }

@@ -1492,6 +1492,105 @@ CREATE TABLE [dbo].[Inlevels] (
 )
 GO
 
+/* codebooks of the catalogue (manufacturers, suppliers, properties and their groups, component
+   groups) and the product's relations to other products and its properties */
+CREATE TABLE [dbo].[Manufacturer] (
+	[intIDManufacturer] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDISObject] int NULL,
+	[strName] nvarchar(255) NULL,
+	[strLogo] nvarchar(4000) NULL,
+	[strIDLogo] nvarchar(100) NULL,
+	[strLink] nvarchar(4000) NULL
+)
+GO
+
+CREATE TABLE [dbo].[Supplier] (
+	[intIDSupplier] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDISObject] int NULL,
+	[strName] nvarchar(255) NULL
+)
+GO
+
+CREATE TABLE [dbo].[PropertyGroup] (
+	[intIDPropertyGroup] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDISObject] int NULL,
+	[intIDLanguageDependant] int NULL
+)
+GO
+
+CREATE TABLE [dbo].[Property] (
+	[intIDProperty] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDISObject] int NULL,
+	[intIDLanguageDependant] int NULL,
+	[strUnit] nvarchar(50) NULL,
+	[bitMustChoose] bit NOT NULL DEFAULT 0,
+	[bitAllowOwnTextValue] bit NOT NULL DEFAULT 0,
+	[bitWriteToOrder] bit NOT NULL DEFAULT 0,
+	[datDateFrom] datetime NULL,
+	[datDateTo] datetime NULL,
+	[numDateStep] float NULL,
+	[numNumberFrom] float NULL,
+	[numNumberTo] float NULL,
+	[numNumberStep] float NULL,
+	[datDefaultDate] datetime NULL,
+	[numDefaultNumber] float NULL,
+	[intIDDefaultPropertyTextValue] int NULL,
+	[bitDefaultBool] bit NOT NULL DEFAULT 0,
+	[intType] smallint NULL,
+	[bitParamSearchDisabled] bit NOT NULL DEFAULT 0,
+	[intParamSearchControlType] smallint NULL
+)
+GO
+
+CREATE TABLE [dbo].[PropertyInPropertyGroup] (
+	[intIDRow] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDPropertyGroup] int NULL,
+	[intIDProperty] int NULL
+)
+GO
+
+CREATE TABLE [dbo].[ComponentGroup] (
+	[intIDComponentGroup] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDISObject] int NULL,
+	[strDescription] nvarchar(4000) NULL,
+	[intIDComponentGroupName] int NULL,
+	[intIDLanguageDependant] int NULL
+)
+GO
+
+/* intSignificance: CoupledProduct.EnumCoupledSignficance (3 recommended, 4 specially recommended, 5 alternative, ...) */
+CREATE TABLE [dbo].[CoupledProduct] (
+	[intIDRow] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intSignificance] smallint NULL,
+	[intIDProduct] int NULL,
+	[intIDCoupledProduct] int NULL,
+	[intOrdering] smallint NULL
+)
+GO
+
+CREATE TABLE [dbo].[ProductPropertyRefinement] (
+	[intIDProductPropertyRefinement] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDProperty] int NULL,
+	[intIDProduct] int NULL,
+	[numIntervalStep] float NULL,
+	[numIntervalStepExtraCharge] float NULL,
+	[numInitialCharge] float NULL,
+	[datDateFrom] datetime NULL,
+	[datDateTo] datetime NULL,
+	[numDateStep] float NULL,
+	[numNumberFrom] float NULL,
+	[numNumberTo] float NULL,
+	[numNumberStep] float NULL,
+	[datDefaultDate] datetime NULL,
+	[numDefaultNumber] float NULL,
+	[intIDDefaultPropertyTextValue] int NULL,
+	[bitDefaultBool] bit NULL,
+	[bitMustChoose] bit NULL,
+	[bitSelectable] bit NOT NULL DEFAULT 0,
+	[intOrdering] int NULL
+)
+GO
+
 CREATE TABLE [dbo].[Discount] (
 	[intIDDiscount] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	[intIDISObject] int NULL,

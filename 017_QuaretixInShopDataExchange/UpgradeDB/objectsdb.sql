@@ -9221,6 +9221,859 @@ SET NOCOUNT ON
 GO
 
 /* =============================================================================================
+	Catalogue codebooks (manufacturers, suppliers, property groups, properties and their groups,
+	component groups) and the product's relations (coupled products by significance, its
+	properties): read, read by external id or by foreign keys, create, update, delete
+============================================================================================= */
+CREATE PROCEDURE [dbo].[sp_read_Manufacturer]
+	@intIDManufacturer int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDManufacturer],
+		T.[intIDISObject],
+		T.[strName],
+		T.[strLogo],
+		T.[strIDLogo],
+		T.[strLink],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[Manufacturer] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE T.[intIDManufacturer] = @intIDManufacturer
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_Manufacturer_ByExternalID]
+	@ExternalID nvarchar(100),
+	@NestID int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDManufacturer],
+		T.[intIDISObject],
+		T.[strName],
+		T.[strLogo],
+		T.[strIDLogo],
+		T.[strLink],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[Manufacturer] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE ISO.[strExternalID] = @ExternalID AND ISO.[intIDNest] = @NestID AND ISO.[bitIsDeleted] = 0
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_Manufacturer]
+	@intIDISObject int,
+	@strName nvarchar(255),
+	@strLogo nvarchar(4000),
+	@strIDLogo nvarchar(100),
+	@strLink nvarchar(4000)
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[Manufacturer] ([intIDISObject], [strName], [strLogo], [strIDLogo], [strLink])
+	VALUES (@intIDISObject, @strName, @strLogo, @strIDLogo, @strLink)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_Manufacturer]
+	@intIDManufacturer int,
+	@strName nvarchar(255),
+	@strLogo nvarchar(4000),
+	@strIDLogo nvarchar(100),
+	@strLink nvarchar(4000)
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[Manufacturer] SET
+		[strName] = @strName,
+		[strLogo] = @strLogo,
+		[strIDLogo] = @strIDLogo,
+		[strLink] = @strLink
+	WHERE [intIDManufacturer] = @intIDManufacturer
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_Manufacturer]
+	@intIDManufacturer int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	IF ISNULL(@bitforceDelete, 0) = 1
+	BEGIN
+		DECLARE @intIDISObject int
+		SELECT @intIDISObject = [intIDISObject] FROM [dbo].[Manufacturer] WHERE [intIDManufacturer] = @intIDManufacturer
+		DELETE FROM [dbo].[Manufacturer] WHERE [intIDManufacturer] = @intIDManufacturer
+		DELETE FROM [dbo].[ISObject] WHERE [intIDISObject] = @intIDISObject
+	END
+	ELSE
+		UPDATE [dbo].[ISObject] SET [bitIsDeleted] = 1, [datChangedOn] = GETDATE(), [intVersionID] = [intVersionID] + 1
+		WHERE [intIDISObject] IN (SELECT [intIDISObject] FROM [dbo].[Manufacturer] WHERE [intIDManufacturer] = @intIDManufacturer)
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_Supplier]
+	@intIDSupplier int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDSupplier],
+		T.[intIDISObject],
+		T.[strName],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[Supplier] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE T.[intIDSupplier] = @intIDSupplier
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_Supplier_ByExternalID]
+	@ExternalID nvarchar(100),
+	@NestID int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDSupplier],
+		T.[intIDISObject],
+		T.[strName],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[Supplier] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE ISO.[strExternalID] = @ExternalID AND ISO.[intIDNest] = @NestID AND ISO.[bitIsDeleted] = 0
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_Supplier]
+	@intIDISObject int,
+	@strName nvarchar(255)
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[Supplier] ([intIDISObject], [strName])
+	VALUES (@intIDISObject, @strName)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_Supplier]
+	@intIDSupplier int,
+	@strName nvarchar(255)
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[Supplier] SET
+		[strName] = @strName
+	WHERE [intIDSupplier] = @intIDSupplier
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_Supplier]
+	@intIDSupplier int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	IF ISNULL(@bitforceDelete, 0) = 1
+	BEGIN
+		DECLARE @intIDISObject int
+		SELECT @intIDISObject = [intIDISObject] FROM [dbo].[Supplier] WHERE [intIDSupplier] = @intIDSupplier
+		DELETE FROM [dbo].[Supplier] WHERE [intIDSupplier] = @intIDSupplier
+		DELETE FROM [dbo].[ISObject] WHERE [intIDISObject] = @intIDISObject
+	END
+	ELSE
+		UPDATE [dbo].[ISObject] SET [bitIsDeleted] = 1, [datChangedOn] = GETDATE(), [intVersionID] = [intVersionID] + 1
+		WHERE [intIDISObject] IN (SELECT [intIDISObject] FROM [dbo].[Supplier] WHERE [intIDSupplier] = @intIDSupplier)
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_PropertyGroup]
+	@intIDPropertyGroup int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDPropertyGroup],
+		T.[intIDISObject],
+		T.[intIDLanguageDependant],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[PropertyGroup] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE T.[intIDPropertyGroup] = @intIDPropertyGroup
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_PropertyGroup_ByExternalID]
+	@ExternalID nvarchar(100),
+	@NestID int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDPropertyGroup],
+		T.[intIDISObject],
+		T.[intIDLanguageDependant],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[PropertyGroup] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE ISO.[strExternalID] = @ExternalID AND ISO.[intIDNest] = @NestID AND ISO.[bitIsDeleted] = 0
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_PropertyGroup]
+	@intIDISObject int,
+	@intIDLanguageDependant int
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[PropertyGroup] ([intIDISObject], [intIDLanguageDependant])
+	VALUES (@intIDISObject, @intIDLanguageDependant)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_PropertyGroup]
+	@intIDPropertyGroup int,
+	@intIDLanguageDependant int
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[PropertyGroup] SET
+		[intIDLanguageDependant] = @intIDLanguageDependant
+	WHERE [intIDPropertyGroup] = @intIDPropertyGroup
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_PropertyGroup]
+	@intIDPropertyGroup int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	IF ISNULL(@bitforceDelete, 0) = 1
+	BEGIN
+		DECLARE @intIDISObject int
+		SELECT @intIDISObject = [intIDISObject] FROM [dbo].[PropertyGroup] WHERE [intIDPropertyGroup] = @intIDPropertyGroup
+		DELETE FROM [dbo].[PropertyGroup] WHERE [intIDPropertyGroup] = @intIDPropertyGroup
+		DELETE FROM [dbo].[ISObject] WHERE [intIDISObject] = @intIDISObject
+	END
+	ELSE
+		UPDATE [dbo].[ISObject] SET [bitIsDeleted] = 1, [datChangedOn] = GETDATE(), [intVersionID] = [intVersionID] + 1
+		WHERE [intIDISObject] IN (SELECT [intIDISObject] FROM [dbo].[PropertyGroup] WHERE [intIDPropertyGroup] = @intIDPropertyGroup)
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_Property]
+	@intIDProperty int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDProperty],
+		T.[intIDISObject],
+		T.[intIDLanguageDependant],
+		T.[strUnit],
+		T.[bitMustChoose],
+		T.[bitAllowOwnTextValue],
+		T.[bitWriteToOrder],
+		T.[datDateFrom],
+		T.[datDateTo],
+		T.[numDateStep],
+		T.[numNumberFrom],
+		T.[numNumberTo],
+		T.[numNumberStep],
+		T.[datDefaultDate],
+		T.[numDefaultNumber],
+		T.[intIDDefaultPropertyTextValue],
+		T.[bitDefaultBool],
+		T.[intType],
+		T.[bitParamSearchDisabled],
+		T.[intParamSearchControlType],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[Property] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE T.[intIDProperty] = @intIDProperty
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_Property_ByExternalID]
+	@ExternalID nvarchar(100),
+	@NestID int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDProperty],
+		T.[intIDISObject],
+		T.[intIDLanguageDependant],
+		T.[strUnit],
+		T.[bitMustChoose],
+		T.[bitAllowOwnTextValue],
+		T.[bitWriteToOrder],
+		T.[datDateFrom],
+		T.[datDateTo],
+		T.[numDateStep],
+		T.[numNumberFrom],
+		T.[numNumberTo],
+		T.[numNumberStep],
+		T.[datDefaultDate],
+		T.[numDefaultNumber],
+		T.[intIDDefaultPropertyTextValue],
+		T.[bitDefaultBool],
+		T.[intType],
+		T.[bitParamSearchDisabled],
+		T.[intParamSearchControlType],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[Property] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE ISO.[strExternalID] = @ExternalID AND ISO.[intIDNest] = @NestID AND ISO.[bitIsDeleted] = 0
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_Property]
+	@intIDISObject int,
+	@intIDLanguageDependant int,
+	@strUnit nvarchar(50),
+	@bitMustChoose bit,
+	@bitAllowOwnTextValue bit,
+	@bitWriteToOrder bit,
+	@datDateFrom datetime,
+	@datDateTo datetime,
+	@numDateStep float,
+	@numNumberFrom float,
+	@numNumberTo float,
+	@numNumberStep float,
+	@datDefaultDate datetime,
+	@numDefaultNumber float,
+	@intIDDefaultPropertyTextValue int,
+	@bitDefaultBool bit,
+	@intType smallint,
+	@bitParamSearchDisabled bit,
+	@intParamSearchControlType smallint
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[Property] ([intIDISObject], [intIDLanguageDependant], [strUnit], [bitMustChoose], [bitAllowOwnTextValue], [bitWriteToOrder], [datDateFrom], [datDateTo], [numDateStep], [numNumberFrom], [numNumberTo], [numNumberStep], [datDefaultDate], [numDefaultNumber], [intIDDefaultPropertyTextValue], [bitDefaultBool], [intType], [bitParamSearchDisabled], [intParamSearchControlType])
+	VALUES (@intIDISObject, @intIDLanguageDependant, @strUnit, ISNULL(@bitMustChoose, 0), ISNULL(@bitAllowOwnTextValue, 0), ISNULL(@bitWriteToOrder, 0), @datDateFrom, @datDateTo, @numDateStep, @numNumberFrom, @numNumberTo, @numNumberStep, @datDefaultDate, @numDefaultNumber, @intIDDefaultPropertyTextValue, ISNULL(@bitDefaultBool, 0), @intType, ISNULL(@bitParamSearchDisabled, 0), @intParamSearchControlType)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_Property]
+	@intIDProperty int,
+	@intIDLanguageDependant int,
+	@strUnit nvarchar(50),
+	@bitMustChoose bit,
+	@bitAllowOwnTextValue bit,
+	@bitWriteToOrder bit,
+	@datDateFrom datetime,
+	@datDateTo datetime,
+	@numDateStep float,
+	@numNumberFrom float,
+	@numNumberTo float,
+	@numNumberStep float,
+	@datDefaultDate datetime,
+	@numDefaultNumber float,
+	@intIDDefaultPropertyTextValue int,
+	@bitDefaultBool bit,
+	@intType smallint,
+	@bitParamSearchDisabled bit,
+	@intParamSearchControlType smallint
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[Property] SET
+		[intIDLanguageDependant] = @intIDLanguageDependant,
+		[strUnit] = @strUnit,
+		[bitMustChoose] = ISNULL(@bitMustChoose, 0),
+		[bitAllowOwnTextValue] = ISNULL(@bitAllowOwnTextValue, 0),
+		[bitWriteToOrder] = ISNULL(@bitWriteToOrder, 0),
+		[datDateFrom] = @datDateFrom,
+		[datDateTo] = @datDateTo,
+		[numDateStep] = @numDateStep,
+		[numNumberFrom] = @numNumberFrom,
+		[numNumberTo] = @numNumberTo,
+		[numNumberStep] = @numNumberStep,
+		[datDefaultDate] = @datDefaultDate,
+		[numDefaultNumber] = @numDefaultNumber,
+		[intIDDefaultPropertyTextValue] = @intIDDefaultPropertyTextValue,
+		[bitDefaultBool] = ISNULL(@bitDefaultBool, 0),
+		[intType] = @intType,
+		[bitParamSearchDisabled] = ISNULL(@bitParamSearchDisabled, 0),
+		[intParamSearchControlType] = @intParamSearchControlType
+	WHERE [intIDProperty] = @intIDProperty
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_Property]
+	@intIDProperty int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	IF ISNULL(@bitforceDelete, 0) = 1
+	BEGIN
+		DECLARE @intIDISObject int
+		SELECT @intIDISObject = [intIDISObject] FROM [dbo].[Property] WHERE [intIDProperty] = @intIDProperty
+		DELETE FROM [dbo].[Property] WHERE [intIDProperty] = @intIDProperty
+		DELETE FROM [dbo].[ISObject] WHERE [intIDISObject] = @intIDISObject
+	END
+	ELSE
+		UPDATE [dbo].[ISObject] SET [bitIsDeleted] = 1, [datChangedOn] = GETDATE(), [intVersionID] = [intVersionID] + 1
+		WHERE [intIDISObject] IN (SELECT [intIDISObject] FROM [dbo].[Property] WHERE [intIDProperty] = @intIDProperty)
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_PropertyInPropertyGroup]
+	@intIDRow int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDRow],
+		T.[intIDPropertyGroup],
+		T.[intIDProperty]
+	FROM [dbo].[PropertyInPropertyGroup] T
+	WHERE T.[intIDRow] = @intIDRow
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_PropertyInPropertyGroup_ByForeignKeys]
+	@intIDProperty int,
+	@intIDPropertyGroup int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDRow],
+		T.[intIDPropertyGroup],
+		T.[intIDProperty]
+	FROM [dbo].[PropertyInPropertyGroup] T
+	WHERE T.[intIDProperty] = @intIDProperty AND T.[intIDPropertyGroup] = @intIDPropertyGroup
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_PropertyInPropertyGroup]
+	@intIDPropertyGroup int,
+	@intIDProperty int
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[PropertyInPropertyGroup] ([intIDPropertyGroup], [intIDProperty])
+	VALUES (@intIDPropertyGroup, @intIDProperty)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_PropertyInPropertyGroup]
+	@intIDRow int,
+	@intIDPropertyGroup int,
+	@intIDProperty int
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[PropertyInPropertyGroup] SET
+		[intIDPropertyGroup] = @intIDPropertyGroup,
+		[intIDProperty] = @intIDProperty
+	WHERE [intIDRow] = @intIDRow
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_PropertyInPropertyGroup]
+	@intIDRow int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	DELETE FROM [dbo].[PropertyInPropertyGroup] WHERE [intIDRow] = @intIDRow
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_ComponentGroup]
+	@intIDComponentGroup int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDComponentGroup],
+		T.[intIDISObject],
+		T.[strDescription],
+		T.[intIDComponentGroupName],
+		T.[intIDLanguageDependant],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[ComponentGroup] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE T.[intIDComponentGroup] = @intIDComponentGroup
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_ComponentGroup_ByExternalID]
+	@ExternalID nvarchar(100),
+	@NestID int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDComponentGroup],
+		T.[intIDISObject],
+		T.[strDescription],
+		T.[intIDComponentGroupName],
+		T.[intIDLanguageDependant],
+		ISO.[intIDISObject] AS [ISO_intIDISObject],
+		ISO.[intIDISObjectType] AS [ISO_intIDISObjectType],
+		ISO.[strTextID] AS [ISO_strTextID],
+		ISO.[intIDNest] AS [ISO_intIDNest],
+		ISO.[intIDAccount] AS [ISO_intIDAccount],
+		ISO.[datCreatedOn] AS [ISO_datCreatedOn],
+		ISO.[datChangedOn] AS [ISO_datChangedOn],
+		ISO.[intChangedBy] AS [ISO_intChangedBy],
+		ISO.[bitIsDeleted] AS [ISO_bitIsDeleted],
+		ISO.[bitBuiltIn] AS [ISO_bitBuiltIn],
+		ISO.[strExternalID] AS [ISO_strExternalID],
+		ISO.[intVersionID] AS [ISO_intVersionID],
+		ISO.[intServerVersionID] AS [ISO_intServerVersionID],
+		ISO.[intServerPrimaryKey] AS [ISO_intServerPrimaryKey],
+		ISO.[datServerUpdating] AS [ISO_datServerUpdating],
+		ISO.[intChangedByNest] AS [ISO_intChangedByNest]
+	FROM [dbo].[ComponentGroup] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE ISO.[strExternalID] = @ExternalID AND ISO.[intIDNest] = @NestID AND ISO.[bitIsDeleted] = 0
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_ComponentGroup]
+	@intIDISObject int,
+	@strDescription nvarchar(4000),
+	@intIDComponentGroupName int,
+	@intIDLanguageDependant int
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[ComponentGroup] ([intIDISObject], [strDescription], [intIDComponentGroupName], [intIDLanguageDependant])
+	VALUES (@intIDISObject, @strDescription, @intIDComponentGroupName, @intIDLanguageDependant)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_ComponentGroup]
+	@intIDComponentGroup int,
+	@strDescription nvarchar(4000),
+	@intIDComponentGroupName int,
+	@intIDLanguageDependant int
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[ComponentGroup] SET
+		[strDescription] = @strDescription,
+		[intIDComponentGroupName] = @intIDComponentGroupName,
+		[intIDLanguageDependant] = @intIDLanguageDependant
+	WHERE [intIDComponentGroup] = @intIDComponentGroup
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_ComponentGroup]
+	@intIDComponentGroup int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	IF ISNULL(@bitforceDelete, 0) = 1
+	BEGIN
+		DECLARE @intIDISObject int
+		SELECT @intIDISObject = [intIDISObject] FROM [dbo].[ComponentGroup] WHERE [intIDComponentGroup] = @intIDComponentGroup
+		DELETE FROM [dbo].[ComponentGroup] WHERE [intIDComponentGroup] = @intIDComponentGroup
+		DELETE FROM [dbo].[ISObject] WHERE [intIDISObject] = @intIDISObject
+	END
+	ELSE
+		UPDATE [dbo].[ISObject] SET [bitIsDeleted] = 1, [datChangedOn] = GETDATE(), [intVersionID] = [intVersionID] + 1
+		WHERE [intIDISObject] IN (SELECT [intIDISObject] FROM [dbo].[ComponentGroup] WHERE [intIDComponentGroup] = @intIDComponentGroup)
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_CoupledProduct]
+	@intIDRow int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDRow],
+		T.[intSignificance],
+		T.[intIDProduct],
+		T.[intIDCoupledProduct],
+		T.[intOrdering]
+	FROM [dbo].[CoupledProduct] T
+	WHERE T.[intIDRow] = @intIDRow
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_CoupledProduct_ByForeignKeys]
+	@intIDCoupledProduct int,
+	@intIDProduct int,
+	@intSignificance smallint
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDRow],
+		T.[intSignificance],
+		T.[intIDProduct],
+		T.[intIDCoupledProduct],
+		T.[intOrdering]
+	FROM [dbo].[CoupledProduct] T
+	WHERE T.[intIDCoupledProduct] = @intIDCoupledProduct AND T.[intIDProduct] = @intIDProduct AND T.[intSignificance] = @intSignificance
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_CoupledProduct]
+	@intSignificance smallint,
+	@intIDProduct int,
+	@intIDCoupledProduct int,
+	@intOrdering smallint
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[CoupledProduct] ([intSignificance], [intIDProduct], [intIDCoupledProduct], [intOrdering])
+	VALUES (@intSignificance, @intIDProduct, @intIDCoupledProduct, @intOrdering)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_CoupledProduct]
+	@intIDRow int,
+	@intSignificance smallint,
+	@intIDProduct int,
+	@intIDCoupledProduct int,
+	@intOrdering smallint
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[CoupledProduct] SET
+		[intSignificance] = @intSignificance,
+		[intIDProduct] = @intIDProduct,
+		[intIDCoupledProduct] = @intIDCoupledProduct,
+		[intOrdering] = @intOrdering
+	WHERE [intIDRow] = @intIDRow
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_CoupledProduct]
+	@intIDRow int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	DELETE FROM [dbo].[CoupledProduct] WHERE [intIDRow] = @intIDRow
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_ProductPropertyRefinement]
+	@intIDProductPropertyRefinement int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDProductPropertyRefinement],
+		T.[intIDProperty],
+		T.[intIDProduct],
+		T.[numIntervalStep],
+		T.[numIntervalStepExtraCharge],
+		T.[numInitialCharge],
+		T.[datDateFrom],
+		T.[datDateTo],
+		T.[numDateStep],
+		T.[numNumberFrom],
+		T.[numNumberTo],
+		T.[numNumberStep],
+		T.[datDefaultDate],
+		T.[numDefaultNumber],
+		T.[intIDDefaultPropertyTextValue],
+		T.[bitDefaultBool],
+		T.[bitMustChoose],
+		T.[bitSelectable],
+		T.[intOrdering]
+	FROM [dbo].[ProductPropertyRefinement] T
+	WHERE T.[intIDProductPropertyRefinement] = @intIDProductPropertyRefinement
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_ProductPropertyRefinement_ByForeignKeys]
+	@intIDProperty int,
+	@intIDProduct int,
+	@bitSelectable bit
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDProductPropertyRefinement],
+		T.[intIDProperty],
+		T.[intIDProduct],
+		T.[numIntervalStep],
+		T.[numIntervalStepExtraCharge],
+		T.[numInitialCharge],
+		T.[datDateFrom],
+		T.[datDateTo],
+		T.[numDateStep],
+		T.[numNumberFrom],
+		T.[numNumberTo],
+		T.[numNumberStep],
+		T.[datDefaultDate],
+		T.[numDefaultNumber],
+		T.[intIDDefaultPropertyTextValue],
+		T.[bitDefaultBool],
+		T.[bitMustChoose],
+		T.[bitSelectable],
+		T.[intOrdering]
+	FROM [dbo].[ProductPropertyRefinement] T
+	WHERE T.[intIDProperty] = @intIDProperty AND T.[intIDProduct] = @intIDProduct AND T.[bitSelectable] = @bitSelectable
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_ProductPropertyRefinement]
+	@intIDProperty int,
+	@intIDProduct int,
+	@numIntervalStep float,
+	@numIntervalStepExtraCharge float,
+	@numInitialCharge float,
+	@datDateFrom datetime,
+	@datDateTo datetime,
+	@numDateStep float,
+	@numNumberFrom float,
+	@numNumberTo float,
+	@numNumberStep float,
+	@datDefaultDate datetime,
+	@numDefaultNumber float,
+	@intIDDefaultPropertyTextValue int,
+	@bitDefaultBool bit = NULL,
+	@bitMustChoose bit = NULL,
+	@bitSelectable bit,
+	@intOrdering int
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[ProductPropertyRefinement] ([intIDProperty], [intIDProduct], [numIntervalStep], [numIntervalStepExtraCharge], [numInitialCharge], [datDateFrom], [datDateTo], [numDateStep], [numNumberFrom], [numNumberTo], [numNumberStep], [datDefaultDate], [numDefaultNumber], [intIDDefaultPropertyTextValue], [bitDefaultBool], [bitMustChoose], [bitSelectable], [intOrdering])
+	VALUES (@intIDProperty, @intIDProduct, @numIntervalStep, @numIntervalStepExtraCharge, @numInitialCharge, @datDateFrom, @datDateTo, @numDateStep, @numNumberFrom, @numNumberTo, @numNumberStep, @datDefaultDate, @numDefaultNumber, @intIDDefaultPropertyTextValue, @bitDefaultBool, @bitMustChoose, ISNULL(@bitSelectable, 0), @intOrdering)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_ProductPropertyRefinement]
+	@intIDProductPropertyRefinement int,
+	@intIDProperty int,
+	@intIDProduct int,
+	@numIntervalStep float,
+	@numIntervalStepExtraCharge float,
+	@numInitialCharge float,
+	@datDateFrom datetime,
+	@datDateTo datetime,
+	@numDateStep float,
+	@numNumberFrom float,
+	@numNumberTo float,
+	@numNumberStep float,
+	@datDefaultDate datetime,
+	@numDefaultNumber float,
+	@intIDDefaultPropertyTextValue int,
+	@bitDefaultBool bit = NULL,
+	@bitMustChoose bit = NULL,
+	@bitSelectable bit,
+	@intOrdering int
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[ProductPropertyRefinement] SET
+		[intIDProperty] = @intIDProperty,
+		[intIDProduct] = @intIDProduct,
+		[numIntervalStep] = @numIntervalStep,
+		[numIntervalStepExtraCharge] = @numIntervalStepExtraCharge,
+		[numInitialCharge] = @numInitialCharge,
+		[datDateFrom] = @datDateFrom,
+		[datDateTo] = @datDateTo,
+		[numDateStep] = @numDateStep,
+		[numNumberFrom] = @numNumberFrom,
+		[numNumberTo] = @numNumberTo,
+		[numNumberStep] = @numNumberStep,
+		[datDefaultDate] = @datDefaultDate,
+		[numDefaultNumber] = @numDefaultNumber,
+		[intIDDefaultPropertyTextValue] = @intIDDefaultPropertyTextValue,
+		[bitDefaultBool] = @bitDefaultBool,
+		[bitMustChoose] = @bitMustChoose,
+		[bitSelectable] = ISNULL(@bitSelectable, 0),
+		[intOrdering] = @intOrdering
+	WHERE [intIDProductPropertyRefinement] = @intIDProductPropertyRefinement
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_ProductPropertyRefinement]
+	@intIDProductPropertyRefinement int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	DELETE FROM [dbo].[ProductPropertyRefinement] WHERE [intIDProductPropertyRefinement] = @intIDProductPropertyRefinement
+GO
+
+
+/* =============================================================================================
 	Payment and delivery methods: read, read by external id, create, update, delete
 ============================================================================================= */
 CREATE PROCEDURE [dbo].[sp_read_PaymentMethod]

@@ -25,12 +25,12 @@ namespace InShop.Tests.CodebookModules
 			this.database = database;
 		}
 
-		static BaseCodebook Shown(UserControl module)
+		internal static BaseCodebook Shown(UserControl module)
 		{
 			return module.Controls.OfType<BaseCodebook>().Single(c => c.Visible);
 		}
 
-		static string[] Column(BaseCodebook codebook, string columnName)
+		internal static string[] Column(BaseCodebook codebook, string columnName)
 		{
 			int column = codebook.DataGrid.GridDefinition.Columns.FindIndex(c => c.Name == columnName);
 			return Enumerable.Range(0, codebook.DataGrid.RowCount).Select(r => Convert.ToString(codebook.DataGrid.Rows[r].Cells[column].Value).Trim()).ToArray();

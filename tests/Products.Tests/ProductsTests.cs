@@ -78,6 +78,55 @@ namespace InShop.Tests.Products
 			}
 		}
 
+		/// <summary>
+		/// The detail beside the grid shows the chosen product's manufacturer, supplier, related products and
+		/// parameters, as the product editor stores them (the editor itself does not open on Mono).
+		/// </summary>
+		[Fact]
+		public void TheDetailShowsTheProductsManufacturerSupplierRelationsAndParameters()
+		{
+			using (Designer designer = new Designer())
+			{
+				BusinessCore core = designer.Infrastructure.BusinessCore;
+				Manufacturer manufacturer = core.CreateManufacturer();
+				manufacturer.Name = "Zahradní potřeby";
+				manufacturer.Save();
+				Supplier supplier = core.CreateSupplier();
+				supplier.Name = "Agro";
+				supplier.Save();
+				Property length = core.CreateProperty();
+				length.Type = (short)EnumPropertyType.NUMERIC;
+				length.Save();
+				length.Name = "Délka";
+				length.Save();
+				Product rake = core.GetProduct("HRA-01");
+				rake.Manufacturer = manufacturer;
+				rake.Supplier = supplier;
+				rake.AddNewCoupledProduct(core.GetProduct("NUZ-01"), CoupledProduct.EnumCoupledSignficance.RECOMMENDED);
+				rake.AddNewProductParameter(length).DB_DefaultNumber = 150;
+				rake.Save();
+
+				BaseCodebook codebook = OpenCategory(designer, "Nářadí");
+				int row = Enumerable.Range(0, codebook.DataCollection.Count).Single(i => ((Product)codebook.DataCollection[i]).CatalogueNumber == "HRA-01");
+				codebook.DataGrid.CurrentCell = codebook.DataGrid.Rows[row].Cells[0];
+				// the detail follows the selection after the codebook's selection timer
+				ProductFullDetail detail = null;
+				for (int i = 0; i < 50 && (detail == null || Designer.Find<TextBox>(detail, "tbCatalogueNumber").Text != "HRA-01"); i++)
+				{
+					Designer.Pump();
+					detail = Designer.All<ProductFullDetail>(codebook).SingleOrDefault();
+				}
+				Assert.Equal("Zahradní potřeby", Designer.Find<AVLabeledEdit>(detail, "leManufacturer").Text);
+				Assert.Equal("Agro", Designer.Find<AVLabeledEdit>(detail, "leSupplier").Text);
+				DataGridView relations = Designer.Find<DataGridView>(detail, "dgRelations");
+				Assert.Equal("NUZ-01", relations.Rows.Cast<DataGridViewRow>().Single().Cells[1].Value);
+				DataGridViewRow parameter = Designer.Find<DataGridView>(detail, "dgvProperties").Rows.Cast<DataGridViewRow>().Single();
+				Assert.Equal("Délka", parameter.Cells[0].Value);
+				Assert.Equal("150", Convert.ToString(parameter.Cells[1].Value));
+				Assert.Empty(designer.StrayDialogs);
+			}
+		}
+
 		[Fact]
 		public void TemplatesModuleListsTheShopsTemplates()
 		{
