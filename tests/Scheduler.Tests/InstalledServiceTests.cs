@@ -45,6 +45,7 @@ namespace InShop.Tests.Scheduler
 				ConfigManager config = new ConfigManager();
 				config.LoadConfig(Path.Combine(OutDir, "Config", "config.xml"));
 				config.WriteValue("Shop.Directories", "UpgradeDB", Path.Combine(OutDir, "UpgradeDB"));
+				config.WriteValue("Shop.Directories", "Bin", bin);
 				config.WriteValue("Shop.Directories.BusinessCore", "Config", Path.Combine(bin, "config"));
 				config.WriteValue("Shop.Exchange.Config", "ConfigFile", Path.Combine(bin, "config", "exchange_cfg.xml"));
 				config.WriteValue("Shop.Exchange.Config", "DataDir", Path.Combine(root, "Exchange"));
