@@ -6479,6 +6479,8 @@ SET NOCOUNT ON
 	EXEC [dbo].[spInsertCatalogueStartData]
 	/* the polls module's first poll (Designer module 026) */
 	EXEC [dbo].[spInsertEnquiryStartData]
+	/* the discussions' pages, forum and obliged entries (Designer module 054), the messages of the polls and discussions */
+	EXEC [dbo].[spInsertDiscussionStartData]
 	/* the style sheet of the default schema (Designer module 071) */
 	EXEC [dbo].[spInsertSkinsStartData]
 	/* the first order of a new shop (Designer module 083) */
@@ -10760,6 +10762,77 @@ SET NOCOUNT ON
 	SET @intIDEnquiry = SCOPE_IDENTITY()
 	INSERT INTO [dbo].[ENQ_EnquiryLangAttrs] ([intIDEnquiry], [intIDLanguage], [strTitle], [strQuestion], [strAnswer1], [strAnswer2], [strAnswer3])
 	VALUES (@intIDEnquiry, @intIDLanguage, N'Jak jste nás našli?', N'Odkud jste se o našem obchodě dozvěděli?', N'Z vyhledávače', N'Od známých', N'Z reklamy')
+GO
+
+/* =============================================================================================
+	Discussions (shop module 023, Designer module 054) and polls (025): the pages of a product's
+	discussion and of its form with their main bars; the product discussions' forum enabled for the
+	default profile and the entries a new item must have (name, subject, text), as the Designer's
+	discussions module stores them; the messages after a vote and after a refused item, in both
+	languages; run at the end of spInsertShopStartData
+============================================================================================= */
+CREATE PROCEDURE [dbo].[spInsertDiscussionStartData]
+AS
+SET NOCOUNT ON
+	DECLARE @intIDNest int
+	DECLARE @intIDProfile int
+	DECLARE @intIDTemplateSet int
+	DECLARE @intIDTemplate int
+	DECLARE @intIDLangCS int
+	DECLARE @intIDLangEN int
+
+	IF EXISTS (SELECT [intIDRow] FROM [dbo].[DISC_ForumInProfile]) RETURN
+	SELECT @intIDNest = [intIDNest] FROM [dbo].[Nest] WHERE [strTextID] = N'Server'
+	SELECT @intIDProfile = [intIDProfile] FROM [dbo].[LAY_Profile] WHERE [bitIsDefault] = 1
+	SELECT @intIDTemplateSet = [intIDTemplateSet] FROM [dbo].[LAY_TemplateSet] WHERE [strDirectory] = N'default'
+	SELECT @intIDLangCS = L.[intIDLanguage] FROM [dbo].[Language] L INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = L.[intIDISObject] WHERE ISO.[strExternalID] = N'CS'
+	SELECT @intIDLangEN = L.[intIDLanguage] FROM [dbo].[Language] L INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = L.[intIDISObject] WHERE ISO.[strExternalID] = N'EN'
+
+	/* the pages of the module (GetDiscussions, ShowDiscForm and AddItemToDiscussion): main bars discussions.ascx and discform.ascx */
+	INSERT INTO [dbo].[LAY_PageIdentifier] ([strName], [bitDefault], [strKeyword], [strDescription])
+	SELECT X.[strName], 0, N'DISCUSSION', X.[strDescription] FROM (
+		SELECT N'discussions' AS [strName], N'Šablona pro zobrazení diskusí' AS [strDescription]
+		UNION ALL SELECT N'discform', N'Šablona pro přidáni nového diskusního příspěvku') X
+	WHERE NOT EXISTS (SELECT [intIDPageIdentifier] FROM [dbo].[LAY_PageIdentifier] P WHERE P.[strName] = X.[strName])
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [intVersionID]) VALUES (5004, @intIDNest, GETDATE(), GETDATE(), 0, 1, 1)
+	INSERT INTO [dbo].[LAY_Template] ([intIDISObject], [strPath], [intIDTemplateSet]) VALUES (SCOPE_IDENTITY(), N'discussions.ascx', @intIDTemplateSet)
+	SET @intIDTemplate = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[LAY_TemplateUsage] ([intIDTemplateSet], [intIDTemplateUsageType], [intIDPageIdentifier], [intIDTemplate])
+	SELECT @intIDTemplateSet, U.[intIDTemplateUsageType], P.[intIDPageIdentifier], @intIDTemplate FROM [dbo].[LAY_TemplateUsageType] U, [dbo].[LAY_PageIdentifier] P
+	WHERE U.[strName] = N'MAINBAR' AND P.[strName] = N'discussions'
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [intVersionID]) VALUES (5004, @intIDNest, GETDATE(), GETDATE(), 0, 1, 1)
+	INSERT INTO [dbo].[LAY_Template] ([intIDISObject], [strPath], [intIDTemplateSet]) VALUES (SCOPE_IDENTITY(), N'discform.ascx', @intIDTemplateSet)
+	SET @intIDTemplate = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[LAY_TemplateUsage] ([intIDTemplateSet], [intIDTemplateUsageType], [intIDPageIdentifier], [intIDTemplate])
+	SELECT @intIDTemplateSet, U.[intIDTemplateUsageType], P.[intIDPageIdentifier], @intIDTemplate FROM [dbo].[LAY_TemplateUsageType] U, [dbo].[LAY_PageIdentifier] P
+	WHERE U.[strName] = N'MAINBAR' AND P.[strName] = N'discform'
+
+	/* the forum in the profile (Forum.AddProfile) and the obliged entries (Tag.SetTagValue: the value's text for the profile) */
+	INSERT INTO [dbo].[DISC_ForumInProfile] ([intIDProfile], [intIDForum])
+	SELECT @intIDProfile, F.[intIDForum] FROM [dbo].[DISC_Forum] F INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = F.[intIDISObject]
+	WHERE ISO.[intIDISObjectType] = 6002 AND ISO.[strExternalID] = N'PRODUCTDISCUSSION'
+	INSERT INTO [dbo].[TagPropertiesValues] ([intIDTagProperties], [intIDProfile], [strValue])
+	SELECT TP.[intIDTagProperties], @intIDProfile, N'True' FROM [dbo].[TagProperties] TP INNER JOIN [dbo].[Tag] T ON T.[intIDTag] = TP.[intIDTag]
+	WHERE T.[strName] = N'ObligedEntriesForDiscussion' AND TP.[strName] IN (N'Name', N'Subject', N'Body')
+
+	/* the messages the poll box and the discussion form show (LayoutModule.GetTextValue) */
+	CREATE TABLE #Messages ([strText] nvarchar(100), [strCS] nvarchar(400), [strEN] nvarchar(400))
+	INSERT INTO #Messages ([strText], [strCS], [strEN])
+	SELECT N'Enquiry_SuccessVoice', N'Děkujeme za váš hlas.', N'Thank you for your vote.'
+	UNION ALL SELECT N'Enquiry_UnSuccessVoice', N'Hlas nebyl započten.', N'Your vote was not counted.'
+	UNION ALL SELECT N'Enquiry_AlreadyVoted', N'V této anketě jste již hlasovali.', N'You have already voted in this poll.'
+	UNION ALL SELECT N'EInvalidCaptcha', N'Opsaný kód neodpovídá obrázku.', N'The code does not match the picture.'
+	UNION ALL SELECT N'EMissingEntry', N'Vyplňte prosím všechny povinné údaje.', N'Please fill in all required entries.'
+	DELETE FROM #Messages WHERE [strText] IN (SELECT [strUserTextIdentifier] FROM [dbo].[LAY_UserText])
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+	SELECT 5020, @intIDNest, GETDATE(), GETDATE(), 0, 1, M.[strText], 1 FROM #Messages M
+	INSERT INTO [dbo].[LAY_UserText] ([intIDISObject], [strUserTextIdentifier], [intCategory], [intOrderPriority])
+	SELECT ISO.[intIDISObject], M.[strText], 0, 1 FROM #Messages M INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObjectType] = 5020 AND ISO.[strExternalID] = M.[strText]
+	INSERT INTO [dbo].[LAY_UserLanguageText] ([strDefaultText], [bitUseUserText], [intIDProfile], [intIDLanguage], [intIDUserText])
+	SELECT M.[strCS], 0, @intIDProfile, @intIDLangCS, U.[intIDUserText] FROM #Messages M INNER JOIN [dbo].[LAY_UserText] U ON U.[strUserTextIdentifier] = M.[strText]
+	INSERT INTO [dbo].[LAY_UserLanguageText] ([strDefaultText], [bitUseUserText], [intIDProfile], [intIDLanguage], [intIDUserText])
+	SELECT M.[strEN], 0, @intIDProfile, @intIDLangEN, U.[intIDUserText] FROM #Messages M INNER JOIN [dbo].[LAY_UserText] U ON U.[strUserTextIdentifier] = M.[strText]
+	DROP TABLE #Messages
 GO
 
 /* =============================================================================================

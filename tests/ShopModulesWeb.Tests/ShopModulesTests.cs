@@ -91,7 +91,7 @@ namespace InShop.Tests.ShopModulesWeb
 			string challenge = Regex.Match(Get(browser, site.RecaptchaUrl + "/challenge?k=6LeShopPublicKey"), "challenge : '([0-9a-f]+)'").Groups[1].Value;
 			string words = Get(browser, site.RecaptchaUrl + "/image?c=" + challenge);
 			object product = site.Scalar("SELECT MIN(intIDProduct) FROM Product");
-			return Get(browser, "scripts/tests/discussion.aspx?action=AddItemToDiscussion&Subject=" + subject + "&Name=Tom&ProductID=" + product + "&redirect=discussion.aspx"
+			return Get(browser, "scripts/tests/discussion.aspx?action=AddItemToDiscussion&Subject=" + subject + "&Name=Tom&Body=Hello&ProductID=" + product + "&redirect=discussion.aspx"
 				+ "&recaptcha_challenge_field=" + challenge + "&recaptcha_response_field=" + Uri.EscapeDataString(rightAnswer ? words : words + "x"));
 		}
 

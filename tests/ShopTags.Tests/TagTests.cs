@@ -90,9 +90,11 @@ namespace InShop.Tests.ShopTags
 				int at = 0;
 				foreach (string template in new string[] { "header", "leftbar", "main", "footer" })
 				{
-					int found = positions.IndexOf(Template(template), at, StringComparison.Ordinal);
+					// the template's own element (header and left bar hold tags of their own)
+					string element = Regex.Match(Template(template), "<div id=\"[a-z]+\">").Value;
+					int found = positions.IndexOf(element, at, StringComparison.Ordinal);
 					Assert.True(found >= at, template + " missing in " + positions);
-					at = found + Template(template).Length;
+					at = found + element.Length;
 				}
 				Assert.Contains(Template("error"), html.Substring(html.IndexOf("<div id=\"path\">", StringComparison.Ordinal)));
 			}

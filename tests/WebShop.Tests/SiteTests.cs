@@ -12,7 +12,7 @@ namespace InShop.Tests.WebShop
 	/// request (profile, languages, skin, template set from the database), loads the layout template
 	/// of the page and runs the actions of the query.
 	/// </summary>
-	public class SiteTests : IClassFixture<ShopSite>
+	public partial class SiteTests : IClassFixture<ShopSite>
 	{
 		readonly ShopSite site;
 
@@ -111,7 +111,7 @@ namespace InShop.Tests.WebShop
 
 				Assert.Contains("e1=7\n", results);
 				Assert.Contains("e2=9\n", results);
-				Assert.Contains("e3=2.5\n", results);
+				Assert.Contains("e3=2,5\n", results);
 				Assert.Contains("e4=-3\n", results);
 				Assert.Contains("e5=1\n", results);
 				Assert.Contains("e6=True\n", results);

@@ -450,14 +450,15 @@ namespace Quaretix.InShop.Modules.Catalogue
         }
 
         /// <summary>
-        /// Makes the product (ProductID) the product of the detail page.
+        /// Makes the product (ProductID) the product of the detail page; a hidden product is refused as a
+        /// missing one, as the product lists leave it out.
         /// </summary>
         private InShopModuleActionProcessorResult DoViewProductDetail(InShopModuleParametersTable parameters)
         {
             IBaseShopManager shopManager = infrastructure.BaseShopManager;
             int id = (int)parameters.GetValue("ProductID", typeof(int), 0);
             Product product = id > 0 ? infrastructure.BusinessCore.GetProduct(id, true) : null;
-            if (product == null)
+            if (product == null || product.Hidden)
             {
                 infrastructure.SetLastError(new Quaretix.InShop.Misc.Exceptions.EIncorrectInputFormat());
                 return new InShopModuleActionProcessorResult(false, "error");

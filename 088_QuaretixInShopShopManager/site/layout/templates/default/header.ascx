@@ -1,4 +1,8 @@
 <%@ Control Language="C#" %>
+<%-- The header of every page: the shop's name, a link to the start page, and the choice of the language
+     (links of the profile's languages) and of the currency (the currencies of the active language). --%>
 <div id="header">
-  <h1>InShop</h1>
+  <h1><a href='<shop:ShopUrl runat="server" />'><shop:GetText TextID="ShopName" runat="server" /></a></h1>
+  <div id="languages"><shop:LanguageSelect runat="server" /></div>
+  <div id="currencies"><shop:CurrencySelect runat="server" /></div>
 </div>
