@@ -111,9 +111,6 @@ namespace InShop.Tests.ShopModulesWeb
 		[Fact]
 		public void ADiscussionItemIsAddedWithTheRightRecaptchaAnswerOnlyAndListed()
 		{
-			// the product discussions' forum switched on for the default profile, as the Designer's discussion module does
-			site.Scalar("INSERT INTO DISC_ForumInProfile (intIDProfile, intIDForum) SELECT P.intIDProfile, F.intIDForum FROM LAY_Profile P, DISC_Forum F " +
-				"INNER JOIN ISObject ISO ON ISO.intIDISObject = F.intIDISObject WHERE P.bitIsDefault = 1 AND ISO.strExternalID = N'PRODUCTDISCUSSION'");
 			using (HttpClient browser = Browser())
 			{
 				Assert.Contains("EInvalidCaptcha", AddDiscussionItem(browser, "Refused", false));

@@ -91,6 +91,21 @@ namespace InShop.Tests.WebShop
 		}
 
 		[Fact]
+		public void TheHeadersSearchFormListsTheProductsOfTheName()
+		{
+			using (HttpClient browser = Browser())
+			{
+				string url;
+				Dictionary<string, string> fields = Form(Home(browser), "DoSearch", out url);
+				fields["ProductName"] = "nůžky";
+				string html = Open(browser, url + "?" + new FormUrlEncodedContent(fields).ReadAsStringAsync().Result);
+
+				Assert.Contains(">Zahradní nůžky</a>", html);
+				Assert.DoesNotContain("Hrábě", html);
+			}
+		}
+
+		[Fact]
 		public void AVoteInThePollOfTheHomePageIsCountedAndThanked()
 		{
 			using (HttpClient browser = Browser())

@@ -1,5 +1,7 @@
 <%@ Control Language="C#" %>
-<%-- The categories of the shop's department (SHOP) and their sub-categories, each a link to its product list. --%>
+<%@ Register TagPrefix="enq" Namespace="Quaretix.InShop.Modules.Enquiry" Assembly="Enquiry" %>
+<%-- The categories of the shop's department (SHOP) and their sub-categories, each a link to its product list,
+     and the poll box (enquiry.ascx), as on every page. --%>
 <div id="leftbar">
   <ul id="categories">
     <shop:LevelList RootLevel="SHOP" runat="server">
@@ -10,4 +12,5 @@
       </TagBody>
     </shop:LevelList>
   </ul>
+  <enq:IncludeEnquiry runat="server" />
 </div>
