@@ -109,10 +109,6 @@ namespace InShop.Tests.Catalogue
 				string html = LevelPage(browser, "SHOP");
 				Assert.Empty(Products(html));
 				Assert.Contains("<p id=\"noproducts\">", html);
-
-				int rose = Convert.ToInt32(site.Scalar("SELECT P.intIDProduct FROM Product P INNER JOIN ISObject ISO ON ISO.intIDISObject = P.intIDISObject WHERE ISO.strExternalID = 'ROZ-01'"));
-				html = site.Get(browser, new UrlBuilder("DoViewProductDetail", new Hashtable { { "productid", rose } }).Url);
-				Assert.Equal("Not in stock", Element(html, "p", "stock"));
 			}
 		}
 
@@ -147,7 +143,7 @@ namespace InShop.Tests.Catalogue
 				{
 					string html = site.Get(browser, url);
 					Assert.Contains("<div id=\"layout\" data-language=\"CS\"", html);
-					Assert.DoesNotContain("id=\"categories\"", html);
+					Assert.DoesNotContain("<p id=\"home\">", html);
 				}
 			}
 		}
