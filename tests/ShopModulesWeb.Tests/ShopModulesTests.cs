@@ -104,16 +104,13 @@ namespace InShop.Tests.ShopModulesWeb
 			string challenge = Regex.Match(Get(browser, site.RecaptchaUrl + "/challenge?k=6LeShopPublicKey"), "challenge : '([0-9a-f]+)'").Groups[1].Value;
 			string words = Get(browser, site.RecaptchaUrl + "/image?c=" + challenge);
 			object product = site.Scalar("SELECT MIN(intIDProduct) FROM Product");
-			return Get(browser, "scripts/tests/discussion.aspx?action=AddItemToDiscussion&Subject=" + subject + "&Name=Tom&ProductID=" + product + "&redirect=discussion.aspx"
+			return Get(browser, "scripts/tests/discussion.aspx?action=AddItemToDiscussion&Subject=" + subject + "&Name=Tom&Body=Hello&ProductID=" + product + "&redirect=discussion.aspx"
 				+ "&recaptcha_challenge_field=" + challenge + "&recaptcha_response_field=" + Uri.EscapeDataString(rightAnswer ? words : words + "x"));
 		}
 
 		[Fact]
 		public void ADiscussionItemIsAddedWithTheRightRecaptchaAnswerOnlyAndListed()
 		{
-			// the product discussions' forum switched on for the default profile, as the Designer's discussion module does
-			site.Scalar("INSERT INTO DISC_ForumInProfile (intIDProfile, intIDForum) SELECT P.intIDProfile, F.intIDForum FROM LAY_Profile P, DISC_Forum F " +
-				"INNER JOIN ISObject ISO ON ISO.intIDISObject = F.intIDISObject WHERE P.bitIsDefault = 1 AND ISO.strExternalID = N'PRODUCTDISCUSSION'");
 			using (HttpClient browser = Browser())
 			{
 				Assert.Contains("EInvalidCaptcha", AddDiscussionItem(browser, "Refused", false));
