@@ -11,7 +11,7 @@ namespace InShop.Tests.Catalogue
 	/// <summary>
 	/// The catalogue's pages of the shop: DoChangeLevel shows a level's product list (productlist.ascx), its link
 	/// DoViewProductDetail the product's detail (productdetail.ascx), both in the catalogue's layout with the category
-	/// list of the left bar; the catalogue module answers their tags from the seeded catalogue (the categories Nářadí
+	/// list of the left bar; the catalogue module answers their tags from the installed start data (the categories Nářadí
 	/// and Rostliny of Zahrada, 10 % off the tools).
 	/// </summary>
 	public class CatalogueTests : IClassFixture<CatalogueSite>

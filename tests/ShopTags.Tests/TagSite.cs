@@ -1,18 +1,13 @@
 using System;
-using System.Collections;
-using System.Data;
 using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
-using System.Text;
 using System.Threading;
-using System.Xml;
-using Quaretix.InShop.DatabaseLayer;
 using Quaretix.InShop.Misc.Configuration;
-using Quaretix.InShop.ShopManager;
+using InShop.Tests.WebShop;
 using Xunit;
 
 namespace InShop.Tests.ShopTags
@@ -20,8 +15,8 @@ namespace InShop.Tests.ShopTags
 	/// <summary>
 	/// The web shop as README starts it, for pages holding the tag library's tags: the web root out/ (copied as a
 	/// tree of links, with the test pages under scripts/tests/ and bin/config/config.xml naming a test database)
-	/// served by xsp4 on 127.0.0.1, over a shop database made from the shipped UpgradeDB scripts in the installer's
-	/// steps on the SQL Server stand-in (INSHOP_SQLSERVER, default 127.0.0.1,14330).
+	/// served by xsp4 on 127.0.0.1, over a shop database installed as the Designer's first start installs it
+	/// (DesignerInstall) on the SQL Server stand-in (INSHOP_SQLSERVER, default 127.0.0.1,14330).
 	/// </summary>
 	public class TagSite : IDisposable
 	{
@@ -39,7 +34,7 @@ namespace InShop.Tests.ShopTags
 
 		public TagSite()
 		{
-			InstallDatabase();
+			DesignerInstall.Run(WebRoot, Server, DatabaseName, SiteRoot + "-install");
 
 			if (Directory.Exists(SiteRoot))
 				Directory.Delete(SiteRoot, true);
@@ -95,12 +90,6 @@ namespace InShop.Tests.ShopTags
 			return html;
 		}
 
-		public object Scalar(string sql)
-		{
-			using (DBEngine db = new DBEngine(ConnectionString(DatabaseName)))
-				return db.ExecuteScalar(CommandType.Text, sql);
-		}
-
 		static void Run(string program, string arguments)
 		{
 			ProcessStartInfo start = new ProcessStartInfo(program, arguments);
@@ -116,85 +105,6 @@ namespace InShop.Tests.ShopTags
 			int port = ((IPEndPoint)listener.LocalEndpoint).Port;
 			listener.Stop();
 			return port;
-		}
-
-		/// <summary>
-		/// The first-run Wizard (installdb.sql with its markers, batch by batch) and InshopInstaller.RunInstall
-		/// (objects, start data, basic data, version in one transaction), then the modules of modules.txt.
-		/// </summary>
-		void InstallDatabase()
-		{
-			string upgradeDB = Path.Combine(WebRoot, "UpgradeDB");
-			using (DBEngine master = new DBEngine(ConnectionString("master")))
-				master.ExecuteNonQuery(CommandType.Text, "IF DB_ID(N'" + DatabaseName + "') IS NOT NULL DROP DATABASE [" + DatabaseName + "]");
-
-			Hashtable markers = new Hashtable();
-			foreach (string line in File.ReadAllLines(Path.Combine(upgradeDB, "installdb.sql.rep")))
-				if (line.IndexOf('=') > 0)
-					markers[line.Substring(0, line.IndexOf('=')).Trim()] = line.Substring(line.IndexOf('=') + 1).Trim();
-			markers["<DBNAME>"] = DatabaseName;
-			using (SqlConnection connection = new SqlConnection(ConnectionString("master")))
-			{
-				connection.Open();
-				foreach (string batch in Batches(Path.Combine(upgradeDB, "installdb.sql")))
-				{
-					StringBuilder sql = new StringBuilder(batch);
-					foreach (string marker in markers.Keys)
-						sql.Replace(marker, (string)markers[marker]);
-					using (SqlCommand command = new SqlCommand(sql.ToString(), connection))
-						command.ExecuteNonQuery();
-				}
-			}
-
-			using (DBEngine db = new DBEngine(ConnectionString(DatabaseName)))
-			{
-				db.BeginTransaction();
-				foreach (string script in new string[] { "objectsdb.sql", "fulltextdb.sql" })
-					foreach (string batch in Batches(Path.Combine(upgradeDB, script)))
-						db.ExecuteNonQuery(CommandType.Text, batch);
-				string[,] startData = {
-					{ "spInstallISObjectType", "isobjecttype.xml" }, { "spInstallImageIdentifier", "LAY_ImageIdentifier.xml" },
-					{ "spInstallTemplateUsageType", "LAY_TemplateUsageType.xml" }, { "spInstallDSGGrid", "DSG_Grid.xml" },
-					{ "spInstallDSGGrid_Column", "DSG_GridColumn.xml" }, { "spInstallDSGFiltersConstraints", "DSG_Filters_Constraints.xml" },
-					{ "spInstallDSGFilters", "DSG_Filters.xml" }, { "spInstallDSGFiltersLevels", "DSG_Filters_Levels.xml" },
-					{ "spInstallDSGFiltersConditions", "DSG_Filters_Conditions.xml" }, { "spInstallGlobalRestrictions", "GlobalRestrictions.xml" } };
-				for (int i = 0; i < startData.GetLength(0); i++)
-				{
-					XmlDocument doc = new XmlDocument();
-					doc.Load(Path.Combine(upgradeDB, startData[i, 1]));
-					db.ExecuteNonQuery(CommandType.StoredProcedure, startData[i, 0], new SqlParameter("@xmltext", doc.OuterXml));
-				}
-				db.ExecuteNonQuery(CommandType.StoredProcedure, "spInsertBasicAppData");
-				db.ExecuteNonQuery(CommandType.StoredProcedure, "UpdateVersionInfo",
-					new SqlParameter("@MajorVersion", (object)1), new SqlParameter("@MinorVersion", (object)0), new SqlParameter("@SubVersion", (object)0));
-				db.CommitTransaction();
-
-				InShopModuleManager modules = new InShopModuleManager(db, null, null, null, null, null, null, null);
-				foreach (string module in File.ReadAllLines(Path.Combine(upgradeDB, "modules.txt")))
-					if (module.Trim().Length > 0)
-						Assert.True(modules.RegisterModule(Path.Combine(WebRoot, "bin", module.Trim())), module);
-			}
-		}
-
-		/// <summary>The GO-separated batches of a script, as CommandExecutor and InshopInstaller split them.</summary>
-		static string[] Batches(string file)
-		{
-			ArrayList batches = new ArrayList();
-			StringBuilder batch = new StringBuilder();
-			foreach (string line in File.ReadAllLines(file))
-			{
-				if (string.Compare(line.Trim(), "go", true) == 0)
-				{
-					if (batch.ToString().Trim().Length > 0)
-						batches.Add(batch.ToString());
-					batch.Length = 0;
-				}
-				else
-					batch.Append(line).Append('\n');
-			}
-			if (batch.ToString().Trim().Length > 0)
-				batches.Add(batch.ToString());
-			return (string[])batches.ToArray(typeof(string));
 		}
 	}
 }
