@@ -11928,7 +11928,7 @@ SET NOCOUNT ON
 	SELECT TP.[intIDTagProperties], @intIDProfile, N'True' FROM [dbo].[TagProperties] TP INNER JOIN [dbo].[Tag] T ON T.[intIDTag] = TP.[intIDTag]
 	WHERE T.[strName] = N'ObligedEntriesForDiscussion' AND TP.[strName] IN (N'Name', N'Subject', N'Body')
 
-	/* the messages the poll box and the discussion form show (LayoutModule.GetTextValue) */
+	/* the messages the poll box, the discussion form and the administration's login show (LayoutModule.GetTextValue) */
 	CREATE TABLE #Messages ([strText] nvarchar(100), [strCS] nvarchar(400), [strEN] nvarchar(400))
 	INSERT INTO #Messages ([strText], [strCS], [strEN])
 	SELECT N'Enquiry_SuccessVoice', N'Děkujeme za váš hlas.', N'Thank you for your vote.'
@@ -11936,6 +11936,8 @@ SET NOCOUNT ON
 	UNION ALL SELECT N'Enquiry_AlreadyVoted', N'V této anketě jste již hlasovali.', N'You have already voted in this poll.'
 	UNION ALL SELECT N'EInvalidCaptcha', N'Opsaný kód neodpovídá obrázku.', N'The code does not match the picture.'
 	UNION ALL SELECT N'EMissingEntry', N'Vyplňte prosím všechny povinné údaje.', N'Please fill in all required entries.'
+	UNION ALL SELECT N'EInvalidPassword', N'Zadané heslo není správné.', N'The password is not correct.'
+	UNION ALL SELECT N'EAccountNotFound', N'Uživatel s tímto jménem neexistuje.', N'There is no user with this name.'
 	DELETE FROM #Messages WHERE [strText] IN (SELECT [strUserTextIdentifier] FROM [dbo].[LAY_UserText])
 	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
 	SELECT 5020, @intIDNest, GETDATE(), GETDATE(), 0, 1, M.[strText], 1 FROM #Messages M

@@ -85,7 +85,8 @@ namespace InShop.Tests.CodebookModules
 			}
 		}
 
-		/// <summary>The item's edit window, its name changed, saved.</summary>
+		/// <summary>The item's edit window, its name changed, saved (its row is repainted from the object, whose texts of the
+		/// active language are read again when the codebook is opened again).</summary>
 		static void Rename(BaseCodebook codebook, int row, string name, Action<MasterEditForm> fill = null)
 		{
 			MasterEditForm form = codebook.ProcessEditOneItem(row);
@@ -109,8 +110,10 @@ namespace InShop.Tests.CodebookModules
 				BaseCodebook properties = CodebookContainerTests.Shown(designer.Open(Properties));
 				Add(properties, "Barva", form => Designer.Find<AVLabeledEdit>(form.ClientUserControl, "leUnit").Text = "odstín");
 				Assert.Equal(new[] { "odstín" }, CodebookContainerTests.Column(properties, "unit"));
+				Assert.Equal(new[] { "Barva" }, CodebookContainerTests.Column(properties, "name"));
 				int property = (int)ShopDatabase.Scalar("SELECT P.intIDProperty FROM Property P INNER JOIN LanguageDependant D ON D.intIDLanguageDependant = P.intIDLanguageDependant");
 				Rename(properties, 0, "Barva výrobku");
+				properties = CodebookContainerTests.Shown(designer.Open(Properties));
 				Assert.Equal(new[] { "Barva výrobku" }, CodebookContainerTests.Column(properties, "name"));
 
 				// a group with the property chosen in the properties' selection window
@@ -126,6 +129,7 @@ namespace InShop.Tests.CodebookModules
 				Assert.Equal(property, ShopDatabase.Scalar("SELECT I.intIDProperty FROM PropertyGroup G INNER JOIN LanguageDependant D ON D.intIDLanguageDependant = G.intIDLanguageDependant " +
 					"INNER JOIN PropertyInPropertyGroup I ON I.intIDPropertyGroup = G.intIDPropertyGroup"));
 				Rename(groups, 0, "Vzhled zboží");
+				groups = CodebookContainerTests.Shown(designer.Open(PropertyGroups));
 				Assert.Equal(new[] { "Vzhled zboží" }, CodebookContainerTests.Column(groups, "name"));
 
 				// the properties of the group chosen above the grid
@@ -140,6 +144,7 @@ namespace InShop.Tests.CodebookModules
 				Add(componentGroups, "Příslušenství");
 				int id = (int)ShopDatabase.Scalar("SELECT G.intIDComponentGroup FROM ComponentGroup G INNER JOIN LanguageDependant D ON D.intIDLanguageDependant = G.intIDLanguageDependant");
 				Rename(componentGroups, 0, "Příslušenství k nářadí", form => Designer.Find<AVLabeledEdit>(form.ClientUserControl, "leDescription").Text = "Rukojeti a násady");
+				componentGroups = CodebookContainerTests.Shown(designer.Open(ComponentGroups));
 				Assert.Equal(new[] { "Příslušenství k nářadí" }, CodebookContainerTests.Column(componentGroups, "name"));
 				MasterEditForm again = componentGroups.ProcessEditOneItem(0);
 				Designer.Pump();
