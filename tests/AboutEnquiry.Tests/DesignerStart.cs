@@ -198,6 +198,8 @@ namespace InShop.Tests.AboutEnquiry
 			BusinessCore core = new BusinessCore(dbe, log, cache, businessConfig);
 
 			DesignerPaths paths = new DesignerPaths();
+			// the program's root: the folder above the Designer's out/bin
+			paths.ApplicationRoot = ShopDatabase.OutDir;
 			paths.Modules = ShopDatabase.ModulesDir;
 			paths.Languages = languages.LanguageDirectory;
 			paths.Log = Path.Combine(ShopDatabase.WorkDir, "Log");
@@ -253,10 +255,16 @@ namespace InShop.Tests.AboutEnquiry
 			return Manager.GetModuleInfo(item.ModuleID).ModuleInstance.ClientInstance;
 		}
 
+		/// <summary>A module's menu item.</summary>
+		public ToolStripItem MenuItem(int menuItemID)
+		{
+			return MenuItems(Menu.Items).Single(i => i.Tag is MenuItemInfo && ((MenuItemInfo)i.Tag).MenuItemID == menuItemID);
+		}
+
 		/// <summary>A click on a module's menu item.</summary>
 		public void Click(int menuItemID)
 		{
-			MenuItems(Menu.Items).Single(i => i.Tag is MenuItemInfo && ((MenuItemInfo)i.Tag).MenuItemID == menuItemID).PerformClick();
+			MenuItem(menuItemID).PerformClick();
 			Pump();
 		}
 

@@ -665,9 +665,10 @@ namespace Quaretix.InShop.Designer.Modules
                 invokeCoreMethod("OnMenuItemClick", new object[] { mii });
             else
             {
+                // as any call to a module: one that has no instance yet is created first
                 ModuleInfo mi = GetModuleInfo(mii.ModuleID);
                 if (mi != null)
-                    mi.ModuleInstance.InvokeMethod("OnMenuItemClick", mii);
+                    invokeModuleMethod(mi, true, "OnMenuItemClick", new object[] { mii });
             }
         }
 
