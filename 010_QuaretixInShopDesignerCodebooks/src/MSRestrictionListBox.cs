@@ -14,7 +14,7 @@ namespace Quaretix.InShop.Designer.Codebooks
     /// </summary>
     public class MSRestrictionListBox : Form
     {
-        private const int TEXT_CAPTION = 3845;
+        private const int TEXT_CAPTION = 3816;
         private const int TEXT_BROKEN = 3842;
         private const int TEXT_CLOSE = 74;
 

@@ -55,7 +55,7 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule
                 btnSaveChanges.Text = btnSaveChanges.ToolTipText = InstanceInfo.Infrastructure.LanguageManager.GetString(3125); //Uložit provedené změny
                 
                 //testy
-                lblTabDesc.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(3701); //nastavení modulu
+                lblTabDesc.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(3701); //propojení s účetnictvím Pohoda
                 tpHeadLine.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(3701);
                 tsbExport.Image = (System.Drawing.Image)resources.GetObject("btnExport.Image");
                 tsbExport.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(3945);//Export

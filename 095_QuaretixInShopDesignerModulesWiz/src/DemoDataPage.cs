@@ -31,11 +31,11 @@ namespace Quaretix.InShop.Designer.Modules.WizardModule {
         }
 
         public string PageCaption {
-            get { return InstanceInfo.Infrastructure.LanguageManager.GetString(4500); }
+            get { return InstanceInfo.Infrastructure.LanguageManager.GetString(4501); }
         }
 
         public string NavigatorCaption {
-            get { return InstanceInfo.Infrastructure.LanguageManager.GetString(4500); }
+            get { return InstanceInfo.Infrastructure.LanguageManager.GetString(4501); }
         }
 
         public string MainNextPageKey {
@@ -74,7 +74,7 @@ namespace Quaretix.InShop.Designer.Modules.WizardModule {
         }
 
         private void DemoDataPage_Load(object sender, EventArgs e) {
-            btnFillDemoData.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(4500);
+            btnFillDemoData.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(4502);
         }
 
         private void btnFillDemoData_Click(object sender, EventArgs e) {

@@ -52,9 +52,9 @@ namespace InShop.Tests.CoreModules
 
 				// Window menu: the dock panels, the toolbars and the open windows
 				ToolStripMenuItem window = designer.MenuItem("Zobrazit");
-				Assert.Equal(new[] { "Obsah", "Oblíbené", "Hledat" }, window.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
+				Assert.Equal(new[] { "Obsah", "Oblíbené", "Otevřená okna" }, window.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
 				Assert.True(designer.MenuItem("Zobrazit", "Obsah", "Obsah").Checked);
-				ToolStripMenuItem windows = designer.MenuItem("Zobrazit", "Hledat");
+				ToolStripMenuItem windows = designer.MenuItem("Zobrazit", "Otevřená okna");
 				// the list is refreshed as the submenu opens
 				typeof(ToolStripDropDownItem).GetMethod("OnDropDownShow", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
 					.Invoke(windows, new object[] { EventArgs.Empty });

@@ -118,7 +118,7 @@ namespace InShop.Tests.PohodaModule
 				Installed(designer);
 				UserControl control = Open(designer);
 				Assert.Same(designer.ClientPanel, control.Parent);
-				Assert.Equal("Nastavení modulu", Find<Control>(control, "tpHeadLine").Text);
+				Assert.Equal("Propojení s účetnictvím Pohoda", Find<Control>(control, "tpHeadLine").Text);
 				Assert.Equal("Admin", Find<TextBox>(control, "txbUserName").Text);
 				Assert.Equal("CZK", Find<TextBox>(control, "txbExternalHomeCurrency").Text);
 				// no accounting unit read from the program yet: no exchange can start
