@@ -1244,12 +1244,12 @@ GO
 
 /* the discussion settings the module reads with no default (ShopManager.GetConfigValue) */
 DECLARE @intIDTag int
-INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intPriority]) VALUES (N'Disc_Settings', N'Discussions', 10)
+INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intPriority]) VALUES (N'Disc_Settings', N'Diskuse', 10)
 SET @intIDTag = SCOPE_IDENTITY()
 INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [intPriority], [intHidden], [intUsing], [bitLangDependant], [bitManagerHidden])
-VALUES (N'AccessType', N'Who may read and write: writeall, writelogin, showlogin', N'System.String', @intIDTag, N'writeall', 1, 0, 0, 0, 0)
+VALUES (N'AccessType', N'Kdo smí číst a psát: writeall, writelogin, showlogin', N'System.String', @intIDTag, N'writeall', 1, 0, 0, 0, 0)
 INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [intPriority], [intHidden], [intUsing], [bitLangDependant], [bitManagerHidden])
-VALUES (N'captchaenabled', N'A new item needs the captcha', N'System.Boolean', @intIDTag, N'false', 2, 0, 0, 0, 0)
+VALUES (N'captchaenabled', N'Nový příspěvek vyžaduje opsání kódu z obrázku', N'System.Boolean', @intIDTag, N'false', 2, 0, 0, 0, 0)
 GO
 
 /* the forum of the product discussions (DiscussionCore.GetForum("PRODUCTDISCUSSION"), nest 1) */

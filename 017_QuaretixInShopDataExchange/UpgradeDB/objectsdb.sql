@@ -6460,20 +6460,20 @@ SET NOCOUNT ON
 	END
 
 	/* the config tags the shop reads (ShopManager.GetConfigValue): Basic (page head) and Basic1 (product lists) */
-	INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intPriority]) VALUES (N'Basic', N'Basic settings of the pages', 1)
+	INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intPriority]) VALUES (N'Basic', N'Základní nastavení stránek', 1)
 	SET @intIDTag = SCOPE_IDENTITY()
 	INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [intPriority], [intHidden], [intUsing], [bitLangDependant], [bitManagerHidden])
-	VALUES (N'IncludeCss', N'Link the schema''s style sheet in the page head', N'System.Boolean', @intIDTag, N'true', 1, 0, 0, 0, 0)
-	INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intPriority]) VALUES (N'Basic1', N'Product lists', 2)
+	VALUES (N'IncludeCss', N'Připojit styl schématu v hlavičce stránky', N'System.Boolean', @intIDTag, N'true', 1, 0, 0, 0, 0)
+	INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intPriority]) VALUES (N'Basic1', N'Seznamy výrobků', 2)
 	SET @intIDTag = SCOPE_IDENTITY()
 	INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [intPriority], [intHidden], [intUsing], [bitLangDependant], [bitManagerHidden])
-	VALUES (N'InitialTemplate', N'Display of a product list: catalogue or pricelist', N'System.String', @intIDTag, N'catalogue', 1, 0, 0, 0, 0)
+	VALUES (N'InitialTemplate', N'Zobrazení seznamu výrobků: catalogue (katalog) nebo pricelist (ceník)', N'System.String', @intIDTag, N'catalogue', 1, 0, 0, 0, 0)
 	INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [intPriority], [intHidden], [intUsing], [bitLangDependant], [bitManagerHidden])
-	VALUES (N'ImplicitOrdering', N'Ordering of a product list', N'System.String', @intIDTag, N'Name', 2, 0, 0, 0, 0)
+	VALUES (N'ImplicitOrdering', N'Řazení seznamu výrobků', N'System.String', @intIDTag, N'Name', 2, 0, 0, 0, 0)
 	INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [intPriority], [intHidden], [intUsing], [bitLangDependant], [bitManagerHidden])
-	VALUES (N'IsDescOrdering', N'Descending ordering', N'System.Boolean', @intIDTag, N'false', 3, 0, 0, 0, 0)
+	VALUES (N'IsDescOrdering', N'Sestupné řazení', N'System.Boolean', @intIDTag, N'false', 3, 0, 0, 0, 0)
 	INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [intPriority], [intHidden], [intUsing], [bitLangDependant], [bitManagerHidden])
-	VALUES (N'PreOrdering', N'Ordering applied before the chosen one', N'System.String', @intIDTag, N'none', 4, 0, 0, 0, 0)
+	VALUES (N'PreOrdering', N'Řazení použité před zvoleným', N'System.String', @intIDTag, N'none', 4, 0, 0, 0, 0)
 
 	/* the catalogue's products, prices and pages (catalogue module) */
 	EXEC [dbo].[spInsertCatalogueStartData]
@@ -7871,10 +7871,10 @@ IF NOT EXISTS (SELECT [intIDISObject] FROM [dbo].[ISObject] WHERE [intIDISObject
 BEGIN
 	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
 	VALUES (5021, @intIDNest, GETDATE(), GETDATE(), 0, 1, N'EXTERNALTOOLS', 1)
-	INSERT INTO [dbo].[TagGroups] ([intIDISObject], [strName], [strDescription], [intPriority]) VALUES (SCOPE_IDENTITY(), N'EXTERNALTOOLS', N'OpenSearch and RSS', 1)
+	INSERT INTO [dbo].[TagGroups] ([intIDISObject], [strName], [strDescription], [intPriority]) VALUES (SCOPE_IDENTITY(), N'EXTERNALTOOLS', N'OpenSearch a RSS', 1)
 	SET @intIDGroup = SCOPE_IDENTITY()
 
-	INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intIDTagGroups], [intPriority]) VALUES (N'OpenSearch', N'Search in the browser''s search bar', @intIDGroup, 1)
+	INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intIDTagGroups], [intPriority]) VALUES (N'OpenSearch', N'Vyhledávání z vyhledávacího pole prohlížeče', @intIDGroup, 1)
 	SET @intIDTag = SCOPE_IDENTITY()
 	INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [intPriority], [intHidden], [intUsing], [bitLangDependant], [bitManagerHidden])
 	SELECT P.[strName], P.[strName], P.[strType], @intIDTag, P.[strDefaultValue], P.[intPriority], 0, 0, 0, 0 FROM (
@@ -7886,7 +7886,7 @@ BEGIN
 		UNION ALL SELECT N'OpenSearch_ThumbWidth', N'System.Int32', N'50', 6
 		UNION ALL SELECT N'OpenSearch_ThumbHeight', N'System.Int32', N'50', 7) P
 
-	INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intIDTagGroups], [intPriority]) VALUES (N'RSS', N'RSS channel of the shop', @intIDGroup, 2)
+	INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intIDTagGroups], [intPriority]) VALUES (N'RSS', N'RSS kanál obchodu', @intIDGroup, 2)
 	SET @intIDTag = SCOPE_IDENTITY()
 	INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [intPriority], [intHidden], [intUsing], [bitLangDependant], [bitManagerHidden])
 	SELECT P.[strName], P.[strName], P.[strType], @intIDTag, P.[strDefaultValue], P.[intPriority], 0, 0, 0, 0 FROM (
@@ -7921,10 +7921,10 @@ IF NOT EXISTS (SELECT [intIDISObject] FROM [dbo].[ISObject] WHERE [intIDISObject
 BEGIN
 	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
 	VALUES (5021, @intIDNest, GETDATE(), GETDATE(), 0, 1, N'SocialNetworks', 1)
-	INSERT INTO [dbo].[TagGroups] ([intIDISObject], [strName], [strDescription], [intPriority]) VALUES (SCOPE_IDENTITY(), N'SocialNetworks', N'Social networks', 2)
+	INSERT INTO [dbo].[TagGroups] ([intIDISObject], [strName], [strDescription], [intPriority]) VALUES (SCOPE_IDENTITY(), N'SocialNetworks', N'Sociální sítě', 2)
 	SET @intIDGroup = SCOPE_IDENTITY()
 
-	INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intIDTagGroups], [intPriority]) VALUES (N'FacebookProfile', N'The shop''s profile box', @intIDGroup, 1)
+	INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intIDTagGroups], [intPriority]) VALUES (N'FacebookProfile', N'Facebook profil obchodu', @intIDGroup, 1)
 	SET @intIDTag = SCOPE_IDENTITY()
 	INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [strPossibleValues], [intPriority], [intHidden], [intUsing], [bitLangDependant], [bitManagerHidden])
 	SELECT P.[strName], P.[strName], P.[strType], @intIDTag, P.[strDefaultValue], P.[strPossibleValues], P.[intPriority], 0, 0, 0, 0 FROM (
@@ -7934,7 +7934,7 @@ BEGIN
 		UNION ALL SELECT N'skin', N'System.String', N'onlylogo', NULL, 4
 		UNION ALL SELECT N'CustomSkin', N'System.String', NULL, NULL, 5) P
 
-	INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intIDTagGroups], [intPriority]) VALUES (N'LikeButton', N'Sharing buttons on the product detail', @intIDGroup, 2)
+	INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intIDTagGroups], [intPriority]) VALUES (N'LikeButton', N'Tlačítka sdílení v detailu výrobku', @intIDGroup, 2)
 	SET @intIDTag = SCOPE_IDENTITY()
 	INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [intPriority], [intHidden], [intUsing], [bitLangDependant], [bitManagerHidden])
 	SELECT P.[strName], P.[strName], P.[strType], @intIDTag, P.[strDefaultValue], P.[intPriority], 0, 0, 0, 0 FROM (
@@ -7952,9 +7952,9 @@ IF NOT EXISTS (SELECT [intIDISObject] FROM [dbo].[ISObject] WHERE [intIDISObject
 BEGIN
 	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
 	VALUES (5021, @intIDNest, GETDATE(), GETDATE(), 0, 1, N'Heureka', 1)
-	INSERT INTO [dbo].[TagGroups] ([intIDISObject], [strName], [strDescription], [intPriority]) VALUES (SCOPE_IDENTITY(), N'Heureka', N'Heureka services', 3)
+	INSERT INTO [dbo].[TagGroups] ([intIDISObject], [strName], [strDescription], [intPriority]) VALUES (SCOPE_IDENTITY(), N'Heureka', N'Služby Heureka', 3)
 	SET @intIDGroup = SCOPE_IDENTITY()
-	INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intIDTagGroups], [intPriority]) VALUES (N'Heureka', N'Conversions and the Heureka cart', @intIDGroup, 1)
+	INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intIDTagGroups], [intPriority]) VALUES (N'Heureka', N'Měření konverzí a košík Heureka', @intIDGroup, 1)
 	SET @intIDTag = SCOPE_IDENTITY()
 	INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [intPriority], [intHidden], [intUsing], [bitLangDependant], [bitManagerHidden])
 	SELECT P.[strName], P.[strName], P.[strType], @intIDTag, P.[strDefaultValue], P.[intPriority], 0, 0, P.[bitLangDependant], 0 FROM (
@@ -10620,19 +10620,19 @@ SELECT @intIDNest = [intIDNest] FROM [dbo].[Nest] WHERE [strTextID] = N'Server'
 /* the shop's mail addresses (the discussions' addresses fall back to them) */
 IF NOT EXISTS (SELECT [intIDTag] FROM [dbo].[Tag] WHERE [strName] = N'MailBasic')
 BEGIN
-	INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intPriority]) VALUES (N'MailBasic', N'Mail addresses of the shop', 3)
+	INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intPriority]) VALUES (N'MailBasic', N'E-mailové adresy obchodu', 3)
 	SET @intIDTag = SCOPE_IDENTITY()
 	INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [intPriority], [intHidden], [intUsing], [bitLangDependant], [bitManagerHidden])
 	SELECT P.[strName], P.[strDescription], N'System.String', @intIDTag, NULL, P.[intPriority], 0, 0, 0, 0 FROM (
-		SELECT N'RecipientAddress' AS [strName], N'Address of the shop''s mails' AS [strDescription], 1 AS [intPriority]
-		UNION ALL SELECT N'SenderAddress', N'Sender of the shop''s mails', 2) P
+		SELECT N'RecipientAddress' AS [strName], N'Adresa pro e-maily obchodu' AS [strDescription], 1 AS [intPriority]
+		UNION ALL SELECT N'SenderAddress', N'Odesílatel e-mailů obchodu', 2) P
 END
 /* ... in the tag group EmailCommunication, where the first-run wizard (095) and the profile (074) set them */
 IF NOT EXISTS (SELECT [intIDISObject] FROM [dbo].[ISObject] WHERE [intIDISObjectType] = 5021 AND [strExternalID] = N'EmailCommunication')
 BEGIN
 	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
 	VALUES (5021, @intIDNest, GETDATE(), GETDATE(), 0, 1, N'EmailCommunication', 1)
-	INSERT INTO [dbo].[TagGroups] ([intIDISObject], [strName], [strDescription], [intPriority]) VALUES (SCOPE_IDENTITY(), N'EmailCommunication', N'Mail communication of the shop', 5)
+	INSERT INTO [dbo].[TagGroups] ([intIDISObject], [strName], [strDescription], [intPriority]) VALUES (SCOPE_IDENTITY(), N'EmailCommunication', N'E-mailová komunikace obchodu', 5)
 	SET @intIDGroup = SCOPE_IDENTITY()
 	UPDATE [dbo].[Tag] SET [intIDTagGroups] = @intIDGroup WHERE [strName] = N'MailBasic' AND [intIDTagGroups] IS NULL
 END
@@ -10643,21 +10643,21 @@ IF NOT EXISTS (SELECT [intIDISObject] FROM [dbo].[ISObject] WHERE [intIDISObject
 BEGIN
 	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
 	VALUES (5021, @intIDNest, GETDATE(), GETDATE(), 0, 1, N'Discussions', 1)
-	INSERT INTO [dbo].[TagGroups] ([intIDISObject], [strName], [strDescription], [intPriority]) VALUES (SCOPE_IDENTITY(), N'Discussions', N'Discussions of the products', 10)
+	INSERT INTO [dbo].[TagGroups] ([intIDISObject], [strName], [strDescription], [intPriority]) VALUES (SCOPE_IDENTITY(), N'Discussions', N'Diskuse k výrobkům', 10)
 	SET @intIDGroup = SCOPE_IDENTITY()
 	UPDATE [dbo].[Tag] SET [intIDTagGroups] = @intIDGroup WHERE [strName] = N'Disc_Settings' AND [intIDTagGroups] IS NULL
 
-	INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intIDTagGroups], [intPriority]) VALUES (N'DiscussionEmailReport', N'Mail about a new item', @intIDGroup, 11)
+	INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intIDTagGroups], [intPriority]) VALUES (N'DiscussionEmailReport', N'E-mail o novém příspěvku', @intIDGroup, 11)
 	SET @intIDTag = SCOPE_IDENTITY()
 	INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [strPossibleValues], [intPriority], [intHidden], [intUsing], [bitLangDependant], [bitManagerHidden])
 	SELECT P.[strName], P.[strDescription], P.[strType], @intIDTag, P.[strDefaultValue], P.[strPossibleValues], P.[intPriority], 0, 0, 0, 0 FROM (
-		SELECT N'SendReportsToAdmin' AS [strName], N'Send the administrator a mail about a new item' AS [strDescription], N'System.Boolean' AS [strType], N'false' AS [strDefaultValue], NULL AS [strPossibleValues], 1 AS [intPriority]
-		UNION ALL SELECT N'RecipientAddress', N'Recipient', N'System.String', NULL, NULL, 2
-		UNION ALL SELECT N'AdminAddress', N'Administrator''s address', N'System.String', NULL, NULL, 3
-		UNION ALL SELECT N'SenderAddress', N'Sender', N'System.String', NULL, NULL, 4
-		UNION ALL SELECT N'MailFormat', N'Format of the mails', N'System.String', N'html', N'html;text;alternateview', 5) P
+		SELECT N'SendReportsToAdmin' AS [strName], N'Posílat správci e-mail o novém příspěvku' AS [strDescription], N'System.Boolean' AS [strType], N'false' AS [strDefaultValue], NULL AS [strPossibleValues], 1 AS [intPriority]
+		UNION ALL SELECT N'RecipientAddress', N'Příjemce', N'System.String', NULL, NULL, 2
+		UNION ALL SELECT N'AdminAddress', N'Adresa správce', N'System.String', NULL, NULL, 3
+		UNION ALL SELECT N'SenderAddress', N'Odesílatel', N'System.String', NULL, NULL, 4
+		UNION ALL SELECT N'MailFormat', N'Formát e-mailů', N'System.String', N'html', N'html;text;alternateview', 5) P
 
-	INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intIDTagGroups], [intPriority]) VALUES (N'ObligedEntriesForDiscussion', N'Entries a new item must have', @intIDGroup, 12)
+	INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intIDTagGroups], [intPriority]) VALUES (N'ObligedEntriesForDiscussion', N'Povinné údaje nového příspěvku', @intIDGroup, 12)
 	SET @intIDTag = SCOPE_IDENTITY()
 	INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [intPriority], [intHidden], [intUsing], [bitLangDependant], [bitManagerHidden])
 	SELECT P.[strName], P.[strName], N'System.Boolean', @intIDTag, N'false', P.[intPriority], 0, 0, 0, 0 FROM (
@@ -10680,17 +10680,17 @@ IF NOT EXISTS (SELECT [intIDISObject] FROM [dbo].[ISObject] WHERE [intIDISObject
 BEGIN
 	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
 	VALUES (5021, @intIDNest, GETDATE(), GETDATE(), 0, 1, N'CustomerCommunication', 1)
-	INSERT INTO [dbo].[TagGroups] ([intIDISObject], [strName], [strDescription], [intPriority]) VALUES (SCOPE_IDENTITY(), N'CustomerCommunication', N'Forms for the customers'' questions', 11)
+	INSERT INTO [dbo].[TagGroups] ([intIDISObject], [strName], [strDescription], [intPriority]) VALUES (SCOPE_IDENTITY(), N'CustomerCommunication', N'Formuláře pro dotazy zákazníků', 11)
 	SET @intIDGroup = SCOPE_IDENTITY()
-	INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intIDTagGroups], [intPriority]) VALUES (N'ProductQueryForm', N'Question about a product', @intIDGroup, 1)
+	INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intIDTagGroups], [intPriority]) VALUES (N'ProductQueryForm', N'Dotaz na výrobek', @intIDGroup, 1)
 	INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [intPriority], [intHidden], [intUsing], [bitLangDependant], [bitManagerHidden])
-	VALUES (N'Enabled', N'Show the form', N'System.Boolean', SCOPE_IDENTITY(), N'true', 1, 0, 0, 0, 0)
-	INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intIDTagGroups], [intPriority]) VALUES (N'BetterPriceForm', N'Better price found', @intIDGroup, 2)
+	VALUES (N'Enabled', N'Zobrazit formulář', N'System.Boolean', SCOPE_IDENTITY(), N'true', 1, 0, 0, 0, 0)
+	INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intIDTagGroups], [intPriority]) VALUES (N'BetterPriceForm', N'Nalezená lepší cena', @intIDGroup, 2)
 	INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [intPriority], [intHidden], [intUsing], [bitLangDependant], [bitManagerHidden])
-	VALUES (N'Enabled', N'Show the form', N'System.Boolean', SCOPE_IDENTITY(), N'true', 1, 0, 0, 0, 0)
-	INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intIDTagGroups], [intPriority]) VALUES (N'ProductRecomendation', N'Recommend a product', @intIDGroup, 3)
+	VALUES (N'Enabled', N'Zobrazit formulář', N'System.Boolean', SCOPE_IDENTITY(), N'true', 1, 0, 0, 0, 0)
+	INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intIDTagGroups], [intPriority]) VALUES (N'ProductRecomendation', N'Doporučit výrobek', @intIDGroup, 3)
 	INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [intPriority], [intHidden], [intUsing], [bitLangDependant], [bitManagerHidden])
-	VALUES (N'Enabled', N'Show the form', N'System.Boolean', SCOPE_IDENTITY(), N'true', 1, 0, 0, 0, 0)
+	VALUES (N'Enabled', N'Zobrazit formulář', N'System.Boolean', SCOPE_IDENTITY(), N'true', 1, 0, 0, 0, 0)
 END
 
 /* user texts in text groups (shop texts module): the discussions' messages and the mails of the customers' forms;

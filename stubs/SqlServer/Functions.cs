@@ -41,8 +41,8 @@ namespace SqlServerStandIn
 			db.CreateCollation("TSQL", (x, y) => string.Compare(x.TrimEnd(' '), y.TrimEnd(' '), StringComparison.OrdinalIgnoreCase));
 			add("tsql_add", a => Add(a[0], a[1]), true);
 			add("tsql_divide", a => Arithmetic('/', a[0], a[1]), true);
-			add("tsql_getdate", a => DateTime.Now, false);
-			add("tsql_getutcdate", a => DateTime.UtcNow, false);
+			add("tsql_getdate", a => session.StatementTime, false);
+			add("tsql_getutcdate", a => session.StatementTime.ToUniversalTime(), false);
 			add("tsql_newid", a => Guid.NewGuid(), false);
 			add("tsql_dbname", a => session.Database, false);
 			add("tsql_len", a => a[0] == null ? null : (object)(long)Text(a[0]).TrimEnd(' ').Length, true);

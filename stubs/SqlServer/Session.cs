@@ -80,6 +80,8 @@ namespace SqlServerStandIn
 		/// <summary>An error raised inside a SQLite function call, rethrown when the statement fails.</summary>
 		public SqlError PendingError;
 		public string Command = "AWAITING COMMAND";
+		/// <summary>GETDATE() of the running statement: as under SQL Server, one value for all the rows a statement makes.</summary>
+		public DateTime StatementTime = DateTime.Now;
 
 		public const string ObjectsTableDdl =
 			"CREATE TABLE IF NOT EXISTS \"__tsql_objects\" (\n\t\"object_id\" INTEGER PRIMARY KEY AUTOINCREMENT,\n\t\"name\" nvarchar_128 COLLATE NOCASE NOT NULL,\n\t\"type\" varchar_2 COLLATE NOCASE NOT NULL,\n\t" +
@@ -394,6 +396,7 @@ namespace SqlServerStandIn
 		public Flow Execute(TSqlStatement statement, Frame frame, string script)
 		{
 			Command = CommandName(statement);
+			StatementTime = DateTime.Now;
 			switch (statement)
 			{
 				case BeginEndBlockStatement block:

@@ -63,6 +63,13 @@ namespace InShop.Tests.AukroModule
 			return Enumerable.Range(0, items.Count).Select(i => items[i]);
 		}
 
+		/// <summary>The column captions of a codebook's grid, in their order.</summary>
+		static string[] Headers(object codebook)
+		{
+			DataGridView grid = (DataGridView)Get(codebook, "DataGrid");
+			return grid.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).OrderBy(c => c.DisplayIndex).Select(c => c.HeaderText).ToArray();
+		}
+
 		static AuctionCategory Category(AuctionProvider provider, int idCategoryAukro)
 		{
 			for (int i = 0; i < provider.Categories.Count; i++)
@@ -84,6 +91,7 @@ namespace InShop.Tests.AukroModule
 			object codebook = Get(module, "Codebook");
 			codebook.GetType().GetMethod("RefreshGrid").Invoke(codebook, null);
 			Assert.Contains("Nabíječka do auta", Listed(codebook).Select(a => ((Auction)a).Title));
+			Assert.Equal(new[] { "Stav", "Název", "Cena Kup teď", "Konec aukce" }, Headers(codebook));
 		}
 
 		[Fact]
@@ -142,6 +150,7 @@ namespace InShop.Tests.AukroModule
 			AuctionDeal listed = Listed(deals).Cast<AuctionDeal>().Single(d => d.DealAukroID == (int)deal);
 			Assert.True(listed.IDOrder > 0);
 			Assert.Equal("Eva Malá", listed.Order.InvoiceAddress.Surname);
+			Assert.Equal(new[] { "Aukce", "Kupující", "Počet", "Cena za kus", "Objednávka" }, Headers(deals));
 		}
 
 		[Fact]

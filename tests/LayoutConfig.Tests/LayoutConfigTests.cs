@@ -62,10 +62,13 @@ namespace InShop.Tests.LayoutConfig
 				designer.ShowTreeItem(TagPropertiesID, 600100200);
 				UserControl control = designer.Module(TagPropertiesID).ClientInstance;
 				TreeView tags = Designer.Find<TreeView>(control, "tvTags");
-				tags.SelectedNode = Node(tags.Nodes, "Question about a product");
-				Assert.Equal("Forms for the customers' questions", tags.SelectedNode.Parent.Text);
+				// the shop's tag groups, by their Czech names
+				Assert.Equal(new[] { "OpenSearch a RSS", "Sociální sítě", "Služby Heureka", "Google E-komerce", "E-mailová komunikace obchodu", "Diskuse k výrobkům",
+					"Formuláře pro dotazy zákazníků", "Rozesílání novinek", "Obecná nastavení" }, tags.Nodes.Cast<TreeNode>().Select(n => n.Text));
+				tags.SelectedNode = Node(tags.Nodes, "Dotaz na výrobek");
+				Assert.Equal("Formuláře pro dotazy zákazníků", tags.SelectedNode.Parent.Text);
 				DataGridView grid = Designer.Find<DataGridView>(control, "dgProps");
-				Assert.Equal("Show the form", grid.Rows[0].Cells[0].Value);
+				Assert.Equal("Zobrazit formulář", grid.Rows[0].Cells[0].Value);
 				Assert.Equal("Ano", grid.Rows[0].Cells[2].Value);
 
 				// the "…" cell opens the value's dialog: a yes/no choice for a boolean property
@@ -119,7 +122,7 @@ namespace InShop.Tests.LayoutConfig
 					"CustomerCommunication", "BetterPriceForm", "Lepší cena");
 
 				Assert.Empty(designer.Dialogs);
-				Assert.Equal(new[] { "Lepší cena", "Better price found", "Show the form" }, shown);
+				Assert.Equal(new[] { "Lepší cena", "Nalezená lepší cena", "Zobrazit formulář" }, shown);
 			}
 		}
 
@@ -131,6 +134,8 @@ namespace InShop.Tests.LayoutConfig
 				designer.ShowTreeItem(TextsID, 600100300);
 				UserControl control = designer.Module(TextsID).ClientInstance;
 				TreeView texts = Designer.Find<TreeView>(control, "tvTexts");
+				// each text group once, under its name
+				Assert.Equal(new[] { "Diskuse", "Formuláře zákazníků", "Rozesílání novinek", "Odběr novinek" }, texts.Nodes.Cast<TreeNode>().Select(n => n.Text));
 				texts.SelectedNode = Node(texts.Nodes, "Neplatný e-mail");
 				Assert.Equal("Diskuse", texts.SelectedNode.Parent.Text);
 
@@ -187,7 +192,7 @@ namespace InShop.Tests.LayoutConfig
 				TreeView forms = Designer.Find<TreeView>(control, "treeView1");
 				forms.SelectedNode = forms.Nodes[1];
 				// the form's settings: its tag in the configuration parameters' control
-				Assert.Equal("Show the form", Designer.Find<DataGridView>(control, "dgProps").Rows[0].Cells[0].Value);
+				Assert.Equal("Zobrazit formulář", Designer.Find<DataGridView>(control, "dgProps").Rows[0].Cells[0].Value);
 
 				Designer.Find<TextBox>(control, "leSubjectText").Text = "Lepší cena";
 				Designer.Find<TextBox>(control, "leBodyText").Text = "Našel jsem lepší cenu.";
