@@ -2,8 +2,6 @@ using System;
 using System.Data;
 using System.Diagnostics;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.DatabaseLayer;
@@ -32,11 +30,11 @@ namespace InShop.Tests.Scheduler
 		{
 			string root = Path.Combine(Path.GetTempPath(), "InShopSchedulerInstalled-" + Guid.NewGuid().ToString("N"));
 			string bin = Path.Combine(root, "bin");
-			copy(Path.Combine(OutDir, "bin"), bin);
-			copy(Path.Combine(OutDir, "bin", "config"), Path.Combine(bin, "config"));
+			SchedulerServiceRun.copy(Path.Combine(OutDir, "bin"), bin);
+			SchedulerServiceRun.copy(Path.Combine(OutDir, "bin", "config"), Path.Combine(bin, "config"));
 			foreach (string folder in new[] { "Modules", "Languages", "languages", "ExchangeClient" })
-				Process.Start(new ProcessStartInfo("ln", "-s \"" + Path.Combine(OutDir, folder) + "\" \"" + Path.Combine(root, folder) + "\"") { UseShellExecute = false }).WaitForExit();
-			int port = FreePort(), ftpPort = FreePort();
+				SchedulerServiceRun.symlink(Path.Combine(OutDir, folder), Path.Combine(root, folder));
+			int port = SchedulerServiceRun.FreePort(), ftpPort = SchedulerServiceRun.FreePort();
 			Process shop = Process.Start(new ProcessStartInfo("dotnet", "\"" + Path.Combine(OutDir, "stubs", "ShopWebServices", "ShopWebServices.dll")
 				+ "\" --http-port " + port + " --ftp-port " + ftpPort + " --root \"" + Path.Combine(root, "shop") + "\"") { UseShellExecute = false });
 			Process service = null;
@@ -100,22 +98,6 @@ namespace InShop.Tests.Scheduler
 				shop.Kill();
 				Process.Start(new ProcessStartInfo("rm", "-rf \"" + root + "\"") { UseShellExecute = false }).WaitForExit();
 			}
-		}
-
-		static void copy(string from, string to)
-		{
-			Directory.CreateDirectory(to);
-			foreach (string file in Directory.GetFiles(from))
-				File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
-		}
-
-		static int FreePort()
-		{
-			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-			listener.Start();
-			int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-			listener.Stop();
-			return port;
 		}
 	}
 }

@@ -147,20 +147,20 @@ namespace InShop.Tests.Scheduler
 			throw new TimeoutException("The task did not run; the service's log: " + ServiceLog());
 		}
 
-		static void copy(string from, string to)
+		internal static void copy(string from, string to)
 		{
 			Directory.CreateDirectory(to);
 			foreach (string file in Directory.GetFiles(from))
 				File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
 		}
 
-		static void symlink(string target, string link)
+		internal static void symlink(string target, string link)
 		{
 			Process ln = Process.Start(new ProcessStartInfo("ln", "-s \"" + target + "\" \"" + link + "\"") { UseShellExecute = false });
 			ln.WaitForExit();
 		}
 
-		static int FreePort()
+		internal static int FreePort()
 		{
 			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
 			listener.Start();

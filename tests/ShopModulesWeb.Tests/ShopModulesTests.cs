@@ -153,7 +153,12 @@ namespace InShop.Tests.ShopModulesWeb
 				Get(browser, "scripts/shop.aspx?action=WebAdmin");
 				string html = LogIn(browser, "admin", "wrong password");
 				Assert.Contains("Web administration: log in", html);
-				Assert.Contains("EInvalidPassword", html);
+				// the shop shows a visitor from one of its own host's addresses every error in full (ShopManager.IsLocalHost),
+				// anyone else its text for the error
+				if (Array.Exists(Dns.GetHostEntry(Dns.GetHostName()).AddressList, address => address.ToString() == "127.0.0.1"))
+					Assert.Contains("--- Detail ---<br/>Quaretix.InShop.Misc.Exceptions.EInvalidPassword", html);
+				else
+					Assert.Contains("<p class=\"error\">Zadané heslo není správné.</p>", html);
 
 				Assert.Contains("Web administration: log in", Get(browser, "scripts/shop.aspx?action=WebAdmin"));
 			}

@@ -451,12 +451,21 @@ namespace Quaretix.InShop.Modules.Catalogue
             }
 
             shopManager.SetActualLevelID(id);
-            shopManager.ProductListLevelID = id;
+            return ShowProductList("DoChangeLevel", id, parameters);
+        }
+
+        /// <summary>
+        /// The product list of the level on page PageIndex, the action logged for the level.
+        /// </summary>
+        private InShopModuleActionProcessorResult ShowProductList(string actionName, int levelID, InShopModuleParametersTable parameters)
+        {
+            IBaseShopManager shopManager = infrastructure.BaseShopManager;
+            shopManager.ProductListLevelID = levelID;
             shopManager.ProductListPageIndex = (int)parameters.GetValue("PageIndex", typeof(int), 1);
 
             LogActionInfo info = new LogActionInfo();
-            info.IDLevel = id;
-            if (infrastructure.StatLogger != null) infrastructure.StatLogger.LogAction("DoChangeLevel", info);
+            info.IDLevel = levelID;
+            if (infrastructure.StatLogger != null) infrastructure.StatLogger.LogAction(actionName, info);
 
             return new InShopModuleActionProcessorResult(true, PAGE_IDENTIFIER_PRODUCTLIST + shopManager.ActualProductListDisplayType.ToLower());
         }
@@ -484,14 +493,7 @@ namespace Quaretix.InShop.Modules.Catalogue
 
             int id = (int)parameters.GetValue("Level", typeof(int), 0);
             if (id > 0 && infrastructure.BusinessCore.GetLevel(id, false) != null) shopManager.SetActualLevelID(id);
-            shopManager.ProductListLevelID = shopManager.ActualLevelID;
-            shopManager.ProductListPageIndex = (int)parameters.GetValue("PageIndex", typeof(int), 1);
-
-            LogActionInfo info = new LogActionInfo();
-            info.IDLevel = shopManager.ActualLevelID;
-            if (infrastructure.StatLogger != null) infrastructure.StatLogger.LogAction("DoSearch", info);
-
-            return new InShopModuleActionProcessorResult(true, PAGE_IDENTIFIER_PRODUCTLIST + shopManager.ActualProductListDisplayType.ToLower());
+            return ShowProductList("DoSearch", shopManager.ActualLevelID, parameters);
         }
 
         /// <summary>
