@@ -61,9 +61,10 @@ namespace ShopWebServices
 					try
 					{
 						string file = folder.Resolve(folder.App, @"..\Inshop_Data\in\MoneyConnectorConvertorAction\" + Path.GetFileName(call.Text("xmlFile")));
-						Pair(XDocument.Load(file), Stamp(call.Text("agenda")));
+						string stamp = Stamp(call.Text("agenda"));
+						Pair(XDocument.Load(file), stamp);
 						Directory.CreateDirectory(StampFolder);
-						File.WriteAllText(Path.Combine(StampFolder, Stamp(call.Text("agenda"))), DateTime.Now.ToString("o"));
+						File.WriteAllText(Path.Combine(StampFolder, stamp), DateTime.Now.ToString("o"));
 						return SoapServer.RequestResult(true, null);
 					}
 					catch (Exception e)
@@ -82,19 +83,24 @@ namespace ShopWebServices
 			}
 		}
 
-		/// <summary>The shop's stored records (every table, not deleted) that have a field of that name, by their UniqueID.</summary>
-		List<Tuple<string, XElement>> Stored(string field)
+		/// <summary>The shop's stored records (every table, not deleted), by their UniqueID.</summary>
+		List<Tuple<string, XElement>> Stored()
 		{
 			List<Tuple<string, XElement>> found = new List<Tuple<string, XElement>>();
 			foreach (string table in Directory.GetFiles(folder.Resolve(folder.App, @"..\Inshop_Data\store"), "*.xml"))
 				foreach (XElement record in XDocument.Load(table).Root.Elements())
 				{
 					string deleted = (string)record.Attribute("Deleted") ?? string.Empty;
-					if (record.Attribute("UniqueID") != null && deleted != "1" && !deleted.Equals("true", StringComparison.OrdinalIgnoreCase)
-						&& record.Descendants().Any(e => e.Name.LocalName.Equals(field, StringComparison.OrdinalIgnoreCase)))
+					if (record.Attribute("UniqueID") != null && deleted != "1" && !deleted.Equals("true", StringComparison.OrdinalIgnoreCase))
 						found.Add(Tuple.Create((string)record.Attribute("UniqueID"), record));
 				}
 			return found;
+		}
+
+		/// <summary>The records that have a field of that name.</summary>
+		static List<Tuple<string, XElement>> With(List<Tuple<string, XElement>> records, string field)
+		{
+			return records.Where(r => r.Item2.Descendants().Any(e => e.Name.LocalName.Equals(field, StringComparison.OrdinalIgnoreCase))).ToList();
 		}
 
 		static bool Has(XElement record, string field, string value)
@@ -105,7 +111,7 @@ namespace ShopWebServices
 		/// <summary>Pairs the agenda's records with the shop's stored products and customers (see above).</summary>
 		void Pair(XDocument upload, string agendaKey)
 		{
-			List<Tuple<string, XElement>> products = Stored("CATALOGUENUMBER"), accounts = Stored("USERNAME");
+			List<Tuple<string, XElement>> stored = Stored(), products = With(stored, "CATALOGUENUMBER"), accounts = With(stored, "USERNAME");
 			string relationsFile = folder.Resolve(folder.App, @"..\Inshop_Data\relations\MoneyConnector.xml");
 			XDocument relations = File.Exists(relationsFile) ? XDocument.Load(relationsFile) : new XDocument(new XElement("relations"));
 			foreach (XElement record in upload.Descendants("record"))

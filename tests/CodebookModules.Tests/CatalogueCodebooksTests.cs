@@ -29,9 +29,7 @@ namespace InShop.Tests.CodebookModules
 		/// <summary>The toolbar's Add: the new item's window, its name typed, OK; the window closes.</summary>
 		static void Add(BaseCodebook codebook, string name, Action<MasterEditForm> fill = null)
 		{
-			codebook.AddItem();
-			Designer.Pump();
-			MasterEditForm form = Application.OpenForms.OfType<MasterEditForm>().Single();
+			MasterEditForm form = CodebookContainerTests.Add(codebook);
 			Designer.Find<AVLabeledEdit>(form.ClientUserControl, "leName").Text = name;
 			if (fill != null)
 				fill(form);

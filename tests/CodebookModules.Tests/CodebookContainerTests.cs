@@ -70,7 +70,7 @@ namespace InShop.Tests.CodebookModules
 		}
 
 		/// <summary>A new item from the codebook's Add button, in its edit window.</summary>
-		static MasterEditForm Add(BaseCodebook codebook)
+		internal static MasterEditForm Add(BaseCodebook codebook)
 		{
 			codebook.ToolStrip.Items["btnAdd"].PerformClick();
 			Designer.Pump();
