@@ -1,4 +1,5 @@
 using System;
+using System.Data.SqlClient;
 using System.Linq;
 using System.Windows.Forms;
 using Quaretix.InShop.Designer.Codebooks;
@@ -52,7 +53,7 @@ namespace InShop.Tests.CodebookModules
 
 		static int Deleted(string table, string key, object id)
 		{
-			return Convert.ToInt32(ShopDatabase.Scalar("SELECT I.bitIsDeleted FROM [" + table + "] T INNER JOIN ISObject I ON I.intIDISObject = T.intIDISObject WHERE T.[" + key + "] = " + id));
+			return Convert.ToInt32(ShopDatabase.Scalar("SELECT I.bitIsDeleted FROM [" + table + "] T INNER JOIN ISObject I ON I.intIDISObject = T.intIDISObject WHERE T.[" + key + "] = @id", new SqlParameter("@id", id)));
 		}
 
 		[Fact]
@@ -70,10 +71,10 @@ namespace InShop.Tests.CodebookModules
 					Assert.Equal(rows + 1, codebook.DataGrid.RowCount);
 					int row = Array.IndexOf(CodebookContainerTests.Column(codebook, "name"), "Zahradní potřeby");
 					int id = ((Quaretix.InShop.BusinessLayer.BaseBusinessObject)codebook.DataCollection[row]).PrimaryKey;
-					Assert.Equal("Zahradní potřeby", ShopDatabase.Scalar("SELECT strName FROM [" + table + "] WHERE intID" + table + " = " + id));
+					Assert.Equal("Zahradní potřeby", ShopDatabase.Scalar("SELECT strName FROM [" + table + "] WHERE intID" + table + " = @id", new SqlParameter("@id", id)));
 
 					Rename(codebook, row, "Zahrada a dům");
-					Assert.Equal("Zahrada a dům", ShopDatabase.Scalar("SELECT strName FROM [" + table + "] WHERE intID" + table + " = " + id));
+					Assert.Equal("Zahrada a dům", ShopDatabase.Scalar("SELECT strName FROM [" + table + "] WHERE intID" + table + " = @id", new SqlParameter("@id", id)));
 					Assert.Contains("Zahrada a dům", CodebookContainerTests.Column(codebook, "name"));
 
 					Delete(codebook, Array.IndexOf(CodebookContainerTests.Column(codebook, "name"), "Zahrada a dům"));

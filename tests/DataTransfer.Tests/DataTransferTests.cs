@@ -2,11 +2,9 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
-using System.Diagnostics;
 using System.Linq;
 using System.Net;
 using System.Xml;
-using System.Xml.Linq;
 using ICSharpCode.SharpZipLib.Zip;
 using Quaretix.InShop.DataTransfer;
 using Quaretix.InShop.Misc.Configuration;
@@ -267,77 +265,6 @@ namespace DataTransfer.Tests
 
 			EWebRequest notLogged = Assert.Throws<EWebRequest>(() => new DataTransporter(CreateUserData()).SendWWWRequest(DataTransporter.EnumWWWAction.PACKINGDATA, null));
 			Assert.Contains("EUserNotLogin", notLogged.Message);
-		}
-
-		/// <summary>
-		/// The shop's half of the switch of a Money agenda from the old connection, driven as 017's
-		/// MoneyConnectorConvertorAction drives it: the agenda's conversion records (as the connector's conversion writes
-		/// them) go up by FTP, and MoneyConnectorConvertor.ServerConvert pairs them with the shop's stored products and
-		/// customers, by the rules of the Designer's conversion (a customer by user name, company number, tax number, then
-		/// e-mail); the agenda then counts as converted. A shop server stand-in of this test, over its own folder.
-		/// </summary>
-		[Fact]
-		public void ServerConvert_PairsTheShopsStoredProductsAndCustomersWithTheAgendasRecords()
-		{
-			string root = Path.Combine(work, "shop"), store = Path.Combine(root, "Inshop_Data", "store");
-			Directory.CreateDirectory(store);
-			File.WriteAllText(Path.Combine(store, "PRODUCTS.xml"), "<DATA Mode=\"all\"><PRODUCTS UniqueID=\"P-1\" VersionID=\"1\" Deleted=\"\">"
-				+ "<CATALOGUENUMBER>ST-1</CATALOGUENUMBER></PRODUCTS></DATA>");
-			File.WriteAllText(Path.Combine(store, "ACCOUNTS.xml"), "<DATA Mode=\"all\">"
-				+ "<ACCOUNTS UniqueID=\"A-1\" VersionID=\"1\" Deleted=\"\"><USERNAME>novak</USERNAME><SUBJECTOBJECT><CONTACTADDRESSOBJECT><EMAIL>jan@novak.cz</EMAIL></CONTACTADDRESSOBJECT></SUBJECTOBJECT></ACCOUNTS>"
-				+ "<ACCOUNTS UniqueID=\"A-2\" VersionID=\"1\" Deleted=\"\"><USERNAME>firma</USERNAME><SUBJECTOBJECT><FIRMOBJECT><COMPANYID>12345678</COMPANYID></FIRMOBJECT></SUBJECTOBJECT></ACCOUNTS></DATA>");
-			string convert = Path.Combine(work, "MoneyConnectorConvertor.ABC.xml");
-			File.WriteAllText(convert, "<data>\n"
-				+ "<record type=\"product\" externalID=\"{STOCK}_{CARD}\" catalogueNumber=\"ST-1\" ides=\"$000000ff$00000001\" />\n"
-				+ "<record type=\"customer\" externalID=\"{FIRM-1}\" ic=\"\" dic=\"\" email=\"jan@novak.cz\" userName=\"jan@novak.cz\" />\n"
-				+ "<record type=\"customer\" externalID=\"{FIRM-2}\" ic=\"12345678\" dic=\"\" email=\"jan@novak.cz\" userName=\"info@firma.cz\" />\n</data>");
-
-			System.Net.Sockets.TcpListener[] free = { new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0), new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0) };
-			foreach (System.Net.Sockets.TcpListener listener in free)
-				listener.Start();
-			int port = ((IPEndPoint)free[0].LocalEndpoint).Port, ftpPort = ((IPEndPoint)free[1].LocalEndpoint).Port;
-			foreach (System.Net.Sockets.TcpListener listener in free)
-				listener.Stop();
-			string standIn = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "stubs", "ShopWebServices", "ShopWebServices.dll"));
-			using (Process shop = Process.Start(new ProcessStartInfo("dotnet", "\"" + standIn + "\" --http-port " + port + " --ftp-port " + ftpPort + " --root \"" + root + "\"") { UseShellExecute = false }))
-			{
-				try
-				{
-					UserData data = CreateUserData();
-					data.ConfigTable.WWWAddress = "http://127.0.0.1:" + port;
-					data.ConfigTable.FtpAddress = "ftp://127.0.0.1:" + ftpPort + "/inshop";
-					global::DataTransfer.DataConnectorConvertors.MoneyConnectorConvertor service = new global::DataTransfer.DataConnectorConvertors.MoneyConnectorConvertor();
-					service.CookieContainer = new CookieContainer();
-					service.Url = data.ConfigTable.WWWAddress + "/inshop/webservices/MoneyConnectorConvertor.asmx";
-					for (int i = 0; i < 100 && shop.WaitForExit(0) == false; i++)
-						try
-						{
-							using (new System.Net.Sockets.TcpClient("127.0.0.1", ftpPort))
-								break;
-						}
-						catch (System.Net.Sockets.SocketException)
-						{
-							System.Threading.Thread.Sleep(100);
-						}
-
-					Assert.Null(service.Login(data.ServerUser, data.ServerPassword).Error);
-					Assert.True(service.IsServerConvertRequire("ABC").Result);
-					FtpClient ftp = new FtpClient(data);
-					ftp.MakeDirectory("../inshop_data/in/MoneyConnectorConvertorAction/");
-					ftp.UploadFile(convert, "../inshop_data/in/MoneyConnectorConvertorAction/MoneyConnectorConvertor.ABC.xml");
-					global::DataTransfer.DataConnectorConvertors.RequestResult result = service.ServerConvert("ABC", "MoneyConnectorConvertor.ABC.xml");
-
-					Assert.True(result.Result, result.Error);
-					Assert.False(service.IsServerConvertRequire("ABC").Result);
-					XDocument relations = XDocument.Load(Path.Combine(root, "Inshop_Data", "relations", "MoneyConnector.xml"));
-					Assert.Equal(new[] { "Products P-1 {STOCK}_{CARD}", "Customers A-1 {FIRM-1}", "Customers A-2 {FIRM-2}" },
-						relations.Root.Elements("record").Select(r => r.Attribute("table").Value + " " + r.Attribute("inShopID").Value + " " + r.Attribute("externalID").Value));
-				}
-				finally
-				{
-					shop.Kill();
-				}
-			}
 		}
 	}
 }

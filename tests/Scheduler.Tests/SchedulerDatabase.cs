@@ -61,7 +61,7 @@ namespace InShop.Tests.Scheduler
 		{
 			string upgradeDB = Path.Combine(TestDir, "UpgradeDB");
 			using (DBEngine master = new DBEngine(ConnectionString("master")))
-				master.ExecuteNonQuery(CommandType.Text, "IF DB_ID(N'" + database + "') IS NOT NULL DROP DATABASE [" + database + "]");
+				master.ExecuteNonQuery(CommandType.Text, "IF DB_ID(@database) IS NOT NULL DROP DATABASE [" + database + "]", new SqlParameter("@database", database));
 			Hashtable markers = new Hashtable();
 			foreach (string line in File.ReadAllLines(Path.Combine(upgradeDB, "installdb.sql.rep")))
 				if (line.IndexOf('=') > 0)

@@ -49,7 +49,7 @@ namespace InShop.Tests.WebShop
 		static void CreateDatabase(string upgradeDB, string server, string database)
 		{
 			using (DBEngine master = new DBEngine(ConnectionString(server, "master")))
-				master.ExecuteNonQuery(CommandType.Text, "IF DB_ID(N'" + database + "') IS NOT NULL DROP DATABASE [" + database + "]");
+				master.ExecuteNonQuery(CommandType.Text, "IF DB_ID(@database) IS NOT NULL DROP DATABASE [" + database + "]", new SqlParameter("@database", database));
 			Hashtable markers = new Hashtable();
 			foreach (string line in File.ReadAllLines(Path.Combine(upgradeDB, "installdb.sql.rep")))
 				if (line.IndexOf('=') > 0)
