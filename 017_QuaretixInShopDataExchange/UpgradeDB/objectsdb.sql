@@ -6481,6 +6481,8 @@ SET NOCOUNT ON
 	EXEC [dbo].[spInsertEnquiryStartData]
 	/* the discussions' pages, forum and obliged entries (Designer module 054), the messages of the polls and discussions */
 	EXEC [dbo].[spInsertDiscussionStartData]
+	/* the words of the shipped templates (088 site/layout/templates/default) */
+	EXEC [dbo].[spInsertTemplateTexts]
 	/* the style sheet of the default schema (Designer module 071) */
 	EXEC [dbo].[spInsertSkinsStartData]
 	/* the first order of a new shop (Designer module 083) */
@@ -11948,6 +11950,52 @@ SET NOCOUNT ON
 	INSERT INTO [dbo].[LAY_UserLanguageText] ([strDefaultText], [bitUseUserText], [intIDProfile], [intIDLanguage], [intIDUserText])
 	SELECT M.[strEN], 0, @intIDProfile, @intIDLangEN, U.[intIDUserText] FROM #Messages M INNER JOIN [dbo].[LAY_UserText] U ON U.[strUserTextIdentifier] = M.[strText]
 	DROP TABLE #Messages
+GO
+
+/* =============================================================================================
+	Web shop (088): the words of the shipped templates (site/layout/templates/default: the search,
+	the poll's vote, the product's stock and its discussion's links, the discussion's form, the
+	error page) as the shop's texts in both languages, which the templates write with GetText;
+	run at the end of spInsertShopStartData
+============================================================================================= */
+CREATE PROCEDURE [dbo].[spInsertTemplateTexts]
+AS
+SET NOCOUNT ON
+	DECLARE @intIDNest int
+	DECLARE @intIDProfile int
+	DECLARE @intIDLangCS int
+	DECLARE @intIDLangEN int
+
+	SELECT @intIDNest = [intIDNest] FROM [dbo].[Nest] WHERE [strTextID] = N'Server'
+	SELECT @intIDProfile = [intIDProfile] FROM [dbo].[LAY_Profile] WHERE [bitIsDefault] = 1
+	SELECT @intIDLangCS = L.[intIDLanguage] FROM [dbo].[Language] L INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = L.[intIDISObject] WHERE ISO.[strExternalID] = N'CS'
+	SELECT @intIDLangEN = L.[intIDLanguage] FROM [dbo].[Language] L INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = L.[intIDISObject] WHERE ISO.[strExternalID] = N'EN'
+
+	CREATE TABLE #TemplateTexts ([strText] nvarchar(100), [strCS] nvarchar(400), [strEN] nvarchar(400))
+	INSERT INTO #TemplateTexts ([strText], [strCS], [strEN])
+	SELECT N'Search', N'Hledat', N'Search'
+	UNION ALL SELECT N'Enquiry_Vote', N'Hlasovat', N'Vote'
+	UNION ALL SELECT N'Enquiry_Code', N'Opište kód z obrázku', N'Code from the picture'
+	UNION ALL SELECT N'Product_InStock', N'Skladem', N'In stock'
+	UNION ALL SELECT N'Product_NotInStock', N'Není skladem', N'Not in stock'
+	UNION ALL SELECT N'Product_Discussion', N'Diskuse', N'Discussion'
+	UNION ALL SELECT N'Disc_NewItem', N'Nový příspěvek', N'New item'
+	UNION ALL SELECT N'Disc_Name', N'Jméno', N'Name'
+	UNION ALL SELECT N'Disc_Email', N'E-mail', N'E-mail'
+	UNION ALL SELECT N'Disc_Subject', N'Předmět', N'Subject'
+	UNION ALL SELECT N'Disc_Body', N'Text', N'Text'
+	UNION ALL SELECT N'Disc_Send', N'Odeslat', N'Send'
+	UNION ALL SELECT N'Error', N'Chyba', N'Error'
+	DELETE FROM #TemplateTexts WHERE [strText] IN (SELECT [strUserTextIdentifier] FROM [dbo].[LAY_UserText])
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+	SELECT 5020, @intIDNest, GETDATE(), GETDATE(), 0, 1, T.[strText], 1 FROM #TemplateTexts T
+	INSERT INTO [dbo].[LAY_UserText] ([intIDISObject], [strUserTextIdentifier], [intCategory], [intOrderPriority])
+	SELECT ISO.[intIDISObject], T.[strText], 0, 1 FROM #TemplateTexts T INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObjectType] = 5020 AND ISO.[strExternalID] = T.[strText]
+	INSERT INTO [dbo].[LAY_UserLanguageText] ([strDefaultText], [bitUseUserText], [intIDProfile], [intIDLanguage], [intIDUserText])
+	SELECT T.[strCS], 0, @intIDProfile, @intIDLangCS, U.[intIDUserText] FROM #TemplateTexts T INNER JOIN [dbo].[LAY_UserText] U ON U.[strUserTextIdentifier] = T.[strText]
+	INSERT INTO [dbo].[LAY_UserLanguageText] ([strDefaultText], [bitUseUserText], [intIDProfile], [intIDLanguage], [intIDUserText])
+	SELECT T.[strEN], 0, @intIDProfile, @intIDLangEN, U.[intIDUserText] FROM #TemplateTexts T INNER JOIN [dbo].[LAY_UserText] U ON U.[strUserTextIdentifier] = T.[strText]
+	DROP TABLE #TemplateTexts
 GO
 
 /* =============================================================================================

@@ -180,7 +180,7 @@ namespace Quaretix.InShop.Modules.WebAdmin
 			// Columns must exist before SetRows, because cells are written by column position.
 			SetColumn(myDataTable, DataField);
 			SetRows(myDataTable, collection, DataField, rowHandler, PageSize, PageIndex);
-			if (strFilterData != string.Empty) HelperMethods.FilterDataTable(myDataTable, strFilterData);
+			if (strFilterData != string.Empty) myDataTable = HelperMethods.FilterDataTable(myDataTable, strFilterData);
 			return (myDataTable);
 		}
         /// <summary>

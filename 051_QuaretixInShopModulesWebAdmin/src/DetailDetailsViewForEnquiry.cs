@@ -15,7 +15,7 @@ namespace Quaretix.InShop.Modules.WebAdmin
             DataMining dm = new DataMining();
             string myColNames = "Count10,Answer10,Count9,Answer9,Count8,Answer8,Count7,Answer7,Count6,Answer6,Count5,Answer5,Count4,Answer4,Count3,Answer3,Count2,Answer2,Count1,Answer1,Question,IDEnquiry";
             int idEnquiry = Convert.ToInt32(HelperMethods.GetObjectIDByParameter("ide"));
-            dm.PrepareData(myDT, 6010, myColNames, "IDEnquiry = " + idEnquiry.ToString(System.Globalization.CultureInfo.InvariantCulture));
+            myDT = dm.PrepareData(myDT, 6010, myColNames, "IDEnquiry = " + idEnquiry.ToString(System.Globalization.CultureInfo.InvariantCulture));
 
             int cnt = 1;
             string keys = string.Empty;
@@ -41,9 +41,9 @@ namespace Quaretix.InShop.Modules.WebAdmin
             storage.SaveToStorageViaPageCache("strGoogleChartKeys", keys);
             storage.SaveToStorageViaPageCache("strGoogleChartValues", values2);
 
+            AutoGenerateRows = false;
                 DataSource = myDT;
                 DataBind();
-            AutoGenerateRows = false;
 			base.Render(writer);
 		}
     }

@@ -312,6 +312,9 @@ namespace Quaretix.InShop.ShopManager
           string strBaseTag = "<base href=\""+ UrlBase +"\"/>";
           Header.Controls.AddAt(offset, new LiteralControl(strBaseTag));
           offset ++;
+          // the server form posts back to this page under that base, not beside the page
+          if (Form != null && string.IsNullOrEmpty(Form.Action))
+            Form.Action = Request.AppRelativeCurrentExecutionFilePath.Substring(2) + Request.Url.Query;
           
           // pridani css kaskadovach stylu - manager
           bool isChecked = true; 

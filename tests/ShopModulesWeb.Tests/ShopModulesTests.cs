@@ -33,14 +33,41 @@ namespace InShop.Tests.ShopModulesWeb
 			return html;
 		}
 
-		/// <summary>The web administration's login form (admin/pages/login.ascx) sent: the page that follows.</summary>
-		string LogIn(HttpClient browser, string userName, string password)
+		/// <summary>The page's form sent with its hidden fields and the given ones, to its address against the page's base: the page that follows.</summary>
+		string Post(HttpClient browser, string page, Dictionary<string, string> fields)
 		{
-			HttpResponseMessage response = browser.PostAsync(site.BaseUrl + "scripts/shop.aspx", new FormUrlEncodedContent(new Dictionary<string, string> {
-				{ "action", "Login" }, { "nextaction", "WebAdmin" }, { "username", userName }, { "password", password } })).Result;
+			Match form = Regex.Match(page, "<form [^>]*action=\"([^\"]*)\"[^>]*>((?:(?!</form>).)*)</form>", RegexOptions.Singleline);
+			Assert.True(form.Success, "no form\n" + page);
+			foreach (Match input in Regex.Matches(form.Groups[2].Value, "<input (?=[^>]*type=\"hidden\")[^>]*>"))
+			{
+				string name = Regex.Match(input.Value, "name=\"([^\"]*)\"").Groups[1].Value;
+				if (!fields.ContainsKey(name))
+					fields[name] = WebUtility.HtmlDecode(Regex.Match(input.Value, "value=\"([^\"]*)\"").Groups[1].Value);
+			}
+			HttpResponseMessage response = browser.PostAsync(Resolve(page, form.Groups[1].Value), new FormUrlEncodedContent(fields)).Result;
 			string html = response.Content.ReadAsStringAsync().Result;
 			Assert.True(response.StatusCode == HttpStatusCode.OK, html);
 			return html;
+		}
+
+		/// <summary>A link of the page (its href) against the page's base, as a browser follows it.</summary>
+		static string Resolve(string page, string href)
+		{
+			return new Uri(new Uri(Regex.Match(page, "<base href=\"([^\"]*)\"").Groups[1].Value), WebUtility.HtmlDecode(href)).ToString();
+		}
+
+		/// <summary>The address of the page's first link whose text is the given one.</summary>
+		static string Link(string page, string text)
+		{
+			Match link = Regex.Match(page, "<a href=\"([^\"]*)\">" + Regex.Escape(text) + "</a>");
+			Assert.True(link.Success, "no link " + text + "\n" + page);
+			return Resolve(page, link.Groups[1].Value);
+		}
+
+		/// <summary>The web administration's login form (admin/pages/login.ascx) of the page sent: the page that follows.</summary>
+		string LogIn(HttpClient browser, string page, string userName, string password)
+		{
+			return Post(browser, page, new Dictionary<string, string> { { "username", userName }, { "password", password } });
 		}
 
 		/// <summary>A poll shown now with two answers in Czech (the profile's default language); its id.</summary>
@@ -116,7 +143,7 @@ namespace InShop.Tests.ShopModulesWeb
 				Assert.Contains("EInvalidCaptcha", AddDiscussionItem(browser, "Refused", false));
 				Assert.Equal("", Regex.Match(AddDiscussionItem(browser, "Welcome", true), "<pre id=\"errors\">([^<]*)</pre>").Groups[1].Value.Trim());
 
-				LogIn(browser, "admin", "demo");
+				LogIn(browser, Get(browser, "scripts/shop.aspx?action=WebAdmin"), "admin", "demo");
 				string html = Get(browser, "scripts/shop.aspx?action=WebAdmin&SubAction=DiscussionList");
 				Assert.Contains("Welcome(autor: Tom )", html);
 				Assert.DoesNotContain("Refused", html);
@@ -134,12 +161,9 @@ namespace InShop.Tests.ShopModulesWeb
 				string html = Get(browser, "scripts/shop.aspx?action=WebAdmin&SubAction=DiscussionList");
 				Assert.Contains("Web administration: log in", html);
 				Assert.DoesNotContain("First question", html);
-				// the form and links of the administration's pages are relative to the shop's address
-				Assert.Contains("<base href=\"" + site.BaseUrl + "\"/>", html);
-				Assert.Contains("<form method=\"post\" action=\"scripts/shop.aspx\">", html);
 
 				// the login goes on with the page that asked for it
-				html = LogIn(browser, "admin", "demo");
+				html = LogIn(browser, html, "admin", "demo");
 				Assert.Contains("First question(autor: Tom )", html);
 				Assert.Contains("An answer(autor: Ann )", html);
 			}
@@ -150,8 +174,7 @@ namespace InShop.Tests.ShopModulesWeb
 		{
 			using (HttpClient browser = Browser())
 			{
-				Get(browser, "scripts/shop.aspx?action=WebAdmin");
-				string html = LogIn(browser, "admin", "wrong password");
+				string html = LogIn(browser, Get(browser, "scripts/shop.aspx?action=WebAdmin"), "admin", "wrong password");
 				Assert.Contains("Web administration: log in", html);
 				// the shop shows a visitor from one of its own host's addresses every error in full (ShopManager.IsLocalHost),
 				// anyone else its text for the error
@@ -176,27 +199,39 @@ namespace InShop.Tests.ShopModulesWeb
 				"INSERT INTO DISC_Discussion (intIDForum, strAuthor, strSubject, bitHidden, bitForbidden, datAdded) VALUES (@forum, N'Jan', N'Spare parts', 0, 0, GETDATE()) SELECT @forum");
 			using (HttpClient browser = Browser())
 			{
-				LogIn(browser, "admin", "demo");
-				Assert.Contains("Web administration: log in", Get(browser, "scripts/shop.aspx?action=AdminDiscussions"));
-
-				LogIn(browser, "merchant", "demo");
+				LogIn(browser, Get(browser, "scripts/shop.aspx?action=WebAdmin"), "admin", "demo");
 				string html = Get(browser, "scripts/shop.aspx?action=AdminDiscussions");
+				Assert.Contains("Web administration: log in", html);
+
+				LogIn(browser, html, "merchant", "demo");
+				html = Get(browser, "scripts/shop.aspx?action=AdminDiscussions");
 				Assert.Contains("<td>Delivery time</td><td>Eva</td>", html);
 				Assert.Contains("<td>Spare parts</td><td>Jan</td>", html);
 			}
 		}
 
 		[Fact]
-		public void TheWebAdministrationListsEveryPoll()
+		public void TheWebAdministrationListsEveryPollAndLeadsByItsOwnLinksAndFormToAPollsVotesAndTheirReset()
 		{
 			int first = NewPoll(false), second = NewPoll(false);
 			using (HttpClient browser = Browser())
 			{
-				LogIn(browser, "admin", "demo");
-				string html = Get(browser, "scripts/shop.aspx?action=WebAdmin&SubAction=EnquiryList");
+				Get(browser, "scripts/tests/enquiry.aspx?action=EnquiryVote&enquiryid=" + second + "&answer=1");
+				string html = Get(browser, Link(LogIn(browser, Get(browser, "scripts/shop.aspx?action=WebAdmin"), "admin", "demo"), "Polls"));
 				Assert.Contains("ide=" + first + "\">Do you like it?</a>", html);
 				Assert.Contains("ide=" + second + "\">Do you like it?</a>", html);
 				Assert.DoesNotContain("Invalid item", html);
+
+				// the poll's detail by its link, its votes; the list again by the menu's link
+				html = Get(browser, Resolve(html, Regex.Match(html, "<a href=\"([^\"]*ide=" + second + ")\">").Groups[1].Value));
+				Assert.Matches("<td>Answer 1</td><td>Yes</td>\\s*</tr><tr>\\s*<td>Votes</td><td>1</td>", html);
+				html = Get(browser, Link(html, "Polls"));
+
+				// "Reset the votes" of the poll's row: the page's form posted back with the row's command
+				Match reset = Regex.Match(html, "ide=" + second + "\">(?:(?!</tr>).)*__doPostBack\\(&#39;([^&]*)&#39;,&#39;(ResetCount\\$[0-9]+)&#39;\\)", RegexOptions.Singleline);
+				Assert.True(reset.Success, html);
+				Post(browser, html, new Dictionary<string, string> { { "__EVENTTARGET", reset.Groups[1].Value }, { "__EVENTARGUMENT", reset.Groups[2].Value } });
+				Assert.Equal(0, Convert.ToInt32(site.Scalar("SELECT intCount1 FROM ENQ_Enquiry WHERE intIDEnquiry = " + second)));
 			}
 		}
 	}

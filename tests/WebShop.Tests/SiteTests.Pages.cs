@@ -64,11 +64,12 @@ namespace InShop.Tests.WebShop
 				Assert.Contains("<h2 id=\"level\">Nářadí</h2>", list);
 				string detail = Open(browser, Link(list, "Zahradní nůžky"));
 				Assert.Contains("<p id=\"number\">NUZ-01</p>", detail);
-				string discussion = Open(browser, Link(detail, "Discussion"));
+				Assert.Contains("<p id=\"stock\">Skladem</p>", detail);
+				string discussion = Open(browser, Link(detail, "Diskuse"));
 				Assert.Contains("Zahradní nůžky</a></h2>", discussion);
 				Assert.Contains("<p id=\"noitems\">", discussion);
 				string form;
-				Assert.Equal("1", Form(Open(browser, Link(discussion, "New item")), "AddItemToDiscussion", out form)["ProductID"]);
+				Assert.Equal("1", Form(Open(browser, Link(discussion, "Nový příspěvek")), "AddItemToDiscussion", out form)["ProductID"]);
 			}
 		}
 
@@ -84,9 +85,12 @@ namespace InShop.Tests.WebShop
 				html = Open(browser, url, new FormUrlEncodedContent(fields));
 				Assert.Contains("data-language=\"CS\" data-currency=\"EUR\"", html);
 
+				// the words of the templates are the shop's texts of the language
+				Assert.Contains("<input type=\"submit\" value=\"Hledat\"/>", html);
 				html = Open(browser, Link(html, "EN"));
 				Assert.Contains("data-language=\"EN\" data-currency=\"EUR\"", html);
 				Assert.Contains("InShop store", html);
+				Assert.Contains("<input type=\"submit\" value=\"Search\"/>", html);
 			}
 		}
 
@@ -127,7 +131,7 @@ namespace InShop.Tests.WebShop
 			{
 				string detail = Open(browser, Link(Open(browser, Link(Home(browser), "Rostliny")), "Levandule"));
 				string url;
-				Dictionary<string, string> fields = Form(Open(browser, Link(detail, "New item")), "AddItemToDiscussion", out url);
+				Dictionary<string, string> fields = Form(Open(browser, Link(detail, "Nový příspěvek")), "AddItemToDiscussion", out url);
 				int items = Convert.ToInt32(site.Scalar("SELECT COUNT(*) FROM DISC_Discussion"));
 
 				string html = Open(browser, url, new FormUrlEncodedContent(fields));

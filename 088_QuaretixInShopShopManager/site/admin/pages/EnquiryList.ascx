@@ -6,7 +6,9 @@
     <admin:DrawDataGridViewForEnquiry ID="enquiries" runat="server">
       <Columns>
         <asp:BoundField DataField="IDEnquiry" HeaderText="ID" />
-        <asp:HyperLinkField DataTextField="Question" HeaderText="Question" DataNavigateUrlFields="IDEnquiry" DataNavigateUrlFormatString="~/scripts/shop.aspx?action=WebAdmin&amp;SubAction=EnquiryDetail&amp;ide={0}" />
+        <asp:TemplateField HeaderText="Question">
+          <ItemTemplate><a href="scripts/shop.aspx?action=WebAdmin&amp;SubAction=EnquiryDetail&amp;ide=<%# Eval("IDEnquiry") %>"><%# HttpUtility.HtmlEncode(Convert.ToString(Eval("Question"))) %></a></ItemTemplate>
+        </asp:TemplateField>
         <asp:BoundField DataField="VisibilityFrom" HeaderText="From" />
         <asp:BoundField DataField="VisibilityTo" HeaderText="To" />
         <asp:ButtonField CommandName="ResetCount" Text="Reset the votes" />

@@ -2,7 +2,7 @@
 <%-- The layout of the discussions' administration (AdminDiscussions action): its main bar template. --%>
 <!DOCTYPE html>
 <html>
-<head>
+<head runat="server">
   <title>Discussions administration</title>
 </head>
 <body>

@@ -12,10 +12,10 @@
   <form method="post" action="scripts/shop.aspx">
     <input type="hidden" name="action" value="AddItemToDiscussion" />
     <input type="hidden" name="ProductID" value='<shop:GetProduct Property="IDProduct" runat="server" />' />
-    <p><label>Name <input type="text" name="Name" /></label></p>
-    <p><label>E-mail <input type="text" name="Email" /></label></p>
-    <p><label>Subject <input type="text" name="Subject" /></label></p>
-    <p><label>Text <textarea name="Body" rows="5" cols="40"></textarea></label></p>
-    <input type="submit" value="Send" />
+    <p><label><shop:GetText TextID="Disc_Name" runat="server" /> <input type="text" name="Name" /></label></p>
+    <p><label><shop:GetText TextID="Disc_Email" runat="server" /> <input type="text" name="Email" /></label></p>
+    <p><label><shop:GetText TextID="Disc_Subject" runat="server" /> <input type="text" name="Subject" /></label></p>
+    <p><label><shop:GetText TextID="Disc_Body" runat="server" /> <textarea name="Body" rows="5" cols="40"></textarea></label></p>
+    <input type="submit" value='<shop:GetText TextID="Disc_Send" runat="server" />' />
   </form>
 </div>

@@ -11,5 +11,5 @@
     <TagFooter></ul></TagFooter>
     <Empty><p id="noitems">-</p></Empty>
   </disc:GetDiscussions>
-  <p><a id="newitem" href='scripts/shop.aspx?action=ShowDiscForm&amp;ProductID=<shop:GetProduct Property="IDProduct" runat="server" />'>New item</a></p>
+  <p><a id="newitem" href='scripts/shop.aspx?action=ShowDiscForm&amp;ProductID=<shop:GetProduct Property="IDProduct" runat="server" />'><shop:GetText TextID="Disc_NewItem" runat="server" /></a></p>
 </div>

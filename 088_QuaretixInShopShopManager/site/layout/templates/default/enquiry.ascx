@@ -31,8 +31,8 @@
     </ul>
 <% if (Poll("Captcha") == "True") { %>
     <enq:Captcha2 Prefix="enquiry" runat="server" />
-    <label>Code <input type="text" name="captchacode" /></label>
+    <label><shop:GetText TextID="Enquiry_Code" runat="server" /> <input type="text" name="captchacode" /></label>
 <% } %>
-    <input type="submit" value="Vote" />
+    <input type="submit" value='<shop:GetText TextID="Enquiry_Vote" runat="server" />' />
   </form>
 </div>

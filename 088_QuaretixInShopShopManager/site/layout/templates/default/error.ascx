@@ -1,4 +1,4 @@
 <%@ Control Language="C#" %>
 <div id="mainbar" class="error">
-  <h2>Error</h2>
+  <h2><shop:GetText TextID="Error" runat="server" /></h2>
 </div>

@@ -7,6 +7,6 @@
   <div id="languages"><shop:LanguageSelect runat="server" /></div>
   <div id="currencies"><shop:CurrencySelect runat="server" /></div>
   <form id="search" method="get" action="scripts/shop.aspx"><div>
-    <input type="hidden" name="action" value="DoSearch" /><input type="text" name="ProductName" /> <input type="submit" value="Search" />
+    <input type="hidden" name="action" value="DoSearch" /><input type="text" name="ProductName" /> <input type="submit" value='<shop:GetText TextID="Search" runat="server" />' />
   </div></form>
 </div>
