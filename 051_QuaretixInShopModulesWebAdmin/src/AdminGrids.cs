@@ -801,6 +801,12 @@ namespace Quaretix.InShop.Modules.WebAdmin
         protected override void CreateChildControls() {
             base.CreateChildControls();
         }
+        /// <summary>
+        /// The pager's page; the grid binds its rows at render.
+        /// </summary>
+        protected override void OnPageIndexChanging(GridViewPageEventArgs e) {
+            PageIndex = e.NewPageIndex;
+        }
     }
 
     /// <summary>
