@@ -450,6 +450,8 @@ namespace Quaretix.InShop.DataExchange
             this.InstallDir = InstallDir;
             progress = InstallStartData(maxcount, progress, false);
             this.InstallOtherData(UserName, Password, "UPGRADE");
+            // The web shop's modules of modules.txt, as RunInstall registers them.
+            this.RegisterModules(ModulesDir, InstallDir);
         }
 
         public void UpgradeServerData(string UserName, string Password, string InstallDir)

@@ -9,7 +9,9 @@
 //  - download: ExportData writes the stored table to Inshop_Data\out\<exchange>\<table>.xml
 //    (in CHANGES mode only when the table changed after DateFrom), PackingData packs them into
 //    Inshop_Data\out\<exchange>\zip, which the client fetches by FTP;
-//  - logins are checked against the accounts of settings.json; every other call needs the session.
+//  - logins are checked against the accounts of settings.json; every other call needs the session or
+//    names (ExchangeID) an exchange that a login started: the shop keys an exchange on its id, and the
+//    client's later connections of that exchange (the files' download) carry only the id.
 // The shop's own jobs (templates, cache, friendly URLs, level lists, mailing) have no shop engine
 // here: they check the session and answer done; mails are written to Inshop_Data\mail instead of sent.
 using System;
@@ -84,7 +86,7 @@ namespace ShopWebServices
 						? SoapServer.RequestResult(true, null) : SoapServer.RequestResult(false, BadLogin);
 			}
 
-			if (call.Session == null)
+			if (call.Session == null && !Started(call.Text("ExchangeID")))
 			{
 				switch (call.Operation)
 				{
@@ -125,7 +127,7 @@ namespace ShopWebServices
 				case "GenerateFriendlyUrl":
 				case "GenerateOrderingQByPrice":
 				case "GenerateInLevels":
-					Console.WriteLine(call.Operation + " by " + call.Session.User);
+					Console.WriteLine(call.Operation + " by " + (call.Session != null ? call.Session.User : "exchange " + call.Text("ExchangeID")));
 					return SoapServer.RequestResult(true, null);
 				default:
 					throw new SoapFault("Unknown operation " + call.Operation);
@@ -159,6 +161,13 @@ namespace ShopWebServices
 					exchanges[id] = exchange = new Exchange { Id = id };
 				return exchange;
 			}
+		}
+
+		/// <summary>Whether a login (or a call in its session) started the exchange of that id.</summary>
+		bool Started(string id)
+		{
+			lock (sync)
+				return !string.IsNullOrEmpty(id) && exchanges.ContainsKey(id);
 		}
 
 		// ---- logins ---------------------------------------------------------------------------
