@@ -47,6 +47,26 @@ namespace DataExchange.Tests
 			Assert.Equal(1, Convert.ToInt32(ShopInstallation.Scalar(module)));
 			Assert.Equal(tagCount, Convert.ToInt32(ShopInstallation.Scalar(tags)));
 		}
+
+		/// <summary>
+		/// The Designer's first login with a mistyped user name stops the install after the schema; its next login
+		/// (frmMain.CheckVersion: UNSUCCESSDATA, then UpgradeData) finishes the data and registers the shop's modules.
+		/// </summary>
+		[Fact]
+		public void LoginAfterAFailedFirstInstall_FinishesItWithTheShopsModules()
+		{
+			const string database = "InShopDataExchangeUpgradeTests";
+			string config = shop.WriteConfig(database);
+			ShopInstallation.CreateDatabase(database);
+			Assert.ThrowsAny<Exception>(() => new InshopInstaller(config, "0", "admn", "demo").RunInstall("admn", "demo", 1, 0, 0));
+
+			InshopInstaller installer = new InshopInstaller(config, "0", "admin", "demo");
+			Assert.Equal(EnumVersionStatus.UNSUCCESSDATA, installer.CheckVersion(1, 0, 0));
+			installer.UpgradeData("admin", "demo");
+			Assert.Equal(EnumVersionStatus.OK, installer.CheckVersion(1, 0, 0));
+			using (Quaretix.InShop.DatabaseLayer.DBEngine db = new Quaretix.InShop.DatabaseLayer.DBEngine(ShopInstallation.ConnectionString(database)))
+				Assert.Equal(1, Convert.ToInt32(db.ExecuteScalar(System.Data.CommandType.Text, "SELECT COUNT(*) FROM [SMA_InShopModuleTag] WHERE [strTagName] = 'LevelList'")));
+		}
 	}
 
 	[CollectionDefinition("Shop")]

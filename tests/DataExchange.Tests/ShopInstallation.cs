@@ -38,6 +38,16 @@ namespace DataExchange.Tests
 		public ShopInstallation()
 		{
 			Directory.CreateDirectory(Work);
+			ConfigPath = WriteConfig(DatabaseName);
+			CreateDatabase(DatabaseName);
+			InshopInstaller installer = new InshopInstaller(ConfigPath, "0", "admin", "demo");
+			StatusBeforeInstall = installer.CheckVersion(1, 0, 0);
+			installer.RunInstall("admin", "demo", 1, 0, 0);
+		}
+
+		/// <summary>config.xml of this run's folders with warehouse 0 in that database.</summary>
+		public string WriteConfig(string database)
+		{
 			ConfigManager config = new ConfigManager();
 			config.LoadConfig(Folder("config.xml"));
 			config.WriteValue("Shop.Directories", "UpgradeDB", Folder("UpgradeDB"));
@@ -46,25 +56,22 @@ namespace DataExchange.Tests
 			config.WriteValue("Shop.Exchange.Config", "ConfigFile", Folder(Path.Combine("config", "exchange_cfg.xml")));
 			config.WriteValue("Shop.Exchange.Config", "DataDir", Path.Combine(Work, "Exchange"));
 			config.WriteValue("Shop.DatabaseLayer.ConnectionString.0", "SQLSERVER", Server);
-			ConfigPath = Path.Combine(Work, "config.xml");
-			config.SaveConfig(ConfigPath);
-
-			CreateDatabase();
-			InshopInstaller installer = new InshopInstaller(ConfigPath, "0", "admin", "demo");
-			StatusBeforeInstall = installer.CheckVersion(1, 0, 0);
-			installer.RunInstall("admin", "demo", 1, 0, 0);
+			config.WriteValue("Shop.DatabaseLayer.ConnectionString.0", "DATABASENAME", database);
+			string path = Path.Combine(Work, database + ".config.xml");
+			config.SaveConfig(path);
+			return path;
 		}
 
 		/// <summary>The Wizard's step: installdb.sql batch by batch (GO) on one connection, markers replaced.</summary>
-		static void CreateDatabase()
+		public static void CreateDatabase(string database)
 		{
 			using (DBEngine master = new DBEngine(ConnectionString("master")))
-				master.ExecuteNonQuery(CommandType.Text, "IF DB_ID(N'" + DatabaseName + "') IS NOT NULL DROP DATABASE [" + DatabaseName + "]");
+				master.ExecuteNonQuery(CommandType.Text, "IF DB_ID(@database) IS NOT NULL DROP DATABASE [" + database + "]", new SqlParameter("@database", database));
 			Hashtable markers = new Hashtable();
 			foreach (string line in File.ReadAllLines(Folder(Path.Combine("UpgradeDB", "installdb.sql.rep"))))
 				if (line.IndexOf('=') > 0)
 					markers[line.Substring(0, line.IndexOf('='))] = line.Substring(line.IndexOf('=') + 1);
-			markers["<DBNAME>"] = DatabaseName;
+			markers["<DBNAME>"] = database;
 			using (SqlConnection connection = new SqlConnection(ConnectionString("master")))
 			{
 				connection.Open();

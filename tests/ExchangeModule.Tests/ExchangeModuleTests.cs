@@ -134,9 +134,23 @@ namespace InShop.Tests.ExchangeModule
 			Assert.Equal(0, Convert.ToInt32(ExchangeDesignerFixture.Scalar("SELECT COUNT(*) FROM [ISObject] WHERE [intIDISObjectType] IN (4, 21) AND [intServerVersionID] IS NULL")));
 		}
 
+		/// <summary>"Stav datové výměny" → "Okamžitě spustit výměnu dat" as offered (Synchronizace dat): the shop stores the changed settings.</summary>
+		[Fact]
+		public void DataSynchronizationFromTheExchangeStatus_SendsTheChangedSettingsToTheShop()
+		{
+			string output = fixture.Run("SYNC", "0;" + fixture.ShopAddresses);
+
+			Assert.Contains("dialog=ExchangeProps", output);
+			Assert.Contains(designer.Infrastructure.LanguageManager.GetString(StringId.ExchangeSuccessful), output);
+			XmlDocument stored = new XmlDocument();
+			stored.Load(Path.Combine(ExchangeDesignerFixture.ShopRoot, "Inshop_Data", "store", "COUNTRIES.xml"));
+			Assert.Equal("CZ", stored.SelectSingleNode("//*[@UniqueID='CZ']/TEXTCODE").InnerText);
+		}
+
 		/// <summary>
-		/// The orders' strip "fetch all" (as the scheduler's and the connectors' order refresh run it): the orders agenda
-		/// brings the customers with it, so a customer registered in the shop is in the Designer's database.
+		/// The orders' strip "fetch all" with the shop's files, as offered (as the scheduler's and the connectors' order
+		/// refresh run it): the orders agenda brings the customers with it, so a customer registered in the shop is in the
+		/// Designer's database.
 		/// </summary>
 		[Fact]
 		public void OrdersFetchedFromTheirAgenda_BringTheShopsNewOrdersAndCustomers()

@@ -17,7 +17,8 @@ namespace InShop.Tests.ExchangeModule
 	/// &lt;agenda&gt; &lt;1 upload / 2 download;www;ftp&gt;: the Designer with the Exchange module, then its import wizard for a
 	/// CSV file of VAT rates (the built-in column definition), its export wizard of the VAT rates into a folder, the user's
 	/// part played by pressing Next, or an agenda's exchange with the shop (its strip's "send/fetch all": the module's
-	/// RunExchangeFromAgend, the exchange dialog confirmed). Prints page=, dialog= and result= lines.
+	/// RunExchangeFromAgend, the exchange dialog confirmed; agenda SYNC: the exchange status page's button). Prints page=,
+	/// dialog= and result= lines.
 	/// </summary>
 	static class Program
 	{
@@ -118,9 +119,6 @@ namespace InShop.Tests.ExchangeModule
 						if (!handled.Add(form))
 							continue;
 						Report("dialog", form.GetType().Name);
-						// a download without the shop's files (DownloadFilesAction asks the shop without its session)
-						if (method[0] == "2")
-							((CheckBox)form.Controls.Find("chbExchFiles", true).Single()).Checked = false;
 						Button start = (Button)form.Controls.Find("button2", true).Single();
 						form.BeginInvoke((Action)start.PerformClick);
 					}
@@ -140,7 +138,14 @@ namespace InShop.Tests.ExchangeModule
 					}
 			};
 			dialogs.Start();
-			designer.Infrastructure.InterModuleMethodInvoker.InvokeModuleMethod("Exchange", "RunExchangeFromAgend", agenda, true, int.Parse(method[0]));
+			if (agenda == "SYNC")
+			{
+				// "Stav datové výměny" → "Okamžitě spustit výměnu dat": the exchange dialog's defaults (Synchronizace dat)
+				Button start = (Button)((Control)designer.Manager.GetModuleInfo(ExchangeDesigner.ExchangeID).ModuleInstance.ClientInstance).Controls.Find("button1", true).Single();
+				designer.Form.BeginInvoke((Action)start.PerformClick);
+			}
+			else
+				designer.Infrastructure.InterModuleMethodInvoker.InvokeModuleMethod("Exchange", "RunExchangeFromAgend", agenda, true, int.Parse(method[0]));
 			ExchangeDesigner.WaitFor(() => finished);
 			designer.Dispose();
 			return 0;
