@@ -184,7 +184,8 @@ namespace Quaretix.InShop.BusinessLayer
         }
 
         /// <summary>
-        /// Sets the keys directly and marks the object INSERTED, so saving writes a new row.
+        /// Sets the keys directly and marks the object INSERTED, so saving writes a new row; a base
+        /// price is stored with MinAmount 0, as FindBasePrice looks for it.
         /// </summary>
         private void CreateNew(Product inProduct, Currency inCurrency, PriceList inPriceList, double inMinAmount)
         {
@@ -195,7 +196,7 @@ namespace Quaretix.InShop.BusinessLayer
             _Attributes.IDProduct = inProduct.IDProduct;
             _Attributes.IDCurrency = inCurrency.IDCurrency;
             _Attributes.IDPriceList = inPriceList.IDPriceList;
-            _Attributes.MinAmount = inMinAmount;
+            _Attributes.MinAmount = inMinAmount == int.MinValue ? 0 : inMinAmount;
 
             _SaveState = EnumSaveState.INSERTED;
         }

@@ -1,6 +1,6 @@
 <?xml version="1.0" encoding="utf-8"?>
 <!-- Řádek pohledu S5JET_SCS5_ViewZbozi do zboží obchodu. Cena je v Money S5 s DPH nebo bez ní podle
-     typu cen e-shopu. -->
+     typu cen e-shopu; obchod ji uloží jako koncovou cenu, sazbu DPH podle mapování sazeb modulu. -->
 <xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform" xmlns:ext="xslExtension" exclude-result-prefixes="ext">
   <xsl:output method="xml" encoding="utf-8" indent="no" />
   <xsl:template match="Table">
@@ -14,15 +14,15 @@
       <DESCRIPTION><xsl:value-of select="$c[@Name='Popis']/@Value" /></DESCRIPTION>
       <xsl:choose>
         <xsl:when test="ext:GetShopPricesWithVat()">
-          <PRICE><xsl:value-of select="round($price * 10000 div (100 + $rate)) div 100" /></PRICE>
-          <PRICEWITHVAT><xsl:value-of select="$price" /></PRICEWITHVAT>
+          <ENDPRICEVALUE><xsl:value-of select="round($price * 10000 div (100 + $rate)) div 100" /></ENDPRICEVALUE>
+          <ENDPRICEVALUEWITHVAT><xsl:value-of select="$price" /></ENDPRICEVALUEWITHVAT>
         </xsl:when>
         <xsl:otherwise>
-          <PRICE><xsl:value-of select="$price" /></PRICE>
-          <PRICEWITHVAT><xsl:value-of select="round($price * (100 + $rate)) div 100" /></PRICEWITHVAT>
+          <ENDPRICEVALUE><xsl:value-of select="$price" /></ENDPRICEVALUE>
+          <ENDPRICEVALUEWITHVAT><xsl:value-of select="round($price * (100 + $rate)) div 100" /></ENDPRICEVALUEWITHVAT>
         </xsl:otherwise>
       </xsl:choose>
-      <VATRATE><xsl:value-of select="$rate" /></VATRATE>
+      <VATRATE UniqueID="{ext:TranslateExternalRateType(string($rate))}" />
       <DELIVERYTIME><xsl:value-of select="ext:GetDeliveryTimeFromMoneyS5($c[@Name='DodaciLhuta']/@Value)" /></DELIVERYTIME>
     </PRODUCT>
   </xsl:template>
