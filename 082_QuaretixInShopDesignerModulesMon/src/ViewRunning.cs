@@ -256,6 +256,9 @@ namespace Quaretix.InShop.Designer.Modules.MoneyS5ConnectorModule
         {
             exchangeActive = false;
             clientControl.DeInitCore();
+            // Ctecka konektoru log importu neukonci (jeho ExecuteImport hlasi konec drive, nez ctecka
+            // logovani zahaji); jako stranka konverze ho tedy ukonci beh. Po exportu uz je ukonceny.
+            LogManager.Finish(args.Result == EnumFinishState.SUCCESS ? States.Success : States.Failed, _connector.Configuration.Channels.Import.Entites);
             if (import && args.Result == EnumFinishState.SUCCESS && ExchangeWizard != null)
                 ExchangeWizard.DataWereChanged = true;
             ShowResult(args);
