@@ -127,19 +127,23 @@ namespace InShop.Tests.MoneyS5Module
 			File.Copy(Path.Combine(OutDir, "Languages", "Czech.dll"), Path.Combine(TestDir, "languages", "Czech.dll"), true);
 		}
 
-		/// <summary>The test host (bin\MoneyS5ModuleTestHost.exe) running a job of the module; its output.</summary>
-		public static string RunHost(string job)
+		/// <summary>The test host (bin\MoneyS5ModuleTestHost.exe) running jobs of the module; its output. A host still running
+		/// after two minutes a job is killed.</summary>
+		public static string RunHost(string jobs)
 		{
-			System.Diagnostics.ProcessStartInfo start = new System.Diagnostics.ProcessStartInfo("mono", "\"" + Path.Combine(TestDir, "bin", "MoneyS5ModuleTestHost.exe") + "\" " + job);
+			System.Diagnostics.ProcessStartInfo start = new System.Diagnostics.ProcessStartInfo("mono", "\"" + Path.Combine(TestDir, "bin", "MoneyS5ModuleTestHost.exe") + "\" " + jobs);
 			start.UseShellExecute = false;
 			start.RedirectStandardOutput = true;
 			start.EnvironmentVariables["MONO_IOMAP"] = "all";
 			using (System.Diagnostics.Process host = System.Diagnostics.Process.Start(start))
 			{
 				System.Threading.Tasks.Task<string> output = host.StandardOutput.ReadToEndAsync();
-				if (!host.WaitForExit(240000))
+				bool ended = host.WaitForExit(120000 * jobs.Split(' ').Length / 2);
+				if (!ended)
 					host.Kill();
-				return output.Result;
+				// the host's output ends with it; all it wrote, or that it wrote nothing readable
+				string written = output.Wait(10000) ? output.Result : "no output";
+				return ended ? written : written + "\ntimeout";
 			}
 		}
 

@@ -150,8 +150,14 @@ namespace InShop.Tests.MoneyS5Module
 			Assert.False(Tool(control, "tsbExport").Enabled);
 			Assert.False(Tool(control, "tsbConvert").Enabled);
 
-			// the user enters the database and tests the connection
+			// the user enters the server and, first, the shop's own database: no Money S5 database, refused
 			Find<TextBox>(control, "tbServerName").Text = MoneyS5Designer.Server;
+			Find<TextBox>(control, "tbDatabase").Text = MoneyS5Designer.DatabaseName;
+			Find<Button>(control, "btnTestJetsoftMoney").PerformClick();
+			Assert.Equal(0, eshops.Items.Count);
+			Assert.False(Tool(control, "tsbConvert").Enabled);
+
+			// then the Money S5 database
 			Find<TextBox>(control, "tbDatabase").Text = MoneyS5Designer.MoneyS5Database;
 			Find<Button>(control, "btnTestJetsoftMoney").PerformClick();
 			Assert.Equal(2, eshops.Items.Count);
@@ -177,9 +183,12 @@ namespace InShop.Tests.MoneyS5Module
 			Assert.True(Tool(control, "tsbExport").Enabled);
 		}
 
-		/// <summary>The user in the conversion wizard: the old connection was not used, then Next to its end (the conversion page is skipped).</summary>
+		/// <summary>The user in the conversion wizard: the old connection was not used, then Next to its end (the conversion page is
+		/// skipped). A wizard still open after a minute is closed and the test fails.</summary>
 		static void AnswerConversionNotUsed(ModuleControl control)
 		{
+			DateTime deadline = DateTime.Now.AddMinutes(1);
+			bool late = false;
 			using (Timer user = new Timer())
 			{
 				user.Interval = 200;
@@ -187,6 +196,14 @@ namespace InShop.Tests.MoneyS5Module
 				{
 					foreach (DataConvertorForm form in Application.OpenForms.OfType<DataConvertorForm>().ToArray())
 					{
+						if (DateTime.Now > deadline)
+						{
+							if (late)
+								form.Dispose();
+							late = true;
+							form.DialogResult = DialogResult.Cancel;
+							continue;
+						}
 						Find<RadioButton>(form, "rbNotUsed").Checked = true;
 						form.MoveToNextStep();
 					}
@@ -194,38 +211,76 @@ namespace InShop.Tests.MoneyS5Module
 				user.Start();
 				Tool(control, "tsbConvert").PerformClick();
 			}
+			Assert.False(late, "the conversion wizard did not end");
+		}
+
+		/// <summary>The shop's products of the given codes: code, VAT rate and end price without and with VAT, one line each.</summary>
+		static string Products(params string[] codes)
+		{
+			using (SqlConnection connection = new SqlConnection(MoneyS5Designer.ConnectionString(MoneyS5Designer.DatabaseName)))
+			using (SqlCommand command = new SqlCommand(@"SELECT PB.strCatalogueNumber + N' ' + ISNULL(V.strExternalID, N'-') + N' ' + ISNULL(CAST(CAST(PR.numValue AS decimal(18, 2)) AS nvarchar(30)), N'-') + N' ' + ISNULL(CAST(CAST(PR.numValueWithVat AS decimal(18, 2)) AS nvarchar(30)), N'-')
+FROM Product P JOIN ProductBase PB ON PB.intIDProductBase = P.intIDProductBase
+LEFT JOIN VATRate VR ON VR.intIDVATRate = P.intIDVATRate LEFT JOIN ISObject V ON V.intIDISObject = VR.intIDISObject
+LEFT JOIN Price PR ON PR.intIDProduct = P.intIDProduct
+WHERE PB.strCatalogueNumber IN (@c0, @c1, @c2) ORDER BY 1", connection))
+			{
+				for (int i = 0; i < 3; i++)
+					command.Parameters.AddWithValue("@c" + i, i < codes.Length ? codes[i] : string.Empty);
+				connection.Open();
+				using (SqlDataReader reader = command.ExecuteReader())
+				{
+					string lines = string.Empty;
+					while (reader.Read())
+						lines += reader.GetString(0) + "\n";
+					return lines;
+				}
+			}
 		}
 
 		[Fact]
-		public void ImportRunFromTheModule_BringsTheEshopsArticlesIntoTheShopsProducts()
+		public void ImportRunFromTheModule_BringsTheEshopsArticlesWithPricesAndMappedVatRatesIntoTheShopsProducts()
 		{
 			Store(true);
-			AnswerConversionNotUsed(Open());
+			ModuleControl control = Open();
+			// the user pairs the shop's VAT rates with Money S5's rates on the module's VAT page and saves
+			foreach (DataGridViewRow row in Find<DataGridView>(control, "dgvVatRates").Rows)
+				row.Cells[1].Value = row.Cells[0].Value.ToString() == "Základní sazba" ? "21" : "12";
+			Tool(control, "btnSaveChanges").PerformClick();
+			AnswerConversionNotUsed(control);
 			designer.Manager.DisposeModuleInstances();
 			MoneyS5Designer.Run(MoneyS5Designer.MoneyS5Database, @"INSERT INTO S5_Artikl (ID, Kod, Nazev, Popis, SazbaDPH, DodaciLhuta, Zmeneno) VALUES
 	('A0000000-0000-4000-8000-000000000001', N'STUL-01', N'Dubový stůl', N'Masiv', 21, N'3 dny', '2024-03-01T10:00:00'),
-	('A0000000-0000-4000-8000-000000000002', N'ZIDLE-02', N'Buková židle', NULL, 21, NULL, '2024-03-01T10:00:00'),
+	('A0000000-0000-4000-8000-000000000002', N'KNIHA-02', N'Kniha o dřevě', NULL, 12, NULL, '2024-03-01T10:00:00'),
 	('A0000000-0000-4000-8000-000000000003', N'REGAL-03', N'Regál', NULL, 21, NULL, '2024-03-01T10:00:00')
 INSERT INTO S5_ArtiklObchod (Artikl_ID, Obchod_ID, Cena) VALUES
-	('A0000000-0000-4000-8000-000000000001', '" + MoneyS5Designer.Shop + @"', 12500),
-	('A0000000-0000-4000-8000-000000000002', '" + MoneyS5Designer.Shop + @"', 1990),
+	('A0000000-0000-4000-8000-000000000001', '" + MoneyS5Designer.Shop + @"', 12100),
+	('A0000000-0000-4000-8000-000000000002', '" + MoneyS5Designer.Shop + @"', 448),
 	('A0000000-0000-4000-8000-000000000003', 'E5E5E5E5-0000-4000-8000-000000000002', 3000)");
 
 			string output = MoneyS5Designer.RunHost("import chbProducts");
 
-			// the e-shop's two articles (not the other e-shop's) are the shop's products now, under their codes
-			using (SqlConnection connection = new SqlConnection(MoneyS5Designer.ConnectionString(MoneyS5Designer.DatabaseName)))
-			using (SqlCommand command = new SqlCommand("SELECT PB.strCatalogueNumber FROM Product P JOIN ProductBase PB ON PB.intIDProductBase = P.intIDProductBase WHERE PB.strCatalogueNumber IN (N'STUL-01', N'ZIDLE-02', N'REGAL-03') ORDER BY 1", connection))
-			{
-				connection.Open();
-				using (SqlDataReader reader = command.ExecuteReader())
-				{
-					string codes = string.Empty;
-					while (reader.Read())
-						codes += reader.GetString(0) + " ";
-					Assert.True(codes == "STUL-01 ZIDLE-02 ", output + " " + codes);
-				}
-			}
+			// the e-shop's two articles (not the other e-shop's) are the shop's products now, under their codes, with the
+			// e-shop's prices (with VAT in Money S5) as end prices and the book at the reduced rate
+			Assert.True(Products("STUL-01", "KNIHA-02", "REGAL-03") == "KNIHA-02 REDUCED 400.00 448.00\nSTUL-01 VATRATE_STANDARD 10000.00 12100.00\n", output + " " + Products("STUL-01", "KNIHA-02", "REGAL-03"));
+		}
+
+		[Fact]
+		public void AnotherRunInTheSameDesignerAfterAnImport_RunsAndEachRunsLogIsWritten()
+		{
+			Store(true);
+			AnswerConversionNotUsed(Open());
+			designer.Manager.DisposeModuleInstances();
+
+			string output = MoneyS5Designer.RunHost("import chbProducts import chbProducts");
+
+			// both runs end with success, and each run's folder holds its protocol (the module's log page files the folders
+			// under their month)
+			string[] lines = output.Split('\n');
+			Assert.True(lines.Count(l => l.StartsWith("result=SUCCESS")) == 2, output);
+			string[] logs = lines.Where(l => l.StartsWith("log=")).Select(l => l.Substring(4).Trim().Replace('\\', '/')).ToArray();
+			Assert.True(logs.Length == 2, output);
+			string[] protocols = System.IO.Directory.GetFiles(System.IO.Path.GetDirectoryName(logs[0]), "LogProtocol.xml", System.IO.SearchOption.AllDirectories);
+			Assert.True(logs.All(l => protocols.Any(p => System.IO.Path.GetFileName(System.IO.Path.GetDirectoryName(p)) == System.IO.Path.GetFileName(l))), output);
 		}
 
 		[Fact]

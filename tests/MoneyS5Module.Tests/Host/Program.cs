@@ -8,9 +8,10 @@ using Quaretix.InShop.Designer.Modules.MoneyS5ConnectorModule;
 namespace InShop.Tests.MoneyS5Module
 {
 	/// <summary>
-	/// MoneyS5ModuleTestHost import | export &lt;agenda check box&gt;: the Designer over the test's database (MoneyS5Designer.cs)
-	/// with the Money S5 module opened from its tree item, Import or Export pressed, on the wizard's first page only the
-	/// given agenda checked (chbProducts, chbAccounts, chbOrders) and Next pressed as the user does; prints result= (what the run page shows at its end) and dialog= lines.
+	/// MoneyS5ModuleTestHost (import | export &lt;agenda check box&gt;)...: the Designer over the test's database (MoneyS5Designer.cs)
+	/// with the Money S5 module opened from its tree item; for each job in turn, in the same Designer, Import or Export pressed,
+	/// on the wizard's first page only the given agenda checked (chbProducts, chbAccounts, chbOrders) and Next pressed as the
+	/// user does; prints result= (what the run page shows at its end), log= (its log folder) and dialog= lines.
 	/// </summary>
 	static class Program
 	{
@@ -21,7 +22,6 @@ namespace InShop.Tests.MoneyS5Module
 			{
 				MoneyS5Designer.TestDir = System.IO.Path.GetDirectoryName(System.IO.Path.GetDirectoryName(Application.ExecutablePath));
 				MoneyS5Designer.Hosted = true;
-				bool import = args[0] == "import";
 				MoneyS5Designer designer = new MoneyS5Designer();
 				IDesignerModule module = designer.Manager.GetModuleInfo(MoneyS5Designer.ModuleID).ModuleInstance;
 				TreeItems tree = new TreeItems();
@@ -30,45 +30,51 @@ namespace InShop.Tests.MoneyS5Module
 				Control control = module.ClientInstance;
 				Application.DoEvents();
 
-				bool started = false;
-				Timer user = new Timer();
-				user.Interval = 200;
-				user.Tick += delegate
+				for (int job = 0; job + 1 < args.Length; job += 2)
 				{
-					foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToArray())
+					string agenda = args[job + 1];
+					bool started = false;
+					Timer user = new Timer();
+					user.Interval = 200;
+					user.Tick += delegate
 					{
-						ExchangeWizard wizard = form as ExchangeWizard;
-						if (wizard == null)
+						foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToArray())
 						{
-							Console.WriteLine("dialog=" + form.Text + " " + string.Join(" ", form.Controls.Cast<Control>().Select(c => c.Text)));
-							form.DialogResult = DialogResult.No;
-						}
-						else if (!started)
-						{
-							foreach (string name in new[] { "chbProducts", "chbAccounts", "chbOrders", "chbOnlyChanges" })
-								foreach (CheckBox box in wizard.Controls.Find(name, true))
-									box.Checked = name == args[1];
-							started = true;
-							wizard.btnNext.PerformClick();
-						}
-						else
-						{
-							Control result = wizard.Controls.Find("lblResult", true).FirstOrDefault();
-							if (result != null && wizard.CurrentPage.CanClose)
+							ExchangeWizard wizard = form as ExchangeWizard;
+							if (wizard == null)
 							{
-								Console.WriteLine("result=" + result.Text.Replace(Environment.NewLine, " | "));
-								wizard.DialogResult = DialogResult.OK;
+								Console.WriteLine("dialog=" + form.Text + " " + string.Join(" ", form.Controls.Cast<Control>().Select(c => c.Text)));
+								form.DialogResult = DialogResult.No;
+							}
+							else if (!started)
+							{
+								foreach (string name in new[] { "chbProducts", "chbAccounts", "chbOrders", "chbOnlyChanges" })
+									foreach (CheckBox box in wizard.Controls.Find(name, true))
+										box.Checked = name == agenda;
+								started = true;
+								wizard.btnNext.PerformClick();
+							}
+							else
+							{
+								Control result = wizard.Controls.Find("lblResult", true).FirstOrDefault();
+								if (result != null && wizard.CurrentPage.CanClose)
+								{
+									Console.WriteLine("result=" + result.Text.Replace(Environment.NewLine, " | "));
+									foreach (ViewRunning page in wizard.Controls.Find("ViewRunning", true).OfType<ViewRunning>())
+										Console.WriteLine("log=" + page.LogFolder);
+									wizard.DialogResult = DialogResult.OK;
+								}
 							}
 						}
-					}
-				};
-				user.Start();
-				ToolStripItem button = control.Controls.Find("toolStrip1", true).Cast<ToolStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>())
-					.Single(i => i.Name == (import ? "tsbImport" : "tsbExport"));
-				Console.WriteLine("enabled=" + button.Enabled);
-				if (button.Enabled)
-					button.PerformClick();
-				user.Dispose();
+					};
+					user.Start();
+					ToolStripItem button = control.Controls.Find("toolStrip1", true).Cast<ToolStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>())
+						.Single(i => i.Name == (args[job] == "import" ? "tsbImport" : "tsbExport"));
+					Console.WriteLine("enabled=" + button.Enabled);
+					if (button.Enabled)
+						button.PerformClick();
+					user.Dispose();
+				}
 				designer.Dispose();
 				return 0;
 			}
