@@ -1,6 +1,7 @@
 <?xml version="1.0" encoding="utf-8"?>
 <!-- Hlavička objednávky obchodu (záznam ORDER exportu objednávek s vlastnostmi objednávky) do procedury
-     S5JET_SCS5_ImportObjednavky. Adresa je fakturační, bez ní dodací; doprava a platba se párují jen u objednávky, která je má. -->
+     S5JET_SCS5_ImportObjednavky. Adresa je fakturační, bez ní dodací; doprava a platba se párují jen u objednávky, jejíž platbu mapování
+     plateb modulu zná (platba objednávky z obchodu nese vlastní ID, ne kód platby). -->
 <xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform" xmlns:ext="xslExtension" exclude-result-prefixes="ext">
   <xsl:output method="xml" encoding="utf-8" indent="no" />
   <xsl:template match="ORDER">
@@ -23,7 +24,7 @@
         <Column Name="Email" Value="{$a/EMAIL}" />
         <Column Name="DopravaPlatba">
           <xsl:attribute name="Value">
-            <xsl:if test="string(substring-after(DELIVERYTEXTCODE, '##$#')) and string(PAYMENTTEXTCODE)"><xsl:value-of select="ext:TranslateDeliveryPayment(substring-after(DELIVERYTEXTCODE, '##$#'), string(PAYMENTTEXTCODE))" /></xsl:if>
+            <xsl:if test="string(substring-after(DELIVERYTEXTCODE, '##$#')) and ext:CanTranslateInShopPaymentType(string(PAYMENTTEXTCODE))"><xsl:value-of select="ext:TranslateDeliveryPayment(substring-after(DELIVERYTEXTCODE, '##$#'), string(PAYMENTTEXTCODE))" /></xsl:if>
           </xsl:attribute>
         </Column>
         <Column Name="Poznamka" Value="{COMMENT}" />

@@ -283,8 +283,21 @@ INSERT INTO S5_ArtiklObchod (Artikl_ID, Obchod_ID, Cena) VALUES
 			Assert.True(logs.All(l => protocols.Any(p => System.IO.Path.GetFileName(System.IO.Path.GetDirectoryName(p)) == System.IO.Path.GetFileName(l))), output);
 		}
 
+		/// <summary>The Money S5 ID of the shop's account of the user name: its external ID in Money S5's form.</summary>
+		static string MoneyID(string userName)
+		{
+			using (SqlConnection connection = new SqlConnection(MoneyS5Designer.ConnectionString(MoneyS5Designer.DatabaseName)))
+			using (SqlCommand command = new SqlCommand("SELECT I.[strExternalID] FROM [Account] A JOIN [ISObject] I ON I.[intIDISObject] = A.[intIDISObject] WHERE A.[strUsername] = @name", connection))
+			{
+				command.Parameters.AddWithValue("@name", userName);
+				connection.Open();
+				string id = ((string)command.ExecuteScalar()).ToUpperInvariant();
+				return new Guid(id).ToString().ToUpperInvariant();
+			}
+		}
+
 		[Fact]
-		public void CustomerExportRunFromTheModule_StoresTheShopsCustomerInMoneyS5()
+		public void CustomerExportRunFromTheModule_StoresTheShopsCustomersInMoneyS5()
 		{
 			Store(true);
 			AnswerConversionNotUsed(Open());
@@ -292,13 +305,18 @@ INSERT INTO S5_ArtiklObchod (Artikl_ID, Obchod_ID, Cena) VALUES
 
 			string output = MoneyS5Designer.RunHost("export chbAccounts");
 
-			// the shop's customer with its firm and contact address, through Money S5's import procedure, in the e-shop's customers
+			// the shop's two customers, each under its own ID, with the firm or the name and the contact address, through Money
+			// S5's import procedure, in the e-shop's customers
 			using (SqlConnection connection = new SqlConnection(MoneyS5Designer.ConnectionString(MoneyS5Designer.MoneyS5Database)))
-			using (SqlCommand command = new SqlCommand("SELECT Ulice + N', ' + Misto FROM S5JET_SCS5_ViewZakaznici WHERE GUIeShop = @shop AND Nazev = N'Zahradnictví Malá s.r.o.' AND ICO = N'12345678'", connection))
+			using (SqlCommand command = new SqlCommand("SELECT UPPER(CAST(ID AS nvarchar(40))) + N' ' + Nazev + N' ' + ISNULL(NULLIF(ICO, N''), N'-') + N', ' + Ulice + N', ' + Misto FROM S5JET_SCS5_ViewZakaznici WHERE GUIeShop = @shop AND Email LIKE N'%example.com' ORDER BY Nazev", connection))
 			{
 				command.Parameters.AddWithValue("@shop", MoneyS5Designer.Shop);
 				connection.Open();
-				Assert.True("Polní 3, Brno" == (string)command.ExecuteScalar(), output);
+				string customers = string.Empty;
+				using (SqlDataReader reader = command.ExecuteReader())
+					while (reader.Read())
+						customers += reader.GetString(0) + "\n";
+				Assert.True(MoneyID("novak") + " Jan Novák -, Zahradní 12, Praha\n" + MoneyID("firma") + " Zahradnictví Malá s.r.o. 12345678, Polní 3, Brno\n" == customers, output + customers);
 			}
 		}
 
@@ -308,9 +326,8 @@ INSERT INTO S5_ArtiklObchod (Artikl_ID, Obchod_ID, Cena) VALUES
 			Store(true);
 			AnswerConversionNotUsed(Open());
 			designer.Manager.DisposeModuleInstances();
-			// the shop's first order, placed by its customer novak, who has an external ID of the shop's form
-			MoneyS5Designer.Run(MoneyS5Designer.DatabaseName, @"UPDATE [Order] SET [intIDOrderingAccount] = (SELECT [intIDAccount] FROM [Account] WHERE [strUsername] = N'novak')
-UPDATE [ISObject] SET [strExternalID] = N'0a000000000040008000000000000001' WHERE [intIDISObject] = (SELECT [intIDISObject] FROM [Account] WHERE [strUsername] = N'novak')");
+			// the shop's first order, placed by its customer novak
+			MoneyS5Designer.Run(MoneyS5Designer.DatabaseName, @"UPDATE [Order] SET [intIDOrderingAccount] = (SELECT [intIDAccount] FROM [Account] WHERE [strUsername] = N'novak')");
 			// its item, the shop's garden shears, is an article of Money S5's
 			MoneyS5Designer.Run(MoneyS5Designer.MoneyS5Database, @"IF NOT EXISTS (SELECT ID FROM S5_Artikl WHERE Kod = N'NUZ-01')
 INSERT INTO S5_Artikl (ID, Kod, Nazev, SazbaDPH, Zmeneno) VALUES ('A0000000-0000-4000-8000-000000000011', N'NUZ-01', N'Zahradní nůžky', 21, '2024-03-01T10:00:00')");
@@ -323,7 +340,7 @@ INSERT INTO S5_Artikl (ID, Kod, Nazev, SazbaDPH, Zmeneno) VALUES ('A0000000-0000
 			{
 				command.Parameters.AddWithValue("@shop", MoneyS5Designer.Shop);
 				connection.Open();
-				Assert.True("0D0E0000-0000-4000-8000-000000000001 0A000000-0000-4000-8000-000000000001 Jan Novák, Praha" == Convert.ToString(command.ExecuteScalar()), output);
+				Assert.True("0D0E0000-0000-4000-8000-000000000001 " + MoneyID("novak") + " Jan Novák, Praha" == Convert.ToString(command.ExecuteScalar()), output);
 				command.CommandText = "SELECT P.Nazev + N' ' + CAST(CAST(P.Mnozstvi AS int) AS nvarchar(10)) FROM S5_ObjednavkaPrijataPolozka P JOIN S5_ObjednavkaPrijata O ON O.ID = P.Objednavka_ID WHERE O.Obchod_ID = @shop AND O.CisloObjednavky = N'00001'";
 				Assert.True("Zahradní nůžky 1" == Convert.ToString(command.ExecuteScalar()), output);
 			}
