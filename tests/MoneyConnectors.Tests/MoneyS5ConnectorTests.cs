@@ -99,11 +99,13 @@ namespace InShop.Tests.MoneyConnectors
 			XmlNode table = products.Single(p => p.SelectSingleNode("CATALOGUENUMBER").InnerText == "ST-1");
 			Assert.Equal("a0000000000040008000000000000001", table.Attributes["UniqueID"].Value);
 			Assert.Equal("Stůl dubový", table.SelectSingleNode("NAME").InnerText);
-			// the e-shop keeps prices with VAT
-			Assert.Equal("1000", table.SelectSingleNode("PRICE").InnerText);
-			Assert.Equal("1210", table.SelectSingleNode("PRICEWITHVAT").InnerText);
+			// the e-shop keeps prices with VAT; the rates through the VAT mapping
+			Assert.Equal("1000", table.SelectSingleNode("ENDPRICEVALUE").InnerText);
+			Assert.Equal("1210", table.SelectSingleNode("ENDPRICEVALUEWITHVAT").InnerText);
 			Assert.Equal("5", table.SelectSingleNode("DELIVERYTIME").InnerText);
-			Assert.Equal("100", products.Single(p => p.SelectSingleNode("CATALOGUENUMBER").InnerText == "ZI-2").SelectSingleNode("PRICE").InnerText);
+			XmlNode chair = products.Single(p => p.SelectSingleNode("CATALOGUENUMBER").InnerText == "ZI-2");
+			Assert.Equal("100", chair.SelectSingleNode("ENDPRICEVALUE").InnerText);
+			Assert.Equal("REDUCED", chair.SelectSingleNode("VATRATE/@UniqueID").Value);
 
 			XmlNode customer = Read(connector, "CUSTOMER.xml", out root).Single();
 			Assert.Equal("f0000000000040008000000000000001", customer.Attributes["UniqueID"].Value);

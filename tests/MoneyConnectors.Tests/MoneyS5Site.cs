@@ -110,6 +110,9 @@ namespace InShop.Tests.MoneyConnectors
 			setuper.PaymentTypesMapping.Add(new Mapping { InShopCode = "COD", ExternalCode = "b0b0b0b0-0000-4000-8000-000000000001" });
 			setuper.PaymentTypesMapping.Add(new Mapping { InShopCode = "TRANSFER", ExternalCode = "b0b0b0b0-0000-4000-8000-000000000002" });
 			setuper.DeliveryMethodsMapping.Add(new Mapping { InShopCode = "PPL", ExternalCode = "d0d0d0d0-0000-4000-8000-000000000001" });
+			// the shop's VAT rates paired with Money S5's
+			setuper.RateTypesMapping.Add(new Mapping { InShopCode = "VATRATE_STANDARD", ExternalCode = "21" });
+			setuper.RateTypesMapping.Add(new Mapping { InShopCode = "REDUCED", ExternalCode = "12" });
 			setuper.Save();
 			return setuper;
 		}
