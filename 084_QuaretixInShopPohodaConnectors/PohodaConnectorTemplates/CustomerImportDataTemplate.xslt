@@ -1,6 +1,6 @@
 <?xml version="1.0" encoding="utf-8"?>
 <!-- Adresář Pohody jako zákazníci InShopu (Customer.xml). Adresa jde do kontaktní, nebo fakturační
-     adresy podle nastavení AddressFromTo. -->
+     adresy subjektu zákazníka podle nastavení AddressFromTo. -->
 <xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform" xmlns:ext="xslExtension"
   xmlns:rsp="http://www.stormware.cz/schema/version_2/response.xsd"
   xmlns:lAdb="http://www.stormware.cz/schema/version_2/list_addBook.xsd"
@@ -9,23 +9,22 @@
   exclude-result-prefixes="ext rsp lAdb adb typ">
   <xsl:output method="xml" indent="yes" />
   <xsl:template match="/">
-    <CUSTOMERLIST Mode="{ext:GetModeAsXmlModeValue()}">
+    <DATA Mode="{ext:GetModeAsXmlModeValue()}">
       <xsl:apply-templates select="rsp:responsePack/rsp:responsePackItem/lAdb:listAddressBook/lAdb:addressbook/adb:addressbookHeader" />
-    </CUSTOMERLIST>
+    </DATA>
   </xsl:template>
   <xsl:template match="adb:addressbookHeader">
     <xsl:variable name="address" select="adb:identity/typ:address" />
     <xsl:variable name="name" select="normalize-space($address/typ:name)" />
-    <CUSTOMER ID="{ext:TranslateExternalID(string(adb:id))}" EXTERNALID="{adb:id}">
+    <CUSTOMER UniqueID="{ext:TranslateExternalID(string(adb:id))}">
       <USERNAME><xsl:value-of select="ext:GenerateUserName(string(adb:id), string(adb:email))" /></USERNAME>
-      <EMAIL><xsl:value-of select="adb:email" /></EMAIL>
       <xsl:variable name="addressElement">
         <xsl:choose>
-          <xsl:when test="ext:IsAddressInvoiceAddress()">INVOICEADDRESS</xsl:when>
-          <xsl:otherwise>CONTACTADDRESS</xsl:otherwise>
+          <xsl:when test="ext:IsAddressInvoiceAddress()">INVOICEADDRESSOBJECT</xsl:when>
+          <xsl:otherwise>CONTACTADDRESSOBJECT</xsl:otherwise>
         </xsl:choose>
       </xsl:variable>
-      <xsl:element name="{$addressElement}">
+      <SUBJECTOBJECT><xsl:element name="{$addressElement}">
         <FIRMNAME><xsl:value-of select="$address/typ:company" /></FIRMNAME>
         <xsl:if test="contains($name, ' ')">
           <FIRSTNAME><xsl:value-of select="substring-before($name, ' ')" /></FIRSTNAME>
@@ -35,12 +34,12 @@
         <STREETNO><xsl:value-of select="ext:GetStreetNumber(string($address/typ:street))" /></STREETNO>
         <CITY><xsl:value-of select="$address/typ:city" /></CITY>
         <ZIPCODE><xsl:value-of select="$address/typ:zip" /></ZIPCODE>
-        <ICO><xsl:value-of select="$address/typ:ico" /></ICO>
-        <DIC><xsl:value-of select="$address/typ:dic" /></DIC>
+        <COMPANYID><xsl:value-of select="$address/typ:ico" /></COMPANYID>
+        <TAXID><xsl:value-of select="$address/typ:dic" /></TAXID>
         <EMAIL><xsl:value-of select="adb:email" /></EMAIL>
         <PHONE><xsl:value-of select="adb:phone" /></PHONE>
         <CELLPHONE><xsl:value-of select="adb:mobil" /></CELLPHONE>
-      </xsl:element>
+      </xsl:element></SUBJECTOBJECT>
     </CUSTOMER>
   </xsl:template>
 </xsl:stylesheet>

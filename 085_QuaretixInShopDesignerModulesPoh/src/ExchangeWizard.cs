@@ -69,14 +69,18 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule
 			{
 				case WizardMode.Both:
 					Text = InstanceInfo.Infrastructure.LanguageManager.GetString(4389);
+					AddWizardPage(new SettingForExport());
+					AddWizardPage(new SettingForImport());
 					AddWizardPage(new ViewRunning(false));
 					break;
 				case WizardMode.Import:
 					Text = InstanceInfo.Infrastructure.LanguageManager.GetString(4390);
+					AddWizardPage(new SettingForImport());
 					AddWizardPage(new ViewRunning(true));
 					break;
 				case WizardMode.Export:
 					Text = InstanceInfo.Infrastructure.LanguageManager.GetString(4391);
+					AddWizardPage(new SettingForExport());
 					AddWizardPage(new ViewRunning(false));
 					break;
 				default:

@@ -231,10 +231,10 @@ namespace InShop.Tests.PohodaConnectors
 
 			Assert.Null(run.Failed);
 			XElement customer = Imported("Customer.xml").Root.Elements("CUSTOMER").Single();
-			Assert.Equal("1", (string)customer.Attribute("EXTERNALID"));
+			Assert.Equal(relations.GetRecordByExternalID("1", "Customers").InShopID, (string)customer.Attribute("UniqueID"));
 			Assert.Equal("svoboda@kancelarplus.cz.1", (string)customer.Element("USERNAME"));
-			Assert.Null(customer.Element("CONTACTADDRESS"));
-			XElement address = customer.Element("INVOICEADDRESS");
+			Assert.Null(customer.Element("SUBJECTOBJECT").Element("CONTACTADDRESSOBJECT"));
+			XElement address = customer.Element("SUBJECTOBJECT").Element("INVOICEADDRESSOBJECT");
 			Assert.Equal("Kancelář Plus a.s.", (string)address.Element("FIRMNAME"));
 			Assert.Equal("Petr", (string)address.Element("FIRSTNAME"));
 			Assert.Equal("Svoboda", (string)address.Element("SURNAME"));
@@ -330,9 +330,10 @@ namespace InShop.Tests.PohodaConnectors
 			Run run = Execute(connector, true);
 
 			Assert.Null(run.Failed);
+			// the order is not settled yet: its state stays as the shop has it
 			XElement state = Imported("OrderState.xml").Root.Elements("ORDER").Single();
-			Assert.Equal("o-1", (string)state.Attribute("ID"));
-			Assert.Equal("false", (string)state.Element("EXECUTED"));
+			Assert.Equal("o-1", (string)state.Attribute("UniqueID"));
+			Assert.Null(state.Element("ORDERSTATE"));
 			Assert.Equal("2024", (string)Imported("Order.xml").Root.Element("ORDER").Element("NUMBER"));
 			XElement[] items = Imported("OrderedProduct.xml").Root.Elements("ORDEREDPRODUCT").ToArray();
 			Assert.All(items, i => Assert.Equal("o-1", (string)i.Attribute("ORDERID")));

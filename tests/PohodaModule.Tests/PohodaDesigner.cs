@@ -22,8 +22,8 @@ using Xunit;
 namespace InShop.Tests.PohodaModule
 {
 	/// <summary>
-	/// The shop database made once from the build's UpgradeDB folder on the SQL Server stand-in (the installer's
-	/// steps), and the Pohoda connector module copied into the test's Modules folder.
+	/// The shop database made once from the build's UpgradeDB folder on the SQL Server stand-in (the first-run Wizard's
+	/// installdb.sql, then the first login's install), and the Pohoda connector module copied into the test's Modules folder.
 	/// </summary>
 	public class ShopDatabase
 	{
@@ -75,22 +75,18 @@ namespace InShop.Tests.PohodaModule
 				}
 			}
 
-			using (DBEngine db = new DBEngine(ConnectionString(DatabaseName)))
-			{
-				db.BeginTransaction();
-				foreach (string script in new string[] { "objectsdb.sql", "fulltextdb.sql" })
-					foreach (string batch in Batches(Path.Combine(upgradeDB, script)))
-						db.ExecuteNonQuery(CommandType.Text, batch);
-				foreach (string[] data in new string[][] { new[] { "spInstallISObjectType", "isobjecttype.xml" }, new[] { "spInstallGlobalRestrictions", "GlobalRestrictions.xml" },
-					new[] { "spInstallPriceCalculationLevel", "PriceCalculationLevel.xml" }, new[] { "spInstallDiscountType", "DiscountType.xml" } })
-				{
-					XmlDocument doc = new XmlDocument();
-					doc.Load(Path.Combine(upgradeDB, data[1]));
-					db.ExecuteNonQuery(CommandType.StoredProcedure, data[0], new SqlParameter("@xmltext", doc.OuterXml));
-				}
-				db.ExecuteNonQuery(CommandType.StoredProcedure, "spInsertBasicAppData");
-				db.CommitTransaction();
-			}
+			// the first login's install (InshopInstaller.RunInstall: objects, start data, the shop's modules)
+			ConfigManager config = new ConfigManager();
+			config.LoadConfig(Path.Combine(OutDir, "Config", "config.xml"));
+			config.WriteValue("Shop.Directories", "UpgradeDB", upgradeDB);
+			config.WriteValue("Shop.Directories", "Bin", Path.Combine(OutDir, "bin"));
+			config.WriteValue("Shop.Directories.BusinessCore", "Config", Path.Combine(OutDir, "bin", "config"));
+			config.WriteValue("Shop.Exchange.Config", "ConfigFile", Path.Combine(OutDir, "bin", "config", "exchange_cfg.xml"));
+			config.WriteValue("Shop.DatabaseLayer.ConnectionString.0", "SQLSERVER", Server);
+			config.WriteValue("Shop.DatabaseLayer.ConnectionString.0", "DATABASENAME", DatabaseName);
+			string configPath = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), DatabaseName, "install")).FullName, "config.xml");
+			config.SaveConfig(configPath);
+			new Quaretix.InShop.DataExchange.InshopInstaller(configPath, "0", "admin", "demo").RunInstall("admin", "demo", 1, 0, 0);
 		}
 
 		/// <summary>The GO-separated batches of a script, as the installer splits them.</summary>

@@ -71,6 +71,7 @@ namespace InShop.Tests.PohodaModule
 				s.ProductImportRequestType = Quaretix.InShop.PohodaConnectors.ProductImportRequestTypes.PLU;
 				s.ProductImportRequestValue = "1";
 				s.DataFile = Unit + ".mdb";
+				s.AddressFromTo = Quaretix.InShop.PohodaConnectors.CustomerImportExportAddressFromTo.ContactAddress;
 			});
 		}
 
@@ -196,11 +197,21 @@ namespace InShop.Tests.PohodaModule
 			}
 		}
 
-		/// <summary>Runs the exchange a toolbar button starts in its wizard to the end; the result the run page shows.</summary>
-		static string Run(UserControl control, string button)
+		/// <summary>
+		/// Runs the exchange a toolbar button starts in its wizard to the end: on the wizard's choice page the user ticks
+		/// what to move and presses "Další"; the result the run page shows.
+		/// </summary>
+		static string Run(UserControl control, string button, string choice)
 		{
 			return Answer<Quaretix.InShop.Designer.Modules.WizardModule.DefaultWizard>(() => Tool(control, button).PerformClick(), w =>
 			{
+				Control page = (Control)w.CurrentPage;
+				if (page.GetType().Name.StartsWith("SettingFor"))
+				{
+					Find<CheckBox>(page, choice).Checked = true;
+					Find<Button>(w, "btnNext").PerformClick();
+					return null;
+				}
 				Control result = w.Controls.Find("ActionResult", true).FirstOrDefault();
 				if (result == null || !result.Visible)
 					return null;
@@ -212,9 +223,9 @@ namespace InShop.Tests.PohodaModule
 		/// <summary>
 		/// The test host's run (PohodaModuleTestHost, its exe folder's ..\languages the exchange's texts): the agenda
 		/// opened over the stored settings, the accounting unit read from the program first (no exchange starts without
-		/// it), and the run the toolbar button starts taken to its end.
+		/// it), and the run the toolbar button starts with the given choice taken to its end.
 		/// </summary>
-		public static string HostRun(string button, string program)
+		public static string HostRun(string button, string choice)
 		{
 			using (Designer designer = new Designer())
 			{
@@ -226,14 +237,14 @@ namespace InShop.Tests.PohodaModule
 					f.Close();
 					return "";
 				});
-				return Run(control, button);
+				return Run(control, button, choice);
 			}
 		}
 
-		/// <summary>The run of a toolbar button in the test host over this test's program; what the host printed.</summary>
-		string Host(string button)
+		/// <summary>The run of a toolbar button with the choice ticked in its wizard in the test host; what the host printed.</summary>
+		static string Host(string button, string choice)
 		{
-			ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(ShopDatabase.TestDir, "bin", "PohodaModuleTestHost.exe") + "\" " + button + " \"" + program + "\"");
+			ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(ShopDatabase.TestDir, "bin", "PohodaModuleTestHost.exe") + "\" " + button + " " + choice);
 			start.UseShellExecute = false;
 			start.RedirectStandardOutput = true;
 			start.EnvironmentVariables["MONO_IOMAP"] = "all";
@@ -260,12 +271,11 @@ namespace InShop.Tests.PohodaModule
 				Installed(designer);
 				Store(designer, s =>
 				{
-					s.ImportProducts = true;
 					s.Level = "root";
 					s.VatRateMapping = new System.Collections.Generic.List<string> { ((Quaretix.InShop.BusinessLayer.ISObjectBase)designer.Infrastructure.BusinessCore.GetVatRates()[0]).UniqueID + "@high" };
 				});
 			}
-			string output = Host("tsbImport");
+			string output = Host("tsbImport", "chbProducts");
 			// the stock item with its count and the internet flag as the shop's product
 			Assert.True(1 == Convert.ToInt32(Scalar("SELECT COUNT(*) FROM [Product] P INNER JOIN [ProductBase] B ON B.[intIDProductBase] = P.[intIDProductBase] "
 				+ "WHERE B.[strCatalogueNumber] = N'STUL-01' AND P.[numAmountInStore] = 5 AND P.[bitHidden] = 0")), output);
@@ -275,32 +285,119 @@ namespace InShop.Tests.PohodaModule
 		}
 
 		[Fact]
-		public void OrderExportRunHandsTheShopsOrderToTheProgram()
+		public void CustomerImportRunBringsTheProgramsAddressBookIntoTheShopsCustomers()
 		{
-			// the first order of a new shop, placed by a customer in the accounting unit's year, paid by the shop's bank transfer
-			// (mapped to the program's payment type)
-			Scalar("EXEC [spInsertOrderSeed]; UPDATE [ISObject] SET [strExternalID] = N'PREVOD' WHERE [intIDISObjectType] = 26; "
+			using (Designer designer = new Designer())
+				Installed(designer);
+			string output = Host("tsbImport", "chbAccounts");
+			// the address book entry is a customer of the shop now, with its address
+			Assert.True(1 == Convert.ToInt32(Scalar("SELECT COUNT(*) FROM [Account] A INNER JOIN [Subject] S ON S.[intIDSubject] = A.[intIDSubject] "
+				+ "INNER JOIN [Address] AD ON AD.[intIDAddress] = S.[intIDContactAddress] WHERE AD.[strFirmName] = N'Kancelář Plus a.s.' "
+				+ "AND AD.[strSurname] = N'Svoboda' AND AD.[strCity] = N'Brno' AND AD.[strStreet] = N'Masarykova' AND AD.[strStreetNo] = N'25'")), output);
+			Assert.StartsWith("result=ES: SUCCESS", output);
+		}
+
+		[Fact]
+		public void WrongPasswordIsRefusedByTheProgram()
+		{
+			using (Designer designer = new Designer())
+			{
+				Installed(designer);
+				Store(designer, s => s.Password = "spatne");
+			}
+			int customers = Convert.ToInt32(Scalar("SELECT COUNT(*) FROM [Account]"));
+			string output = Host("tsbImport", "chbAccounts");
+			// no accounting unit is read and nothing moves
+			Assert.True(customers == Convert.ToInt32(Scalar("SELECT COUNT(*) FROM [Account]")), output);
+			Assert.DoesNotContain("SUCCESS", output);
+		}
+
+		[Fact]
+		public void CustomerExportRunHandsTheShopsCustomerToTheProgram()
+		{
+			using (Designer designer = new Designer())
+			{
+				// a customer registered in the shop, as the customers' agenda (002) makes one
+				Quaretix.InShop.BusinessLayer.Account account = designer.Infrastructure.BusinessCore.CreateAccount();
+				account.AccountRole = designer.Infrastructure.BusinessCore.GetRole(Quaretix.InShop.BusinessLayer.EnumRole.CUSTOMER);
+				account.RegistrationDate = DateTime.Now;
+				account.Username = "dvorak";
+				account.Password = "heslo";
+				Quaretix.InShop.BusinessLayer.Address address = account.CreateNewSubject().CreateNewContactAddress();
+				address.FirstName = "Tomáš";
+				address.Surname = "Dvořák";
+				address.Street = "Hlavní";
+				address.StreetNo = "7";
+				address.City = "Olomouc";
+				account.Save();
+				Installed(designer);
+			}
+			string output = Host("tsbExport", "chbAccounts");
+			// the program's address book holds the shop's customer with his address
+			XmlDocument agenda = new XmlDocument();
+			agenda.Load(Path.Combine(program, "Data", Unit + ".xml"));
+			Assert.True(agenda.SelectNodes("//*[local-name()='addressbookHeader'][.//*[local-name()='name']='Tomáš Dvořák']"
+				+ "[.//*[local-name()='city']='Olomouc'][.//*[local-name()='street']='Hlavní 7']").Count == 1, output);
+		}
+
+		/// <summary>
+		/// The first order of a new shop, placed by a customer in the accounting unit's year, paid by the shop's bank
+		/// transfer (its payment method and VAT rate mapped to the program's); the agenda over the program.
+		/// </summary>
+		void ShopsOrder()
+		{
+			Scalar("UPDATE [ISObject] SET [strExternalID] = N'PREVOD' WHERE [intIDISObjectType] = 26; "
 				+ "UPDATE [Order] SET [datCreatedOn] = '2024-05-02T10:15:00', [intIDOrderingAccount] = (SELECT [intIDAccount] FROM [Account] WHERE [strUsername] = N'admin')");
 			using (Designer designer = new Designer())
 			{
-				// the shop's payment method the order's payment stands for
-				Quaretix.InShop.BusinessLayer.PaymentMethod payment = designer.Infrastructure.BusinessCore.CreatePaymentMethod();
-				payment.ISObject.ExternalID = "PREVOD";
-				payment.Save();
-				payment.AddLanguageAttrs(designer.Infrastructure.BusinessCore.ActiveLanguage).Name = "Převodem";
-				payment.Save();
+				if (0 == Convert.ToInt32(Scalar("SELECT COUNT(*) FROM [ISObject] WHERE [strExternalID] = N'PREVOD' AND [intIDISObjectType] = 15")))
+				{
+					Quaretix.InShop.BusinessLayer.PaymentMethod payment = designer.Infrastructure.BusinessCore.CreatePaymentMethod();
+					payment.ISObject.ExternalID = "PREVOD";
+					payment.Save();
+					payment.AddLanguageAttrs(designer.Infrastructure.BusinessCore.ActiveLanguage).Name = "Převodem";
+					payment.Save();
+				}
 				Installed(designer);
 				Store(designer, s =>
 				{
-					s.ExportOrders = true;
 					s.PaymentsMapping = new System.Collections.Generic.List<string> { "PREVOD@Příkazem" };
+					s.VatRateMapping = new System.Collections.Generic.List<string> { "VATRATE_STANDARD@high" };
 				});
 			}
-			string output = Host("tsbExport");
-			// the program's agenda holds the shop's order as a received order
-			XmlDocument agenda = new XmlDocument();
+		}
+
+		XmlNode AgendasOrder(XmlDocument agenda)
+		{
 			agenda.Load(Path.Combine(program, "Data", Unit + ".xml"));
-			Assert.True(agenda.SelectNodes("//*[local-name()='orderHeader'][*[local-name()='numberOrder']='00001']").Count == 1, output);
+			return agenda.SelectSingleNode("//*[local-name()='orderHeader'][*[local-name()='numberOrder']='00001']");
+		}
+
+		[Fact]
+		public void OrderExportRunHandsTheShopsOrderToTheProgram()
+		{
+			ShopsOrder();
+			string output = Host("tsbExport", "chbOrders");
+			// the program's agenda holds the shop's order as a received order
+			Assert.True(AgendasOrder(new XmlDocument()) != null, output);
+			Assert.StartsWith("result=ES: SUCCESS", output);
+		}
+
+		[Fact]
+		public void OrderImportRunBringsTheProgramsSettlementOfTheShopsOrderBack()
+		{
+			ShopsOrder();
+			string output = Host("tsbExport", "chbOrders");
+			// the accountant settles the order the shop handed over
+			XmlDocument agenda = new XmlDocument();
+			XmlNode order = AgendasOrder(agenda);
+			Assert.True(order != null, output);
+			order.SelectSingleNode("*[local-name()='isExecuted']").InnerText = "true";
+			agenda.Save(Path.Combine(program, "Data", Unit + ".xml"));
+			output = Host("tsbImport", "chbOrders");
+			// the shop's order is finished
+			Assert.True(8 == Convert.ToInt32(Scalar("SELECT [intOrderState] FROM [Order] WHERE [strDocumentNumber] = N'00001'")), output);
+			Assert.StartsWith("result=ES: SUCCESS", output);
 		}
 	}
 }

@@ -4,9 +4,9 @@ using System.Windows.Forms;
 namespace InShop.Tests.PohodaModule
 {
 	/// <summary>
-	/// PohodaModuleTestHost tsbImport|tsbExport &lt;program folder&gt;: the Designer over the test's folder (its parent)
-	/// with the Pohoda agenda over the accounting program the test installed, the run of the toolbar button taken to its
-	/// end (PohodaModuleTests.HostRun); prints result= (what the run page shows) or error=.
+	/// PohodaModuleTestHost tsbImport|tsbExport chbProducts|chbAccounts|chbOrders: the Designer over the test's folder
+	/// (its parent) with the Pohoda agenda over the accounting program the test installed, the run of the toolbar button
+	/// with the choice ticked in its wizard taken to its end (PohodaModuleTests.HostRun); prints result= (what the run page shows) or error=.
 	/// </summary>
 	static class Program
 	{
