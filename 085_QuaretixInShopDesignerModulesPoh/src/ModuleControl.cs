@@ -272,8 +272,9 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule
 
 		private void btnSelectLevel_Click(object sender, EventArgs e)
 		{
-			// Only category levels can be picked. Cancelling the dialog returns null and leaves
-			// the current choice unchanged.
+			// Category levels cannot be picked (the list names the forbidden types): the levels made
+			// from Pohoda go under a department or categorization. Cancelling the dialog returns null
+			// and leaves the current choice unchanged.
 			Level level = CategorySelectorHelper.ShowDialog(new List<EnumLevelType> { EnumLevelType.CATEGORY });
 			if (level != null)
 			{

@@ -15,8 +15,9 @@ namespace InShop.Tests.PohodaModule
 	/// <summary>
 	/// The Pohoda connector agenda (085): its tree item, the connector settings it shows and saves (read by the
 	/// connector manager the exchange and the scheduled tasks use), the accounting units it reads from the
-	/// accounting program (the stand-in, installed with its PhDir.ini and one accounting unit) and a run refused
-	/// while the settings are incomplete.
+	/// accounting program (the stand-in, installed with its PhDir.ini and one accounting unit), a run refused
+	/// while the settings are incomplete, and the imports and exports its toolbar runs with what the user ticks
+	/// in the exchange wizard.
 	/// </summary>
 	[Collection("Designer")]
 	public class PohodaModuleTests : IDisposable
@@ -36,7 +37,7 @@ namespace InShop.Tests.PohodaModule
 			File.Delete(Path.Combine(DataConnectorDeployer.GetDocumentRootFolder(typeof(Quaretix.InShop.PohodaConnectors.PohodaConnector)), "ListAccountingUnit.xml"));
 		}
 
-		/// <summary>Over the program a test installed (the test host's run).</summary>
+		/// <summary>The folder of the program the test installs.</summary>
 		PohodaModuleTests(string program)
 		{
 			this.program = program;
@@ -199,7 +200,7 @@ namespace InShop.Tests.PohodaModule
 
 		/// <summary>
 		/// Runs the exchange a toolbar button starts in its wizard to the end: on the wizard's choice page the user ticks
-		/// what to move and presses "Další"; the result the run page shows.
+		/// only what to move (all of it) and presses "Další"; the result the run page shows.
 		/// </summary>
 		static string Run(UserControl control, string button, string choice)
 		{
@@ -208,7 +209,9 @@ namespace InShop.Tests.PohodaModule
 				Control page = (Control)w.CurrentPage;
 				if (page.GetType().Name.StartsWith("SettingFor"))
 				{
-					Find<CheckBox>(page, choice).Checked = true;
+					// the page shows the previous run's choice
+					foreach (CheckBox box in page.Controls.OfType<CheckBox>())
+						box.Checked = box.Name == choice;
 					Find<Button>(w, "btnNext").PerformClick();
 					return null;
 				}
