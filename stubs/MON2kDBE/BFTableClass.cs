@@ -1,19 +1,48 @@
 // Stand-in for the table class of the Money S3 data-file COM component (MON2kDBE.dll), which
 // these machines lack. Written from its callers in Quaretix.InShop.MoneyConnectors
-// (MoneyDatFileAccess and its ini/price-list subclasses): the mon2kdbe.BFTable members they call,
-// over a small text format of this stand-in's own (see DatFile).
+// (MoneyDatFileAccess and its ini/price-list subclasses): the members of the component's table
+// interface they call, over a small text format of this stand-in's own (see DatFile). Programs
+// create it by its class ID through COM: ole32.c in this folder is the CoCreateInstance that Mono's
+// COM interop calls, registered for the user's Mono programs by register.sh.
 using System;
-using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
 namespace MON2kDBE
 {
 	/// <summary>
+	/// The component's table interface (IBFTable8 of its type library): its interface ID, and the
+	/// members the connector calls in the order of their places in the interface.
+	/// </summary>
+	[ComVisible(true), Guid("68CD566F-6739-4842-9883-76F5F673850E"), InterfaceType(ComInterfaceType.InterfaceIsDual)]
+	public interface IBFTable8
+	{
+		[DispId(2)] int Open([In, Optional, MarshalAs(UnmanagedType.Struct)] object Source);
+		[DispId(3)] void Close();
+		bool EOF { [DispId(5)] get; }
+		[DispId(7)] int Top();
+		[DispId(11)] int Next();
+		[DispId(15)] int Update();
+		[IndexerName("Value")]
+		object this[[In, MarshalAs(UnmanagedType.BStr)] string Index]
+		{
+			[DispId(17)] [return: MarshalAs(UnmanagedType.Struct)] get;
+			[DispId(17)] [param: In, MarshalAs(UnmanagedType.Struct)] set;
+		}
+		[DispId(24)] void Append();
+		[DispId(28)] int LockRec();
+		[DispId(29)] int UnlockRec();
+		int ColCount { [DispId(48)] get; }
+		[SpecialName, DispId(49)] [return: MarshalAs(UnmanagedType.BStr)] string get_ColName([In] int Index);
+		[DispId(52)] int MultiSeek2([In, MarshalAs(UnmanagedType.Struct)] object Value1, [In, MarshalAs(UnmanagedType.Struct)] object Value2);
+	}
+
+	/// <summary>
 	/// One open data file: a cursor over its records, edits of the current record under a record
 	/// lock, written back to the file by Update.
 	/// </summary>
 	[ComVisible(true), Guid(ClassId), ClassInterface(ClassInterfaceType.None)]
-	public class BFTableClass : mon2kdbe.BFTable
+	public class BFTableClass : IBFTable8
 	{
 		public const string ClassId = "86BCE057-6381-4224-A0BD-25E115FBAD94";
 
@@ -34,27 +63,14 @@ namespace MON2kDBE
 		private bool _locked;
 
 		/// <summary>
-		/// Registers this class for its class ID in the runtime's class-ID table, as installing the
-		/// component registers it on Windows: Type.GetTypeFromCLSID then gives this type and
-		/// Activator.CreateInstance creates it. On Mono the table is RuntimeType's clsid_types.
+		/// What the stand-in's CoCreateInstance (ole32.c) calls for a class ID: a new table as a COM
+		/// object (its IUnknown), or zero when the class ID is not this class's.
 		/// </summary>
-		public static void Register()
+		public static IntPtr CreateInstance(string classId)
 		{
-			System.Reflection.FieldInfo field = typeof(Type).Assembly.GetType("System.RuntimeType")
-				.GetField("clsid_types", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
-			if (field == null)
-				throw new PlatformNotSupportedException("This runtime has no class-ID table to register the table class in.");
-			lock (typeof(BFTableClass))
-			{
-				Dictionary<Guid, Type> types = (Dictionary<Guid, Type>)field.GetValue(null);
-				if (types == null)
-				{
-					types = new Dictionary<Guid, Type>();
-					field.SetValue(null, types);
-				}
-				lock (types)
-					types[new Guid(ClassId)] = typeof(BFTableClass);
-			}
+			if (new Guid(classId) != new Guid(ClassId))
+				return IntPtr.Zero;
+			return Marshal.GetIUnknownForObject(new BFTableClass());
 		}
 
 		public int Open(object Source)
@@ -106,7 +122,7 @@ namespace MON2kDBE
 			return 0;
 		}
 
-		public dynamic this[string Index]
+		public object this[string Index]
 		{
 			get { return CurrentRow()[Column(Index)]; }
 			set
