@@ -282,9 +282,10 @@ namespace Quaretix.InShop.DataExchange
                 Quaretix.InShop.BusinessLayer.DataExchangeConfig.ExchConfig exchangeConfig =
                     new BusinessLayer.DataExchangeConfig.ExchConfig(_ExchCfg.Configuration.OwnerDocument, node.Name);
 
-                // OnlyInsert is reset for every item because the importer object is shared across
-                // all items.
+                // OnlyInsert and InsertDisabled are reset for every item because the importer
+                // object is shared across all items (a file's ImportType sets them).
                 importer.OnlyInsert = false;
+                importer.InsertDisabled = _Data.InsertDisabled;
 
                 string transformation = Path.Combine(_Data.LocalInDir, exchangeConfig.TransformationFile);
                 importer.Bind = exchangeConfig.Bind;

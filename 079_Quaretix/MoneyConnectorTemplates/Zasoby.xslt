@@ -11,15 +11,15 @@
           <NAME><xsl:value-of select="KmKarta/Popis" /></NAME>
           <DESCRIPTION><xsl:value-of select="KmKarta/Poznamka" /></DESCRIPTION>
           <PRICE><xsl:value-of select="PC/Cena" /></PRICE>
-          <VATRATE><xsl:value-of select="ext:TranslateExternalRateType(ext:ComputeVatRateIfNotExists(PC/SazbaDPH, PC/Cena, PC/CenaSDPH))" /></VATRATE>
-          <AMOUNTINSTOCK>
+          <VATRATE UniqueID="{ext:TranslateExternalRateType(ext:ComputeVatRateIfNotExists(PC/SazbaDPH, PC/Cena, PC/CenaSDPH))}" />
+          <AMOUNTINSTORE>
             <xsl:choose>
               <xsl:when test="ext:UseRealStateStockStage()">
                 <xsl:value-of select="ext:CalculateStockStage(StavZasoby/Zasoba, StavZasoby/Objednano, StavZasoby/Rezervace)" />
               </xsl:when>
               <xsl:otherwise><xsl:value-of select="StavZasoby/Zasoba" /></xsl:otherwise>
             </xsl:choose>
-          </AMOUNTINSTOCK>
+          </AMOUNTINSTORE>
           <xsl:if test="ext:ImportWithFiles()">
             <PICTURE><xsl:value-of select="ext:GetPicture(KmKarta/Katalog, $id)" /></PICTURE>
             <THUMBNAIL><xsl:value-of select="ext:GetThumb(KmKarta/Katalog, $id)" /></THUMBNAIL>

@@ -57,13 +57,13 @@ namespace InShop.Tests.MoneyConnectors
 			// stock GUID, then card GUID, each in the shop's form
 			Assert.Equal("11111111222233334444555555555555_0f5a1b2c3d4e4f608192a3b4c5d6e7f8", table.GetAttribute("UniqueID"));
 			Assert.Equal("Stůl dubový", table.SelectSingleNode("NAME").InnerText);
-			Assert.Equal("21", table.SelectSingleNode("VATRATE").InnerText);
-			Assert.Equal("10", table.SelectSingleNode("AMOUNTINSTOCK").InnerText);
+			Assert.Equal("VATRATE_STANDARD", ((XmlElement)table.SelectSingleNode("VATRATE")).GetAttribute("UniqueID"));
+			Assert.Equal("10", table.SelectSingleNode("AMOUNTINSTORE").InnerText);
 			// the picture came with the export and was kept under the product's ID
 			Assert.Equal(Path.Combine(config.Channels.Import.Locations.SourceFileLocation, table.GetAttribute("UniqueID") + "_V.jpg"), table.SelectSingleNode("PICTURE").InnerText);
 			Assert.True(File.Exists(table.SelectSingleNode("THUMBNAIL").InnerText));
 			// no rate in Money: computed from the prices (100 and 112)
-			Assert.Equal("12", products.SelectSingleNode("/DATA/PRODUCT[CATALOGUENUMBER='ZI-2']/VATRATE").InnerText);
+			Assert.Equal("REDUCED", ((XmlElement)products.SelectSingleNode("/DATA/PRODUCT[CATALOGUENUMBER='ZI-2']/VATRATE")).GetAttribute("UniqueID"));
 
 			XmlDocument customers = LoadXml(Path.Combine(target, "customers.xml"));
 			XmlElement company = (XmlElement)customers.SelectSingleNode("/DATA/CUSTOMER[SUBJECTOBJECT/CONTACTADDRESSOBJECT/COMPANYID='12345678']");
@@ -120,7 +120,8 @@ namespace InShop.Tests.MoneyConnectors
 
 			LogManagerEventArgs finished = MoneyS3Site.Run(connector.ExecuteExport);
 
-			Assert.Equal(States.Success, finished.CompleteState);
+			// Money refused one order and one firm
+			Assert.Equal(States.WithErrors, finished.CompleteState);
 			// Money took the files from its import folder and reported on each record
 			Assert.Empty(Directory.GetFiles(config.Channels.Export.Locations.TargetDataLocation));
 			TransferRecord[] orders = config.Channels.Export.GetExchangeEntity("ExportOrder").Transfers[0].TransferRecords["Orders"].ToArray();

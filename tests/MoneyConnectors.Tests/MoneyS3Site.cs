@@ -25,12 +25,6 @@ namespace InShop.Tests.MoneyConnectors
 		public readonly string AppPath;
 		public readonly string DataRoot;
 
-		static MoneyS3Site()
-		{
-			// Installing Money S3 registers its data-file component.
-			MON2kDBE.BFTableClass.Register();
-		}
-
 		public MoneyS3Site() : this("MoneyS3")
 		{
 		}
@@ -41,12 +35,10 @@ namespace InShop.Tests.MoneyConnectors
 			AppPath = Path.Combine(Path.Combine(Path.Combine(Dir, "Money"), "Program"), "MoneyS3.exe");
 			File.Copy(Path.Combine(BinDir, "MoneyS3.exe"), AppPath);
 			DataRoot = Path.Combine(Path.Combine(Dir, "Money"), "Data") + Path.DirectorySeparatorChar;
-			// The program's settings files are in the system code page, except the year files of the
-			// exchange agenda, which the connector reads as windows-1250.
+			// The program's settings files are in its code page, windows-1250.
 			foreach (string file in Directory.GetFiles(Path.Combine(Dir, "Money"), "*", SearchOption.AllDirectories))
 				if (Path.GetExtension(file).ToUpperInvariant() == ".INI")
-					File.WriteAllText(file, File.ReadAllText(file, Encoding.UTF8).Replace("%DIR%", Path.Combine(Dir, "Money")),
-						Path.GetFileName(file) == "ROK.INI" ? Encoding.GetEncoding("windows-1250") : Encoding.Default);
+					File.WriteAllText(file, File.ReadAllText(file, Encoding.UTF8).Replace("%DIR%", Path.Combine(Dir, "Money")), Encoding.GetEncoding("windows-1250"));
 		}
 
 		static void CopyTree(string source, string target)
@@ -94,8 +86,8 @@ namespace InShop.Tests.MoneyConnectors
 			setuper.Password = string.Empty;
 			setuper.AppPath = AppPath;
 			setuper.PreferenceWraper.ExternalHomeCurrency = "CZK";
-			setuper.RateTypesMapping.Add(new Mapping { InShopCode = "21", ExternalCode = "21" });
-			setuper.RateTypesMapping.Add(new Mapping { InShopCode = "12", ExternalCode = "12" });
+			setuper.RateTypesMapping.Add(new Mapping { InShopCode = "VATRATE_STANDARD", ExternalCode = "21" });
+			setuper.RateTypesMapping.Add(new Mapping { InShopCode = "REDUCED", ExternalCode = "12" });
 			setuper.Save();
 			return setuper;
 		}

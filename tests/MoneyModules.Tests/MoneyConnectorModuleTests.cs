@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
+using System.Xml.Linq;
 using Quaretix.InShop.BusinessLayer.BusinessConfig.Schemes;
 using Quaretix.InShop.BusinessLayer.DataExchangeConfig;
 using Quaretix.InShop.DataConnectors;
@@ -178,38 +179,94 @@ namespace InShop.Tests.MoneyModules
 		}
 
 		/// <summary>Runs the host program (the Designer and the module over the given database, the user in the exchange
-		/// wizard) for an import or export; returns the result its run page showed.</summary>
-		static string RunFromTheModule(string database, string direction)
+		/// wizard) for an import or export (see Host/Program.cs); returns the result its run page showed.</summary>
+		static string RunFromTheModule(string database, params string[] args)
 		{
-			ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(MoneyDesignerFixture.TestDir, "MoneyModuleTestHost.exe") + "\" " + direction);
+			ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(MoneyDesignerFixture.TestDir, "MoneyModuleTestHost.exe") + "\" "
+				+ string.Join(" ", args.Select(a => "\"" + a + "\"")));
 			start.UseShellExecute = false;
 			start.RedirectStandardOutput = true;
 			start.EnvironmentVariables["MONO_IOMAP"] = "all";
 			start.EnvironmentVariables["INSHOP_MONEY_DB"] = database;
 			using (Process process = Process.Start(start))
 			{
-				string output = process.StandardOutput.ReadToEnd();
-				process.WaitForExit();
-				return output.Split('\n').Select(l => l.Trim()).Where(l => l.StartsWith("result=") || l.StartsWith("error=")).Single();
+				System.Threading.Tasks.Task<string> output = process.StandardOutput.ReadToEndAsync();
+				if (!process.WaitForExit(300000))
+				{
+					process.Kill();
+					Assert.True(false, "The exchange run did not end: " + output.Result);
+				}
+				return output.Result.Split('\n').Select(l => l.Trim()).Where(l => l.StartsWith("result=") || l.StartsWith("error=")).Single();
 			}
 		}
 
-		[Fact]
-		public void ImportRunFromTheModule_BringsMoneysAddressBookIntoTheShopsCustomers()
+		static object Scalar(string database, string sql)
 		{
-			const string database = "InShopMoneyModulesImport";
-			Assert.Equal("result=SUCCESS", RunFromTheModule(database, "import"));
-
-			// the agenda's firms are the shop's customers now, under Money's GUIDs, with their contact addresses
 			using (SqlConnection connection = new SqlConnection(MoneyDesignerFixture.ConnectionString(database)))
 			{
 				connection.Open();
-				SqlCommand customer = new SqlCommand("SELECT AD.strFirstName + ' ' + AD.strSurname + ', ' + AD.strCity FROM [Account] A"
-					+ " INNER JOIN [ISObject] ISO ON ISO.intIDISObject = A.intIDISObject INNER JOIN [Subject] S ON S.intIDSubject = A.intIDSubject"
-					+ " INNER JOIN [Address] AD ON AD.intIDAddress = S.intIDContactAddress WHERE ISO.strExternalID = @id", connection);
-				customer.Parameters.AddWithValue("@id", "7c1d2e3f4a5b4c6d8e7f901a2b3c4d5e");
-				Assert.Equal("Jan Novák, Praha", customer.ExecuteScalar());
+				return new SqlCommand(sql, connection).ExecuteScalar();
 			}
+		}
+
+		static string Agenda(string database, string agenda)
+		{
+			return Path.Combine(Path.GetTempPath(), database, "Money", "Data", "Agenda." + agenda);
+		}
+
+		[Fact]
+		public void ImportRunFromTheModule_BringsMoneysGoodsAndAddressBookIntoTheShop()
+		{
+			const string database = "InShopMoneyModulesImport";
+			Assert.Equal("result=SUCCESS", RunFromTheModule(database, "import", "ABC", "2024", ""));
+
+			// the agenda's stock items are the shop's goods, with their stock and paired VAT rate
+			const string product = " FROM [Product] P INNER JOIN [ProductBase] B ON B.intIDProductBase = P.intIDProductBase"
+				+ " INNER JOIN [ProductBaseLangAttrs] L ON L.intIDProductBase = B.intIDProductBase INNER JOIN [VATRate] V ON V.intIDVATRate = P.intIDVATRate"
+				+ " INNER JOIN [ISObject] VI ON VI.intIDISObject = V.intIDISObject WHERE B.strCatalogueNumber = N'ST-1'";
+			Assert.Equal("Stůl dubový, VATRATE_STANDARD", Scalar(database, "SELECT L.strName + ', ' + VI.strExternalID" + product));
+			Assert.Equal(9.0, Convert.ToDouble(Scalar(database, "SELECT P.numAmountInStore" + product)));
+			// its firms are the shop's customers, under Money's GUIDs, with their contact addresses
+			Assert.Equal("Jan Novák, Praha", Scalar(database, "SELECT AD.strFirstName + ' ' + AD.strSurname + ', ' + AD.strCity FROM [Account] A"
+				+ " INNER JOIN [ISObject] ISO ON ISO.intIDISObject = A.intIDISObject INNER JOIN [Subject] S ON S.intIDSubject = A.intIDSubject"
+				+ " INNER JOIN [Address] AD ON AD.intIDAddress = S.intIDContactAddress WHERE ISO.strExternalID = N'7c1d2e3f4a5b4c6d8e7f901a2b3c4d5e'"));
+			// the exchange folders written into the agenda's settings, its Czech names kept
+			string agendaIni = File.ReadAllText(Path.Combine(Agenda(database, "ABC"), "AGENDA.INI"), System.Text.Encoding.GetEncoding("windows-1250"));
+			Assert.Contains("[Údaje o firmě]", agendaIni);
+			Assert.Contains("uncexpdatadir=", agendaIni);
+		}
+
+		[Fact]
+		public void ExportRunFromTheModule_HandsTheShopsCustomersAndOrderToMoney()
+		{
+			const string database = "InShopMoneyModulesExport";
+			Assert.Equal("result=SUCCESS", RunFromTheModule(database, "export", "EKO", "2025", "Eko-2025"));
+
+			// the seeded customers are firms of the agenda's address book (the shop's visitor account is none)
+			XDocument firms = XDocument.Load(Path.Combine(Agenda(database, "EKO"), "Data", "Adresar.xml"));
+			Assert.Equal(new[] { "Jan Novák", "Zahradnictví Malá s.r.o." }, firms.Descendants("Firma").Select(f => (string)f.Element("Nazev")).OrderBy(n => n));
+			// the seeded order is a received order of the agenda, under its number, with its item
+			XElement order = XDocument.Load(Path.Combine(Agenda(database, "EKO"), "Data", "Objednavky.xml")).Descendants("ObjPrij").Single();
+			Assert.Equal("00001", (string)order.Element("Doklad"));
+			Assert.Equal("NUZ-01", (string)order.Element("Polozka").Element("SklPolozka").Element("KmKarta").Element("Katalog"));
+		}
+
+		/// <summary>After an import, the user types a password the agenda does not have: Money refuses it, and the shop
+		/// keeps what it had (a customer changed since is not overwritten from the earlier run's files).</summary>
+		[Fact]
+		public void AnImportWithAWrongAgendaPassword_IsRefusedAndLeavesTheShopAsItWas()
+		{
+			const string database = "InShopMoneyModulesRefused";
+			Assert.Equal("result=SUCCESS", RunFromTheModule(database, "import", "ABC", "2024", ""));
+			const string address = "(SELECT S.intIDContactAddress FROM [Account] A INNER JOIN [ISObject] ISO ON ISO.intIDISObject = A.intIDISObject"
+				+ " INNER JOIN [Subject] S ON S.intIDSubject = A.intIDSubject WHERE ISO.strExternalID = N'7c1d2e3f4a5b4c6d8e7f901a2b3c4d5e')";
+			Scalar(database, "UPDATE [Address] SET strCity = N'Kolín' WHERE intIDAddress = " + address);
+
+			Assert.DoesNotContain("SUCCESS", RunFromTheModule(database, "import", "ABC", "2024", "Heslo-1", "again"));
+
+			Assert.Contains("Neplatné heslo agendy ABC.", File.ReadAllText(Path.Combine(Quaretix.InShop.DataExchange.DataConnectors.DataConnectorDeployer.GetDefaultAppFolder(typeof(Quaretix.InShop.MoneyConnectors.MoneyConnector)),
+				"Export", "TemplateLocation", "MoneyLog.txt")));
+			Assert.Equal("Kolín", Scalar(database, "SELECT strCity FROM [Address] WHERE intIDAddress = " + address));
 		}
 
 		public void Dispose()

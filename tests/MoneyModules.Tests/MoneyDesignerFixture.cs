@@ -47,12 +47,21 @@ namespace InShop.Tests.MoneyModules
 			return "Data Source=" + Server + ";Initial Catalog=" + database + ";User ID=inshop;Password=InShop-Test-1;MultipleActiveResultSets=True";
 		}
 
-		public MoneyDesignerFixture()
+		public MoneyDesignerFixture() : this(true)
 		{
-			if (Directory.Exists(Work))
-				Directory.Delete(Work, true);
-			CreateDatabase();
-			MoneyAppPath = InstallMoney();
+		}
+
+		/// <summary>Without <paramref name="install"/>, the Designer starts again over the database and Money of an earlier start.</summary>
+		internal MoneyDesignerFixture(bool install)
+		{
+			MoneyAppPath = Path.Combine(Work, "Money", "Program", "MoneyS3.exe");
+			if (install)
+			{
+				if (Directory.Exists(Work))
+					Directory.Delete(Work, true);
+				CreateDatabase();
+				InstallMoney();
+			}
 			string modules = Path.Combine(TestDir, "Modules");
 			Directory.CreateDirectory(modules);
 			foreach (string dll in new[] { "Quaretix.InShop.Designer.Modules.MoneyConnectorModule.dll", "Quaretix.InShop.Designer.Modules.WizardModule.dll" })
@@ -123,24 +132,15 @@ namespace InShop.Tests.MoneyModules
 			Form.Show();
 		}
 
-		/// <summary>The stand-in Money S3 installed as MoneyConnectors.Tests' MoneyS3Site does it; returns its program path.</summary>
-		static string InstallMoney()
+		/// <summary>The stand-in Money S3 installed as MoneyConnectors.Tests' MoneyS3Site does it.</summary>
+		void InstallMoney()
 		{
-			MON2kDBE.BFTableClass.Register();
 			string root = Path.Combine(Work, "Money");
 			CopyTree(Path.Combine(TestDir, "Data", "MoneyS3"), root);
-			string appPath = Path.Combine(root, "Program", "MoneyS3.exe");
-			File.Copy(Path.Combine(TestDir, "MoneyS3.exe"), appPath);
+			File.Copy(Path.Combine(TestDir, "MoneyS3.exe"), MoneyAppPath);
 			foreach (string file in Directory.GetFiles(root, "*", SearchOption.AllDirectories))
 				if (Path.GetExtension(file).ToUpperInvariant() == ".INI")
-				{
-					string text = File.ReadAllText(file, Encoding.UTF8).Replace("%DIR%", root);
-					File.WriteAllText(file, text, Path.GetFileName(file) == "ROK.INI" ? Encoding.GetEncoding("windows-1250") : Encoding.Default);
-					// the agenda list reads Agenda.ini / ROK.ini: the same files on the program's case-insensitive disk
-					if (Path.GetFileName(file) == "AGENDA.INI" || Path.GetFileName(file) == "ROK.INI")
-						File.WriteAllText(Path.Combine(Path.GetDirectoryName(file), Path.GetFileName(file) == "ROK.INI" ? "ROK.ini" : "Agenda.ini"), text, Encoding.Default);
-				}
-			return appPath;
+					File.WriteAllText(file, File.ReadAllText(file, Encoding.UTF8).Replace("%DIR%", root), Encoding.GetEncoding("windows-1250"));
 		}
 
 		static void CopyTree(string source, string target)

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -11,10 +12,12 @@ using Quaretix.InShop.Designer.Modules.MoneyConnectorModule;
 namespace InShop.Tests.MoneyModules
 {
 	/// <summary>
-	/// MoneyModuleTestHost import|export: the Designer with the Money S3 module over the database INSHOP_MONEY_DB, the
-	/// module's settings as a previous session saved them (Money, agenda ABC, year 2024, the switch from the old
-	/// connection done), then the module's Import or Export button, the user ticking the customers in the wizard and
-	/// waiting for the run page's result. Prints result=.
+	/// MoneyModuleTestHost import|export AGENDA YEAR PASSWORD [again]: the Designer with the Money S3 module over the
+	/// database INSHOP_MONEY_DB. Without again: a new database and Money, the module's settings as a previous session
+	/// saved them (Money, the agenda, its year and password, the VAT rates paired with Money's, the switch from the
+	/// old connection done). With again: the Designer started again over them and the user typing the password into
+	/// the module and saving. Then the module's Import or Export button, the user ticking every kind of data in the
+	/// wizard and waiting for the run page's result. Prints result=.
 	/// </summary>
 	static class Program
 	{
@@ -24,23 +27,30 @@ namespace InShop.Tests.MoneyModules
 			try
 			{
 				bool import = args[0] == "import";
+				bool again = args.Length > 4 && args[4] == "again";
+				string password = args[3];
 				// the exchange control's texts (<root>\languages, the root being the parent of this program's folder)
 				string languages = Path.Combine(Path.GetDirectoryName(MoneyDesignerFixture.TestDir), "languages");
 				Directory.CreateDirectory(languages);
 				File.Copy(Path.Combine(MoneyDesignerFixture.OutDir, "Languages", "Czech.dll"), Path.Combine(languages, "Czech.dll"), true);
-				MoneyDesignerFixture designer = new MoneyDesignerFixture();
+				MoneyDesignerFixture designer = new MoneyDesignerFixture(!again);
 				DesignerInfrastructure infrastructure = designer.Infrastructure;
-				SqlSettingsProvider.SqlConfig = infrastructure.SQLConfig;
-				MoneyConnectorManagerSettings settings = new MoneyConnectorManagerSettings();
-				settings.Reload();
-				settings.MoneyAppPath = designer.MoneyAppPath;
-				settings.MoneyAgend = "ABC";
-				settings.MoneyYear = "2024";
-				settings.Save();
-				infrastructure.SQLConfig.ApplyChanges();
-				MoneyConnectorConvertor convertor = (MoneyConnectorConvertor)new MoneyConnectorManager(infrastructure).Convertor;
-				convertor.Agenda = "ABC";
-				convertor.MarkAsConvert();
+				if (!again)
+				{
+					SqlSettingsProvider.SqlConfig = infrastructure.SQLConfig;
+					MoneyConnectorManagerSettings settings = new MoneyConnectorManagerSettings();
+					settings.Reload();
+					settings.MoneyAppPath = designer.MoneyAppPath;
+					settings.MoneyAgend = args[1];
+					settings.MoneyYear = args[2];
+					settings.Password = password;
+					settings.VatRateMapping = new List<string> { "VATRATE_STANDARD@21", "REDUCED@12" };
+					settings.Save();
+					infrastructure.SQLConfig.ApplyChanges();
+					MoneyConnectorConvertor convertor = (MoneyConnectorConvertor)new MoneyConnectorManager(infrastructure).Convertor;
+					convertor.Agenda = args[1];
+					convertor.MarkAsConvert();
+				}
 
 				string result = null;
 				Timer user = new Timer();
@@ -58,7 +68,8 @@ namespace InShop.Tests.MoneyModules
 						else if (wizard.CurrentPage is SettingForImport || wizard.CurrentPage is SettingForExport)
 						{
 							Control page = (Control)wizard.CurrentPage;
-							((CheckBox)page.Controls.Find("chbAccounts", true).Single()).Checked = true;
+							foreach (CheckBox box in page.Controls.OfType<CheckBox>())
+								box.Checked = box.Name != "chbOnlyChanges";
 							wizard.MoveToNextStep();
 						}
 						else if (wizard.CurrentPage is ViewRunning && wizard.CurrentPage.CanClose)
@@ -79,8 +90,14 @@ namespace InShop.Tests.MoneyModules
 				module.CreateTreeItems(tree);
 				designer.Manager.ShowModule(MoneyDesignerFixture.MoneyID, tree.Items.Cast<TreeItemInfo>().Single());
 				Application.DoEvents();
-				ToolStrip tools = ((Control)module.ClientInstance).Controls.Find("toolStrip1", true).Cast<ToolStrip>().Single();
-				tools.Items.Cast<ToolStripItem>().Single(i => i.Name == (import ? "tsbImport" : "tsbExport")).PerformClick();
+				Control control = (Control)module.ClientInstance;
+				ToolStripItem[] tools = control.Controls.Find("toolStrip1", true).Cast<ToolStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>()).ToArray();
+				if (again)
+				{
+					control.Controls.Find("txbPassword", true).Single().Text = password;
+					tools.Single(i => i.Name == "btnSaveChanges").PerformClick();
+				}
+				tools.Single(i => i.Name == (import ? "tsbImport" : "tsbExport")).PerformClick();
 				Console.WriteLine("result=" + (result ?? string.Empty).Replace(Environment.NewLine, " | "));
 				return 0;
 			}

@@ -247,7 +247,7 @@ namespace Quaretix.InShop.MoneyConnectors
             else    //nenašel se ini soubor, načte se dat soubor
             {
                 var directory = System.IO.Path.GetDirectoryName(iniFile);
-                var datFile = System.IO.Path.GetFileNameWithoutExtension(iniFile) + ".dat";
+                var datFile = System.IO.Path.GetFileNameWithoutExtension(iniFile) + ".DAT";
                 string fileName = System.IO.Path.Combine(directory, datFile);
                 LoadDat(fileName);
             }

@@ -22,9 +22,10 @@ namespace Quaretix.InShop.MoneyConnectors
 
             try
             {
-                // The export folder is emptied first, so files from an earlier run cannot pass the
-                // check below.
+                // The export folder and the folder of the shop's files are emptied first, so files
+                // from an earlier run can neither pass the check below nor reach the shop.
                 channel.Locations.SourceDataLocation.TryClear();
+                channel.Locations.TargetDataLocation.TryClear();
                 if (Configuration.PreferenceWraper.ImportDataFromFiles)
                 {
                     CopyFiles(channel.Locations);
@@ -145,9 +146,11 @@ namespace Quaretix.InShop.MoneyConnectors
                         }
                         XPathNavigator resultNav = resultDoc.CreateNavigator();
 
-                        // Once Error is set it is kept for later files. A FatalError status in any
-                        // report sets it.
-                        state = (state == States.Failed) ? state : (resultNav.SelectSingleNode("/MoneyReport/Status").Value == "FatalError") ? States.Failed : state; //chybové stavy
+                        // Once Failed is set it is kept for later files. A FatalError status in any
+                        // report sets it; an Error status (a record Money refused) makes the run
+                        // WithErrors.
+                        string status = resultNav.SelectSingleNode("/MoneyReport/Status").Value;
+                        state = (state == States.Failed) ? state : (status == "FatalError") ? States.Failed : (status == "Error") ? States.WithErrors : state; //chybové stavy
                         XPathNavigator Data = resultNav.SelectSingleNode("/MoneyReport/*[last()]");
                         if (Data == null)
                             return state;
@@ -182,6 +185,10 @@ namespace Quaretix.InShop.MoneyConnectors
                             if (id == null)
                                 return state;
                             string externalId = id.Value;
+                            // A record Money refused before reading the shop's reference (an order
+                            // without its number) names no transfer record.
+                            if (string.IsNullOrEmpty(externalId))
+                                continue;
                             // The first matching transfer record in any entity is used, and the
                             // search stops there.
                             foreach (var entity in channel.Entites)

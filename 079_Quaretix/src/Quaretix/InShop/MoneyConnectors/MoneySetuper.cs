@@ -200,7 +200,7 @@ namespace Quaretix.InShop.MoneyConnectors
             // The exchange folders written here come from the channel locations, with the export
             // target becoming the program's import folder and the import sources its export
             // folders.
-            MoneyDatIniFileHelper mdih = new MoneyDatIniFileHelper(fileIni);
+            MoneyDatIniFileHelper mdih = new MoneyDatIniFileHelper(fileIni, Encoding.GetEncoding("windows-1250"));
             mdih.TrySetValue("[iMoney]", "LogFileEnabled", "1");
             mdih.TrySetValue("[iMoney]", "LogFile", logFile);
 
@@ -280,7 +280,7 @@ namespace Quaretix.InShop.MoneyConnectors
         public static bool IsAgendaUseEshopConnector(string appPath, string agenda)
         {
             var fileIni = GetAgendaIniFile(appPath, agenda);
-            MoneyDatIniFileHelper mdih = new MoneyDatIniFileHelper(fileIni);
+            MoneyDatIniFileHelper mdih = new MoneyDatIniFileHelper(fileIni, Encoding.GetEncoding("windows-1250"));
 
             // Unlike Valid, this throws if the section or key is missing rather than reporting
             // false.
@@ -330,12 +330,12 @@ namespace Quaretix.InShop.MoneyConnectors
             {
                 var ma = new MoneyAgenda();
                 
-                string fileIni = Path.Combine(dir.FullName, "Agenda.ini");
-                string fileDat = Path.Combine(dir.FullName, "Agenda.dat");
+                string fileIni = Path.Combine(dir.FullName, "AGENDA.INI");
+                string fileDat = Path.Combine(dir.FullName, "AGENDA.DAT");
                 if (!(File.Exists(fileIni) || File.Exists(fileDat)))
                     continue;
 
-                ih = new MoneyDatIniFileHelper(fileIni);
+                ih = new MoneyDatIniFileHelper(fileIni, Encoding.GetEncoding("windows-1250"));
                 // The code is the text after the first dot, so Agenda.ABC gives ABC; anything
                 // after a second dot is lost.
                 ma.Code = dir.Name.Split('.')[1];
@@ -344,11 +344,11 @@ namespace Quaretix.InShop.MoneyConnectors
                 foreach (var rokDir in dir.GetDirectories("ROK.*", SearchOption.TopDirectoryOnly))
                 {
                     MoneyYear my = new MoneyYear();
-                    fileIni = Path.Combine(rokDir.FullName, "ROK.ini");
-                    fileDat = Path.Combine(rokDir.FullName, "ROK.Dat");
+                    fileIni = Path.Combine(rokDir.FullName, "ROK.INI");
+                    fileDat = Path.Combine(rokDir.FullName, "ROK.DAT");
                     if (!(File.Exists(fileIni) || File.Exists(fileDat)))
                         continue;
-                    ih = new MoneyDatIniFileHelper(fileIni);
+                    ih = new MoneyDatIniFileHelper(fileIni, Encoding.GetEncoding("windows-1250"));
                     // The currency key is optional and left null when absent, while a missing year
                     // name is not guarded.
                     var s = ih.TryGetSection("[Global]");
