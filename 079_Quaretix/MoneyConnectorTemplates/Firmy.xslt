@@ -1,12 +1,12 @@
 <?xml version="1.0" encoding="utf-8"?>
 <!-- Zákazníci obchodu (customers.xml: záznamy pojmenované podle exportované tabulky, adresa v kontaktní adrese subjektu) do importu adresáře Money S3;
-     účet návštěvníků obchodu (ACCOUNT_GUEST) není firmou adresáře. -->
+     vynechá zákazníky předvolby IgnoreCustomers (výchozí: účet návštěvníků obchodu ACCOUNT_GUEST). -->
 <xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform" xmlns:ext="xslExtension" exclude-result-prefixes="ext">
   <xsl:output method="xml" encoding="utf-8" indent="yes" />
   <xsl:template match="/">
     <MoneyData>
       <SeznamFirem>
-        <xsl:for-each select="DATA/*[@UniqueID != 'ACCOUNT_GUEST']">
+        <xsl:for-each select="DATA/*[ext:IsAllowCustomer(string(@UniqueID))]">
           <xsl:variable name="guid" select="ext:TranslateInShopID(@UniqueID, 'Customers', '')" />
           <xsl:variable name="name">
             <xsl:choose>

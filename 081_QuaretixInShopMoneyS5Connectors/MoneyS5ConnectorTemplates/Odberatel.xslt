@@ -1,9 +1,10 @@
 <?xml version="1.0" encoding="utf-8"?>
-<!-- Zákazník obchodu do procedury S5JET_SCS5_ImportOdberatele. -->
+<!-- Zákazník obchodu do procedury S5JET_SCS5_ImportOdberatele; zákazníky předvolby IgnoreCustomers (výchozí: účet návštěvníků obchodu ACCOUNT_GUEST) vynechá. -->
 <xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform" xmlns:ext="xslExtension" exclude-result-prefixes="ext">
   <xsl:output method="xml" encoding="utf-8" indent="no" />
   <xsl:template match="CUSTOMER">
     <xsl:variable name="a" select="SUBJECTOBJECT/CONTACTADDRESSOBJECT" />
+    <xsl:if test="ext:IsAllowCustomer(string(@UniqueID))">
     <Table Name="Odberatel">
       <Command>EXEC S5JET_SCS5_ImportOdberatele @GUIeShop = @GUIeShop, @ID = @ID, @Nazev = @Nazev, @ICO = @ICO, @DIC = @DIC, @Ulice = @Ulice, @Misto = @Misto, @PSC = @PSC, @Email = @Email, @Telefon = @Telefon</Command>
       <Columns>
@@ -26,5 +27,6 @@
         <Column Name="Telefon" Value="{$a/PHONE}" />
       </Columns>
     </Table>
+    </xsl:if>
   </xsl:template>
 </xsl:stylesheet>
