@@ -1,19 +1,17 @@
 // Stand-in for the shop's loyalty web service (SOAP 1.1, document/literal, namespace
-// http://quaretix.cz/inshop/services, at https://<shop address>/inshop/WebServices/LoyaltyService.asmx)
-// and for the shop's orders that prepare points:
+// http://quaretix.cz/inshop/services, at https://<shop address>/inshop/WebServices/LoyaltyService.asmx, where the
+// shop's server stand-in, ShopWebServices, hands it here) and for the shop's orders that prepare points:
 //   POST /inshop/WebServices/LoyaltyService.asmx   the service's operations (see Dispatch); every one
 //        but Login needs the session cookie a successful Login gives
 //   POST /order   form order=<IDOrder>&account=<UniqueID>&gained=<points>&used=<points>: a customer's
 //        order gains points and pays with points, both prepared until the order's points are committed
-// Listens on 127.0.0.1 only, HTTPS.   dotnet LoyaltyService.dll [--settings FILE] [--port N]
+// Listens on 127.0.0.1 only.   dotnet LoyaltyService.dll [--settings FILE] [--port N]
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Security.Cryptography;
-using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Text.Json;
 using System.Threading.Tasks;
@@ -28,10 +26,9 @@ namespace LoyaltyService
 {
 	sealed class Settings
 	{
-		public int Port { get; set; } = 14443;
+		public int Port { get; set; } = 18084;
 		public string User { get; set; } = "";
 		public string Password { get; set; } = "";
-		public string Certificate { get; set; } = "LoyaltyService.pfx";
 	}
 
 	static class Program
@@ -53,44 +50,16 @@ namespace LoyaltyService
 			settings = JsonSerializer.Deserialize<Settings>(File.ReadAllText(file), new JsonSerializerOptions { PropertyNameCaseInsensitive = true, ReadCommentHandling = JsonCommentHandling.Skip });
 			for (int i = 0; i + 1 < args.Length; i++)
 				if (args[i] == "--port") settings.Port = int.Parse(args[i + 1], CultureInfo.InvariantCulture);
-			X509Certificate2 certificate = Certificate(Path.Combine(Path.GetDirectoryName(file), settings.Certificate));
 
 			WebApplicationBuilder builder = WebApplication.CreateSlimBuilder(new WebApplicationOptions { ContentRootPath = AppContext.BaseDirectory });
 			builder.Logging.ClearProviders();
-			builder.WebHost.ConfigureKestrel(k => k.Listen(IPAddress.Loopback, settings.Port, o => o.UseHttps(certificate)));
+			builder.WebHost.ConfigureKestrel(k => k.Listen(IPAddress.Loopback, settings.Port));
 			WebApplication app = builder.Build();
 			app.MapPost(ServicePath, (Func<HttpContext, Task>)Soap);
 			app.MapPost("/order", (Func<HttpContext, Task>)Order);
 			app.Start();
-			Console.WriteLine("Loyalty service stand-in listening on https://127.0.0.1:" + settings.Port + "/ (certificate " + certificate.Thumbprint + ")");
+			Console.WriteLine("Loyalty service stand-in listening on http://127.0.0.1:" + settings.Port + "/");
 			app.WaitForShutdown();
-		}
-
-		/// <summary>The HTTPS certificate: the one kept in fileName, or a new self-signed one for 127.0.0.1 saved there (and its public part beside it, .crt).</summary>
-		static X509Certificate2 Certificate(string fileName)
-		{
-			if (File.Exists(fileName))
-				return X509CertificateLoader.LoadPkcs12FromFile(fileName, null);
-			using (RSA key = RSA.Create(2048))
-			{
-				CertificateRequest request = new CertificateRequest("CN=127.0.0.1", key, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
-				SubjectAlternativeNameBuilder names = new SubjectAlternativeNameBuilder();
-				names.AddIpAddress(IPAddress.Loopback);
-				names.AddDnsName("localhost");
-				names.AddDnsName("127.0.0.1");
-				request.CertificateExtensions.Add(names.Build());
-				// its own authority, so that a client can take it as a trusted root
-				request.CertificateExtensions.Add(new X509BasicConstraintsExtension(true, false, 0, true));
-				request.CertificateExtensions.Add(new X509KeyUsageExtension(X509KeyUsageFlags.DigitalSignature | X509KeyUsageFlags.KeyEncipherment | X509KeyUsageFlags.KeyCertSign, false));
-				request.CertificateExtensions.Add(new X509EnhancedKeyUsageExtension(new OidCollection { new Oid("1.3.6.1.5.5.7.3.1") }, false));
-				using (X509Certificate2 made = request.CreateSelfSigned(DateTimeOffset.Now.AddDays(-1), DateTimeOffset.Now.AddYears(10)))
-				{
-					byte[] pfx = made.Export(X509ContentType.Pfx);
-					File.WriteAllBytes(fileName, pfx);
-					File.WriteAllText(Path.ChangeExtension(fileName, ".crt"), made.ExportCertificatePem());
-					return X509CertificateLoader.LoadPkcs12(pfx, null);
-				}
-			}
 		}
 
 		static async Task Reply(HttpContext context, int status, string contentType, string text)

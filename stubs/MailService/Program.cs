@@ -1,5 +1,6 @@
 // Stand-in for the shop's mail web service (SOAP 1.1, document/literal, namespace http://quaretix.cz/inshop/services,
-// at http://<shop address>/inshop/WebServices/MailService.asmx):
+// at http://<shop address>/inshop/WebServices/MailService.asmx, where the shop's server stand-in, ShopWebServices,
+// hands it here):
 //   SendMail(user, password, from, to, subject, body, isHtml) -> RequestResult { Result, Error }
 // A mail of a known login is written to the mail folder as an .eml file (headers and body) instead of being sent.
 // Listens on 127.0.0.1 only.   dotnet MailService.dll [--settings FILE] [--port N] [--mail DIR]
@@ -22,7 +23,7 @@ namespace MailService
 {
 	sealed class Settings
 	{
-		public int Port { get; set; } = 18090;
+		public int Port { get; set; } = 18083;
 		public string User { get; set; } = "";
 		public string Password { get; set; } = "";
 		public string MailFolder { get; set; } = "mail";

@@ -1,8 +1,10 @@
-// Stand-in for the shop's server side of the data exchange: the server process. It answers the
-// exchange web services (SOAP over HTTP) and the hosting's FTP on 127.0.0.1, over one hosting
-// folder (settings.json: ports, folder, accounts).
-//   dotnet ShopWebServices.dll [--settings FILE] [--http-port N] [--ftp-port N] [--root DIR]
+// Stand-in for the shop's server: the server process. At the shop's address (127.0.0.1:HttpPort, HTTP and HTTPS) it
+// answers the exchange web services (SOAP) and hands the shop's other services to their stand-ins (WebServer), and it
+// serves the hosting's FTP on 127.0.0.1, over one hosting folder (settings.json: ports, folder, accounts, services).
+//   dotnet ShopWebServices.dll [--settings FILE] [--http-port N] [--ftp-port N] [--root DIR] [--service PATH=ADDRESS]
 using System;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 
 namespace ShopWebServices
@@ -13,12 +15,18 @@ namespace ShopWebServices
 		{
 			Settings settings = Settings.Load(args);
 			HostingFolder folder = new HostingFolder(settings.RootFolder);
-			SoapServer soap = new SoapServer(settings.HttpPort);
+			// the exchange's services on a port of their own behind the shop's address
+			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			int exchangePort = ((IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
+			SoapServer soap = new SoapServer(exchangePort);
 			soap.Add("Exchange.asmx", new ExchangeService(settings, folder));
 			soap.Add("MoneyConnectorConvertor.asmx", new MoneyConnectorConvertorService(settings, folder, soap));
 			soap.Start();
+			WebServer.Start(settings, "http://127.0.0.1:" + exchangePort);
 			new FtpServer(settings, folder).Start();
-			Console.WriteLine("Shop web services stand-in on http://127.0.0.1:" + settings.HttpPort + "/inshop/webservices/, FTP on 127.0.0.1:" + settings.FtpPort + ", folder " + folder.Root);
+			Console.WriteLine("Shop web services stand-in on http(s)://127.0.0.1:" + settings.HttpPort + "/inshop/webservices/, FTP on 127.0.0.1:" + settings.FtpPort + ", folder " + folder.Root);
 			Thread.Sleep(Timeout.Infinite);
 		}
 	}

@@ -26,9 +26,13 @@ namespace ShopWebServices
 		public List<string> EnabledModules { get; set; } = new List<string>();
 		/// <summary>The shop's object types (isobjecttype.xml of the installed UpgradeDB); relative to the settings file.</summary>
 		public string ObjectTypes { get; set; } = Path.Combine("..", "..", "UpgradeDB", "isobjecttype.xml");
+		/// <summary>The HTTPS certificate of the shop's address (made on the first start); relative to the settings file.</summary>
+		public string Certificate { get; set; } = "ShopWebServices.pfx";
+		/// <summary>The shop's services with a stand-in of their own: path at the shop's address -> the stand-in's address.</summary>
+		public Dictionary<string, string> Services { get; set; } = new Dictionary<string, string>();
 
 		/// <summary>
-		/// Options: --settings FILE, --http-port N, --ftp-port N, --root DIR.
+		/// Options: --settings FILE, --http-port N, --ftp-port N, --root DIR, --service PATH=ADDRESS (one service's stand-in).
 		/// </summary>
 		public static Settings Load(string[] args)
 		{
@@ -46,6 +50,7 @@ namespace ShopWebServices
 			}
 			if (!Path.IsPathRooted(settings.ObjectTypes))
 				settings.ObjectTypes = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(file), settings.ObjectTypes));
+			settings.Certificate = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(file), settings.Certificate));
 
 			for (int i = 0; i + 1 < args.Length; i++)
 			{
@@ -59,6 +64,10 @@ namespace ShopWebServices
 						break;
 					case "--root":
 						settings.RootFolder = Path.GetFullPath(args[++i]);
+						break;
+					case "--service":
+						string[] service = args[++i].Split('=', 2);
+						settings.Services[service[0]] = service[1];
 						break;
 				}
 			}

@@ -14,17 +14,20 @@ using Xunit;
 namespace InShop.Tests.Loyalty
 {
 	/// <summary>
-	/// The loyalty service stand-in started on a free port of 127.0.0.1 (its HTTPS certificate
-	/// trusted by this process as the shop's), and the Designer's settings of warehouse 0 pointing
-	/// at it (Shop.Connection.0: WWWAddress, ServerUser, ServerPassword).
+	/// The loyalty service stand-in and the shop's server stand-in, which hands it the loyalty
+	/// service's path at the shop's address, started on free ports of 127.0.0.1 (the shop's HTTPS
+	/// certificate trusted by this process, as a user trusts it), and the Designer's settings of
+	/// warehouse 0 pointing at the shop (Shop.Connection.0: WWWAddress, ServerUser, ServerPassword
+	/// as the stand-ins ship them).
 	/// </summary>
 	public class LoyaltyFixture : IDisposable
 	{
-		public const string User = "loyalty-test";
-		public const string Password = "Loyalty-Test-1";
+		public const string User = "exchange";
+		public const string Password = "Exchange-Test-1";
 
-		readonly Process service;
-		public readonly int Port;
+		readonly Process service, shop;
+		/// <summary>The shop's address (its port) and the loyalty service's own port.</summary>
+		public readonly int Port, LoyaltyPort;
 		public readonly string Work;
 		public readonly ConfigManager Settings;
 
@@ -32,16 +35,20 @@ namespace InShop.Tests.Loyalty
 		{
 			Work = Path.Combine(Path.GetTempPath(), "loyalty_tests_" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(Work);
-			Port = FreePort();
-			string settings = Path.Combine(Work, "settings.json");
-			File.WriteAllText(settings, "{ \"Port\": " + Port + ", \"User\": \"" + User + "\", \"Password\": \"" + Password + "\", \"Certificate\": \"LoyaltyService.pfx\" }");
-			service = Process.Start(new ProcessStartInfo("dotnet", "\"" + Folder("../../stubs/LoyaltyService/LoyaltyService.dll") + "\" --settings \"" + settings + "\"")
+			LoyaltyPort = FreePort();
+			service = Process.Start(new ProcessStartInfo("dotnet", "\"" + Folder("../../stubs/LoyaltyService/LoyaltyService.dll") + "\" --port " + LoyaltyPort)
 			{ UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
 			string started = service.StandardOutput.ReadLine();
 			if (started == null || !started.Contains("listening"))
 				throw new InvalidOperationException("The loyalty service stand-in did not start: " + service.StandardError.ReadToEnd());
+			Port = FreePort();
+			shop = Process.Start(new ProcessStartInfo("dotnet", "\"" + Folder("../../stubs/ShopWebServices/ShopWebServices.dll") + "\" --http-port " + Port + " --ftp-port " + FreePort() +
+				" --root \"" + Path.Combine(Work, "shop") + "\" --service /inshop/webservices/loyaltyservice.asmx=http://127.0.0.1:" + LoyaltyPort)
+			{ UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
+			if (shop.StandardOutput.ReadLine() == null)
+				throw new InvalidOperationException("The shop's server stand-in did not start: " + shop.StandardError.ReadToEnd());
 
-			byte[] certificate = Convert.FromBase64String(string.Concat(File.ReadAllLines(Path.Combine(Work, "LoyaltyService.crt")).Where(l => !l.StartsWith("-----"))));
+			byte[] certificate = Convert.FromBase64String(string.Concat(File.ReadAllLines(Folder("../../stubs/ShopWebServices/ShopWebServices.crt")).Where(l => !l.StartsWith("-----"))));
 			ServicePointManager.ServerCertificateValidationCallback = (sender, cert, chain, errors) =>
 				errors == SslPolicyErrors.None || cert.GetRawCertData().SequenceEqual(certificate);
 
@@ -87,13 +94,14 @@ namespace InShop.Tests.Loyalty
 			using (WebClient client = new WebClient())
 			{
 				client.Headers[HttpRequestHeader.ContentType] = "application/x-www-form-urlencoded";
-				client.UploadString("https://127.0.0.1:" + Port + "/order", "order=" + idOrder + "&account=" + Uri.EscapeDataString(account) + "&gained=" + gained.ToString(CultureInfo.InvariantCulture) + "&used=" + used.ToString(CultureInfo.InvariantCulture));
+				client.UploadString("http://127.0.0.1:" + LoyaltyPort + "/order", "order=" + idOrder + "&account=" + Uri.EscapeDataString(account) + "&gained=" + gained.ToString(CultureInfo.InvariantCulture) + "&used=" + used.ToString(CultureInfo.InvariantCulture));
 			}
 		}
 
 		public void Dispose()
 		{
-			try { service.Kill(); service.WaitForExit(5000); } catch { }
+			foreach (Process process in new[] { service, shop })
+				try { process.Kill(); process.WaitForExit(5000); } catch { }
 			try { Directory.Delete(Work, true); } catch { }
 		}
 	}

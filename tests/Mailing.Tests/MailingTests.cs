@@ -89,11 +89,15 @@ namespace InShop.Tests.Mailing
 			Directory.CreateDirectory(Path.Combine(data, "exchange"));
 			File.WriteAllText(Path.Combine(data, "exchange", "subscribers.xml"),
 				"<subscribers><subscriber email=\"jana@example.com\" text1=\"Jana\" text2=\"\" text3=\"\" addedOn=\"2026-01-31T10:00:00\" /></subscribers>");
-			int port = FreePort();
+			int newsPort = FreePort(), port = FreePort();
 			Process service = Process.Start(new ProcessStartInfo("dotnet",
-				"\"" + Path.Combine(ShopDatabase.OutDir, "stubs", "NewsService", "NewsService.dll") + "\" --port " + port + " --data \"" + data + "\"") { UseShellExecute = false });
+				"\"" + Path.Combine(ShopDatabase.OutDir, "stubs", "NewsService", "NewsService.dll") + "\" --port " + newsPort + " --data \"" + data + "\"") { UseShellExecute = false });
+			// the shop's server, whose address hands the news service's path to it
+			Process shop = Process.Start(new ProcessStartInfo("dotnet", "\"" + Path.Combine(ShopDatabase.OutDir, "stubs", "ShopWebServices", "ShopWebServices.dll")
+				+ "\" --http-port " + port + " --ftp-port " + FreePort() + " --root \"" + Path.Combine(data, "shop") + "\" --service /inshop/webservices/newsservice.asmx=http://127.0.0.1:" + newsPort) { UseShellExecute = false });
 			try
 			{
+				WaitForPort(newsPort);
 				WaitForPort(port);
 				using (Designer designer = new Designer("127.0.0.1:" + port))
 				{
@@ -110,8 +114,11 @@ namespace InShop.Tests.Mailing
 			}
 			finally
 			{
-				service.Kill();
-				service.WaitForExit();
+				foreach (Process process in new[] { service, shop })
+				{
+					process.Kill();
+					process.WaitForExit();
+				}
 			}
 		}
 

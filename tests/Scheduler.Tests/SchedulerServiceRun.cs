@@ -120,7 +120,7 @@ namespace InShop.Tests.Scheduler
     <key name=""BusinessLayerUID"" value=""admin"" /><key name=""BusinessLayerPWD"" value=""demo"" />
   </section>
   <section name=""Shop.Connection.0"">
-    <key name=""WWWAddress"" value=""127.0.0.1:" + mailPort + @""" /><key name=""ServerUser"" value=""inshop"" /><key name=""ServerPassword"" value=""InShop-Test-1"" />
+    <key name=""WWWAddress"" value=""127.0.0.1:" + mailPort + @""" /><key name=""ServerUser"" value=""exchange"" /><key name=""ServerPassword"" value=""Exchange-Test-1"" />
   </section>
   <section name=""Shop.Application""><key name=""Language"" value=""cs-CZ"" /></section>
   <section name=""SchedulerService""><key name=""CheckingInterval"" value=""1"" /><key name=""MaxProcessMemoryUsage"" value=""1"" /></section>

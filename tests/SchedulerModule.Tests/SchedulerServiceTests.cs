@@ -146,7 +146,7 @@ namespace InShop.Tests.SchedulerModule
 			listener.Start();
 			int port = ((IPEndPoint)listener.LocalEndpoint).Port;
 			listener.Stop();
-			string root = programs(ShopDatabase.Config("127.0.0.1:" + port, "inshop", "InShop-Test-1"));
+			string root = programs(ShopDatabase.Config("127.0.0.1:" + port));
 			string mailFolder = Path.Combine(root, "mail");
 			Process mail = Process.Start(new ProcessStartInfo("dotnet", "\"" + Path.Combine(ShopDatabase.OutDir, "stubs", "MailService", "MailService.dll")
 				+ "\" --port " + port + " --mail \"" + mailFolder + "\"") { UseShellExecute = false });
