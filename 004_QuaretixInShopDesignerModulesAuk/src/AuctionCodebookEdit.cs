@@ -92,9 +92,9 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
 		{
 			int ammount;
 			if (leTitle.Text.Trim().Length == 0)
-				return Refuse(showMessage, leTitle, 4183);
+				return RefuseEmpty(showMessage, leTitle, 742);
 			if (!int.TryParse(leAmmount.Text, out ammount) || ammount <= 0)
-				return Refuse(showMessage, leAmmount, 4183);
+				return RefuseEmpty(showMessage, leAmmount, 1139);
 			return true;
 		}
 

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.ComponentModel;
 
 using Quaretix.InShop.BusinessLayer;
+using Quaretix.InShop.BusinessLayer.DynSql;
 using Quaretix.InShop.Designer.Codebooks;
 
 using Quaretix.InShop.Designer.GUI.Dialogs;
@@ -29,14 +30,18 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
 
 
         /// <summary>
-        /// The collection is filled by hand from Auctions instead of by a query. Auctions must be
-        /// set before this runs.
+        /// The collection's query is limited to the auctions of Auctions (by their unique ids): the
+        /// codebook reloads the collection after this. Auctions must be set before this runs.
         /// </summary>
         protected override void ApplyOtherFilters()
         {
-            DataCollection.BasicCollection.ManuallyFilled = true;
+            FilterBindOperator fbo = ((FilterBindOperator)DataCollection.BasicCollection.DynamicSql.FilterRoot).AddFilterOperator(EnumBindOperator.OR);
             for (int i = 0; i < Auctions.Count; i++)
-                DataCollection.BasicCollection.Add(Auctions[i] as Auction);
+            {
+                WhereFilterValue wfv = fbo.AddFilterValue(InstanceInfo.Infrastructure.BusinessCore.Config.GetConstraint("UniqueID"));
+                wfv.CompareOperator = EnumCompareOperator.ISEQUAL;
+                wfv.Value = (Auctions[i] as Auction).UniqueID;
+            }
         }
 
         public AuctionCollection Auctions
@@ -46,8 +51,8 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
         }
 
         /// <summary>
-        /// A new empty collection is created only when Auctions is assigned; otherwise the previous
-        /// collection stays. Rows are added later by ApplyOtherFilters.
+        /// A new collection is created only when Auctions is assigned; otherwise the previous
+        /// collection stays. ApplyOtherFilters limits it to Auctions.
         /// </summary>
         public override void PrepareData()
         {
@@ -192,9 +197,16 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
             base.CellValueNeeded(sender, e);
         }
 
+        /// <summary>
+        /// The row's auction as Auctions holds it, with the message of its processing (VerifyMessage).
+        /// </summary>
         public override BaseBusinessObject GetItemFromCollection(int index)
         {
-            return base.GetItemFromCollection(index);
+            BaseBusinessObject item = base.GetItemFromCollection(index);
+            for (int i = 0; item != null && i < Auctions.Count; i++)
+                if ((Auctions[i] as Auction).PrimaryKey == item.PrimaryKey)
+                    return Auctions[i] as Auction;
+            return item;
         }
 
         public override void Refresh()

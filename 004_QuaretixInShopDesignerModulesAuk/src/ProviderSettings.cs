@@ -6,8 +6,8 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
 	using Quaretix.InShop.Modules.Aukro;
 
 	/// <summary>
-	/// Prihlasovaci udaje poskytovatele aukci (uzivatel, heslo, WebAPI klic). Prazdne heslo
-	/// ponecha ulozeny hash.
+	/// Prihlasovaci udaje poskytovatele aukci (uzivatel, heslo, WebAPI klic) a mesto, ktere se
+	/// predvyplni novym aukcim (PreferredCity). Prazdne heslo ponecha ulozeny hash.
 	/// </summary>
 	public class ProviderSettings : Form
 	{
@@ -15,6 +15,7 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
 		private TextBox txtUserName;
 		private TextBox txtPassword;
 		private TextBox txtWebAPIkey;
+		private TextBox txtCity;
 		private Button btnOK;
 		private Button btnCancel;
 
@@ -25,20 +26,21 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
 			StartPosition = FormStartPosition.CenterParent;
 			MaximizeBox = false;
 			MinimizeBox = false;
-			ClientSize = new Size(300, 170);
+			ClientSize = new Size(300, 210);
 			txtUserName = AddField("txtUserName", 0, "Login");
 			txtPassword = AddField("txtPassword", 1, InstanceInfo.Infrastructure.LanguageManager.GetString(eStringID.PasswordLabel));
 			txtPassword.UseSystemPasswordChar = true;
 			txtWebAPIkey = AddField("txtWebAPIkey", 2, "WebAPI");
+			txtCity = AddField("txtCity", 3, InstanceInfo.Infrastructure.LanguageManager.GetString(124));
 			btnOK = new Button();
 			btnOK.Name = "btnOK";
 			btnOK.Text = "OK";
-			btnOK.Location = new Point(132, 136);
+			btnOK.Location = new Point(132, 176);
 			btnOK.Click += new EventHandler(btnOK_Click);
 			btnCancel = new Button();
 			btnCancel.Name = "btnCancel";
 			btnCancel.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(13);
-			btnCancel.Location = new Point(214, 136);
+			btnCancel.Location = new Point(214, 176);
 			btnCancel.DialogResult = DialogResult.Cancel;
 			Controls.Add(btnOK);
 			Controls.Add(btnCancel);
@@ -67,6 +69,7 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
 			txtUserName.Text = provider.UserName;
 			txtPassword.Text = string.Empty;
 			txtWebAPIkey.Text = provider.WebAPIkey;
+			txtCity.Text = provider.PreferredCity;
 		}
 
 		private void btnOK_Click(object sender, EventArgs e)
@@ -75,6 +78,7 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
 			if (txtPassword.Text.Length > 0)
 				provider.UserPassword = txtPassword.Text;
 			provider.WebAPIkey = txtWebAPIkey.Text;
+			provider.PreferredCity = txtCity.Text;
 			provider.Save();
 			DialogResult = DialogResult.OK;
 		}

@@ -31,14 +31,14 @@ using Xunit;
 namespace InShop.Tests.AukroModule
 {
 	/// <summary>
-	/// The auction site stand-in on a free port of 127.0.0.1, the shop database made from the build's UpgradeDB
-	/// folder on the SQL Server stand-in as the installer makes it (its auction tables and procedures included) with
-	/// the shop's auction site account, and the Designer as frmMain starts it (shipped Config/config.xml with
-	/// warehouse 0 pointed at the test database and its web address at the site, login of the demo administrator,
-	/// LoadModules from a Modules folder holding the auction module and the modules it calls). The shop's web address
-	/// is a forwarder on a free port: the auction service to the site, the rest (the exchange) to the shop server
-	/// stand-in of the shipped config. The test folder is laid out as the programs' folder (Config\config.xml as
-	/// written here, ExchangeClient\, languages\), for the test host in its bin\ (Hosted: the Designer only, over it).
+	/// The auction site stand-in and the shop's server stand-in on free ports of 127.0.0.1 (the shop's address hands its
+	/// auction service to the site), the shop database made from the build's UpgradeDB folder on the SQL Server
+	/// stand-in as the installer makes it (its auction tables and procedures included) with the shop's auction site
+	/// account, and the Designer as frmMain starts it (shipped Config/config.xml with warehouse 0 pointed at the test
+	/// database and at the shop's address and FTP, login of the demo administrator, LoadModules from a Modules folder
+	/// holding the auction module and the modules it calls). The test folder is laid out as the programs' folder
+	/// (Config\config.xml as written here, ExchangeClient\, languages\), for the test host in its bin\ (Hosted: the
+	/// Designer only, over it).
 	/// </summary>
 	public class AukroDesigner : IDisposable
 	{
@@ -53,8 +53,7 @@ namespace InShop.Tests.AukroModule
 		static string OutDir { get { return Path.GetFullPath(Path.Combine(TestDir, "..", "..")); } }
 		static string ModulesDir { get { return Path.Combine(TestDir, "Modules"); } }
 
-		readonly Process site;
-		readonly HttpListener web = new HttpListener();
+		readonly Process site, shop;
 		public readonly int Port;
 		public readonly Form Form = new Form();
 		public readonly Panel ClientPanel = new Panel();
@@ -73,7 +72,7 @@ namespace InShop.Tests.AukroModule
 		{
 
 			if (!Hosted)
-				Prepare(out site, out Port);
+				Prepare(out site, out shop, out Port);
 			AppDomain.CurrentDomain.AssemblyResolve += delegate(object sender, ResolveEventArgs e)
 			{
 				// the modules, then the programs' libraries (bin\ of the build) the modules use
@@ -156,7 +155,7 @@ namespace InShop.Tests.AukroModule
 			Form.Show();
 		}
 
-		void Prepare(out Process site, out int port)
+		void Prepare(out Process site, out Process shop, out int port)
 		{
 			Directory.CreateDirectory(ModulesDir);
 			foreach (string moduleFile in ModuleFiles)
@@ -171,28 +170,20 @@ namespace InShop.Tests.AukroModule
 			site = Process.Start(new ProcessStartInfo("dotnet", "\"" + Path.Combine(OutDir, "stubs", "AuctionSite", "AuctionSite.dll") + "\" --port " + port)
 			{ UseShellExecute = false, RedirectStandardOutput = true });
 			site.StandardOutput.ReadLine();
+			// the shop's server at the shop's address, handing the auction service to the site
+			int webPort = FreePort(), ftpPort = FreePort();
+			shop = Process.Start(new ProcessStartInfo("dotnet", "\"" + Path.Combine(OutDir, "stubs", "ShopWebServices", "ShopWebServices.dll") + "\" --http-port " + webPort +
+				" --ftp-port " + ftpPort + " --root \"" + Path.Combine(Path.GetTempPath(), DatabaseName, "shop") + "\" --service /inshop/webservices/aukroservice.asmx=http://127.0.0.1:" + port)
+			{ UseShellExecute = false, RedirectStandardOutput = true });
+			shop.StandardOutput.ReadLine();
 
+			// the shop's address and FTP entered as the Designer's settings wizard saves them
 			ConfigManager config = new ConfigManager();
 			config.LoadConfig(Path.Combine(OutDir, "Config", "config.xml"));
-			string shop = "http://" + config.ReadValue("Shop.Connection.0", "WWWAddress");
-			string auctions = "http://127.0.0.1:" + port;
-			int webPort = FreePort();
-			web.Prefixes.Add("http://127.0.0.1:" + webPort + "/");
-			web.Start();
-			new System.Threading.Thread(delegate()
-			{
-				while (web.IsListening)
-				{
-					HttpListenerContext context;
-					try { context = web.GetContext(); }
-					catch (Exception) { return; }
-					bool aukro = context.Request.Url.AbsolutePath.ToLowerInvariant() == "/inshop/webservices/aukroservice.asmx";
-					System.Threading.ThreadPool.QueueUserWorkItem(_ => Forward(context, aukro ? auctions : shop));
-				}
-			}) { IsBackground = true }.Start();
+			config.WriteValue("Shop.Connection.0", "WWWAddress", "127.0.0.1:" + webPort);
+			config.WriteValue("Shop.Connection.0", "FtpAddress", "127.0.0.1:" + ftpPort);
 			config.WriteValue("Shop.DatabaseLayer.ConnectionString.0", "SQLSERVER", Server);
 			config.WriteValue("Shop.DatabaseLayer.ConnectionString.0", "DATABASENAME", DatabaseName);
-			config.WriteValue("Shop.Connection.0", "WWWAddress", "127.0.0.1:" + webPort);
 			config.WriteValue("Shop.Directories.BusinessCore", "Config", Path.Combine(OutDir, "bin", "config"));
 			config.WriteValue("Shop.Exchange.Config", "ConfigFile", Path.Combine(OutDir, "bin", "config", "exchange_cfg.xml"));
 			config.SaveConfig(Path.Combine(TestDir, "Config", "config.xml"));
@@ -205,41 +196,6 @@ namespace InShop.Tests.AukroModule
 			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
 			probe.Stop();
 			return port;
-		}
-
-		/// <summary>A request to the shop's web address handed on to the server behind it, its answer back.</summary>
-		static void Forward(HttpListenerContext context, string server)
-		{
-			try
-			{
-				HttpWebRequest request = (HttpWebRequest)WebRequest.Create(server + context.Request.Url.PathAndQuery);
-				request.Method = context.Request.HttpMethod;
-				request.KeepAlive = false;
-				request.ContentType = context.Request.ContentType;
-				foreach (string header in new[] { "SOAPAction", "Cookie" })
-					if (context.Request.Headers[header] != null)
-						request.Headers[header] = context.Request.Headers[header];
-				if (context.Request.HasEntityBody)
-					using (Stream body = request.GetRequestStream())
-						context.Request.InputStream.CopyTo(body);
-				HttpWebResponse response;
-				try { response = (HttpWebResponse)request.GetResponse(); }
-				catch (WebException e) when (e.Response != null) { response = (HttpWebResponse)e.Response; }
-				using (response)
-				using (Stream data = response.GetResponseStream())
-				{
-					context.Response.StatusCode = (int)response.StatusCode;
-					context.Response.ContentType = response.ContentType;
-					if (response.Headers["Set-Cookie"] != null)
-						context.Response.AppendHeader("Set-Cookie", response.Headers["Set-Cookie"]);
-					data.CopyTo(context.Response.OutputStream);
-				}
-			}
-			catch (Exception)
-			{
-				context.Response.StatusCode = 502;
-			}
-			context.Response.Close();
 		}
 
 		/// <summary>The test host (bin\AukroModuleTestHost.exe) over the prepared folder: a job of the module; its output.</summary>
@@ -329,7 +285,6 @@ namespace InShop.Tests.AukroModule
 			provider.UserName = user ?? string.Empty;
 			provider.UserPassword = password ?? string.Empty;
 			provider.WebAPIkey = key ?? string.Empty;
-			provider.PreferredCity = "Praha";
 			provider.Save();
 			return provider;
 		}
@@ -419,9 +374,11 @@ namespace InShop.Tests.AukroModule
 			Form.Dispose();
 			if (site == null)
 				return;
-			web.Close();
-			try { site.Kill(); } catch (InvalidOperationException) { }
-			site.Dispose();
+			foreach (Process process in new[] { site, shop })
+			{
+				try { process.Kill(); } catch (InvalidOperationException) { }
+				process.Dispose();
+			}
 		}
 	}
 

@@ -43,11 +43,23 @@ namespace InShop.Tests.AukroModule
 			}
 		}
 
-		/// <summary>The auctions agenda opened with the seller's login: the site's categories taken into its tree.</summary>
+		/// <summary>
+		/// The auctions agenda opened as at its first use: the account's settings it asks for filled in (the seller's
+		/// login and the city new auctions are offered from), the site's categories taken into its tree.
+		/// </summary>
 		UserControl OpenAuctions()
 		{
-			designer.OnDialogs(dialog => false);
-			designer.SetLogin(Seller, "Aukce-Test-1", "webapi-test-key");
+			designer.SetLogin(null, null, null);
+			designer.OnDialogs(delegate(Form dialog)
+			{
+				if (dialog.GetType().Name != "ProviderSettings")
+					return false;
+				string[,] fields = { { "txtUserName", Seller }, { "txtPassword", "Aukce-Test-1" }, { "txtWebAPIkey", "webapi-test-key" }, { "txtCity", "Praha" } };
+				for (int i = 0; i < fields.GetLength(0); i++)
+					AukroDesigner.All<TextBox>(dialog).Single(t => t.Name == fields[i, 0]).Text = fields[i, 1];
+				AukroDesigner.All<Button>(dialog).Single(b => b.Name == "btnOK").PerformClick();
+				return true;
+			});
 			return designer.Open(151002);
 		}
 
@@ -132,7 +144,7 @@ namespace InShop.Tests.AukroModule
 			UserControl module = OpenAuctions();
 			AuctionProvider provider = (AuctionProvider)Get(module, "AuctionProvider");
 			AukroConnector connector = new AukroConnector(designer.Core, provider);
-			connector.url = "127.0.0.1:" + designer.Port;
+			connector.url = designer.Infrastructure.ConfigManager.ReadValue("Shop.Connection.0", "WWWAddress");
 			AuctionCategory books = Category(provider, 30);
 			Auction auction = books.CreateNewAuction(SeededProduct(2));
 			auction.Title = "Kniha";
@@ -175,6 +187,44 @@ namespace InShop.Tests.AukroModule
 			Auction published = new Auction(designer.Core, auction.IDAuction);
 			Assert.True(published.IDProviderAuction > 0, output);
 			Assert.Equal(Auction.STATUSPUBLISHED, published.Status);
+		}
+
+		[Fact]
+		public void VerifyingAllAuctionsListsTheAuctionsTheSiteRefusedWithItsReasons()
+		{
+			UserControl module = OpenAuctions();
+			AuctionProvider provider = (AuctionProvider)Get(module, "AuctionProvider");
+			string[] titles = { "Nabíječka do auta s prodlouženým kabelem a dvěma porty USB", "Držák telefonu do auta s magnetickým uchycením a otočným kloubem" };
+			for (int i = 0; i < titles.Length; i++)
+			{
+				Auction auction = Category(provider, 21).CreateNewAuction(SeededProduct(2 * i));
+				auction.Title = titles[i];
+				auction.Save();
+			}
+			string[] headers = null;
+			string[][] rows = null;
+			designer.OnDialogs(delegate(Form dialog)
+			{
+				Control results = AukroDesigner.All<Control>(dialog).FirstOrDefault(c => c.GetType().Name == "AuctionsResultCodebook");
+				if (results != null)
+				{
+					headers = Headers(results);
+					rows = ((DataGridView)Get(results, "DataGrid")).Rows.Cast<DataGridViewRow>().Select(r => r.Cells.Cast<DataGridViewCell>()
+						.Where(c => c.OwningColumn.Visible).OrderBy(c => c.OwningColumn.DisplayIndex).Select(c => Convert.ToString(c.Value)).ToArray()).ToArray();
+				}
+				dialog.DialogResult = DialogResult.Cancel;
+				return true;
+			});
+			ToolStrip tools = (ToolStrip)Get(Get(module, "Codebook"), "ToolStrip");
+
+			// Aukce -> Ověřit všechny aukce
+			((ToolStripDropDownButton)tools.Items["btnAuctions"]).DropDownItems[1].PerformClick();
+			AukroDesigner.Pump();
+
+			Assert.Equal(new[] { "Název", "Chyba" }, headers);
+			Assert.All(rows, r => Assert.NotEmpty(r[1]));
+			foreach (string title in titles)
+				Assert.Contains(new[] { title, "Název aukce je delší než 50 znaků." }, rows);
 		}
 
 		[Fact]
