@@ -466,7 +466,8 @@ GO
 /*
 	Accounts that can log in: the roles (their ids are the values of EnumRole), the shop
 	administrator (<USERLOGIN>) with every right of the administrator role, and GUEST, the account
-	the web shop logs its visitors in with (password "guest"). Nest 1 is the "Server" nest that
+	the web shop logs its visitors in with (password "guest"), whose external ID is the one the
+	orders of visitors name (Order.ACCOUNT_GUEST). Nest 1 is the "Server" nest that
 	spInsertBasicAppData creates.
 */
 DECLARE @intIDISObject int
@@ -517,7 +518,7 @@ VALUES (@intIDISObject, N'<USERLOGIN>', N'<USERPASSWORD>', GETDATE(), 0, 0, @int
 INSERT INTO [dbo].[RightsHolder] ([intHolderType]) VALUES (1)
 SET @intIDRightsHolder = SCOPE_IDENTITY()
 INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
-VALUES (1, 1, GETDATE(), GETDATE(), 0, 1, N'GUEST', 1)
+VALUES (1, 1, GETDATE(), GETDATE(), 0, 1, N'ACCOUNT_GUEST', 1)
 SET @intIDISObject = SCOPE_IDENTITY()
 INSERT INTO [dbo].[Account] ([intIDISObject], [strUsername], [strPassword], [datPasswordChanged], [intLoginAttempts], [bitDisabled], [intIDRightsHolder], [intIDRole], [datRegistrationDate])
 VALUES (@intIDISObject, N'GUEST', N'0AkaD+KyCTTYi0YGhPWXiQ==', GETDATE(), 0, 0, @intIDRightsHolder, 1, GETDATE())

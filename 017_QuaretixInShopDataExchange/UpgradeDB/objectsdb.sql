@@ -6391,32 +6391,32 @@ SET NOCOUNT ON
 	INSERT INTO [dbo].[LAY_PageIdentifier] ([strName], [bitDefault], [strDescription]) VALUES (N'invalidaction', 0, N'Unknown action')
 
 	/* the templates of the positions: layout, header, left bar and footer of every page, the main bar by page */
-	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [intVersionID]) VALUES (5004, @intIDNest, GETDATE(), GETDATE(), 0, 1, 1)
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID]) VALUES (5004, @intIDNest, GETDATE(), GETDATE(), 0, 1, LOWER(REPLACE(CAST(NEWID() AS nvarchar(36)), N'-', N'')), 1)
 	INSERT INTO [dbo].[LAY_Template] ([intIDISObject], [strPath], [intIDTemplateSet]) VALUES (SCOPE_IDENTITY(), N'layout.ascx', @intIDTemplateSet)
 	INSERT INTO [dbo].[LAY_TemplateUsage] ([intIDTemplateSet], [intIDTemplateUsageType], [intIDPageIdentifier], [intIDTemplate])
 	SELECT @intIDTemplateSet, [intIDTemplateUsageType], @intIDLayoutPage, SCOPE_IDENTITY() FROM [dbo].[LAY_TemplateUsageType] WHERE [strName] = N'LAYOUT'
-	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [intVersionID]) VALUES (5004, @intIDNest, GETDATE(), GETDATE(), 0, 1, 1)
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID]) VALUES (5004, @intIDNest, GETDATE(), GETDATE(), 0, 1, LOWER(REPLACE(CAST(NEWID() AS nvarchar(36)), N'-', N'')), 1)
 	INSERT INTO [dbo].[LAY_Template] ([intIDISObject], [strPath], [intIDTemplateSet]) VALUES (SCOPE_IDENTITY(), N'header.ascx', @intIDTemplateSet)
 	SET @intIDTemplate = SCOPE_IDENTITY()
 	INSERT INTO [dbo].[LAY_TemplateUsage] ([intIDTemplateSet], [intIDTemplateUsageType], [intIDPageIdentifier], [intIDTemplate])
 	SELECT @intIDTemplateSet, [intIDTemplateUsageType], @intIDLayoutPage, @intIDTemplate FROM [dbo].[LAY_TemplateUsageType] WHERE [strName] = N'HEADER'
-	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [intVersionID]) VALUES (5004, @intIDNest, GETDATE(), GETDATE(), 0, 1, 1)
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID]) VALUES (5004, @intIDNest, GETDATE(), GETDATE(), 0, 1, LOWER(REPLACE(CAST(NEWID() AS nvarchar(36)), N'-', N'')), 1)
 	INSERT INTO [dbo].[LAY_Template] ([intIDISObject], [strPath], [intIDTemplateSet]) VALUES (SCOPE_IDENTITY(), N'leftbar.ascx', @intIDTemplateSet)
 	SET @intIDTemplate = SCOPE_IDENTITY()
 	INSERT INTO [dbo].[LAY_TemplateUsage] ([intIDTemplateSet], [intIDTemplateUsageType], [intIDPageIdentifier], [intIDTemplate])
 	SELECT @intIDTemplateSet, [intIDTemplateUsageType], @intIDLayoutPage, @intIDTemplate FROM [dbo].[LAY_TemplateUsageType] WHERE [strName] = N'LEFTBAR'
-	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [intVersionID]) VALUES (5004, @intIDNest, GETDATE(), GETDATE(), 0, 1, 1)
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID]) VALUES (5004, @intIDNest, GETDATE(), GETDATE(), 0, 1, LOWER(REPLACE(CAST(NEWID() AS nvarchar(36)), N'-', N'')), 1)
 	INSERT INTO [dbo].[LAY_Template] ([intIDISObject], [strPath], [intIDTemplateSet]) VALUES (SCOPE_IDENTITY(), N'footer.ascx', @intIDTemplateSet)
 	SET @intIDTemplate = SCOPE_IDENTITY()
 	INSERT INTO [dbo].[LAY_TemplateUsage] ([intIDTemplateSet], [intIDTemplateUsageType], [intIDPageIdentifier], [intIDTemplate])
 	SELECT @intIDTemplateSet, [intIDTemplateUsageType], @intIDLayoutPage, @intIDTemplate FROM [dbo].[LAY_TemplateUsageType] WHERE [strName] = N'FOOTER'
-	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [intVersionID]) VALUES (5004, @intIDNest, GETDATE(), GETDATE(), 0, 1, 1)
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID]) VALUES (5004, @intIDNest, GETDATE(), GETDATE(), 0, 1, LOWER(REPLACE(CAST(NEWID() AS nvarchar(36)), N'-', N'')), 1)
 	INSERT INTO [dbo].[LAY_Template] ([intIDISObject], [strPath], [intIDTemplateSet]) VALUES (SCOPE_IDENTITY(), N'main.ascx', @intIDTemplateSet)
 	SET @intIDTemplate = SCOPE_IDENTITY()
 	INSERT INTO [dbo].[LAY_TemplateUsage] ([intIDTemplateSet], [intIDTemplateUsageType], [intIDPageIdentifier], [intIDTemplate])
 	SELECT @intIDTemplateSet, U.[intIDTemplateUsageType], P.[intIDPageIdentifier], @intIDTemplate FROM [dbo].[LAY_TemplateUsageType] U, [dbo].[LAY_PageIdentifier] P
 	WHERE U.[strName] = N'MAINBAR' AND P.[strName] = N'welcome'
-	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [intVersionID]) VALUES (5004, @intIDNest, GETDATE(), GETDATE(), 0, 1, 1)
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID]) VALUES (5004, @intIDNest, GETDATE(), GETDATE(), 0, 1, LOWER(REPLACE(CAST(NEWID() AS nvarchar(36)), N'-', N'')), 1)
 	INSERT INTO [dbo].[LAY_Template] ([intIDISObject], [strPath], [intIDTemplateSet]) VALUES (SCOPE_IDENTITY(), N'error.ascx', @intIDTemplateSet)
 	SET @intIDTemplate = SCOPE_IDENTITY()
 	INSERT INTO [dbo].[LAY_TemplateUsage] ([intIDTemplateSet], [intIDTemplateUsageType], [intIDPageIdentifier], [intIDTemplate])
@@ -9196,25 +9196,25 @@ SET NOCOUNT ON
 		UNION ALL SELECT N'productdetailsimple', N'Product detail') X
 	WHERE NOT EXISTS (SELECT [intIDPageIdentifier] FROM [dbo].[LAY_PageIdentifier] P WHERE P.[strName] = X.[strName])
 
-	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [intVersionID]) VALUES (5004, @intIDNest, GETDATE(), GETDATE(), 0, 1, 1)
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID]) VALUES (5004, @intIDNest, GETDATE(), GETDATE(), 0, 1, LOWER(REPLACE(CAST(NEWID() AS nvarchar(36)), N'-', N'')), 1)
 	INSERT INTO [dbo].[LAY_Template] ([intIDISObject], [strPath], [intIDTemplateSet]) VALUES (SCOPE_IDENTITY(), N'cataloguelayout.ascx', @intIDTemplateSet)
 	SET @intIDTemplate = SCOPE_IDENTITY()
 	INSERT INTO [dbo].[LAY_TemplateUsage] ([intIDTemplateSet], [intIDTemplateUsageType], [intIDPageIdentifier], [intIDTemplate])
 	SELECT @intIDTemplateSet, U.[intIDTemplateUsageType], P.[intIDPageIdentifier], @intIDTemplate FROM [dbo].[LAY_TemplateUsageType] U, [dbo].[LAY_PageIdentifier] P
 	WHERE U.[strName] = N'LAYOUT' AND P.[strName] IN (N'productlist_catalogue', N'productlist_pricelist', N'productdetailsimple')
-	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [intVersionID]) VALUES (5004, @intIDNest, GETDATE(), GETDATE(), 0, 1, 1)
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID]) VALUES (5004, @intIDNest, GETDATE(), GETDATE(), 0, 1, LOWER(REPLACE(CAST(NEWID() AS nvarchar(36)), N'-', N'')), 1)
 	INSERT INTO [dbo].[LAY_Template] ([intIDISObject], [strPath], [intIDTemplateSet]) VALUES (SCOPE_IDENTITY(), N'catalogueleftbar.ascx', @intIDTemplateSet)
 	SET @intIDTemplate = SCOPE_IDENTITY()
 	INSERT INTO [dbo].[LAY_TemplateUsage] ([intIDTemplateSet], [intIDTemplateUsageType], [intIDPageIdentifier], [intIDTemplate])
 	SELECT @intIDTemplateSet, U.[intIDTemplateUsageType], P.[intIDPageIdentifier], @intIDTemplate FROM [dbo].[LAY_TemplateUsageType] U, [dbo].[LAY_PageIdentifier] P
 	WHERE U.[strName] = N'LEFTBAR' AND P.[strName] IN (N'productlist_catalogue', N'productlist_pricelist', N'productdetailsimple')
-	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [intVersionID]) VALUES (5004, @intIDNest, GETDATE(), GETDATE(), 0, 1, 1)
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID]) VALUES (5004, @intIDNest, GETDATE(), GETDATE(), 0, 1, LOWER(REPLACE(CAST(NEWID() AS nvarchar(36)), N'-', N'')), 1)
 	INSERT INTO [dbo].[LAY_Template] ([intIDISObject], [strPath], [intIDTemplateSet]) VALUES (SCOPE_IDENTITY(), N'productlist.ascx', @intIDTemplateSet)
 	SET @intIDTemplate = SCOPE_IDENTITY()
 	INSERT INTO [dbo].[LAY_TemplateUsage] ([intIDTemplateSet], [intIDTemplateUsageType], [intIDPageIdentifier], [intIDTemplate])
 	SELECT @intIDTemplateSet, U.[intIDTemplateUsageType], P.[intIDPageIdentifier], @intIDTemplate FROM [dbo].[LAY_TemplateUsageType] U, [dbo].[LAY_PageIdentifier] P
 	WHERE U.[strName] = N'MAINBAR' AND P.[strName] IN (N'productlist_catalogue', N'productlist_pricelist')
-	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [intVersionID]) VALUES (5004, @intIDNest, GETDATE(), GETDATE(), 0, 1, 1)
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID]) VALUES (5004, @intIDNest, GETDATE(), GETDATE(), 0, 1, LOWER(REPLACE(CAST(NEWID() AS nvarchar(36)), N'-', N'')), 1)
 	INSERT INTO [dbo].[LAY_Template] ([intIDISObject], [strPath], [intIDTemplateSet]) VALUES (SCOPE_IDENTITY(), N'productdetail.ascx', @intIDTemplateSet)
 	SET @intIDTemplate = SCOPE_IDENTITY()
 	INSERT INTO [dbo].[LAY_TemplateUsage] ([intIDTemplateSet], [intIDTemplateUsageType], [intIDPageIdentifier], [intIDTemplate])
@@ -11907,13 +11907,13 @@ SET NOCOUNT ON
 		SELECT N'discussions' AS [strName], N'Šablona pro zobrazení diskusí' AS [strDescription]
 		UNION ALL SELECT N'discform', N'Šablona pro přidáni nového diskusního příspěvku') X
 	WHERE NOT EXISTS (SELECT [intIDPageIdentifier] FROM [dbo].[LAY_PageIdentifier] P WHERE P.[strName] = X.[strName])
-	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [intVersionID]) VALUES (5004, @intIDNest, GETDATE(), GETDATE(), 0, 1, 1)
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID]) VALUES (5004, @intIDNest, GETDATE(), GETDATE(), 0, 1, LOWER(REPLACE(CAST(NEWID() AS nvarchar(36)), N'-', N'')), 1)
 	INSERT INTO [dbo].[LAY_Template] ([intIDISObject], [strPath], [intIDTemplateSet]) VALUES (SCOPE_IDENTITY(), N'discussions.ascx', @intIDTemplateSet)
 	SET @intIDTemplate = SCOPE_IDENTITY()
 	INSERT INTO [dbo].[LAY_TemplateUsage] ([intIDTemplateSet], [intIDTemplateUsageType], [intIDPageIdentifier], [intIDTemplate])
 	SELECT @intIDTemplateSet, U.[intIDTemplateUsageType], P.[intIDPageIdentifier], @intIDTemplate FROM [dbo].[LAY_TemplateUsageType] U, [dbo].[LAY_PageIdentifier] P
 	WHERE U.[strName] = N'MAINBAR' AND P.[strName] = N'discussions'
-	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [intVersionID]) VALUES (5004, @intIDNest, GETDATE(), GETDATE(), 0, 1, 1)
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID]) VALUES (5004, @intIDNest, GETDATE(), GETDATE(), 0, 1, LOWER(REPLACE(CAST(NEWID() AS nvarchar(36)), N'-', N'')), 1)
 	INSERT INTO [dbo].[LAY_Template] ([intIDISObject], [strPath], [intIDTemplateSet]) VALUES (SCOPE_IDENTITY(), N'discform.ascx', @intIDTemplateSet)
 	SET @intIDTemplate = SCOPE_IDENTITY()
 	INSERT INTO [dbo].[LAY_TemplateUsage] ([intIDTemplateSet], [intIDTemplateUsageType], [intIDPageIdentifier], [intIDTemplate])
@@ -11984,8 +11984,8 @@ SET NOCOUNT ON
 	SELECT @intIDNest = [intIDNest] FROM [dbo].[Nest] WHERE [strTextID] = N'Server'
 	SELECT @intIDCurrency = [intIDCurrency] FROM [dbo].[Currency] WHERE [strCode] = N'CZK'
 	SELECT TOP 1 @intIDCountry = [intIDCountry] FROM [dbo].[Country] ORDER BY [intIDCountry]
-	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [intVersionID])
-	VALUES (8, @intIDNest, GETDATE(), GETDATE(), 0, 0, 1)
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+	VALUES (8, @intIDNest, GETDATE(), GETDATE(), 0, 0, LOWER(REPLACE(CAST(NEWID() AS nvarchar(36)), N'-', N'')), 1)
 	INSERT INTO [dbo].[Address] ([intIDISObject], [strFirstName], [strSurname], [strStreet], [strStreetNo], [strCity], [strZipCode], [strEmail], [strPhone], [intIDCountry])
 	VALUES (SCOPE_IDENTITY(), N'Jan', N'Novák', N'Zahradní', N'12', N'Praha', N'11000', N'jan.novak@example.com', N'+420 123 456 789', @intIDCountry)
 	SET @intIDAddress = SCOPE_IDENTITY()
@@ -11999,12 +11999,12 @@ SET NOCOUNT ON
 		1000, 1210, 1000, 1210, 1000, 1210, 1000, 1210, @intIDCurrency, @intIDCurrency, @intIDAddress, N'CS')
 	SET @intIDOrder = SCOPE_IDENTITY()
 	/* its payment (issued, bank transfer) and delivery (waiting for expedition), which the order detail shows */
-	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [intVersionID])
-	VALUES (26, @intIDNest, GETDATE(), GETDATE(), 0, 0, 1)
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+	VALUES (26, @intIDNest, GETDATE(), GETDATE(), 0, 0, LOWER(REPLACE(CAST(NEWID() AS nvarchar(36)), N'-', N'')), 1)
 	INSERT INTO [dbo].[OrderPaymentMethod] ([intIDISObject], [strNameForCust], [strNameForMerch], [numFee], [numFeeWithVAT], [numVATRate], [datPaymentIssuedOn], [strVarSymbol], [intPaymentState], [intInnerPaymentState], [bitIssuedByCustomer], [intIDOrder], [bitRefused])
 	VALUES (SCOPE_IDENTITY(), N'Bankovní převod', N'Bankovní převod', 0, 0, 21, GETDATE(), N'0000000001', 1, 0, 1, @intIDOrder, 0)
-	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [intVersionID])
-	VALUES (27, @intIDNest, GETDATE(), GETDATE(), 0, 0, 1)
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+	VALUES (27, @intIDNest, GETDATE(), GETDATE(), 0, 0, LOWER(REPLACE(CAST(NEWID() AS nvarchar(36)), N'-', N'')), 1)
 	INSERT INTO [dbo].[OrderDeliveryMethod] ([intIDISObject], [strNameForCust], [strNameForMerch], [numPostageVATRate], [numPackingVATRate], [numPostagePrice], [numPostagePriceWithVAT], [numPackingPrice], [numPackingPriceWithVAT], [numSumPrice], [numSumPriceWithVAT], [intDeliveryState], [bitOriginallyConfirmedByCustomer], [bitDeliveryCancelled], [intIDOrder])
 	VALUES (SCOPE_IDENTITY(), N'Česká pošta', N'Česká pošta', 21, 21, 0, 0, 0, 0, 0, 0, 0, 1, 0, @intIDOrder)
 	/* its item, the garden shears of the catalogue's start data, which the detail's Zboží tab lists */
@@ -12014,8 +12014,8 @@ SET NOCOUNT ON
 		[numAllPiecesPrice], [numAllPiecesPriceWithVAT], [intIDVATRate], [strCatalogueNumber], [strProductNameForMerch], [strProductNameForCust], [strMeasurementUnit])
 	VALUES (21, 1000, 1210, 1, 1000, 1210, 1000, 1210, @intIDVATRate, N'NUZ-01', N'Zahradní nůžky', N'Zahradní nůžky', N'ks')
 	SET @intIDOrderedProductBase = SCOPE_IDENTITY()
-	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [intVersionID])
-	VALUES (24, @intIDNest, GETDATE(), GETDATE(), 0, 0, 1)
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+	VALUES (24, @intIDNest, GETDATE(), GETDATE(), 0, 0, LOWER(REPLACE(CAST(NEWID() AS nvarchar(36)), N'-', N'')), 1)
 	INSERT INTO [dbo].[OrderedProduct] ([intIDISObject], [bitWasInOriginalOrder], [intIDOrder], [intIDProduct], [intIDOrderedProductBase], [numPieces],
 		[numPiecePrice], [numPiecePriceWithVAT], [numAllPiecesPrice], [numAllPiecesPriceWithVAT])
 	VALUES (SCOPE_IDENTITY(), 1, @intIDOrder, @intIDProduct, @intIDOrderedProductBase, 1, 1000, 1210, 1000, 1210)
@@ -12197,41 +12197,41 @@ SET NOCOUNT ON
 	SELECT TOP 1 @intIDCountry = [intIDCountry] FROM [dbo].[Country] ORDER BY [intIDCountry]
 
 	/* the person */
-	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [intVersionID])
-	VALUES (8, @intIDNest, GETDATE(), GETDATE(), 0, 0, 1)
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+	VALUES (8, @intIDNest, GETDATE(), GETDATE(), 0, 0, LOWER(REPLACE(CAST(NEWID() AS nvarchar(36)), N'-', N'')), 1)
 	INSERT INTO [dbo].[Address] ([intIDISObject], [strFirstName], [strSurname], [strStreet], [strStreetNo], [strCity], [strZipCode], [strEmail], [strPhone], [intIDCountry])
 	VALUES (SCOPE_IDENTITY(), N'Jan', N'Novák', N'Zahradní', N'12', N'Praha', N'11000', N'jan.novak@example.com', N'+420 123 456 789', @intIDCountry)
 	SET @intIDAddress = SCOPE_IDENTITY()
-	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [intVersionID])
-	VALUES (5, @intIDNest, GETDATE(), GETDATE(), 0, 0, 1)
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+	VALUES (5, @intIDNest, GETDATE(), GETDATE(), 0, 0, LOWER(REPLACE(CAST(NEWID() AS nvarchar(36)), N'-', N'')), 1)
 	INSERT INTO [dbo].[Subject] ([intIDISObject], [intIDContactAddress]) VALUES (SCOPE_IDENTITY(), @intIDAddress)
 	SET @intIDSubject = SCOPE_IDENTITY()
 	INSERT INTO [dbo].[RightsHolder] ([intHolderType]) VALUES (1)
 	SET @intIDRightsHolder = SCOPE_IDENTITY()
-	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [intVersionID])
-	VALUES (1, @intIDNest, GETDATE(), GETDATE(), 0, 0, 1)
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+	VALUES (1, @intIDNest, GETDATE(), GETDATE(), 0, 0, LOWER(REPLACE(CAST(NEWID() AS nvarchar(36)), N'-', N'')), 1)
 	INSERT INTO [dbo].[Account] ([intIDISObject], [strUsername], [datPasswordChanged], [intLoginAttempts], [intIDRightsHolder], [intIDSubject], [intIDRole], [datRegistrationDate])
 	VALUES (SCOPE_IDENTITY(), N'novak', GETDATE(), 0, @intIDRightsHolder, @intIDSubject, 1, GETDATE())
 
 	/* the firm */
-	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [intVersionID])
-	VALUES (8, @intIDNest, GETDATE(), GETDATE(), 0, 0, 1)
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+	VALUES (8, @intIDNest, GETDATE(), GETDATE(), 0, 0, LOWER(REPLACE(CAST(NEWID() AS nvarchar(36)), N'-', N'')), 1)
 	INSERT INTO [dbo].[Address] ([intIDISObject], [strFirstName], [strSurname], [strStreet], [strStreetNo], [strCity], [strZipCode], [strEmail], [intIDCountry], [strFirmName], [strCompanyID], [strTaxID])
 	VALUES (SCOPE_IDENTITY(), N'Eva', N'Malá', N'Polní', N'3', N'Brno', N'60200', N'info@zahradnictvi.example.com', @intIDCountry, N'Zahradnictví Malá s.r.o.', N'12345678', N'CZ12345678')
 	SET @intIDAddress = SCOPE_IDENTITY()
-	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [intVersionID])
-	VALUES (7, @intIDNest, GETDATE(), GETDATE(), 0, 0, 1)
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+	VALUES (7, @intIDNest, GETDATE(), GETDATE(), 0, 0, LOWER(REPLACE(CAST(NEWID() AS nvarchar(36)), N'-', N'')), 1)
 	INSERT INTO [dbo].[Firm] ([intIDISObject], [strCompanyName], [strCompanyID], [strTaxID], [intIDFirmAddress], [bitTaxPayer])
 	VALUES (SCOPE_IDENTITY(), N'Zahradnictví Malá s.r.o.', N'12345678', N'CZ12345678', @intIDAddress, 1)
 	SET @intIDFirm = SCOPE_IDENTITY()
-	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [intVersionID])
-	VALUES (5, @intIDNest, GETDATE(), GETDATE(), 0, 0, 1)
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+	VALUES (5, @intIDNest, GETDATE(), GETDATE(), 0, 0, LOWER(REPLACE(CAST(NEWID() AS nvarchar(36)), N'-', N'')), 1)
 	INSERT INTO [dbo].[Subject] ([intIDISObject], [intIDContactAddress], [intIDFirm]) VALUES (SCOPE_IDENTITY(), @intIDAddress, @intIDFirm)
 	SET @intIDSubject = SCOPE_IDENTITY()
 	INSERT INTO [dbo].[RightsHolder] ([intHolderType]) VALUES (1)
 	SET @intIDRightsHolder = SCOPE_IDENTITY()
-	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [intVersionID])
-	VALUES (1, @intIDNest, GETDATE(), GETDATE(), 0, 0, 1)
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+	VALUES (1, @intIDNest, GETDATE(), GETDATE(), 0, 0, LOWER(REPLACE(CAST(NEWID() AS nvarchar(36)), N'-', N'')), 1)
 	INSERT INTO [dbo].[Account] ([intIDISObject], [strUsername], [datPasswordChanged], [intLoginAttempts], [intIDRightsHolder], [intIDSubject], [intIDRole], [datRegistrationDate])
 	VALUES (SCOPE_IDENTITY(), N'firma', GETDATE(), 0, @intIDRightsHolder, @intIDSubject, 1, GETDATE())
 GO
