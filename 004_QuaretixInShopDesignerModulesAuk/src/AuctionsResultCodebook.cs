@@ -140,6 +140,7 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
         public override void PrepareGUI()
         {
             base.PrepareGUI();
+            HeaderText = InstanceInfo.Infrastructure.LanguageManager.GetString(4237);
 
             if (ParentForm != null)
             {

@@ -201,6 +201,7 @@ namespace InShop.Tests.AukroModule
 				auction.Title = titles[i];
 				auction.Save();
 			}
+			string header = null;
 			string[] headers = null;
 			string[][] rows = null;
 			designer.OnDialogs(delegate(Form dialog)
@@ -208,6 +209,7 @@ namespace InShop.Tests.AukroModule
 				Control results = AukroDesigner.All<Control>(dialog).FirstOrDefault(c => c.GetType().Name == "AuctionsResultCodebook");
 				if (results != null)
 				{
+					header = (string)Get(results, "HeaderText");
 					headers = Headers(results);
 					rows = ((DataGridView)Get(results, "DataGrid")).Rows.Cast<DataGridViewRow>().Select(r => r.Cells.Cast<DataGridViewCell>()
 						.Where(c => c.OwningColumn.Visible).OrderBy(c => c.OwningColumn.DisplayIndex).Select(c => Convert.ToString(c.Value)).ToArray()).ToArray();
@@ -221,6 +223,7 @@ namespace InShop.Tests.AukroModule
 			((ToolStripDropDownButton)tools.Items["btnAuctions"]).DropDownItems[1].PerformClick();
 			AukroDesigner.Pump();
 
+			Assert.Equal("Výsledky aukcí", header);
 			Assert.Equal(new[] { "Název", "Chyba" }, headers);
 			Assert.All(rows, r => Assert.NotEmpty(r[1]));
 			foreach (string title in titles)

@@ -67,9 +67,20 @@ namespace Quaretix.InShop.Designer.Modules.Aukro.Controls
 		public void ShowAuctionInfo(Auction auction)
 		{
 			lblTitle.Text = auction.Title;
-			lblInfo.Text = string.Format("{0:N2} / {1:N2} / {2:N2}\r\n{3} - {4}\r\n{5}",
-				auction.StartPrice, auction.PriceAct, auction.BuyNowPrice, auction.BeginDate, auction.End, auction.StartAmmount);
+			lblInfo.Text = string.Format("{0} / {1} / {2}\r\n{3} - {4}\r\n{5}",
+				Shown(auction.StartPrice), Shown(auction.PriceAct), Shown(auction.BuyNowPrice), Shown(auction.BeginDate), Shown(auction.End), auction.StartAmmount);
 			txtDescription.Text = auction.Description;
+		}
+
+		/// <summary>A value as the pane shows it: an unset one (Int32.MinValue, DateTime.MinValue) as nothing.</summary>
+		private static string Shown(double price)
+		{
+			return price == Int32.MinValue ? string.Empty : price.ToString("N2");
+		}
+
+		private static string Shown(DateTime date)
+		{
+			return date == DateTime.MinValue ? string.Empty : date.ToString();
 		}
 
 		private void pic_Click(object sender, EventArgs e)
