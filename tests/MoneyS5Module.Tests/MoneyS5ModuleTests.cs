@@ -304,6 +304,8 @@ INSERT INTO S5_ArtiklObchod (Artikl_ID, Obchod_ID, Cena) VALUES
 			designer.Manager.DisposeModuleInstances();
 
 			string output = MoneyS5Designer.RunHost("export chbAccounts");
+			// the shop's visitor account (GUEST) is no customer of Money S5's: the run has nothing refused
+			Assert.True(output.Split('\n').Any(l => l.StartsWith("result=SUCCESS")), output);
 
 			// the shop's two customers, each under its own ID, with the firm or the name and the contact address, through Money
 			// S5's import procedure, in the e-shop's customers
