@@ -7879,29 +7879,29 @@ BEGIN
 	INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intIDTagGroups], [intPriority]) VALUES (N'OpenSearch', N'Vyhledávání z vyhledávacího pole prohlížeče', @intIDGroup, 1)
 	SET @intIDTag = SCOPE_IDENTITY()
 	INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [intPriority], [intHidden], [intUsing], [bitLangDependant], [bitManagerHidden])
-	SELECT P.[strName], P.[strName], P.[strType], @intIDTag, P.[strDefaultValue], P.[intPriority], 0, 0, 0, 0 FROM (
-		SELECT N'OpenSearch_Enabled' AS [strName], N'System.Boolean' AS [strType], N'false' AS [strDefaultValue], 1 AS [intPriority]
-		UNION ALL SELECT N'OpenSearch_Domain', N'System.String', NULL, 2
-		UNION ALL SELECT N'OpenSearch_ProductCount', N'System.Int32', N'10', 3
-		UNION ALL SELECT N'OpenSearch_ShortDescription', N'System.Boolean', N'true', 4
-		UNION ALL SELECT N'OpenSearch_Thumbnail', N'System.Boolean', N'true', 5
-		UNION ALL SELECT N'OpenSearch_ThumbWidth', N'System.Int32', N'50', 6
-		UNION ALL SELECT N'OpenSearch_ThumbHeight', N'System.Int32', N'50', 7) P
+	SELECT P.[strName], P.[strDescription], P.[strType], @intIDTag, P.[strDefaultValue], P.[intPriority], 0, 0, 0, 0 FROM (
+		SELECT N'OpenSearch_Enabled' AS [strName], N'Povolit vyhledávání OpenSearch' AS [strDescription], N'System.Boolean' AS [strType], N'false' AS [strDefaultValue], 1 AS [intPriority]
+		UNION ALL SELECT N'OpenSearch_Domain', N'Doména obchodu ve vyhledávání', N'System.String', NULL, 2
+		UNION ALL SELECT N'OpenSearch_ProductCount', N'Počet navrhovaných výrobků', N'System.Int32', N'10', 3
+		UNION ALL SELECT N'OpenSearch_ShortDescription', N'Zobrazit popis výrobku', N'System.Boolean', N'true', 4
+		UNION ALL SELECT N'OpenSearch_Thumbnail', N'Zobrazit náhled obrázku', N'System.Boolean', N'true', 5
+		UNION ALL SELECT N'OpenSearch_ThumbWidth', N'Šířka obrázku', N'System.Int32', N'50', 6
+		UNION ALL SELECT N'OpenSearch_ThumbHeight', N'Výška obrázku', N'System.Int32', N'50', 7) P
 
 	INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intIDTagGroups], [intPriority]) VALUES (N'RSS', N'RSS kanál obchodu', @intIDGroup, 2)
 	SET @intIDTag = SCOPE_IDENTITY()
 	INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [intPriority], [intHidden], [intUsing], [bitLangDependant], [bitManagerHidden])
-	SELECT P.[strName], P.[strName], P.[strType], @intIDTag, P.[strDefaultValue], P.[intPriority], 0, 0, 0, 0 FROM (
-		SELECT N'RSS_Enabled' AS [strName], N'System.Boolean' AS [strType], N'false' AS [strDefaultValue], 1 AS [intPriority]
-		UNION ALL SELECT N'RSS_Domain', N'System.String', NULL, 2
-		UNION ALL SELECT N'RSS_ProductCount', N'System.Int32', N'20', 3
-		UNION ALL SELECT N'RSS_ShortDescription', N'System.Boolean', N'true', 4
-		UNION ALL SELECT N'RSS_Thumbnail', N'System.Boolean', N'true', 5
-		UNION ALL SELECT N'RSS_ThumbWidth', N'System.Int32', N'50', 6
-		UNION ALL SELECT N'RSS_ThumbHeight', N'System.Int32', N'50', 7
-		UNION ALL SELECT N'RSS_FlagNewEnabled', N'System.Boolean', N'false', 8
-		UNION ALL SELECT N'RSS_LevelEnabled', N'System.Boolean', N'false', 9
-		UNION ALL SELECT N'RSS_LevelType', N'System.String', N'0', 10) P
+	SELECT P.[strName], P.[strDescription], P.[strType], @intIDTag, P.[strDefaultValue], P.[intPriority], 0, 0, 0, 0 FROM (
+		SELECT N'RSS_Enabled' AS [strName], N'Povolit RSS kanál' AS [strDescription], N'System.Boolean' AS [strType], N'false' AS [strDefaultValue], 1 AS [intPriority]
+		UNION ALL SELECT N'RSS_Domain', N'Doména obchodu v RSS kanálu', N'System.String', NULL, 2
+		UNION ALL SELECT N'RSS_ProductCount', N'Počet výrobků', N'System.Int32', N'20', 3
+		UNION ALL SELECT N'RSS_ShortDescription', N'Zobrazit popis', N'System.Boolean', N'true', 4
+		UNION ALL SELECT N'RSS_Thumbnail', N'Zobrazit náhled obrázku', N'System.Boolean', N'true', 5
+		UNION ALL SELECT N'RSS_ThumbWidth', N'Šířka obrázku', N'System.Int32', N'50', 6
+		UNION ALL SELECT N'RSS_ThumbHeight', N'Výška obrázku', N'System.Int32', N'50', 7
+		UNION ALL SELECT N'RSS_FlagNewEnabled', N'Jen zboží s příznakem Novinka', N'System.Boolean', N'false', 8
+		UNION ALL SELECT N'RSS_LevelEnabled', N'Umožnit zvláštní RSS kanál jen pro vybranou úroveň', N'System.Boolean', N'false', 9
+		UNION ALL SELECT N'RSS_LevelType', N'Úroveň zvláštního RSS kanálu (0 Novinky, 1 Akce, 2 Výprodej, 3 Tipy)', N'System.String', N'0', 10) P
 
 	/* the shop's name and description in the search provider and in the channel (user texts) */
 	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
@@ -7929,23 +7929,23 @@ BEGIN
 	INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intIDTagGroups], [intPriority]) VALUES (N'FacebookProfile', N'Facebook profil obchodu', @intIDGroup, 1)
 	SET @intIDTag = SCOPE_IDENTITY()
 	INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [strPossibleValues], [intPriority], [intHidden], [intUsing], [bitLangDependant], [bitManagerHidden])
-	SELECT P.[strName], P.[strName], P.[strType], @intIDTag, P.[strDefaultValue], P.[strPossibleValues], P.[intPriority], 0, 0, 0, 0 FROM (
-		SELECT N'enabled' AS [strName], N'System.Boolean' AS [strType], N'false' AS [strDefaultValue], NULL AS [strPossibleValues], 1 AS [intPriority]
-		UNION ALL SELECT N'link', N'System.String', NULL, NULL, 2
-		UNION ALL SELECT N'position', N'System.String', N'down', N'down;left;right', 3
-		UNION ALL SELECT N'skin', N'System.String', N'onlylogo', NULL, 4
-		UNION ALL SELECT N'CustomSkin', N'System.String', NULL, NULL, 5) P
+	SELECT P.[strName], P.[strDescription], P.[strType], @intIDTag, P.[strDefaultValue], P.[strPossibleValues], P.[intPriority], 0, 0, 0, 0 FROM (
+		SELECT N'enabled' AS [strName], N'Zobrazovat odkaz na Facebook profil' AS [strDescription], N'System.Boolean' AS [strType], N'false' AS [strDefaultValue], NULL AS [strPossibleValues], 1 AS [intPriority]
+		UNION ALL SELECT N'link', N'Adresa profilu na Facebooku', N'System.String', NULL, NULL, 2
+		UNION ALL SELECT N'position', N'Umístění odkazu na stránce', N'System.String', N'down', N'down;left;right', 3
+		UNION ALL SELECT N'skin', N'Způsob zobrazení odkazu', N'System.String', N'onlylogo', NULL, 4
+		UNION ALL SELECT N'CustomSkin', N'Vlastní kód pro odkaz na Facebook profil', N'System.String', NULL, NULL, 5) P
 
 	INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intIDTagGroups], [intPriority]) VALUES (N'LikeButton', N'Tlačítka sdílení v detailu výrobku', @intIDGroup, 2)
 	SET @intIDTag = SCOPE_IDENTITY()
 	INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [intPriority], [intHidden], [intUsing], [bitLangDependant], [bitManagerHidden])
-	SELECT P.[strName], P.[strName], P.[strType], @intIDTag, P.[strDefaultValue], P.[intPriority], 0, 0, 0, 0 FROM (
-		SELECT N'DetailEnabled' AS [strName], N'System.Boolean' AS [strType], N'false' AS [strDefaultValue], 1 AS [intPriority]
-		UNION ALL SELECT N'ShowFacebookButton', N'System.Boolean', N'true', 2
-		UNION ALL SELECT N'ShowGoogleButton', N'System.Boolean', N'true', 3
-		UNION ALL SELECT N'ShowTweetButton', N'System.Boolean', N'true', 4
-		UNION ALL SELECT N'ShowType', N'System.String', N'Standard', 5
-		UNION ALL SELECT N'AddThisCode', N'System.String', NULL, 6) P
+	SELECT P.[strName], P.[strDescription], P.[strType], @intIDTag, P.[strDefaultValue], P.[intPriority], 0, 0, 0, 0 FROM (
+		SELECT N'DetailEnabled' AS [strName], N'Zobrazovat tlačítka pro sdílení na detailu výrobku' AS [strDescription], N'System.Boolean' AS [strType], N'false' AS [strDefaultValue], 1 AS [intPriority]
+		UNION ALL SELECT N'ShowFacebookButton', N'Tlačítko Líbí se mi (Facebook)', N'System.Boolean', N'true', 2
+		UNION ALL SELECT N'ShowGoogleButton', N'Tlačítko +1 (Google+)', N'System.Boolean', N'true', 3
+		UNION ALL SELECT N'ShowTweetButton', N'Tlačítko Tweet (Twitter)', N'System.Boolean', N'true', 4
+		UNION ALL SELECT N'ShowType', N'Standardní tlačítka nebo kód AddThis.com', N'System.String', N'Standard', 5
+		UNION ALL SELECT N'AddThisCode', N'Kód systému AddThis.com nebo vlastní kód', N'System.String', NULL, 6) P
 END
 
 /* Heureka: tag group and tag Heureka; the Cart_ lists and values without a language are the shop-wide
@@ -7959,17 +7959,17 @@ BEGIN
 	INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intIDTagGroups], [intPriority]) VALUES (N'Heureka', N'Měření konverzí a košík Heureka', @intIDGroup, 1)
 	SET @intIDTag = SCOPE_IDENTITY()
 	INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [intPriority], [intHidden], [intUsing], [bitLangDependant], [bitManagerHidden])
-	SELECT P.[strName], P.[strName], P.[strType], @intIDTag, P.[strDefaultValue], P.[intPriority], 0, 0, P.[bitLangDependant], 0 FROM (
-		SELECT N'ConversionKey' AS [strName], N'System.String' AS [strType], NULL AS [strDefaultValue], 1 AS [intPriority], 1 AS [bitLangDependant]
-		UNION ALL SELECT N'ConversionEnabled', N'System.Boolean', N'false', 2, 1
-		UNION ALL SELECT N'CartKey', N'System.String', NULL, 3, 1
-		UNION ALL SELECT N'CartEnabled', N'System.Boolean', N'false', 4, 1
-		UNION ALL SELECT N'Cart_DefaultPayment', N'System.String', NULL, 5, 1
-		UNION ALL SELECT N'Cart_DeliveryBinding', N'System.String', NULL, 6, 0
-		UNION ALL SELECT N'Cart_PaymentBinding', N'System.String', NULL, 7, 0
-		UNION ALL SELECT N'Cart_OrderStateBinding', N'System.String', NULL, 8, 1
-		UNION ALL SELECT N'DeliveryBinding', N'System.String', NULL, 9, 1
-		UNION ALL SELECT N'PaymentBinding', N'System.String', NULL, 10, 1) P
+	SELECT P.[strName], P.[strDescription], P.[strType], @intIDTag, P.[strDefaultValue], P.[intPriority], 0, 0, P.[bitLangDependant], 0 FROM (
+		SELECT N'ConversionKey' AS [strName], N'Veřejný klíč pro měření konverzí' AS [strDescription], N'System.String' AS [strType], NULL AS [strDefaultValue], 1 AS [intPriority], 1 AS [bitLangDependant]
+		UNION ALL SELECT N'ConversionEnabled', N'Povolit měření konverzí', N'System.Boolean', N'false', 2, 1
+		UNION ALL SELECT N'CartKey', N'Identifikátor eshopu pro Heureka Košík', N'System.String', NULL, 3, 1
+		UNION ALL SELECT N'CartEnabled', N'Povolit Heureka Košík', N'System.Boolean', N'false', 4, 1
+		UNION ALL SELECT N'Cart_DefaultPayment', N'Platba zapisovaná při placení přes PayU', N'System.String', NULL, 5, 1
+		UNION ALL SELECT N'Cart_DeliveryBinding', N'Dopravy pro Heureka Košík (celý obchod)', N'System.String', NULL, 6, 0
+		UNION ALL SELECT N'Cart_PaymentBinding', N'Platby pro Heureka Košík (celý obchod)', N'System.String', NULL, 7, 0
+		UNION ALL SELECT N'Cart_OrderStateBinding', N'Stavy objednávek pro Heureka Košík', N'System.String', NULL, 8, 1
+		UNION ALL SELECT N'DeliveryBinding', N'Dopravy pro Heureka Košík', N'System.String', NULL, 9, 1
+		UNION ALL SELECT N'PaymentBinding', N'Platby pro Heureka Košík', N'System.String', NULL, 10, 1) P
 END
 
 /* watermarks: settings section WATERMARKING, BASIC and one subsection per kind of picture; the text
@@ -11775,16 +11775,16 @@ BEGIN
 	INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intIDTagGroups], [intPriority]) VALUES (N'ObligedEntriesForDiscussion', N'Povinné údaje nového příspěvku', @intIDGroup, 12)
 	SET @intIDTag = SCOPE_IDENTITY()
 	INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [intPriority], [intHidden], [intUsing], [bitLangDependant], [bitManagerHidden])
-	SELECT P.[strName], P.[strName], N'System.Boolean', @intIDTag, N'false', P.[intPriority], 0, 0, 0, 0 FROM (
-		SELECT N'Name' AS [strName], 1 AS [intPriority]
-		UNION ALL SELECT N'Subject', 2
-		UNION ALL SELECT N'Email', 3
-		UNION ALL SELECT N'Body', 4
-		UNION ALL SELECT N'WWW', 5
-		UNION ALL SELECT N'ValidWWW', 6
-		UNION ALL SELECT N'ValidEmail', 7
-		UNION ALL SELECT N'Field1Enabled', 8
-		UNION ALL SELECT N'Field2Enabled', 9) P
+	SELECT P.[strName], P.[strDescription], N'System.Boolean', @intIDTag, N'false', P.[intPriority], 0, 0, 0, 0 FROM (
+		SELECT N'Name' AS [strName], N'Vyžadovat vyplněné jméno' AS [strDescription], 1 AS [intPriority]
+		UNION ALL SELECT N'Subject', N'Vyžadovat předmět příspěvku', 2
+		UNION ALL SELECT N'Email', N'Vyžadovat e-mail', 3
+		UNION ALL SELECT N'Body', N'Vyžadovat text příspěvku', 4
+		UNION ALL SELECT N'WWW', N'Vyžadovat adresu WWW', 5
+		UNION ALL SELECT N'ValidWWW', N'Kontrolovat platnost adresy WWW', 6
+		UNION ALL SELECT N'ValidEmail', N'Kontrolovat platnost e-mailu', 7
+		UNION ALL SELECT N'Field1Enabled', N'Zobrazovat další pole 1', 8
+		UNION ALL SELECT N'Field2Enabled', N'Zobrazovat další pole 2', 9) P
 
 	UPDATE [dbo].[DISC_Forum] SET [strTagGroups] = N'Discussions'
 	WHERE [strTagGroups] IS NULL AND [intIDISObject] IN (SELECT [intIDISObject] FROM [dbo].[ISObject] WHERE [intIDISObjectType] = 6002 AND [strExternalID] = N'PRODUCTDISCUSSION')
