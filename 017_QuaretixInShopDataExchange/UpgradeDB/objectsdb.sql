@@ -6425,7 +6425,7 @@ SET NOCOUNT ON
 
 	/* the default profile: Czech (default) and English, the default skin */
 	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
-	VALUES (5000, @intIDNest, GETDATE(), GETDATE(), 0, 1, N'DEFAULT', 1)
+	VALUES (5000, @intIDNest, GETDATE(), GETDATE(), 0, 1, N'DEFAULTPROFILE', 1)
 	SET @intIDISObject = SCOPE_IDENTITY()
 	INSERT INTO [dbo].[LAY_Profile] ([intIDISObject], [intDefaultLevelID], [bitIsDefault]) VALUES (@intIDISObject, @intIDDepartment, 1)
 	SET @intIDProfile = SCOPE_IDENTITY()

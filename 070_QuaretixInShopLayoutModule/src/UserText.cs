@@ -525,8 +525,9 @@ namespace Quaretix.InShop.LayoutModule
 
         private String _DefaultTextCZ;
         /// <summary>
-        /// Reads the Czech default text of the "DEFAULTPROFILE" profile (type 5000); it returns
-        /// null when the language or translation is missing.
+        /// Reads the Czech text of the "DEFAULTPROFILE" profile (type 5000): the user's own text when
+        /// one is in use, else the default text (GetText); it returns null when the language or
+        /// translation is missing. The setter sets the default text.
         /// </summary>
         public String DefaultTextCS
         {
@@ -537,7 +538,7 @@ namespace Quaretix.InShop.LayoutModule
                 if (_lang != null)
                 {
                     UserLanguageText _ult = AllUserLanguageTexts.GetByProfileAndLang(_BusinessCore.GetISObjectByExternalID(_BusinessCore.GetISObjectType(5000), "DEFAULTPROFILE") as Profile, _lang);
-                    if (_ult != null) return _ult.DefaultText;
+                    if (_ult != null) return _ult.GetText();
                     else return null;
                 }
                 else return null;
@@ -582,7 +583,7 @@ namespace Quaretix.InShop.LayoutModule
                 if (_lang != null)
                 {
                     UserLanguageText _ult = AllUserLanguageTexts.GetByProfileAndLang(_BusinessCore.GetISObjectByExternalID(_BusinessCore.GetISObjectType(5000), "DEFAULTPROFILE") as Profile, _lang);
-                    if (_ult != null) return _ult.DefaultText;
+                    if (_ult != null) return _ult.GetText();
                     else return null;
                 }
                 else return null;
@@ -624,7 +625,7 @@ namespace Quaretix.InShop.LayoutModule
                 if (_lang != null)
                 {
                     UserLanguageText _ult = AllUserLanguageTexts.GetByProfileAndLang(_BusinessCore.GetISObjectByExternalID(_BusinessCore.GetISObjectType(5000), "DEFAULTPROFILE") as Profile, _lang);
-                    if (_ult != null) return _ult.DefaultText;
+                    if (_ult != null) return _ult.GetText();
                     else return null;
                 }
                 else return null;
@@ -667,7 +668,7 @@ namespace Quaretix.InShop.LayoutModule
                 if (_lang != null)
                 {
                     UserLanguageText _ult = AllUserLanguageTexts.GetByProfileAndLang(_BusinessCore.GetISObjectByExternalID(_BusinessCore.GetISObjectType(5000), "DEFAULTPROFILE") as Profile, _lang);
-                    if (_ult != null) return _ult.DefaultText;
+                    if (_ult != null) return _ult.GetText();
                     else return null;
                 }
                 else return null;

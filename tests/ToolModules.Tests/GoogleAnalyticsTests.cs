@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using Quaretix.InShop.DatabaseLayer;
 using System.Windows.Forms;
 using Quaretix.InShop.LayoutModule;
@@ -39,6 +41,49 @@ namespace InShop.Tests.ToolModules
 				Assert.Equal(true, tag.GetTagValue("Enabled"));
 				Assert.Equal("UA-1234-1", tag.GetTagValue("Code"));
 			}
+		}
+
+		/// <summary>
+		/// The codes of the other languages: the page's first start makes the profile's texts of its user text
+		/// (DefaultTextCS/EN of the profile DEFAULTPROFILE), the grid lists the languages, a code typed in a row is
+		/// saved to the profile's text of that language and read back on the next start.
+		/// </summary>
+		[Fact]
+		public void LanguageCodesOfTheProfileAreSavedAndReadBack()
+		{
+			using (Designer designer = new Designer())
+			{
+				designer.ShowTreeItem(GoogleAnalyticsID, 21150);
+				UserControl control = designer.Module(GoogleAnalyticsID).ClientInstance;
+				DataGridView grid = Designer.Find<DataGridView>(control, "dgvOtherLanguages");
+				Assert.Equal(new[] { "Čeština (CS)", "English (EN)" }, grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[1].Value).ToArray());
+				Assert.Equal(new[] { "CS", "EN" }, Texts("SELECT L.[strExternalID] FROM [dbo].[LAY_UserLanguageText] T INNER JOIN [dbo].[Language] LG ON LG.[intIDLanguage] = T.[intIDLanguage] INNER JOIN [dbo].[ISObject] L ON L.[intIDISObject] = LG.[intIDISObject] WHERE T.[intIDProfile] = (SELECT P.[intIDProfile] FROM [dbo].[LAY_Profile] P INNER JOIN [dbo].[ISObject] O ON O.[intIDISObject] = P.[intIDISObject] WHERE O.[strExternalID] = N'DEFAULTPROFILE') AND T.[intIDUserText] = (SELECT [intIDUserText] FROM [dbo].[LAY_UserText] WHERE [strUserTextIdentifier] = N'GoogleAnalytics_Code') ORDER BY 1"));
+
+				Designer.Find<CheckBox>(control, "chbGAEnabled").Checked = true;
+				Designer.Find<TextBox>(control, "txGACode").Text = "UA-1234-1";
+				grid.CurrentCell = grid.Rows[1].Cells[2];
+				Assert.True(grid.BeginEdit(true));
+				grid.EditingControl.Text = "UA-1234-2";
+				Assert.True(grid.EndEdit());
+				Designer.Find<ToolStrip>(control, "toolStrip1").Items["btnSaveChanges"].PerformClick();
+				Assert.Equal(new[] { "UA-1234-2" }, Texts("SELECT [strText] FROM [dbo].[LAY_UserLanguageText] WHERE [bitUseUserText] = 1 AND [intIDUserText] = (SELECT [intIDUserText] FROM [dbo].[LAY_UserText] WHERE [strUserTextIdentifier] = N'GoogleAnalytics_Code')"));
+			}
+			using (Designer designer = new Designer())
+			{
+				designer.ShowTreeItem(GoogleAnalyticsID, 21150);
+				DataGridView grid = Designer.Find<DataGridView>(designer.Module(GoogleAnalyticsID).ClientInstance, "dgvOtherLanguages");
+				Assert.Equal("UA-1234-2", grid.Rows[1].Cells[2].Value);
+			}
+		}
+
+		static string[] Texts(string sql)
+		{
+			List<string> texts = new List<string>();
+			using (DBEngine db = new DBEngine(ShopDatabase.ConnectionString(ShopDatabase.DatabaseName)))
+			using (IDataReader reader = db.ExecuteReader(CommandType.Text, sql))
+				while (reader.Read())
+					texts.Add(reader.GetString(0));
+			return texts.ToArray();
 		}
 	}
 }
