@@ -12,8 +12,8 @@ namespace Quaretix.InShop.Designer.Modules.Settings
         public ESSetting()
         {
             Name = "ESSetting";
-            AddRow("BusinessLayerUID", "Login", false);
-            AddRow("BusinessLayerPWD", "Password", true);
+            AddRow("BusinessLayerUID", InstanceInfo.Infrastructure.LanguageManager.GetString(1682), false);
+            AddRow("BusinessLayerPWD", InstanceInfo.Infrastructure.LanguageManager.GetString(1683), true);
         }
 
         protected override string Section

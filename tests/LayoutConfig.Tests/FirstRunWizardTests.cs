@@ -5,18 +5,21 @@ using System.Windows.Forms;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.LayoutModule;
 using Quaretix.InShop.Misc.Configuration;
+using Quaretix.InShop.Misc.General;
 using Xunit;
 
 namespace InShop.Tests.LayoutConfig
 {
 	/// <summary>
 	/// The first-run wizard (095) opened from its tree item: its pages one after another with the Next button, the
-	/// basic settings and the server connection saved when the last page closes it.
+	/// basic settings and the server connection saved when the last page closes it; the Settings module's page of
+	/// the same connection.
 	/// </summary>
 	[Collection("Designer")]
 	public class FirstRunWizardTests
 	{
 		static readonly Guid WizardID = new Guid("{3F7A2C58-91D4-4E6B-A0C2-5B8E17D4F936}");
+		static readonly Guid SettingsID = new Guid("{7EFB0106-BCE1-4b41-B918-4DE4D9D6FAA0}");
 
 		static string Page(Form wizard)
 		{
@@ -66,6 +69,34 @@ namespace InShop.Tests.LayoutConfig
 				saved.LoadConfig(Path.Combine(designer.Infrastructure.DesignerPaths.ApplicationRoot, "Config", "config.xml"));
 				Assert.Equal("http://www.zahrada.example/", saved.ReadValue("Shop.Connection.0", "WWWAddress"));
 				Assert.Equal("ftp.zahrada.example", saved.ReadValue("Shop.Connection.0", "FtpAddress"));
+			}
+		}
+
+		/// <summary>
+		/// Settings (087) "Komunikace se serverem": the same fields as the wizard's page under the same captions; a
+		/// connection saved there switches the FTP transfer on, which the exchange (MainExchanger) needs to upload.
+		/// </summary>
+		[Fact]
+		public void TheServerConnectionPageSavesAConnectionTheExchangeUploadsThrough()
+		{
+			using (Designer designer = new Designer())
+			{
+				// the data store as the first start's Wizard saves it: its connection is still empty
+				designer.Infrastructure.ConfigManager.WriteValue("Shop.Connection.0", "FtpIsEnabled", string.Empty);
+				designer.ShowTreeItem(SettingsID, 900100);
+				UserControl module = designer.Module(SettingsID).ClientInstance;
+				Control page = Designer.Find<Control>(module, "ServerComunicationSettings");
+				Assert.Equal(new[] { "Adresa obchodu (WWW)", "Adresa FTP", "Uživatel FTP", "Heslo FTP", "Uživatel serveru", "Heslo serveru" },
+					page.Controls[0].Controls.OfType<Label>().Select(l => l.Text));
+
+				Designer.Find<TextBox>(page, "FtpAddress").Text = "ftp.zahrada.example";
+				Designer.Find<ToolStrip>(module, "toolStrip1").Items["btnSaveChanges"].PerformClick();
+
+				ConfigManager saved = new ConfigManager();
+				saved.LoadConfig(Path.Combine(designer.Infrastructure.DesignerPaths.ApplicationRoot, "Config", "config.xml"));
+				Assert.Equal("ftp.zahrada.example", saved.ReadValue("Shop.Connection.0", "FtpAddress"));
+				// as MainExchanger reads it (ConfigTable.FtpEnabled)
+				Assert.True(StaticFunctions.BoolFromString(saved.ReadValue("Shop.Connection.0", "FtpIsEnabled")));
 			}
 		}
 	}

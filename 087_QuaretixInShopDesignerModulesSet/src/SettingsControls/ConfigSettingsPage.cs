@@ -59,6 +59,11 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
 
         protected abstract bool IsEncrypted(string key);
 
+        /// <summary>Zapise do sekce hodnoty, ktere stranka uklada spolu s poli, i kdyz pro ne pole nema.</summary>
+        protected virtual void WriteOtherValues()
+        {
+        }
+
         public bool DataChanged
         {
             get { return dataChanged; }
@@ -91,6 +96,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
             foreach (Control c in table.Controls)
                 if (c is TextBox)
                     InstanceInfo.Infrastructure.ConfigManager.WriteValue(Section, c.Name, c.Text.Trim(), IsEncrypted(c.Name));
+            WriteOtherValues();
             InstanceInfo.Infrastructure.ConfigManager.SaveConfig(Path.Combine(Path.Combine(InstanceInfo.Infrastructure.DesignerPaths.ApplicationRoot, "Config"), "config.xml"));
             dataChanged = false;
             if (SaveTextEvent != null)

@@ -12,12 +12,22 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
         public ServerComunicationSettings()
         {
             Name = "ServerComunicationSettings";
-            AddRow("WWWAddress", "WWW", false);
-            AddRow("FtpAddress", "FTP", false);
-            AddRow("FtpUser", "FTP login", false);
-            AddRow("FtpPassword", "FTP password", true);
-            AddRow("ServerUser", "Server login", false);
-            AddRow("ServerPassword", "Server password", true);
+            // Popisky jako na strance pruvodce "Nastaveni komunikace se serverem" (095).
+            AddRow("WWWAddress", InstanceInfo.Infrastructure.LanguageManager.GetString(1173), false);
+            AddRow("FtpAddress", InstanceInfo.Infrastructure.LanguageManager.GetString(1170), false);
+            AddRow("FtpUser", InstanceInfo.Infrastructure.LanguageManager.GetString(1171), false);
+            AddRow("FtpPassword", InstanceInfo.Infrastructure.LanguageManager.GetString(1172), true);
+            AddRow("ServerUser", InstanceInfo.Infrastructure.LanguageManager.GetString(1192), false);
+            AddRow("ServerPassword", InstanceInfo.Infrastructure.LanguageManager.GetString(1193), true);
+        }
+
+        /// <summary>
+        /// Vymena prenasi data jen pres FTP (bez FtpIsEnabled skonci "Http method not supported now!"),
+        /// proto ulozene spojeni FTP prenos zapina, jako to dela pruvodce (095).
+        /// </summary>
+        protected override void WriteOtherValues()
+        {
+            InstanceInfo.Infrastructure.ConfigManager.WriteValue(Section, "FtpIsEnabled", "true");
         }
 
         protected override string Section
