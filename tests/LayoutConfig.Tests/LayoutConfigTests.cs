@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
@@ -101,6 +102,33 @@ namespace InShop.Tests.LayoutConfig
 				Assert.Equal("Ano", grid.Rows[0].Cells[2].Value);
 				Assert.Null(designer.Layout().GetTag("ProductQueryForm").GetTagProperty("Enabled").TagValue);
 				Assert.Equal(true, TagValue(designer, "ProductQueryForm", "Enabled"));
+			}
+		}
+
+		/// <summary>Each property of the shop's tag groups is shown with its Czech description, not its name.</summary>
+		[Fact]
+		public void EveryTagPropertyOfTheGroupsShowsItsDescription()
+		{
+			using (Designer designer = new Designer())
+			{
+				designer.ShowTreeItem(TagPropertiesID, 600100200);
+				UserControl control = designer.Module(TagPropertiesID).ClientInstance;
+				TreeView tags = Designer.Find<TreeView>(control, "tvTags");
+				DataGridView grid = Designer.Find<DataGridView>(control, "dgProps");
+				List<string> shown = new List<string>(), undescribed = new List<string>();
+				foreach (TreeNode tag in tags.Nodes.Cast<TreeNode>().SelectMany(g => g.Nodes.Cast<TreeNode>()))
+				{
+					tags.SelectedNode = tag;
+					foreach (DataGridViewRow row in grid.Rows)
+					{
+						string name = ((TagProperties)row.Tag).Name, description = (string)row.Cells[0].Value;
+						shown.Add(name);
+						if (string.IsNullOrEmpty(description) || description == name)
+							undescribed.Add(tag.Text + ": " + name);
+					}
+				}
+				Assert.Contains("OpenSearch_Enabled", shown);
+				Assert.Empty(undescribed);
 			}
 		}
 
