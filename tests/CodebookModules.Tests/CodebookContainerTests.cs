@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Windows.Forms;
@@ -118,6 +119,36 @@ namespace InShop.Tests.CodebookModules
 
 				Assert.Equal("Zakázat doručení do této země", country);
 				Assert.Equal("Způsob dopravy je povolen", deliveryMethod);
+			}
+		}
+
+		/// <summary>Every box and check box of the codebooks' edit windows has its caption (the languages' Add asks first for a language).</summary>
+		[Fact]
+		public void EveryFieldOfTheCodebookEditFormsHasItsCaption()
+		{
+			using (Designer designer = new Designer(database))
+			{
+				List<string> missing = new List<string>();
+				foreach (int item in new[] { Countries, Currencies, 2004, 2005, 2007, AccountGroups, PriceLists, 600000100, DeliveryMethods, 200001, 111005100, 111005200 })
+				{
+					MasterEditForm form = Add(Shown(designer.Open(item)));
+					foreach (Control field in Fields(form.ClientUserControl))
+						if (string.IsNullOrEmpty(field is AVLabeledEdit ? ((AVLabeledEdit)field).LabelText : field.Text))
+							missing.Add(form.ClientUserControl.GetType().Name + "." + field.Name);
+					form.ForceClose();
+				}
+				Assert.Empty(missing);
+			}
+		}
+
+		static IEnumerable<Control> Fields(Control parent)
+		{
+			foreach (Control control in parent.Controls)
+			{
+				if (control is AVLabeledEdit || control is CheckBox)
+					yield return control;
+				foreach (Control child in Fields(control))
+					yield return child;
 			}
 		}
 

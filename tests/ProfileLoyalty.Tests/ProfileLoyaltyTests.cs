@@ -147,5 +147,22 @@ namespace InShop.Tests.ProfileLoyalty
 				Assert.True(tab.IsDataChanged);
 			}
 		}
+
+		/// <summary>
+		/// The order editor's loyalty tab as ModulesIntegrator sets it up: its tab page takes the tab's caption
+		/// (CurrentWindowText), and its refresh button is labelled.
+		/// </summary>
+		[Fact]
+		public void TheOrderEditorsLoyaltyTabHasItsCaptions()
+		{
+			using (Designer designer = new Designer())
+			{
+				IIntegrableEditControl tab = designer.Infrastructure.InterModuleMethodInvoker.getIntegratedItemEditorTabs(typeof(Order), null).Single();
+				tab.Infrastructure = designer.Infrastructure;
+
+				Assert.Equal("Věrnostní systém", tab.CurrentWindowText);
+				Assert.Equal("Obnovit", Designer.Find<System.Windows.Forms.Button>(tab.ClientUserControl, "btnRefresh").Text);
+			}
+		}
 	}
 }
