@@ -161,7 +161,7 @@ namespace InShop.Tests.ProfileLoyalty
 				tab.Infrastructure = designer.Infrastructure;
 
 				Assert.Equal("Věrnostní systém", tab.CurrentWindowText);
-				Assert.Equal("Obnovit", Designer.Find<System.Windows.Forms.Button>(tab.ClientUserControl, "btnRefresh").Text);
+				Assert.Equal("↻", Designer.Find<System.Windows.Forms.Button>(tab.ClientUserControl, "btnRefresh").Text);
 			}
 		}
 	}
