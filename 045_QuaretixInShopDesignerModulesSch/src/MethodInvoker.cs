@@ -9,13 +9,13 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
 	public class MethodInvoker : Quaretix.InShop.Designer.Modules.Actions.ModuleMethodInvoker
 	{
 		/// <summary>
-		/// Vyber polozky stromu agend: seznam uloh se nacte znovu.
+		/// Vyber polozky stromu agend: seznam uloh se nacte znovu z databaze (stav a cas spusteni meni sluzba).
 		/// </summary>
 		public void ContentTreeNodeSelected(TreeItemInfo treeItemInfo)
 		{
 			if (InstanceInfo.Instance == null)
 				return;
-			InstanceInfo.Instance.CodeBook.RefreshGrid();
+			InstanceInfo.Instance.CodeBook.RefreshAllData();
 			InstanceInfo.Instance.ShowScheduledTaskDetail();
 		}
 
@@ -36,7 +36,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
 		{
 			if (InstanceInfo.Instance == null)
 				return;
-			InstanceInfo.Instance.CodeBook.RefreshGrid();
+			InstanceInfo.Instance.CodeBook.RefreshAllData();
 			InstanceInfo.Instance.ShowScheduledTaskDetail();
 		}
 	}

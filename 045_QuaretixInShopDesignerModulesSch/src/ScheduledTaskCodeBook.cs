@@ -186,6 +186,14 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
 			SetColumnHeaders();
 		}
 
+		/// <summary>
+		/// Nacasovani a behy uloh meni sluzba planovace: RefreshAllData je z cache odstrani a nacte znovu
+		/// </summary>
+		protected override Type[] getAllDataTypes()
+		{
+			return new Type[] { typeof(ScheduledTask), typeof(TaskTiming), typeof(ScheduledTaskRun) };
+		}
+
 		private void SetColumnHeaders()
 		{
 			// sloupce bez ciselneho textu: nadpis z textu planovanych uloh

@@ -45,16 +45,17 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
 			lblNoParameters.AutoSize = true;
 			lblNoParameters.Location = new Point(0, 4);
 			pnlTaskEdit.Controls.Add(lblNoParameters);
-			Controls.Add(pnlTaskEdit);
 
 			timerEdit = new TimerEditControl();
 			timerEdit.Name = "timerEdit";
 			timerEdit.Location = new Point(FIELD_LEFT, pnlTaskEdit.Bottom + 8);
 			timerEdit.Anchor = AnchorStyles.Left | AnchorStyles.Bottom;
 			timerEdit.Changed += new EventHandler(OnFieldChanged);
-			Controls.Add(timerEdit);
 
+			// velikost pred pridanim: ukotvene dole si pamatuji odstup od spodniho okraje rodice pri pridani
 			Size = new Size(444, timerEdit.Bottom + 8);
+			Controls.Add(pnlTaskEdit);
+			Controls.Add(timerEdit);
 		}
 
 		public ScheduledTask ActualTask

@@ -453,6 +453,14 @@ namespace Quaretix.InShop.Modules.Scheduler.Service
 
                 if (this.isStopping()) return;
 
+                // A task run in this pass was finished on a copy read anew (setAsFinished): the list is read
+                // again, so a once-only task switched off by its run is no longer named as the next one.
+                if (bRunTaskCalled)
+                {
+                    this._BusinessCore.Cache.ClearCache();
+                    this._ScheduledTaskCollection.Refresh();
+                }
+
                 // log first task (not every single one- to many logs would be generated from loop
                 this.LogFirstScheduledTask();
                 // Closes the service connection between passes so it is not held open while
