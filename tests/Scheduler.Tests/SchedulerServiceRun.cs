@@ -15,7 +15,7 @@ using Quaretix.inShop.DatabaseLayer.DBEngine;
 namespace InShop.Tests.Scheduler
 {
 	/// <summary>
-	/// The scheduler service as installed beside the Designer, run with mono-service: a folder with bin\ (from this
+	/// The scheduler service as installed beside the Designer, run with the copy of mono-service.exe: a folder with bin\ (from this
 	/// test's output: the service, its libraries, SchedulerClient.config, bin\config), Modules\ (the sample task
 	/// plug-in), Languages\ and Config\config.xml naming one warehouse, the test database, whose remembered login is
 	/// the demo administrator and whose shop address is the mail stand-in's; its memory limit (1 MB) makes the service
@@ -62,9 +62,12 @@ namespace InShop.Tests.Scheduler
 			settings.Save();
 			sqlConfig.ApplyChanges();
 
-			ProcessStartInfo start = new ProcessStartInfo("mono-service", "--no-daemon -l:\"" + Path.Combine(Root, "service.lock") + "\" -d:\""
-				+ Path.Combine(Root, "bin") + "\" \"" + Path.Combine(Root, "bin", "InshopSchedulerService.exe") + "\"");
+			// as the README starts it: Mono running the copy of mono-service.exe the build puts beside the service
+			File.Copy(Path.Combine(testDir, "..", "..", "bin", "mono-service.exe"), Path.Combine(Root, "bin", "mono-service.exe"));
+			ProcessStartInfo start = new ProcessStartInfo("mono", "mono-service.exe -l:\"" + Path.Combine(Root, "service.lock") + "\" -d:\""
+				+ Path.Combine(Root, "bin") + "\" InshopSchedulerService.exe");
 			start.UseShellExecute = false;
+			start.WorkingDirectory = Path.Combine(Root, "bin");
 			start.EnvironmentVariables["MONO_IOMAP"] = "all";
 			service = Process.Start(start);
 

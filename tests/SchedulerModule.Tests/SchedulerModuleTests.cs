@@ -23,7 +23,7 @@ namespace InShop.Tests.SchedulerModule
 			return (T)control.Controls.Find(name, true).Single();
 		}
 
-		static BaseCodebook Codebook(Control module)
+		internal static BaseCodebook Codebook(Control module)
 		{
 			return Find<Panel>(module, "pModuleContent").Controls.OfType<BaseCodebook>().Single();
 		}
@@ -62,6 +62,9 @@ namespace InShop.Tests.SchedulerModule
 				codebook.AddItem();
 				MasterEditForm form = Application.OpenForms.OfType<MasterEditForm>().Single();
 				Control edit = form.ClientUserControl;
+				// the start time and the repetition below the task's parameters, within the form
+				Control timing = Find<Control>(edit, "timerEdit");
+				Assert.True(edit.ClientRectangle.Contains(timing.Bounds), timing.Bounds + " outside " + edit.ClientRectangle);
 				ComboBox taskType = Find<ComboBox>(edit, "cbTaskType");
 				// the task types of the scheduler's task plug-in (..\Modules\ExchangeTasks.dll)
 				Assert.Contains("RefreshOrders", taskType.Items.Cast<TaskInfo>().Select(t => t.TaskIdent));

@@ -8,10 +8,14 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Runtime.Remoting.Channels;
+using System.Runtime.Remoting.Channels.Tcp;
 using System.Threading;
+using System.Windows.Forms;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.DatabaseLayer;
 using Quaretix.InShop.DataExchange.DataConnectors.MoneyS5;
+using Quaretix.InShop.Designer.Codebooks;
 using Quaretix.InShop.Designer.Modules.Scheduler;
 using Quaretix.InShop.Modules.Scheduler;
 using Quaretix.inShop.DatabaseLayer.DBEngine;
@@ -72,37 +76,63 @@ namespace InShop.Tests.SchedulerModule
 			return task;
 		}
 
-		/// <summary>The service started over the programs' folder until the task's run has finished: the task read anew.</summary>
-		static ScheduledTask runService(string root, BusinessCore core, ScheduledTask task)
+		/// <summary>
+		/// The service started as the README starts it: Mono running the copy of mono-service.exe in the programs' bin.
+		/// </summary>
+		static Process startService(string root)
 		{
-			ProcessStartInfo start = new ProcessStartInfo("mono-service", "--no-daemon -l:\"" + Path.Combine(root, "service.lock") + "\" -d:\""
-				+ Path.Combine(root, "bin") + "\" \"" + Path.Combine(root, "bin", "InshopSchedulerService.exe") + "\"");
+			string bin = Path.Combine(root, "bin");
+			ProcessStartInfo start = new ProcessStartInfo("mono", "mono-service.exe -l:\"" + Path.Combine(root, "service.lock") + "\" -d:\""
+				+ bin + "\" InshopSchedulerService.exe");
 			start.UseShellExecute = false;
+			start.WorkingDirectory = bin;
 			start.EnvironmentVariables["MONO_IOMAP"] = "all";
 			// MONO_IOMAP finds ..\Modules\ExchangeTasks.dll (TaskModulesManager) but Mono keeps the backslashes in its
 			// location, so the plug-in's neighbours in Modules (045, 027) are not found beside it: named here.
 			start.EnvironmentVariables["MONO_PATH"] = Path.Combine(root, "Modules");
 			start.EnvironmentVariables["HOME"] = Path.Combine(root, "home");
-			Process service = Process.Start(start);
+			return Process.Start(start);
+		}
+
+		static string serviceLog(string root)
+		{
+			string log = Path.Combine(root, "Log", "InshopSchedulerService.log");
+			return File.Exists(log) ? File.ReadAllText(log) : "(none)";
+		}
+
+		/// <summary>The task read anew once its run has finished.</summary>
+		static ScheduledTask waitForRun(string root, BusinessCore core, ScheduledTask task)
+		{
+			ScheduledTask done = null;
+			for (DateTime until = DateTime.Now.AddSeconds(120); done == null && DateTime.Now < until; Thread.Sleep(500))
+			{
+				core.Cache.ClearCache();
+				ScheduledTask read = new ScheduledTask(core, task.IDScheduledTask);
+				if (read.LastRun != null && read.LastRun.Finish != DBEngine.DATETIME_NULL_VALUE)
+					done = read;
+			}
+			Assert.True(done != null, "the task did not run; the service's log: " + serviceLog(root));
+			return done;
+		}
+
+		static void stopService(Process service)
+		{
+			run("kill", "-TERM " + service.Id);
+			if (!service.WaitForExit(30000))
+				service.Kill();
+		}
+
+		/// <summary>The service started over the programs' folder until the task's run has finished: the task read anew.</summary>
+		static ScheduledTask runService(string root, BusinessCore core, ScheduledTask task)
+		{
+			Process service = startService(root);
 			try
 			{
-				ScheduledTask done = null;
-				for (DateTime until = DateTime.Now.AddSeconds(120); done == null && DateTime.Now < until; Thread.Sleep(500))
-				{
-					core.Cache.ClearCache();
-					ScheduledTask read = new ScheduledTask(core, task.IDScheduledTask);
-					if (read.LastRun != null && read.LastRun.Finish != DBEngine.DATETIME_NULL_VALUE)
-						done = read;
-				}
-				string log = Path.Combine(root, "Log", "InshopSchedulerService.log");
-				Assert.True(done != null, "the task did not run; the service's log: " + (File.Exists(log) ? File.ReadAllText(log) : "(none)"));
-				return done;
+				return waitForRun(root, core, task);
 			}
 			finally
 			{
-				run("kill", "-TERM " + service.Id);
-				if (!service.WaitForExit(30000))
-					service.Kill();
+				stopService(service);
 			}
 		}
 
@@ -133,6 +163,64 @@ namespace InShop.Tests.SchedulerModule
 			{
 				run("rm", "-rf \"" + root + "\"");
 			}
+		}
+
+		/// <summary>
+		/// A task planned once, due now, in the agenda while the service runs: after its run the service's log and the
+		/// monitor's page (the remoting object's form data) no longer name it as the next task, and the agenda, its tree
+		/// item chosen again, shows it done and not planned.
+		/// </summary>
+		[Fact]
+		public void AOnceOnlyTaskRunByTheServiceIsNoLongerTheNextTaskAndTheAgendaShowsItDone()
+		{
+			// the shipped check interval: the service names its next task at each check, at most every 15 seconds
+			string root = programs(ShopDatabase.Config().Replace("\"CheckingInterval\" value=\"1\"", "\"CheckingInterval\" value=\"15\""));
+			Process service = startService(root);
+			try
+			{
+				logFile(Path.Combine(root, "home", @"InShop4\Datové konektory", "MoneyConnector", "Logovací služba"), DateTime.Now.AddDays(-10));
+				for (DateTime until = DateTime.Now.AddSeconds(60); !serviceLog(root).Contains("plánovač spuštěn") && DateTime.Now < until; Thread.Sleep(200))
+				{
+				}
+				// the task planned while the service runs
+				using (Designer designer = new Designer())
+				{
+					BaseCodebook codebook = SchedulerModuleTests.Codebook(designer.Open(designer.SchedulerItem()));
+					ScheduledTask task = dueTask(designer.Infrastructure.BusinessCore, "Jednorázový úklid", "ClearExchangeData", t => { t.Str1 = "Money"; t.Num1 = 5; });
+					codebook.RefreshGrid();
+					Assert.Equal("Čeká", row(codebook, "Jednorázový úklid").Cells["state"].Value);
+
+					ScheduledTask done = waitForRun(root, ShopDatabase.NewCore(), task);
+					Assert.Equal(TaskRunResultEnum.SUCCESS, done.LastRun.TaskResult);
+					if (ChannelServices.GetChannel("tcp") == null)
+						ChannelServices.RegisterChannel(new TcpClientChannel(), false);
+					ISchedulerServiceServer server = (ISchedulerServiceServer)Activator.GetObject(typeof(ISchedulerServiceServer), "tcp://localhost:2233/InshopSchedulerService.rem");
+					// the pass that ran it is over once the next one has begun
+					string check = server.DownloadAllPages()[0].txLastCheck;
+					for (DateTime until = DateTime.Now.AddSeconds(40); server.DownloadAllPages()[0].txLastCheck == check && DateTime.Now < until; Thread.Sleep(200))
+					{
+					}
+					Assert.NotEqual(check, server.DownloadAllPages()[0].txLastCheck);
+					Assert.NotEqual("Jednorázový úklid", server.DownloadAllPages()[0].txNextRunName);
+					string log = serviceLog(root);
+					Assert.DoesNotContain("first is \"Jednorázový úklid\"", log.Substring(log.IndexOf("TASK FINISHED")));
+
+					designer.Open(designer.SchedulerItem());
+					DataGridViewRow finished = row(codebook, "Jednorázový úklid");
+					Assert.Equal("Dokončen úspěšně", finished.Cells["state"].Value);
+					Assert.Equal("Nenaplánován", finished.Cells["nextrun"].Value);
+				}
+			}
+			finally
+			{
+				stopService(service);
+				run("rm", "-rf \"" + root + "\"");
+			}
+		}
+
+		static DataGridViewRow row(BaseCodebook codebook, string name)
+		{
+			return codebook.DataGrid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["name"].Value == name);
 		}
 
 		/// <summary>
