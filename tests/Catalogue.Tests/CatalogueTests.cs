@@ -92,7 +92,7 @@ namespace InShop.Tests.Catalogue
 				Assert.Equal("1089 Kč", Element(html, "p", "price"));
 				Assert.Equal("900 Kč", Element(html, "p", "pricewithoutvat"));
 				Assert.Equal(DateTime.Now.ToString("yyyy-MM-dd"), Element(html, "p", "added"));
-				Assert.Equal("In stock", Element(html, "p", "stock"));
+				Assert.Equal("Skladem", Element(html, "p", "stock"));
 			}
 		}
 

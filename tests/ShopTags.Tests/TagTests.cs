@@ -96,7 +96,8 @@ namespace InShop.Tests.ShopTags
 					Assert.True(found >= at, template + " missing in " + positions);
 					at = found + element.Length;
 				}
-				Assert.Contains(Template("error"), html.Substring(html.IndexOf("<div id=\"path\">", StringComparison.Ordinal)));
+				// the named template, its text tag writing the shop's text
+				Assert.Contains(Template("error").Replace("<shop:GetText TextID=\"Error\" runat=\"server\" />", "Chyba"), html.Substring(html.IndexOf("<div id=\"path\">", StringComparison.Ordinal)));
 			}
 		}
 	}
