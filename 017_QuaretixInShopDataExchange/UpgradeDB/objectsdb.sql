@@ -6485,10 +6485,10 @@ SET NOCOUNT ON
 	EXEC [dbo].[spInsertTemplateTexts]
 	/* the style sheet of the default schema (Designer module 071) */
 	EXEC [dbo].[spInsertSkinsStartData]
-	/* the first order of a new shop (Designer module 083) */
-	EXEC [dbo].[spInsertOrderSeed]
 	/* the shop's first customers, a person and a firm (Designer module 002) */
 	EXEC [dbo].[spInsertAccountSeed]
+	/* the first order of a new shop, placed by its customer novak (Designer module 083) */
+	EXEC [dbo].[spInsertOrderSeed]
 GO
 
 
@@ -12000,7 +12000,9 @@ GO
 
 /* =============================================================================================
 	Orders (Designer module 083): the first order of a new shop, new (state 1), number 00001 (the
-	first number of the order settings' one counter), in CZK with its delivery address, and the
+	first number of the order settings' one counter), in CZK, placed by the seeded customer novak
+	(spInsertAccountSeed, run before) with his delivery address, paid by the shop's bank transfer
+	and sent by its Česká pošta (the payment and delivery methods of the shop, made here), and the
 	order settings' own fields; run at the end of spInsertShopStartData
 ============================================================================================= */
 CREATE PROCEDURE [dbo].[spInsertOrderSeed]
@@ -12014,6 +12016,15 @@ SET NOCOUNT ON
 	DECLARE @intIDProduct int
 	DECLARE @intIDVATRate int
 	DECLARE @intIDOrderedProductBase int
+	DECLARE @intIDLangCS int
+	DECLARE @intIDAccount int
+	DECLARE @intIDLanguageDependant int
+	DECLARE @intIDPaymentMethod int
+	DECLARE @intIDDeliveryMethod int
+	DECLARE @strPayment nvarchar(255)
+	DECLARE @strDelivery nvarchar(255)
+	SET @strPayment = N'Bankovní převod'
+	SET @strDelivery = N'Česká pošta'
 
 	/* the price settings' amount prices subsection the order settings page saves into (Settings module 087) */
 	INSERT INTO [dbo].[GlobalSettSubSection] ([intIDGlobalSettSection], [strDescription], [strSubSectionCode])
@@ -12032,6 +12043,26 @@ SET NOCOUNT ON
 	SELECT @intIDNest = [intIDNest] FROM [dbo].[Nest] WHERE [strTextID] = N'Server'
 	SELECT @intIDCurrency = [intIDCurrency] FROM [dbo].[Currency] WHERE [strCode] = N'CZK'
 	SELECT TOP 1 @intIDCountry = [intIDCountry] FROM [dbo].[Country] ORDER BY [intIDCountry]
+	SELECT @intIDLangCS = L.[intIDLanguage] FROM [dbo].[Language] L INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = L.[intIDISObject] WHERE ISO.[strExternalID] = N'CS'
+	SELECT @intIDAccount = [intIDAccount] FROM [dbo].[Account] WHERE [strUsername] = N'novak'
+	/* the shop's payment and delivery methods the order took, usable, named in Czech, as the business
+	   layer makes them (each with the object type 15 its class gives it) */
+	INSERT INTO [dbo].[LanguageDependant] DEFAULT VALUES
+	SET @intIDLanguageDependant = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[LanguageAttrs] ([strName], [intIDLanguage], [intIDLanguageDependant], [bitDisabled]) VALUES (@strPayment, @intIDLangCS, @intIDLanguageDependant, 0)
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+	VALUES (15, @intIDNest, GETDATE(), GETDATE(), 0, 0, LOWER(REPLACE(CAST(NEWID() AS nvarchar(36)), N'-', N'')), 1)
+	INSERT INTO [dbo].[PaymentMethod] ([intIDISObject], [bitUsageEnabled], [intIDLanguageDependant]) VALUES (SCOPE_IDENTITY(), 1, @intIDLanguageDependant)
+	SET @intIDPaymentMethod = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[LanguageDependant] DEFAULT VALUES
+	SET @intIDLanguageDependant = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[LanguageAttrs] ([strName], [intIDLanguage], [intIDLanguageDependant], [bitDisabled]) VALUES (@strDelivery, @intIDLangCS, @intIDLanguageDependant, 0)
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+	VALUES (15, @intIDNest, GETDATE(), GETDATE(), 0, 0, LOWER(REPLACE(CAST(NEWID() AS nvarchar(36)), N'-', N'')), 1)
+	INSERT INTO [dbo].[DeliveryMethod] ([intIDISObject], [bitUsageEnabled], [intIDLanguageDependant]) VALUES (SCOPE_IDENTITY(), 1, @intIDLanguageDependant)
+	SET @intIDDeliveryMethod = SCOPE_IDENTITY()
+
+	/* the order */
 	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
 	VALUES (8, @intIDNest, GETDATE(), GETDATE(), 0, 0, LOWER(REPLACE(CAST(NEWID() AS nvarchar(36)), N'-', N'')), 1)
 	INSERT INTO [dbo].[Address] ([intIDISObject], [strFirstName], [strSurname], [strStreet], [strStreetNo], [strCity], [strZipCode], [strEmail], [strPhone], [intIDCountry])
@@ -12042,19 +12073,19 @@ SET NOCOUNT ON
 	INSERT INTO [dbo].[Order] ([intIDISObject], [strDocumentNumber], [intDocumentCounter], [datCreatedOn], [intOrderState], [intInnerOrderState], [strComment],
 		[numMerchantPrice], [numMerchantPriceWithVAT], [numMerchantPriceAndPayment], [numMerchantPriceAndPaymentWithVAT],
 		[numCustomerPrice], [numCustomerPriceWithVAT], [numCustomerPriceAndPayment], [numCustomerPriceAndPaymentWithVAT],
-		[intIDCurrency], [intIDRootCurrency], [intIDDeliveryAddress], [strLanguageCode])
+		[intIDCurrency], [intIDRootCurrency], [intIDDeliveryAddress], [strLanguageCode], [intIDOrderingAccount])
 	VALUES (SCOPE_IDENTITY(), N'00001', 1, GETDATE(), 1, 1, N'Zahradní nůžky, 1 ks',
-		1000, 1210, 1000, 1210, 1000, 1210, 1000, 1210, @intIDCurrency, @intIDCurrency, @intIDAddress, N'CS')
+		1000, 1210, 1000, 1210, 1000, 1210, 1000, 1210, @intIDCurrency, @intIDCurrency, @intIDAddress, N'CS', @intIDAccount)
 	SET @intIDOrder = SCOPE_IDENTITY()
-	/* its payment (issued, bank transfer) and delivery (waiting for expedition), which the order detail shows */
+	/* its payment (issued, bank transfer) and delivery (waiting for expedition), of the shop's methods, which the order detail shows */
 	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
 	VALUES (26, @intIDNest, GETDATE(), GETDATE(), 0, 0, LOWER(REPLACE(CAST(NEWID() AS nvarchar(36)), N'-', N'')), 1)
-	INSERT INTO [dbo].[OrderPaymentMethod] ([intIDISObject], [strNameForCust], [strNameForMerch], [numFee], [numFeeWithVAT], [numVATRate], [datPaymentIssuedOn], [strVarSymbol], [intPaymentState], [intInnerPaymentState], [bitIssuedByCustomer], [intIDOrder], [bitRefused])
-	VALUES (SCOPE_IDENTITY(), N'Bankovní převod', N'Bankovní převod', 0, 0, 21, GETDATE(), N'0000000001', 1, 0, 1, @intIDOrder, 0)
+	INSERT INTO [dbo].[OrderPaymentMethod] ([intIDISObject], [strNameForCust], [strNameForMerch], [numFee], [numFeeWithVAT], [numVATRate], [datPaymentIssuedOn], [strVarSymbol], [intPaymentState], [intInnerPaymentState], [bitIssuedByCustomer], [intIDOrder], [intIDPaymentMethod], [bitRefused])
+	VALUES (SCOPE_IDENTITY(), @strPayment, @strPayment, 0, 0, 21, GETDATE(), N'0000000001', 1, 0, 1, @intIDOrder, @intIDPaymentMethod, 0)
 	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
 	VALUES (27, @intIDNest, GETDATE(), GETDATE(), 0, 0, LOWER(REPLACE(CAST(NEWID() AS nvarchar(36)), N'-', N'')), 1)
-	INSERT INTO [dbo].[OrderDeliveryMethod] ([intIDISObject], [strNameForCust], [strNameForMerch], [numPostageVATRate], [numPackingVATRate], [numPostagePrice], [numPostagePriceWithVAT], [numPackingPrice], [numPackingPriceWithVAT], [numSumPrice], [numSumPriceWithVAT], [intDeliveryState], [bitOriginallyConfirmedByCustomer], [bitDeliveryCancelled], [intIDOrder])
-	VALUES (SCOPE_IDENTITY(), N'Česká pošta', N'Česká pošta', 21, 21, 0, 0, 0, 0, 0, 0, 0, 1, 0, @intIDOrder)
+	INSERT INTO [dbo].[OrderDeliveryMethod] ([intIDISObject], [strNameForCust], [strNameForMerch], [numPostageVATRate], [numPackingVATRate], [numPostagePrice], [numPostagePriceWithVAT], [numPackingPrice], [numPackingPriceWithVAT], [numSumPrice], [numSumPriceWithVAT], [intDeliveryState], [bitOriginallyConfirmedByCustomer], [bitDeliveryCancelled], [intIDOrder], [intIDDeliveryMethod])
+	VALUES (SCOPE_IDENTITY(), @strDelivery, @strDelivery, 21, 21, 0, 0, 0, 0, 0, 0, 0, 1, 0, @intIDOrder, @intIDDeliveryMethod)
 	/* its item, the garden shears of the catalogue's start data, which the detail's Zboží tab lists */
 	SELECT @intIDProduct = P.[intIDProduct], @intIDVATRate = P.[intIDVATRate] FROM [dbo].[Product] P
 		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = P.[intIDISObject] WHERE ISO.[strExternalID] = N'NUZ-01'

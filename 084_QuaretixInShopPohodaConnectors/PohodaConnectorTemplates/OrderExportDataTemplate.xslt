@@ -1,7 +1,9 @@
 <?xml version="1.0" encoding="utf-8"?>
 <!-- Objednávky InShopu (Order.xml) jako datový balíček přijatých objednávek pro Pohodu. Položka
      balíčku nese InShop ID objednávky. Zákazník s vazbou do adresáře se uvádí jeho ID, ostatní
-     adresou. Poštovné se přidává jako položka podle nastavení PostageAsOrderItem. -->
+     adresou (fakturační, bez ní dodací). Forma úhrady je mapováním plateb modulu přeložený způsob
+     platby obchodu, který objednávka nezrušila. Poštovné se přidává jako položka podle nastavení
+     PostageAsOrderItem. -->
 <xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform" xmlns:ext="xslExtension"
   xmlns:dat="http://www.stormware.cz/schema/version_2/data.xsd"
   xmlns:ord="http://www.stormware.cz/schema/version_2/order.xsd"
@@ -11,6 +13,7 @@
   <xsl:template match="/">
     <dat:dataPack id="OrderExportRequest" ico="{ext:GetIco()}" application="InShop" version="2.0" note="Export objednávek">
       <xsl:for-each select="DATA/Order[ext:IsAllowOrderCustomer(string(ORDERINGACCOUNT/@UniqueID)) and ext:IsOrderValidByDateCreated(string(CREATEDON))]">
+        <xsl:variable name="a" select="(INVOICEADDRESS[normalize-space(.)] | DELIVERYADDRESS[not(normalize-space(../INVOICEADDRESS))])[1]" />
         <xsl:if test="string(ext:CreateTransferRecord(string(@UniqueID), '', string(DOCUMENTNUMBER)))">
           <dat:dataPackItem id="{@UniqueID}" version="2.0">
             <ord:order version="2.0">
@@ -26,16 +29,16 @@
                     </xsl:when>
                     <xsl:otherwise>
                       <typ:address>
-                        <typ:company><xsl:value-of select="ext:GetSafeCompanyName(string(INVOICEADDRESS/FIRMNAME), string(INVOICEADDRESS/SURNAME))" /></typ:company>
-                        <typ:name><xsl:value-of select="ext:GetSafeCustomerName(string(INVOICEADDRESS/FIRSTNAME), string(INVOICEADDRESS/SURNAME))" /></typ:name>
-                        <typ:city><xsl:value-of select="INVOICEADDRESS/CITY" /></typ:city>
-                        <typ:street><xsl:value-of select="normalize-space(concat(INVOICEADDRESS/STREET, ' ', INVOICEADDRESS/STREETNO))" /></typ:street>
-                        <typ:zip><xsl:value-of select="INVOICEADDRESS/ZIPCODE" /></typ:zip>
+                        <typ:company><xsl:value-of select="ext:GetSafeCompanyName(string($a/FIRMNAME), string($a/SURNAME))" /></typ:company>
+                        <typ:name><xsl:value-of select="ext:GetSafeCustomerName(string($a/FIRSTNAME), string($a/SURNAME))" /></typ:name>
+                        <typ:city><xsl:value-of select="$a/CITY" /></typ:city>
+                        <typ:street><xsl:value-of select="normalize-space(concat($a/STREET, ' ', $a/STREETNO))" /></typ:street>
+                        <typ:zip><xsl:value-of select="$a/ZIPCODE" /></typ:zip>
                       </typ:address>
                     </xsl:otherwise>
                   </xsl:choose>
                 </ord:partnerIdentity>
-                <ord:paymentType><typ:ids><xsl:value-of select="ext:TranslateInShopPaymentType(string(PAYMENTTEXTCODE))" /></typ:ids></ord:paymentType>
+                <ord:paymentType><typ:ids><xsl:value-of select="ext:TranslateInShopPaymentType(string(ORDERPAYMENTMETHODS/*[not(REFUSED = 'True')]/PAYMENTMETHOD/@UniqueID))" /></typ:ids></ord:paymentType>
                 <ord:note><xsl:value-of select="ext:UseOrderCommentFormator(string(COMMENT), string(PAYMENTNAME), string(DELIVERYNAME), ext:GetSafeDeliveryAddress(DELIVERYADDRESS, INVOICEADDRESS), string(ORDERINGACCOUNT/TAXPAPERNEEDED), false())" /></ord:note>
               </ord:orderHeader>
               <ord:orderDetail>

@@ -322,14 +322,31 @@ INSERT INTO S5_ArtiklObchod (Artikl_ID, Obchod_ID, Cena) VALUES
 			}
 		}
 
+		/// <summary>The shop code of the shop's payment or delivery method (table) the user finds by its name in the module's mapping.</summary>
+		static string ShopMethod(string table, string name)
+		{
+			using (SqlConnection connection = new SqlConnection(MoneyS5Designer.ConnectionString(MoneyS5Designer.DatabaseName)))
+			using (SqlCommand command = new SqlCommand("SELECT I.[strExternalID] FROM [" + table + "] M JOIN [ISObject] I ON I.[intIDISObject] = M.[intIDISObject] JOIN [LanguageAttrs] L ON L.[intIDLanguageDependant] = M.[intIDLanguageDependant] WHERE L.[strName] = @name", connection))
+			{
+				command.Parameters.AddWithValue("@name", name);
+				connection.Open();
+				return (string)command.ExecuteScalar();
+			}
+		}
+
 		[Fact]
 		public void OrderExportRunFromTheModule_StoresTheShopsOrderInMoneyS5()
 		{
 			Store(true);
 			AnswerConversionNotUsed(Open());
 			designer.Manager.DisposeModuleInstances();
-			// the shop's first order, placed by its customer novak
-			MoneyS5Designer.Run(MoneyS5Designer.DatabaseName, @"UPDATE [Order] SET [intIDOrderingAccount] = (SELECT [intIDAccount] FROM [Account] WHERE [strUsername] = N'novak')");
+			// the shop's bank transfer and Česká pošta mapped to Money S5's payment and delivery, as the user maps them in the module
+			MoneyS5ConnectorManagerSettings settings = new MoneyS5ConnectorManagerSettings();
+			settings.Reload();
+			settings.PaymentsMapping = new System.Collections.Generic.List<string> { ShopMethod("PaymentMethod", "Bankovní převod") + "@b0b0b0b0-0000-4000-8000-000000000002" };
+			settings.DeliveryMethodsMapping = new System.Collections.Generic.List<string> { ShopMethod("DeliveryMethod", "Česká pošta") + "@d0d0d0d0-0000-4000-8000-000000000002" };
+			settings.Save();
+			designer.Infrastructure.SQLConfig.ApplyChanges();
 			// its item, the shop's garden shears, is an article of Money S5's
 			MoneyS5Designer.Run(MoneyS5Designer.MoneyS5Database, @"IF NOT EXISTS (SELECT ID FROM S5_Artikl WHERE Kod = N'NUZ-01')
 INSERT INTO S5_Artikl (ID, Kod, Nazev, SazbaDPH, Zmeneno) VALUES ('A0000000-0000-4000-8000-000000000011', N'NUZ-01', N'Zahradní nůžky', 21, '2024-03-01T10:00:00')");
@@ -337,12 +354,13 @@ INSERT INTO S5_Artikl (ID, Kod, Nazev, SazbaDPH, Zmeneno) VALUES ('A0000000-0000
 			string output = MoneyS5Designer.RunHost("export chbOrders");
 
 			// Money S5's import procedure stored it as a received order of the e-shop, under the order's and the customer's IDs, with its delivery address
+			// and the e-shop's pair of its delivery and payment
 			using (SqlConnection connection = new SqlConnection(MoneyS5Designer.ConnectionString(MoneyS5Designer.MoneyS5Database)))
-			using (SqlCommand command = new SqlCommand("SELECT UPPER(CAST(ID AS nvarchar(40)) + N' ' + CAST(Odberatel_ID AS nvarchar(40))) + N' ' + Jmeno + N', ' + Misto FROM S5_ObjednavkaPrijata WHERE Obchod_ID = @shop AND CisloObjednavky = N'00001'", connection))
+			using (SqlCommand command = new SqlCommand("SELECT UPPER(CAST(ID AS nvarchar(40)) + N' ' + CAST(Odberatel_ID AS nvarchar(40))) + N' ' + Jmeno + N', ' + Misto + N' ' + ISNULL(UPPER(CAST(DopravaPlatba_ID AS nvarchar(40))), N'-') FROM S5_ObjednavkaPrijata WHERE Obchod_ID = @shop AND CisloObjednavky = N'00001'", connection))
 			{
 				command.Parameters.AddWithValue("@shop", MoneyS5Designer.Shop);
 				connection.Open();
-				Assert.True("0D0E0000-0000-4000-8000-000000000001 " + MoneyID("novak") + " Jan Novák, Praha" == Convert.ToString(command.ExecuteScalar()), output);
+				Assert.True("0D0E0000-0000-4000-8000-000000000001 " + MoneyID("novak") + " Jan Novák, Praha DB000000-0000-4000-8000-000000000002" == Convert.ToString(command.ExecuteScalar()), output);
 				command.CommandText = "SELECT P.Nazev + N' ' + CAST(CAST(P.Mnozstvi AS int) AS nvarchar(10)) FROM S5_ObjednavkaPrijataPolozka P JOIN S5_ObjednavkaPrijata O ON O.ID = P.Objednavka_ID WHERE O.Obchod_ID = @shop AND O.CisloObjednavky = N'00001'";
 				Assert.True("Zahradní nůžky 1" == Convert.ToString(command.ExecuteScalar()), output);
 			}

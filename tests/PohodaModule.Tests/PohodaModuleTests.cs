@@ -344,27 +344,20 @@ namespace InShop.Tests.PohodaModule
 		}
 
 		/// <summary>
-		/// The first order of a new shop, placed by a customer in the accounting unit's year, paid by the shop's bank
-		/// transfer (its payment method and VAT rate mapped to the program's); the agenda over the program.
+		/// The first order of a new shop, placed by its customer and paid by the shop's bank transfer (the payment
+		/// method the user picks by its name in the agenda's payments, and the VAT rate, mapped to the program's); the
+		/// agenda over the program.
 		/// </summary>
 		void ShopsOrder()
 		{
-			Scalar("UPDATE [ISObject] SET [strExternalID] = N'PREVOD' WHERE [intIDISObjectType] = 26; "
-				+ "UPDATE [Order] SET [datCreatedOn] = '2024-05-02T10:15:00', [intIDOrderingAccount] = (SELECT [intIDAccount] FROM [Account] WHERE [strUsername] = N'admin')");
+			string transfer = (string)Scalar("SELECT I.[strExternalID] FROM [PaymentMethod] P INNER JOIN [ISObject] I ON I.[intIDISObject] = P.[intIDISObject]"
+				+ " INNER JOIN [LanguageAttrs] L ON L.[intIDLanguageDependant] = P.[intIDLanguageDependant] WHERE L.[strName] = N'Bankovní převod'");
 			using (Designer designer = new Designer())
 			{
-				if (0 == Convert.ToInt32(Scalar("SELECT COUNT(*) FROM [ISObject] WHERE [strExternalID] = N'PREVOD' AND [intIDISObjectType] = 15")))
-				{
-					Quaretix.InShop.BusinessLayer.PaymentMethod payment = designer.Infrastructure.BusinessCore.CreatePaymentMethod();
-					payment.ISObject.ExternalID = "PREVOD";
-					payment.Save();
-					payment.AddLanguageAttrs(designer.Infrastructure.BusinessCore.ActiveLanguage).Name = "Převodem";
-					payment.Save();
-				}
 				Installed(designer);
 				Store(designer, s =>
 				{
-					s.PaymentsMapping = new System.Collections.Generic.List<string> { "PREVOD@Příkazem" };
+					s.PaymentsMapping = new System.Collections.Generic.List<string> { transfer + "@Příkazem" };
 					s.VatRateMapping = new System.Collections.Generic.List<string> { "VATRATE_STANDARD@high" };
 				});
 			}
@@ -381,8 +374,11 @@ namespace InShop.Tests.PohodaModule
 		{
 			ShopsOrder();
 			string output = Host("tsbExport", "chbOrders");
-			// the program's agenda holds the shop's order as a received order
-			Assert.True(AgendasOrder(new XmlDocument()) != null, output);
+			// the program's agenda holds the shop's order as a received order of its customer, paid by transfer order
+			XmlNode order = AgendasOrder(new XmlDocument());
+			Assert.True(order != null, output);
+			Assert.Equal("Jan Novák, Praha, Příkazem", order.SelectSingleNode(".//*[local-name()='partnerIdentity']//*[local-name()='name']").InnerText + ", "
+				+ order.SelectSingleNode(".//*[local-name()='partnerIdentity']//*[local-name()='city']").InnerText + ", " + order.SelectSingleNode("*[local-name()='paymentType']").InnerText);
 			Assert.StartsWith("result=ES: SUCCESS", output);
 		}
 
