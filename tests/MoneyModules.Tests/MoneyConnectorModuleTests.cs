@@ -245,9 +245,10 @@ namespace InShop.Tests.MoneyModules
 			// the seeded customers are firms of the agenda's address book (the shop's visitor account is none)
 			XDocument firms = XDocument.Load(Path.Combine(Agenda(database, "EKO"), "Data", "Adresar.xml"));
 			Assert.Equal(new[] { "Jan Novák", "Zahradnictví Malá s.r.o." }, firms.Descendants("Firma").Select(f => (string)f.Element("Nazev")).OrderBy(n => n));
-			// the seeded order is a received order of the agenda, under its number, with its item
+			// the seeded order is a received order of the agenda, under its number, of its customer's firm, with its item
 			XElement order = XDocument.Load(Path.Combine(Agenda(database, "EKO"), "Data", "Objednavky.xml")).Descendants("ObjPrij").Single();
 			Assert.Equal("00001", (string)order.Element("Doklad"));
+			Assert.Equal(firms.Descendants("Firma").Single(f => (string)f.Element("Nazev") == "Jan Novák").Element("GUID").Value, (string)order.Element("DodOdb").Element("GUID"));
 			Assert.Equal("NUZ-01", (string)order.Element("Polozka").Element("SklPolozka").Element("KmKarta").Element("Katalog"));
 		}
 

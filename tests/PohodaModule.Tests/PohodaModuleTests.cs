@@ -47,6 +47,8 @@ namespace InShop.Tests.PohodaModule
 		public void Dispose()
 		{
 			Directory.Delete(program, true);
+			// the program goes with its accounting unit: the next test's shop is paired with none of its records
+			Scalar("DELETE FROM [DataConnectorRelationDatabase] WHERE [ConnectorName] = N'PohodaConnector'");
 		}
 
 		/// <summary>The settings the agenda starts from, stored for the administrator as the Designer stores them.</summary>
