@@ -215,11 +215,11 @@ namespace Quaretix.InShop.PohodaConnectors
         /// </summary>
         /// <returns>
         /// States.OK - nothing process or process without problem.
-        /// States.SuccessWithWarnings - process has some errors in reposne xml.
+        /// States.WithErrors - process has some errors in reposne xml (a record or a pack the program refused).
         /// </returns>
         protected override States AnalyzeUpdateResult(Channel channel)
         {
-            // Starts at Ok and can only drop to Warning; one invalid response pack is enough for
+            // Starts at Ok and can only drop to WithErrors; one invalid response pack is enough for
             // the whole result.
             States state = States.Success;
 
@@ -286,11 +286,11 @@ namespace Quaretix.InShop.PohodaConnectors
                             }
                         }
 
-                        // The warning is raised after the items are processed, so valid items in
+                        // The error state is set after the items are processed, so valid items in
                         // an otherwise invalid pack are still recorded.
                         if (!pack.IsValid())
                         {
-                            state = States.SuccessWithWarnings;
+                            state = States.WithErrors;
                             if(pack.State != ResponseResultState.Ok)
                                 LogManager.DataProviderMessage(MessageType.Error, String.Format("{0} : {1} {2} ", entity.Name, Path.GetFileName(sReqPath), pack.Note));
                         }

@@ -287,8 +287,8 @@ namespace InShop.Tests.PohodaConnectors
 			Run run = Export();
 
 			Assert.Null(run.Failed);
-			// one address was refused, so the run ends with warnings
-			Assert.Equal(States.SuccessWithWarnings, run.Final.State);
+			// one address was refused, so the run ends with errors
+			Assert.Equal(States.WithErrors, run.Final.State);
 			TransferRecord added = run.Record("ExportCustomer", "Customers", "c-1");
 			Assert.Equal(States.Success, added.TransferState);
 			Assert.Equal("2", added.ExternalID);
@@ -363,7 +363,7 @@ namespace InShop.Tests.PohodaConnectors
 			Configure(setuper => { setuper.DataFile = Unit + ".mdb"; setuper.PreferenceWraper.Ico = "11111111"; });
 			run = Export();
 			Assert.Null(run.Failed);
-			Assert.Equal(States.SuccessWithWarnings, run.Final.State);
+			Assert.Equal(States.WithErrors, run.Final.State);
 			Assert.Equal(States.Undefine, run.Record("ExportCustomer", "Customers", "c-1").TransferState);
 			Assert.Empty(relations.GetRecordsFromTable("Customers"));
 		}

@@ -316,6 +316,32 @@ namespace InShop.Tests.PohodaModule
 		}
 
 		[Fact]
+		public void CustomerExportRunWithAnAddressTheProgramRefusesEndsWithErrors()
+		{
+			string refused;
+			using (Designer designer = new Designer())
+			{
+				// a customer registered with his address but without a name (the program's address book wants a firm or a name)
+				Quaretix.InShop.BusinessLayer.Account account = designer.Infrastructure.BusinessCore.CreateAccount();
+				account.AccountRole = designer.Infrastructure.BusinessCore.GetRole(Quaretix.InShop.BusinessLayer.EnumRole.CUSTOMER);
+				account.RegistrationDate = DateTime.Now;
+				account.Username = "bezjmena";
+				account.Password = "heslo";
+				Quaretix.InShop.BusinessLayer.Address address = account.CreateNewSubject().CreateNewContactAddress();
+				address.Street = "Dlouhá";
+				address.City = "Opava";
+				account.Save();
+				refused = account.UniqueID;
+				Installed(designer);
+			}
+			string output = Host("tsbExport", "chbAccounts");
+			Assert.StartsWith("result=ES: WITHERRORS", output);
+			// the refused customer is not recorded as handed over to the program
+			Assert.True(0 == Convert.ToInt32(Scalar("SELECT COUNT(*) FROM [DataConnectorRelationDatabase] WHERE [ConnectorName] = N'PohodaConnector' "
+				+ "AND [RelationTable] = N'Customers' AND [InShopID] = N'" + refused + "'")), output);
+		}
+
+		[Fact]
 		public void CustomerExportRunHandsTheShopsCustomerToTheProgram()
 		{
 			using (Designer designer = new Designer())
