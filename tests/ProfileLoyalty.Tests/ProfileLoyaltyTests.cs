@@ -1,5 +1,9 @@
 using System;
+using System.Data;
+using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Security;
 using System.Threading;
 using System.Windows.Forms;
 using Quaretix.InShop.BusinessLayer;
@@ -7,6 +11,8 @@ using Quaretix.InShop.BusinessLayer.Loyalty;
 using Quaretix.InShop.Designer.Codebooks;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.Modules;
+using Quaretix.InShop.Designer.Modules.Loyalty;
+using Quaretix.InShop.Designer.Modules.Loyalty.LoyaltyService;
 using Quaretix.InShop.LayoutModule;
 using Xunit;
 
@@ -16,13 +22,14 @@ namespace InShop.Tests.ProfileLoyalty
 {
 	/// <summary>
 	/// The shop profile (074) and the loyalty settings (075) opened from their agenda tree items, an edit
-	/// saved and read back as the business layer reads it.
+	/// saved and read back as the business layer reads it; a seeded customer's loyalty points (002).
 	/// </summary>
 	[Collection("Designer")]
 	public class ProfileLoyaltyTests
 	{
 		static readonly Guid ProfileID = new Guid("{5C8D2E71-4A3B-4F96-B1E7-92D06A4C3F18}");
 		static readonly Guid LoyaltyID = new Guid("{9A4E6C13-2B7F-4D58-A6E0-3F1C8B75D294}");
+		static readonly Guid AccountsID = new Guid("{7B5C485D-35E2-437b-96D9-74874800D58E}");
 
 		/// <summary>A screen's tool strip button (the screens hold other strips of their own).</summary>
 		static ToolStripItem Button(Control control, string name)
@@ -115,6 +122,49 @@ namespace InShop.Tests.ProfileLoyalty
 				}
 				Assert.Equal(MSServiceStatusPanel.ServiceState.DISABLED, status.State);
 				Assert.False(Designer.Find<Panel>(control, "pnlContent").Enabled);
+			}
+		}
+
+		/// <summary>
+		/// "Zákazníci" (002) on the seeded customer novak, its menu "Věrnostní program" → "Připsat body": the points go to
+		/// the loyalty service at the shop's address of the shipped connection (over HTTPS, the shop's certificate trusted as
+		/// the README has the user trust it) on novak's external ID, where the module's connector reads them back.
+		/// </summary>
+		[Fact]
+		public void PointsCreditedToTheSeededCustomerLandOnTheShopsLoyaltyService()
+		{
+			byte[] certificate = Convert.FromBase64String(string.Concat(File.ReadAllLines(Path.Combine(ShopDatabase.OutDir, "stubs", "ShopWebServices", "ShopWebServices.crt")).Where(l => !l.StartsWith("-----"))));
+			ServicePointManager.ServerCertificateValidationCallback = (sender, cert, chain, errors) => errors == SslPolicyErrors.None || cert.GetRawCertData().SequenceEqual(certificate);
+			using (Designer designer = new Designer())
+			{
+				designer.ShowTreeItem(AccountsID, 1002);
+				BaseCodebook accounts = (BaseCodebook)designer.Module(AccountsID).ClientInstance;
+				int row = Enumerable.Range(0, accounts.DataCollection.Count).Single(i => ((Account)accounts.DataCollection[i]).Username == "novak");
+				accounts.DataGrid.ClearSelection();
+				accounts.DataGrid.Rows[row].Selected = true;
+				ToolStripMenuItem loyalty = accounts.ContextMenuStrip.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == "Věrnostní program");
+				string remark = Guid.NewGuid().ToString();
+				designer.OnModal(deposit =>
+				{
+					Designer.Find<TextBox>(deposit, "textBox1").Text = "100";
+					Designer.Find<TextBox>(deposit, "txtRemark").Text = remark;
+					// "Opravdu chcete připsat 100 bodů?": Ano
+					designer.OnModal(question => { question.DialogResult = DialogResult.Yes; return true; });
+					deposit.BeginInvoke(new MethodInvoker(Designer.Find<System.Windows.Forms.Button>(deposit, "btnCommit").PerformClick));
+					return true;
+				});
+				loyalty.DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text == "Připsat body").PerformClick();
+
+				Assert.Contains("1 zákazníkům bylo připsáno 100 bodů", Assert.Single(designer.Dialogs));
+				string externalID = (string)designer.Infrastructure.DbEngine.ExecuteScalar(CommandType.Text, "SELECT I.strExternalID FROM Account A " +
+					"INNER JOIN ISObject I ON I.intIDISObject = A.intIDISObject WHERE A.strUsername = N'novak'");
+				// the service answers the account's points and transactions with a deposit; one of no points changes nothing
+				Quaretix.InShop.Misc.Configuration.ConfigManager config = designer.Infrastructure.ConfigManager;
+				LoyaltyAccountRequestResult account = new LoyaltyConnector(config.GetShopDomain(0), config.ReadValue("Shop.Connection.0", "ServerUser"),
+					config.ReadValue("Shop.Connection.0", "ServerPassword")).makeTransactions(new[] { externalID }, 0, string.Empty)[0];
+				Assert.True(account.Result, account.Error);
+				Assert.Equal(100, account.PointsValue);
+				Assert.Contains(account.transactions, t => t.Description == remark && t.PointsValue == 100 && t.State == EnumPointsTransactionState.COMMITTED);
 			}
 		}
 

@@ -35,9 +35,11 @@ namespace InShop.Tests.ProfileLoyalty
 		// The build's layout: out/tests/ProfileLoyalty.Tests/ next to out/Modules, out/Languages, out/UpgradeDB, out/bin/config.
 		public static readonly string OutDir = Path.GetFullPath(Path.Combine(TestDir, "..", ".."));
 		public static readonly string ModulesDir = Path.Combine(TestDir, "Modules");
-		// the profile and loyalty modules and the modules whose controls they use (as in the Designer's Modules folder)
+		// the profile and loyalty modules, the customers with their loyalty points, and the modules whose controls they use
+		// (as in the Designer's Modules folder)
 		public static readonly string[] Modules = { "LayoutModuleConfigProfile.dll", "Quaretix.InShop.Designer.Modules.Loyalty.dll",
-			"LayoutModuleConfigTagProperties.dll", "LayoutModuleConfigTexts.dll", "Quaretix.InShop.Designer.Modules.Categories.dll" };
+			"LayoutModuleConfigTagProperties.dll", "LayoutModuleConfigTexts.dll", "Quaretix.InShop.Designer.Modules.Categories.dll",
+			"Quaretix.InShop.Designer.Modules.Accounts.dll" };
 
 		public static string ConnectionString(string database)
 		{
@@ -78,7 +80,11 @@ namespace InShop.Tests.ProfileLoyalty
 				foreach (string script in new string[] { "objectsdb.sql", "fulltextdb.sql" })
 					foreach (string batch in Batches(Path.Combine(upgradeDB, script)))
 						db.ExecuteNonQuery(CommandType.Text, batch);
-				foreach (string[] data in new string[][] { new[] { "spInstallISObjectType", "isobjecttype.xml" }, new[] { "spInstallGlobalRestrictions", "GlobalRestrictions.xml" } })
+				// InshopInstaller.RunInstall's start data: the object types, the grids and filters of the Designer's lists, the restrictions
+				foreach (string[] data in new string[][] { new[] { "spInstallISObjectType", "isobjecttype.xml" }, new[] { "spInstallDSGGrid", "DSG_Grid.xml" },
+					new[] { "spInstallDSGGrid_Column", "DSG_GridColumn.xml" }, new[] { "spInstallDSGFiltersConstraints", "DSG_Filters_Constraints.xml" },
+					new[] { "spInstallDSGFilters", "DSG_Filters.xml" }, new[] { "spInstallDSGFiltersLevels", "DSG_Filters_Levels.xml" },
+					new[] { "spInstallDSGFiltersConditions", "DSG_Filters_Conditions.xml" }, new[] { "spInstallGlobalRestrictions", "GlobalRestrictions.xml" } })
 				{
 					XmlDocument doc = new XmlDocument();
 					doc.Load(Path.Combine(upgradeDB, data[1]));
@@ -181,6 +187,8 @@ namespace InShop.Tests.ProfileLoyalty
 			config.LoadConfig(Path.Combine(ShopDatabase.OutDir, "Config", "config.xml"));
 			Infrastructure = new DesignerInfrastructure(dbe, log, cache, config, core, languages, paths, null, placement,
 				sqlConfig, new GlobalUtils(), Manager);
+			// frmMain: the help provider the codebooks register their help topics with
+			Infrastructure.HelpProvider = new HelpProvider();
 			Manager.DesignerInfrastructure = Infrastructure;
 			Infrastructure.InterModuleMethodInvoker = Manager.InterModuleMethodInvoker;
 			Infrastructure.WarehouseIndex = 0;
@@ -211,11 +219,11 @@ namespace InShop.Tests.ProfileLoyalty
 			Form.Size = new System.Drawing.Size(1000, 800);
 			Form.Show();
 
-			// a modal dialog is handed to the test's handler; one nobody expects is noted and closed
+			// the topmost modal dialog is handed to the test's handler; one nobody expects is noted and closed
 			guard.Interval = 300;
 			guard.Tick += delegate
 			{
-				foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+				foreach (Form form in Application.OpenForms.Cast<Form>().Reverse().ToArray())
 					if (form != Form && form.Visible && form.Modal)
 					{
 						Func<Form, bool> handler = modalHandler;
@@ -234,6 +242,7 @@ namespace InShop.Tests.ProfileLoyalty
 							Dialogs.Add(string.Join(" ", Texts(form).ToArray()));
 							form.DialogResult = DialogResult.Cancel;
 						}
+						return;
 					}
 			};
 			guard.Start();
@@ -249,6 +258,10 @@ namespace InShop.Tests.ProfileLoyalty
 		{
 			// the message of StandardHTMLDialog is an AVHTMLLabel, whose Text hides Control.Text
 			yield return control is AVHTMLLabel ? ((AVHTMLLabel)control).Text : control.Text;
+			// a framework message box keeps its message in a field
+			System.Reflection.FieldInfo message = control.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+			if (message != null)
+				yield return (string)message.GetValue(control);
 			foreach (Control child in control.Controls)
 				foreach (string text in Texts(child))
 					yield return text;
