@@ -6479,10 +6479,10 @@ SET NOCOUNT ON
 	EXEC [dbo].[spInsertCatalogueStartData]
 	/* the polls module's first poll (Designer module 026) */
 	EXEC [dbo].[spInsertEnquiryStartData]
-	/* the discussions' pages, forum and obliged entries (Designer module 054), the messages of the polls and discussions */
+	/* the discussions' pages, forum and obliged entries (Designer module 054) */
 	EXEC [dbo].[spInsertDiscussionStartData]
-	/* the words of the shipped templates (088 site/layout/templates/default) */
-	EXEC [dbo].[spInsertTemplateTexts]
+	/* the shop's texts: the words of the shipped templates (088 site/layout/templates/default), the messages of the polls, discussions and administration login */
+	EXEC [dbo].[spInsertShopTexts]
 	/* the style sheet of the default schema (Designer module 071) */
 	EXEC [dbo].[spInsertSkinsStartData]
 	/* the shop's first customers, a person and a firm (Designer module 002) */
@@ -11883,8 +11883,7 @@ GO
 	Discussions (shop module 023, Designer module 054) and polls (025): the pages of a product's
 	discussion and of its form with their main bars; the product discussions' forum enabled for the
 	default profile and the entries a new item must have (name, subject, text), as the Designer's
-	discussions module stores them; the messages after a vote and after a refused item, in both
-	languages; run at the end of spInsertShopStartData
+	discussions module stores them; run at the end of spInsertShopStartData
 ============================================================================================= */
 CREATE PROCEDURE [dbo].[spInsertDiscussionStartData]
 AS
@@ -11893,15 +11892,11 @@ SET NOCOUNT ON
 	DECLARE @intIDProfile int
 	DECLARE @intIDTemplateSet int
 	DECLARE @intIDTemplate int
-	DECLARE @intIDLangCS int
-	DECLARE @intIDLangEN int
 
 	IF EXISTS (SELECT [intIDRow] FROM [dbo].[DISC_ForumInProfile]) RETURN
 	SELECT @intIDNest = [intIDNest] FROM [dbo].[Nest] WHERE [strTextID] = N'Server'
 	SELECT @intIDProfile = [intIDProfile] FROM [dbo].[LAY_Profile] WHERE [bitIsDefault] = 1
 	SELECT @intIDTemplateSet = [intIDTemplateSet] FROM [dbo].[LAY_TemplateSet] WHERE [strDirectory] = N'default'
-	SELECT @intIDLangCS = L.[intIDLanguage] FROM [dbo].[Language] L INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = L.[intIDISObject] WHERE ISO.[strExternalID] = N'CS'
-	SELECT @intIDLangEN = L.[intIDLanguage] FROM [dbo].[Language] L INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = L.[intIDISObject] WHERE ISO.[strExternalID] = N'EN'
 
 	/* the pages of the module (GetDiscussions, ShowDiscForm and AddItemToDiscussion): main bars discussions.ascx and discform.ascx */
 	INSERT INTO [dbo].[LAY_PageIdentifier] ([strName], [bitDefault], [strKeyword], [strDescription])
@@ -11930,35 +11925,16 @@ SET NOCOUNT ON
 	SELECT TP.[intIDTagProperties], @intIDProfile, N'True' FROM [dbo].[TagProperties] TP INNER JOIN [dbo].[Tag] T ON T.[intIDTag] = TP.[intIDTag]
 	WHERE T.[strName] = N'ObligedEntriesForDiscussion' AND TP.[strName] IN (N'Name', N'Subject', N'Body')
 
-	/* the messages the poll box, the discussion form and the administration's login show (LayoutModule.GetTextValue) */
-	CREATE TABLE #Messages ([strText] nvarchar(100), [strCS] nvarchar(400), [strEN] nvarchar(400))
-	INSERT INTO #Messages ([strText], [strCS], [strEN])
-	SELECT N'Enquiry_SuccessVoice', N'Děkujeme za váš hlas.', N'Thank you for your vote.'
-	UNION ALL SELECT N'Enquiry_UnSuccessVoice', N'Hlas nebyl započten.', N'Your vote was not counted.'
-	UNION ALL SELECT N'Enquiry_AlreadyVoted', N'V této anketě jste již hlasovali.', N'You have already voted in this poll.'
-	UNION ALL SELECT N'EInvalidCaptcha', N'Opsaný kód neodpovídá obrázku.', N'The code does not match the picture.'
-	UNION ALL SELECT N'EMissingEntry', N'Vyplňte prosím všechny povinné údaje.', N'Please fill in all required entries.'
-	UNION ALL SELECT N'EInvalidPassword', N'Zadané heslo není správné.', N'The password is not correct.'
-	UNION ALL SELECT N'EAccountNotFound', N'Uživatel s tímto jménem neexistuje.', N'There is no user with this name.'
-	DELETE FROM #Messages WHERE [strText] IN (SELECT [strUserTextIdentifier] FROM [dbo].[LAY_UserText])
-	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
-	SELECT 5020, @intIDNest, GETDATE(), GETDATE(), 0, 1, M.[strText], 1 FROM #Messages M
-	INSERT INTO [dbo].[LAY_UserText] ([intIDISObject], [strUserTextIdentifier], [intCategory], [intOrderPriority])
-	SELECT ISO.[intIDISObject], M.[strText], 0, 1 FROM #Messages M INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObjectType] = 5020 AND ISO.[strExternalID] = M.[strText]
-	INSERT INTO [dbo].[LAY_UserLanguageText] ([strDefaultText], [bitUseUserText], [intIDProfile], [intIDLanguage], [intIDUserText])
-	SELECT M.[strCS], 0, @intIDProfile, @intIDLangCS, U.[intIDUserText] FROM #Messages M INNER JOIN [dbo].[LAY_UserText] U ON U.[strUserTextIdentifier] = M.[strText]
-	INSERT INTO [dbo].[LAY_UserLanguageText] ([strDefaultText], [bitUseUserText], [intIDProfile], [intIDLanguage], [intIDUserText])
-	SELECT M.[strEN], 0, @intIDProfile, @intIDLangEN, U.[intIDUserText] FROM #Messages M INNER JOIN [dbo].[LAY_UserText] U ON U.[strUserTextIdentifier] = M.[strText]
-	DROP TABLE #Messages
 GO
 
 /* =============================================================================================
-	Web shop (088): the words of the shipped templates (site/layout/templates/default: the search,
-	the poll's vote, the product's stock and its discussion's links, the discussion's form, the
-	error page) as the shop's texts in both languages, which the templates write with GetText;
-	run at the end of spInsertShopStartData
+	Web shop (088): the shop's texts in both languages: the words of the shipped templates
+	(site/layout/templates/default: the search, the poll's vote, the product's stock and its
+	discussion's links, the discussion's form, the error page), which the templates write with
+	GetText, and the messages the poll box, the discussion form and the administration's login
+	show (LayoutModule.GetTextValue); run at the end of spInsertShopStartData
 ============================================================================================= */
-CREATE PROCEDURE [dbo].[spInsertTemplateTexts]
+CREATE PROCEDURE [dbo].[spInsertShopTexts]
 AS
 SET NOCOUNT ON
 	DECLARE @intIDNest int
@@ -11971,8 +11947,8 @@ SET NOCOUNT ON
 	SELECT @intIDLangCS = L.[intIDLanguage] FROM [dbo].[Language] L INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = L.[intIDISObject] WHERE ISO.[strExternalID] = N'CS'
 	SELECT @intIDLangEN = L.[intIDLanguage] FROM [dbo].[Language] L INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = L.[intIDISObject] WHERE ISO.[strExternalID] = N'EN'
 
-	CREATE TABLE #TemplateTexts ([strText] nvarchar(100), [strCS] nvarchar(400), [strEN] nvarchar(400))
-	INSERT INTO #TemplateTexts ([strText], [strCS], [strEN])
+	CREATE TABLE #ShopTexts ([strText] nvarchar(100), [strCS] nvarchar(400), [strEN] nvarchar(400))
+	INSERT INTO #ShopTexts ([strText], [strCS], [strEN])
 	SELECT N'Search', N'Hledat', N'Search'
 	UNION ALL SELECT N'Enquiry_Vote', N'Hlasovat', N'Vote'
 	UNION ALL SELECT N'Enquiry_Code', N'Opište kód z obrázku', N'Code from the picture'
@@ -11986,16 +11962,23 @@ SET NOCOUNT ON
 	UNION ALL SELECT N'Disc_Body', N'Text', N'Text'
 	UNION ALL SELECT N'Disc_Send', N'Odeslat', N'Send'
 	UNION ALL SELECT N'Error', N'Chyba', N'Error'
-	DELETE FROM #TemplateTexts WHERE [strText] IN (SELECT [strUserTextIdentifier] FROM [dbo].[LAY_UserText])
+	UNION ALL SELECT N'Enquiry_SuccessVoice', N'Děkujeme za váš hlas.', N'Thank you for your vote.'
+	UNION ALL SELECT N'Enquiry_UnSuccessVoice', N'Hlas nebyl započten.', N'Your vote was not counted.'
+	UNION ALL SELECT N'Enquiry_AlreadyVoted', N'V této anketě jste již hlasovali.', N'You have already voted in this poll.'
+	UNION ALL SELECT N'EInvalidCaptcha', N'Opsaný kód neodpovídá obrázku.', N'The code does not match the picture.'
+	UNION ALL SELECT N'EMissingEntry', N'Vyplňte prosím všechny povinné údaje.', N'Please fill in all required entries.'
+	UNION ALL SELECT N'EInvalidPassword', N'Zadané heslo není správné.', N'The password is not correct.'
+	UNION ALL SELECT N'EAccountNotFound', N'Uživatel s tímto jménem neexistuje.', N'There is no user with this name.'
+	DELETE FROM #ShopTexts WHERE [strText] IN (SELECT [strUserTextIdentifier] FROM [dbo].[LAY_UserText])
 	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
-	SELECT 5020, @intIDNest, GETDATE(), GETDATE(), 0, 1, T.[strText], 1 FROM #TemplateTexts T
+	SELECT 5020, @intIDNest, GETDATE(), GETDATE(), 0, 1, T.[strText], 1 FROM #ShopTexts T
 	INSERT INTO [dbo].[LAY_UserText] ([intIDISObject], [strUserTextIdentifier], [intCategory], [intOrderPriority])
-	SELECT ISO.[intIDISObject], T.[strText], 0, 1 FROM #TemplateTexts T INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObjectType] = 5020 AND ISO.[strExternalID] = T.[strText]
+	SELECT ISO.[intIDISObject], T.[strText], 0, 1 FROM #ShopTexts T INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObjectType] = 5020 AND ISO.[strExternalID] = T.[strText]
 	INSERT INTO [dbo].[LAY_UserLanguageText] ([strDefaultText], [bitUseUserText], [intIDProfile], [intIDLanguage], [intIDUserText])
-	SELECT T.[strCS], 0, @intIDProfile, @intIDLangCS, U.[intIDUserText] FROM #TemplateTexts T INNER JOIN [dbo].[LAY_UserText] U ON U.[strUserTextIdentifier] = T.[strText]
+	SELECT T.[strCS], 0, @intIDProfile, @intIDLangCS, U.[intIDUserText] FROM #ShopTexts T INNER JOIN [dbo].[LAY_UserText] U ON U.[strUserTextIdentifier] = T.[strText]
 	INSERT INTO [dbo].[LAY_UserLanguageText] ([strDefaultText], [bitUseUserText], [intIDProfile], [intIDLanguage], [intIDUserText])
-	SELECT T.[strEN], 0, @intIDProfile, @intIDLangEN, U.[intIDUserText] FROM #TemplateTexts T INNER JOIN [dbo].[LAY_UserText] U ON U.[strUserTextIdentifier] = T.[strText]
-	DROP TABLE #TemplateTexts
+	SELECT T.[strEN], 0, @intIDProfile, @intIDLangEN, U.[intIDUserText] FROM #ShopTexts T INNER JOIN [dbo].[LAY_UserText] U ON U.[strUserTextIdentifier] = T.[strText]
+	DROP TABLE #ShopTexts
 GO
 
 /* =============================================================================================
