@@ -2921,7 +2921,7 @@ namespace Quaretix.InShop.BusinessLayer
 				for(int i=0; i < PriceLists.Count; i++)
 				{
 					// When several lists share a type, the last one wins.
-					if (PriceLists[i].Type == ((int)PriceList.EnumPriceListType.ENDRICELIST)) EndPriceList = PriceLists[i];
+					if (PriceLists[i].Type == ((int)PriceList.EnumPriceListType.DEFAULTENDPRICELIST)) EndPriceList = PriceLists[i];
 					if (PriceLists[i].Type == ((int)PriceList.EnumPriceListType.RECOMMENDEDPRICELIST)) RecommendedPriceList = PriceLists[i];
 					if (PriceLists[i].Type == ((int)PriceList.EnumPriceListType.BUYINGPRICELIST)) BuyingPriceList = PriceLists[i];
                     

@@ -262,6 +262,11 @@ INSERT INTO S5_ArtiklObchod (Artikl_ID, Obchod_ID, Cena) VALUES
 			// the e-shop's two articles (not the other e-shop's) are the shop's products now, under their codes, with the
 			// e-shop's prices (with VAT in Money S5) as end prices and the book at the reduced rate
 			Assert.True(Products("STUL-01", "KNIHA-02", "REGAL-03") == "KNIHA-02 REDUCED 400.00 448.00\nSTUL-01 VATRATE_STANDARD 10000.00 12100.00\n", output + " " + Products("STUL-01", "KNIHA-02", "REGAL-03"));
+			// "Katalog zboží → Výrobky" shows the price the web shop takes: its grid reads the end price of the product's end price
+			// list, which is the profile's default price list, the web shop's
+			Quaretix.InShop.BusinessLayer.Product table = designer.Infrastructure.BusinessCore.GetProduct("STUL-01");
+			Assert.Equal(designer.Infrastructure.BusinessCore.PriceModule.IDDefaultPriceList, table.GetPriceListWithEndPrices());
+			Assert.Equal(12100, table.EndPriceValueWithVat);
 		}
 
 		[Fact]
