@@ -16,8 +16,12 @@
   <xsl:template match="adb:addressbookHeader">
     <xsl:variable name="address" select="adb:identity/typ:address" />
     <xsl:variable name="name" select="normalize-space($address/typ:name)" />
+    <!-- záznam už propojený se zákazníkem obchodu si ponechá jeho uživatelské jméno -->
+    <xsl:variable name="linked" select="ext:ExistsExternalID(string(adb:id))" />
     <CUSTOMER UniqueID="{ext:TranslateExternalID(string(adb:id))}">
-      <USERNAME><xsl:value-of select="ext:GenerateUserName(string(adb:id), string(adb:email))" /></USERNAME>
+      <xsl:if test="not($linked)">
+        <USERNAME><xsl:value-of select="ext:GenerateUserName(string(adb:id), string(adb:email))" /></USERNAME>
+      </xsl:if>
       <xsl:variable name="addressElement">
         <xsl:choose>
           <xsl:when test="ext:IsAddressInvoiceAddress()">INVOICEADDRESSOBJECT</xsl:when>

@@ -8,13 +8,12 @@
   <xsl:output method="xml" indent="yes" />
   <xsl:template match="/">
     <LEVELLIST Mode="{ext:GetProductModeAsXmlModeValue()}">
-      <xsl:apply-templates select="rsp:responsePack/rsp:responsePackItem/lCtg:listCategory/ctg:category">
-        <xsl:with-param name="parent" select="ext:GetNewLevelParentLevel()" />
-      </xsl:apply-templates>
+      <xsl:apply-templates select="rsp:responsePack/rsp:responsePackItem/lCtg:listCategory/ctg:category" />
     </LEVELLIST>
   </xsl:template>
   <xsl:template match="ctg:category">
-    <xsl:param name="parent" />
+    <!-- nadřazená úroveň se zjišťuje jen u kategorií nejvyšší úrovně, když nějaké jsou -->
+    <xsl:param name="parent" select="ext:GetNewLevelParentLevel()" />
     <xsl:variable name="id" select="ext:TranslateExternalID(string(ctg:id))" />
     <LEVEL UniqueID="{$id}" EXTERNALID="{ctg:id}">
       <NAME><xsl:value-of select="ctg:name" /></NAME>

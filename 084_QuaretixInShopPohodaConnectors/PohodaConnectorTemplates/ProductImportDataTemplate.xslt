@@ -25,7 +25,11 @@
       <DESCRIPTION><xsl:value-of select="ext:GetDescriptionFrom(string(stk:description), string(stk:description2), string(stk:note))" /></DESCRIPTION>
       <ENHANCEDDESCRIPTION><xsl:value-of select="ext:GetEnhancedDescriptionFrom(string(stk:description), string(stk:description2), string(stk:note))" /></ENHANCEDDESCRIPTION>
       <MEASUREMENTUNIT><xsl:value-of select="stk:unit" /></MEASUREMENTUNIT>
-      <PRICE WITHVAT="{ext:WithVat(string(stk:sellingPrice/@payVAT))}"><xsl:value-of select="stk:sellingPrice" /></PRICE>
+      <!-- prodejní cena jako koncová cena obchodu, s DPH nebo bez ní podle payVAT; druhou obchod dopočte sazbou DPH -->
+      <xsl:choose>
+        <xsl:when test="ext:WithVat(string(stk:sellingPrice/@payVAT))"><ENDPRICEVALUEWITHVAT><xsl:value-of select="stk:sellingPrice" /></ENDPRICEVALUEWITHVAT></xsl:when>
+        <xsl:otherwise><ENDPRICEVALUE><xsl:value-of select="stk:sellingPrice" /></ENDPRICEVALUE></xsl:otherwise>
+      </xsl:choose>
       <VATRATE UniqueID="{ext:TranslateExternalRateType(string(stk:sellingRateVAT))}" />
       <AMOUNTINSTORE><xsl:value-of select="ext:GetComputedCount(sum(stk:count), sum(stk:countReceivedOrders), sum(stk:reservation))" /></AMOUNTINSTORE>
       <HIDDEN><xsl:value-of select="stk:isInternet != 'true'" /></HIDDEN>

@@ -262,10 +262,10 @@ namespace InShop.Tests.PohodaModule
 			}
 		}
 
-		static object Scalar(string sql)
+		static object Scalar(string sql, params System.Data.SqlClient.SqlParameter[] parameters)
 		{
 			using (Quaretix.InShop.DatabaseLayer.DBEngine db = new Quaretix.InShop.DatabaseLayer.DBEngine(ShopDatabase.ConnectionString(ShopDatabase.DatabaseName)))
-				return db.ExecuteScalar(System.Data.CommandType.Text, sql);
+				return db.ExecuteScalar(System.Data.CommandType.Text, sql, parameters);
 		}
 
 		[Fact]
@@ -274,11 +274,7 @@ namespace InShop.Tests.PohodaModule
 			using (Designer designer = new Designer())
 			{
 				Installed(designer);
-				Store(designer, s =>
-				{
-					s.Level = "root";
-					s.VatRateMapping = new System.Collections.Generic.List<string> { ((Quaretix.InShop.BusinessLayer.ISObjectBase)designer.Infrastructure.BusinessCore.GetVatRates()[0]).UniqueID + "@high" };
-				});
+				Store(designer, s => s.VatRateMapping = new System.Collections.Generic.List<string> { ((Quaretix.InShop.BusinessLayer.ISObjectBase)designer.Infrastructure.BusinessCore.GetVatRates()[0]).UniqueID + "@high" });
 			}
 			string output = Host("tsbImport", "chbProducts");
 			// the stock item with its count and the internet flag as the shop's product
@@ -287,6 +283,11 @@ namespace InShop.Tests.PohodaModule
 			// with its name, in the texts of its product base
 			Assert.True(1 == Convert.ToInt32(Scalar("SELECT COUNT(*) FROM [ProductBaseLangAttrs] L INNER JOIN [ProductBase] B ON B.[intIDProductBase] = L.[intIDProductBase] "
 				+ "WHERE B.[strCatalogueNumber] = N'STUL-01' AND L.[strName] = N'Jídelní stůl'")), output);
+			// with its selling price, with VAT as the program keeps it, as the product's price
+			Assert.True(12100 == Convert.ToDouble(Scalar("SELECT PR.[numValueWithVat] FROM [Price] PR INNER JOIN [Product] P ON P.[intIDProduct] = PR.[intIDProduct] "
+				+ "INNER JOIN [ProductBase] B ON B.[intIDProductBase] = P.[intIDProductBase] WHERE B.[strCatalogueNumber] = @code", new System.Data.SqlClient.SqlParameter("@code", "STUL-01"))), output);
+			// no parent category chosen on the screen, the program's unit without categories: nothing went wrong
+			Assert.StartsWith("result=ES: SUCCESS", output);
 		}
 
 		[Fact]
@@ -294,7 +295,12 @@ namespace InShop.Tests.PohodaModule
 		{
 			using (Designer designer = new Designer())
 				Installed(designer);
+			// the shop's customers (novak, firma) handed to the address book first
+			Host("tsbExport", "chbAccounts");
 			string output = Host("tsbImport", "chbAccounts");
+			// they keep their user names; the program's own entry gets a new one
+			foreach (string name in new[] { "novak", "firma", "svoboda@kancelarplus.cz.1" })
+				Assert.True(1 == Convert.ToInt32(Scalar("SELECT COUNT(*) FROM [Account] WHERE [strUsername] = @name", new System.Data.SqlClient.SqlParameter("@name", name))), name + " " + output);
 			// the address book entry is a customer of the shop now, with its address
 			Assert.True(1 == Convert.ToInt32(Scalar("SELECT COUNT(*) FROM [Account] A INNER JOIN [Subject] S ON S.[intIDSubject] = A.[intIDSubject] "
 				+ "INNER JOIN [Address] AD ON AD.[intIDAddress] = S.[intIDContactAddress] WHERE AD.[strFirmName] = N'Kancelář Plus a.s.' "
