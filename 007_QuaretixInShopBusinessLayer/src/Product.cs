@@ -3817,7 +3817,7 @@ namespace Quaretix.InShop.BusinessLayer
 				for (int i = 0; i < this.ProductBase.ProductBaseLangAttrs.Count; i++)
 				{
 					ProductBaseLangAttrs cloned = (ProductBaseLangAttrs)dummy.AddNewProductAttrs(this.ProductBase.ProductBaseLangAttrs[i].Language);
-					this.ProductBase.ProductBaseLangAttrs[i].CloneItem(cloned);
+					this.ProductBase.ProductBaseLangAttrs[i].CloneItem(cloned, new string[] { "IDProductBase" });
 				}			
 			}
 			
@@ -3826,7 +3826,7 @@ namespace Quaretix.InShop.BusinessLayer
 				for (int i = 0; i < this.Prices.Count; i++)
 				{
 					Price price = dummy.AddNewPrice(this.Prices[i].Currency, this.Prices[i].PriceList);
-					this.Prices[i].CloneItem(price);
+					this.Prices[i].CloneItem(price, new string[] { "IDProduct" });
 				}
 			}
 
@@ -3835,7 +3835,7 @@ namespace Quaretix.InShop.BusinessLayer
 				for (int i = 0; i < this.ProductParameters.Count; i++)
 				{
 					ProductPropertyRefinement newProductParameter = dummy.AddNewProductParameter(this.ProductParameters[i].Property);
-					this.ProductParameters[i].CloneItem(newProductParameter);
+					this.ProductParameters[i].CloneItem(newProductParameter, new string[] { "IDProduct" });
 				}
 			}
 
@@ -3848,7 +3848,7 @@ namespace Quaretix.InShop.BusinessLayer
 					try
 					{
 						ProductPropertyRefinement newSelectableProp = dummy.AddNewSelectableProperty(this.SelectableProps[i].Property);
-						this.SelectableProps[i].CloneItem(newSelectableProp);
+						this.SelectableProps[i].CloneItem(newSelectableProp, new string[] { "IDProduct" });
 					}
 					catch (InshopEx.EPropertyRefinementExists) { }
 				}
@@ -3859,7 +3859,7 @@ namespace Quaretix.InShop.BusinessLayer
 				for (int i = 0; i < this.Inlevels.Count; i++)
 				{
 					Inlevels inlevels = dummy.AddNewLevel(Inlevels[i].Level);
-					this.Inlevels[i].CloneItem(inlevels);
+					this.Inlevels[i].CloneItem(inlevels, new string[] { "IDProduct" });
 				}
 			}
 
@@ -3872,7 +3872,7 @@ namespace Quaretix.InShop.BusinessLayer
 					if ((signif != CoupledProduct.EnumCoupledSignficance.AUTOGROUPED) || options.WithAutoGroupedProducts)
 					{
 						CoupledProduct coupledProduct = dummy.AddNewCoupledProduct(CoupledProducts[i].BandedProduct, (CoupledProduct.EnumCoupledSignficance)CoupledProducts[i].Significance);
-						this.CoupledProducts[i].CloneItem(coupledProduct);
+						this.CoupledProducts[i].CloneItem(coupledProduct, new string[] { "IDProduct" });
 					}
 				}
 			}

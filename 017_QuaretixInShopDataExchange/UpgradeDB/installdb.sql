@@ -1610,6 +1610,13 @@ CREATE TABLE [dbo].[Discount] (
 )
 GO
 
+CREATE TABLE [dbo].[ProductInDiscount] (
+	[intIDRow] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	[intIDDiscount] int NULL,
+	[intIDProduct] int NULL
+)
+GO
+
 /* payment and delivery methods of the shop (the Heureka cart binds them; orders use them) */
 CREATE TABLE [dbo].[PaymentMethod] (
 	[intIDPaymentMethod] int IDENTITY(1,1) NOT NULL PRIMARY KEY,

@@ -9035,6 +9035,61 @@ SET NOCOUNT ON
 		WHERE [intIDISObject] IN (SELECT [intIDISObject] FROM [dbo].[Discount] WHERE [intIDDiscount] = @intIDDiscount)
 GO
 
+CREATE PROCEDURE [dbo].[sp_read_ProductInDiscount]
+	@intIDRow int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDRow],
+		T.[intIDDiscount],
+		T.[intIDProduct]
+	FROM [dbo].[ProductInDiscount] T
+	WHERE T.[intIDRow] = @intIDRow
+GO
+
+CREATE PROCEDURE [dbo].[sp_read_ProductInDiscount_ByForeignKeys]
+	@intIDDiscount int,
+	@intIDProduct int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDRow],
+		T.[intIDDiscount],
+		T.[intIDProduct]
+	FROM [dbo].[ProductInDiscount] T
+	WHERE T.[intIDDiscount] = @intIDDiscount AND T.[intIDProduct] = @intIDProduct
+GO
+
+CREATE PROCEDURE [dbo].[sp_create_ProductInDiscount]
+	@intIDDiscount int,
+	@intIDProduct int
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[ProductInDiscount] ([intIDDiscount], [intIDProduct])
+	VALUES (@intIDDiscount, @intIDProduct)
+	SELECT CAST(SCOPE_IDENTITY() AS int)
+GO
+
+CREATE PROCEDURE [dbo].[sp_update_ProductInDiscount]
+	@intIDRow int,
+	@intIDDiscount int,
+	@intIDProduct int
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[ProductInDiscount] SET
+		[intIDDiscount] = @intIDDiscount,
+		[intIDProduct] = @intIDProduct
+	WHERE [intIDRow] = @intIDRow
+GO
+
+CREATE PROCEDURE [dbo].[sp_delete_ProductInDiscount]
+	@intIDRow int,
+	@bitforceDelete bit = 0
+AS
+SET NOCOUNT ON
+	DELETE FROM [dbo].[ProductInDiscount] WHERE [intIDRow] = @intIDRow
+GO
+
 CREATE PROCEDURE [dbo].[sp_read_PriceCalculationLevel]
 	@intIDPriceCalculationLevel int
 AS

@@ -1,4 +1,5 @@
 using System;
+using System.Data.SqlClient;
 using System.Linq;
 using System.Windows.Forms;
 using Quaretix.InShop.BusinessLayer;
@@ -74,7 +75,7 @@ namespace InShop.Tests.Products
 
 				Assert.Contains("povoleno je 3", message());
 				Assert.Empty(Application.OpenForms.OfType<MasterEditForm>());
-				Assert.Equal(4, Convert.ToInt32(ShopDatabase.Scalar("SELECT COUNT(*) FROM Product")));
+				Assert.Equal(4, Convert.ToInt32(ShopDatabase.Scalar("SELECT COUNT(*) FROM Product P INNER JOIN ISObject O ON O.intIDISObject = P.intIDISObject WHERE O.bitIsDeleted = 0")));
 			}
 		}
 
@@ -123,6 +124,35 @@ namespace InShop.Tests.Products
 				DataGridViewRow parameter = Designer.Find<DataGridView>(detail, "dgvProperties").Rows.Cast<DataGridViewRow>().Single();
 				Assert.Equal("Délka", parameter.Cells[0].Value);
 				Assert.Equal("150", Convert.ToString(parameter.Cells[1].Value));
+				Assert.Empty(designer.StrayDialogs);
+			}
+		}
+
+		/// <summary>
+		/// "Kopírovat výrobek" on a product of the category: the copy the record menu makes (Product.CloneItem, before the
+		/// product editor opens with it, which Mono cannot show), saved under its own catalogue number as the editor saves
+		/// it, is a new product with the source's texts, price and category; deleted again, as the grid deletes it.
+		/// </summary>
+		[Fact]
+		public void CopiedProductHasTheTextsPricesAndCategoryOfTheSource()
+		{
+			using (Designer designer = new Designer())
+			{
+				BaseCodebook codebook = OpenCategory(designer, "Nářadí");
+				Product rake = (Product)codebook.DataCollection[Enumerable.Range(0, codebook.DataCollection.Count).Single(i => ((Product)codebook.DataCollection[i]).CatalogueNumber == "HRA-01")];
+				Product copy = rake.CloneItem(true);
+				copy.CatalogueNumber = "HRA-02";
+				copy.Save();
+
+				Func<string, string, object> value = (sql, number) => ShopDatabase.Scalar("SELECT " + sql + " FROM Product P INNER JOIN ProductBase B ON B.intIDProductBase = P.intIDProductBase "
+					+ "INNER JOIN ISObject O ON O.intIDISObject = P.intIDISObject WHERE O.bitIsDeleted = 0 AND B.strCatalogueNumber = @number", new SqlParameter("@number", number));
+				string texts = "(SELECT L.strName + '|' + L.strDescription FROM ProductBaseLangAttrs L INNER JOIN Language G ON G.intIDLanguage = L.intIDLanguage WHERE L.intIDProductBase = B.intIDProductBase AND G.bitIsDefault = {0})";
+				Assert.Equal("Hrábě|Hrábě na listí", value(string.Format(texts, 1), "HRA-02"));
+				Assert.Equal("Rake|Leaf rake", value(string.Format(texts, 0), "HRA-02"));
+				Assert.Equal(399.0, Convert.ToDouble(value("(SELECT R.numValueWithVat FROM Price R WHERE R.intIDProduct = P.intIDProduct)", "HRA-02")));
+				Assert.Equal(value("(SELECT I.intIDLevel FROM Inlevels I WHERE I.intIDProduct = P.intIDProduct)", "HRA-01"), value("(SELECT I.intIDLevel FROM Inlevels I WHERE I.intIDProduct = P.intIDProduct)", "HRA-02"));
+				copy.SignedAsDeleted(false);
+				copy.Save(false);
 				Assert.Empty(designer.StrayDialogs);
 			}
 		}
