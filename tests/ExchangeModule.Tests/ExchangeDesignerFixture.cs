@@ -72,10 +72,10 @@ namespace InShop.Tests.ExchangeModule
 		}
 
 		/// <summary>The test host's scenario (a wizard of the module in its own process): its output lines.</summary>
-		public string Run(string scenario, string path)
+		public string Run(string scenario, string path, string objectName = "")
 		{
 			ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(TestDir, "bin", "ExchangeModuleTestHost.exe") + "\" " + DatabaseName
-				+ " \"" + OutDir + "\" \"" + Path.Combine(Work, scenario) + "\" " + scenario + " \"" + path + "\"");
+				+ " \"" + OutDir + "\" \"" + Path.Combine(Work, scenario) + "\" " + scenario + " \"" + path + "\" " + objectName);
 			start.UseShellExecute = false;
 			start.RedirectStandardOutput = true;
 			start.EnvironmentVariables["MONO_IOMAP"] = "all";
@@ -153,10 +153,10 @@ namespace InShop.Tests.ExchangeModule
 			return batches.ToArray();
 		}
 
-		public static object Scalar(string sql)
+		public static object Scalar(string sql, params SqlParameter[] parameters)
 		{
 			using (DBEngine db = new DBEngine(ExchangeDesigner.ConnectionString(DatabaseName)))
-				return db.ExecuteScalar(CommandType.Text, sql);
+				return db.ExecuteScalar(CommandType.Text, sql, parameters);
 		}
 
 		public void Dispose()

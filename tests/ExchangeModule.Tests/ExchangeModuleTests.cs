@@ -1,4 +1,5 @@
 using System;
+using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -64,6 +65,25 @@ namespace InShop.Tests.ExchangeModule
 			Assert.Contains("result=SUCCESS", output);
 			Assert.Equal("Základní sazba z modulu", VatRate("VATRATE_STANDARD"));
 			Assert.Equal("Druhá sazba z modulu", VatRate("SECOND"));
+		}
+
+		/// <summary>
+		/// "Importovat data z textového formátu" of the products with a file of the products' columns: the built-in column
+		/// definition maps them, ">>" of a column opens the column's definition, and the rows become products.
+		/// </summary>
+		[Fact]
+		public void ProductsCsvImportWithTheColumnDefinition_WritesTheProducts()
+		{
+			string file = Path.Combine(Path.GetTempPath(), "inshop-exchange-module-csv", "vyrobky.csv");
+			Directory.CreateDirectory(Path.GetDirectoryName(file));
+			File.WriteAllText(file, "Katalogove cislo;Nazev;EAN\r\nKOS-01;Proutěný košík;8590000000017\r\nKOS-02;Drátěný košík;8590000000024\r\n");
+			string output = fixture.Run("import", file, "PRODUCT");
+
+			Assert.Contains("dialog=" + designer.Infrastructure.LanguageManager.GetString(3518), output);
+			Assert.Contains("result=SUCCESS", output);
+			string product = "SELECT {0} FROM [Product] P INNER JOIN [ProductBase] B ON B.[intIDProductBase] = P.[intIDProductBase] WHERE B.[strCatalogueNumber] = @number";
+			Assert.Equal("8590000000017", ExchangeDesignerFixture.Scalar(string.Format(product, "P.[strEAN]"), new SqlParameter("@number", "KOS-01")));
+			Assert.Equal("Drátěný košík", ExchangeDesignerFixture.Scalar(string.Format(product, "(SELECT MIN(L.[strName]) FROM [ProductBaseLangAttrs] L WHERE L.[intIDProductBase] = B.[intIDProductBase])"), new SqlParameter("@number", "KOS-02")));
 		}
 
 		[Fact]

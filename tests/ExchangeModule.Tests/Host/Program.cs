@@ -13,9 +13,10 @@ using EnumExchangeDirect = Quaretix.InShop.Designer.Modules.Exchange.EnumExchang
 namespace InShop.Tests.ExchangeModule
 {
 	/// <summary>
-	/// ExchangeModuleTestHost &lt;database&gt; &lt;out folder&gt; &lt;work folder&gt; import &lt;csv file&gt; | export &lt;folder&gt; |
+	/// ExchangeModuleTestHost &lt;database&gt; &lt;out folder&gt; &lt;work folder&gt; import &lt;csv file&gt; [&lt;object&gt;] | export &lt;folder&gt; |
 	/// &lt;agenda&gt; &lt;1 upload / 2 download;www;ftp&gt;: the Designer with the Exchange module, then its import wizard for a
-	/// CSV file of VAT rates (the built-in column definition), its export wizard of the VAT rates into a folder, the user's
+	/// CSV file of VAT rates or of the given object (the built-in column definition; with an object, ">>" of its first
+	/// column is pressed too), its export wizard of the VAT rates into a folder, the user's
 	/// part played by pressing Next, or an agenda's exchange with the shop (its strip's "send/fetch all": the module's
 	/// RunExchangeFromAgend, the exchange dialog confirmed; agenda SYNC: the exchange status page's button). Prints page=,
 	/// dialog= and result= lines.
@@ -47,7 +48,7 @@ namespace InShop.Tests.ExchangeModule
 				wizard.ExchangeDirect = args[3] == "import" ? EnumExchangeDirect.IMPORT : EnumExchangeDirect.EXPORT;
 				if (args[3] == "import")
 				{
-					wizard.ImportData.ExchangeName = "VATRATE";
+					wizard.ImportData.ExchangeName = args.Length > 5 ? args[5] : "VATRATE";
 					wizard.ImportData.ImportFileType = EnumExchangeFile.CSV;
 				}
 				else
@@ -64,6 +65,13 @@ namespace InShop.Tests.ExchangeModule
 				{
 					int cursor = wizard.Cursor;
 					Report("page", wizard.wizList[cursor].GetType().Name);
+					if (wizard.wizList[cursor] is csvmapping && args.Length > 5)
+					{
+						// ">>" of the first column: the column's definition (closed by the dialog timer)
+						DataGridView columns = (DataGridView)((Control)wizard.wizList[cursor]).Controls.Find("dgwCSVImport", true).Single();
+						typeof(DataGridView).GetMethod("OnCellContentClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+							.Invoke(columns, new object[] { new DataGridViewCellEventArgs(csvmapping.BUTTON_COLUMN, 0) });
+					}
 					wizard.NextButton.PerformClick();
 					ExchangeDesigner.WaitFor(() => true);
 					if (wizard.Cursor == cursor)
