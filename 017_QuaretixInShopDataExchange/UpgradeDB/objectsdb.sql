@@ -2403,6 +2403,50 @@ SET NOCOUNT ON
 	DELETE FROM [dbo].[DSG_SQLFS_File] WHERE [intLevelID] = @intLevelID AND (@intSubLevelID = -1 OR [intSubLevelID] = @intSubLevelID)
 GO
 
+/* Data exchange (UploadDBFilesAction): the shop's files downloaded into the same store */
+CREATE PROCEDURE [dbo].[EXCH_SQLFS_File_Insert]
+	@guidID uniqueidentifier,
+	@strOriginalFileName nvarchar(255),
+	@strOriginalExtension nvarchar(50),
+	@strOriginalPath nvarchar(1000),
+	@intSize int,
+	@blobData image,
+	@intLevelID int,
+	@intSubLevelID int,
+	@intType int,
+	@intHeight int,
+	@intWidth int,
+	@ThumbData image,
+	@intDataHashCode bigint
+AS
+SET NOCOUNT ON
+	INSERT INTO [dbo].[DSG_SQLFS_File] ([guidID], [intLevelID], [intSubLevelID], [strOriginalFileName], [strOriginalExtension], [strOriginalPath], [intSize], [intDataWidth], [intDataHeight], [intType], [blobThumbnail], [blobData], [datChangedOn], [intDataHashCode])
+	VALUES (@guidID, @intLevelID, @intSubLevelID, @strOriginalFileName, @strOriginalExtension, @strOriginalPath, @intSize, @intWidth, @intHeight, @intType, @ThumbData, @blobData, GETDATE(), @intDataHashCode)
+GO
+
+CREATE PROCEDURE [dbo].[EXCH_SQLFS_File_Update]
+	@guidID uniqueidentifier,
+	@strOriginalFileName nvarchar(255),
+	@strOriginalExtension nvarchar(50),
+	@strOriginalPath nvarchar(1000),
+	@intSize int,
+	@blobData image,
+	@ThumbData image,
+	@intDataHashCode bigint
+AS
+SET NOCOUNT ON
+	UPDATE [dbo].[DSG_SQLFS_File] SET
+		[strOriginalFileName] = @strOriginalFileName,
+		[strOriginalExtension] = @strOriginalExtension,
+		[strOriginalPath] = @strOriginalPath,
+		[intSize] = @intSize,
+		[blobThumbnail] = @ThumbData,
+		[blobData] = @blobData,
+		[datChangedOn] = GETDATE(),
+		[intDataHashCode] = @intDataHashCode
+	WHERE [guidID] = @guidID
+GO
+
 /* ---------------------------------------------------------------------------------------------
 	Log (LogObject.SendMessageToService): values in the order the log object sends them
 --------------------------------------------------------------------------------------------- */

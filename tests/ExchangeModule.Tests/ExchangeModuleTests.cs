@@ -166,5 +166,31 @@ namespace InShop.Tests.ExchangeModule
 			Assert.Equal("novak@example.com", ExchangeDesignerFixture.Scalar("SELECT [strUsername] FROM [Account] WHERE [intIDISObject] IN (SELECT [intIDISObject] FROM [ISObject] WHERE [strExternalID] = 'WEB-NOVAK')"));
 			Assert.Equal("Z obchodu", ExchangeDesignerFixture.Scalar("SELECT [strComment] FROM [Order] WHERE [intIDISObject] IN (SELECT [intIDISObject] FROM [ISObject] WHERE [strExternalID] = 'WEB-2024-7')"));
 		}
+
+		/// <summary>
+		/// A picture the shop holds for a product (files/nuz01.jpg for NUZ-01 in its fileinfos.xml), fetched with the
+		/// orders' strip "fetch all" with the shop's files, as offered: it lands in the Designer's file store and on the
+		/// product.
+		/// </summary>
+		[Fact]
+		public void PictureFetchedWithTheShopsFilesLandsOnItsProduct()
+		{
+			string app = Path.Combine(ExchangeDesignerFixture.ShopRoot, "inshop");
+			Directory.CreateDirectory(Path.Combine(app, "files"));
+			using (System.Drawing.Bitmap picture = new System.Drawing.Bitmap(120, 90))
+				picture.Save(Path.Combine(app, "files", "nuz01.jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
+			File.WriteAllText(Path.Combine(app, "fileinfos.xml"), "<FILES><FILE><Path>files/nuz01.jpg</Path><Name>nuz01.jpg</Name>"
+				+ "<ExternalID>NUZ-01</ExternalID><ISObjectType>4</ISObjectType><Property>Pictures</Property></FILE></FILES>");
+			string output = fixture.Run("ORDERS", "2;" + fixture.ShopAddresses);
+
+			Assert.Contains(designer.Infrastructure.LanguageManager.GetString(StringId.ExchangeSuccessful), output);
+			using (Quaretix.InShop.DatabaseLayer.DBEngine db = new Quaretix.InShop.DatabaseLayer.DBEngine(ExchangeDesigner.ConnectionString(ExchangeDesignerFixture.DatabaseName)))
+			{
+				string guid = (string)db.ExecuteScalar(System.Data.CommandType.Text, "SELECT [strIDPicture] FROM [Product] WHERE [intIDISObject] IN "
+					+ "(SELECT [intIDISObject] FROM [ISObject] WHERE [strExternalID] = @product)", new System.Data.SqlClient.SqlParameter("@product", "NUZ-01"));
+				Assert.Equal(File.ReadAllBytes(Path.Combine(app, "files", "nuz01.jpg")), (byte[])db.ExecuteScalar(System.Data.CommandType.Text,
+					"SELECT [blobData] FROM [DSG_SQLFS_File] WHERE [guidID] = @guid", new System.Data.SqlClient.SqlParameter("@guid", new Guid(guid))));
+			}
+		}
 	}
 }
