@@ -68,11 +68,13 @@ namespace Quaretix.InShop.LayoutModule
 
         /// <summary>
         /// Saves the translations after the owner's own attributes, so that they can refer to a
-        /// stored UserText.
+        /// stored UserText; the identifier's cached key becomes the saved one (a new text replaces
+        /// the -1 cached while it was missing).
         /// </summary>
         protected override void SaveAttrs(Boolean CheckVersion)
         {
             base.SaveAttrs(CheckVersion);
+            SavePrimaryKeyForUserTextIdentToCache(_Attributes.UserTextIdentifier);
 
             if (_AllUserLanguageTexts != null)
                 _AllUserLanguageTexts.SaveCollection(CheckVersion);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Data.SqlClient;
 using System.Linq;
 using Quaretix.InShop.DatabaseLayer;
 using System.Windows.Forms;
@@ -76,11 +77,46 @@ namespace InShop.Tests.ToolModules
 			}
 		}
 
-		static string[] Texts(string sql)
+		/// <summary>
+		/// On a database without the user text GoogleAnalytics_Code (as installed; its rows are removed before and after):
+		/// the page shown (the user text is made), another item, the page again, a CS code typed in its row and saved in
+		/// the same Designer lands in the one user text's text of the profile.
+		/// </summary>
+		[Fact]
+		public void CodeSavedInTheRunThatMadeTheUserTextIsKept()
+		{
+			RemoveUserText();
+			using (Designer designer = new Designer())
+			{
+				designer.ShowTreeItem(GoogleAnalyticsID, 21150);
+				designer.ShowTreeItem(new Guid("{7AFBD106-BCE1-4B51-B918-4DE4D8D6FBB0}"), 21105);
+				designer.ShowTreeItem(GoogleAnalyticsID, 21150);
+				UserControl control = designer.Module(GoogleAnalyticsID).ClientInstance;
+				DataGridView grid = Designer.Find<DataGridView>(control, "dgvOtherLanguages");
+				grid.CurrentCell = grid.Rows[0].Cells[2];
+				Assert.True(grid.BeginEdit(true));
+				grid.EditingControl.Text = "UA-1234-3";
+				Assert.True(grid.EndEdit());
+				Designer.Find<ToolStrip>(control, "toolStrip1").Items["btnSaveChanges"].PerformClick();
+			}
+			Assert.Equal(new[] { "UA-1234-3" }, Texts("SELECT T.[strText] FROM [dbo].[LAY_UserLanguageText] T INNER JOIN [dbo].[LAY_UserText] U ON U.[intIDUserText] = T.[intIDUserText] "
+				+ "WHERE T.[bitUseUserText] = 1 AND U.[strUserTextIdentifier] = @identifier", new SqlParameter("@identifier", "GoogleAnalytics_Code")));
+			RemoveUserText();
+		}
+
+		static void RemoveUserText()
+		{
+			using (DBEngine db = new DBEngine(ShopDatabase.ConnectionString(ShopDatabase.DatabaseName)))
+				db.ExecuteNonQuery(CommandType.Text, "DELETE FROM [dbo].[LAY_UserLanguageText] WHERE [intIDUserText] IN (SELECT [intIDUserText] FROM [dbo].[LAY_UserText] WHERE [strUserTextIdentifier] = @identifier); "
+					+ "DELETE FROM [dbo].[ISObject] WHERE [intIDISObject] IN (SELECT [intIDISObject] FROM [dbo].[LAY_UserText] WHERE [strUserTextIdentifier] = @identifier); "
+					+ "DELETE FROM [dbo].[LAY_UserText] WHERE [strUserTextIdentifier] = @identifier", new SqlParameter("@identifier", "GoogleAnalytics_Code"));
+		}
+
+		static string[] Texts(string sql, params SqlParameter[] parameters)
 		{
 			List<string> texts = new List<string>();
 			using (DBEngine db = new DBEngine(ShopDatabase.ConnectionString(ShopDatabase.DatabaseName)))
-			using (IDataReader reader = db.ExecuteReader(CommandType.Text, sql))
+			using (IDataReader reader = db.ExecuteReader(CommandType.Text, sql, parameters))
 				while (reader.Read())
 					texts.Add(reader.GetString(0));
 			return texts.ToArray();
