@@ -447,16 +447,38 @@ namespace Quaretix.InShop.Modules.Aukro
             address.Save();
 
             Order order = _Core.CreateNewOrder();
+            order.PrefillValues();
+            order.Currency = _Core.PriceModule.DefaultCurrency;
             order.AuctionProvider = _Provider;
             order.IDAuctionTransaction = (int)deal.DealId;
             order.InvoiceAddress = address;
             order.DeliveryAddress = address;
             order.Comment = string.Format("{0} {1}: {2}", _Provider.Name, deal.AuctionId, deal.BuyerLogin);
 
+            Product product = auctionDeal.Auction.Product;
             OrderedProduct item = order.AddNewOrderedProduct();
-            item.Product = auctionDeal.Auction.Product;
+            item.Product = product;
             item.Pieces = auctionDeal.Count;
-            item.PiecePriceWithVAT = auctionDeal.UnitPrice;
+            // cena obchodu je s DPH; bez DPH podle sazby produktu
+            CountryVATRate vat = product == null ? null : product.GetActiveVatRateForProduct();
+            PriceModule.CalcPrice price = new PriceModule.CalcPrice(_Core, order.Currency, vat);
+            price.Value = int.MinValue;
+            price.ValueWithVat = auctionDeal.UnitPrice;
+            price.CalculatePricesForVat(vat);
+            item.PiecePrice = price.Value;
+            item.PiecePriceWithVAT = price.ValueWithVat;
+            item.AllPiecesPrice = item.Pieces * price.Value;
+            item.AllPiecesPriceWithVAT = item.Pieces * price.ValueWithVat;
+            if (product != null)
+            {
+                item.NameForMerch = item.Name = product.Name;
+                item.CatalogueNumber = product.CatalogueNumber;
+                item.MeasurementUnit = product.MeasurementUnit;
+                item.VATRate = product.VATRate;
+                item.VATRateValue = product.VatRateValue;
+            }
+            order.MerchantPrice = order.MerchantPriceAndPayment = order.CustomerPrice = order.CustomerPriceAndPayment = order.ItemSumPrice;
+            order.MerchantPriceWithVAT = order.MerchantPriceAndPaymentWithVAT = order.CustomerPriceWithVAT = order.CustomerPriceAndPaymentWithVAT = order.ItemSumPriceWithVat;
             order.Save();
             return order;
         }

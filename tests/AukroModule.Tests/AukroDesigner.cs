@@ -46,7 +46,7 @@ namespace InShop.Tests.AukroModule
 		public static readonly Guid AukroID = new Guid("{1D518F87-CD77-405D-97EE-C0621487B444}");
 		static readonly string[] ModuleFiles = { "Quaretix.InShop.Designer.Modules.Aukro.dll",
 			"Quaretix.InShop.Designer.Modules.Products.dll", "Quaretix.InShop.Designer.Modules.Categories.dll",
-			"Quaretix.InShop.Designer.Modules.Exchange.dll" };
+			"Quaretix.InShop.Designer.Modules.Exchange.dll", "Quaretix.InShop.Designer.Modules.Orders.dll" };
 		static readonly string Server = Environment.GetEnvironmentVariable("INSHOP_SQLSERVER") ?? "127.0.0.1,14330";
 		public static string TestDir = AppDomain.CurrentDomain.BaseDirectory;
 		public static bool Hosted;

@@ -138,6 +138,10 @@ namespace InShop.Tests.AukroModule
 			Assert.Equal(Auction.STATUSPREPARING, made.Status);
 		}
 
+		/// <summary>
+		/// A deal of the site made into its order (as "Stáhnout nové obchody" does): the deals item lists it with its order,
+		/// and "Objednávky" lists that order in its default period, with its date, total and item, as the Designer's orders.
+		/// </summary>
 		[Fact]
 		public void DealsItemShowsTheSitesDealsWithTheirOrders()
 		{
@@ -163,6 +167,35 @@ namespace InShop.Tests.AukroModule
 			Assert.True(listed.IDOrder > 0);
 			Assert.Equal("Eva Malá", listed.Order.InvoiceAddress.Surname);
 			Assert.Equal(new[] { "Aukce", "Kupující", "Počet", "Cena za kus", "Objednávka" }, Headers(deals));
+
+			Quaretix.InShop.Designer.Modules.Menu.TreeItemInfo item = designer.Manager.TreeItems.Items.Cast<Quaretix.InShop.Designer.Modules.Menu.TreeItemInfo>().Single(i => i.ItemID == 600000300);
+			Assert.True(designer.Manager.ShowModule(item.ModuleID, item));
+			AukroDesigner.Pump();
+			Control orders = designer.Manager.GetModuleInfo(item.ModuleID).ModuleInstance.ClientInstance;
+			Quaretix.InShop.Designer.Codebooks.BaseCodebook codebook = (Quaretix.InShop.Designer.Codebooks.BaseCodebook)Get(orders, "OrdersCodebook");
+			int row = Listed(codebook).Select((o, i) => ((Order)o).IDOrder == listed.IDOrder ? i : -1).Single(i => i >= 0);
+			Order order = listed.Order;
+			Assert.Equal(DateTime.Today, order.CreatedOn.Date);
+			Assert.Equal(120, order.MerchantPriceAndPaymentWithVAT);
+			Assert.Equal(order.Currency.FormatPrice(order.MerchantPriceAndPayment), Cell(codebook, row, "merchantpriceandpayment"));
+			codebook.DataGrid.ClearSelection();
+			codebook.DataGrid.Rows[row].Selected = true;
+			// the detail follows the selection after the codebook's timer (200 ms)
+			for (int i = 0; i < 5; i++)
+				AukroDesigner.Pump();
+			Control detail = AukroDesigner.All<Control>(orders).Single(c => c.GetType().Name == "OrderDetail");
+			object renderer = detail.GetType().GetField("renderer", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(detail);
+			string document = System.Net.WebUtility.HtmlDecode((string)Get(renderer, "InnerHTML"));
+			Assert.Contains("Levandule", document);
+			Assert.Contains("1 ks", document);
+			Assert.Contains(order.Currency.FormatPrice(120), document);
+		}
+
+		/// <summary>The text a codebook's grid shows in a row's column (its grid definition's name).</summary>
+		static string Cell(Quaretix.InShop.Designer.Codebooks.BaseCodebook codebook, int row, string column)
+		{
+			int index = Enumerable.Range(0, codebook.DataGrid.GridDefinition.Columns.Count).Single(i => codebook.DataGrid.GridDefinition.Columns[i].Name == column);
+			return Convert.ToString(codebook.DataGrid.Rows[row].Cells[index].FormattedValue);
 		}
 
 		[Fact]
