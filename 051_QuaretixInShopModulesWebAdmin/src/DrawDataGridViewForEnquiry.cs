@@ -43,12 +43,14 @@ namespace Quaretix.InShop.Modules.WebAdmin
                 case "ResetCount": {
                     //Reset count of Pool votes
                     int RecIndex = 0;
-                    // Row positions within the page are turned into an enquiry ID. Example:
-                    // PageIndex 2 and row 3 give 2*7 + 3 + 1 = 18. The 7 matches the PageSize set
-                    // in Render.
+                    // The row's position in the polls' table that Render binds (PageIndex 2 and
+                    // row 3 give 2*7 + 3 = 17; the 7 matches the PageSize set in Render); the
+                    // poll is the one of that row, by its ID.
                     RecIndex = Convert.ToInt32(this.PageIndex) * 7;
-                    RecIndex = RecIndex + index + 1;
-                    index = RecIndex;
+                    RecIndex = RecIndex + index;
+                    DataTable polls = new DataTable();
+                    new DataMining().PrepareData(polls, 6010, "IDEnquiry", "");
+                    index = Convert.ToInt32(polls.Rows[RecIndex]["IDEnquiry"]);
                     SqlParameter[] storage_params = { 
                         new SqlParameter("@intIDEnquiry", index) 
                     };

@@ -59,8 +59,10 @@ namespace Quaretix.InShop.Modules.WebAdmin
         /// <summary>
         /// The login form of the web administration (login.ascx): when the shop's login protector lets the
         /// attempt through and the password is right, the visitor's session passes from the guest to the
-        /// account; a refused attempt is recorded and the guest stays, with the error for the form. Then the
-        /// action the login interrupted runs again (the shop's NextAction, else the form's nextaction).
+        /// account; a refused attempt is recorded and the guest stays, with the error for the form. The action
+        /// the login interrupted (the shop's NextAction, else the form's nextaction) then goes on: after a
+        /// login, at its own address (a redirect), whose query its page reads and its forms post back to;
+        /// else in this response, which shows its login form again with the error.
         /// </summary>
         private InShopModuleActionProcessorResult Login(InShopModuleParametersTable parameters)
         {
@@ -71,6 +73,11 @@ namespace Quaretix.InShop.Modules.WebAdmin
             InShopNextAction next = shopManager.NextAction;
             if (next == null)
                 next = new InShopNextAction((string)parameters.GetValue("nextaction", typeof(string), "WebAdmin"), parameters);
+            string nextAddress = "shop.aspx?action=" + HttpUtility.UrlEncode(next.NextActionName);
+            if (next.Parameters != parameters)
+                foreach (DictionaryEntry parameter in next.Parameters)
+                    if (!string.Equals(Convert.ToString(parameter.Key), "action", StringComparison.OrdinalIgnoreCase))
+                        nextAddress += "&" + HttpUtility.UrlEncode(Convert.ToString(parameter.Key)) + "=" + HttpUtility.UrlEncode(Convert.ToString(parameter.Value));
 
             Session session = null;
             if (shopManager.LoginProtector.CanLogin(address, userName))
@@ -93,6 +100,14 @@ namespace Quaretix.InShop.Modules.WebAdmin
             else
                 _Infrastructure.SetLastError(new Quaretix.InShop.Misc.Exceptions.EDisabledAccount());
 
+            if (!IsAnonymousAccount())
+            {
+                InShopModuleActionProcessorResult redirect = new InShopModuleActionProcessorResult();
+                redirect.Result = true;
+                redirect.Redirected = true;
+                redirect.RedirectUrl = nextAddress;
+                return redirect;
+            }
             return shopManager.ProcessAction(next.NextActionName, next.Parameters, true);
         }
 

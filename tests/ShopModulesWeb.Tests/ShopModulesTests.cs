@@ -1,5 +1,6 @@
 ﻿using System;
 using System.Collections.Generic;
+using System.Data.SqlClient;
 using System.Net;
 using System.Net.Http;
 using System.Text.RegularExpressions;
@@ -80,6 +81,11 @@ namespace InShop.Tests.ShopModulesWeb
 				"INSERT INTO ENQ_EnquiryLangAttrs (intIDEnquiry, intIDLanguage, strTitle, strQuestion, strAnswer1, strAnswer2) " +
 				"SELECT @id, L.intIDLanguage, N'Poll', N'Do you like it?', N'Yes', N'No' FROM Language L INNER JOIN ISObject ISO ON ISO.intIDISObject = L.intIDISObject WHERE ISO.strExternalID = N'CS' " +
 				"SELECT @id"));
+		}
+
+		int Count1(int poll)
+		{
+			return Convert.ToInt32(site.Scalar("SELECT intCount1 FROM ENQ_Enquiry WHERE intIDEnquiry = @poll", new SqlParameter("@poll", poll)));
 		}
 
 		static string Votes(string html, int poll, int answer)
@@ -213,25 +219,30 @@ namespace InShop.Tests.ShopModulesWeb
 		[Fact]
 		public void TheWebAdministrationListsEveryPollAndLeadsByItsOwnLinksAndFormToAPollsVotesAndTheirReset()
 		{
-			int first = NewPoll(false), second = NewPoll(false);
+			// a poll deleted between them (as in the Designer): the polls' ids are not their rows' positions
+			int first = NewPoll(false), deleted = NewPoll(false), second = NewPoll(false);
+			site.Scalar("EXEC sp_delete_ENQ_Enquiry @intIDEnquiry = @poll", new SqlParameter("@poll", deleted));
 			using (HttpClient browser = Browser())
 			{
+				Get(browser, "scripts/tests/enquiry.aspx?action=EnquiryVote&enquiryid=" + first + "&answer=1");
 				Get(browser, "scripts/tests/enquiry.aspx?action=EnquiryVote&enquiryid=" + second + "&answer=1");
-				string html = Get(browser, Link(LogIn(browser, Get(browser, "scripts/shop.aspx?action=WebAdmin"), "admin", "demo"), "Polls"));
+				// the Polls page asks for the login and comes back after it
+				string html = LogIn(browser, Get(browser, "scripts/shop.aspx?action=WebAdmin&SubAction=EnquiryList"), "admin", "demo");
 				Assert.Contains("ide=" + first + "\">Do you like it?</a>", html);
 				Assert.Contains("ide=" + second + "\">Do you like it?</a>", html);
 				Assert.DoesNotContain("Invalid item", html);
 
-				// the poll's detail by its link, its votes; the list again by the menu's link
-				html = Get(browser, Resolve(html, Regex.Match(html, "<a href=\"([^\"]*ide=" + second + ")\">").Groups[1].Value));
-				Assert.Matches("<td>Answer 1</td><td>Yes</td>\\s*</tr><tr>\\s*<td>Votes</td><td>1</td>", html);
-				html = Get(browser, Link(html, "Polls"));
-
-				// "Reset the votes" of the poll's row: the page's form posted back with the row's command
+				// "Reset the votes" of the second poll's row: the page's form posted back with the row's command, which resets that poll alone
 				Match reset = Regex.Match(html, "ide=" + second + "\">(?:(?!</tr>).)*__doPostBack\\(&#39;([^&]*)&#39;,&#39;(ResetCount\\$[0-9]+)&#39;\\)", RegexOptions.Singleline);
 				Assert.True(reset.Success, html);
-				Post(browser, html, new Dictionary<string, string> { { "__EVENTTARGET", reset.Groups[1].Value }, { "__EVENTARGUMENT", reset.Groups[2].Value } });
-				Assert.Equal(0, Convert.ToInt32(site.Scalar("SELECT intCount1 FROM ENQ_Enquiry WHERE intIDEnquiry = " + second)));
+				html = Post(browser, html, new Dictionary<string, string> { { "__EVENTTARGET", reset.Groups[1].Value }, { "__EVENTARGUMENT", reset.Groups[2].Value } });
+				Assert.Equal(0, Count1(second));
+				Assert.Equal(1, Count1(first));
+
+				// the other poll's detail by its link, its votes; the list again by the menu's link
+				html = Get(browser, Resolve(html, Regex.Match(html, "<a href=\"([^\"]*ide=" + first + ")\">").Groups[1].Value));
+				Assert.Matches("<td>Answer 1</td><td>Yes</td>\\s*</tr><tr>\\s*<td>Votes</td><td>1</td>", html);
+				Assert.Contains("ide=" + second + "\">Do you like it?</a>", Get(browser, Link(html, "Polls")));
 			}
 		}
 	}

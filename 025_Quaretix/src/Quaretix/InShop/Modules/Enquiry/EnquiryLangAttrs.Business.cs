@@ -171,6 +171,9 @@ namespace Quaretix.InShop.Modules.Enquiry
 		protected override BaseModule Get_Module() { return _BusinessCore.MicroCore.Bases.BaseModule; }
 		protected override void SaveAttrs(bool CheckVersion)
 		{
+			// A row made for a poll not saved yet copied no ID (CreateNew); the poll's own save,
+			// which comes first, has given it one.
+			if (_Attributes.IDEnquiry == int.MinValue && _Enquiry != null) _Attributes.IDEnquiry = _Enquiry.IDEnquiry;
 			base.SaveAttrs (CheckVersion);
 		}
 		#endregion
@@ -207,8 +210,9 @@ namespace Quaretix.InShop.Modules.Enquiry
 			else if (CreateNewIfNotExists) CreateNew(inEnquiry, inLanguage); else throw new EObjectNotInserted();
 		}
 		/// <summary>
-		/// Links both parents and copies their IDs, which may still be int.MinValue. It then marks
-		/// the object for insert; nothing is written until it is saved.
+		/// Links both parents and copies their IDs, which may still be int.MinValue (an unsaved poll's
+		/// ID is taken when the row is saved). It then marks the object for insert; nothing is
+		/// written until it is saved.
 		/// </summary>
 		private void CreateNew(Enquiry inEnquiry, Language inLanguage)
 		{
