@@ -1,11 +1,15 @@
 // Stand-in for the shop's server: the server process. At the shop's address (127.0.0.1:HttpPort, HTTP and HTTPS) it
-// answers the exchange web services (SOAP) and hands the shop's other services to their stand-ins (WebServer), and it
+// answers the exchange web services and the polls' results (SOAP) and hands the shop's other services to their
+// stand-ins (WebServer), and it
 // serves the hosting's FTP on 127.0.0.1, over one hosting folder (settings.json: ports, folder, accounts, services).
 //   dotnet ShopWebServices.dll [--settings FILE] [--http-port N] [--ftp-port N] [--root DIR] [--service PATH=ADDRESS]
+//                              [--shop-config FILE]
 using System;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.Extensions.Hosting;
 
 namespace ShopWebServices
 {
@@ -23,11 +27,13 @@ namespace ShopWebServices
 			SoapServer soap = new SoapServer(exchangePort);
 			soap.Add("Exchange.asmx", new ExchangeService(settings, folder));
 			soap.Add("MoneyConnectorConvertor.asmx", new MoneyConnectorConvertorService(settings, folder, soap));
+			soap.Add("enquiryservice.asmx", new EnquiryService(settings));
 			soap.Start();
-			WebServer.Start(settings, "http://127.0.0.1:" + exchangePort);
+			WebApplication web = WebServer.Start(settings, "http://127.0.0.1:" + exchangePort);
 			new FtpServer(settings, folder).Start();
 			Console.WriteLine("Shop web services stand-in on http(s)://127.0.0.1:" + settings.HttpPort + "/inshop/webservices/, FTP on 127.0.0.1:" + settings.FtpPort + ", folder " + folder.Root);
-			Thread.Sleep(Timeout.Infinite);
+			// until SIGTERM or Ctrl+C stops the web server; the other servers' threads end with the process
+			web.WaitForShutdown();
 		}
 	}
 }

@@ -28,11 +28,14 @@ namespace ShopWebServices
 		public string ObjectTypes { get; set; } = Path.Combine("..", "..", "UpgradeDB", "isobjecttype.xml");
 		/// <summary>The HTTPS certificate of the shop's address (made on the first start); relative to the settings file.</summary>
 		public string Certificate { get; set; } = "ShopWebServices.pfx";
+		/// <summary>The web shop's settings (config.xml), which name the shop database with its polls; relative to the settings file.</summary>
+		public string ShopConfig { get; set; } = Path.Combine("..", "..", "bin", "config", "config.xml");
 		/// <summary>The shop's services with a stand-in of their own: path at the shop's address -> the stand-in's address.</summary>
 		public Dictionary<string, string> Services { get; set; } = new Dictionary<string, string>();
 
 		/// <summary>
-		/// Options: --settings FILE, --http-port N, --ftp-port N, --root DIR, --service PATH=ADDRESS (one service's stand-in).
+		/// Options: --settings FILE, --http-port N, --ftp-port N, --root DIR, --service PATH=ADDRESS (one service's stand-in),
+		/// --shop-config FILE (the web shop's config.xml).
 		/// </summary>
 		public static Settings Load(string[] args)
 		{
@@ -51,6 +54,7 @@ namespace ShopWebServices
 			if (!Path.IsPathRooted(settings.ObjectTypes))
 				settings.ObjectTypes = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(file), settings.ObjectTypes));
 			settings.Certificate = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(file), settings.Certificate));
+			settings.ShopConfig = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(file), settings.ShopConfig));
 
 			for (int i = 0; i + 1 < args.Length; i++)
 			{
@@ -64,6 +68,9 @@ namespace ShopWebServices
 						break;
 					case "--root":
 						settings.RootFolder = Path.GetFullPath(args[++i]);
+						break;
+					case "--shop-config":
+						settings.ShopConfig = Path.GetFullPath(args[++i]);
 						break;
 					case "--service":
 						string[] service = args[++i].Split('=', 2);

@@ -30,7 +30,7 @@ namespace ShopWebServices
 		static readonly string[] notPassed = { "Host", "Connection", "Keep-Alive", "Transfer-Encoding", "Expect" };
 
 		/// <summary>Starts the server on the shop's port; exchange: the address of this process's exchange services.</summary>
-		public static void Start(Settings settings, string exchange)
+		public static WebApplication Start(Settings settings, string exchange)
 		{
 			X509Certificate2 certificate = Certificate(settings.Certificate);
 			WebApplicationBuilder builder = WebApplication.CreateSlimBuilder(new WebApplicationOptions { ContentRootPath = AppContext.BaseDirectory });
@@ -53,6 +53,7 @@ namespace ShopWebServices
 				return Pass(context, (server ?? exchange).TrimEnd('/'));
 			});
 			app.Start();
+			return app;
 		}
 
 		static async Task Route(ConnectionContext connection, ConnectionDelegate https, ConnectionDelegate http)
