@@ -1,9 +1,11 @@
 using System;
 using System.Data.SqlClient;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using System.Anoop.Graph;
 using Quaretix.InShop.Designer.Codebooks;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.Modules;
@@ -14,7 +16,8 @@ namespace InShop.Tests.AboutEnquiry
 	/// <summary>
 	/// AboutBox (001): the About window from its Help menu item, the new-version check against the update server, the
 	/// demo data, licence and shop items of its menus, the pages of its group tree items.
-	/// Enquiry (026): the shop's polls in a codebook under the Marketing tree item, edited in their edit window.
+	/// Enquiry (026): the shop's polls in a codebook under the Marketing tree item, edited in their edit window, their
+	/// results from the shop's server.
 	/// </summary>
 	[Collection("Designer")]
 	public class AboutEnquiryTests
@@ -37,6 +40,28 @@ namespace InShop.Tests.AboutEnquiry
 		{
 			int column = codebook.DataGrid.GridDefinition.Columns.FindIndex(c => c.Name == columnName);
 			return Enumerable.Range(0, codebook.DataGrid.RowCount).Select(r => Convert.ToString(codebook.DataGrid.Rows[r].Cells[column].Value).Trim()).ToArray();
+		}
+
+		/// <summary>The pie chart of a poll's results as the Designer's detail draws it: the answers and their votes.</summary>
+		static Bitmap Chart(string[] answers, float[] votes)
+		{
+			string[] legends = (string[])answers.Clone();
+			float[] values = (float[])votes.Clone();
+			Array.Reverse(legends);
+			Array.Reverse(values);
+			return new DrawGraph(legends, values, string.Empty, string.Empty, "Courier", 255).Draw3DPieGraph();
+		}
+
+		static bool SameImage(Bitmap expected, Image shown)
+		{
+			Bitmap bitmap = shown as Bitmap;
+			if (bitmap == null || bitmap.Size != expected.Size)
+				return false;
+			for (int x = 0; x < expected.Width; x++)
+				for (int y = 0; y < expected.Height; y++)
+					if (bitmap.GetPixel(x, y) != expected.GetPixel(x, y))
+						return false;
+			return true;
 		}
 
 		static string Stored(string column)
@@ -172,6 +197,80 @@ namespace InShop.Tests.AboutEnquiry
 			// the saved poll is what the module shows next time
 			using (Designer designer = new Designer(database))
 				Assert.Equal("Jak jste nás našli (upraveno)", Column(Polls(designer), "title").Single());
+		}
+
+		[Fact]
+		public void APollAddedInTheDesignerIsSavedWithItsTextsAndNoVotes()
+		{
+			int poll = 0;
+			try
+			{
+				using (Designer designer = new Designer(database))
+				{
+					// "Přidat položku": the new poll's edit window
+					Polls(designer).AddItem();
+					Designer.Pump();
+					MasterEditForm form = Application.OpenForms.OfType<MasterEditForm>().Single();
+					Designer.Find<AVLabeledEdit>(form.ClientUserControl, "leTitle").Text = "Doprava";
+					Designer.Find<AVLabeledEdit>(form.ClientUserControl, "leQuestion").Text = "Jak chcete zboží doručit?";
+					DataGridView answers = Designer.Find<DataGridView>(form.ClientUserControl, "dgwAnswers");
+					answers[1, 0].Value = "Poštou";
+					answers[1, 1].Value = "Kurýrem";
+					((IMasterEditForm)form).Save();
+					form.ForceClose();
+				}
+
+				poll = Convert.ToInt32(ShopDatabase.Scalar("SELECT MAX(intIDEnquiry) FROM ENQ_Enquiry"));
+				// its texts belong to it, and it has no votes yet
+				Assert.Equal("Doprava|Jak chcete zboží doručit?|Poštou|Kurýrem", ShopDatabase.Scalar(
+					"SELECT strTitle + N'|' + strQuestion + N'|' + strAnswer1 + N'|' + strAnswer2 FROM ENQ_EnquiryLangAttrs WHERE intIDEnquiry = @poll", new SqlParameter("@poll", poll)));
+				Assert.Equal(0, Convert.ToInt32(ShopDatabase.Scalar("SELECT intCount1 + intCount2 + intCount3 + intCount4 + intCount5 + intCount6 + intCount7 + intCount8 + intCount9 + intCount10 "
+					+ "FROM ENQ_Enquiry WHERE intIDEnquiry = @poll", new SqlParameter("@poll", poll))));
+			}
+			finally
+			{
+				// the other tests' codebook holds the seeded poll alone
+				if (poll > 0)
+					ShopDatabase.Scalar("EXEC sp_delete_ENQ_Enquiry @intIDEnquiry = @poll, @bitforceDelete = 1", new SqlParameter("@poll", poll));
+			}
+		}
+
+		[Fact]
+		public void APollsResultsShowTheVotesTheShopCountedAndItsResetEmptiesThem()
+		{
+			int poll = Convert.ToInt32(ShopDatabase.Scalar("SELECT MIN(intIDEnquiry) FROM ENQ_Enquiry"));
+			// the votes the web shop counted, as its polls module writes them
+			ShopDatabase.Scalar("UPDATE ENQ_Enquiry SET intCount1 = @first, intCount2 = @second, intCount3 = @third WHERE intIDEnquiry = @poll",
+				new SqlParameter("@first", 3), new SqlParameter("@second", 1), new SqlParameter("@third", 0), new SqlParameter("@poll", poll));
+			string[] answers = { "Z vyhledávače", "Od známých", "Z reklamy" };
+			using (Designer designer = new Designer(database))
+			{
+				// the shop's address and its server login, entered as README says
+				designer.Infrastructure.ConfigManager.WriteValue("Shop.Connection.0", "WWWAddress", "127.0.0.1:" + database.ShopPort);
+				designer.Infrastructure.ConfigManager.WriteValue("Shop.Connection.0", "ServerUser", "exchange");
+				designer.Infrastructure.ConfigManager.WriteValue("Shop.Connection.0", "ServerPassword", "Exchange-Test-1");
+				UserControl module = designer.Open(PollsItem);
+				PictureBox chart = Designer.Find<PictureBox>(module, "pBox");
+
+				// "Zobrazit výsledky": the chart of the shop's votes, and no message
+				using (DialogAnswers answered = new DialogAnswers(DialogAnswers.Close(DialogResult.OK)))
+				{
+					Designer.Find<Button>(module, "btnShowResult").PerformClick();
+					Designer.Pump();
+					Assert.False(answered.Done, string.Join("\n", answered.Texts));
+				}
+				Assert.True(SameImage(Chart(answers, new float[] { 3, 1, 0 }), chart.Image));
+
+				// "Vynulovat výsledky": asked, done, and the chart of no votes
+				using (DialogAnswers answered = new DialogAnswers(DialogAnswers.Close(DialogResult.Yes), DialogAnswers.Close(DialogResult.OK)))
+				{
+					Designer.Find<Button>(module, "btnClearResults").PerformClick();
+					Designer.Pump();
+					Assert.True(answered.Done);
+				}
+				Assert.Equal(0, Convert.ToInt32(ShopDatabase.Scalar("SELECT intCount1 + intCount2 + intCount3 FROM ENQ_Enquiry WHERE intIDEnquiry = @poll", new SqlParameter("@poll", poll))));
+				Assert.True(SameImage(Chart(answers, new float[] { 0, 0, 0 }), chart.Image));
+			}
 		}
 
 		[Fact]

@@ -29,8 +29,9 @@ namespace InShop.Tests.AboutEnquiry
 {
 	/// <summary>
 	/// The shop database made once from the build's UpgradeDB folder on the SQL Server stand-in in the installer's
-	/// steps, the two modules in a Modules folder, and the update server stand-in on a free port of 127.0.0.1
-	/// offering a Designer newer than the running one.
+	/// steps, the two modules in a Modules folder, the update server stand-in on a free port of 127.0.0.1
+	/// offering a Designer newer than the running one, and the shop's server stand-in (stubs/ShopWebServices) on free
+	/// ports, whose web shop's settings (the shipped config.xml) name that database.
 	/// </summary>
 	public class ShopDatabase : IDisposable
 	{
@@ -43,8 +44,8 @@ namespace InShop.Tests.AboutEnquiry
 		/// <summary>The version the update stand-in offers: one above the running program's.</summary>
 		public static readonly Version NewVersion = new Version(Assembly.GetEntryAssembly().GetName().Version.Major + 1, 0, 0, 0);
 
-		readonly Process updateService;
-		public readonly int UpdatePort;
+		readonly Process updateService, shop;
+		public readonly int UpdatePort, ShopPort;
 
 		public static string ConnectionString(string database)
 		{
@@ -74,6 +75,30 @@ namespace InShop.Tests.AboutEnquiry
 			string started = updateService.StandardOutput.ReadLine();
 			if (started == null || !started.Contains("listening"))
 				throw new InvalidOperationException("The update service stand-in did not start: " + updateService.StandardError.ReadToEnd());
+
+			string shopConfig = Path.Combine(WorkDir, "shop-config.xml");
+			ConfigManager config = new ConfigManager();
+			config.LoadConfig(Path.Combine(OutDir, "bin", "config", "config.xml"));
+			SqlConnectionStringBuilder connection = new SqlConnectionStringBuilder(config.ReadValue("Shop.DatabaseLayer", "SqlConnectionString"));
+			connection.DataSource = Server;
+			connection.InitialCatalog = DatabaseName;
+			config.WriteValue("Shop.DatabaseLayer", "SqlConnectionString", connection.ConnectionString);
+			config.SaveConfig(shopConfig);
+			ShopPort = FreePort();
+			shop = Process.Start(new ProcessStartInfo("dotnet", "\"" + Path.Combine(OutDir, "stubs", "ShopWebServices", "ShopWebServices.dll") + "\" --http-port " + ShopPort
+				+ " --ftp-port " + FreePort() + " --root \"" + Path.Combine(WorkDir, "shop") + "\" --shop-config \"" + shopConfig + "\"")
+			{ UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
+			if (shop.StandardOutput.ReadLine() == null)
+				throw new InvalidOperationException("The shop's server stand-in did not start: " + shop.StandardError.ReadToEnd());
+		}
+
+		static int FreePort()
+		{
+			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
+			return port;
 		}
 
 		public static object Scalar(string sql, params SqlParameter[] parameters)
@@ -85,6 +110,7 @@ namespace InShop.Tests.AboutEnquiry
 		public void Dispose()
 		{
 			try { updateService.Kill(); updateService.WaitForExit(5000); } catch { }
+			try { shop.Kill(); shop.WaitForExit(5000); } catch { }
 		}
 
 		/// <summary>The first-run Wizard's installdb.sql and InshopInstaller.RunInstall's objects and start data.</summary>
@@ -161,8 +187,8 @@ namespace InShop.Tests.AboutEnquiry
 
 	/// <summary>
 	/// The Designer's main window and its start as frmMain does them: CreateInfrastructure (warehouse 0 is the test
-	/// database, the update server the stand-in), DoLogin with the demo administrator, the active language and the
-	/// root currency, LoadModules, CreateUI. A tree item opens its module as the core's ActivateModule does; a menu
+	/// database, the update server the stand-in), DoLogin with the demo administrator, the default profile, the active
+	/// language and the root currency, LoadModules, CreateUI. A tree item opens its module as the core's ActivateModule does; a menu
 	/// item is clicked as the menu strip does it (ModuleManager's OnMenuItemClick to the item's module).
 	/// </summary>
 	public class Designer : IDisposable
@@ -231,6 +257,8 @@ namespace InShop.Tests.AboutEnquiry
 			core.UserSession.UserNest = core.GetNest("Server");
 			sqlConfig.AccountID = core.UserSession.IDAccount;
 			sqlConfig.LoadConfig();
+			// the default profile, whose languages the shop has enabled
+			core.ActiveProfile = new Quaretix.InShop.LayoutModule.LayoutModule(dbe, log, cache, core).GetDefaultProfile();
 			Infrastructure.DefaultLanguage = core.GetDefaultLanguage();
 			Infrastructure.ActiveLanguage = Infrastructure.DefaultLanguage;
 			CurrencyCollection currencies = core.GetCurrencies();
