@@ -1,13 +1,9 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Data;
-using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
-using System.Text;
 using System.Windows.Forms;
-using System.Xml;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.DatabaseLayer;
 using Quaretix.InShop.Designer.GUI.Components;
@@ -19,13 +15,14 @@ using Quaretix.InShop.LayoutModule;
 using Quaretix.InShop.Misc.Cache;
 using Quaretix.InShop.Misc.Configuration;
 using Quaretix.InShop.Misc.Logging;
+using InShop.Tests.WebShop;
 using Xunit;
 
 namespace InShop.Tests.ProfileLoyalty
 {
 	/// <summary>
-	/// The shop database made once from the build's UpgradeDB folder on the SQL Server stand-in (the installer's
-	/// steps), and the layout configuration modules copied from the build's Modules folder to this test's Modules folder.
+	/// The shop database installed once as the Designer's first start installs it (DesignerInstall) on the SQL Server
+	/// stand-in, and the layout configuration modules copied from the build's Modules folder to this test's Modules folder.
 	/// </summary>
 	public class ShopDatabase
 	{
@@ -52,68 +49,7 @@ namespace InShop.Tests.ProfileLoyalty
 			foreach (string module in Modules)
 				File.Copy(Path.Combine(OutDir, "Modules", module), Path.Combine(ModulesDir, module), true);
 
-			string upgradeDB = Path.Combine(OutDir, "UpgradeDB");
-			using (DBEngine master = new DBEngine(ConnectionString("master")))
-				master.ExecuteNonQuery(CommandType.Text, "IF DB_ID(N'" + DatabaseName + "') IS NOT NULL DROP DATABASE [" + DatabaseName + "]");
-
-			Hashtable markers = new Hashtable();
-			foreach (string line in File.ReadAllLines(Path.Combine(upgradeDB, "installdb.sql.rep")))
-				if (line.IndexOf('=') > 0)
-					markers[line.Substring(0, line.IndexOf('=')).Trim()] = line.Substring(line.IndexOf('=') + 1).Trim();
-			markers["<DBNAME>"] = DatabaseName;
-			using (SqlConnection connection = new SqlConnection(ConnectionString("master")))
-			{
-				connection.Open();
-				foreach (string batch in Batches(Path.Combine(upgradeDB, "installdb.sql")))
-				{
-					StringBuilder sql = new StringBuilder(batch);
-					foreach (string marker in markers.Keys)
-						sql.Replace(marker, (string)markers[marker]);
-					using (SqlCommand command = new SqlCommand(sql.ToString(), connection))
-						command.ExecuteNonQuery();
-				}
-			}
-
-			using (DBEngine db = new DBEngine(ConnectionString(DatabaseName)))
-			{
-				db.BeginTransaction();
-				foreach (string script in new string[] { "objectsdb.sql", "fulltextdb.sql" })
-					foreach (string batch in Batches(Path.Combine(upgradeDB, script)))
-						db.ExecuteNonQuery(CommandType.Text, batch);
-				// InshopInstaller.RunInstall's start data: the object types, the grids and filters of the Designer's lists, the restrictions
-				foreach (string[] data in new string[][] { new[] { "spInstallISObjectType", "isobjecttype.xml" }, new[] { "spInstallDSGGrid", "DSG_Grid.xml" },
-					new[] { "spInstallDSGGrid_Column", "DSG_GridColumn.xml" }, new[] { "spInstallDSGFiltersConstraints", "DSG_Filters_Constraints.xml" },
-					new[] { "spInstallDSGFilters", "DSG_Filters.xml" }, new[] { "spInstallDSGFiltersLevels", "DSG_Filters_Levels.xml" },
-					new[] { "spInstallDSGFiltersConditions", "DSG_Filters_Conditions.xml" }, new[] { "spInstallGlobalRestrictions", "GlobalRestrictions.xml" } })
-				{
-					XmlDocument doc = new XmlDocument();
-					doc.Load(Path.Combine(upgradeDB, data[1]));
-					db.ExecuteNonQuery(CommandType.StoredProcedure, data[0], new SqlParameter("@xmltext", doc.OuterXml));
-				}
-				db.ExecuteNonQuery(CommandType.StoredProcedure, "spInsertBasicAppData");
-				db.CommitTransaction();
-			}
-		}
-
-		/// <summary>The GO-separated batches of a script, as the installer splits them.</summary>
-		static string[] Batches(string file)
-		{
-			List<string> batches = new List<string>();
-			StringBuilder batch = new StringBuilder();
-			foreach (string line in File.ReadAllLines(file))
-			{
-				if (string.Compare(line.Trim(), "go", true) == 0)
-				{
-					if (batch.ToString().Trim().Length > 0)
-						batches.Add(batch.ToString());
-					batch.Length = 0;
-				}
-				else
-					batch.Append(line).Append('\n');
-			}
-			if (batch.ToString().Trim().Length > 0)
-				batches.Add(batch.ToString());
-			return batches.ToArray();
+			DesignerInstall.Run(OutDir, Server, DatabaseName, Path.Combine(Path.GetTempPath(), DatabaseName, "install"));
 		}
 	}
 
