@@ -50,17 +50,23 @@ namespace InShop.Tests.AukroModule
 		UserControl OpenAuctions()
 		{
 			designer.SetLogin(null, null, null);
-			designer.OnDialogs(delegate(Form dialog)
+			// any other window is closed, and the auctions fail with its text
+			List<string> dialogs = designer.OnDialogs(delegate(Form dialog)
 			{
 				if (dialog.GetType().Name != "ProviderSettings")
-					return false;
+				{
+					dialog.DialogResult = DialogResult.Cancel;
+					return true;
+				}
 				string[,] fields = { { "txtUserName", Seller }, { "txtPassword", "Aukce-Test-1" }, { "txtWebAPIkey", "webapi-test-key" }, { "txtCity", "Praha" } };
 				for (int i = 0; i < fields.GetLength(0); i++)
 					AukroDesigner.All<TextBox>(dialog).Single(t => t.Name == fields[i, 0]).Text = fields[i, 1];
 				AukroDesigner.All<Button>(dialog).Single(b => b.Name == "btnOK").PerformClick();
 				return true;
 			});
-			return designer.Open(151002);
+			UserControl module = designer.Open(151002);
+			Assert.Equal(new[] { "Aukro" }, dialogs);
+			return module;
 		}
 
 		/// <summary>A property of the module's objects (the module's assembly is loaded from the Modules folder).</summary>
