@@ -131,7 +131,7 @@ namespace InShop.Tests.Aukro
 		{
 			string upgradeDB = Folder("UpgradeDB");
 			using (DBEngine master = new DBEngine(ConnectionString("master")))
-				master.ExecuteNonQuery(CommandType.Text, "IF DB_ID(N'" + DatabaseName + "') IS NOT NULL DROP DATABASE [" + DatabaseName + "]");
+				master.ExecuteNonQuery(CommandType.Text, "IF DB_ID(@database) IS NOT NULL DROP DATABASE [" + DatabaseName + "]", new SqlParameter("@database", DatabaseName));
 			Dictionary<string, string> markers = new Dictionary<string, string>();
 			foreach (string line in File.ReadAllLines(Path.Combine(upgradeDB, "installdb.sql.rep")))
 				if (line.IndexOf('=') > 0)

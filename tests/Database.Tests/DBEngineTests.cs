@@ -23,7 +23,7 @@ namespace InShop.Tests.Database
 		public ShopDatabase()
 		{
 			using (DBEngine master = new DBEngine(ConnectionString("master")))
-				master.ExecuteNonQuery(CommandType.Text, "IF DB_ID(N'" + DatabaseName + "') IS NULL CREATE DATABASE [" + DatabaseName + "]");
+				master.ExecuteNonQuery(CommandType.Text, "IF DB_ID(@database) IS NULL CREATE DATABASE [" + DatabaseName + "]", new SqlParameter("@database", DatabaseName));
 
 			using (DBEngine db = new DBEngine(ConnectionString(DatabaseName)))
 			{

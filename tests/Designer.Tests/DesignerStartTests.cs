@@ -79,7 +79,7 @@ namespace InShop.Tests.Designer
 		public static void CreateEmptyDatabase(string database)
 		{
 			using (DBEngine master = new DBEngine(ConnectionString("master")))
-				master.ExecuteNonQuery(CommandType.Text, "IF DB_ID(N'" + database + "') IS NOT NULL DROP DATABASE [" + database + "]");
+				master.ExecuteNonQuery(CommandType.Text, "IF DB_ID(@database) IS NOT NULL DROP DATABASE [" + database + "]", new SqlParameter("@database", database));
 
 			CommandExecutor installDB = new CommandExecutor();
 			installDB.LoadCommandsFromFile(Path.Combine(OutDir, "UpgradeDB", "installdb.sql"));

@@ -95,7 +95,7 @@ namespace InShop.Tests.ExchangeModule
 		{
 			string upgradeDB = Path.Combine(OutDir, "UpgradeDB");
 			using (DBEngine master = new DBEngine(ExchangeDesigner.ConnectionString("master")))
-				master.ExecuteNonQuery(CommandType.Text, "IF DB_ID(N'" + DatabaseName + "') IS NOT NULL DROP DATABASE [" + DatabaseName + "]");
+				master.ExecuteNonQuery(CommandType.Text, "IF DB_ID(@database) IS NOT NULL DROP DATABASE [" + DatabaseName + "]", new SqlParameter("@database", DatabaseName));
 			Hashtable markers = new Hashtable();
 			foreach (string line in File.ReadAllLines(Path.Combine(upgradeDB, "installdb.sql.rep")))
 				if (line.IndexOf('=') > 0)

@@ -168,7 +168,8 @@ namespace InShop.Tests.MoneyS5Module
 				if (line.IndexOf('=') > 0)
 					markers[line.Substring(0, line.IndexOf('=')).Trim()] = line.Substring(line.IndexOf('=') + 1).Trim();
 			markers["<DBNAME>"] = DatabaseName;
-			Run("master", "IF DB_ID(N'" + DatabaseName + "') IS NOT NULL DROP DATABASE [" + DatabaseName + "]");
+			using (DBEngine master = new DBEngine(ConnectionString("master")))
+				master.ExecuteNonQuery(CommandType.Text, "IF DB_ID(@database) IS NOT NULL DROP DATABASE [" + DatabaseName + "]", new SqlParameter("@database", DatabaseName));
 			List<string> batches = new List<string>();
 			foreach (string batch in Batches(Path.Combine(OutDir, "UpgradeDB", "installdb.sql")))
 			{
@@ -187,7 +188,8 @@ namespace InShop.Tests.MoneyS5Module
 		/// <summary>A Money S5 company with two e-shops, their price lists, languages and delivery/payment pairs.</summary>
 		static void CreateMoneyS5Database()
 		{
-			Run("master", "IF DB_ID(N'" + MoneyS5Database + "') IS NOT NULL DROP DATABASE [" + MoneyS5Database + "]");
+			using (DBEngine master = new DBEngine(ConnectionString("master")))
+				master.ExecuteNonQuery(CommandType.Text, "IF DB_ID(@database) IS NOT NULL DROP DATABASE [" + MoneyS5Database + "]", new SqlParameter("@database", MoneyS5Database));
 			Run("master", "CREATE DATABASE [" + MoneyS5Database + "]");
 			Run(MoneyS5Database, new List<string>(Batches(Path.Combine(TestDir, "MoneyS5Db.sql"))).ToArray());
 			Run(MoneyS5Database, @"INSERT INTO S5_Obchod (ID, Kod, Nazev, TypCen, VychoziCenik_ID) VALUES

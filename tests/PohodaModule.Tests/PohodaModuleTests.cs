@@ -262,10 +262,10 @@ namespace InShop.Tests.PohodaModule
 			}
 		}
 
-		static object Scalar(string sql)
+		static object Scalar(string sql, params System.Data.SqlClient.SqlParameter[] parameters)
 		{
 			using (Quaretix.InShop.DatabaseLayer.DBEngine db = new Quaretix.InShop.DatabaseLayer.DBEngine(ShopDatabase.ConnectionString(ShopDatabase.DatabaseName)))
-				return db.ExecuteScalar(System.Data.CommandType.Text, sql);
+				return db.ExecuteScalar(System.Data.CommandType.Text, sql, parameters);
 		}
 
 		[Fact]
@@ -340,7 +340,7 @@ namespace InShop.Tests.PohodaModule
 			Assert.StartsWith("result=ES: WITHERRORS", output);
 			// the refused customer is not recorded as handed over to the program
 			Assert.True(0 == Convert.ToInt32(Scalar("SELECT COUNT(*) FROM [DataConnectorRelationDatabase] WHERE [ConnectorName] = N'PohodaConnector' "
-				+ "AND [RelationTable] = N'Customers' AND [InShopID] = N'" + refused + "'")), output);
+				+ "AND [RelationTable] = N'Customers' AND [InShopID] = @refused", new System.Data.SqlClient.SqlParameter("@refused", refused))), output);
 		}
 
 		[Fact]

@@ -292,7 +292,7 @@ namespace InShop.Tests.SchedulerModule
 			using (SqlConnection connection = new SqlConnection(ShopDatabase.ConnectionString("master")))
 			{
 				connection.Open();
-				new SqlCommand("IF DB_ID(N'" + moneyS5 + "') IS NOT NULL DROP DATABASE [" + moneyS5 + "]; CREATE DATABASE [" + moneyS5 + "]", connection).ExecuteNonQuery();
+				new SqlCommand("IF DB_ID(@database) IS NOT NULL DROP DATABASE [" + moneyS5 + "]; CREATE DATABASE [" + moneyS5 + "]", connection) { Parameters = { new SqlParameter("@database", moneyS5) } }.ExecuteNonQuery();
 				connection.ChangeDatabase(moneyS5);
 				foreach (string batch in ShopDatabase.Batches(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MoneyS5Db.sql")))
 					new SqlCommand(batch, connection).ExecuteNonQuery();

@@ -37,7 +37,7 @@ namespace InShop.Tests.Schema
 		{
 			string upgradeDB = Folder("UpgradeDB");
 			using (DBEngine master = new DBEngine(ConnectionString("master")))
-				master.ExecuteNonQuery(CommandType.Text, "IF DB_ID(N'" + DatabaseName + "') IS NOT NULL DROP DATABASE [" + DatabaseName + "]");
+				master.ExecuteNonQuery(CommandType.Text, "IF DB_ID(@database) IS NOT NULL DROP DATABASE [" + DatabaseName + "]", new SqlParameter("@database", DatabaseName));
 
 			// First-run Wizard (WizardPage7): installdb.sql with the markers of installdb.sql.rep, batch by
 			// batch on one connection.
