@@ -113,10 +113,10 @@ namespace InShop.Tests.ShopModulesWeb
 			return port;
 		}
 
-		public object Scalar(string sql)
+		public object Scalar(string sql, params SqlParameter[] parameters)
 		{
 			using (DBEngine db = new DBEngine(ConnectionString(DatabaseName)))
-				return db.ExecuteScalar(CommandType.Text, sql);
+				return db.ExecuteScalar(CommandType.Text, sql, parameters);
 		}
 	}
 }

@@ -231,7 +231,7 @@ namespace InShop.Tests.ShopModulesWeb
 				Match reset = Regex.Match(html, "ide=" + second + "\">(?:(?!</tr>).)*__doPostBack\\(&#39;([^&]*)&#39;,&#39;(ResetCount\\$[0-9]+)&#39;\\)", RegexOptions.Singleline);
 				Assert.True(reset.Success, html);
 				Post(browser, html, new Dictionary<string, string> { { "__EVENTTARGET", reset.Groups[1].Value }, { "__EVENTARGUMENT", reset.Groups[2].Value } });
-				Assert.Equal(0, Convert.ToInt32(site.Scalar("SELECT intCount1 FROM ENQ_Enquiry WHERE intIDEnquiry = " + second)));
+				Assert.Equal(0, Convert.ToInt32(site.Scalar("SELECT intCount1 FROM ENQ_Enquiry WHERE intIDEnquiry = @enquiry", new System.Data.SqlClient.SqlParameter("@enquiry", second))));
 			}
 		}
 	}
