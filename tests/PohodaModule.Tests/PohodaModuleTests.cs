@@ -346,7 +346,7 @@ namespace InShop.Tests.PohodaModule
 			Assert.StartsWith("result=ES: WITHERRORS", output);
 			// the refused customer is not recorded as handed over to the program
 			Assert.True(0 == Convert.ToInt32(Scalar("SELECT COUNT(*) FROM [DataConnectorRelationDatabase] WHERE [ConnectorName] = N'PohodaConnector' "
-				+ "AND [RelationTable] = N'Customers' AND [InShopID] = N'" + refused + "'")), output);
+				+ "AND [RelationTable] = N'Customers' AND [InShopID] = @refused", new System.Data.SqlClient.SqlParameter("@refused", refused))), output);
 		}
 
 		[Fact]

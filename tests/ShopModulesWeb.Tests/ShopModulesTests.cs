@@ -76,11 +76,11 @@ namespace InShop.Tests.ShopModulesWeb
 		{
 			return Convert.ToInt32(site.Scalar(
 				"INSERT INTO ISObject (intIDISObjectType, intIDNest, datCreatedOn, datChangedOn, bitIsDeleted, bitBuiltIn, intVersionID) VALUES (6010, 1, GETDATE(), GETDATE(), 0, 0, 1) " +
-				"INSERT INTO ENQ_Enquiry (intIDISObject, intPeriod, bitShowResult, bitCaptcha, bitVisibility, intCount1, intCount2) VALUES (SCOPE_IDENTITY(), 10, 1, " + (captcha ? 1 : 0) + ", 1, 0, 0) " +
+				"INSERT INTO ENQ_Enquiry (intIDISObject, intPeriod, bitShowResult, bitCaptcha, bitVisibility, intCount1, intCount2) VALUES (SCOPE_IDENTITY(), 10, 1, @captcha, 1, 0, 0) " +
 				"DECLARE @id int SET @id = SCOPE_IDENTITY() " +
 				"INSERT INTO ENQ_EnquiryLangAttrs (intIDEnquiry, intIDLanguage, strTitle, strQuestion, strAnswer1, strAnswer2) " +
 				"SELECT @id, L.intIDLanguage, N'Poll', N'Do you like it?', N'Yes', N'No' FROM Language L INNER JOIN ISObject ISO ON ISO.intIDISObject = L.intIDISObject WHERE ISO.strExternalID = N'CS' " +
-				"SELECT @id"));
+				"SELECT @id", new SqlParameter("@captcha", captcha)));
 		}
 
 		int Count1(int poll)
