@@ -92,10 +92,10 @@ namespace InShop.Tests.Catalogue
 			return html;
 		}
 
-		public object Scalar(string sql)
+		public object Scalar(string sql, params SqlParameter[] parameters)
 		{
 			using (DBEngine db = new DBEngine(ConnectionString(DatabaseName)))
-				return db.ExecuteScalar(CommandType.Text, sql);
+				return db.ExecuteScalar(CommandType.Text, sql, parameters);
 		}
 
 		static void Run(string program, string arguments)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Data.SqlClient;
 using System.Net.Http;
 using System.Text.RegularExpressions;
 using System.Web;
@@ -50,7 +51,7 @@ namespace InShop.Tests.Catalogue
 
 		int Level(string externalID)
 		{
-			return Convert.ToInt32(site.Scalar("SELECT L.intIDLevel FROM [Level] L INNER JOIN ISObject ISO ON ISO.intIDISObject = L.intIDISObject WHERE ISO.strExternalID = '" + externalID + "'"));
+			return Convert.ToInt32(site.Scalar("SELECT L.intIDLevel FROM [Level] L INNER JOIN ISObject ISO ON ISO.intIDISObject = L.intIDISObject WHERE ISO.strExternalID = @externalID", new SqlParameter("@externalID", externalID)));
 		}
 
 		string LevelPage(HttpClient browser, string externalID)

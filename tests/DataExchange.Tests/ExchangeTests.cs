@@ -1,4 +1,5 @@
 using System;
+using System.Data.SqlClient;
 using System.IO;
 using System.Xml;
 using Quaretix.InShop.DataExchange;
@@ -20,12 +21,12 @@ namespace DataExchange.Tests
 
 		static string VatRate(string externalID)
 		{
-			return (string)ShopInstallation.Scalar("SELECT [strDescription] FROM [VATRate] WHERE [intIDISObject] IN (SELECT [intIDISObject] FROM [ISObject] WHERE [strExternalID] = '" + externalID + "')");
+			return (string)ShopInstallation.Scalar("SELECT [strDescription] FROM [VATRate] WHERE [intIDISObject] IN (SELECT [intIDISObject] FROM [ISObject] WHERE [strExternalID] = @externalID)", new SqlParameter("@externalID", externalID));
 		}
 
 		static void SetVatRate(string externalID, string description)
 		{
-			ShopInstallation.Scalar("UPDATE [VATRate] SET [strDescription] = N'" + description + "' WHERE [intIDISObject] IN (SELECT [intIDISObject] FROM [ISObject] WHERE [strExternalID] = '" + externalID + "')");
+			ShopInstallation.Scalar("UPDATE [VATRate] SET [strDescription] = @description WHERE [intIDISObject] IN (SELECT [intIDISObject] FROM [ISObject] WHERE [strExternalID] = @externalID)", new SqlParameter("@description", description), new SqlParameter("@externalID", externalID));
 		}
 
 		[Fact]

@@ -117,10 +117,10 @@ namespace DataExchange.Tests
 			return result;
 		}
 
-		public static object Scalar(string sql)
+		public static object Scalar(string sql, params SqlParameter[] parameters)
 		{
 			using (DBEngine db = new DBEngine(ConnectionString(DatabaseName)))
-				return db.ExecuteScalar(CommandType.Text, sql);
+				return db.ExecuteScalar(CommandType.Text, sql, parameters);
 		}
 	}
 }

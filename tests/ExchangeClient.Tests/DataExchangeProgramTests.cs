@@ -1,4 +1,5 @@
 using System;
+using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Xml;
@@ -21,7 +22,7 @@ namespace ExchangeClient.Tests
 
 		static string VatRate(string externalID)
 		{
-			return (string)ExchangeShop.Scalar("SELECT [strDescription] FROM [VATRate] WHERE [intIDISObject] IN (SELECT [intIDISObject] FROM [ISObject] WHERE [strExternalID] = '" + externalID + "')");
+			return (string)ExchangeShop.Scalar("SELECT [strDescription] FROM [VATRate] WHERE [intIDISObject] IN (SELECT [intIDISObject] FROM [ISObject] WHERE [strExternalID] = @externalID)", new SqlParameter("@externalID", externalID));
 		}
 
 		[Fact]

@@ -129,10 +129,10 @@ namespace ExchangeClient.Tests
 			}
 		}
 
-		public static object Scalar(string sql)
+		public static object Scalar(string sql, params SqlParameter[] parameters)
 		{
 			using (DBEngine db = new DBEngine(ConnectionString(DatabaseName)))
-				return db.ExecuteScalar(CommandType.Text, sql);
+				return db.ExecuteScalar(CommandType.Text, sql, parameters);
 		}
 	}
 

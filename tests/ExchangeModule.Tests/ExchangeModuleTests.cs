@@ -29,7 +29,7 @@ namespace InShop.Tests.ExchangeModule
 
 		static string VatRate(string externalID)
 		{
-			return (string)ExchangeDesignerFixture.Scalar("SELECT [strDescription] FROM [VATRate] WHERE [intIDISObject] IN (SELECT [intIDISObject] FROM [ISObject] WHERE [strExternalID] = '" + externalID + "')");
+			return (string)ExchangeDesignerFixture.Scalar("SELECT [strDescription] FROM [VATRate] WHERE [intIDISObject] IN (SELECT [intIDISObject] FROM [ISObject] WHERE [strExternalID] = @externalID)", new SqlParameter("@externalID", externalID));
 		}
 
 		static T Find<T>(Control parent, string name) where T : Control

@@ -117,10 +117,10 @@ namespace InShop.Tests.MoneyConnectors
 			return setuper;
 		}
 
-		public object Scalar(string sql)
+		public object Scalar(string sql, params SqlParameter[] parameters)
 		{
 			using (DBEngine db = new DBEngine(ConnectionString(Database)))
-				return db.ExecuteScalar(CommandType.Text, sql);
+				return db.ExecuteScalar(CommandType.Text, sql, parameters);
 		}
 	}
 }

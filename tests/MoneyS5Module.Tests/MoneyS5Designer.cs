@@ -193,20 +193,20 @@ namespace InShop.Tests.MoneyS5Module
 			Run("master", "CREATE DATABASE [" + MoneyS5Database + "]");
 			Run(MoneyS5Database, new List<string>(Batches(Path.Combine(TestDir, "MoneyS5Db.sql"))).ToArray());
 			Run(MoneyS5Database, @"INSERT INTO S5_Obchod (ID, Kod, Nazev, TypCen, VychoziCenik_ID) VALUES
-	('" + Shop + @"', N'ESHOP', N'Hlavní e-shop', 1, 'C1C1C1C1-0000-4000-8000-000000000001'),
+	(@shop, N'ESHOP', N'Hlavní e-shop', 1, 'C1C1C1C1-0000-4000-8000-000000000001'),
 	('E5E5E5E5-0000-4000-8000-000000000002', N'VO', N'Velkoobchod', 0, NULL)
 INSERT INTO S5_Cenik (ID, Obchod_ID, Nazev) VALUES
-	('C1C1C1C1-0000-4000-8000-000000000001', '" + Shop + @"', N'Základní'),
-	('C1C1C1C1-0000-4000-8000-000000000002', '" + Shop + @"', N'Akce')
-INSERT INTO S5_ObchodJazyk (Obchod_ID, Kod, Nazev) VALUES ('" + Shop + @"', N'cs', N'Čeština')
+	('C1C1C1C1-0000-4000-8000-000000000001', @shop, N'Základní'),
+	('C1C1C1C1-0000-4000-8000-000000000002', @shop, N'Akce')
+INSERT INTO S5_ObchodJazyk (Obchod_ID, Kod, Nazev) VALUES (@shop, N'cs', N'Čeština')
 INSERT INTO S5_ZpusobDopravy (ID, Nazev) VALUES ('D0D0D0D0-0000-4000-8000-000000000001', N'PPL'), ('D0D0D0D0-0000-4000-8000-000000000002', N'Česká pošta')
 INSERT INTO S5_ZpusobPlatby (ID, Nazev) VALUES ('B0B0B0B0-0000-4000-8000-000000000001', N'Dobírka'), ('B0B0B0B0-0000-4000-8000-000000000002', N'Převodem')
 INSERT INTO S5_DopravaPlatba (ID, Obchod_ID, ZpusobDopravy_ID, ZpusobPlatby_ID) VALUES
-	('DB000000-0000-4000-8000-000000000001', '" + Shop + @"', 'D0D0D0D0-0000-4000-8000-000000000001', 'B0B0B0B0-0000-4000-8000-000000000001'),
-	('DB000000-0000-4000-8000-000000000002', '" + Shop + @"', 'D0D0D0D0-0000-4000-8000-000000000002', 'B0B0B0B0-0000-4000-8000-000000000002')
+	('DB000000-0000-4000-8000-000000000001', @shop, 'D0D0D0D0-0000-4000-8000-000000000001', 'B0B0B0B0-0000-4000-8000-000000000001'),
+	('DB000000-0000-4000-8000-000000000002', @shop, 'D0D0D0D0-0000-4000-8000-000000000002', 'B0B0B0B0-0000-4000-8000-000000000002')
 INSERT INTO S5_Firma (ID, Nazev, ICO, DIC, Ulice, Misto, PSC, Email, Telefon, Zmeneno) VALUES
 	('F0000000-0000-4000-8000-000000000001', N'Dřevo Novák s.r.o.', N'12345678', N'CZ12345678', N'Dlouhá 12', N'Praha', N'11000', N'novak@drevo.cz', N'+420603123456', '2024-03-01T10:00:00')
-INSERT INTO S5_FirmaObchod (Firma_ID, Obchod_ID) VALUES ('F0000000-0000-4000-8000-000000000001', '" + Shop + @"')");
+INSERT INTO S5_FirmaObchod (Firma_ID, Obchod_ID) VALUES ('F0000000-0000-4000-8000-000000000001', @shop)", new SqlParameter("@shop", Shop));
 		}
 
 		/// <summary>The batches one after another on one connection (a USE in one holds for the next).</summary>
@@ -218,6 +218,18 @@ INSERT INTO S5_FirmaObchod (Firma_ID, Obchod_ID) VALUES ('F0000000-0000-4000-800
 				foreach (string sql in batches)
 					using (SqlCommand command = new SqlCommand(sql, connection))
 						command.ExecuteNonQuery();
+			}
+		}
+
+		/// <summary>One batch with its parameters.</summary>
+		public static void Run(string database, string sql, params SqlParameter[] parameters)
+		{
+			using (SqlConnection connection = new SqlConnection(ConnectionString(database)))
+			using (SqlCommand command = new SqlCommand(sql, connection))
+			{
+				command.Parameters.AddRange(parameters);
+				connection.Open();
+				command.ExecuteNonQuery();
 			}
 		}
 

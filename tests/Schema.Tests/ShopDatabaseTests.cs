@@ -23,10 +23,10 @@ namespace InShop.Tests.Schema
 			this.schema = schema;
 		}
 
-		static object Scalar(string sql)
+		static object Scalar(string sql, params SqlParameter[] parameters)
 		{
 			using (DBEngine db = new DBEngine(ShopSchema.ConnectionString(ShopSchema.DatabaseName)))
-				return db.ExecuteScalar(CommandType.Text, sql);
+				return db.ExecuteScalar(CommandType.Text, sql, parameters);
 		}
 
 		[Fact]
@@ -37,7 +37,7 @@ namespace InShop.Tests.Schema
 
 			Assert.True(session.IDSession > 0);
 			Assert.Equal("admin", session.UserAccount.Username);
-			Assert.True(Convert.ToBoolean(Scalar("SELECT bitActive FROM [Session] WHERE intIDSession = " + session.IDSession)));
+			Assert.True(Convert.ToBoolean(Scalar("SELECT bitActive FROM [Session] WHERE intIDSession = @session", new SqlParameter("@session", session.IDSession))));
 			// The administrator role holds the right to every function.
 			Assert.True(core.UserHasRightToFunctionExecute(14));
 			Assert.Equal("Server", core.GetNest("Server").TextID);

@@ -94,10 +94,10 @@ namespace InShop.Tests.WebShop
 			return port;
 		}
 
-		public object Scalar(string sql)
+		public object Scalar(string sql, params SqlParameter[] parameters)
 		{
 			using (DBEngine db = new DBEngine(ConnectionString(DatabaseName)))
-				return db.ExecuteScalar(CommandType.Text, sql);
+				return db.ExecuteScalar(CommandType.Text, sql, parameters);
 		}
 	}
 }

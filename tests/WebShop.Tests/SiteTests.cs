@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Data.SqlClient;
 using System.Net;
 using System.Net.Http;
 using Quaretix.InShop.ShopManager;
@@ -117,10 +118,10 @@ namespace InShop.Tests.WebShop
 
 			Assert.Equal(visits + 1, Convert.ToInt32(site.Scalar("SELECT COUNT(*) FROM VLOG_Visit")));
 			int visit = Convert.ToInt32(site.Scalar("SELECT MAX(intIDVisit) FROM VLOG_Visit"));
-			Assert.Equal(profile, Convert.ToInt32(site.Scalar("SELECT intIDProfile FROM VLOG_Visit WHERE intIDVisit = " + visit)));
-			Assert.Equal("127.0.0.1", site.Scalar("SELECT strIPAddress FROM VLOG_Visit WHERE intIDVisit = " + visit));
+			Assert.Equal(profile, Convert.ToInt32(site.Scalar("SELECT intIDProfile FROM VLOG_Visit WHERE intIDVisit = @visit", new SqlParameter("@visit", visit))));
+			Assert.Equal("127.0.0.1", site.Scalar("SELECT strIPAddress FROM VLOG_Visit WHERE intIDVisit = @visit", new SqlParameter("@visit", visit)));
 			// Both requests went to the start page: each is an action of the one visit.
-			Assert.Equal(2, Convert.ToInt32(site.Scalar("SELECT COUNT(*) FROM VLOG_VisitAction WHERE intIDVisit = " + visit)));
+			Assert.Equal(2, Convert.ToInt32(site.Scalar("SELECT COUNT(*) FROM VLOG_VisitAction WHERE intIDVisit = @visit", new SqlParameter("@visit", visit))));
 		}
 
 		/// <summary>The test page pages/parser.aspx: the request's ShopManager, its Parser and GetTagParams.</summary>
