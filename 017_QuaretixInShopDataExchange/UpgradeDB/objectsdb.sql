@@ -2420,8 +2420,9 @@ CREATE PROCEDURE [dbo].[EXCH_SQLFS_File_Insert]
 	@intDataHashCode bigint
 AS
 SET NOCOUNT ON
-	INSERT INTO [dbo].[DSG_SQLFS_File] ([guidID], [intLevelID], [intSubLevelID], [strOriginalFileName], [strOriginalExtension], [strOriginalPath], [intSize], [intDataWidth], [intDataHeight], [intType], [blobThumbnail], [blobData], [datChangedOn], [intDataHashCode])
-	VALUES (@guidID, @intLevelID, @intSubLevelID, @strOriginalFileName, @strOriginalExtension, @strOriginalPath, @intSize, @intWidth, @intHeight, @intType, @ThumbData, @blobData, GETDATE(), @intDataHashCode)
+	DECLARE @datChangedOn datetime
+	SET @datChangedOn = GETDATE()
+	EXEC [dbo].[DSG_SQLFS_File_Insert] @guidID, @intLevelID, @intSubLevelID, @strOriginalFileName, @strOriginalExtension, @strOriginalPath, @intSize, @intWidth, @intHeight, @intType, @ThumbData, @blobData, @datChangedOn, @intDataHashCode
 GO
 
 CREATE PROCEDURE [dbo].[EXCH_SQLFS_File_Update]

@@ -32,15 +32,17 @@ namespace ShopWebServices
 		{
 			if (call.Operation != "GetEnquiryResult" && call.Operation != "ResetCount")
 				throw new SoapFault("Unknown operation " + call.Operation);
+			// a refused call's answer: an EnquiryResult carries zero counts, an EnquirySimpleResult nothing more
+			Action<XmlWriter> noCounts = call.Operation == "GetEnquiryResult" ? Counts(null) : null;
 			if (!Settings.Check(settings.Users, call.Text("UserName"), call.Text("Password")))
-				return SoapServer.RequestResult(false, "LOGINFAILED", call.Operation == "GetEnquiryResult" ? Counts(null) : null);
+				return SoapServer.RequestResult(false, "LOGINFAILED", noCounts);
 
 			using (SqlConnection connection = ShopDatabase())
 			{
 				connection.Open();
 				DataRow poll = Poll(connection, call.Text("EnquiryUniqueID"));
 				if (poll == null)
-					return SoapServer.RequestResult(false, "ITEMNOTEXISTS", call.Operation == "GetEnquiryResult" ? Counts(null) : null);
+					return SoapServer.RequestResult(false, "ITEMNOTEXISTS", noCounts);
 				if (call.Operation == "GetEnquiryResult")
 					return SoapServer.RequestResult(true, null, Counts(poll));
 
