@@ -167,6 +167,26 @@ namespace InShop.Tests.ExchangeModule
 			Assert.Equal("CZ", stored.SelectSingleNode("//*[@UniqueID='CZ']/TEXTCODE").InnerText);
 		}
 
+		/// <summary>"Konfigurace" (the layout's strip "send all") after a user text was changed as "Texty" saves it: the shop stores the text.</summary>
+		[Fact]
+		public void UserTextChangedAndLayoutSent_IsStoredByTheShop()
+		{
+			Quaretix.InShop.BusinessLayer.BusinessCore core = designer.Infrastructure.BusinessCore;
+			Quaretix.InShop.LayoutModule.UserText text = new Quaretix.InShop.LayoutModule.LayoutModule(designer.Infrastructure.DbEngine, core.LogModule, core.Cache, core).GetUserText("Mailing_Subject");
+			text.PrepareForUpdate();
+			if (text.UserLanguageText == null)
+				text.CreateUserLanguageText();
+			text.UserLanguageText.UseUserText = true;
+			text.UserLanguageText.Text = "Jarní novinky";
+			text.Save(false);
+			string output = fixture.Run("LAYOUT", "1;" + fixture.ShopAddresses);
+
+			Assert.Contains(designer.Infrastructure.LanguageManager.GetString(StringId.ExchangeSuccessful), output);
+			XmlDocument stored = new XmlDocument();
+			stored.Load(Path.Combine(ExchangeDesignerFixture.ShopRoot, "Inshop_Data", "store", "USERTEXTS.xml"));
+			Assert.Equal("Jarní novinky", stored.SelectSingleNode("//*[@UniqueID='Mailing_Subject']//TEXT").InnerText);
+		}
+
 		/// <summary>
 		/// The orders' strip "fetch all" with the shop's files, as offered (as the scheduler's and the connectors' order
 		/// refresh run it): the orders agenda brings the customers with it, so a customer registered in the shop is in the
