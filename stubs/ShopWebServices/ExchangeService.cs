@@ -12,13 +12,16 @@
 //  - logins are checked against the accounts of settings.json; every other call needs the session or
 //    names (ExchangeID) an exchange that a login started: the shop keys an exchange on its id, and the
 //    client's later connections of that exchange (the files' download) carry only the id.
-// The shop's own jobs (templates, cache, friendly URLs, level lists, mailing) have no shop engine
-// here: they check the session and answer done; mails are written to Inshop_Data\mail instead of sent.
+// The shop's own jobs (templates, cache, friendly URLs, level lists) have no shop engine here: they check
+// the session and answer done; the newsletter (SendInfoMail) goes from the stored texts to the news service's
+// subscribers through the mail service; other mails are written to Inshop_Data\mail instead of sent.
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Net.Http;
+using System.Text;
 using System.Threading.Tasks;
 using System.Xml;
 
@@ -120,7 +123,7 @@ namespace ShopWebServices
 				case "GetLastExport": return GetLastExport(call.Text("ExchangeType"));
 				case "FinishExportFromServer": return Guarded(() => FinishExportFromServer(call.Text("ExchangeID"), call.Int("State")));
 				case "SendMailAboutOrderStateChangesEx": return Guarded(() => SendMailAboutOrderStateChanges(call));
-				case "SendInfoMail": return Guarded(() => WriteMail("infomail", "send the info mail to the subscribers"));
+				case "SendInfoMail": return Guarded(() => SendInfoMail(call.Session != null ? call.Session.User : null));
 				case "CompleteInfoMailSending": return Guarded(() => WriteMail("infomail", "complete the info mail sending"));
 				case "PrecompileTemplatesEx":
 				case "ClearCache":
@@ -473,6 +476,69 @@ namespace ShopWebServices
 				foreach (XmlElement entry in list.ChildNodes.OfType<XmlElement>())
 					lines.Add(entry.ChildNodes.OfType<XmlElement>().Select(e => e.InnerText).Aggregate((a, b) => a + " = " + b));
 			WriteMail("orderstate", "mail the customers about their orders' state changes:" + Environment.NewLine + string.Join(Environment.NewLine, lines));
+		}
+
+		/// <summary>
+		/// The newsletter the Designer uploaded (the stored user texts Mailing_Subject and Mailing_Body of the default
+		/// profile, and the sender of the tag group MAILING) mailed to each subscriber the shop's news service holds,
+		/// through the shop's mail service, both at their addresses of settings.json Services, with the shop's login.
+		/// </summary>
+		void SendInfoMail(string user)
+		{
+			Account account = settings.Users.First(a => string.Equals(a.Name, user, StringComparison.OrdinalIgnoreCase));
+			XmlDocument texts = new XmlDocument();
+			texts.Load(folder.Store("USERTEXTS"));
+			Func<string, string> text = id =>
+			{
+				XmlElement value = texts.SelectNodes("/DATA/USERTEXTS[@UniqueID='" + id + "']/ALLUSERLANGUAGETEXTS/*").OfType<XmlElement>()
+					.OrderBy(e => ((XmlElement)e.SelectSingleNode("PROFILE")).GetAttribute("UniqueID") == "DEFAULTPROFILE" ? 0 : 1).FirstOrDefault();
+				if (value == null)
+					return string.Empty;
+				return value.SelectSingleNode(value.SelectSingleNode("USEUSERTEXT").InnerText == "True" ? "TEXT" : "DEFAULTTEXT").InnerText;
+			};
+			string from = string.Empty;
+			if (File.Exists(folder.Store("TAGGROUPS")))
+			{
+				XmlDocument tags = new XmlDocument();
+				tags.Load(folder.Store("TAGGROUPS"));
+				XmlNode sender = tags.SelectSingleNode("/DATA/TAGGROUPS[@UniqueID='MAILING']//TAGPROPERTIES[NAME='SenderAddress']");
+				if (sender != null)
+					from = (sender.SelectSingleNode("TAGPROPERTIESVALUES/*/STRVALUE") ?? sender.SelectSingleNode("STRDEFAULTVALUE")).InnerText;
+			}
+			XmlDocument subscribers = CallService("/inshop/webservices/newsservice.asmx", "GetXml", "UserName", account.Name, "Password", account.Password);
+			foreach (XmlElement email in subscribers.GetElementsByTagName("Email", SoapServer.Namespace))
+			{
+				XmlDocument sent = CallService("/inshop/webservices/mailservice.asmx", "SendMail", "user", account.Name, "password", account.Password, "from", from,
+					"to", email.InnerText, "subject", text("Mailing_Subject"), "body", text("Mailing_Body"), "isHtml", "true");
+				if (sent.GetElementsByTagName("Result", SoapServer.Namespace)[0].InnerText != "true")
+					throw new InvalidOperationException(sent.GetElementsByTagName("Error", SoapServer.Namespace)[0].InnerText);
+			}
+		}
+
+		/// <summary>A SOAP call (document/literal, the shop's namespace) of one of the shop's services at its address of settings.json Services.</summary>
+		XmlDocument CallService(string path, string operation, params string[] parameters)
+		{
+			string address = settings.Services.First(s => string.Equals(s.Key, path, StringComparison.OrdinalIgnoreCase)).Value.TrimEnd('/') + path;
+			StringBuilder request = new StringBuilder();
+			using (XmlWriter w = XmlWriter.Create(request, new XmlWriterSettings { OmitXmlDeclaration = true }))
+			{
+				w.WriteStartElement("soap", "Envelope", "http://schemas.xmlsoap.org/soap/envelope/");
+				w.WriteStartElement("soap", "Body", "http://schemas.xmlsoap.org/soap/envelope/");
+				w.WriteStartElement(operation, SoapServer.Namespace);
+				for (int i = 0; i + 1 < parameters.Length; i += 2)
+					w.WriteElementString(parameters[i], SoapServer.Namespace, parameters[i + 1]);
+				w.WriteEndElement();
+				w.WriteEndElement();
+				w.WriteEndElement();
+			}
+			using (HttpClient client = new HttpClient())
+			{
+				StringContent content = new StringContent(request.ToString(), Encoding.UTF8, "text/xml");
+				content.Headers.Add("SOAPAction", "\"" + SoapServer.Namespace + "/" + operation + "\"");
+				XmlDocument answer = new XmlDocument();
+				answer.LoadXml(client.PostAsync(address, content).Result.Content.ReadAsStringAsync().Result);
+				return answer;
+			}
 		}
 
 		void WriteMail(string kind, string text)

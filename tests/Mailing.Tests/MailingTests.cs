@@ -123,20 +123,47 @@ namespace InShop.Tests.Mailing
 		}
 
 		/// <summary>
-		/// A newsletter sent from the agenda ("Odeslat", no preview) by the Designer's program: the exchange uploads the
-		/// mailing's package to the shop and has it mail the news to its subscribers (the shop's services stand-in,
-		/// which has no mail engine, notes the sending in its mail folder), then reports success.
+		/// A newsletter written in the agenda's texts and sent from the agenda ("Odeslat", no preview) by the Designer's
+		/// program: the exchange uploads the newsletter's texts to the shop and has it mail them to the subscribers of its
+		/// news service through its mail service (their stand-ins: one .eml per mail), then reports success.
 		/// </summary>
 		[Fact]
 		public void NewsletterSentFromTheAgendaIsMailedByTheShopToItsSubscribers()
 		{
-			string shopRoot = Path.Combine(Path.GetTempPath(), "Mailing.Tests", Guid.NewGuid().ToString("N"));
-			int port = FreePort(), ftpPort = FreePort();
+			BusinessCore core = Designer.NewCore();
+			core.Login("admin", "demo");
+			core.UserSession.UserNest = core.GetNest("Server");
+			Quaretix.InShop.LayoutModule.LayoutModule layout = new Quaretix.InShop.LayoutModule.LayoutModule(core.DBEngineMod, core.LogModule, core.Cache, core);
+			core.ActiveProfile = layout.GetDefaultProfile();
+			core.ActiveLanguage = core.GetDefaultLanguage();
+			foreach (string[] entry in new[] { new[] { "Mailing_Subject", "Jarní novinky" }, new[] { "Mailing_Body", "<p>Nové nůžky za 990 Kč</p>" } })
+			{
+				// the agenda's tab of texts saves a text as "Texty" does
+				Quaretix.InShop.LayoutModule.UserText text = layout.GetUserText(entry[0]);
+				text.PrepareForUpdate();
+				if (text.UserLanguageText == null)
+					text.CreateUserLanguageText();
+				text.UserLanguageText.UseUserText = true;
+				text.UserLanguageText.Text = entry[1];
+				text.Save(false);
+			}
+			string root = Path.Combine(Path.GetTempPath(), "Mailing.Tests", Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(Path.Combine(root, "news", "exchange"));
+			File.WriteAllText(Path.Combine(root, "news", "exchange", "subscribers.xml"), "<subscribers><subscriber email=\"jana@example.com\" text1=\"Jana\" text2=\"\" text3=\"\" addedOn=\"2026-01-31T10:00:00\" />"
+				+ "<subscriber email=\"petr@example.com\" text1=\"Petr\" text2=\"\" text3=\"\" addedOn=\"2026-02-01T10:00:00\" /></subscribers>");
+			int port = FreePort(), ftpPort = FreePort(), newsPort = FreePort(), mailPort = FreePort();
+			Process news = Process.Start(new ProcessStartInfo("dotnet", "\"" + Path.Combine(ShopDatabase.OutDir, "stubs", "NewsService", "NewsService.dll") + "\" --port " + newsPort
+				+ " --data \"" + Path.Combine(root, "news") + "\"") { UseShellExecute = false });
+			Process mail = Process.Start(new ProcessStartInfo("dotnet", "\"" + Path.Combine(ShopDatabase.OutDir, "stubs", "MailService", "MailService.dll") + "\" --port " + mailPort
+				+ " --mail \"" + Path.Combine(root, "mail") + "\"") { UseShellExecute = false });
 			Process shop = Process.Start(new ProcessStartInfo("dotnet", "\"" + Path.Combine(ShopDatabase.OutDir, "stubs", "ShopWebServices", "ShopWebServices.dll")
-				+ "\" --http-port " + port + " --ftp-port " + ftpPort + " --root \"" + shopRoot + "\"") { UseShellExecute = false });
+				+ "\" --http-port " + port + " --ftp-port " + ftpPort + " --root \"" + Path.Combine(root, "shop") + "\" --service /inshop/webservices/newsservice.asmx=http://127.0.0.1:" + newsPort
+				+ " --service /inshop/webservices/mailservice.asmx=http://127.0.0.1:" + mailPort) { UseShellExecute = false });
 			try
 			{
 				WaitForPort(port);
+				WaitForPort(newsPort);
+				WaitForPort(mailPort);
 				// the program's layout: the exchange's schemas and texts in ExchangeClient\ and languages\ beside its folder
 				Directory.CreateDirectory(Path.Combine(ShopDatabase.TestDir, "ExchangeClient"));
 				File.Copy(Path.Combine(ShopDatabase.OutDir, "ExchangeClient", "mailing.xml"), Path.Combine(ShopDatabase.TestDir, "ExchangeClient", "mailing.xml"), true);
@@ -154,13 +181,23 @@ namespace InShop.Tests.Mailing
 				}
 				Assert.Contains("dialog=Opravdu chcete rozeslat e-maily všem odběratelům?", output);
 				Assert.Contains("dialog=Rozesílání bylo úspěšně dokončeno.", output);
-				string mail = Directory.GetFiles(Path.Combine(shopRoot, "Inshop_Data", "mail"), "infomail-*.txt").Single();
-				Assert.Equal("send the info mail to the subscribers", File.ReadAllText(mail));
+				string[] mails = Directory.GetFiles(Path.Combine(root, "mail"), "*.eml").Select(File.ReadAllText).OrderBy(m => m).ToArray();
+				Assert.Equal(2, mails.Length);
+				Assert.Contains("To: jana@example.com\r\n", mails[0]);
+				Assert.Contains("To: petr@example.com\r\n", mails[1]);
+				foreach (string m in mails)
+				{
+					Assert.Contains("Subject: Jarní novinky\r\n", m);
+					Assert.Contains("<p>Nové nůžky za 990 Kč</p>", m);
+				}
 			}
 			finally
 			{
-				shop.Kill();
-				shop.WaitForExit();
+				foreach (Process process in new[] { shop, news, mail })
+				{
+					process.Kill();
+					process.WaitForExit();
+				}
 			}
 		}
 
