@@ -506,6 +506,8 @@ namespace ShopWebServices
 					from = (sender.SelectSingleNode("TAGPROPERTIESVALUES/*/STRVALUE") ?? sender.SelectSingleNode("STRDEFAULTVALUE")).InnerText;
 			}
 			XmlDocument subscribers = CallService("/inshop/webservices/newsservice.asmx", "GetXml", "UserName", account.Name, "Password", account.Password);
+			if (subscribers.GetElementsByTagName("Result", SoapServer.Namespace)[0].InnerText != "true")
+				throw new InvalidOperationException(subscribers.GetElementsByTagName("Error", SoapServer.Namespace)[0].InnerText);
 			foreach (XmlElement email in subscribers.GetElementsByTagName("Email", SoapServer.Namespace))
 			{
 				XmlDocument sent = CallService("/inshop/webservices/mailservice.asmx", "SendMail", "user", account.Name, "password", account.Password, "from", from,
