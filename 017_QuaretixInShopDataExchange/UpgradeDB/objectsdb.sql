@@ -6335,6 +6335,7 @@ SET NOCOUNT ON
 	DECLARE @intIDSkin int
 	DECLARE @intIDProfile int
 	DECLARE @intIDTag int
+	DECLARE @intIDTagGroups int
 	DECLARE @intIDLayoutPage int
 	DECLARE @intIDPage int
 	DECLARE @intIDTemplate int
@@ -6478,10 +6479,10 @@ SET NOCOUNT ON
 	INSERT INTO [dbo].[LAY_ProfileLanguage] ([bitIsDefault], [intIDProfile], [intIDLanguage]) VALUES (0, @intIDProfile, @intIDLangEN)
 	INSERT INTO [dbo].[LAY_SkinUsageCondition] ([intIDSkin], [intIDProfile], [bitIsDefault], [strGuid]) VALUES (@intIDSkin, @intIDProfile, 1, N'{6C0D5F3E-2B1A-4D8E-9A47-3E5B1C2D7F90}')
 
-	/* the shop's name in both languages (text ShopName of the profile) */
-	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
-	VALUES (5020, @intIDNest, GETDATE(), GETDATE(), 0, 1, N'ShopName', 1)
-	INSERT INTO [dbo].[LAY_UserText] ([intIDISObject], [strUserTextIdentifier], [intCategory], [intOrderPriority]) VALUES (SCOPE_IDENTITY(), N'ShopName', 0, 1)
+	/* the shop's name in both languages (text ShopName of the profile; its text group in spInsertShopTexts) */
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [strTextID], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+	VALUES (5020, N'Název obchodu', @intIDNest, GETDATE(), GETDATE(), 0, 1, N'ShopName', 1)
+	INSERT INTO [dbo].[LAY_UserText] ([intIDISObject], [strUserTextIdentifier], [intCategory], [intOrderPriority]) VALUES (SCOPE_IDENTITY(), N'ShopName', 1, 1)
 	SET @intIDTag = SCOPE_IDENTITY()
 	INSERT INTO [dbo].[LAY_UserLanguageText] ([strDefaultText], [strText], [bitUseUserText], [intIDProfile], [intIDLanguage], [intIDUserText])
 	VALUES (N'Obchod InShop', N'Obchod InShop', 1, @intIDProfile, @intIDLangCS, @intIDTag)
@@ -6504,12 +6505,16 @@ SET NOCOUNT ON
 		INSERT INTO [dbo].[GlobalSettSection] ([intIDISObject], [strSectionCode]) VALUES (SCOPE_IDENTITY(), N'EXTRAPAY')
 	END
 
-	/* the config tags the shop reads (ShopManager.GetConfigValue): Basic (page head) and Basic1 (product lists) */
-	INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intPriority]) VALUES (N'Basic', N'Základní nastavení stránek', 1)
+	/* the config tags the shop reads (ShopManager.GetConfigValue): Basic (page head) and Basic1 (product lists), in their tag group */
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+	VALUES (5021, @intIDNest, GETDATE(), GETDATE(), 0, 1, N'Basic', 1)
+	INSERT INTO [dbo].[TagGroups] ([intIDISObject], [strName], [strDescription], [intPriority]) VALUES (SCOPE_IDENTITY(), N'Basic', N'Nastavení obchodu', 0)
+	SET @intIDTagGroups = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intIDTagGroups], [intPriority]) VALUES (N'Basic', N'Základní nastavení stránek', @intIDTagGroups, 1)
 	SET @intIDTag = SCOPE_IDENTITY()
 	INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [intPriority], [intHidden], [intUsing], [bitLangDependant], [bitManagerHidden])
 	VALUES (N'IncludeCss', N'Připojit styl schématu v hlavičce stránky', N'System.Boolean', @intIDTag, N'true', 1, 0, 0, 0, 0)
-	INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intPriority]) VALUES (N'Basic1', N'Seznamy výrobků', 2)
+	INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intIDTagGroups], [intPriority]) VALUES (N'Basic1', N'Seznamy výrobků', @intIDTagGroups, 2)
 	SET @intIDTag = SCOPE_IDENTITY()
 	INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [intPriority], [intHidden], [intUsing], [bitLangDependant], [bitManagerHidden])
 	VALUES (N'InitialTemplate', N'Zobrazení seznamu výrobků: catalogue (katalog) nebo pricelist (ceník)', N'System.String', @intIDTag, N'catalogue', 1, 0, 0, 0, 0)
@@ -12032,7 +12037,8 @@ GO
 	(site/layout/templates/default: the search, the poll's vote, the product's stock and its
 	discussion's links, the discussion's form, the error page), which the templates write with
 	GetText, and the messages the poll box, the discussion form and the administration's login
-	show (LayoutModule.GetTextValue); run at the end of spInsertShopStartData
+	show (LayoutModule.GetTextValue), each with its defaults under a text group of the Designer's
+	texts module (073); run at the end of spInsertShopStartData
 ============================================================================================= */
 CREATE PROCEDURE [dbo].[spInsertShopTexts]
 AS
@@ -12047,37 +12053,64 @@ SET NOCOUNT ON
 	SELECT @intIDLangCS = L.[intIDLanguage] FROM [dbo].[Language] L INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = L.[intIDISObject] WHERE ISO.[strExternalID] = N'CS'
 	SELECT @intIDLangEN = L.[intIDLanguage] FROM [dbo].[Language] L INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = L.[intIDISObject] WHERE ISO.[strExternalID] = N'EN'
 
-	CREATE TABLE #ShopTexts ([strText] nvarchar(100), [strCS] nvarchar(400), [strEN] nvarchar(400))
-	INSERT INTO #ShopTexts ([strText], [strCS], [strEN])
-	SELECT N'Search', N'Hledat', N'Search'
-	UNION ALL SELECT N'Enquiry_Vote', N'Hlasovat', N'Vote'
-	UNION ALL SELECT N'Enquiry_Code', N'Opište kód z obrázku', N'Code from the picture'
-	UNION ALL SELECT N'Product_InStock', N'Skladem', N'In stock'
-	UNION ALL SELECT N'Product_NotInStock', N'Není skladem', N'Not in stock'
-	UNION ALL SELECT N'Product_Discussion', N'Diskuse', N'Discussion'
-	UNION ALL SELECT N'Disc_NewItem', N'Nový příspěvek', N'New item'
-	UNION ALL SELECT N'Disc_Name', N'Jméno', N'Name'
-	UNION ALL SELECT N'Disc_Email', N'E-mail', N'E-mail'
-	UNION ALL SELECT N'Disc_Subject', N'Předmět', N'Subject'
-	UNION ALL SELECT N'Disc_Body', N'Text', N'Text'
-	UNION ALL SELECT N'Disc_Send', N'Odeslat', N'Send'
-	UNION ALL SELECT N'Error', N'Chyba', N'Error'
-	UNION ALL SELECT N'Enquiry_SuccessVoice', N'Děkujeme za váš hlas.', N'Thank you for your vote.'
-	UNION ALL SELECT N'Enquiry_UnSuccessVoice', N'Hlas nebyl započten.', N'Your vote was not counted.'
-	UNION ALL SELECT N'Enquiry_AlreadyVoted', N'V této anketě jste již hlasovali.', N'You have already voted in this poll.'
-	UNION ALL SELECT N'EInvalidCaptcha', N'Opsaný kód neodpovídá obrázku.', N'The code does not match the picture.'
-	UNION ALL SELECT N'EMissingEntry', N'Vyplňte prosím všechny povinné údaje.', N'Please fill in all required entries.'
-	UNION ALL SELECT N'EInvalidPassword', N'Zadané heslo není správné.', N'The password is not correct.'
-	UNION ALL SELECT N'EAccountNotFound', N'Uživatel s tímto jménem neexistuje.', N'There is no user with this name.'
-	DELETE FROM #ShopTexts WHERE [strText] IN (SELECT [strUserTextIdentifier] FROM [dbo].[LAY_UserText])
-	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
-	SELECT 5020, @intIDNest, GETDATE(), GETDATE(), 0, 1, T.[strText], 1 FROM #ShopTexts T
+	CREATE TABLE #ShopTexts ([strGroup] nvarchar(100), [strGroupName] nvarchar(40), [strText] nvarchar(100), [strTextName] nvarchar(40), [intOrder] int, [strCS] nvarchar(400), [strEN] nvarchar(400))
+	INSERT INTO #ShopTexts ([strGroup], [strGroupName], [strText], [strTextName], [intOrder], [strCS], [strEN])
+	SELECT N'Shop_Texts', N'Obchod', N'ShopName', N'Název obchodu', 1, N'Obchod InShop', N'InShop store'
+	UNION ALL SELECT N'Shop_Texts', N'Obchod', N'Search', N'Hledat', 2, N'Hledat', N'Search'
+	UNION ALL SELECT N'Shop_Texts', N'Obchod', N'Error', N'Chyba', 3, N'Chyba', N'Error'
+	UNION ALL SELECT N'Product_Texts', N'Výrobky', N'Product_InStock', N'Skladem', 1, N'Skladem', N'In stock'
+	UNION ALL SELECT N'Product_Texts', N'Výrobky', N'Product_NotInStock', N'Není skladem', 2, N'Není skladem', N'Not in stock'
+	UNION ALL SELECT N'Product_Texts', N'Výrobky', N'Product_Discussion', N'Odkaz na diskusi', 3, N'Diskuse', N'Discussion'
+	UNION ALL SELECT N'Enquiry_Texts', N'Ankety', N'Enquiry_Vote', N'Hlasovat', 1, N'Hlasovat', N'Vote'
+	UNION ALL SELECT N'Enquiry_Texts', N'Ankety', N'Enquiry_Code', N'Kód z obrázku', 2, N'Opište kód z obrázku', N'Code from the picture'
+	UNION ALL SELECT N'Enquiry_Texts', N'Ankety', N'Enquiry_SuccessVoice', N'Hlas započten', 3, N'Děkujeme za váš hlas.', N'Thank you for your vote.'
+	UNION ALL SELECT N'Enquiry_Texts', N'Ankety', N'Enquiry_UnSuccessVoice', N'Hlas nezapočten', 4, N'Hlas nebyl započten.', N'Your vote was not counted.'
+	UNION ALL SELECT N'Enquiry_Texts', N'Ankety', N'Enquiry_AlreadyVoted', N'Již hlasováno', 5, N'V této anketě jste již hlasovali.', N'You have already voted in this poll.'
+	UNION ALL SELECT N'Discussions_Texts', N'Diskuse', N'Disc_InvalidEmail', N'Neplatný e-mail', 1, N'E-mailová adresa {0} není platná.', N'The e-mail address {0} is not valid.'
+	UNION ALL SELECT N'Discussions_Texts', N'Diskuse', N'Disc_InvalidWWW', N'Neplatná adresa WWW', 2, N'Adresa WWW {0} není platná.', N'The web address {0} is not valid.'
+	UNION ALL SELECT N'Discussions_Texts', N'Diskuse', N'Disc_SuccessUnsubscribe', N'Odhlášení z diskuse', 3, N'Odběr příspěvků diskuse byl zrušen.', N'You have unsubscribed from the discussion.'
+	UNION ALL SELECT N'Discussions_Texts', N'Diskuse', N'Disc_NewItem', N'Nový příspěvek', 4, N'Nový příspěvek', N'New item'
+	UNION ALL SELECT N'Discussions_Texts', N'Diskuse', N'Disc_Name', N'Formulář - jméno', 5, N'Jméno', N'Name'
+	UNION ALL SELECT N'Discussions_Texts', N'Diskuse', N'Disc_Email', N'Formulář - e-mail', 6, N'E-mail', N'E-mail'
+	UNION ALL SELECT N'Discussions_Texts', N'Diskuse', N'Disc_Subject', N'Formulář - předmět', 7, N'Předmět', N'Subject'
+	UNION ALL SELECT N'Discussions_Texts', N'Diskuse', N'Disc_Body', N'Formulář - text', 8, N'Text', N'Text'
+	UNION ALL SELECT N'Discussions_Texts', N'Diskuse', N'Disc_Send', N'Formulář - odeslat', 9, N'Odeslat', N'Send'
+	UNION ALL SELECT N'Messages_Texts', N'Hlášení', N'EInvalidCaptcha', N'Chybný kód z obrázku', 1, N'Opsaný kód neodpovídá obrázku.', N'The code does not match the picture.'
+	UNION ALL SELECT N'Messages_Texts', N'Hlášení', N'EMissingEntry', N'Chybějící údaj', 2, N'Vyplňte prosím všechny povinné údaje.', N'Please fill in all required entries.'
+	UNION ALL SELECT N'Messages_Texts', N'Hlášení', N'ENotValidEntry', N'Neplatný údaj', 3, N'Některý z údajů není platný.', N'An entry is not valid.'
+	UNION ALL SELECT N'Messages_Texts', N'Hlášení', N'EInvalidPassword', N'Chybné heslo', 4, N'Zadané heslo není správné.', N'The password is not correct.'
+	UNION ALL SELECT N'Messages_Texts', N'Hlášení', N'EAccountNotFound', N'Neznámý uživatel', 5, N'Uživatel s tímto jménem neexistuje.', N'There is no user with this name.'
+
+	/* the text groups the Designer's texts module lists them in */
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [strTextID], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+	SELECT DISTINCT 5008, T.[strGroupName], @intIDNest, GETDATE(), GETDATE(), 0, 1, T.[strGroup], 1 FROM #ShopTexts T
+	WHERE NOT EXISTS (SELECT [intIDISObject] FROM [dbo].[ISObject] WHERE [intIDISObjectType] = 5008 AND [strExternalID] = T.[strGroup])
+	INSERT INTO [dbo].[LAY_TextGroup] ([intIDISObject], [intPriority], [intOrderPriority])
+	SELECT ISO.[intIDISObject], 1, 1 FROM [dbo].[ISObject] ISO
+	WHERE ISO.[intIDISObjectType] = 5008 AND ISO.[strExternalID] IN (SELECT [strGroup] FROM #ShopTexts)
+		AND NOT EXISTS (SELECT [intIDTextGroup] FROM [dbo].[LAY_TextGroup] WHERE [intIDISObject] = ISO.[intIDISObject])
+
+	/* the texts not made yet (ShopName by spInsertShopStartData, the discussions' messages by their text group above) */
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [strTextID], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+	SELECT 5020, T.[strTextName], @intIDNest, GETDATE(), GETDATE(), 0, 1, T.[strText], 1 FROM #ShopTexts T
+	WHERE T.[strText] NOT IN (SELECT [strUserTextIdentifier] FROM [dbo].[LAY_UserText])
 	INSERT INTO [dbo].[LAY_UserText] ([intIDISObject], [strUserTextIdentifier], [intCategory], [intOrderPriority])
-	SELECT ISO.[intIDISObject], T.[strText], 0, 1 FROM #ShopTexts T INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObjectType] = 5020 AND ISO.[strExternalID] = T.[strText]
+	SELECT ISO.[intIDISObject], T.[strText], 1, T.[intOrder] FROM #ShopTexts T INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObjectType] = 5020 AND ISO.[strExternalID] = T.[strText]
+	WHERE T.[strText] NOT IN (SELECT [strUserTextIdentifier] FROM [dbo].[LAY_UserText])
+	INSERT INTO [dbo].[LAY_UserTextInTextGroup] ([intIDUserText], [intIDTextGroup])
+	SELECT U.[intIDUserText], G.[intIDTextGroup] FROM #ShopTexts T
+		INNER JOIN [dbo].[LAY_UserText] U ON U.[strUserTextIdentifier] = T.[strText]
+		INNER JOIN [dbo].[ISObject] GISO ON GISO.[intIDISObjectType] = 5008 AND GISO.[strExternalID] = T.[strGroup]
+		INNER JOIN [dbo].[LAY_TextGroup] G ON G.[intIDISObject] = GISO.[intIDISObject]
+	WHERE NOT EXISTS (SELECT [intIDUserTextInTextGroup] FROM [dbo].[LAY_UserTextInTextGroup] UTG WHERE UTG.[intIDUserText] = U.[intIDUserText] AND UTG.[intIDTextGroup] = G.[intIDTextGroup])
+
+	/* the default texts of the profile in both languages, where a text has none */
 	INSERT INTO [dbo].[LAY_UserLanguageText] ([strDefaultText], [bitUseUserText], [intIDProfile], [intIDLanguage], [intIDUserText])
 	SELECT T.[strCS], 0, @intIDProfile, @intIDLangCS, U.[intIDUserText] FROM #ShopTexts T INNER JOIN [dbo].[LAY_UserText] U ON U.[strUserTextIdentifier] = T.[strText]
+	WHERE NOT EXISTS (SELECT L.[intRowID] FROM [dbo].[LAY_UserLanguageText] L WHERE L.[intIDUserText] = U.[intIDUserText] AND L.[intIDProfile] = @intIDProfile AND L.[intIDLanguage] = @intIDLangCS)
 	INSERT INTO [dbo].[LAY_UserLanguageText] ([strDefaultText], [bitUseUserText], [intIDProfile], [intIDLanguage], [intIDUserText])
 	SELECT T.[strEN], 0, @intIDProfile, @intIDLangEN, U.[intIDUserText] FROM #ShopTexts T INNER JOIN [dbo].[LAY_UserText] U ON U.[strUserTextIdentifier] = T.[strText]
+	WHERE NOT EXISTS (SELECT L.[intRowID] FROM [dbo].[LAY_UserLanguageText] L WHERE L.[intIDUserText] = U.[intIDUserText] AND L.[intIDProfile] = @intIDProfile AND L.[intIDLanguage] = @intIDLangEN)
 	DROP TABLE #ShopTexts
 GO
 

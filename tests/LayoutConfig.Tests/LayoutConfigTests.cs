@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Quaretix.InShop.DatabaseLayer;
+using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.LayoutModule;
 using Quaretix.InShop.Modules.Discussions;
 using Xunit;
@@ -64,7 +65,7 @@ namespace InShop.Tests.LayoutConfig
 				UserControl control = designer.Module(TagPropertiesID).ClientInstance;
 				TreeView tags = Designer.Find<TreeView>(control, "tvTags");
 				// the shop's tag groups, by their Czech names
-				Assert.Equal(new[] { "OpenSearch a RSS", "Sociální sítě", "Služby Heureka", "Google E-komerce", "E-mailová komunikace obchodu", "Diskuse k výrobkům",
+				Assert.Equal(new[] { "Nastavení obchodu", "OpenSearch a RSS", "Sociální sítě", "Služby Heureka", "Google E-komerce", "E-mailová komunikace obchodu", "Diskuse k výrobkům",
 					"Formuláře pro dotazy zákazníků", "Rozesílání novinek", "Obecná nastavení" }, tags.Nodes.Cast<TreeNode>().Select(n => n.Text));
 				tags.SelectedNode = Node(tags.Nodes, "Dotaz na výrobek");
 				Assert.Equal("Formuláře pro dotazy zákazníků", tags.SelectedNode.Parent.Text);
@@ -102,6 +103,34 @@ namespace InShop.Tests.LayoutConfig
 				Assert.Equal("Ano", grid.Rows[0].Cells[2].Value);
 				Assert.Null(designer.Layout().GetTag("ProductQueryForm").GetTagProperty("Enabled").TagValue);
 				Assert.Equal(true, TagValue(designer, "ProductQueryForm", "Enabled"));
+			}
+		}
+
+		/// <summary>The shop's basic tags (page head, product lists) are listed under their group and a setting of theirs is saved.</summary>
+		[Fact]
+		public void TheShopsBasicTagsAreListedAndTheirSettingIsSaved()
+		{
+			using (Designer designer = new Designer())
+			{
+				designer.ShowTreeItem(TagPropertiesID, 600100200);
+				UserControl control = designer.Module(TagPropertiesID).ClientInstance;
+				TreeView tags = Designer.Find<TreeView>(control, "tvTags");
+				Assert.Equal("Nastavení obchodu", Node(tags.Nodes, "Základní nastavení stránek").Parent.Text);
+				tags.SelectedNode = Node(tags.Nodes, "Seznamy výrobků");
+				Assert.Equal("Nastavení obchodu", tags.SelectedNode.Parent.Text);
+
+				// the product lists' view: the price list instead of the catalogue
+				designer.OnModal(dialog =>
+				{
+					Designer.Find<TextBox>(dialog, "tbValue").Text = "pricelist";
+					dialog.DialogResult = DialogResult.OK;
+					return true;
+				});
+				typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.Instance | BindingFlags.NonPublic)
+					.Invoke(Designer.Find<DataGridView>(control, "dgProps"), new object[] { new DataGridViewCellEventArgs(3, 0) });
+
+				Assert.Empty(designer.Dialogs);
+				Assert.Equal("pricelist", TagValue(designer, "Basic1", "InitialTemplate"));
 			}
 		}
 
@@ -163,7 +192,8 @@ namespace InShop.Tests.LayoutConfig
 				UserControl control = designer.Module(TextsID).ClientInstance;
 				TreeView texts = Designer.Find<TreeView>(control, "tvTexts");
 				// each text group once, under its name
-				Assert.Equal(new[] { "Diskuse", "Formuláře zákazníků", "Rozesílání novinek", "Odběr novinek" }, texts.Nodes.Cast<TreeNode>().Select(n => n.Text));
+				Assert.Equal(new[] { "Diskuse", "Formuláře zákazníků", "Rozesílání novinek", "Odběr novinek", "Obchod", "Výrobky", "Ankety", "Hlášení" },
+					texts.Nodes.Cast<TreeNode>().Select(n => n.Text));
 				texts.SelectedNode = Node(texts.Nodes, "Neplatný e-mail");
 				Assert.Equal("Diskuse", texts.SelectedNode.Parent.Text);
 
@@ -176,6 +206,41 @@ namespace InShop.Tests.LayoutConfig
 				Assert.Empty(designer.Dialogs);
 				Assert.Equal(new object[] { "Adresa {0} není platná.", true }, StoredText("Disc_InvalidEmail"));
 				Assert.Equal("Adresa {0} není platná.", new UserText(designer.Infrastructure.BusinessCore, "Disc_InvalidEmail").GetTextValue());
+			}
+		}
+
+		/// <summary>
+		/// Each text the shop's pages write (templates' GetText, the poll's, discussion's and login's messages) is listed
+		/// under a text group with its Czech default shown, and has its English default.
+		/// </summary>
+		[Fact]
+		public void EveryTextOfTheShopsPagesIsListedWithItsDefaults()
+		{
+			string[] pageTexts = { "ShopName", "Search", "Error", "Product_InStock", "Product_NotInStock", "Product_Discussion",
+				"Enquiry_Vote", "Enquiry_Code", "Enquiry_SuccessVoice", "Enquiry_UnSuccessVoice", "Enquiry_AlreadyVoted",
+				"Disc_NewItem", "Disc_Name", "Disc_Email", "Disc_Subject", "Disc_Body", "Disc_Send", "Disc_InvalidEmail", "Disc_InvalidWWW",
+				"Disc_SuccessUnsubscribe", "EInvalidCaptcha", "EMissingEntry", "ENotValidEntry", "EInvalidPassword", "EAccountNotFound" };
+			using (Designer designer = new Designer())
+			{
+				designer.ShowTreeItem(TextsID, 600100300);
+				UserControl control = designer.Module(TextsID).ClientInstance;
+				TreeView texts = Designer.Find<TreeView>(control, "tvTexts");
+				ProfileLanguageCollection languages = ((Profile)designer.Infrastructure.BusinessCore.ActiveProfile).ProfileLanguages;
+				int english = 0;
+				for (int i = 0; i < languages.Count; i++)
+					if (!languages[i].IsDefault)
+						english = languages[i].Language.IDLanguage;
+				string unset = designer.Infrastructure.LanguageManager.GetString(73);
+				// each text's Czech default as the texts module shows it, and its English default
+				Dictionary<string, string[]> defaults = new Dictionary<string, string[]>();
+				foreach (TreeNode node in texts.Nodes.Cast<TreeNode>().SelectMany(g => g.Nodes.Cast<TreeNode>()))
+				{
+					texts.SelectedNode = node;
+					UserText text = (UserText)node.Tag;
+					UserLanguageText en = text.GetUserLanguageText(english);
+					defaults[text.UserTextIdentifier] = new[] { Designer.Find<MKHtmlTextBox>(control, "tbOriginalText").HtmlText, en == null ? null : en.DefaultText };
+				}
+				Assert.Empty(pageTexts.Where(t => !defaults.ContainsKey(t) || defaults[t].Any(d => string.IsNullOrEmpty(d) || d == unset)));
 			}
 		}
 
