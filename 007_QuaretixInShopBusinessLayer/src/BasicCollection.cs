@@ -2565,6 +2565,9 @@ namespace Quaretix.InShop.BusinessLayer
         {
             try
             {
+                // Without an owner property the parent property names the item's link to the parent
+                // itself, as for bind objects (LoadBindobjectsEx).
+                if (Property == string.Empty) { Property = ParentProperty; ParentProperty = string.Empty; }
                 if (Property != string.Empty && _ParentObject != null)
                 {
                     System.Reflection.PropertyInfo objInfo = obj.GetPropertyInfo(Property);

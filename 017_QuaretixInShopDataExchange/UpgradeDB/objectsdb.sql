@@ -12604,6 +12604,94 @@ SET NOCOUNT ON
 	WHERE T.[intIDOrderDeliveryMethod] = @intIDOrderDeliveryMethod
 GO
 
+/* the nested records of the exchange's customers and orders (their subject, firm and addresses, the order's items,
+   payment and delivery), read by their external ID as the exchange loads them, and the keys of the order's items,
+   payments and deliveries by their external IDs (READIDS), which the exchange pairs a collection's records by */
+CREATE PROCEDURE [dbo].[sp_read_Subject_ByExternalID]
+	@ExternalID nvarchar(100),
+	@NestID int
+AS
+SET NOCOUNT ON
+	DECLARE @intIDSubject int
+	SELECT @intIDSubject = T.[intIDSubject] FROM [dbo].[Subject] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE ISO.[strExternalID] = @ExternalID AND ISO.[intIDNest] = @NestID AND ISO.[bitIsDeleted] = 0
+	EXEC [dbo].[sp_read_Subject] @intIDSubject
+GO
+CREATE PROCEDURE [dbo].[sp_read_Firm_ByExternalID]
+	@ExternalID nvarchar(100),
+	@NestID int
+AS
+SET NOCOUNT ON
+	DECLARE @intIDFirm int
+	SELECT @intIDFirm = T.[intIDFirm] FROM [dbo].[Firm] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE ISO.[strExternalID] = @ExternalID AND ISO.[intIDNest] = @NestID AND ISO.[bitIsDeleted] = 0
+	EXEC [dbo].[sp_read_Firm] @intIDFirm
+GO
+CREATE PROCEDURE [dbo].[sp_read_Address_ByExternalID]
+	@ExternalID nvarchar(100),
+	@NestID int
+AS
+SET NOCOUNT ON
+	DECLARE @intIDAddress int
+	SELECT @intIDAddress = T.[intIDAddress] FROM [dbo].[Address] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE ISO.[strExternalID] = @ExternalID AND ISO.[intIDNest] = @NestID AND ISO.[bitIsDeleted] = 0
+	EXEC [dbo].[sp_read_Address] @intIDAddress
+GO
+CREATE PROCEDURE [dbo].[sp_read_OrderedProduct_ByExternalID]
+	@ExternalID nvarchar(100),
+	@NestID int
+AS
+SET NOCOUNT ON
+	DECLARE @intIDOrderedProduct int
+	SELECT @intIDOrderedProduct = T.[intIDOrderedProduct] FROM [dbo].[OrderedProduct] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE ISO.[strExternalID] = @ExternalID AND ISO.[intIDNest] = @NestID AND ISO.[bitIsDeleted] = 0
+	EXEC [dbo].[sp_read_OrderedProduct] @intIDOrderedProduct
+GO
+CREATE PROCEDURE [dbo].[sp_read_OrderPaymentMethod_ByExternalID]
+	@ExternalID nvarchar(100),
+	@NestID int
+AS
+SET NOCOUNT ON
+	DECLARE @intIDOrderPaymentMethod int
+	SELECT @intIDOrderPaymentMethod = T.[intIDOrderPaymentMethod] FROM [dbo].[OrderPaymentMethod] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE ISO.[strExternalID] = @ExternalID AND ISO.[intIDNest] = @NestID AND ISO.[bitIsDeleted] = 0
+	EXEC [dbo].[sp_read_OrderPaymentMethod] @intIDOrderPaymentMethod
+GO
+CREATE PROCEDURE [dbo].[sp_read_OrderDeliveryMethod_ByExternalID]
+	@ExternalID nvarchar(100),
+	@NestID int
+AS
+SET NOCOUNT ON
+	DECLARE @intIDOrderDeliveryMethod int
+	SELECT @intIDOrderDeliveryMethod = T.[intIDOrderDeliveryMethod] FROM [dbo].[OrderDeliveryMethod] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+	WHERE ISO.[strExternalID] = @ExternalID AND ISO.[intIDNest] = @NestID AND ISO.[bitIsDeleted] = 0
+	EXEC [dbo].[sp_read_OrderDeliveryMethod] @intIDOrderDeliveryMethod
+GO
+CREATE PROCEDURE [dbo].[sp_read_OrderedProduct_IDs]
+AS
+SET NOCOUNT ON
+	SELECT T.[intIDOrderedProduct], ISO.[strExternalID] FROM [dbo].[OrderedProduct] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+GO
+CREATE PROCEDURE [dbo].[sp_read_OrderPaymentMethod_IDs]
+AS
+SET NOCOUNT ON
+	SELECT T.[intIDOrderPaymentMethod], ISO.[strExternalID] FROM [dbo].[OrderPaymentMethod] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+GO
+CREATE PROCEDURE [dbo].[sp_read_OrderDeliveryMethod_IDs]
+AS
+SET NOCOUNT ON
+	SELECT T.[intIDOrderDeliveryMethod], ISO.[strExternalID] FROM [dbo].[OrderDeliveryMethod] T
+		INNER JOIN [dbo].[ISObject] ISO ON ISO.[intIDISObject] = T.[intIDISObject]
+GO
+
 CREATE PROCEDURE [dbo].[sp_create_OrderDeliveryMethod]
 	@intIDISObject int,
 	@strNameForCust nvarchar(4000),

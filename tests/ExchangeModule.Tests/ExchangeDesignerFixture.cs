@@ -33,7 +33,7 @@ namespace InShop.Tests.ExchangeModule
 
 		public ExchangeDesignerFixture()
 		{
-			CreateDatabase();
+			CreateDatabase(DatabaseName);
 			string modules = Path.Combine(TestDir, "Modules");
 			Directory.CreateDirectory(modules);
 			File.Copy(Path.Combine(TestDir, "Quaretix.InShop.Designer.Modules.Exchange.dll"), Path.Combine(modules, "Quaretix.InShop.Designer.Modules.Exchange.dll"), true);
@@ -72,10 +72,10 @@ namespace InShop.Tests.ExchangeModule
 		}
 
 		/// <summary>The test host's scenario (a wizard of the module in its own process): its output lines.</summary>
-		public string Run(string scenario, string path, string objectName = "")
+		public string Run(string scenario, string path, string objectName = "", string database = DatabaseName)
 		{
-			ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(TestDir, "bin", "ExchangeModuleTestHost.exe") + "\" " + DatabaseName
-				+ " \"" + OutDir + "\" \"" + Path.Combine(Work, scenario) + "\" " + scenario + " \"" + path + "\" " + objectName);
+			ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(TestDir, "bin", "ExchangeModuleTestHost.exe") + "\" " + database
+				+ " \"" + OutDir + "\" \"" + Path.Combine(Work, database == DatabaseName ? scenario : database + "-" + scenario) + "\" " + scenario + " \"" + path + "\" " + objectName);
 			start.UseShellExecute = false;
 			start.RedirectStandardOutput = true;
 			start.EnvironmentVariables["MONO_IOMAP"] = "all";
@@ -91,16 +91,17 @@ namespace InShop.Tests.ExchangeModule
 			}
 		}
 
-		static void CreateDatabase()
+		/// <summary>A data store as the Designer's install makes it (the Wizard's installdb.sql, the first start's install).</summary>
+		public static void CreateDatabase(string database)
 		{
 			string upgradeDB = Path.Combine(OutDir, "UpgradeDB");
 			using (DBEngine master = new DBEngine(ExchangeDesigner.ConnectionString("master")))
-				master.ExecuteNonQuery(CommandType.Text, "IF DB_ID(@database) IS NOT NULL DROP DATABASE [" + DatabaseName + "]", new SqlParameter("@database", DatabaseName));
+				master.ExecuteNonQuery(CommandType.Text, "IF DB_ID(@database) IS NOT NULL DROP DATABASE [" + database + "]", new SqlParameter("@database", database));
 			Hashtable markers = new Hashtable();
 			foreach (string line in File.ReadAllLines(Path.Combine(upgradeDB, "installdb.sql.rep")))
 				if (line.IndexOf('=') > 0)
 					markers[line.Substring(0, line.IndexOf('=')).Trim()] = line.Substring(line.IndexOf('=') + 1).Trim();
-			markers["<DBNAME>"] = DatabaseName;
+			markers["<DBNAME>"] = database;
 			using (SqlConnection connection = new SqlConnection(ExchangeDesigner.ConnectionString("master")))
 			{
 				connection.Open();
@@ -121,13 +122,13 @@ namespace InShop.Tests.ExchangeModule
 			config.WriteValue("Shop.Directories.BusinessCore", "Config", Path.Combine(OutDir, "bin", "config"));
 			config.WriteValue("Shop.Exchange.Config", "ConfigFile", Path.Combine(OutDir, "bin", "config", "exchange_cfg.xml"));
 			config.WriteValue("Shop.DatabaseLayer.ConnectionString.0", "SQLSERVER", ExchangeDesigner.Server);
-			config.WriteValue("Shop.DatabaseLayer.ConnectionString.0", "DATABASENAME", DatabaseName);
-			string configPath = Path.Combine(Work, "install", "config.xml");
+			config.WriteValue("Shop.DatabaseLayer.ConnectionString.0", "DATABASENAME", database);
+			string configPath = Path.Combine(Work, "install-" + database, "config.xml");
 			Directory.CreateDirectory(Path.GetDirectoryName(configPath));
 			config.SaveConfig(configPath);
 			new InshopInstaller(configPath, "0", "admin", "demo").RunInstall("admin", "demo", 1, 0, 0);
 			// the shop's mail addresses (the first-run wizard's page), which an upload needs
-			using (DBEngine db = new DBEngine(ExchangeDesigner.ConnectionString(DatabaseName)))
+			using (DBEngine db = new DBEngine(ExchangeDesigner.ConnectionString(database)))
 				db.ExecuteNonQuery(CommandType.Text, "INSERT INTO [TagPropertiesValues] ([intIDTagProperties], [intIDProfile], [strValue]) SELECT TP.[intIDTagProperties], P.[intIDProfile], N'obchod@example.com' "
 					+ "FROM [TagProperties] TP INNER JOIN [Tag] T ON T.[intIDTag] = TP.[intIDTag] CROSS JOIN [LAY_Profile] P WHERE T.[strName] = N'MailBasic'");
 		}
@@ -155,7 +156,12 @@ namespace InShop.Tests.ExchangeModule
 
 		public static object Scalar(string sql, params SqlParameter[] parameters)
 		{
-			using (DBEngine db = new DBEngine(ExchangeDesigner.ConnectionString(DatabaseName)))
+			return ScalarIn(DatabaseName, sql, parameters);
+		}
+
+		public static object ScalarIn(string database, string sql, params SqlParameter[] parameters)
+		{
+			using (DBEngine db = new DBEngine(ExchangeDesigner.ConnectionString(database)))
 				return db.ExecuteScalar(CommandType.Text, sql, parameters);
 		}
 

@@ -212,5 +212,62 @@ namespace InShop.Tests.ExchangeModule
 					"SELECT [blobData] FROM [DSG_SQLFS_File] WHERE [guidID] = @guid", new System.Data.SqlClient.SqlParameter("@guid", new Guid(guid))));
 			}
 		}
+
+		/// <summary>
+		/// The round trip a user makes: "Export dat na server" of the catalogue, the customers and the orders (each agenda's
+		/// strip "send all") from this data store after editing a product, a category and an order, then in a second data
+		/// store installed the same way against the same shop server "Stažení dat ze serveru" → Vše of each: the second
+		/// store has the products with their names and prices in their categories, the customers with their addresses and
+		/// the orders with their buyer and items.
+		/// </summary>
+		[Fact]
+		public void WholeRecordsUploadedFromOneDataStore_AreDownloadedIntoAnother()
+		{
+			// two data stores of their own, as the other tests here change the fixture's
+			const string first = "InShopExchangeModuleTests1", second = "InShopExchangeModuleTests2";
+			const string order = "0d0e0000000040008000000000000001";
+			ExchangeDesignerFixture.CreateDatabase(first);
+			ExchangeDesignerFixture.CreateDatabase(second);
+			ExchangeDesignerFixture.ScalarIn(first, "UPDATE [ProductBaseLangAttrs] SET [strName] = @name WHERE [intIDProductBase] IN (SELECT P.[intIDProductBase] FROM [Product] P "
+				+ "INNER JOIN [ISObject] I ON I.[intIDISObject] = P.[intIDISObject] WHERE I.[strExternalID] = @product) AND [intIDLanguage] IN (SELECT L.[intIDLanguage] FROM [Language] L "
+				+ "INNER JOIN [ISObject] I ON I.[intIDISObject] = L.[intIDISObject] WHERE I.[strExternalID] = @language)",
+				new SqlParameter("@name", "Nůžky na živý plot"), new SqlParameter("@product", "NUZ-01"), new SqlParameter("@language", "CS"));
+			ExchangeDesignerFixture.ScalarIn(first, "UPDATE [Price] SET [numValue] = @value, [numValueWithVat] = @valueWithVat WHERE [intIDProduct] IN (SELECT P.[intIDProduct] FROM [Product] P "
+				+ "INNER JOIN [ISObject] I ON I.[intIDISObject] = P.[intIDISObject] WHERE I.[strExternalID] = @product)",
+				new SqlParameter("@value", 1100.0), new SqlParameter("@valueWithVat", 1331.0), new SqlParameter("@product", "NUZ-01"));
+			ExchangeDesignerFixture.ScalarIn(first, "UPDATE [LevelLangAttrs] SET [strName] = @name WHERE [intIDLevel] IN (SELECT L.[intIDLevel] FROM [Level] L "
+				+ "INNER JOIN [ISObject] I ON I.[intIDISObject] = L.[intIDISObject] WHERE I.[strExternalID] = @level)", new SqlParameter("@name", "Zahradní nářadí"), new SqlParameter("@level", "TOOLS"));
+			ExchangeDesignerFixture.ScalarIn(first, "UPDATE [OrderedProduct] SET [numPieces] = @pieces WHERE [intIDOrder] IN (SELECT O.[intIDOrder] FROM [Order] O "
+				+ "INNER JOIN [ISObject] I ON I.[intIDISObject] = O.[intIDISObject] WHERE I.[strExternalID] = @order)", new SqlParameter("@pieces", 3.0), new SqlParameter("@order", order));
+			string buyer = (string)ExchangeDesignerFixture.ScalarIn(first, "SELECT I.[strExternalID] FROM [Account] A INNER JOIN [ISObject] I ON I.[intIDISObject] = A.[intIDISObject] WHERE A.[strUsername] = @name", new SqlParameter("@name", "novak"));
+			foreach (string agenda in new[] { "CATALOGUE", "CUSTOMERS", "ORDERS" })
+			{
+				string output = fixture.Run(agenda, "1;" + fixture.ShopAddresses, "", first);
+				Assert.True(output.Contains(designer.Infrastructure.LanguageManager.GetString(StringId.ExchangeSuccessful)), agenda + ": " + output);
+			}
+
+			foreach (string agenda in new[] { "CATALOGUE", "CUSTOMERS", "ORDERS" })
+			{
+				string output = fixture.Run(agenda, "2;" + fixture.ShopAddresses, "", second);
+				Assert.True(output.Contains(designer.Infrastructure.LanguageManager.GetString(StringId.ExchangeSuccessful)), agenda + ": " + output);
+			}
+
+			Assert.Equal("Nůžky na živý plot", ExchangeDesignerFixture.ScalarIn(second, "SELECT LA.[strName] FROM [ProductBaseLangAttrs] LA INNER JOIN [Product] P ON P.[intIDProductBase] = LA.[intIDProductBase] "
+				+ "INNER JOIN [ISObject] I ON I.[intIDISObject] = P.[intIDISObject] INNER JOIN [Language] L ON L.[intIDLanguage] = LA.[intIDLanguage] INNER JOIN [ISObject] LI ON LI.[intIDISObject] = L.[intIDISObject] "
+				+ "WHERE I.[strExternalID] = @product AND LI.[strExternalID] = @language", new SqlParameter("@product", "NUZ-01"), new SqlParameter("@language", "CS")));
+			Assert.Equal(1331.0, Convert.ToDouble(ExchangeDesignerFixture.ScalarIn(second, "SELECT MAX(PR.[numValueWithVat]) FROM [Price] PR INNER JOIN [Product] P ON P.[intIDProduct] = PR.[intIDProduct] "
+				+ "INNER JOIN [ISObject] I ON I.[intIDISObject] = P.[intIDISObject] WHERE I.[strExternalID] = @product", new SqlParameter("@product", "NUZ-01"))));
+			Assert.Equal("Zahradní nářadí", ExchangeDesignerFixture.ScalarIn(second, "SELECT MAX(LA.[strName]) FROM [Inlevels] IL INNER JOIN [Product] P ON P.[intIDProduct] = IL.[intIDProduct] "
+				+ "INNER JOIN [ISObject] I ON I.[intIDISObject] = P.[intIDISObject] INNER JOIN [LevelLangAttrs] LA ON LA.[intIDLevel] = IL.[intIDLevel] WHERE I.[strExternalID] = @product AND IL.[bitInherited] = 0",
+				new SqlParameter("@product", "NUZ-01")));
+			Assert.Equal("novak Praha Zahradní", ExchangeDesignerFixture.ScalarIn(second, "SELECT A.[strUsername] + N' ' + AD.[strCity] + N' ' + AD.[strStreet] FROM [Account] A INNER JOIN [ISObject] I ON I.[intIDISObject] = A.[intIDISObject] "
+				+ "INNER JOIN [Subject] S ON S.[intIDSubject] = A.[intIDSubject] INNER JOIN [Address] AD ON AD.[intIDAddress] = S.[intIDContactAddress] WHERE I.[strExternalID] = @buyer", new SqlParameter("@buyer", buyer)));
+			Assert.Equal(buyer + " Praha", ExchangeDesignerFixture.ScalarIn(second, "SELECT AI.[strExternalID] + N' ' + AD.[strCity] FROM [Order] O INNER JOIN [ISObject] I ON I.[intIDISObject] = O.[intIDISObject] "
+				+ "INNER JOIN [Account] A ON A.[intIDAccount] = O.[intIDOrderingAccount] INNER JOIN [ISObject] AI ON AI.[intIDISObject] = A.[intIDISObject] "
+				+ "INNER JOIN [Address] AD ON AD.[intIDAddress] = O.[intIDDeliveryAddress] WHERE I.[strExternalID] = @order", new SqlParameter("@order", order)));
+			Assert.Equal(3.0, Convert.ToDouble(ExchangeDesignerFixture.ScalarIn(second, "SELECT SUM(OP.[numPieces]) FROM [OrderedProduct] OP INNER JOIN [Order] O ON O.[intIDOrder] = OP.[intIDOrder] "
+				+ "INNER JOIN [ISObject] I ON I.[intIDISObject] = O.[intIDISObject] INNER JOIN [ISObject] OI ON OI.[intIDISObject] = OP.[intIDISObject] "
+				+ "WHERE I.[strExternalID] = @order AND OI.[bitIsDeleted] = 0", new SqlParameter("@order", order))));
+		}
 	}
 }
