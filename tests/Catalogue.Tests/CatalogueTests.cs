@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Net.Http;
 using System.Text.RegularExpressions;
@@ -94,6 +95,55 @@ namespace InShop.Tests.Catalogue
 				Assert.Equal("900 Kč", Element(html, "p", "pricewithoutvat"));
 				Assert.Equal(DateTime.Now.ToString("yyyy-MM-dd"), Element(html, "p", "added"));
 				Assert.Equal("Skladem", Element(html, "p", "stock"));
+			}
+		}
+
+		/// <summary>The detail's price of Zahradní nůžky, as the browser's visitor sees it.</summary>
+		string ShearsPrice(HttpClient browser)
+		{
+			return Element(site.Get(browser, Link(LevelPage(browser, "TOOLS"), "Zahradní nůžky")), "p", "price");
+		}
+
+		/// <summary>A browser logged in through the web administration's login form.</summary>
+		HttpClient LogIn(string userName, string password)
+		{
+			HttpClient browser = CatalogueSite.Browser();
+			string login = site.Get(browser, "scripts/shop.aspx?action=WebAdmin");
+			Dictionary<string, string> fields = new Dictionary<string, string> { { "username", userName }, { "password", password } };
+			foreach (Match input in Regex.Matches(login, "<input (?=[^>]*type=\"hidden\")[^>]*name=\"([^\"]*)\"[^>]*value=\"([^\"]*)\""))
+				fields[input.Groups[1].Value] = HttpUtility.HtmlDecode(input.Groups[2].Value);
+			Uri page = new Uri(new Uri(Regex.Match(login, "<base href=\"([^\"]*)\"").Groups[1].Value), HttpUtility.HtmlDecode(Regex.Match(login, "<form [^>]*action=\"([^\"]*)\"").Groups[1].Value));
+			Assert.True(browser.PostAsync(page, new FormUrlEncodedContent(fields)).Result.IsSuccessStatusCode);
+			return browser;
+		}
+
+		[Fact]
+		public void AGroupsDiscountLowersTheMembersPricesOnly()
+		{
+			// the customer group "VIP Lipa" with 20 % off the tools (a special discount of the level), as the Designer stores it
+			site.Scalar("INSERT INTO RightsHolder (intHolderType) VALUES (2) DECLARE @holder int SET @holder = SCOPE_IDENTITY() " +
+				"INSERT INTO ISObject (intIDISObjectType, intIDNest, datCreatedOn, datChangedOn, bitIsDeleted, bitBuiltIn, intVersionID, strTextID) VALUES (2, 1, GETDATE(), GETDATE(), 0, 0, 1, @name) " +
+				"INSERT INTO AccountGroup (intIDISObject, intType, intIDRightsHolder) VALUES (SCOPE_IDENTITY(), 0, @holder) DECLARE @group int SET @group = SCOPE_IDENTITY() " +
+				"INSERT INTO ISObject (intIDISObjectType, intIDNest, datCreatedOn, datChangedOn, bitIsDeleted, bitBuiltIn, intVersionID) VALUES (22, 1, GETDATE(), GETDATE(), 0, 0, 1) " +
+				"INSERT INTO Discount (intIDISObject, intDiscountType, numValue, bitIsAbsolute, intIDLevel) VALUES (SCOPE_IDENTITY(), 2, @value, 0, @level) " +
+				"INSERT INTO DiscountForRightsHolder (intIDRightsHolder, intIDDiscount) VALUES (@holder, SCOPE_IDENTITY()) SELECT @group",
+				new SqlParameter("@name", "VIP Lipa"), new SqlParameter("@value", 20), new SqlParameter("@level", Level("TOOLS")));
+			// its member, the administrator; a merchant's account outside it
+			site.Scalar("INSERT INTO AccountInAccountGroup (intIDAccount, intIDAccountGroup) SELECT A.intIDAccount, G.intIDAccountGroup FROM Account A, AccountGroup G " +
+				"INNER JOIN ISObject ISO ON ISO.intIDISObject = G.intIDISObject WHERE A.strUsername = @user AND ISO.strTextID = @name " +
+				"INSERT INTO RightsHolder (intHolderType) VALUES (1) DECLARE @holder int SET @holder = SCOPE_IDENTITY() " +
+				"INSERT INTO ISObject (intIDISObjectType, intIDNest, datCreatedOn, datChangedOn, bitIsDeleted, bitBuiltIn, strExternalID, intVersionID) VALUES (1, 1, GETDATE(), GETDATE(), 0, 0, @merchant, 1) " +
+				"INSERT INTO Account (intIDISObject, strUsername, strPassword, datPasswordChanged, intLoginAttempts, bitDisabled, intIDRightsHolder, intIDRole, datRegistrationDate) " +
+				"SELECT SCOPE_IDENTITY(), @merchant, strPassword, GETDATE(), 0, 0, @holder, 3, GETDATE() FROM Account WHERE strUsername = @user",
+				new SqlParameter("@user", "admin"), new SqlParameter("@name", "VIP Lipa"), new SqlParameter("@merchant", "merchant"));
+			using (HttpClient visitor = CatalogueSite.Browser())
+			using (HttpClient merchant = LogIn("merchant", "demo"))
+			using (HttpClient admin = LogIn("admin", "demo"))
+			{
+				// 20 % off for the member; the merchant and the visitor keep the tools' 10 % off
+				Assert.Equal("1089 Kč", ShearsPrice(merchant));
+				Assert.Equal("968 Kč", ShearsPrice(admin));
+				Assert.Equal("1089 Kč", ShearsPrice(visitor));
 			}
 		}
 
