@@ -1,9 +1,14 @@
 using System;
+using System.Data;
+using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Text;
 using System.Windows.Forms;
 using Quaretix.InShop.Designer.DesignerUtilities;
 using Quaretix.InShop.LayoutModule;
+using Quaretix.InShop.Modules;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -158,6 +163,43 @@ namespace InShop.Tests.Skins
 				Assert.Empty(designer.Dialogs);
 			}
 			Assert.Contains("#654321", File.ReadAllText(file));
+		}
+
+		[Fact]
+		public void TheDefaultSchemaOffersItsElementsAndColoursAndASavedColourLandsInTheFileTheShopLinks()
+		{
+			using (Designer designer = new Designer())
+			{
+				Control module = Open(designer);
+				ComboBox schemata = Designer.Find<ComboBox>(module, "cbSchemata");
+				schemata.SelectedItem = schemata.Items.Cast<Schema>().Single(s => s.Directory == "default");
+				// the settings tree of the shipped templates' parts and the schema's colours
+				Assert.Equal(new[] { "Stránka", "Hlavička", "Levý panel", "Hlavní část", "Patička" },
+					Designer.Find<TreeView>(module, "tvLevels").Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
+				System.Collections.IEnumerable colours = (System.Collections.IEnumerable)module.GetType().GetField("_colorVariables", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(module);
+				Assert.Equal(new[] { "@text", "@header", "@headertext" }, colours.Cast<object>().Select(c => (string)c.GetType().GetProperty("CssValue").GetValue(c, null)).ToArray());
+
+				// the built-in schema is cloned for the skin's own colours, whose elements "Výchozí CSS" can reset
+				Assert.False(Designer.Find<Button>(module, "btnSetDefaultCss").Enabled);
+				designer.OnModal(Answer(DialogResult.Yes), Enter("Cervene"));
+				Designer.Find<Button>(module, "tsCloneSchema").PerformClick();
+				Assert.True(Designer.Find<Button>(module, "btnSetDefaultCss").Enabled);
+				Css(module).SetElementData("#header", "background-color", "#aa0000");
+				Click(module, "toolStrip1", "btnSave");
+				Assert.Empty(designer.Dialogs);
+			}
+			using (Designer designer = new Designer())
+			{
+				// the shop links the default schema's style sheet and after it the skin's own (~/layout/schemata/<directory>/schema.css),
+				// which holds the colour
+				LayoutInfo page = new LayoutInfo();
+				LayoutModule.SetSchemaPath(designer.Layout().GetAllSkins().Cast<Skin>().Single(s => s.ISObject.TextID == "Default"), page);
+				Assert.Equal("~/layout/schemata/default/schema.css", page.OriginalSchemaPath);
+				Assert.Equal("~/layout/schemata/cervene/schema.css", page.SchemaPath.ToLower());
+				byte[] file = (byte[])designer.Infrastructure.DbEngine.ExecuteScalar(CommandType.Text, "SELECT blobData FROM DSG_SQLFS_File WHERE intLevelID = 4 AND intSubLevelID = @file",
+					new SqlParameter("@file", page.SchemaPath.Substring("~/layout/schemata/".Length).GetHashCode()));
+				Assert.Matches("#header\\s*{\\s*background-color: #aa0000;", Encoding.UTF8.GetString(file));
+			}
 		}
 	
 
