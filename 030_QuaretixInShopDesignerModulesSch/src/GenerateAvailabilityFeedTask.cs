@@ -64,8 +64,12 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
 				if (!Directory.Exists(outputDir))
 					Directory.CreateDirectory(outputDir);
 				SearchEngineSettings feeds = new SearchEngineSettings(configDir, outputDir);
+				// the feeds are written for the default profile, the one the Designer's start makes active
+				if (_infrastructure.BusinessCore.ActiveProfile == null)
+					_infrastructure.BusinessCore.ActiveProfile = new Quaretix.InShop.LayoutModule.Profile(_infrastructure.BusinessCore, true);
 				EnumFinishState state = feeds.ExportXml(_infrastructure.BusinessCore, true, FEED_FILTER);
 				ResultContext = outputDir;
+				_lastException = feeds.LastException;
 				_message = state.ToString();
 				switch (state)
 				{

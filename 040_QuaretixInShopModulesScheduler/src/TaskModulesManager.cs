@@ -44,7 +44,7 @@ namespace Quaretix.InShop.Modules.Scheduler {
 
         private static void initModules() {
             _Modules = new System.Collections.Generic.List<TaskModule>();
-            TaskModule tm = new TaskModule("ExchangeTasks", new string[] { "RefreshOrders", "ESExchange", "MoneyS5Exchange", "MoneyExchange", "PohodaExchange", "ClearExchangeData", "ESReport", "GenerateAvailabilityFeed" });
+            TaskModule tm = new TaskModule("ExchangeTasks", new string[] { "Test", "RefreshOrders", "ESExchange", "MoneyS5Exchange", "MoneyExchange", "PohodaExchange", "ClearExchangeData", "ESReport", "GenerateAvailabilityFeed" });
             // The relative path resolves against the process's current directory, not this
             // assembly's folder; a missing file throws here.
             tm.AssemblyInstance = System.Reflection.Assembly.LoadFrom("..\\Modules\\ExchangeTasks.dll");           

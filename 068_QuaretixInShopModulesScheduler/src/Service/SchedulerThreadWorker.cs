@@ -746,7 +746,7 @@ namespace Quaretix.InShop.Modules.Scheduler.Service
                                     }
                                     LogMessage(messageText);
                                     scheduledTask = setAsFinished(scheduledTask, errorMessage, executorResult, taskExecutor.ResultContext);
-                                    messageText = String.Format(getText("TrayIcon.TaskFinished", "Úloha {0} úspěsně dokončena na {1}"),
+                                    messageText = String.Format(executorResult == TaskRunResultEnum.SUCCESS ? getText("TrayIcon.TaskFinished", "Úloha {0} úspěsně dokončena na {1}") : getText("TrayIcon.TaskError", "Chyba při zpracování úlohy {0} na {1}"),
                                         _currentScheduledTask.Name, this._TaskInfrastructure.Warehouse.ShopName);
                                     showTrayIconTip(3000, messageText, ToolTipIcon.Info);
                                     setFormTaskIsFinished(executorResult, messageText, DateTime.Now - scheduledTask.LastRunTime, ToolTipIcon.Info);
@@ -965,6 +965,7 @@ namespace Quaretix.InShop.Modules.Scheduler.Service
             // can load per-account settings.
             Session session = taskInfrastructure.BusinessCore.Login(infrastructure.UserName, infrastructure.Password);
             taskInfrastructure.Session = session;  // jen kvuli vytvoreni instance Sessions pro WarehouseConfig
+            taskInfrastructure.BusinessCore.UserSession.UserNest = taskInfrastructure.BusinessCore.GetNest("Server");
             taskInfrastructure.SQLConfig.AccountID = taskInfrastructure.Session.IDAccount;
             taskInfrastructure.SQLConfig.LoadConfig();
             taskInfrastructure.Warehouse = infrastructure.Warehouse;
