@@ -178,6 +178,11 @@ namespace Quaretix.InShop.Designer.Modules.Settings
                     (activeSettingsTab as ESSetting).DataChangedEvent += new ESSetting.DataChangedEventHandler(ModuleControl_DataChangedEvent);
                     (activeSettingsTab as ESSetting).SaveTextEvent += new ESSetting.SaveTextEventHandler(ModuleControl_SaveTextEvent);
                 }
+                if ((tabID == 900160) && (activeSettingsTab is SchedulerErrorSettings))
+                {
+                    (activeSettingsTab as SchedulerErrorSettings).DataChangedEvent += new SchedulerErrorSettings.DataChangedEventHandler(ModuleControl_DataChangedEvent);
+                    (activeSettingsTab as SchedulerErrorSettings).SaveTextEvent += new SchedulerErrorSettings.SaveTextEventHandler(ModuleControl_SaveTextEvent);
+                }
                 if ((tabID == 900110) && (activeSettingsTab is Quaretix.InShop.Designer.Modules.Settings.SettingsControls.DataExchangeSettings))
                 {
                     (activeSettingsTab as Quaretix.InShop.Designer.Modules.Settings.SettingsControls.DataExchangeSettings).DataChangedEvent += new Quaretix.InShop.Designer.Modules.Settings.SettingsControls.DataExchangeSettings.DataChangedEventHandler(ModuleControl_DataChangedEvent);

@@ -149,6 +149,10 @@ namespace Quaretix.InShop.Designer.Modules.Settings
             toolTip = InstanceInfo.Infrastructure.LanguageManager.GetString(key + ".ToolTip");
             keywords = getKeywords(key);
             treeItems.Items.Add(new TreeItemInfo(InstanceInfo.ModuleInstance.ModuleUniqueID,900150 , 2000, 50010, InstanceInfo.Infrastructure.LanguageManager.GetString(2142), toolTip, keywords, Properties.Resources.settings2));
+
+            //Správa chyb (adresy zpráv plánovače)
+            treeItems.Items.Add(new TreeItemInfo(InstanceInfo.ModuleInstance.ModuleUniqueID, 900160, 2000, 50020, InstanceInfo.Infrastructure.LanguageManager.GetString("ScheduledTasks", "SchedulerErrorSettings.Caption"),
+                InstanceInfo.Infrastructure.LanguageManager.GetString("ScheduledTasks", "EmailRecipientsForm.WindowCaption"), Properties.Resources.settings2));
         }
 
         /// <summary>

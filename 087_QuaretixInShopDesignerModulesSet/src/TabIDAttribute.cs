@@ -35,6 +35,7 @@ namespace Quaretix.InShop.Designer
         GlobalSetSectionSettings = 900120,
         Settings_PriceRules = 900130,
         Settings_FriendlyURLSetting = 900140,
-        Settings_ESSetting = 900150
+        Settings_ESSetting = 900150,
+        Settings_SchedulerErrorSettings = 900160
     }
 }

@@ -59,6 +59,17 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
 
         protected abstract bool IsEncrypted(string key);
 
+        /// <summary>Hodnota klíče key (pole stejného jména); stránka s jiným úložištěm než config.xml ji čte jinak.</summary>
+        protected virtual string ReadValue(string key)
+        {
+            return InstanceInfo.Infrastructure.ConfigManager.ReadValue(Section, key);
+        }
+
+        protected virtual void WriteValue(string key, string value)
+        {
+            InstanceInfo.Infrastructure.ConfigManager.WriteValue(Section, key, value, IsEncrypted(key));
+        }
+
         /// <summary>Zapise do sekce hodnoty, ktere stranka uklada spolu s poli, i kdyz pro ne pole nema.</summary>
         protected virtual void WriteOtherValues()
         {
@@ -81,7 +92,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
             {
                 foreach (Control c in table.Controls)
                     if (c is TextBox)
-                        c.Text = InstanceInfo.Infrastructure.ConfigManager.ReadValue(Section, c.Name) ?? string.Empty;
+                        c.Text = ReadValue(c.Name) ?? string.Empty;
             }
             finally
             {
@@ -95,7 +106,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
         {
             foreach (Control c in table.Controls)
                 if (c is TextBox)
-                    InstanceInfo.Infrastructure.ConfigManager.WriteValue(Section, c.Name, c.Text.Trim(), IsEncrypted(c.Name));
+                    WriteValue(c.Name, c.Text.Trim());
             WriteOtherValues();
             InstanceInfo.Infrastructure.ConfigManager.SaveConfig(Path.Combine(Path.Combine(InstanceInfo.Infrastructure.DesignerPaths.ApplicationRoot, "Config"), "config.xml"));
             dataChanged = false;

@@ -279,6 +279,7 @@ namespace Quaretix.InShop.Designer.Languages {
       "[EmailRecipientsForm.WindowCaption]=Nastavení emailových adres pro zasílání zpráv",
       "[EmailRecipientsForm.btnCancel]=Zrušit",
       "[EmailRecipientsForm.btnSave]=OK",
+      "[SchedulerErrorSettings.Caption]=Správa chyb",
       "[ReportESTaskEdit.lblTaskTitle]=Poslat zprávu o vykonaných úlohách",
       "[ReportESTaskEdit.captionComboAgend]=Agenda",
       "[ReportESTaskEdit.captionLastPeriod]=Za poslední",
