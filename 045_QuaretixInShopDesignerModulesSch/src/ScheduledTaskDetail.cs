@@ -38,9 +38,14 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
 
 		public ScheduledTaskDetail()
 		{
+			// the size the anchored controls below keep their distances to
+			Size = new Size(540, 246);
 			lblName = newLabel("lblName", 8, 6);
 			lblName.Font = new Font(Font, FontStyle.Bold);
 			lblDescription = newLabel("lblDescription", 8, 26);
+			lblDescription.AutoSize = false;
+			lblDescription.AutoEllipsis = true;
+			lblDescription.Size = new Size(376, 16);
 			lblState = newLabel("lblState", 8, 46);
 			lblNextRun = newLabel("lblNextRun", 8, 66);
 			btnSetEnabled = new Button();
@@ -57,21 +62,22 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
 			progressBar.Name = "progressBar";
 			progressBar.Location = new Point(224, 88);
 			progressBar.Size = new Size(160, 23);
-			lblProgress = newLabel("lblProgress", 392, 92);
+			lblProgress = newLabel("lblProgress", 8, 118);
 			dgHistory = new DataGridView();
 			dgHistory.Name = "dgHistory";
-			dgHistory.Location = new Point(8, 118);
-			dgHistory.Size = new Size(520, 120);
+			// the history beside the task's details, within the detail panel's height
+			dgHistory.Location = new Point(392, 6);
+			dgHistory.Size = new Size(140, 232);
 			dgHistory.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
 			dgHistory.ReadOnly = true;
 			dgHistory.AllowUserToAddRows = false;
 			dgHistory.AllowUserToDeleteRows = false;
 			dgHistory.RowHeadersVisible = false;
 			dgHistory.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
+			dgHistory.CellDoubleClick += new DataGridViewCellEventHandler(dgHistory_CellDoubleClick);
 			foreach (string column in new string[] { "colRunAtPc", "colRunStartAt", "colRunFinishedAt", "colDuration", "colLastPhase", "colTaskResult", "colLastErrorDesc" })
 				dgHistory.Columns.Add(column, column);
 			Controls.AddRange(new Control[] { btnSetEnabled, btnCancelTask, progressBar, dgHistory });
-			Size = new Size(540, 246);
 		}
 
 		private Label newLabel(string name, int left, int top)
@@ -124,9 +130,34 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
 			foreach (ScheduledTaskRun run in task.Runs)
 			{
 				bool finished = run.Finish != DBEngine.DATETIME_NULL_VALUE;
-				dgHistory.Rows.Add(run.PC_Name, run.Run.ToString("g"), finished ? run.Finish.ToString("g") : string.Empty,
+				int row = dgHistory.Rows.Add(run.PC_Name, run.Run.ToString("g"), finished ? run.Finish.ToString("g") : string.Empty,
 					finished ? run.Duration.ToString(@"hh\:mm\:ss") : string.Empty, run.Phase,
 					finished ? getText("TaskResult." + run.TaskResult.ToString()) : getText("TaskState.EXECUTING"), run.LastErrorDesc);
+				dgHistory.Rows[row].Tag = run;
+			}
+		}
+
+		/// <summary>
+		/// Dvojklik na beh v historii: vysledek behu (log) zobrazi modul, ktery ulohu provadi
+		/// </summary>
+		void dgHistory_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
+		{
+			ScheduledTaskRun run = e.RowIndex >= 0 ? dgHistory.Rows[e.RowIndex].Tag as ScheduledTaskRun : null;
+			if (task == null || run == null)
+				return;
+			try
+			{
+				TaskModulesManager.Instance.Infrastructure = new TaskInfrastructure(InstanceInfo.Infrastructure);
+				TaskModule module = TaskModulesManager.Instance.findModuleForTask(task.TaskIdent);
+				if (module != null)
+				{
+					module.Infrastructure = TaskModulesManager.Instance.Infrastructure;
+					module.getModuleObject().ShowTaskRunResult(task, run.IDScheduledTaskRun, run.ResultContext);
+				}
+			}
+			catch (Exception exception)
+			{
+				ProtocolSender.Instance.LogException(exception, InstanceInfo.Infrastructure);
 			}
 		}
 
