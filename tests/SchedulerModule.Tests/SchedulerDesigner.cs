@@ -24,7 +24,7 @@ namespace InShop.Tests.SchedulerModule
 	/// <summary>
 	/// The shop database made once from the build's UpgradeDB folder on the SQL Server stand-in (the installer's
 	/// steps) with one scheduled task, the programs' folder (Config\config.xml naming it, bin, Modules, Languages as
-	/// the build lays them out) and the scheduler module copied into the test's Modules folder.
+	/// the build lays them out) and the scheduler and settings modules copied into the test's Modules folder.
 	/// </summary>
 	public class ShopDatabase
 	{
@@ -45,8 +45,8 @@ namespace InShop.Tests.SchedulerModule
 		public ShopDatabase()
 		{
 			Directory.CreateDirectory(ModulesDir);
-			File.Copy(Path.Combine(OutDir, "Modules", "Quaretix.InShop.Designer.Modules.Scheduler.dll"),
-				Path.Combine(ModulesDir, "Quaretix.InShop.Designer.Modules.Scheduler.dll"), true);
+			foreach (string module in new[] { "Quaretix.InShop.Designer.Modules.Scheduler.dll", "Quaretix.InShop.Designer.Modules.Settings.dll" })
+				File.Copy(Path.Combine(OutDir, "Modules", module), Path.Combine(ModulesDir, module), true);
 			Directory.CreateDirectory(Path.GetDirectoryName(ConfigFile));
 			File.WriteAllText(ConfigFile, Config());
 
@@ -193,7 +193,8 @@ namespace InShop.Tests.SchedulerModule
 		public readonly ModuleManager Manager = new ModuleManager();
 		public DesignerInfrastructure Infrastructure;
 
-		public Designer()
+		/// <summary>The Designer over the fixture's Config\config.xml, or over the given settings file.</summary>
+		public Designer(string configFile = null)
 		{
 			Environment.CurrentDirectory = Path.Combine(ShopDatabase.OutDir, "bin");
 			ClientPanel.Dock = DockStyle.Fill;
@@ -201,7 +202,7 @@ namespace InShop.Tests.SchedulerModule
 			Form.Controls.Add(ClientPanel);
 
 			ConfigManager config = new ConfigManager();
-			config.LoadConfig(ShopDatabase.ConfigFile);
+			config.LoadConfig(configFile ?? ShopDatabase.ConfigFile);
 			BusinessCore core = ShopDatabase.NewCore();
 			DBEngine dbe = core.DBEngineMod;
 			LanguageManager languages = new LanguageManager();
@@ -210,6 +211,7 @@ namespace InShop.Tests.SchedulerModule
 			languages.SelectLanguage("cs-CZ");
 
 			DesignerPaths paths = new DesignerPaths();
+			paths.ApplicationRoot = Path.GetDirectoryName(Path.GetDirectoryName(configFile ?? ShopDatabase.ConfigFile));
 			paths.Modules = ShopDatabase.ModulesDir;
 			paths.Languages = languages.LanguageDirectory;
 			Manager.ModulesDirectory = paths.Modules;
