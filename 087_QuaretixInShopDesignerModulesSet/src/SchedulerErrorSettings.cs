@@ -1,3 +1,4 @@
+using System.Configuration;
 using System.Drawing;
 using Quaretix.InShop.Designer.Modules.Scheduler;
 
@@ -10,7 +11,9 @@ namespace Quaretix.InShop.Designer.Modules.Settings
     [TabID(900160)]
     public class SchedulerErrorSettings : SettingsControls.ConfigSettingsPage, ISettingsInterface
     {
-        private ScheduledTaskSettings settings;
+        // the plug-in's settings class, held by its base type: the page's type loads (GetSettingsTabType) where the
+        // scheduler's library is not at hand
+        private ApplicationSettingsBase settings;
 
         public SchedulerErrorSettings()
         {
@@ -35,7 +38,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings
             return false;
         }
 
-        private ScheduledTaskSettings Settings
+        private ApplicationSettingsBase Settings
         {
             get
             {
