@@ -12339,6 +12339,34 @@ SELECT U.[intIDUserText], G.[intIDTextGroup] FROM #MailingTexts T
 DROP TABLE #MailingTexts
 GO
 
+/* the address formats (Address.GetFormatAddress): section ADDRESSFORMATS, a subsection per country's
+   format (Country.strAddressFormat, STANDARD), a value per kind of text (Address.FormatAddressType);
+   {0} first name, {1} surname, {2} and {3} titles, {4} street, {5} and {6} numbers, {7} post code,
+   {8} city, {9} state, {10} country, {11} firm, {12} company ID, {13} tax ID (AddressFormatter) */
+CREATE PROCEDURE [dbo].[spInsertAddressFormats]
+AS
+SET NOCOUNT ON
+	DECLARE @intIDNest int
+	DECLARE @intIDSection int
+	DECLARE @intIDSubSection int
+	IF EXISTS (SELECT [intIDGlobalSettSection] FROM [dbo].[GlobalSettSection] WHERE [strSectionCode] = N'ADDRESSFORMATS') RETURN
+	SELECT @intIDNest = [intIDNest] FROM [dbo].[Nest] WHERE [strTextID] = N'Server'
+	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
+	VALUES (16, @intIDNest, GETDATE(), GETDATE(), 0, 1, N'ADDRESSFORMATS', 1)
+	INSERT INTO [dbo].[GlobalSettSection] ([intIDISObject], [strSectionCode]) VALUES (SCOPE_IDENTITY(), N'ADDRESSFORMATS')
+	SET @intIDSection = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[GlobalSettSubSection] ([intIDGlobalSettSection], [strDescription], [strSubSectionCode]) VALUES (@intIDSection, N'Standard address', N'STANDARD')
+	SET @intIDSubSection = SCOPE_IDENTITY()
+	INSERT INTO [dbo].[GlobalSettValue] ([intIDGlobalSettSubSection], [strKeyName], [strValue], [strValueType], [strDefaultValue])
+	SELECT @intIDSubSection, F.[strKeyName], N'', N'System.String', F.[strFormat] FROM (
+		SELECT N'NAME' AS [strKeyName], N'[{2}][? ][{0}][? ][{1}][?, ][{3}]' AS [strFormat]
+		UNION ALL SELECT N'STREETADDRESS', N'[{4}][? ][{5}][!/][{6}]'
+		UNION ALL SELECT N'CITYADDRESS', N'[{7}][? ][{8}]'
+		UNION ALL SELECT N'POSTCODE', N'[{7}]'
+		UNION ALL SELECT N'ADDRESS', N'[{4}][? ][{5}][!/][{6}][!, ][{7}][! ][{8}]'
+		UNION ALL SELECT N'FULLADDRESS', N'[{2}][? ][{0}][? ][{1}][?, ][{3}][!' + NCHAR(10) + N'][{11}][!' + NCHAR(10) + N'][{4}][? ][{5}][!/][{6}][!' + NCHAR(10) + N'][{7}][? ][{8}]') F
+GO
+
 /* =============================================================================================
 	Accounts (Designer module 002): the shop's first customers, a person (novak) and a firm
 	(firma), each with its subject and contact address, in the customer role (1); run at the end
@@ -12354,6 +12382,7 @@ SET NOCOUNT ON
 	DECLARE @intIDSubject int
 	DECLARE @intIDRightsHolder int
 
+	EXEC [dbo].[spInsertAddressFormats]
 	IF EXISTS (SELECT A.[intIDAccount] FROM [dbo].[Account] A INNER JOIN [dbo].[ISObject] I ON I.[intIDISObject] = A.[intIDISObject] WHERE I.[bitBuiltIn] = 0) RETURN
 	SELECT @intIDNest = [intIDNest] FROM [dbo].[Nest] WHERE [strTextID] = N'Server'
 	SELECT TOP 1 @intIDCountry = [intIDCountry] FROM [dbo].[Country] ORDER BY [intIDCountry]

@@ -80,5 +80,45 @@ namespace InShop.Tests.CodebookModules
 					"INNER JOIN Address D ON D.intIDAddress = S.intIDContactAddress WHERE A.strUsername = N'zahrady'"));
 			}
 		}
+
+		[Fact]
+		public void TheDetailOfASeededCustomerShowsHisNameAndAddress()
+		{
+			using (Designer designer = new Designer(database))
+			{
+				BaseCodebook accounts = (BaseCodebook)designer.Open(Customers);
+				accounts.DataGrid.ClearSelection();
+				accounts.DataGrid.Rows[Array.IndexOf(Usernames(accounts), "novak")].Selected = true;
+				accounts.GridSelectionChanged();
+
+				Assert.Equal("Jan Novák", Designer.Find<TextBox>(accounts, "tbFullName").Text);
+				Assert.Equal("Zahradní 12, 11000 Praha", Designer.Find<TextBox>(accounts, "tbContactAddress").Text);
+			}
+		}
+
+		[Fact]
+		public void ACustomerWithoutOrdersIsDeleted()
+		{
+			using (Designer designer = new Designer(database))
+			{
+				BaseCodebook accounts = (BaseCodebook)designer.Open(Customers);
+				((ToolStripDropDownButton)accounts.ToolStrip.Items["btnAddCombo"]).DropDownItems[0].PerformClick();
+				MasterEditForm form = Fill(Application.OpenForms.OfType<MasterEditForm>().Single(), "smazat", "Smazaný");
+				Designer.Find<AVLabeledEdit>(form.ClientUserControl, "leCompanyName").Text = "Smazat s.r.o.";
+				((IMasterEditForm)form).Save();
+				form.ForceClose();
+
+				accounts.DataGrid.ClearSelection();
+				accounts.DataGrid.Rows[Array.IndexOf(Usernames(accounts), "smazat")].Selected = true;
+				using (DialogAnswers answers = new DialogAnswers(DialogAnswers.Click(DialogResult.Yes)))
+				{
+					accounts.DeleteItem();
+					Assert.True(answers.Done);
+				}
+
+				Assert.True((bool)ShopDatabase.Scalar("SELECT I.bitIsDeleted FROM Account A INNER JOIN ISObject I ON I.intIDISObject = A.intIDISObject WHERE A.strUsername = @username",
+					new SqlParameter("@username", "smazat")));
+			}
+		}
 	}
 }
