@@ -156,6 +156,14 @@ namespace InShop.Tests.ShopModulesWeb
 			}
 		}
 
+		/// <summary>The address the Designer opens for the web administration ("Správa objednávek na webu").</summary>
+		[Fact]
+		public void TheDesignersAdministrationAddressLeadsToTheWebAdministration()
+		{
+			using (HttpClient browser = Browser())
+				Assert.Contains("Web administration: log in", Get(browser, "admin/default.aspx"));
+		}
+
 		[Fact]
 		public void TheWebAdministrationRefusesAVisitorAndListsTheDiscussionsForTheAdministrator()
 		{
