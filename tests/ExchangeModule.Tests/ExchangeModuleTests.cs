@@ -113,6 +113,19 @@ namespace InShop.Tests.ExchangeModule
 			Assert.NotNull(data.SelectSingleNode("//*[@UniqueID='VATRATE_STANDARD']"));
 		}
 
+		/// <summary>"Výrobky" → Export → "CSV soubor (MS Excel)": the built-in definition's ticked columns, a line per product.</summary>
+		[Fact]
+		public void ProductsCsvExport_WritesTheTickedColumns()
+		{
+			string folder = Path.Combine(ExchangeDesignerFixture.Work, "exported-csv");
+			Directory.CreateDirectory(folder);
+			string output = fixture.Run("export", folder, "PRODUCT CSV");
+
+			Assert.Contains("result=" + designer.Infrastructure.LanguageManager.GetString(1725), output);
+			string[] lines = File.ReadAllLines(Path.Combine(folder, "PRODUCTS.csv"), System.Text.Encoding.Default);
+			Assert.Equal("X", string.Join("|", lines));
+		}
+
 		[Fact]
 		public void SavedColumnDefinition_IsReadBackAsTheUsersOwn()
 		{
