@@ -31,7 +31,7 @@ namespace Quaretix.InShop.DataExchange
         /// second entry with the same path makes Add throw, so node names must be unique across
         /// objects and collections.
         /// </summary>
-        private StringDictionary dicts = new StringDictionary();
+        private Dictionary<string, string> dicts = new Dictionary<string, string>();
         private const string XML_SEPARATOR_VALUE = "SEP_VALUE";
         private const string XML_QUOTE_VALUE = "QUOTE_VALUE";
         private const string XML_LABELSENABLED_VALUE = "LE_VALUE";

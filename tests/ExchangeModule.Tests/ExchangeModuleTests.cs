@@ -123,7 +123,18 @@ namespace InShop.Tests.ExchangeModule
 
 			Assert.Contains("result=" + designer.Infrastructure.LanguageManager.GetString(1725), output);
 			string[] lines = File.ReadAllLines(Path.Combine(folder, "PRODUCTS.csv"), System.Text.Encoding.Default);
-			Assert.Equal("X", string.Join("|", lines));
+			Assert.Equal("\"UniqueID\";\"CATALOGUENUMBER\";\"NAME\";\"EAN\";\"PRODUCTNO\";\"MEASUREMENTUNIT\";\"AMOUNTINSTORE\";\"WEIGHT\";\"HIDDEN\"", lines[0]);
+			Assert.Contains("\"NUZ-01\";\"NUZ-01\";\"Zahradní nůžky\";\"\";\"\";\"ks\";\"12\";\"\";\"False\"", lines);
+		}
+
+		/// <summary>"Zákazníci" → Export → XML, a changed note in the file, and the file's XML import.</summary>
+		[Fact]
+		public void CustomersXmlExport_ImportsBackWithItsChanges()
+		{
+			string folder = Path.Combine(ExchangeDesignerFixture.Work, "exported-customers");
+			Directory.CreateDirectory(folder);
+			string output = fixture.Run("export", folder, "CUSTOMER XML");
+			Assert.True(false, output + string.Join("|", Directory.GetFiles(folder)) + File.ReadAllText(Directory.GetFiles(folder, "*.xml").Single()));
 		}
 
 		[Fact]
