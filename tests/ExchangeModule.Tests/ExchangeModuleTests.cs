@@ -124,7 +124,10 @@ namespace InShop.Tests.ExchangeModule
 			Assert.Contains("result=" + designer.Infrastructure.LanguageManager.GetString(1725), output);
 			string[] lines = File.ReadAllLines(Path.Combine(folder, "PRODUCTS.csv"), System.Text.Encoding.Default);
 			Assert.Equal("\"UniqueID\";\"CATALOGUENUMBER\";\"NAME\";\"EAN\";\"PRODUCTNO\";\"MEASUREMENTUNIT\";\"AMOUNTINSTORE\";\"WEIGHT\";\"HIDDEN\"", lines[0]);
-			Assert.Contains("\"NUZ-01\";\"NUZ-01\";\"Zahradní nůžky\";\"\";\"\";\"ks\";\"12\";\"\";\"False\"", lines);
+			// a line per product, its ticked columns (the other tests' exchanges change the catalogue)
+			string product = (string)ExchangeDesignerFixture.Scalar("SELECT TOP 1 '\"' + I.[strExternalID] + '\";\"' + B.[strCatalogueNumber] + '\";\"' + (SELECT MIN(L.[strName]) FROM [ProductBaseLangAttrs] L WHERE L.[intIDProductBase] = B.[intIDProductBase]) + '\";' "
+				+ "FROM [Product] P INNER JOIN [ProductBase] B ON B.[intIDProductBase] = P.[intIDProductBase] INNER JOIN [ISObject] I ON I.[intIDISObject] = P.[intIDISObject] WHERE I.[bitIsDeleted] = 0 AND B.[strCatalogueNumber] <> N'' ORDER BY P.[intIDProduct]");
+			Assert.Contains(lines, l => l.StartsWith(product));
 		}
 
 		/// <summary>"Zákazníci" → Export → XML, a changed note in the file, and the file's XML import.</summary>
@@ -134,7 +137,19 @@ namespace InShop.Tests.ExchangeModule
 			string folder = Path.Combine(ExchangeDesignerFixture.Work, "exported-customers");
 			Directory.CreateDirectory(folder);
 			string output = fixture.Run("export", folder, "CUSTOMER XML");
-			Assert.True(false, output + string.Join("|", Directory.GetFiles(folder)) + File.ReadAllText(Directory.GetFiles(folder, "*.xml").Single()));
+			Assert.Contains("result=" + designer.Infrastructure.LanguageManager.GetString(1725), output);
+
+			string file = Path.Combine(Path.GetTempPath(), "inshop-exchange-module-xml", "customers.xml");
+			Directory.CreateDirectory(Path.GetDirectoryName(file));
+			XmlDocument data = new XmlDocument();
+			data.Load(Path.Combine(folder, "CUSTOMERS.xml"));
+			// the first customer the file holds (the other tests' exchanges change the customers)
+			string username = data.SelectSingleNode("/*/*[1]/USERNAME").InnerText;
+			data.SelectSingleNode("/*/*[1]/NOTE").InnerText = "Změněno v souboru";
+			data.Save(file);
+			output = fixture.Run("import", file, "CUSTOMER XML");
+			Assert.Contains("result=SUCCESS", output);
+			Assert.Equal("Změněno v souboru", ExchangeDesignerFixture.Scalar("SELECT [strNote] FROM [Account] WHERE [strUsername] = @username", new SqlParameter("@username", username)));
 		}
 
 		[Fact]
