@@ -243,11 +243,9 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
 		{
 			try
 			{
-				TaskModulesManager.Instance.Infrastructure = new TaskInfrastructure(Infrastructure);
-				TaskModule module = TaskModulesManager.Instance.findModuleForTask(task.TaskIdent);
+				TaskModule module = GetTaskModule(task);
 				if (module != null)
 				{
-					module.Infrastructure = TaskModulesManager.Instance.Infrastructure;
 					string description = module.getTaskDescription(task.TaskBase);
 					if (!string.IsNullOrEmpty(description))
 						return description;
@@ -258,6 +256,18 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
 				ProtocolSender.Instance.LogException(ex, Infrastructure);
 			}
 			return task.TaskIdent;
+		}
+
+		/// <summary>
+		/// Modul, ktery ulohu provadi, s infrastrukturou Designeru; null, kdyz zadny
+		/// </summary>
+		public TaskModule GetTaskModule(ScheduledTask task)
+		{
+			TaskModulesManager.Instance.Infrastructure = new TaskInfrastructure(Infrastructure);
+			TaskModule module = TaskModulesManager.Instance.findModuleForTask(task.TaskIdent);
+			if (module != null)
+				module.Infrastructure = TaskModulesManager.Instance.Infrastructure;
+			return module;
 		}
 
 		/// <summary>

@@ -143,17 +143,14 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
 		void dgHistory_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
 		{
 			ScheduledTaskRun run = e.RowIndex >= 0 ? dgHistory.Rows[e.RowIndex].Tag as ScheduledTaskRun : null;
-			if (task == null || run == null)
+			ScheduledTaskCodeBook codebook = InstanceInfo.Instance != null ? InstanceInfo.Instance.CodeBook : null;
+			if (task == null || run == null || codebook == null)
 				return;
 			try
 			{
-				TaskModulesManager.Instance.Infrastructure = new TaskInfrastructure(InstanceInfo.Infrastructure);
-				TaskModule module = TaskModulesManager.Instance.findModuleForTask(task.TaskIdent);
+				TaskModule module = codebook.GetTaskModule(task);
 				if (module != null)
-				{
-					module.Infrastructure = TaskModulesManager.Instance.Infrastructure;
 					module.getModuleObject().ShowTaskRunResult(task, run.IDScheduledTaskRun, run.ResultContext);
-				}
 			}
 			catch (Exception exception)
 			{

@@ -508,10 +508,11 @@ namespace ShopWebServices
 			XmlDocument subscribers = CallService("/inshop/webservices/newsservice.asmx", "GetXml", "UserName", account.Name, "Password", account.Password);
 			if (subscribers.GetElementsByTagName("Result", SoapServer.Namespace)[0].InnerText != "true")
 				throw new InvalidOperationException(subscribers.GetElementsByTagName("Error", SoapServer.Namespace)[0].InnerText);
+			string subject = text("Mailing_Subject"), body = text("Mailing_Body");
 			foreach (XmlElement email in subscribers.GetElementsByTagName("Email", SoapServer.Namespace))
 			{
 				XmlDocument sent = CallService("/inshop/webservices/mailservice.asmx", "SendMail", "user", account.Name, "password", account.Password, "from", from,
-					"to", email.InnerText, "subject", text("Mailing_Subject"), "body", text("Mailing_Body"), "isHtml", "true");
+					"to", email.InnerText, "subject", subject, "body", body, "isHtml", "true");
 				if (sent.GetElementsByTagName("Result", SoapServer.Namespace)[0].InnerText != "true")
 					throw new InvalidOperationException(sent.GetElementsByTagName("Error", SoapServer.Namespace)[0].InnerText);
 			}
