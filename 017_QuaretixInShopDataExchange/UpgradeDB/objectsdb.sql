@@ -7035,7 +7035,7 @@ CREATE PROCEDURE [dbo].[sp_create_ENQ_Enquiry]
 AS
 SET NOCOUNT ON
 	INSERT INTO [dbo].[ENQ_Enquiry] ([intIDISObject], [intPeriod], [bitShowResult], [bitCaptcha], [bitVisibility], [datVisibilityFrom], [datVisibilityTo], [intCount1], [intCount2], [intCount3], [intCount4], [intCount5], [intCount6], [intCount7], [intCount8], [intCount9], [intCount10])
-	VALUES (@intIDISObject, @intPeriod, ISNULL(@bitShowResult, 0), ISNULL(@bitCaptcha, 0), ISNULL(@bitVisibility, 0), @datVisibilityFrom, @datVisibilityTo, @intCount1, @intCount2, @intCount3, @intCount4, @intCount5, @intCount6, @intCount7, @intCount8, @intCount9, @intCount10)
+	VALUES (@intIDISObject, @intPeriod, ISNULL(@bitShowResult, 0), ISNULL(@bitCaptcha, 0), ISNULL(@bitVisibility, 0), @datVisibilityFrom, @datVisibilityTo, ISNULL(@intCount1, 0), ISNULL(@intCount2, 0), ISNULL(@intCount3, 0), ISNULL(@intCount4, 0), ISNULL(@intCount5, 0), ISNULL(@intCount6, 0), ISNULL(@intCount7, 0), ISNULL(@intCount8, 0), ISNULL(@intCount9, 0), ISNULL(@intCount10, 0))
 	SELECT CAST(SCOPE_IDENTITY() AS int)
 GO
 

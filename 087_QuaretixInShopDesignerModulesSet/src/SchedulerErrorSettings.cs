@@ -8,7 +8,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings
     /// Správa chyb: adresy zpráv plánovače (ScheduledTaskSettings v nastavení uloženém v databázi):
     /// příjemce chybových zpráv, jejich odesílatel a příjemce souhrnných zpráv (úloha ESReport).
     /// </summary>
-    [TabID(900160)]
+    [TabID((int)TabNames.Settings_SchedulerErrorSettings)]
     public class SchedulerErrorSettings : SettingsControls.ConfigSettingsPage, ISettingsInterface
     {
         // the plug-in's settings class, held by its base type: the page's type loads (GetSettingsTabType) where the

@@ -147,8 +147,8 @@ namespace InShop.Tests.MoneyConnectors
 			connector.ExecuteExport();
 
 			Assert.Equal(new[] { true, true }, Write(connector, "CUSTOMER", "customers.xml"));
-			Assert.Equal("Dvořák a syn", site.Scalar("SELECT Nazev FROM S5_Firma WHERE ID = 'AAAAAAAA-AAAA-AAAA-AAAA-AAAAAAAAAAAA'"));
-			Assert.Equal("Dlouhá 12", site.Scalar("SELECT Ulice FROM S5JET_SCS5_ViewZakaznici WHERE ID = 'AAAAAAAA-AAAA-AAAA-AAAA-AAAAAAAAAAAA' AND GUIeShop = @shop", new SqlParameter("@shop", MoneyS5Site.Shop)));
+			Assert.Equal("Dvořák a syn", site.Scalar("SELECT Nazev FROM S5_Firma WHERE ID = @id", new SqlParameter("@id", "AAAAAAAA-AAAA-AAAA-AAAA-AAAAAAAAAAAA")));
+			Assert.Equal("Dlouhá 12", site.Scalar("SELECT Ulice FROM S5JET_SCS5_ViewZakaznici WHERE ID = @id AND GUIeShop = @shop", new SqlParameter("@id", "AAAAAAAA-AAAA-AAAA-AAAA-AAAAAAAAAAAA"), new SqlParameter("@shop", MoneyS5Site.Shop)));
 
 			// the second order has an article Money S5 doesn't know: its header is rolled back with it
 			Assert.Equal(new[] { true, false }, Write(connector, "ORDER", "orders_moneyS5.xml"));

@@ -52,28 +52,28 @@ namespace Quaretix.InShop.Modules.Enquiry
         public DateTime VisibilityTo = DBEngine.DATETIME_NULL_VALUE;
         
         /// <summary>
-        /// Vote counters for answers 1 to 10; a new poll starts at zero votes. Int32.MinValue (a NULL
-        /// read from the database) marks an unset counter, which CalcSum ignores.
+        /// Vote counters for answers 1 to 10. Int32.MinValue marks an unset counter, which CalcSum
+        /// ignores.
         /// </summary>
-        public int Count1 = 0;
+        public int Count1 = Int32.MinValue;
         
-        public int Count2 = 0;
+        public int Count2 = Int32.MinValue;
         
-        public int Count3 = 0;
+        public int Count3 = Int32.MinValue;
         
-        public int Count4 = 0;
+        public int Count4 = Int32.MinValue;
         
-        public int Count5 = 0;
+        public int Count5 = Int32.MinValue;
         
-        public int Count6 = 0;
+        public int Count6 = Int32.MinValue;
         
-        public int Count7 = 0;
+        public int Count7 = Int32.MinValue;
         
-        public int Count8 = 0;
+        public int Count8 = Int32.MinValue;
         
-        public int Count9 = 0;
+        public int Count9 = Int32.MinValue;
         
-        public int Count10 = 0;
+        public int Count10 = Int32.MinValue;
         private string Language = null;
         #endregion
      }	
