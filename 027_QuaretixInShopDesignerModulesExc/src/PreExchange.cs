@@ -430,7 +430,8 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
             if ((SyncAgend | 4) == SyncAgend)
             {
                 _ExchangeType += _ExchangeType == string.Empty ? "LAYOUT" : "_LAYOUT";
-                x.Load(Path.Combine(ExchangeDir, XMLFILE_LAYOUT_EXPORT));
+                // With RewriteAllOnClient (a download) the layout's import template, which names no tables, feeds both documents.
+                x.Load(Path.Combine(ExchangeDir, RewriteAllOnClient ? XMLFILE_LAYOUT_IMPORT : XMLFILE_LAYOUT_EXPORT));
                 ReadFromTemplate(x, _ExportXmlSchema);
 
                 x.Load(Path.Combine(ExchangeDir, XMLFILE_LAYOUT_IMPORT));

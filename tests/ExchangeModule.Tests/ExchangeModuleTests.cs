@@ -273,11 +273,11 @@ namespace InShop.Tests.ExchangeModule
 		}
 
 		/// <summary>
-		/// The round trip a user makes: "Export dat na server" of the catalogue, the customers and the orders (each agenda's
-		/// strip "send all") from this data store after editing a product, a category and an order, then in a second data
-		/// store installed the same way against the same shop server "Stažení dat ze serveru" → Vše of each: the second
-		/// store has the products with their names and prices in their categories, the customers with their addresses and
-		/// the orders with their buyer and items.
+		/// The round trip a user makes: "Stav datové výměny" → "Export dat na server" → Vše (the agendas as offered, with
+		/// "Objednávky") from this data store after editing a product, a category and an order, then in a second data store
+		/// installed the same way against the same shop server "Stažení dat ze serveru" → Vše the same way: the download
+		/// succeeds and brings no layout, the second store has the products with their names and prices in their
+		/// categories, the customers with their addresses and the orders with their buyer and items, the start data's once.
 		/// </summary>
 		[Fact]
 		public void WholeRecordsUploadedFromOneDataStore_AreDownloadedIntoAnother()
@@ -299,17 +299,16 @@ namespace InShop.Tests.ExchangeModule
 			ExchangeDesignerFixture.ScalarIn(first, "UPDATE [OrderedProduct] SET [numPieces] = @pieces WHERE [intIDOrder] IN (SELECT O.[intIDOrder] FROM [Order] O "
 				+ "INNER JOIN [ISObject] I ON I.[intIDISObject] = O.[intIDISObject] WHERE I.[strExternalID] = @order)", new SqlParameter("@pieces", 3.0), new SqlParameter("@order", order));
 			string buyer = (string)ExchangeDesignerFixture.ScalarIn(first, "SELECT I.[strExternalID] FROM [Account] A INNER JOIN [ISObject] I ON I.[intIDISObject] = A.[intIDISObject] WHERE A.[strUsername] = @name", new SqlParameter("@name", "novak"));
-			foreach (string agenda in new[] { "CATALOGUE", "CUSTOMERS", "ORDERS" })
-			{
-				string output = fixture.Run(agenda, "1;" + fixture.ShopAddresses, "", first);
-				Assert.True(output.Contains(designer.Infrastructure.LanguageManager.GetString(StringId.ExchangeSuccessful)), agenda + ": " + output);
-			}
-
-			foreach (string agenda in new[] { "CATALOGUE", "CUSTOMERS", "ORDERS" })
-			{
-				string output = fixture.Run(agenda, "2;" + fixture.ShopAddresses, "", second);
-				Assert.True(output.Contains(designer.Infrastructure.LanguageManager.GetString(StringId.ExchangeSuccessful)), agenda + ": " + output);
-			}
+			string output = fixture.Run("SYNC", "2;" + fixture.ShopAddresses, "", first);
+			Assert.True(output.Contains(designer.Infrastructure.LanguageManager.GetString(StringId.ExchangeSuccessful)), output);
+			object templates = ExchangeDesignerFixture.ScalarIn(second, "SELECT COUNT(*) FROM [LAY_Template]");
+			output = fixture.Run("SYNC", "1;" + fixture.ShopAddresses, "", second);
+			Assert.True(output.Contains(designer.Infrastructure.LanguageManager.GetString(StringId.ExchangeSuccessful)), output);
+			Assert.Equal(templates, ExchangeDesignerFixture.ScalarIn(second, "SELECT COUNT(*) FROM [LAY_Template]"));
+			Assert.Equal(2, ExchangeDesignerFixture.ScalarIn(second, "SELECT COUNT(*) FROM [Account] WHERE [strUsername] IN (N'novak', N'firma')"));
+			Assert.Equal("1 1 1", ExchangeDesignerFixture.ScalarIn(second, "SELECT CAST((SELECT COUNT(*) FROM [OrderedProduct] WHERE [intIDOrder] = O.[intIDOrder]) AS nvarchar) + N' ' "
+				+ "+ CAST((SELECT COUNT(*) FROM [OrderPaymentMethod] WHERE [intIDOrder] = O.[intIDOrder]) AS nvarchar) + N' ' + CAST((SELECT COUNT(*) FROM [OrderDeliveryMethod] WHERE [intIDOrder] = O.[intIDOrder]) AS nvarchar) "
+				+ "FROM [Order] O WHERE O.[strDocumentNumber] = N'00001'"));
 
 			Assert.Equal("Nůžky na živý plot", ExchangeDesignerFixture.ScalarIn(second, "SELECT LA.[strName] FROM [ProductBaseLangAttrs] LA INNER JOIN [Product] P ON P.[intIDProductBase] = LA.[intIDProductBase] "
 				+ "INNER JOIN [ISObject] I ON I.[intIDISObject] = P.[intIDISObject] INNER JOIN [Language] L ON L.[intIDLanguage] = LA.[intIDLanguage] INNER JOIN [ISObject] LI ON LI.[intIDISObject] = L.[intIDISObject] "

@@ -18,7 +18,8 @@ namespace InShop.Tests.ExchangeModule
 	/// CSV file (or a file of the given type) of VAT rates or of the given object (the built-in column definition; with an object, ">>" of its first
 	/// column is pressed too), its export wizard of the VAT rates (or of the given object, as XML or the given file type) into a folder, the user's
 	/// part played by pressing Next, or an agenda's exchange with the shop (its strip's "send/fetch all": the module's
-	/// RunExchangeFromAgend, the exchange dialog confirmed; agenda SYNC: the exchange status page's button). Prints page=,
+	/// RunExchangeFromAgend, the exchange dialog confirmed; agenda SYNC: the exchange status page's button, with 1 / 2 its
+	/// dialog's "Stažení dat ze serveru" / "Export dat na server" → Vše). Prints page=,
 	/// dialog= and result= lines.
 	/// </summary>
 	static class Program
@@ -129,6 +130,13 @@ namespace InShop.Tests.ExchangeModule
 						if (!handled.Add(form))
 							continue;
 						Report("dialog", form.GetType().Name);
+						if (agenda == "SYNC" && method[0] != "0")
+						{
+							// "Stažení dat ze serveru" (1) or "Export dat na server" (2) → Vše, the agendas as offered and "Objednávky"
+							((ComboBox)form.Controls.Find("cbExchType", true).Single()).SelectedIndex = int.Parse(method[0]);
+							((RadioButton)form.Controls.Find("rbExchAllData", true).Single()).Checked = true;
+							((CheckedListBox)form.Controls.Find("cblExchAgends", true).Single()).SetItemChecked(2, true);
+						}
 						Button start = (Button)form.Controls.Find("button2", true).Single();
 						form.BeginInvoke((Action)start.PerformClick);
 					}
