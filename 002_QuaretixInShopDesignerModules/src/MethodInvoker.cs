@@ -35,6 +35,17 @@ namespace Quaretix.InShop.Designer.Modules
             f.ShowDialog();
         }
 
+        /// <summary>
+        /// Shows the accounts of a customer group in a modal codebook (the group card's button), where
+        /// customers are put into the group and taken out of it.
+        /// </summary>
+        public void ShowAccountsInAccountGroup(AccountGroup accountGroup)
+        {
+            AccountsInAccountGroupCodebook codebook = new AccountsInAccountGroupCodebook();
+            codebook.AccountGroup = accountGroup;
+            CodebookHelper.ShowCodebook(codebook, InstanceInfo.Infrastructure, InstanceInfo.Invoker);
+        }
+
 
         #region IModuleDocuments Members
 

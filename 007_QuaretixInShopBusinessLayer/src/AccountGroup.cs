@@ -217,13 +217,16 @@ namespace Quaretix.InShop.BusinessLayer {
       }
       set {
         Discount disc = RightsHolder.PersonalDiscount;
-        // The first assignment creates the personal discount; later ones change its value.
+        // The first assignment of a value creates the personal discount; later ones change its value.
+        // No value (Int32.MinValue) gives no discount: none is created, an existing one becomes 0 %.
         if (disc == null) {
+          if (value == Int32.MinValue)
+            return;
           disc = RightsHolder.AddPersonalDiscount();
           disc.Value = value;
         }
         else {
-          disc.Value = value;
+          disc.Value = value == Int32.MinValue ? 0 : value;
         }
       }
     }

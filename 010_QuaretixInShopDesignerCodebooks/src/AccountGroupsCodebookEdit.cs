@@ -20,6 +20,7 @@ namespace Quaretix.InShop.Designer.Codebooks
         private ComboBox cbPriceList;
         private Label lblPriceList;
         private LabeledCurrencyEdit leDiscount;
+        private Button btnShowAccounts;
         private PriceListCollection priceLists;
 
         public AccountGroupsCodebookEdit()
@@ -28,7 +29,13 @@ namespace Quaretix.InShop.Designer.Codebooks
             cbPriceList = AddComboBox("cbPriceList", 1, 300);
             lblPriceList = AddLabel(cbPriceList, string.Empty);
             leDiscount = AddNumberField("leDiscount", 2, 120);
-            this.Size = new Size(330, 160);
+            btnShowAccounts = new Button();
+            btnShowAccounts.Location = new Point(FIELD_LEFT, leDiscount.Bottom + 12);
+            btnShowAccounts.Name = "btnShowAccounts";
+            btnShowAccounts.Size = new Size(220, 23);
+            btnShowAccounts.Click += new EventHandler(btnShowAccounts_Click);
+            this.Controls.Add(btnShowAccounts);
+            this.Size = new Size(330, btnShowAccounts.Bottom + 10);
         }
 
         public AccountGroup ActualAccountGroup
@@ -41,6 +48,7 @@ namespace Quaretix.InShop.Designer.Codebooks
             leName.LabelText = GetText(TEXT_NAME);
             lblPriceList.Text = GetText(TEXT_PRICELIST);
             leDiscount.LabelText = GetText(TEXT_DISCOUNT);
+            btnShowAccounts.Text = Infrastructure.LanguageManager.GetString(this, "btnShowAccounts");
         }
 
         public override BaseBusinessObject CreateNewItem()
@@ -52,6 +60,8 @@ namespace Quaretix.InShop.Designer.Codebooks
         {
             leName.Text = ActualAccountGroup.Name;
             leDiscount.Value = ActualAccountGroup.AccountGroupDiscount;
+            // The accounts are put into a stored group only.
+            btnShowAccounts.Enabled = ActualAccountGroup.PrimaryKey > 0;
 
             if (priceLists == null)
                 priceLists = Infrastructure.BusinessCore.GetPriceLists();
@@ -81,9 +91,30 @@ namespace Quaretix.InShop.Designer.Codebooks
             ActualAccountGroup.AccountGroupDiscount = leDiscount.Value;
         }
 
+        protected override void SaveItem(bool checkVersion)
+        {
+            base.SaveItem(checkVersion);
+            btnShowAccounts.Enabled = true;
+        }
+
         public override string CurrentWindowText
         {
             get { return ActualAccountGroup != null && ActualAccountGroup.PrimaryKey > 0 ? ActualAccountGroup.Name : string.Empty; }
+        }
+
+        /// <summary>
+        /// Zobrazi ucty ve skupine (codebook modulu Zakaznici), kde se zakaznici do skupiny pridavaji a odebiraji.
+        /// </summary>
+        private void btnShowAccounts_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                Infrastructure.InterModuleMethodInvoker.InvokeModuleMethod(new Guid("{7B5C485D-35E2-437b-96D9-74874800D58E}"), "ShowAccountsInAccountGroup", new object[] { ActualAccountGroup });
+            }
+            catch (Exception ex)
+            {
+                ProtocolSender.Instance.LogException(ex, Infrastructure);
+            }
         }
     }
 }

@@ -11707,6 +11707,19 @@ SET NOCOUNT ON
 	WHERE T.[intIDRow] = @intIDRow
 GO
 
+CREATE PROCEDURE [dbo].[sp_read_AccountInAccountGroup_ByForeignKeys]
+	@intIDAccount int,
+	@intIDAccountGroup int
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDRow],
+		T.[intIDAccount],
+		T.[intIDAccountGroup]
+	FROM [dbo].[AccountInAccountGroup] T
+	WHERE T.[intIDAccount] = @intIDAccount AND T.[intIDAccountGroup] = @intIDAccountGroup
+GO
+
 CREATE PROCEDURE [dbo].[sp_create_AccountInAccountGroup]
 	@intIDAccount int,
 	@intIDAccountGroup int

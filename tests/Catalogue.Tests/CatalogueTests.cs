@@ -2,9 +2,15 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data.SqlClient;
+using System.Linq;
 using System.Net.Http;
 using System.Text.RegularExpressions;
 using System.Web;
+using System.Windows.Forms;
+using Quaretix.InShop.BusinessLayer;
+using Quaretix.InShop.Designer.Codebooks;
+using Quaretix.InShop.Designer.GUI.Components;
+using Quaretix.InShop.Designer.Modules;
 using Quaretix.InShop.ShopManager;
 using Xunit;
 
@@ -117,34 +123,80 @@ namespace InShop.Tests.Catalogue
 			return browser;
 		}
 
+		const int Customers = 1002, AccountGroups = 2008;
+
+		/// <summary>
+		/// In the Designer: a customer with his password added in Zákazníci, then a group added in Skupiny zákazníků with
+		/// the discount entered (none: the field left empty) and saved, and the customer put into it from the group's card
+		/// (Zobrazit účty v této skupině, Přidat, the customer picked).
+		/// </summary>
+		static void MemberOfANewGroup(string username, string group, double? discount)
+		{
+			using (CatalogueDesigner designer = new CatalogueDesigner())
+			{
+				BaseCodebook accounts = (BaseCodebook)designer.Open(Customers);
+				((ToolStripDropDownButton)accounts.ToolStrip.Items["btnAddCombo"]).DropDownItems[0].PerformClick();
+				CatalogueDesigner.Pump();
+				MasterEditForm form = Application.OpenForms.OfType<MasterEditForm>().Single();
+				CatalogueDesigner.Find<AVLabeledEdit>(form.ClientUserControl, "leUsername").Text = username;
+				CatalogueDesigner.Find<AVLabeledEdit>(form.ClientUserControl, "lePassword").Text = "Heslo-1";
+				CatalogueDesigner.Find<TextBox>(form.ClientUserControl, "tbSurname").Text = "Lípa";
+				CatalogueDesigner.Find<AVLabeledEdit>(form.ClientUserControl, "leCompanyName").Text = username + " s.r.o.";
+				((IMasterEditForm)form).Save();
+				form.ForceClose();
+
+				BaseCodebook groups = designer.Open(AccountGroups).Controls.OfType<BaseCodebook>().Single(c => c.Visible);
+				groups.ToolStrip.Items["btnAdd"].PerformClick();
+				CatalogueDesigner.Pump();
+				form = Application.OpenForms.OfType<MasterEditForm>().Single();
+				CatalogueDesigner.Find<AVLabeledEdit>(form.ClientUserControl, "leName").Text = group;
+				if (discount.HasValue)
+					CatalogueDesigner.Find<LabeledCurrencyEdit>(form.ClientUserControl, "leDiscount").Value = discount.Value;
+				((IMasterEditForm)form).Save();
+				int members = -1;
+				CatalogueDesigner.WhenShown(dialog =>
+				{
+					BaseCodebook codebook = ((MasterModalDialog)dialog).Codebook;
+					CatalogueDesigner.WhenShown(picker =>
+					{
+						BaseCodebook customers = ((MasterModalDialog)picker).Codebook;
+						customers.DataGrid.ClearSelection();
+						customers.DataGrid.Rows[Enumerable.Range(0, customers.DataCollection.Count).Single(i => ((Account)customers.DataCollection[i]).Username == username)].Selected = true;
+						((Button)picker.AcceptButton).PerformClick();
+					});
+					codebook.ToolStrip.Items["btnAdd"].PerformClick();
+					members = codebook.DataGrid.RowCount;
+				});
+				Button show = CatalogueDesigner.Find<Button>(form.ClientUserControl, "btnShowAccounts");
+				Assert.Equal("Zobrazit účty v této skupině", show.Text);
+				show.PerformClick();
+				Assert.Equal(1, members);
+				form.ForceClose();
+			}
+		}
+
 		[Fact]
 		public void AGroupsDiscountLowersTheMembersPricesOnly()
 		{
-			// the customer group "VIP Lipa" with 20 % off the tools (a special discount of the level), as the Designer stores it
-			site.Scalar("INSERT INTO RightsHolder (intHolderType) VALUES (2) DECLARE @holder int SET @holder = SCOPE_IDENTITY() " +
-				"INSERT INTO ISObject (intIDISObjectType, intIDNest, datCreatedOn, datChangedOn, bitIsDeleted, bitBuiltIn, intVersionID, strTextID) VALUES (2, 1, GETDATE(), GETDATE(), 0, 0, 1, @name) " +
-				"INSERT INTO AccountGroup (intIDISObject, intType, intIDRightsHolder) VALUES (SCOPE_IDENTITY(), 0, @holder) DECLARE @group int SET @group = SCOPE_IDENTITY() " +
-				"INSERT INTO ISObject (intIDISObjectType, intIDNest, datCreatedOn, datChangedOn, bitIsDeleted, bitBuiltIn, intVersionID) VALUES (22, 1, GETDATE(), GETDATE(), 0, 0, 1) " +
-				"INSERT INTO Discount (intIDISObject, intDiscountType, numValue, bitIsAbsolute, intIDLevel) VALUES (SCOPE_IDENTITY(), 2, @value, 0, @level) " +
-				"INSERT INTO DiscountForRightsHolder (intIDRightsHolder, intIDDiscount) VALUES (@holder, SCOPE_IDENTITY()) SELECT @group",
-				new SqlParameter("@name", "VIP Lipa"), new SqlParameter("@value", 20), new SqlParameter("@level", Level("TOOLS")));
-			// its member, the administrator; a merchant's account outside it
-			site.Scalar("INSERT INTO AccountInAccountGroup (intIDAccount, intIDAccountGroup) SELECT A.intIDAccount, G.intIDAccountGroup FROM Account A, AccountGroup G " +
-				"INNER JOIN ISObject ISO ON ISO.intIDISObject = G.intIDISObject WHERE A.strUsername = @user AND ISO.strTextID = @name " +
-				"INSERT INTO RightsHolder (intHolderType) VALUES (1) DECLARE @holder int SET @holder = SCOPE_IDENTITY() " +
-				"INSERT INTO ISObject (intIDISObjectType, intIDNest, datCreatedOn, datChangedOn, bitIsDeleted, bitBuiltIn, strExternalID, intVersionID) VALUES (1, 1, GETDATE(), GETDATE(), 0, 0, @merchant, 1) " +
-				"INSERT INTO Account (intIDISObject, strUsername, strPassword, datPasswordChanged, intLoginAttempts, bitDisabled, intIDRightsHolder, intIDRole, datRegistrationDate) " +
-				"SELECT SCOPE_IDENTITY(), @merchant, strPassword, GETDATE(), 0, 0, @holder, 3, GETDATE() FROM Account WHERE strUsername = @user",
-				new SqlParameter("@user", "admin"), new SqlParameter("@name", "VIP Lipa"), new SqlParameter("@merchant", "merchant"));
+			MemberOfANewGroup("lipa", "VIP Lipa", 20);
 			using (HttpClient visitor = CatalogueSite.Browser())
-			using (HttpClient merchant = LogIn("merchant", "demo"))
+			using (HttpClient member = LogIn("lipa", "Heslo-1"))
 			using (HttpClient admin = LogIn("admin", "demo"))
 			{
-				// 20 % off for the member; the merchant and the visitor keep the tools' 10 % off
-				Assert.Equal("1089 Kč", ShearsPrice(merchant));
-				Assert.Equal("968 Kč", ShearsPrice(admin));
+				// 20 % off for the member; the administrator outside the group and the visitor keep the tools' 10 % off
+				Assert.Equal("968 Kč", ShearsPrice(member));
+				Assert.Equal("1089 Kč", ShearsPrice(admin));
 				Assert.Equal("1089 Kč", ShearsPrice(visitor));
 			}
+		}
+
+		[Fact]
+		public void AGroupSavedWithAnEmptyDiscountLeavesTheMembersPrices()
+		{
+			MemberOfANewGroup("habr", "Bez slevy", null);
+			// no discount of the plants' level either: Levandule keeps its price
+			using (HttpClient member = LogIn("habr", "Heslo-1"))
+				Assert.Equal(new string[] { "Levandule LEV-01 120 Kč" }, Products(LevelPage(member, "PLANTS")));
 		}
 
 		[Fact]
