@@ -73,11 +73,7 @@ namespace Quaretix.InShop.Modules.WebAdmin
             InShopNextAction next = shopManager.NextAction;
             if (next == null)
                 next = new InShopNextAction((string)parameters.GetValue("nextaction", typeof(string), "WebAdmin"), parameters);
-            string nextAddress = "shop.aspx?action=" + HttpUtility.UrlEncode(next.NextActionName);
-            if (next.Parameters != parameters)
-                foreach (DictionaryEntry parameter in next.Parameters)
-                    if (!string.Equals(Convert.ToString(parameter.Key), "action", StringComparison.OrdinalIgnoreCase))
-                        nextAddress += "&" + HttpUtility.UrlEncode(Convert.ToString(parameter.Key)) + "=" + HttpUtility.UrlEncode(Convert.ToString(parameter.Value));
+            string nextAddress = (string)shopManager.LoadDataFromSession("WebAdmin.NextAddress") ?? "shop.aspx?action=" + HttpUtility.UrlEncode(next.NextActionName);
 
             Session session = null;
             if (shopManager.LoginProtector.CanLogin(address, userName))
@@ -204,6 +200,9 @@ namespace Quaretix.InShop.Modules.WebAdmin
                     retVal.NextAction = new InShopNextAction();
                     retVal.NextAction.NextActionName = "WebAdmin";
                     retVal.NextAction.Parameters = parameters;
+                    // the page's own address, where a login goes on (a refused login shows the page again and keeps it)
+                    if (!string.Equals(_Infrastructure.BaseShopManager.CurrectAction, "login", StringComparison.OrdinalIgnoreCase))
+                        _Infrastructure.BaseShopManager.SaveDataToSession("WebAdmin.NextAddress", HttpContext.Current.Request.RawUrl);
                     return retVal;
                 }
                 string MainBarFile = string.Empty;

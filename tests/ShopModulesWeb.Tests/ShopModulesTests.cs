@@ -201,6 +201,23 @@ namespace InShop.Tests.ShopModulesWeb
 			}
 		}
 
+		/// <summary>
+		/// A login refused, then a good one: the administration goes on at the address of the page the login interrupted
+		/// (where its form posts back), without the login form's fields.
+		/// </summary>
+		[Fact]
+		public void AGoodLoginAfterARefusedOneGoesOnAtTheInterruptedPagesAddress()
+		{
+			using (HttpClient browser = Browser())
+			{
+				string html = Get(browser, "scripts/shop.aspx?action=WebAdmin&SubAction=EnquiryList");
+				// the shop's front page, opened meanwhile in another window of the browser
+				Get(browser, "scripts/shop.aspx");
+				html = LogIn(browser, LogIn(browser, html, "admin", "wrong password"), "admin", "demo");
+				Assert.Equal("scripts/shop.aspx?action=WebAdmin&amp;SubAction=EnquiryList", Regex.Match(html, "<form [^>]*action=\"([^\"]*)\"").Groups[1].Value);
+			}
+		}
+
 		[Fact]
 		public void TheDiscussionsAdministrationListsTheForumsItemsForAMerchantOnly()
 		{
