@@ -195,6 +195,8 @@ namespace InShop.Tests.AukroModule
 			Assert.Contains("Levandule", document);
 			Assert.Contains("1 ks", document);
 			Assert.Contains(order.Currency.FormatPrice(120), document);
+			// the detail goes on past the document: the deal's auction site and its transaction
+			Assert.Equal("ID: " + order.IDAuctionTransaction, AukroDesigner.All<LinkLabel>(detail).Single(c => c.Name == "lbAuctionTransaction").Text);
 		}
 
 		/// <summary>The text a codebook's grid shows in a row's column (its grid definition's name).</summary>
