@@ -6516,14 +6516,14 @@ SET NOCOUNT ON
 	VALUES (N'IncludeCss', N'Připojit styl schématu v hlavičce stránky', N'System.Boolean', @intIDTag, N'true', 1, 0, 0, 0, 0)
 	INSERT INTO [dbo].[Tag] ([strName], [strDescription], [intIDTagGroups], [intPriority]) VALUES (N'Basic1', N'Seznamy výrobků', @intIDTagGroups, 2)
 	SET @intIDTag = SCOPE_IDENTITY()
-	INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [intPriority], [intHidden], [intUsing], [bitLangDependant], [bitManagerHidden])
-	VALUES (N'InitialTemplate', N'Zobrazení seznamu výrobků: catalogue (katalog) nebo pricelist (ceník)', N'System.String', @intIDTag, N'catalogue', 1, 0, 0, 0, 0)
-	INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [intPriority], [intHidden], [intUsing], [bitLangDependant], [bitManagerHidden])
-	VALUES (N'ImplicitOrdering', N'Řazení seznamu výrobků', N'System.String', @intIDTag, N'Name', 2, 0, 0, 0, 0)
+	INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [strPossibleValues], [strPossibleTexts], [intPriority], [intHidden], [intUsing], [bitLangDependant], [bitManagerHidden])
+	VALUES (N'InitialTemplate', N'Zobrazení seznamu výrobků: catalogue (katalog) nebo pricelist (ceník)', N'System.String', @intIDTag, N'catalogue', N'catalogue;pricelist', N'Katalog;Ceník', 1, 0, 0, 0, 0)
+	INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [strPossibleValues], [strPossibleTexts], [intPriority], [intHidden], [intUsing], [bitLangDependant], [bitManagerHidden])
+	VALUES (N'ImplicitOrdering', N'Řazení seznamu výrobků', N'System.String', @intIDTag, N'Name', N'Name;ProductName;ProductCatalogueNumber;DateCreated', N'Název;Název výrobku;Katalogové číslo;Datum přidání', 2, 0, 0, 0, 0)
 	INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [intPriority], [intHidden], [intUsing], [bitLangDependant], [bitManagerHidden])
 	VALUES (N'IsDescOrdering', N'Sestupné řazení', N'System.Boolean', @intIDTag, N'false', 3, 0, 0, 0, 0)
-	INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [intPriority], [intHidden], [intUsing], [bitLangDependant], [bitManagerHidden])
-	VALUES (N'PreOrdering', N'Řazení použité před zvoleným', N'System.String', @intIDTag, N'none', 4, 0, 0, 0, 0)
+	INSERT INTO [dbo].[TagProperties] ([strName], [strDescription], [strType], [intIDTag], [strDefaultValue], [strPossibleValues], [strPossibleTexts], [intPriority], [intHidden], [intUsing], [bitLangDependant], [bitManagerHidden])
+	VALUES (N'PreOrdering', N'Řazení použité před zvoleným', N'System.String', @intIDTag, N'none', N'none;Name;ProductName;ProductCatalogueNumber;DateCreated', N'Žádné;Název;Název výrobku;Katalogové číslo;Datum přidání', 4, 0, 0, 0, 0)
 
 	/* the catalogue's products, prices and pages (catalogue module) */
 	EXEC [dbo].[spInsertCatalogueStartData]

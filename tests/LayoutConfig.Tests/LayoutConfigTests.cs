@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
@@ -119,18 +119,28 @@ namespace InShop.Tests.LayoutConfig
 				tags.SelectedNode = Node(tags.Nodes, "Seznamy výrobků");
 				Assert.Equal("Nastavení obchodu", tags.SelectedNode.Parent.Text);
 
-				// the product lists' view: the price list instead of the catalogue
-				designer.OnModal(dialog =>
+				// the product lists' view and ordering, each chosen from the values the shop knows: the price list, by catalogue number
+				string[][] offered = new string[2][];
+				string[] chosen = { "Ceník", "Katalogové číslo" };
+				for (int row = 0; row < 2; row++)
 				{
-					Designer.Find<TextBox>(dialog, "tbValue").Text = "pricelist";
-					dialog.DialogResult = DialogResult.OK;
-					return true;
-				});
-				typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.Instance | BindingFlags.NonPublic)
-					.Invoke(Designer.Find<DataGridView>(control, "dgProps"), new object[] { new DataGridViewCellEventArgs(3, 0) });
+					designer.OnModal(dialog =>
+					{
+						ComboBox values = Designer.Find<ComboBox>(dialog, "cbValues");
+						offered[row] = values.Items.Cast<string>().ToArray();
+						values.SelectedItem = chosen[row];
+						dialog.DialogResult = DialogResult.OK;
+						return true;
+					});
+					typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.Instance | BindingFlags.NonPublic)
+						.Invoke(Designer.Find<DataGridView>(control, "dgProps"), new object[] { new DataGridViewCellEventArgs(3, row) });
+				}
 
 				Assert.Empty(designer.Dialogs);
+				Assert.Equal(new[] { "Katalog", "Ceník" }, offered[0]);
+				Assert.Equal(new[] { "Název", "Název výrobku", "Katalogové číslo", "Datum přidání" }, offered[1]);
 				Assert.Equal("pricelist", TagValue(designer, "Basic1", "InitialTemplate"));
+				Assert.Equal("ProductCatalogueNumber", TagValue(designer, "Basic1", "ImplicitOrdering"));
 			}
 		}
 
