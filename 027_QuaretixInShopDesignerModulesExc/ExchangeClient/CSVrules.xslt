@@ -2,7 +2,7 @@
 <!-- The CSV rules (included by ToCSV_General.xslt; ConvertToCSVAction puts the user's separators in place of
      SEP_VALUE, QUOTE_VALUE and LE_VALUE): a value between the text qualifiers, a qualifier inside it doubled. -->
 <xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform">
-  <xsl:variable name="separator">SEP_VALUE</xsl:variable>
+  <xsl:variable name="separator"><xsl:text>SEP_VALUE</xsl:text></xsl:variable>
   <xsl:variable name="quote">QUOTE_VALUE</xsl:variable>
   <xsl:variable name="labels">LE_VALUE</xsl:variable>
   <xsl:template name="value">

@@ -2,8 +2,9 @@
 // of the client proxy ExchangeLogin (018). What it does with the data:
 //  - upload: the client puts zip parts by FTP into Inshop_Data\in\<exchange>\zip; UnPackingData
 //    unpacks them into Inshop_Data\in\<exchange>; each import (ImportDataAsynchronously) reads one
-//    table file there and stores it as the shop's data of that table (Inshop_Data\store\<table>.xml,
-//    the whole table: changes are not merged into earlier data); each object of it (UniqueID) gets
+//    table file there and merges it into the shop's data of that table (Inshop_Data\store\<table>.xml):
+//    an object of it (UniqueID) is added, or the stored one takes the properties it carries, keeping its
+//    others (the newsletter's upload carries fewer than Konfigurace); the others are kept; each object gets
 //    the shop's version and key, which the import status returns (table CHANGEOBJECTS) for the
 //    client to store (object type numbers from settings.json ObjectTypes, the shop's isobjecttype.xml);
 //  - download: ExportData writes the stored table to Inshop_Data\out\<exchange>\<table>.xml
@@ -252,10 +253,10 @@ namespace ShopWebServices
 				try
 				{
 					string file = folder.Resolve(folder.DataIn(exchange.Id), dataFile);
-					XmlDocument data = new XmlDocument();
+					XmlDocument data = new XmlDocument { PreserveWhitespace = true };
 					data.Load(file);
 					count = data.DocumentElement.ChildNodes.OfType<XmlElement>().Count();
-					File.Copy(file, folder.Store(table), true);
+					Merge(data, folder.Store(table));
 					int type;
 					if (objectType != null && objectTypes.TryGetValue(objectType, out type))
 						foreach (XmlElement item in data.DocumentElement.ChildNodes.OfType<XmlElement>().Where(e => e.GetAttribute("UniqueID").Length > 0))
@@ -291,6 +292,40 @@ namespace ShopWebServices
 				}
 			});
 			return id;
+		}
+
+		/// <summary>
+		/// The uploaded table into the stored one: an object of the same element and UniqueID gets the attributes and
+		/// properties the upload carries (the others stay), an object not stored yet is added, the stored others stay.
+		/// </summary>
+		static void Merge(XmlDocument data, string store)
+		{
+			XmlDocument stored = new XmlDocument { PreserveWhitespace = true };
+			if (File.Exists(store))
+				stored.Load(store);
+			else
+				stored.AppendChild(stored.CreateElement(data.DocumentElement.Name));
+			foreach (XmlAttribute attribute in data.DocumentElement.Attributes)
+				stored.DocumentElement.SetAttribute(attribute.Name, attribute.Value);
+			Dictionary<string, XmlElement> objects = stored.DocumentElement.ChildNodes.OfType<XmlElement>().Where(e => e.GetAttribute("UniqueID").Length > 0)
+				.GroupBy(e => e.Name + "/" + e.GetAttribute("UniqueID")).ToDictionary(g => g.Key, g => g.First(), StringComparer.OrdinalIgnoreCase);
+			foreach (XmlElement item in data.DocumentElement.ChildNodes.OfType<XmlElement>())
+			{
+				XmlElement kept;
+				if (item.GetAttribute("UniqueID").Length == 0 || !objects.TryGetValue(item.Name + "/" + item.GetAttribute("UniqueID"), out kept))
+				{
+					stored.DocumentElement.AppendChild(stored.ImportNode(item, true));
+					continue;
+				}
+				foreach (XmlAttribute attribute in item.Attributes)
+					kept.SetAttribute(attribute.Name, attribute.Value);
+				foreach (XmlElement property in item.ChildNodes.OfType<XmlElement>())
+					if (kept[property.Name] != null)
+						kept.ReplaceChild(stored.ImportNode(property, true), kept[property.Name]);
+					else
+						kept.AppendChild(stored.ImportNode(property, true));
+			}
+			stored.Save(store);
 		}
 
 		Action<XmlWriter> GetAsyncActionState(string id, int maxWaitTime)

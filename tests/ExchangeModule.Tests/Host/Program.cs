@@ -16,7 +16,8 @@ namespace InShop.Tests.ExchangeModule
 	/// ExchangeModuleTestHost &lt;database&gt; &lt;out folder&gt; &lt;work folder&gt; import &lt;csv file&gt; [&lt;object&gt;] | export &lt;folder&gt; |
 	/// &lt;agenda&gt; &lt;1 upload / 2 download;www;ftp&gt;: the Designer with the Exchange module, then its import wizard for a
 	/// CSV file (or a file of the given type) of VAT rates or of the given object (the built-in column definition; with an object, ">>" of its first
-	/// column is pressed too), its export wizard of the VAT rates (or of the given object, as XML or the given file type) into a folder, the user's
+	/// column is pressed too), its export wizard of the VAT rates (or of the given object, as XML or the given file type, with the TXT
+	/// format's separator of the given index) into a folder, the user's
 	/// part played by pressing Next, or an agenda's exchange with the shop (its strip's "send/fetch all": the module's
 	/// RunExchangeFromAgend, the exchange dialog confirmed; agenda SYNC: the exchange status page's button). Prints page=,
 	/// dialog= and result= lines.
@@ -62,6 +63,8 @@ namespace InShop.Tests.ExchangeModule
 				((Control)wizard.wizList[0]).Controls.Find("txFileName", true).Single().Text = args[4];
 				if (args.Length > 6 && args[3] == "export")
 					((ComboBox)((Control)wizard.wizList[0]).Controls.Find("cbExportType", true).Single()).SelectedIndex = (int)Enum.Parse(typeof(EnumExchangeFile), args[6]);
+				if (args.Length > 7 && args[3] == "export")
+					((ComboBox)((Control)wizard.wizList[0]).Controls.Find("cbColumnSeparator", true).Single()).SelectedIndex = int.Parse(args[7]);
 				Control last = (Control)wizard.wizList[wizard.wizList.Count - 1];
 				while (wizard.Cursor < wizard.wizList.Count - 1 && wizard.Visible)
 				{
