@@ -293,6 +293,8 @@ namespace Quaretix.InShop.Modules.Scheduler
 			LastRun.ResultContext = resultContext;
 			LastRun.TaskResult = runResult;
 			LastRun.LastErrorDesc = lastErrorMsg;
+			if(runResult != TaskRunResultEnum.SUCCESS)
+				LastRun.LastErrorCounter++;
 			LastRun.Save();
 			
 			if(runResult != TaskRunResultEnum.SUCCESS)

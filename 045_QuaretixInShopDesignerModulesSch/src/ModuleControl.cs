@@ -240,6 +240,8 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
                 if (fullDetail == null)
                 {
                     fullDetail = new ScheduledTaskDetail();
+                    if (codebook.DetailClientArea.ClientSize.Height < fullDetail.Height)
+                        codebook.DetailWindowClientArea.Height += fullDetail.Height - codebook.DetailClientArea.ClientSize.Height;
                     fullDetail.Left = 0;
                     fullDetail.Top = 0;
                     fullDetail.Size = codebook.DetailClientArea.ClientSize;

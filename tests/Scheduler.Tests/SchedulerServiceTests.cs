@@ -81,7 +81,7 @@ namespace InShop.Tests.Scheduler
 
 			Assert.Equal(TaskRunResultEnum.FAILED, done.LastRun.TaskResult);
 			Assert.Equal("ERROR in phase \"Refreshing\": Sample failure", done.LastRun.LastErrorDesc);
-			Assert.Equal(TaskStateEnum.WAITING, done.TaskState);
+			Assert.Equal(TaskStateEnum.WAITINGWITHERROR, done.TaskState);
 			string mail = null;
 			for (DateTime until = DateTime.Now.AddSeconds(30); mail == null && DateTime.Now < until; Thread.Sleep(300))
 				mail = Directory.Exists(run.MailFolder) ? Directory.GetFiles(run.MailFolder, "*.eml").Select(f => File.ReadAllText(f)).FirstOrDefault(m => m.Contains("Chybná úloha")) : null;

@@ -53,6 +53,22 @@ namespace InShop.Tests.SchedulerModule
 			}
 		}
 
+		/// <summary>The chosen task's detail below the list as the agenda opens: its buttons and progress within the detail panel.</summary>
+		[Fact]
+		public void TheTaskDetailsButtonsLieWithinTheDetailPanelAsTheAgendaOpens()
+		{
+			using (Designer designer = new Designer())
+			{
+				Panel area = Codebook(designer.Open(designer.SchedulerItem())).DetailClientArea;
+				foreach (string name in new[] { "btnSetEnabled", "btnCancelTask", "progressBar" })
+				{
+					Control control = Find<Control>(area, name), detail = control.Parent;
+					Assert.True(area.ClientRectangle.Contains(detail.Bounds) && detail.ClientRectangle.Contains(control.Bounds),
+						name + " " + control.Bounds + " in " + detail.Bounds + " in " + area.ClientRectangle);
+				}
+			}
+		}
+
 		[Fact]
 		public void ATaskAddedInTheEditFormIsSavedWithItsTiming()
 		{

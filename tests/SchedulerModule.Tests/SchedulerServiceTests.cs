@@ -443,10 +443,11 @@ namespace InShop.Tests.SchedulerModule
 
 		/// <summary>
 		/// A Money S5 exchange (MoneyS5Exchange) run by the service: the connector's settings (the module's, for the
-		/// Money S5 database stand-in stubs/MoneyS5Db) pass its check, but a task with no agenda chosen is refused.
+		/// Money S5 database stand-in stubs/MoneyS5Db) pass its check, but a task with no agenda chosen is refused, and the
+		/// agenda shows the task, planned once, finished without success.
 		/// </summary>
 		[Fact]
-		public void AMoneyS5ExchangeTaskWithoutAnAgendaIsRefusedAsMisconfigured()
+		public void AMoneyS5ExchangeTaskWithoutAnAgendaIsRefusedAsMisconfiguredAndShownFailed()
 		{
 			string moneyS5 = ShopDatabase.DatabaseName + "_S5";
 			using (SqlConnection connection = new SqlConnection(ShopDatabase.ConnectionString("master")))
@@ -484,6 +485,8 @@ namespace InShop.Tests.SchedulerModule
 				ScheduledTask done = runService(root, core, task);
 				Assert.Equal(TaskRunResultEnum.MISCONFIGURED, done.LastRun.TaskResult);
 				Assert.Equal("Není zvolena žádná agenda", done.LastRun.LastErrorDesc);
+				using (Designer designer = new Designer())
+					Assert.Equal("Dokončen neúspěšně", row(SchedulerModuleTests.Codebook(designer.Open(designer.SchedulerItem())), "Import z Money S5").Cells["state"].Value);
 			}
 			finally
 			{
