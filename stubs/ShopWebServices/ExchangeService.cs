@@ -256,7 +256,10 @@ namespace ShopWebServices
 					XmlDocument data = new XmlDocument { PreserveWhitespace = true };
 					data.Load(file);
 					count = data.DocumentElement.ChildNodes.OfType<XmlElement>().Count();
-					Merge(data, folder.Store(table));
+					if (File.Exists(folder.Store(table)))
+						Merge(data, folder.Store(table));
+					else
+						File.Copy(file, folder.Store(table));
 					int type;
 					if (objectType != null && objectTypes.TryGetValue(objectType, out type))
 						foreach (XmlElement item in data.DocumentElement.ChildNodes.OfType<XmlElement>().Where(e => e.GetAttribute("UniqueID").Length > 0))
@@ -297,14 +300,12 @@ namespace ShopWebServices
 		/// <summary>
 		/// The uploaded table into the stored one: an object of the same element and UniqueID gets the attributes and
 		/// properties the upload carries (the others stay), an object not stored yet is added, the stored others stay.
+		/// A table not stored yet is stored as uploaded.
 		/// </summary>
 		static void Merge(XmlDocument data, string store)
 		{
 			XmlDocument stored = new XmlDocument { PreserveWhitespace = true };
-			if (File.Exists(store))
-				stored.Load(store);
-			else
-				stored.AppendChild(stored.CreateElement(data.DocumentElement.Name));
+			stored.Load(store);
 			foreach (XmlAttribute attribute in data.DocumentElement.Attributes)
 				stored.DocumentElement.SetAttribute(attribute.Name, attribute.Value);
 			Dictionary<string, XmlElement> objects = stored.DocumentElement.ChildNodes.OfType<XmlElement>().Where(e => e.GetAttribute("UniqueID").Length > 0)

@@ -224,8 +224,14 @@ namespace DataTransfer.Tests
 			done.Add("ExchangeStatus", 100);
 			download.SendWWWRequest(DataTransporter.EnumWWWAction.FINISHEXPORTFROMSERVER, done);
 
+			// the shop keeps what earlier uploads stored beside the records sent
 			foreach (string table in new[] { "PRODUCTS", "CATEGORIES" })
-				Assert.Equal(File.ReadAllText(Path.Combine(up.OutputDir, table + ".xml")), File.ReadAllText(Path.Combine(down.LocalInDir, table + ".xml")));
+			{
+				XmlDocument sent = new XmlDocument(), received = new XmlDocument();
+				sent.Load(Path.Combine(up.OutputDir, table + ".xml"));
+				received.Load(Path.Combine(down.LocalInDir, table + ".xml"));
+				Assert.Contains(sent.DocumentElement.InnerXml, received.DocumentElement.InnerXml);
+			}
 
 			object lastExport;
 			download.SendWWWRequest(DataTransporter.EnumWWWAction.GETLASTSUCCESSEXPORT, null, out lastExport);
