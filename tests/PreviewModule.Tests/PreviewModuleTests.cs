@@ -158,7 +158,7 @@ namespace InShop.Tests.PreviewModule
 					dialogs.Clear();
 				Assert.False((bool)register.Invoke(preview, new object[] { Cassini, Arguments(site) }));
 				lock (dialogs)
-					Assert.Equal(new[] { "Náhled obchodu byl nainstalován." }, dialogs);
+					Assert.Equal(new[] { "Náhled obchodu se nepodařilo nainstalovat." }, dialogs);
 
 				// the preview's Scripts folder with its default document and the server's bin
 				Directory.CreateDirectory(Path.Combine(site, "bin"));
