@@ -7046,17 +7046,7 @@ CREATE PROCEDURE [dbo].[sp_update_ENQ_Enquiry]
 	@bitCaptcha bit,
 	@bitVisibility bit,
 	@datVisibilityFrom datetime,
-	@datVisibilityTo datetime,
-	@intCount1 int,
-	@intCount2 int,
-	@intCount3 int,
-	@intCount4 int,
-	@intCount5 int,
-	@intCount6 int,
-	@intCount7 int,
-	@intCount8 int,
-	@intCount9 int,
-	@intCount10 int
+	@datVisibilityTo datetime
 AS
 SET NOCOUNT ON
 	UPDATE [dbo].[ENQ_Enquiry] SET
@@ -7065,17 +7055,7 @@ SET NOCOUNT ON
 		[bitCaptcha] = ISNULL(@bitCaptcha, 0),
 		[bitVisibility] = ISNULL(@bitVisibility, 0),
 		[datVisibilityFrom] = @datVisibilityFrom,
-		[datVisibilityTo] = @datVisibilityTo,
-		[intCount1] = @intCount1,
-		[intCount2] = @intCount2,
-		[intCount3] = @intCount3,
-		[intCount4] = @intCount4,
-		[intCount5] = @intCount5,
-		[intCount6] = @intCount6,
-		[intCount7] = @intCount7,
-		[intCount8] = @intCount8,
-		[intCount9] = @intCount9,
-		[intCount10] = @intCount10
+		[datVisibilityTo] = @datVisibilityTo
 	WHERE [intIDEnquiry] = @intIDEnquiry
 GO
 
@@ -12180,14 +12160,14 @@ SET NOCOUNT ON
 	SET @intIDLanguageDependant = SCOPE_IDENTITY()
 	INSERT INTO [dbo].[LanguageAttrs] ([strName], [intIDLanguage], [intIDLanguageDependant], [bitDisabled]) VALUES (@strPayment, @intIDLangCS, @intIDLanguageDependant, 0)
 	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
-	VALUES (15, @intIDNest, GETDATE(), GETDATE(), 0, 0, LOWER(REPLACE(CAST(NEWID() AS nvarchar(36)), N'-', N'')), 1)
+	VALUES (15, @intIDNest, GETDATE(), GETDATE(), 0, 0, N'0d0e0000000040008000000000000006', 1)
 	INSERT INTO [dbo].[PaymentMethod] ([intIDISObject], [bitUsageEnabled], [intIDLanguageDependant]) VALUES (SCOPE_IDENTITY(), 1, @intIDLanguageDependant)
 	SET @intIDPaymentMethod = SCOPE_IDENTITY()
 	INSERT INTO [dbo].[LanguageDependant] DEFAULT VALUES
 	SET @intIDLanguageDependant = SCOPE_IDENTITY()
 	INSERT INTO [dbo].[LanguageAttrs] ([strName], [intIDLanguage], [intIDLanguageDependant], [bitDisabled]) VALUES (@strDelivery, @intIDLangCS, @intIDLanguageDependant, 0)
 	INSERT INTO [dbo].[ISObject] ([intIDISObjectType], [intIDNest], [datCreatedOn], [datChangedOn], [bitIsDeleted], [bitBuiltIn], [strExternalID], [intVersionID])
-	VALUES (15, @intIDNest, GETDATE(), GETDATE(), 0, 0, LOWER(REPLACE(CAST(NEWID() AS nvarchar(36)), N'-', N'')), 1)
+	VALUES (15, @intIDNest, GETDATE(), GETDATE(), 0, 0, N'0d0e0000000040008000000000000007', 1)
 	INSERT INTO [dbo].[DeliveryMethod] ([intIDISObject], [bitUsageEnabled], [intIDLanguageDependant]) VALUES (SCOPE_IDENTITY(), 1, @intIDLanguageDependant)
 	SET @intIDDeliveryMethod = SCOPE_IDENTITY()
 

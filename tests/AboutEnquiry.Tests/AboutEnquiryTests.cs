@@ -200,6 +200,27 @@ namespace InShop.Tests.AboutEnquiry
 		}
 
 		[Fact]
+		public void APollEditedAfterTheShopsVotesKeepsThem()
+		{
+			int poll = Convert.ToInt32(ShopDatabase.Scalar("SELECT MIN(intIDEnquiry) FROM ENQ_Enquiry"));
+			using (Designer designer = new Designer(database))
+			{
+				BaseCodebook polls = Polls(designer);
+				// the votes the web shop counts while the list is open, as its polls module writes them
+				ShopDatabase.Scalar("UPDATE ENQ_Enquiry SET intCount1 = @first, intCount2 = @second WHERE intIDEnquiry = @poll",
+					new SqlParameter("@first", 2), new SqlParameter("@second", 1), new SqlParameter("@poll", poll));
+				MasterEditForm form = polls.ProcessEditOneItem(0);
+				Designer.Pump();
+				Designer.Find<CurrencyEdit>(form.ClientUserControl, "cePeriod").Text = "7";
+				((IMasterEditForm)form).Save();
+				form.ForceClose();
+			}
+
+			Assert.Equal("7|2|1", ShopDatabase.Scalar("SELECT CAST(intPeriod AS nvarchar) + N'|' + CAST(intCount1 AS nvarchar) + N'|' + CAST(intCount2 AS nvarchar) "
+				+ "FROM ENQ_Enquiry WHERE intIDEnquiry = @poll", new SqlParameter("@poll", poll)));
+		}
+
+		[Fact]
 		public void APollAddedInTheDesignerIsSavedWithItsTextsAndNoVotes()
 		{
 			int poll = 0;
@@ -216,8 +237,12 @@ namespace InShop.Tests.AboutEnquiry
 					DataGridView answers = Designer.Find<DataGridView>(form.ClientUserControl, "dgwAnswers");
 					answers[1, 0].Value = "Poštou";
 					answers[1, 1].Value = "Kurýrem";
-					((IMasterEditForm)form).Save();
-					form.ForceClose();
+					// "Použít", then a changed vote interval and "OK"
+					Designer.Find<Button>(form, "btnApply").PerformClick();
+					Designer.Pump();
+					Designer.Find<CurrencyEdit>(form.ClientUserControl, "cePeriod").Text = "7";
+					Designer.Find<Button>(form, "btnOK").PerformClick();
+					Designer.Pump();
 				}
 
 				poll = Convert.ToInt32(ShopDatabase.Scalar("SELECT MAX(intIDEnquiry) FROM ENQ_Enquiry"));

@@ -130,6 +130,19 @@ namespace InShop.Tests.ExchangeModule
 			Assert.Contains(lines, l => l.StartsWith(product));
 		}
 
+		/// <summary>"Objednávky" → Export → "TXT soubor" with the separator "tabulátor": the columns are separated by tabs.</summary>
+		[Fact]
+		public void OrdersTxtExportWithTabs_SeparatesTheColumnsByTabs()
+		{
+			string folder = Path.Combine(ExchangeDesignerFixture.Work, "exported-txt");
+			Directory.CreateDirectory(folder);
+			fixture.Run("export", folder, "ORDER TXT 2");
+
+			string[] lines = File.ReadAllLines(Path.Combine(folder, "ORDERS.txt"), System.Text.Encoding.Default);
+			Assert.StartsWith("UniqueID\tDOCUMENTNUMBER\tCOMMENT\t", lines[0]);
+			Assert.All(lines.Skip(1), line => Assert.Equal(lines[0].Count(c => c == '\t'), line.Count(c => c == '\t')));
+		}
+
 		/// <summary>"Zákazníci" → Export → XML, a changed note in the file, and the file's XML import.</summary>
 		[Fact]
 		public void CustomersXmlExport_ImportsBackWithItsChanges()
@@ -277,7 +290,8 @@ namespace InShop.Tests.ExchangeModule
 		/// "Objednávky") from this data store after editing a product, a category and an order, then in a second data store
 		/// installed the same way against the same shop server "Stažení dat ze serveru" → Vše the same way: the download
 		/// succeeds and brings no layout, the second store has the products with their names and prices in their
-		/// categories, the customers with their addresses and the orders with their buyer and items, the start data's once.
+		/// categories, the customers with their addresses and the orders with their buyer, items and payment and delivery
+		/// methods, the start data's once.
 		/// </summary>
 		[Fact]
 		public void WholeRecordsUploadedFromOneDataStore_AreDownloadedIntoAnother()
@@ -305,10 +319,16 @@ namespace InShop.Tests.ExchangeModule
 			output = fixture.Run("SYNC", "1;" + fixture.ShopAddresses, "", second);
 			Assert.True(output.Contains(designer.Infrastructure.LanguageManager.GetString(StringId.ExchangeSuccessful)), output);
 			Assert.Equal(templates, ExchangeDesignerFixture.ScalarIn(second, "SELECT COUNT(*) FROM [LAY_Template]"));
-			Assert.Equal(2, ExchangeDesignerFixture.ScalarIn(second, "SELECT COUNT(*) FROM [Account] WHERE [strUsername] IN (N'novak', N'firma')"));
+			Assert.Equal(2, ExchangeDesignerFixture.ScalarIn(second, "SELECT COUNT(*) FROM [Account] WHERE [strUsername] IN (@customer, @company)",
+				new SqlParameter("@customer", "novak"), new SqlParameter("@company", "firma")));
 			Assert.Equal("1 1 1", ExchangeDesignerFixture.ScalarIn(second, "SELECT CAST((SELECT COUNT(*) FROM [OrderedProduct] WHERE [intIDOrder] = O.[intIDOrder]) AS nvarchar) + N' ' "
-				+ "+ CAST((SELECT COUNT(*) FROM [OrderPaymentMethod] WHERE [intIDOrder] = O.[intIDOrder]) AS nvarchar) + N' ' + CAST((SELECT COUNT(*) FROM [OrderDeliveryMethod] WHERE [intIDOrder] = O.[intIDOrder]) AS nvarchar) "
-				+ "FROM [Order] O WHERE O.[strDocumentNumber] = N'00001'"));
+				+ "+ CAST((SELECT COUNT(*) FROM [OrderPaymentMethod] M INNER JOIN [PaymentMethod] PM ON PM.[intIDPaymentMethod] = M.[intIDPaymentMethod] WHERE M.[intIDOrder] = O.[intIDOrder]) AS nvarchar) + N' ' "
+				+ "+ CAST((SELECT COUNT(*) FROM [OrderDeliveryMethod] M INNER JOIN [DeliveryMethod] DM ON DM.[intIDDeliveryMethod] = M.[intIDDeliveryMethod] WHERE M.[intIDOrder] = O.[intIDOrder]) AS nvarchar) "
+				+ "FROM [Order] O WHERE O.[strDocumentNumber] = @number", new SqlParameter("@number", "00001")));
+			// its payment's and delivery's states as the start data give them
+			Assert.Equal("1 0", ExchangeDesignerFixture.ScalarIn(second, "SELECT CAST(M.[intPaymentState] AS nvarchar) + N' ' + CAST(D.[intDeliveryState] AS nvarchar) FROM [Order] O "
+				+ "INNER JOIN [OrderPaymentMethod] M ON M.[intIDOrder] = O.[intIDOrder] INNER JOIN [OrderDeliveryMethod] D ON D.[intIDOrder] = O.[intIDOrder] WHERE O.[strDocumentNumber] = @number",
+				new SqlParameter("@number", "00001")));
 
 			Assert.Equal("Nůžky na živý plot", ExchangeDesignerFixture.ScalarIn(second, "SELECT LA.[strName] FROM [ProductBaseLangAttrs] LA INNER JOIN [Product] P ON P.[intIDProductBase] = LA.[intIDProductBase] "
 				+ "INNER JOIN [ISObject] I ON I.[intIDISObject] = P.[intIDISObject] INNER JOIN [Language] L ON L.[intIDLanguage] = LA.[intIDLanguage] INNER JOIN [ISObject] LI ON LI.[intIDISObject] = L.[intIDISObject] "
