@@ -36,8 +36,8 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
 			txtDescription.Size = new Size(400, 120);
 			txtDescription.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
 			txtDescription.TextChanged += new EventHandler(OnFieldChanged);
-			Controls.Add(txtDescription);
 			Size = new Size(424, 340);
+			Controls.Add(txtDescription);
 		}
 
 		/// <summary>

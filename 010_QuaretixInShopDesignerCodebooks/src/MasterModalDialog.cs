@@ -68,7 +68,7 @@ namespace Quaretix.InShop.Designer.Codebooks
             this.pnlButtons.Controls.Add(this.btnOK);
             this.pnlButtons.Controls.Add(this.btnCancel);
             this.pnlButtons.Dock = DockStyle.Bottom;
-            this.pnlButtons.Height = 36;
+            this.pnlButtons.Size = new Size(716, 36);
             this.pnlButtons.Name = "pnlButtons";
             // 
             // btnOK

@@ -26,8 +26,8 @@ namespace Quaretix.InShop.Designer.Codebooks
             pnlPriceLists.Location = new Point(FIELD_LEFT, 18 + ROW_HEIGHT);
             pnlPriceLists.Name = "pnlPriceLists";
             pnlPriceLists.Size = new Size(560, 300);
-            this.Controls.Add(pnlPriceLists);
             this.Size = new Size(584, 380);
+            this.Controls.Add(pnlPriceLists);
         }
 
         public Supplier ActualSupplier

@@ -28,7 +28,7 @@ namespace Quaretix.InShop.Designer.Modules
 			FormBorderStyle = FormBorderStyle.FixedDialog;
 			StartPosition = FormStartPosition.CenterParent;
 			MinimizeBox = MaximizeBox = ShowInTaskbar = false;
-			ClientSize = new Size(420, 260);
+			ClientSize = new Size(420, 320);
 
 			layout = new TableLayoutPanel();
 			layout.Dock = DockStyle.Fill;

@@ -109,7 +109,7 @@ namespace Quaretix.InShop.Designer.Modules
 			Text = "Náhledy obrázků";
 			FormBorderStyle = FormBorderStyle.FixedDialog;
 			StartPosition = FormStartPosition.CenterParent;
-			ClientSize = new Size(320, 110);
+			ClientSize = new Size(360, 110);
 			nudWidth.Maximum = nudHeight.Maximum = 2000;
 			nudWidth.Minimum = nudHeight.Minimum = 1;
 			nudWidth.Value = nudHeight.Value = 150;

@@ -15,7 +15,7 @@ namespace Quaretix.InShop.Designer.Modules.WizardModule {
             lblInfo = new Label();
             lblInfo.Name = "lblInfo";
             lblInfo.Location = new Point(14, 20);
-            lblInfo.Size = new Size(560, 120);
+            lblInfo.Size = new Size(525, 120);
             Controls.Add(lblInfo);
             Name = "QuestionForServer";
             Load += new EventHandler(QuestionForServer_Load);

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data.SqlClient;
+using System.Drawing;
 using System.Linq;
 using System.Net.Http;
 using System.Text.RegularExpressions;
@@ -154,6 +155,7 @@ namespace InShop.Tests.Catalogue
 					CatalogueDesigner.Find<LabeledCurrencyEdit>(form.ClientUserControl, "leDiscount").Value = discount.Value;
 				((IMasterEditForm)form).Save();
 				int members = -1;
+				string outside = null;
 				CatalogueDesigner.WhenShown(dialog =>
 				{
 					BaseCodebook codebook = ((MasterModalDialog)dialog).Codebook;
@@ -162,6 +164,13 @@ namespace InShop.Tests.Catalogue
 						BaseCodebook customers = ((MasterModalDialog)picker).Codebook;
 						customers.DataGrid.ClearSelection();
 						customers.DataGrid.Rows[Enumerable.Range(0, customers.DataCollection.Count).Single(i => ((Account)customers.DataCollection[i]).Username == username)].Selected = true;
+						// OK and Storno show within the dialog, where the user clicks them
+						foreach (Button button in new[] { picker.AcceptButton, picker.CancelButton })
+						{
+							Rectangle bounds = picker.RectangleToClient(button.RectangleToScreen(button.ClientRectangle));
+							if (!button.Visible || !picker.ClientRectangle.Contains(bounds))
+								outside = button.Text + " " + bounds + " outside " + picker.ClientRectangle;
+						}
 						((Button)picker.AcceptButton).PerformClick();
 					});
 					codebook.ToolStrip.Items["btnAdd"].PerformClick();
@@ -170,6 +179,7 @@ namespace InShop.Tests.Catalogue
 				Button show = CatalogueDesigner.Find<Button>(form.ClientUserControl, "btnShowAccounts");
 				Assert.Equal("Zobrazit účty v této skupině", show.Text);
 				show.PerformClick();
+				Assert.Null(outside);
 				Assert.Equal(1, members);
 				form.ForceClose();
 			}
