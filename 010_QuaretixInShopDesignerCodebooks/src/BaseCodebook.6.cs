@@ -105,11 +105,6 @@ namespace Quaretix.InShop.Designer.Codebooks
                 infoPanel.Width = panel1.Width / 2;
         }
 
-        private void gpDetail_Resize(object sender, EventArgs e)
-        {
-            adjustOversizedDetailPanel();
-        }
-
         private void BaseCodebook_Resize(object sender, EventArgs e)
         {
             adjustOversizedDetailPanel();

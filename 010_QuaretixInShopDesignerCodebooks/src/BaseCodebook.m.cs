@@ -593,7 +593,6 @@ namespace Quaretix.InShop.Designer.Codebooks
             this.gpDetail.ThemesEnabled = true;
             this.gpDetail.VerticalStringAlignment = System.Drawing.StringAlignment.Center;
             this.gpDetail.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.gpDetail_MouseDoubleClick);
-            this.gpDetail.Resize += new System.EventHandler(this.gpDetail_Resize);
             // 
             // btnDetailOff
             // 

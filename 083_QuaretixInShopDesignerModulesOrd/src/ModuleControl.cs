@@ -60,6 +60,8 @@ namespace Quaretix.InShop.Designer.Modules.Orders
         /// </summary>
         public ModuleControl()
         {
+            InitializeComponent();
+
             // The codebook is created before InstantiateCodebook receives it; this is the only
             // place the field is set, so OrdersCodebook returns this instance afterwards.
             ordersCodebook = new OrdersCodebook();

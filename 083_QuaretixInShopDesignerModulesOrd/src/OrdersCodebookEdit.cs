@@ -1623,6 +1623,7 @@ namespace Quaretix.InShop.Designer.Modules.Orders
             {
                 this.dtpPaymentIssued.Visible = false;
                 this.dtpPaymentAccepted.Visible = false;
+                this.leVarSymbol.Text = string.Empty;
             }
             else
             {
