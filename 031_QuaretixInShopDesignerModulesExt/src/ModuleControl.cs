@@ -105,7 +105,7 @@ namespace Quaretix.InShop.Designer.Modules.ExternalToolsSupport
                         {
                             if (((ISettingsInterface)this.activeSettingsTab).SaveSettings() != true)
                             {
-                                StandardHTMLDialog.Show(InstanceInfo.Infrastructure.LanguageManager.GetString(1169), InstanceInfo.Infrastructure.LanguageManager.GetString(68), MessageBoxButtons.OK);
+                                StandardHTMLDialog.Show(InstanceInfo.Infrastructure.LanguageManager.GetString(1169), InstanceInfo.Infrastructure.LanguageManager.GetString(1168), MessageBoxButtons.OK);
                             }
                         }
                     }
