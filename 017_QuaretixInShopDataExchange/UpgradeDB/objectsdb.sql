@@ -8913,6 +8913,25 @@ SET NOCOUNT ON
 	WHERE T.[intIDPrice] = @intIDPrice
 GO
 
+CREATE PROCEDURE [dbo].[sp_read_Price_ByForeignKeys]
+	@intIDProduct int,
+	@intIDCurrency int,
+	@intIDPriceList int,
+	@numMinAmount float = 0
+AS
+SET NOCOUNT ON
+	SELECT
+		T.[intIDPrice],
+		T.[numValue],
+		T.[numValueWithVat],
+		T.[intIDCurrency],
+		T.[intIDProduct],
+		T.[intIDPriceList],
+		T.[numMinAmount]
+	FROM [dbo].[Price] T
+	WHERE T.[intIDProduct] = @intIDProduct AND T.[intIDCurrency] = @intIDCurrency AND T.[intIDPriceList] = @intIDPriceList AND T.[numMinAmount] = @numMinAmount
+GO
+
 CREATE PROCEDURE [dbo].[sp_create_Price]
 	@numValue float,
 	@numValueWithVat float,

@@ -157,6 +157,44 @@ namespace InShop.Tests.Products
 			}
 		}
 
+		/// <summary>
+		/// Grid menu "Množstevní ceny → Nastavit množstevní cenu…" on Levandule (99 Kč), "Částka bez DPH" 9 from 5 pieces:
+		/// the amount price is stored, and the product's amount prices (the editor's grid) list it.
+		/// </summary>
+		[Fact]
+		public void MassAmountPriceIsStoredAndListedWithTheProduct()
+		{
+			using (Designer designer = new Designer())
+			{
+				// frmMain.SetActiveLanguage: the default profile, whose default price list a product without its own takes
+				BusinessCore core = designer.Infrastructure.BusinessCore;
+				core.ActiveProfile = new Quaretix.InShop.LayoutModule.LayoutModule(designer.Infrastructure.DbEngine, core.LogModule, core.Cache, core).GetDefaultProfile();
+				BaseCodebook codebook = OpenCategory(designer, "Rostliny");
+				int row = Enumerable.Range(0, codebook.DataCollection.Count).Single(i => ((Product)codebook.DataCollection[i]).CatalogueNumber == "LEV-01");
+				codebook.DataGrid.CurrentCell = codebook.DataGrid.Rows[row].Cells[0];
+				ToolStripMenuItem amountPrices = codebook.ContextMenuStrip.Items.OfType<ToolStripMenuItem>().Single(m => m.Text == "Množstevní ceny");
+				Designer.OnDialog<MassAmountPrice>(d =>
+				{
+					TableLayoutPanel layout = Designer.All<TableLayoutPanel>(d).Single();
+					Func<string, Control> field = label => layout.Controls[layout.Controls.GetChildIndex(layout.Controls.OfType<Label>().Single(l => l.Text == label)) + 1];
+					field("Částka bez DPH").Text = "9";
+					field("Od množství").Text = "5";
+					d.DialogResult = DialogResult.OK;
+				});
+				Func<string> finished = Designer.OnDialog<DropShadowForm>(d => d.DialogResult = DialogResult.OK);
+				amountPrices.DropDownItems[0].PerformClick();
+				Designer.Pump();
+
+				Assert.Contains("aktualizováno", finished());
+				Product lavender = (Product)codebook.DataCollection[row];
+				Assert.Equal(90.0, Convert.ToDouble(ShopDatabase.Scalar("SELECT R.numValue FROM Price R WHERE R.intIDProduct = @product AND R.numMinAmount = 5",
+					new SqlParameter("@product", lavender.PrimaryKey))));
+				PriceCollection listed = core.GetProduct("LEV-01").AmountEndPrices;
+				Assert.Equal(new[] { 5.0 }, Enumerable.Range(0, listed.Count).Select(i => listed[i].MinAmount).ToArray());
+				Assert.Empty(designer.StrayDialogs);
+			}
+		}
+
 		[Fact]
 		public void TemplatesModuleListsTheShopsTemplates()
 		{
