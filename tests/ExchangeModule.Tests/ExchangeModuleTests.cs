@@ -325,8 +325,9 @@ namespace InShop.Tests.ExchangeModule
 				+ "+ CAST((SELECT COUNT(*) FROM [OrderPaymentMethod] M INNER JOIN [PaymentMethod] PM ON PM.[intIDPaymentMethod] = M.[intIDPaymentMethod] WHERE M.[intIDOrder] = O.[intIDOrder]) AS nvarchar) + N' ' "
 				+ "+ CAST((SELECT COUNT(*) FROM [OrderDeliveryMethod] M INNER JOIN [DeliveryMethod] DM ON DM.[intIDDeliveryMethod] = M.[intIDDeliveryMethod] WHERE M.[intIDOrder] = O.[intIDOrder]) AS nvarchar) "
 				+ "FROM [Order] O WHERE O.[strDocumentNumber] = @number", new SqlParameter("@number", "00001")));
-			// its payment's and delivery's states as the start data give them
-			Assert.Equal("1 0", ExchangeDesignerFixture.ScalarIn(second, "SELECT CAST(M.[intPaymentState] AS nvarchar) + N' ' + CAST(D.[intDeliveryState] AS nvarchar) FROM [Order] O "
+			// its payment's and delivery's states and its own and its payment's inner states as the start data give them
+			Assert.Equal("1 0 1 0", ExchangeDesignerFixture.ScalarIn(second, "SELECT CAST(M.[intPaymentState] AS nvarchar) + N' ' + CAST(D.[intDeliveryState] AS nvarchar) + N' ' "
+				+ "+ CAST(O.[intInnerOrderState] AS nvarchar) + N' ' + CAST(M.[intInnerPaymentState] AS nvarchar) FROM [Order] O "
 				+ "INNER JOIN [OrderPaymentMethod] M ON M.[intIDOrder] = O.[intIDOrder] INNER JOIN [OrderDeliveryMethod] D ON D.[intIDOrder] = O.[intIDOrder] WHERE O.[strDocumentNumber] = @number",
 				new SqlParameter("@number", "00001")));
 
