@@ -405,8 +405,8 @@ namespace Quaretix.InShop.MicroCore
 		//-------------------------------------------------------------------
 		private Object SetSqlValue(Object Value, ref DbType type)
 		{
-			// An int of 0 is passed through as a real value. Only Int32.MinValue stands for "no
-			// value" on ints.
+			// An int or a short of 0 is passed through as a real value. Only Int32.MinValue stands
+			// for "no value" on ints.
 			if ((Value is int) && ((int)Value == Int32.MinValue))
 			{
 				type = DbType.Int32;
@@ -415,13 +415,6 @@ namespace Quaretix.InShop.MicroCore
 			if ((Value is double) && ((double)Value == Int32.MinValue))
 			{
 				type = DbType.Double;
-				return DBNull.Value;
-			}
-			// Unlike int, a short of 0 means "no value", so a real 0 cannot be stored through this
-			// path.
-			if ((Value is short) && ((short)Value == 0))
-			{
-				type = DbType.Int16;
 				return DBNull.Value;
 			}
 			if ((Value is string) && ((string)Value == String.Empty))

@@ -679,7 +679,7 @@ namespace Quaretix.InShop.Designer.Modules
                     // This is shown after the finally block, so the counts use the selection as it
                     // stands after RefreshGrid.
                     StandardHTMLDialog.Show(Infrastructure.LanguageManager.GetString(this, "captionMassSetAmountPrice"),
-                    string.Format(Infrastructure.LanguageManager.GetString(this, "MassSetAmountPriceFinished"), area, DataGrid.SelectedRows.Count - area),
+                    string.Format(Infrastructure.LanguageManager.GetString(this, "MassSetAmountPriceFinished"), DataGrid.SelectedRows.Count - area, area),
                     System.Windows.Forms.MessageBoxButtons.OK,
                     System.Windows.Forms.MessageBoxIcon.Information);
                 }
@@ -769,7 +769,7 @@ namespace Quaretix.InShop.Designer.Modules
                     }
 
                     StandardHTMLDialog.Show(Infrastructure.LanguageManager.GetString(this, "captionMassRemoveAmountPricesFinished"),
-                        string.Format(Infrastructure.LanguageManager.GetString(this, "MassRemoveAmountPricesFinished"), amnt, DataGrid.SelectedRows.Count - amnt),
+                        string.Format(Infrastructure.LanguageManager.GetString(this, "MassRemoveAmountPricesFinished"), DataGrid.SelectedRows.Count - amnt, amnt),
                         System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
                 }
             }

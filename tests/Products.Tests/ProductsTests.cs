@@ -185,7 +185,7 @@ namespace InShop.Tests.Products
 				amountPrices.DropDownItems[0].PerformClick();
 				Designer.Pump();
 
-				Assert.Contains("aktualizováno", finished());
+				Assert.Contains("aktualizováno 1 výrobků, 0 vynecháno", finished());
 				Product lavender = (Product)codebook.DataCollection[row];
 				Assert.Equal(90.0, Convert.ToDouble(ShopDatabase.Scalar("SELECT R.numValue FROM Price R WHERE R.intIDProduct = @product AND R.numMinAmount = 5",
 					new SqlParameter("@product", lavender.PrimaryKey))));
