@@ -1,12 +1,16 @@
 using System;
 using System.Data.SqlClient;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Quaretix.InShop.BusinessLayer;
+using Quaretix.InShop.DataExchange;
+using Quaretix.InShop.DataTransfer;
 using Quaretix.InShop.Designer.Codebooks;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.GUI.Dialogs;
 using Quaretix.InShop.Designer.Modules;
+using Quaretix.InShop.Misc.Configuration;
 using Xunit;
 
 namespace InShop.Tests.Products
@@ -154,6 +158,85 @@ namespace InShop.Tests.Products
 				copy.SignedAsDeleted(false);
 				copy.Save(false);
 				Assert.Empty(designer.StrayDialogs);
+			}
+		}
+
+		/// <summary>A toggle of the codebook's filter toolbar clicked.</summary>
+		static void Toggle(BaseCodebook codebook, string name)
+		{
+			Designer.All<ToolStrip>(codebook.FilterToolbarControl).SelectMany(s => s.Items.OfType<ToolStripButton>()).Single(b => b.Name == name).PerformClick();
+			Designer.Pump();
+		}
+
+		/// <summary>"Neřazeno" at the whole assortment: the products in no category, here one saved there as the product editor saves a new one.</summary>
+		[Fact]
+		public void UnsortedListsTheProductsInNoCategory()
+		{
+			using (Designer designer = new Designer())
+			{
+				Product loose = designer.Infrastructure.BusinessCore.CreateNewProduct();
+				loose.PrefillValues();
+				loose.CatalogueNumber = "NEZ-01";
+				loose.Save();
+				try
+				{
+					UserControl module;
+					OpenProducts(designer, out module);
+					BaseCodebook codebook = Designer.All<BaseCodebook>(module).Single();
+					Toggle(codebook, "tsbViewUnSorted");
+					Assert.Equal(new[] { "NEZ-01" }, CatalogueNumbers(codebook));
+				}
+				finally
+				{
+					loose.SignedAsDeleted(false);
+					loose.Save(false);
+				}
+			}
+		}
+
+		/// <summary>
+		/// "Jen změněné": the products changed since the last upload (the start data's, never sent); after the upload of the
+		/// catalogue's changes (the exchange as its client control starts it, to the shop server of config.xml) none, until
+		/// one is changed again.
+		/// </summary>
+		[Fact]
+		public void ChangedListsTheProductsNotUploadedSince()
+		{
+			using (Designer designer = new Designer())
+			{
+				UserControl module;
+				OpenProducts(designer, out module);
+				BaseCodebook codebook = Designer.All<BaseCodebook>(module).Single();
+				string[] all = CatalogueNumbers(codebook);
+				Toggle(codebook, "tsbViewChanged");
+				Assert.Equal(all, CatalogueNumbers(codebook));
+
+				ConfigManager config = designer.Infrastructure.ConfigManager;
+				config.WriteValue("Shop.Directories.BusinessCore", "Config", Path.Combine(ShopDatabase.OutDir, "bin", "config"));
+				config.WriteValue("Shop.Exchange.Config", "ConfigFile", Path.Combine(ShopDatabase.OutDir, "bin", "config", "exchange_cfg.xml"));
+				config.WriteValue("Shop.Exchange.Config", "DataDir", Path.Combine(Path.GetTempPath(), ShopDatabase.DatabaseName, "Exchange"));
+				string configPath = Path.Combine(Path.GetTempPath(), ShopDatabase.DatabaseName, "config.xml");
+				config.SaveConfig(configPath);
+				MainExchanger upload = new MainExchanger(configPath, "0", "admin", "demo");
+				upload.UserData.ExportXmlDocument = Path.Combine(ShopDatabase.OutDir, "ExchangeClient", "export_catalogue_cfg.xml");
+				upload.UserData.ExportType = "CATALOGUE";
+				upload.UserData.ExchangeMode = EnumExchangeMode.CHANGES;
+				upload.UserData.ProtocolPath = Path.Combine(Path.GetTempPath(), ShopDatabase.DatabaseName, "protocol.xml");
+				ResultData result = null;
+				upload.onExchangeCompleted += r => result = r;
+				upload.UploadToServer(false);
+				for (int i = 0; i < 1000 && result == null; i++)
+					Designer.Pump();
+				Assert.True(result.Result == EnumFinishState.SUCCESS, result.Error?.ToString());
+
+				codebook.RefreshAllData();
+				Assert.Empty(CatalogueNumbers(codebook));
+
+				Product rake = designer.Infrastructure.BusinessCore.GetProduct("HRA-01");
+				rake.AmountInStore = 7;
+				rake.Save();
+				codebook.RefreshAllData();
+				Assert.Equal(new[] { "HRA-01" }, CatalogueNumbers(codebook));
 			}
 		}
 
