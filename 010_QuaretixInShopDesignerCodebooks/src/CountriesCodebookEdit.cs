@@ -71,6 +71,7 @@ namespace Quaretix.InShop.Designer.Codebooks
         protected override void StoreData()
         {
             ActualCountry.AddLanguageAttrs(ActiveLanguage).Name = leName.Text.Trim();
+            ActualCountry.TextID = leName.Text.Trim();
             ActualCountry.TextCode = leTextCode.Text.Trim();
             ActualCountry.AddressFormat = leAddressFormat.Text;
             ActualCountry.Disabled = cbDisabled.Checked;

@@ -131,6 +131,29 @@ namespace InShop.Tests.Categories
 		}
 
 		[Fact]
+		public void EditorListsTheCustomersWithASpecialDiscountOnTheCategory()
+		{
+			using (Designer designer = new Designer())
+			{
+				AVCategoryTreeView tree = Designer.All<AVCategoryTreeView>(designer.OpenCategories()).Single();
+				Level plants = tree.GetLevel(Node(tree, "Rostliny"));
+				// a customer's special discount on the category, saved as the category editor saves it
+				Account novak = designer.Infrastructure.BusinessCore.GetAccount("novak");
+				novak.PrepareForUpdate();
+				novak.RightsHolder.AddSpecialDiscountForLevel(plants).Value = 10;
+				novak.RightsHolder.GetSpecialDiscountForLevel(plants).Save();
+				novak.Save();
+
+				// what the editor of the existing category loads into its discount grids
+				AccountCollection accounts = plants.GetAccountsWithSpecialDiscount();
+				string[] names = Enumerable.Range(0, accounts.Count).Select(i => accounts[i].Username).ToArray();
+				Assert.Contains("novak", names);
+				Assert.DoesNotContain("firma", names);
+				Assert.Equal(0, plants.GetAccountGroupsWithSpecialDiscount().Count);
+			}
+		}
+
+		[Fact]
 		public void CategorySelectorReturnsTheChosenLevel()
 		{
 			using (Designer designer = new Designer())
