@@ -8,7 +8,7 @@ using Quaretix.InShop.Designer.GUI.Components;
 namespace Quaretix.InShop.Designer.Codebooks
 {
     /// <summary>
-    /// Editace ceniku: nazev (TextID), popis, typ ceniku a dodavatel.
+    /// Editace ceniku: nazev (TextID), popis (Description je tentyz TextID, jen ke cteni), typ ceniku a dodavatel.
     /// </summary>
     public class PriceListsCodebookEdit : CodebookEditControl
     {
@@ -29,6 +29,7 @@ namespace Quaretix.InShop.Designer.Codebooks
         {
             leName = AddTextField("leName", 0, 300);
             leDescription = AddTextField("leDescription", 1, 300);
+            leDescription.ReadOnly = true;
             cbType = AddComboBox("cbType", 2, 200);
             lblType = AddLabel(cbType, string.Empty);
             foreach (string name in Enum.GetNames(typeof(PriceList.EnumPriceListType)))
@@ -55,6 +56,9 @@ namespace Quaretix.InShop.Designer.Codebooks
         {
             PriceList priceList = Infrastructure.BusinessCore.CreateNewPriceList();
             priceList.Type = (short)PriceList.EnumPriceListType.UNASSIGNED;
+            SupplierPriceListsCodebook codebook = masterEditForm != null ? masterEditForm.objCodebook as SupplierPriceListsCodebook : null;
+            if (codebook != null)
+                priceList.Supplier = codebook.Supplier;
             return priceList;
         }
 
@@ -89,7 +93,6 @@ namespace Quaretix.InShop.Designer.Codebooks
         protected override void StoreData()
         {
             ActualPriceList.TextID = leName.Text.Trim();
-            ActualPriceList.Description = leDescription.Text.Trim();
             ActualPriceList.Type = (short)cbType.SelectedIndex;
             ActualPriceList.Supplier = cbSupplier.SelectedIndex > 0 ? suppliers[cbSupplier.SelectedIndex - 1] : null;
         }

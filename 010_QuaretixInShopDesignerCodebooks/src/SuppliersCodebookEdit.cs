@@ -51,7 +51,7 @@ namespace Quaretix.InShop.Designer.Codebooks
 
             // The supplier's price lists can be edited only once the supplier exists.
             pnlPriceLists.Visible = ActualSupplier.PrimaryKey > 0;
-            if (!pnlPriceLists.Visible)
+            if (ActualSupplier.PrimaryKey <= 0)
                 return;
             if (priceListsCodebook == null)
             {

@@ -84,6 +84,38 @@ namespace InShop.Tests.CodebookModules
 			}
 		}
 
+		/// <summary>A saved supplier's window lists its price lists in "Ceníky"; one added there is the supplier's and keeps its name.</summary>
+		[Fact]
+		public void ASuppliersWindowAddsAndListsItsPriceLists()
+		{
+			using (Designer designer = new Designer(database))
+			{
+				BaseCodebook suppliers = CodebookContainerTests.Shown(designer.Open(Suppliers));
+				Add(suppliers, "Semena Novák");
+				int row = Array.IndexOf(CodebookContainerTests.Column(suppliers, "name"), "Semena Novák");
+				int id = ((Quaretix.InShop.BusinessLayer.BaseBusinessObject)suppliers.DataCollection[row]).PrimaryKey;
+				for (int pass = 0; pass < 2; pass++)
+				{
+					MasterEditForm form = suppliers.ProcessEditOneItem(row);
+					Designer.Pump();
+					BaseCodebook priceLists = Designer.Find<Panel>(form.ClientUserControl, "pnlPriceLists").Controls.OfType<BaseCodebook>().Single();
+					if (pass == 0)
+					{
+						priceLists.ToolStrip.Items["btnAdd"].PerformClick();
+						Designer.Pump();
+						MasterEditForm added = Application.OpenForms.OfType<MasterEditForm>().Single(f => f != form);
+						Designer.Find<AVLabeledEdit>(added.ClientUserControl, "leName").Text = "Jarní ceník";
+						Designer.Find<Button>(added, "btnOK").PerformClick();
+						Designer.Pump();
+						Assert.Equal(id, ShopDatabase.Scalar("SELECT PL.intIDSupplier FROM Pricelist PL INNER JOIN ISObject I ON I.intIDISObject = PL.intIDISObject WHERE I.strTextID = @name", new SqlParameter("@name", "Jarní ceník")));
+					}
+					Assert.Equal(new[] { "Jarní ceník" }, CodebookContainerTests.Column(priceLists, "name"));
+					form.ForceClose();
+					Designer.Pump();
+				}
+			}
+		}
+
 		/// <summary>The item's edit window, its name changed, saved (its row is repainted from the object, whose texts of the
 		/// active language are read again when the codebook is opened again).</summary>
 		static void Rename(BaseCodebook codebook, int row, string name, Action<MasterEditForm> fill = null)
