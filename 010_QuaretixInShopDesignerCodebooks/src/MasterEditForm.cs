@@ -474,7 +474,7 @@ namespace Quaretix.InShop.Designer.Codebooks
         #region Saving and navigation
         /// <summary>
         /// Ulozi polozku editacnim controlem. Nova polozka se po ulozeni stane editovanou polozkou
-        /// codebooku (okno prejde do rezimu Edit).
+        /// codebooku (okno prejde do rezimu Edit a dale edituje jeji objekt ze seznamu codebooku).
         /// </summary>
         private bool SaveData()
         {
@@ -496,11 +496,7 @@ namespace Quaretix.InShop.Designer.Codebooks
                         codebook.SelectItem(item.PrimaryKey);
                 }
                 if (item != null)
-                {
-                    int found = FindItemIndex(item.PrimaryKey);
-                    if (found >= 0)
-                        index = found;
-                }
+                    ShowItem(FindItemIndex(item.PrimaryKey));
                 if (ObjectAddedEvent != null)
                     ObjectAddedEvent(item);
             }

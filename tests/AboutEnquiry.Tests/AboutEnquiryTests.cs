@@ -220,6 +220,25 @@ namespace InShop.Tests.AboutEnquiry
 				+ "FROM ENQ_Enquiry WHERE intIDEnquiry = @poll", new SqlParameter("@poll", poll)));
 		}
 
+		/// <summary>"Přidat položku": a new poll filled in, "Použít", then a changed vote interval, shown, and "OK".</summary>
+		static void AddPollWithApplyThenOK(BaseCodebook polls)
+		{
+			polls.AddItem();
+			Designer.Pump();
+			MasterEditForm form = Application.OpenForms.OfType<MasterEditForm>().Single();
+			Designer.Find<AVLabeledEdit>(form.ClientUserControl, "leTitle").Text = "Doprava";
+			Designer.Find<AVLabeledEdit>(form.ClientUserControl, "leQuestion").Text = "Jak chcete zboží doručit?";
+			DataGridView answers = Designer.Find<DataGridView>(form.ClientUserControl, "dgwAnswers");
+			answers[1, 0].Value = "Poštou";
+			answers[1, 1].Value = "Kurýrem";
+			Designer.Find<Button>(form, "btnApply").PerformClick();
+			Designer.Pump();
+			Designer.Find<CurrencyEdit>(form.ClientUserControl, "cePeriod").Text = "7";
+			Designer.Find<RadioButton>(form.ClientUserControl, "rbShow").Checked = true;
+			Designer.Find<Button>(form, "btnOK").PerformClick();
+			Designer.Pump();
+		}
+
 		[Fact]
 		public void APollAddedInTheDesignerIsSavedWithItsTextsAndNoVotes()
 		{
@@ -227,25 +246,11 @@ namespace InShop.Tests.AboutEnquiry
 			try
 			{
 				using (Designer designer = new Designer(database))
-				{
-					// "Přidat položku": the new poll's edit window
-					Polls(designer).AddItem();
-					Designer.Pump();
-					MasterEditForm form = Application.OpenForms.OfType<MasterEditForm>().Single();
-					Designer.Find<AVLabeledEdit>(form.ClientUserControl, "leTitle").Text = "Doprava";
-					Designer.Find<AVLabeledEdit>(form.ClientUserControl, "leQuestion").Text = "Jak chcete zboží doručit?";
-					DataGridView answers = Designer.Find<DataGridView>(form.ClientUserControl, "dgwAnswers");
-					answers[1, 0].Value = "Poštou";
-					answers[1, 1].Value = "Kurýrem";
-					// "Použít", then a changed vote interval and "OK"
-					Designer.Find<Button>(form, "btnApply").PerformClick();
-					Designer.Pump();
-					Designer.Find<CurrencyEdit>(form.ClientUserControl, "cePeriod").Text = "7";
-					Designer.Find<Button>(form, "btnOK").PerformClick();
-					Designer.Pump();
-				}
+					AddPollWithApplyThenOK(Polls(designer));
 
 				poll = Convert.ToInt32(ShopDatabase.Scalar("SELECT MAX(intIDEnquiry) FROM ENQ_Enquiry"));
+				// the vote interval changed after "Použít" is what "OK" saved
+				Assert.Equal(7, Convert.ToInt32(ShopDatabase.Scalar("SELECT intPeriod FROM ENQ_Enquiry WHERE intIDEnquiry = @poll", new SqlParameter("@poll", poll))));
 				// its texts belong to it, and it has no votes yet
 				Assert.Equal("Doprava|Jak chcete zboží doručit?|Poštou|Kurýrem", ShopDatabase.Scalar(
 					"SELECT strTitle + N'|' + strQuestion + N'|' + strAnswer1 + N'|' + strAnswer2 FROM ENQ_EnquiryLangAttrs WHERE intIDEnquiry = @poll", new SqlParameter("@poll", poll)));
@@ -255,6 +260,37 @@ namespace InShop.Tests.AboutEnquiry
 			finally
 			{
 				// the other tests' codebook holds the seeded poll alone
+				if (poll > 0)
+					ShopDatabase.Scalar("EXEC sp_delete_ENQ_Enquiry @intIDEnquiry = @poll, @bitforceDelete = 1", new SqlParameter("@poll", poll));
+			}
+		}
+
+		[Fact]
+		public void APollAddedWithApplyThenOKIsEditedAgainFromTheList()
+		{
+			int poll = 0;
+			try
+			{
+				using (Designer designer = new Designer(database))
+				{
+					BaseCodebook polls = Polls(designer);
+					AddPollWithApplyThenOK(polls);
+					poll = Convert.ToInt32(ShopDatabase.Scalar("SELECT MAX(intIDEnquiry) FROM ENQ_Enquiry"));
+					// its row shows the saved poll; opened from it, a changed question is saved with "OK" and the window closes
+					int row = Array.IndexOf(Column(polls, "title"), "Doprava");
+					Assert.Equal("Aktivní", Column(polls, "enabled")[row]);
+					MasterEditForm form = polls.ProcessEditOneItem(row);
+					Designer.Pump();
+					Designer.Find<AVLabeledEdit>(form.ClientUserControl, "leQuestion").Text = "Kam zboží doručit?";
+					Designer.Find<Button>(form, "btnOK").PerformClick();
+					Designer.Pump();
+					Assert.True(form.IsDisposed);
+				}
+
+				Assert.Equal("Kam zboží doručit?", ShopDatabase.Scalar("SELECT strQuestion FROM ENQ_EnquiryLangAttrs WHERE intIDEnquiry = @poll", new SqlParameter("@poll", poll)));
+			}
+			finally
+			{
 				if (poll > 0)
 					ShopDatabase.Scalar("EXEC sp_delete_ENQ_Enquiry @intIDEnquiry = @poll, @bitforceDelete = 1", new SqlParameter("@poll", poll));
 			}
