@@ -134,10 +134,10 @@ namespace InShop.Tests.Codebooks
 			Assert.Equal(before + 1, codebook.DataGrid.RowCount);
 			Assert.Equal("TST", ((Currency)codebook.DataCollection[form.Index]).Code);
 
-			// The same window then saves a change of the item as an update.
+			// The same window then saves a change of the list's item as an update.
 			((AVLabeledEdit)edit.Controls["leSymbol"]).Text = "tt";
 			((IMasterEditForm)form).Save();
-			Assert.Same(added, updated);
+			Assert.Same(codebook.DataCollection[form.Index], updated);
 			Assert.Equal("tt", (string)DesignerDatabase.Scalar("SELECT strSymbol FROM Currency WHERE intIDCurrency = @id", new SqlParameter("@id", added.PrimaryKey)));
 
 			form.ForceClose();
