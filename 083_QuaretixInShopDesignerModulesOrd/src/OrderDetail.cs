@@ -128,26 +128,7 @@ namespace Quaretix.InShop.Designer.Modules.Orders {
             PutValueToTextBox(leCreatedOn, order.CreatedOn.ToString(), order.CreatedOn == DateTime.MinValue);
             PutValueToTextBox(leAccepted, order.AcceptedOn.ToString(), order.AcceptedOn == DateTime.MinValue, infrastructure.LanguageManager.GetString(StringId.orderNotAccepted));
             PutValueToTextBox(leExecuted, order.ExecutedOn.ToString(), order.ExecutedOn == DateTime.MinValue, infrastructure.LanguageManager.GetString(StringId.orderNotFinished));
-            switch ((EnumOrderState)order.OrderState) {
-                case EnumOrderState.ACCEPTED:
-                    leStatus.Text = infrastructure.LanguageManager.GetString(StringId.orderStateAccepted);
-                    break;
-                case EnumOrderState.FINISHED:
-                    leStatus.Text = infrastructure.LanguageManager.GetString(StringId.orderStateCompleted);
-                    break;
-                case EnumOrderState.UNEXECUTABLE:
-                    leStatus.Text = infrastructure.LanguageManager.GetString(StringId.orderStateBlocked);
-                    break;
-                case EnumOrderState.ISSUED:
-                    leStatus.Text = infrastructure.LanguageManager.GetString(StringId.orderStateNew);
-                    break;
-                case EnumOrderState.CANCELLED:
-                    leStatus.Text = infrastructure.LanguageManager.GetString(StringId.orderStateStorned);
-                    break;
-                case EnumOrderState.REACTION:
-                    leStatus.Text = infrastructure.LanguageManager.GetString(StringId.orderStateResolutionNotRecommended);
-                    break;
-            }
+            leStatus.Text = OrdersCodebookEdit.GetOrderStatusText((EnumOrderState)order.OrderState);
             pbOrderStatus.Image = statusImagesProvider.GetOrderStateImage(order.OrderState);
             leCancelled.Text = order.CancelRequested ? infrastructure.LanguageManager.GetString(StringId.yes) : infrastructure.LanguageManager.GetString(StringId.no);
             leAccounted.Text = order.Accounted ? infrastructure.LanguageManager.GetString(StringId.yes) : infrastructure.LanguageManager.GetString(StringId.no);
@@ -211,30 +192,8 @@ namespace Quaretix.InShop.Designer.Modules.Orders {
                 // A variable symbol that is empty or only whitespace shows the "not filled" text
                 // in gray.
                 PutValueToTextBox(leVarSymbol, order.SelectedPaymentMethod.VarSymbol, order.SelectedPaymentMethod.VarSymbol.Trim() == string.Empty);
-                s = string.Empty;
-                switch ((EnumPaymentState)order.SelectedPaymentMethod.PaymentState) {
-                    case EnumPaymentState.ISSUED:
-                        s = infrastructure.LanguageManager.GetString(StringId.payStatePendingAccept);
-                        break;
-                    case EnumPaymentState.REQUEST_ACCEPTED:
-                        s = infrastructure.LanguageManager.GetString(StringId.payStateInDunning);
-                        break;
-                    case EnumPaymentState.REFUSED:
-                        s = infrastructure.LanguageManager.GetString(StringId.payStateRepaid);
-                        break;
-                    case EnumPaymentState.ACCEPTED:
-                        s = infrastructure.LanguageManager.GetString(StringId.payStateAccept);
-                        break;
-                    case EnumPaymentState.NOTISSUEDYET:
-                        s = infrastructure.LanguageManager.GetString(StringId.payStateNotPaid);
-                        break;
-                    case EnumPaymentState.FINISHED:
-                        s = infrastructure.LanguageManager.GetString(StringId.payStateAfterStorn);
-                        break;
-                }
+                s = OrdersCodebookEdit.GetPaymentStatusText((EnumPaymentState)order.SelectedPaymentMethod.PaymentState);
                 pbPaymentStatus.Image = statusImagesProvider.GetPaymentStateImage(order.SelectedPaymentMethod.PaymentState);
-                // A payment state with no case above leaves s empty, and the field then shows the
-                // emptyString text in gray.
                 PutValueToTextBox(lePaymentStatus, s, s == string.Empty, infrastructure.LanguageManager.GetString(StringId.emptyString));
             } else {
                 lePayment.Text = infrastructure.LanguageManager.GetString(StringId.notAssigned);

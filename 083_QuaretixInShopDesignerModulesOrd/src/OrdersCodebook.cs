@@ -291,6 +291,8 @@ namespace Quaretix.InShop.Designer.Modules.Orders
                     return InstanceInfo.Infrastructure.LanguageManager.GetString(1323);
                 case EnumOrderState.REACTION:
                     return InstanceInfo.Infrastructure.LanguageManager.GetString(1324);
+                case EnumOrderState.SHIPPED:
+                    return InstanceInfo.Infrastructure.LanguageManager.GetString(1958);
             }
         }
 
@@ -320,6 +322,8 @@ namespace Quaretix.InShop.Designer.Modules.Orders
                     return 5;
                 case EnumOrderState.REACTION:
                     return 6;
+                case EnumOrderState.SHIPPED:
+                    return 1;
             }
         }
 
@@ -598,6 +602,14 @@ namespace Quaretix.InShop.Designer.Modules.Orders
                         e.ImageIndex = 6;
                     }
                     break;
+                case (int)EnumOrderState.SHIPPED: // odeslana
+                    e.GridViewCellPaintingEventArgs.CellStyle.BackColor = ThemeColorManager.GetColorElementData(ColorElement.OrderStateSHIPPED).FirstColor;
+                    if (iDisplayIndex == 0)
+                    {
+                        e.ImageList = imageList;
+                        e.ImageIndex = 1;
+                    }
+                    break;
             }
         }
 
@@ -656,6 +668,9 @@ namespace Quaretix.InShop.Designer.Modules.Orders
                         break;
                     case (int)EnumOrderState.REACTION: // vyjednavana
                         e.Value = InstanceInfo.Infrastructure.LanguageManager.GetString(1324);
+                        break;
+                    case (int)EnumOrderState.SHIPPED: // odeslana
+                        e.Value = InstanceInfo.Infrastructure.LanguageManager.GetString(1958);
                         break;
                 }
             }

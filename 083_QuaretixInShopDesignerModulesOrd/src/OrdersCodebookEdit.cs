@@ -2124,6 +2124,8 @@ namespace Quaretix.InShop.Designer.Modules.Orders
                     return InstanceInfo.Infrastructure.LanguageManager.GetString(1323);
                 case EnumOrderState.REACTION:
                     return InstanceInfo.Infrastructure.LanguageManager.GetString(1324);
+                case EnumOrderState.SHIPPED:
+                    return InstanceInfo.Infrastructure.LanguageManager.GetString(1958);
             }
             return InstanceInfo.Infrastructure.LanguageManager.GetString(1364);
         }

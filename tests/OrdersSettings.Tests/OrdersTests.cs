@@ -123,6 +123,30 @@ namespace InShop.Tests.OrdersSettings
 		}
 
 		/// <summary>
+		/// The toolbar's state menu names each of the nine states differently; an order set to Odeslaná (SHIPPED) shows
+		/// that text in the list's Stav cell and in its detail.
+		/// </summary>
+		[Fact]
+		public void ShippedOrderShowsItsOwnStateText()
+		{
+			using (Designer designer = new Designer(database))
+			{
+				Control module;
+				BaseCodebook codebook = OpenSeededOrder(designer, out module);
+				ToolStripItem[] states = codebook.ToolStrip.Items.OfType<ToolStripDropDownButton>()
+					.SelectMany(b => b.DropDownItems.OfType<ToolStripItem>()).Where(i => i.Tag is EnumOrderState).ToArray();
+				Assert.Equal(9, states.Select(i => i.Text).Distinct().Count());
+				states.First(i => (EnumOrderState)i.Tag == EnumOrderState.SHIPPED).PerformClick();
+				Designer.Pump();
+
+				int column = codebook.DataGrid.GridDefinition.Columns.FindIndex(c => c.Name == "orderstate");
+				int row = Enumerable.Range(0, codebook.DataCollection.Count).Single(r => ((Order)codebook.DataCollection[r]).DocumentNumber == "00001");
+				Assert.Equal("Odeslaná", codebook.DataGrid.Rows[row].Cells[column].Value);
+				Assert.Equal("Odeslaná", Text(module, "leStatus"));
+			}
+		}
+
+		/// <summary>
 		/// The selected order printed from the toolbar's print menu with the order template (the print dialog: the
 		/// selected rows): 048 fills the template with the order and its items, writes the document it previews to
 		/// the user's PrintHelper.txt.
