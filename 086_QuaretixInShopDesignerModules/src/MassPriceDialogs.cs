@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Quaretix.InShop.BusinessLayer;
+using Quaretix.InShop.Designer.GUI.Dialogs;
 
 namespace Quaretix.InShop.Designer.Modules
 {
@@ -217,5 +218,17 @@ namespace Quaretix.InShop.Designer.Modules
 		}
 
 		public double MinAmount { get { return ReadNumber(tbMinAmount); } }
+
+		protected override void OnFormClosing(FormClosingEventArgs e)
+		{
+			// Bez mnozstvi by se prepsala zakladni cena; OK se odmitne.
+			if (DialogResult == DialogResult.OK && MinAmount == int.MinValue)
+			{
+				StandardHTMLDialog.Show(Infrastructure.LanguageManager.GetString(267), string.Format(Infrastructure.LanguageManager.GetString(2626), "Od množství"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+				tbMinAmount.Focus();
+				e.Cancel = true;
+			}
+			base.OnFormClosing(e);
+		}
 	}
 }

@@ -143,6 +143,13 @@ namespace InShop.Tests.Categories
 				novak.RightsHolder.AddSpecialDiscountForLevel(plants).Value = 10;
 				novak.RightsHolder.GetSpecialDiscountForLevel(plants).Save();
 				novak.Save();
+				// another customer's special discount on the other category under Zahrada, not on this one
+				Level tools = tree.GetLevel(Node(tree, "Rostliny").PrevNode);
+				Account firma = designer.Infrastructure.BusinessCore.GetAccount("firma");
+				firma.PrepareForUpdate();
+				firma.RightsHolder.AddSpecialDiscountForLevel(tools).Value = 10;
+				firma.RightsHolder.GetSpecialDiscountForLevel(tools).Save();
+				firma.Save();
 
 				// what the editor of the existing category loads into its discount grids
 				AccountCollection accounts = plants.GetAccountsWithSpecialDiscount();

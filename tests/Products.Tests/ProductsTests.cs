@@ -191,8 +191,8 @@ namespace InShop.Tests.Products
 
 				Assert.Contains("aktualizováno 1 výrobků, 0 vynecháno", finished());
 				Product lavender = (Product)codebook.DataCollection[row];
-				Assert.Equal(90.0, Convert.ToDouble(ShopDatabase.Scalar("SELECT R.numValue FROM Price R WHERE R.intIDProduct = @product AND R.numMinAmount = 5",
-					new SqlParameter("@product", lavender.PrimaryKey))));
+				Assert.Equal(90.0, Convert.ToDouble(ShopDatabase.Scalar("SELECT R.numValue FROM Price R WHERE R.intIDProduct = @product AND R.numMinAmount = @amount",
+					new SqlParameter("@product", lavender.PrimaryKey), new SqlParameter("@amount", 5))));
 				PriceCollection listed = core.GetProduct("LEV-01").AmountEndPrices;
 				Assert.Equal(new[] { 5.0 }, Enumerable.Range(0, listed.Count).Select(i => listed[i].MinAmount).ToArray());
 				Assert.Empty(designer.StrayDialogs);
