@@ -89,9 +89,9 @@ namespace Quaretix.InShop.DataExchange
             {
                 case global::Quaretix.InShop.DataConnectors.ActionsIdentifier.Export:
                 case global::Quaretix.InShop.DataConnectors.ActionsIdentifier.DataProviderUpdateData:
-                    // Errors and storno are both reported as WITHERRORS for the finish sub-action;
+                    // Errors, failures and storno are reported as WITHERRORS for the finish sub-action;
                     // the final state below separates them.
-                    if (e.State == Quaretix.InShop.DataConnectors.States.WithErrors || e.State == Quaretix.InShop.DataConnectors.States.Cancelled)
+                    if (e.State == Quaretix.InShop.DataConnectors.States.WithErrors || e.State == Quaretix.InShop.DataConnectors.States.Failed || e.State == Quaretix.InShop.DataConnectors.States.Cancelled)
                         RunFinishSubAction(EnumFinishState.WITHERRORS);
                     else
                         RunFinishSubAction(EnumFinishState.SUCCESS);
@@ -120,6 +120,7 @@ namespace Quaretix.InShop.DataExchange
                 switch (e.State) {
                     case Quaretix.InShop.DataConnectors.States.Success: state = EnumFinishState.SUCCESS;
                         break;
+                    case Quaretix.InShop.DataConnectors.States.Failed:
                     case Quaretix.InShop.DataConnectors.States.WithErrors: state = EnumFinishState.WITHERRORS;
                         break;
                     case Quaretix.InShop.DataConnectors.States.Cancelled: state = EnumFinishState.ABORT;

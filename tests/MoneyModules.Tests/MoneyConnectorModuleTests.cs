@@ -252,6 +252,25 @@ namespace InShop.Tests.MoneyModules
 			Assert.Equal("NUZ-01", (string)order.Element("Polozka").Element("SklPolozka").Element("KmKarta").Element("Katalog"));
 		}
 
+		/// <summary>A file of another program lies in Money's import folder: Money's report is a fatal error, and the run page
+		/// shows the export ended with errors.</summary>
+		[Fact]
+		public void AFileMoneyCannotReadInItsImportFolder_EndsTheExportWithErrors()
+		{
+			string foreign = Path.Combine(Quaretix.InShop.DataExchange.DataConnectors.DataConnectorDeployer.GetDefaultAppFolder(typeof(Quaretix.InShop.MoneyConnectors.MoneyConnector)),
+				"Export", "TargetDataLocation", "Cizi.xml");
+			Directory.CreateDirectory(Path.GetDirectoryName(foreign));
+			File.WriteAllText(foreign, "<Jiny />");
+			try
+			{
+				Assert.Equal("result=WITHERRORS", RunFromTheModule("InShopMoneyModulesFailed", "export", "EKO", "2025", "Eko-2025"));
+			}
+			finally
+			{
+				File.Delete(foreign);
+			}
+		}
+
 		/// <summary>After an import, the user types a password the agenda does not have: Money refuses it, and the shop
 		/// keeps what it had (a customer changed since is not overwritten from the earlier run's files).</summary>
 		[Fact]
