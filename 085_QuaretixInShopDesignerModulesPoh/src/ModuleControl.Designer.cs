@@ -150,6 +150,9 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule {
                     cmbEnhancedDescriptionFrom.Items.Add(new UIMappingHelper.ItemObject(
                         Quaretix.InShop.PohodaConnectors.ProductImportDescriptionFrom.None,
                         InstanceInfo.Infrastructure.LanguageManager.GetString(4561)));
+                    cmbEnhancedDescriptionFrom.Items.Add(new UIMappingHelper.ItemObject(
+                        Quaretix.InShop.PohodaConnectors.ProductImportDescriptionFrom.EnhancedDescription,
+                        InstanceInfo.Infrastructure.LanguageManager.GetString(4562)));
                     cmbEnhancedDescriptionFrom.DisplayMember = "Text";
                     cmbEnhancedDescriptionFrom.ValueMember = "Item";
                 }
@@ -162,6 +165,9 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule {
                         break;
                         case Quaretix.InShop.PohodaConnectors.ProductImportDescriptionFrom.None:
                         cmbEnhancedDescriptionFrom.SelectedIndex = 2;
+                        break;
+                    case Quaretix.InShop.PohodaConnectors.ProductImportDescriptionFrom.EnhancedDescription:
+                        cmbEnhancedDescriptionFrom.SelectedIndex = 3;
                         break;
                     default:
                         cmbEnhancedDescriptionFrom.SelectedIndex = 0;
