@@ -312,6 +312,8 @@ namespace InShop.Tests.ExchangeModule
 				+ "INNER JOIN [ISObject] I ON I.[intIDISObject] = L.[intIDISObject] WHERE I.[strExternalID] = @level)", new SqlParameter("@name", "Zahradní nářadí"), new SqlParameter("@level", "TOOLS"));
 			ExchangeDesignerFixture.ScalarIn(first, "UPDATE [OrderedProduct] SET [numPieces] = @pieces WHERE [intIDOrder] IN (SELECT O.[intIDOrder] FROM [Order] O "
 				+ "INNER JOIN [ISObject] I ON I.[intIDISObject] = O.[intIDISObject] WHERE I.[strExternalID] = @order)", new SqlParameter("@pieces", 3.0), new SqlParameter("@order", order));
+			ExchangeDesignerFixture.ScalarIn(first, "UPDATE [OrderPaymentMethod] SET [intInnerPaymentState] = @state WHERE [intIDOrder] IN (SELECT O.[intIDOrder] FROM [Order] O "
+				+ "INNER JOIN [ISObject] I ON I.[intIDISObject] = O.[intIDISObject] WHERE I.[strExternalID] = @order)", new SqlParameter("@state", (short)2), new SqlParameter("@order", order));
 			string buyer = (string)ExchangeDesignerFixture.ScalarIn(first, "SELECT I.[strExternalID] FROM [Account] A INNER JOIN [ISObject] I ON I.[intIDISObject] = A.[intIDISObject] WHERE A.[strUsername] = @name", new SqlParameter("@name", "novak"));
 			string output = fixture.Run("SYNC", "2;" + fixture.ShopAddresses, "", first);
 			Assert.True(output.Contains(designer.Infrastructure.LanguageManager.GetString(StringId.ExchangeSuccessful)), output);
@@ -325,8 +327,8 @@ namespace InShop.Tests.ExchangeModule
 				+ "+ CAST((SELECT COUNT(*) FROM [OrderPaymentMethod] M INNER JOIN [PaymentMethod] PM ON PM.[intIDPaymentMethod] = M.[intIDPaymentMethod] WHERE M.[intIDOrder] = O.[intIDOrder]) AS nvarchar) + N' ' "
 				+ "+ CAST((SELECT COUNT(*) FROM [OrderDeliveryMethod] M INNER JOIN [DeliveryMethod] DM ON DM.[intIDDeliveryMethod] = M.[intIDDeliveryMethod] WHERE M.[intIDOrder] = O.[intIDOrder]) AS nvarchar) "
 				+ "FROM [Order] O WHERE O.[strDocumentNumber] = @number", new SqlParameter("@number", "00001")));
-			// its payment's and delivery's states and its own and its payment's inner states as the start data give them
-			Assert.Equal("1 0 1 0", ExchangeDesignerFixture.ScalarIn(second, "SELECT CAST(M.[intPaymentState] AS nvarchar) + N' ' + CAST(D.[intDeliveryState] AS nvarchar) + N' ' "
+			// its payment's and delivery's states and its own inner state as the start data give them, its payment's inner state as the first store's
+			Assert.Equal("1 0 1 2", ExchangeDesignerFixture.ScalarIn(second, "SELECT CAST(M.[intPaymentState] AS nvarchar) + N' ' + CAST(D.[intDeliveryState] AS nvarchar) + N' ' "
 				+ "+ CAST(O.[intInnerOrderState] AS nvarchar) + N' ' + CAST(M.[intInnerPaymentState] AS nvarchar) FROM [Order] O "
 				+ "INNER JOIN [OrderPaymentMethod] M ON M.[intIDOrder] = O.[intIDOrder] INNER JOIN [OrderDeliveryMethod] D ON D.[intIDOrder] = O.[intIDOrder] WHERE O.[strDocumentNumber] = @number",
 				new SqlParameter("@number", "00001")));
