@@ -121,7 +121,10 @@ namespace Quaretix.InShop.BusinessLayer
 			{
 				// Loaded for the active language on first read. The cache is not reset when the
 				// active language changes later, and a null result is looked up again on the next
-				// read.
+				// read. Once the texts collection is loaded, its entry of the active language is
+				// read instead, as AddLanguageAttrs writes there and the save stores that collection.
+				LanguageAttrs inCollection = _LanguageAttrs != null && _BusinessCore.ActiveLanguage != null ? LangAttributes.FindValueByLanguage(_BusinessCore.ActiveLanguage.IDLanguage) : null;
+				if (inCollection != null) return inCollection;
 				if (_SelectedLangAttrs == null) SetLangAttrs(_BusinessCore.ActiveLanguage);
 				return _SelectedLangAttrs;
 			}

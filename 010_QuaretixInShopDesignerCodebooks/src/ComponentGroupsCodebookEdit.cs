@@ -59,8 +59,9 @@ namespace Quaretix.InShop.Designer.Codebooks
         protected override void StoreData()
         {
             LanguageAttrs texts = ActualComponentGroup.AddLanguageAttrs(ActiveLanguage);
-            texts.Name = leName.Text.Trim();
-            texts.Description = leDescription.Text;
+            // Name a LangDescription skupina cte ze sve kopie textu (SelectedLangAttrs), ulozi se texts.
+            texts.Name = ActualComponentGroup.Name = leName.Text.Trim();
+            texts.Description = ActualComponentGroup.LangDescription = leDescription.Text;
         }
 
         public override string CurrentWindowText

@@ -85,9 +85,8 @@ namespace Quaretix.InShop.Designer.Codebooks
 
         protected override void StoreData()
         {
-            LanguageAttrs texts = ActualProperty.AddLanguageAttrs(ActiveLanguage);
-            texts.Name = leName.Text.Trim();
-            texts.Description = leDescription.Text.Trim();
+            ActualProperty.Name = leName.Text.Trim();
+            ActualProperty.Description = leDescription.Text.Trim();
             ActualProperty.Unit = leUnit.Text.Trim();
             ActualProperty.Type = (short)(cbType.SelectedIndex + 1);
             ActualProperty.MustChoose = cbMustChoose.Checked;

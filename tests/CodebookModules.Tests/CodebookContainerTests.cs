@@ -105,6 +105,44 @@ namespace InShop.Tests.CodebookModules
 			}
 		}
 
+		/// <summary>A saved country renamed in its window, then saved again with "Zakázat doručení" ticked, keeps its new name.</summary>
+		[Fact]
+		public void ARenamedCountryKeepsItsNewNameWhenSavedAgain()
+		{
+			using (Designer designer = new Designer(database))
+			{
+				MasterEditForm form = Add(Shown(designer.Open(Countries)));
+				Designer.Find<AVLabeledEdit>(form.ClientUserControl, "leName").Text = "Rakousko";
+				Designer.Find<AVLabeledEdit>(form.ClientUserControl, "leTextCode").Text = "AT";
+				((IMasterEditForm)form).Save();
+				form.ForceClose();
+			}
+
+			using (Designer designer = new Designer(database))
+			{
+				BaseCodebook countries = Shown(designer.Open(Countries));
+				Func<int> row = () => Array.IndexOf(Column(countries, "code"), "AT");
+				MasterEditForm form = countries.ProcessEditOneItem(row());
+				Designer.Pump();
+				Designer.Find<AVLabeledEdit>(form.ClientUserControl, "leName").Text = "Rakouská republika";
+				((IMasterEditForm)form).Save();
+				form.ForceClose();
+				Assert.Equal("Rakouská republika", Column(countries, "name")[row()]);
+
+				form = countries.ProcessEditOneItem(row());
+				Designer.Pump();
+				Assert.Equal("Rakouská republika", Designer.Find<AVLabeledEdit>(form.ClientUserControl, "leName").Text);
+				Designer.Find<CheckBox>(form.ClientUserControl, "cbDisabled").Checked = true;
+				((IMasterEditForm)form).Save();
+				form.ForceClose();
+
+				Assert.Equal("Rakouská republika", Column(countries, "name")[row()]);
+				Assert.Equal("Rakouská republika", (string)ShopDatabase.Scalar("SELECT A.strName FROM Country C INNER JOIN LanguageAttrs A ON A.intIDLanguageDependant = C.intIDLanguageDependant " +
+					"WHERE C.strTextCode = @code AND C.bitDisabled = @disabled AND A.intIDLanguage = @language", new SqlParameter("@code", "AT"), new SqlParameter("@disabled", true),
+					new SqlParameter("@language", designer.Infrastructure.ActiveLanguage.IDLanguage)));
+			}
+		}
+
 		[Fact]
 		public void TheCheckBoxesOfTheCountryAndDeliveryMethodFormsHaveTheirCaptions()
 		{
