@@ -90,7 +90,8 @@ namespace InShop.Tests.Products
 						db.ExecuteNonQuery(CommandType.Text, batch);
 				string[,] startData = {
 					{ "spInstallISObjectType", "isobjecttype.xml" }, { "spInstallDSGGrid", "DSG_Grid.xml" },
-					{ "spInstallDSGGrid_Column", "DSG_GridColumn.xml" }, { "spInstallGlobalRestrictions", "GlobalRestrictions.xml" } };
+					{ "spInstallDSGGrid_Column", "DSG_GridColumn.xml" }, { "spInstallDSGFiltersConstraints", "DSG_Filters_Constraints.xml" },
+					{ "spInstallGlobalRestrictions", "GlobalRestrictions.xml" } };
 				for (int i = 0; i < startData.GetLength(0); i++)
 				{
 					XmlDocument doc = new XmlDocument();

@@ -6,10 +6,12 @@ using System.Windows.Forms;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.DataExchange;
 using Quaretix.InShop.DataTransfer;
+using Quaretix.InShop.Designer;
 using Quaretix.InShop.Designer.Codebooks;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.GUI.Dialogs;
 using Quaretix.InShop.Designer.Modules;
+using Quaretix.InShop.Designer.SettingControls;
 using Quaretix.InShop.Misc.Configuration;
 using Xunit;
 
@@ -289,6 +291,38 @@ namespace InShop.Tests.Products
 				Assert.Contains("productdetail.ascx", paths);
 				Assert.Contains("cataloguelayout.ascx", paths);
 				Assert.Equal(Convert.ToInt32(ShopDatabase.Scalar("SELECT COUNT(*) FROM LAY_Template")), paths.Length);
+			}
+		}
+
+		/// <summary>
+		/// A filter added with the toolbar's filter editor ("Katalogové číslo" containing "NUZ", named and used at once, as the
+		/// name query offers): the catalogue lists only the matching product; after a reload "Neřazeno" and "Jen změněné" are
+		/// still shown.
+		/// </summary>
+		[Fact]
+		public void SavedFilterListsTheMatchingProductsAndTheTogglesStay()
+		{
+			using (Designer designer = new Designer())
+			{
+				UserControl module;
+				OpenProducts(designer, out module);
+				BaseCodebook codebook = Designer.All<BaseCodebook>(module).Single();
+				Designer.OnDialog<FilterEdit>(d =>
+				{
+					FilterConditionRow row = Designer.All<FilterConditionGrid>(d).Single().Rows[0];
+					row.Constraints.SelectedItem = row.Constraints.Items.Cast<Constraint>().Single(c => c.ConstraintDescription == "Katalogové číslo");
+					row.ValueComponent.Control.Value = "NUZ";
+					d.DialogResult = DialogResult.OK;
+				});
+				Designer.OnDialog<InputQuery>(d => d.DialogResult = DialogResult.OK);
+				Toggle(codebook, "tsbAddFilter");
+				Assert.Equal(new[] { "NUZ-01" }, CatalogueNumbers(codebook));
+
+				codebook.RefreshAllData();
+				Assert.Equal(new[] { "NUZ-01" }, CatalogueNumbers(codebook));
+				ToolStripItem[] toggles = Designer.All<ToolStrip>(codebook.FilterToolbarControl).SelectMany(s => s.Items.OfType<ToolStripButton>()).Where(b => b.Name == "tsbViewUnSorted" || b.Name == "tsbViewChanged").ToArray();
+				Assert.Equal(2, toggles.Count(b => b.Available));
+				Assert.Empty(designer.StrayDialogs);
 			}
 		}
 	}
