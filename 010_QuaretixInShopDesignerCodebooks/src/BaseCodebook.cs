@@ -40,7 +40,7 @@ namespace Quaretix.InShop.Designer.Codebooks
         /// <summary>
         /// Tato promenna reguluje jestli se data maji cachovat nebo ne.
         /// </summary>
-        public bool UseGridCache { get => useGridCache; set => useGridCache = value; }
+        public bool UseGridCache { get => useGridCache; set { useGridCache = value; gridCache = value ? new string[dgGrid.RowCount][] : null; } }
 
         public MKToolTip Tip
         {

@@ -162,6 +162,13 @@ namespace Quaretix.InShop.Designer.Modules.Orders
             return me;
         }
 
+        public override void PrepareMasterEditForm(MasterEditForm frm)
+        {
+            base.PrepareMasterEditForm(frm);
+            // After a save in the editor the detail shows the saved order.
+            frm.ObjectUpdatedEvent += delegate { ShowOrderDetail(); };
+        }
+
         public override void PrepareGUI()
         {
             base.PrepareGUI();

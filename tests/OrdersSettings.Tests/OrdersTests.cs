@@ -123,6 +123,46 @@ namespace InShop.Tests.OrdersSettings
 		}
 
 		/// <summary>
+		/// The selected order's state changed in its edit window ("Upravit položku"), OK: the detail shows the saved
+		/// state as it does when the order is selected again, and the save logs no error of the list's row cache.
+		/// </summary>
+		[Fact]
+		public void DetailShowsTheStateSavedInTheEditor()
+		{
+			using (Designer designer = new Designer(database))
+			{
+				Control module;
+				BaseCodebook codebook = OpenSeededOrder(designer, out module);
+				int row = codebook.DataGrid.SelectedRows[0].Index;
+				EnumOrderState state = (EnumOrderState)((Order)codebook.DataCollection[row]).OrderState == EnumOrderState.ACCEPTED ? EnumOrderState.FINISHED : EnumOrderState.ACCEPTED;
+				codebook.ToolStrip.Items["btnEdit"].PerformClick();
+				Designer.Pump();
+				MasterEditForm form = Application.OpenForms.OfType<MasterEditForm>().Single();
+				Descendants(form.ClientUserControl).OfType<ComboBox>().Single(c => c.Name == "cbStatus").SelectedItem = state;
+				// OK asks whether to save the changes: "Ano"
+				Timer answer = new Timer();
+				answer.Interval = 100;
+				answer.Tick += delegate
+				{
+					foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+						((Button)dialog.Controls.Find("yesButton", true).Single()).PerformClick();
+				};
+				answer.Start();
+				((Button)form.OKButton).PerformClick();
+				answer.Stop();
+				Designer.Pump();
+				string shown = Text(module, "leStatus");
+
+				codebook.DataGrid.ClearSelection();
+				codebook.DataGrid.Rows[row].Selected = true;
+				System.Threading.Thread.Sleep(300);
+				Designer.Pump();
+				Assert.Equal(Text(module, "leStatus"), shown);
+				Assert.DoesNotContain("RemoveItemFromGridCache", string.Concat(Directory.GetFiles(Path.Combine(ShopDatabase.WorkDir, "Log"), "*", SearchOption.AllDirectories).Select(File.ReadAllText)));
+			}
+		}
+
+		/// <summary>
 		/// The selected order printed from the toolbar's print menu with the order template (the print dialog: the
 		/// selected rows): 048 fills the template with the order and its items, writes the document it previews to
 		/// the user's PrintHelper.txt.
