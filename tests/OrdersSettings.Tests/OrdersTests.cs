@@ -158,7 +158,7 @@ namespace InShop.Tests.OrdersSettings
 				Control module;
 				BaseCodebook codebook = OpenSeededOrder(designer, out module);
 				int row = codebook.DataGrid.SelectedRows[0].Index;
-				EnumOrderState state = (EnumOrderState)((Order)codebook.DataCollection[row]).OrderState == EnumOrderState.ACCEPTED ? EnumOrderState.SHIPPED : EnumOrderState.ACCEPTED;
+				EnumOrderState state = (EnumOrderState)((Order)codebook.DataCollection[row]).OrderState == EnumOrderState.REACTION ? EnumOrderState.ACCEPTED : EnumOrderState.REACTION;
 				codebook.ToolStrip.Items["btnEdit"].PerformClick();
 				Designer.Pump();
 				MasterEditForm form = Application.OpenForms.OfType<MasterEditForm>().Single();
