@@ -461,17 +461,20 @@ namespace Quaretix.InShop.BusinessLayer
     {
       // Adding is idempotent: existing texts for the language are returned, so a language never
       // has two text entries.
-      for (int i = 0; i < LanguageAttrs.Count; i++)
+      LanguageAttrs langTxts = null;
+      for (int i = 0; langTxts == null && i < LanguageAttrs.Count; i++)
       {
         if (LanguageAttrs[i].IDLanguage == Language.IDLanguage)
-          return LanguageAttrs[i];
+          langTxts = LanguageAttrs[i];
       }
-      LanguageAttrs langTxts = new LanguageAttrs(_BusinessCore, LanguageDependant, Language, true);
+      if (langTxts == null)
+      {
+        langTxts = new LanguageAttrs(_BusinessCore, LanguageDependant, Language, true);
+        LanguageAttrs.Add(langTxts);
+      }
 
-      LanguageAttrs.Add(langTxts);
-
-      // New texts for the active language also become the selected texts, so Name and
-      // LangDescription use them at once.
+      // The texts for the active language, new or existing, also become the selected texts, so
+      // Name and LangDescription read what is written into them and saved.
       if (_BusinessCore.ActiveLanguage != null)
         if (langTxts.IDLanguage == _BusinessCore.ActiveLanguage.IDLanguage)
           _SelectedLangAttrs = langTxts;

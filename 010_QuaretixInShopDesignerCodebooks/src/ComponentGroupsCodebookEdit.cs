@@ -59,9 +59,8 @@ namespace Quaretix.InShop.Designer.Codebooks
         protected override void StoreData()
         {
             LanguageAttrs texts = ActualComponentGroup.AddLanguageAttrs(ActiveLanguage);
-            // Name a LangDescription skupina cte ze sve kopie textu (SelectedLangAttrs), ulozi se texts.
-            texts.Name = ActualComponentGroup.Name = leName.Text.Trim();
-            texts.Description = ActualComponentGroup.LangDescription = leDescription.Text;
+            texts.Name = leName.Text.Trim();
+            texts.Description = leDescription.Text;
         }
 
         public override string CurrentWindowText
