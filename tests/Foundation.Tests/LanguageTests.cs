@@ -4,6 +4,10 @@ using System.Windows.Forms;
 using Quaretix.InShop.Designer.Languages;
 using Xunit;
 
+// One test class at a time: Mono's WinForms starting its X11 input method while another class's thread loads
+// assemblies crashed the test host.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace InShop.Tests.Foundation
 {
 	public class LanguageTests

@@ -91,13 +91,14 @@ namespace InShop.Tests.Mailing
 				"<subscribers><subscriber email=\"jana@example.com\" text1=\"Jana\" text2=\"\" text3=\"\" addedOn=\"2026-01-31T10:00:00\" /></subscribers>");
 			int newsPort = FreePort(), port = FreePort();
 			Process service = Process.Start(new ProcessStartInfo("dotnet",
-				"\"" + Path.Combine(ShopDatabase.OutDir, "stubs", "NewsService", "NewsService.dll") + "\" --port " + newsPort + " --data \"" + data + "\"") { UseShellExecute = false });
+				"\"" + Path.Combine(ShopDatabase.OutDir, "stubs", "NewsService", "NewsService.dll") + "\" --port " + newsPort + " --data \"" + data + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
+			// its first line once it listens; a connection made while its listener starts can end it
+			service.StandardOutput.ReadLine();
 			// the shop's server, whose address hands the news service's path to it
 			Process shop = Process.Start(new ProcessStartInfo("dotnet", "\"" + Path.Combine(ShopDatabase.OutDir, "stubs", "ShopWebServices", "ShopWebServices.dll")
 				+ "\" --http-port " + port + " --ftp-port " + FreePort() + " --root \"" + Path.Combine(data, "shop") + "\" --service /inshop/webservices/newsservice.asmx=http://127.0.0.1:" + newsPort) { UseShellExecute = false });
 			try
 			{
-				WaitForPort(newsPort);
 				WaitForPort(port);
 				using (Designer designer = new Designer("127.0.0.1:" + port))
 				{
@@ -153,7 +154,8 @@ namespace InShop.Tests.Mailing
 				+ "<subscriber email=\"petr@example.com\" text1=\"Petr\" text2=\"\" text3=\"\" addedOn=\"2026-02-01T10:00:00\" /></subscribers>");
 			int port = FreePort(), ftpPort = FreePort(), newsPort = FreePort(), mailPort = FreePort();
 			Process news = Process.Start(new ProcessStartInfo("dotnet", "\"" + Path.Combine(ShopDatabase.OutDir, "stubs", "NewsService", "NewsService.dll") + "\" --port " + newsPort
-				+ " --data \"" + Path.Combine(root, "news") + "\"") { UseShellExecute = false });
+				+ " --data \"" + Path.Combine(root, "news") + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
+			news.StandardOutput.ReadLine();
 			Process mail = Process.Start(new ProcessStartInfo("dotnet", "\"" + Path.Combine(ShopDatabase.OutDir, "stubs", "MailService", "MailService.dll") + "\" --port " + mailPort
 				+ " --mail \"" + Path.Combine(root, "mail") + "\"") { UseShellExecute = false });
 			Process shop = Process.Start(new ProcessStartInfo("dotnet", "\"" + Path.Combine(ShopDatabase.OutDir, "stubs", "ShopWebServices", "ShopWebServices.dll")
@@ -162,7 +164,6 @@ namespace InShop.Tests.Mailing
 			try
 			{
 				WaitForPort(port);
-				WaitForPort(newsPort);
 				WaitForPort(mailPort);
 				// the program's layout: the exchange's schemas and texts in ExchangeClient\ and languages\ beside its folder
 				Directory.CreateDirectory(Path.Combine(ShopDatabase.TestDir, "ExchangeClient"));
