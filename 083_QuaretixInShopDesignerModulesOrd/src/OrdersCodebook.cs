@@ -273,34 +273,12 @@ namespace Quaretix.InShop.Designer.Modules.Orders
         }
 
         /// <summary>
-        /// Unknown states fall back to the default text, so a new enum value still gets a label.
+        /// The editor's texts; unknown states fall back to the default text, so a new enum value still gets a label.
         /// The state column in CellValueNeeded, by contrast, leaves the cell empty.
         /// </summary>
         private string GetOrderStatusText(EnumOrderState state)
         {
-            switch (state)
-            {
-                default:
-                    return InstanceInfo.Infrastructure.LanguageManager.GetString(1364); // Nová
-                case EnumOrderState.ACCEPTED:
-                    return InstanceInfo.Infrastructure.LanguageManager.GetString(1317);
-                case EnumOrderState.PROCESSING:
-                    return InstanceInfo.Infrastructure.LanguageManager.GetString(1318);
-                case EnumOrderState.FINISHED:
-                    return InstanceInfo.Infrastructure.LanguageManager.GetString(1319);
-                case EnumOrderState.ISSUED:
-                    return InstanceInfo.Infrastructure.LanguageManager.GetString(1320);
-                case EnumOrderState.CANCELLED:
-                    return InstanceInfo.Infrastructure.LanguageManager.GetString(1321);
-                case EnumOrderState.PARTIALLY_EXECUTED:
-                    return InstanceInfo.Infrastructure.LanguageManager.GetString(1322);
-                case EnumOrderState.UNEXECUTABLE:
-                    return InstanceInfo.Infrastructure.LanguageManager.GetString(1323);
-                case EnumOrderState.REACTION:
-                    return InstanceInfo.Infrastructure.LanguageManager.GetString(1324);
-                case EnumOrderState.SHIPPED:
-                    return InstanceInfo.Infrastructure.LanguageManager.GetString(1958);
-            }
+            return OrdersCodebookEdit.GetOrderStatusText(state);
         }
 
         /// <summary>
