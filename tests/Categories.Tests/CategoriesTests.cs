@@ -150,6 +150,14 @@ namespace InShop.Tests.Categories
 				firma.RightsHolder.AddSpecialDiscountForLevel(tools).Value = 10;
 				firma.RightsHolder.GetSpecialDiscountForLevel(tools).Save();
 				firma.Save();
+				// a new customer group (as the group editor makes it) with a special discount on the other category too
+				AccountGroup group = designer.Infrastructure.BusinessCore.CreateAccountGroup(AccountGroup.EnumAccountGroupType.STANDARD);
+				group.Name = "Velkoodběratelé";
+				group.Save();
+				group.PrepareForUpdate();
+				group.RightsHolder.AddSpecialDiscountForLevel(tools).Value = 10;
+				group.RightsHolder.GetSpecialDiscountForLevel(tools).Save();
+				group.Save();
 
 				// what the editor of the existing category loads into its discount grids
 				AccountCollection accounts = plants.GetAccountsWithSpecialDiscount();
