@@ -420,6 +420,11 @@ namespace InShop.Tests.SchedulerModule
 				refresh.setAsFinished(string.Empty, TaskRunResultEnum.SUCCESS, string.Empty);
 				refresh.setAsExecuting();
 				refresh.setAsFinished("Server neodpovídá", TaskRunResultEnum.FAILED, string.Empty);
+				// the report's period ends at its run's DateTime.Now written to the second (DateTimeToSql): the runs lie in
+				// an earlier second than the report's run
+				for (DateTime recorded = DateTime.Now; DateTime.Now.Second == recorded.Second; Thread.Sleep(10))
+				{
+				}
 				ScheduledTask report = dueTask(core, "Denní report", "ESReport", t => t.Num1 = 0);  // the last day
 
 				ScheduledTask done = runService(root, core, report);
