@@ -148,7 +148,7 @@ namespace Quaretix.InShop.Designer
 
         /// <summary>
         /// The first possible value becomes the default, so a list-backed field starts on a valid
-        /// choice. DateTime defaults to the current time; unknown types default to null.
+        /// choice. DateTime defaults to today at midnight; unknown types default to null.
         /// </summary>
         public static object GetConditionDefaultValue(Constraint constraint) {
             if (constraint.DataType == typeof(string)) {
@@ -170,7 +170,7 @@ namespace Quaretix.InShop.Designer
                 return true;
             }
             else if (constraint.DataType == typeof(DateTime)) {
-                return DateTime.Now;
+                return DateTime.Today;
             }
             else
                 return null;

@@ -232,5 +232,40 @@ namespace InShop.Tests.OrdersSettings
 				Assert.Contains("jan.novak@example.com", document);
 			}
 		}
+
+		/// <summary>
+		/// A filter added with the list's filter editor ("Datum vytvoření" >= the date its box starts on, today, as a
+		/// user who picks today leaves it; named and used at once, as the name query offers): today's order 00001 (the
+		/// start data's, made with the database) is listed.
+		/// </summary>
+		[Fact]
+		public void DateFilterMadeTodayListsTodaysOrders()
+		{
+			using (Designer designer = new Designer(database))
+			{
+				Control module;
+				BaseCodebook codebook = OpenSeededOrder(designer, out module);
+				Timer dialogs = new Timer();
+				dialogs.Interval = 100;
+				dialogs.Tick += delegate
+				{
+					foreach (Form edit in Application.OpenForms.OfType<Quaretix.InShop.Designer.FilterEdit>().Where(f => f.Visible && f.DialogResult == DialogResult.None).ToArray())
+					{
+						Quaretix.InShop.Designer.SettingControls.FilterConditionRow row = Descendants(edit).OfType<Quaretix.InShop.Designer.SettingControls.FilterConditionGrid>().Single().Rows[0];
+						row.Constraints.SelectedItem = row.Constraints.Items.Cast<Quaretix.InShop.Designer.Constraint>().Single(c => c.ConstraintDescription == "Datum vytvoření");
+						row.SearchOperators.SelectedItem = Quaretix.InShop.Designer.EnumSearchOperator.HIGHEREQUAL;
+						edit.DialogResult = DialogResult.OK;
+					}
+					foreach (Form query in Application.OpenForms.OfType<Quaretix.InShop.Designer.GUI.Dialogs.InputQuery>().Where(f => f.Visible).ToArray())
+						query.DialogResult = DialogResult.OK;
+				};
+				dialogs.Start();
+				Descendants(codebook.FilterToolbarControl).OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripButton>()).Single(b => b.Name == "tsbAddFilter").PerformClick();
+				dialogs.Stop();
+				Designer.Pump();
+
+				Assert.Contains("00001", Enumerable.Range(0, codebook.DataCollection.Count).Select(i => ((Order)codebook.DataCollection[i]).DocumentNumber));
+			}
+		}
 	}
 }
