@@ -206,7 +206,7 @@ namespace Quaretix.InShop.Designer
             }
             else if (DataType == typeof(DateTime))
             {
-                return DateTime.Now;
+                return DateTime.Today;
             }
             else
                 return null;
