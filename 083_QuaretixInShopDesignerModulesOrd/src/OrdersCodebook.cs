@@ -273,12 +273,34 @@ namespace Quaretix.InShop.Designer.Modules.Orders
         }
 
         /// <summary>
-        /// The editor's texts; unknown states fall back to the default text, so a new enum value still gets a label.
+        /// Unknown states fall back to the default text, so a new enum value still gets a label.
         /// The state column in CellValueNeeded, by contrast, leaves the cell empty.
         /// </summary>
         private string GetOrderStatusText(EnumOrderState state)
         {
-            return OrdersCodebookEdit.GetOrderStatusText(state);
+            switch (state)
+            {
+                default:
+                    return InstanceInfo.Infrastructure.LanguageManager.GetString(1364); // Nová
+                case EnumOrderState.ACCEPTED:
+                    return InstanceInfo.Infrastructure.LanguageManager.GetString(1317);
+                case EnumOrderState.PROCESSING:
+                    return InstanceInfo.Infrastructure.LanguageManager.GetString(1318);
+                case EnumOrderState.FINISHED:
+                    return InstanceInfo.Infrastructure.LanguageManager.GetString(1319);
+                case EnumOrderState.ISSUED:
+                    return InstanceInfo.Infrastructure.LanguageManager.GetString(1320);
+                case EnumOrderState.CANCELLED:
+                    return InstanceInfo.Infrastructure.LanguageManager.GetString(1321);
+                case EnumOrderState.PARTIALLY_EXECUTED:
+                    return InstanceInfo.Infrastructure.LanguageManager.GetString(1322);
+                case EnumOrderState.UNEXECUTABLE:
+                    return InstanceInfo.Infrastructure.LanguageManager.GetString(1323);
+                case EnumOrderState.REACTION:
+                    return InstanceInfo.Infrastructure.LanguageManager.GetString(1324);
+                case EnumOrderState.SHIPPED:
+                    return InstanceInfo.Infrastructure.LanguageManager.GetString(1958);
+            }
         }
 
         /// <summary>
@@ -531,7 +553,7 @@ namespace Quaretix.InShop.Designer.Modules.Orders
                         e.ImageIndex = 4;
                     }
                     break;
-                case (int)EnumOrderState.PROCESSING: // uhrazena
+                case (int)EnumOrderState.PROCESSING: // zpracovavana
                     e.GridViewCellPaintingEventArgs.CellStyle.BackColor = ThemeColorManager.GetColorElementData(ColorElement.OrderStatePROCESSING).FirstColor;
                     if (iDisplayIndex == 0)
                     {
@@ -563,7 +585,7 @@ namespace Quaretix.InShop.Designer.Modules.Orders
                         e.ImageIndex = 8;
                     }
                     break;
-                case (int)EnumOrderState.PARTIALLY_EXECUTED: // rezervovana
+                case (int)EnumOrderState.PARTIALLY_EXECUTED: // castecne vyrizena
                     e.GridViewCellPaintingEventArgs.CellStyle.BackColor = ThemeColorManager.GetColorElementData(ColorElement.OrderStatePARTIALLY_EXECUTED).FirstColor;
                     if (iDisplayIndex == 0)
                     {
@@ -571,7 +593,7 @@ namespace Quaretix.InShop.Designer.Modules.Orders
                         e.ImageIndex = 0;
                     }
                     break;
-                case (int)EnumOrderState.UNEXECUTABLE: // vrácena
+                case (int)EnumOrderState.UNEXECUTABLE: // nelze vyřídit
                     e.GridViewCellPaintingEventArgs.CellStyle.BackColor = ThemeColorManager.GetColorElementData(ColorElement.OrderStateUNEXECUTABLE).FirstColor;
                     if (iDisplayIndex == 0)
                     {
@@ -633,7 +655,7 @@ namespace Quaretix.InShop.Designer.Modules.Orders
                     case (int)EnumOrderState.ACCEPTED: // prijata
                         e.Value = InstanceInfo.Infrastructure.LanguageManager.GetString(1317);
                         break;
-                    case (int)EnumOrderState.PROCESSING: // uhrazena
+                    case (int)EnumOrderState.PROCESSING: // zpracovavana
                         e.Value = InstanceInfo.Infrastructure.LanguageManager.GetString(1318);
                         break;
                     case (int)EnumOrderState.FINISHED: // vyrizena
@@ -645,10 +667,10 @@ namespace Quaretix.InShop.Designer.Modules.Orders
                     case (int)EnumOrderState.CANCELLED: // stornována
                         e.Value = InstanceInfo.Infrastructure.LanguageManager.GetString(1321);
                         break;
-                    case (int)EnumOrderState.PARTIALLY_EXECUTED: // rezervovana
+                    case (int)EnumOrderState.PARTIALLY_EXECUTED: // castecne vyrizena
                         e.Value = InstanceInfo.Infrastructure.LanguageManager.GetString(1322);
                         break;
-                    case (int)EnumOrderState.UNEXECUTABLE: // vrácena
+                    case (int)EnumOrderState.UNEXECUTABLE: // nelze vyřídit
                         e.Value = InstanceInfo.Infrastructure.LanguageManager.GetString(1323);
                         break;
                     case (int)EnumOrderState.REACTION: // vyjednavana

@@ -45,9 +45,19 @@ namespace InShop.Tests.OrdersSettings
 			return Descendants(module).Single(c => c.Name == name).Text;
 		}
 
-		/// <summary>The Orders module opened from its tree item, with the seeded order (number 00001) selected in its grid.</summary>
-		static BaseCodebook OpenSeededOrder(Designer designer, out Control module)
+		/// <summary>
+		/// The Orders module opened from its tree item, with the seeded order (number 00001) selected in its grid; a
+		/// test that changes the order's state gives the state it starts from.
+		/// </summary>
+		static BaseCodebook OpenSeededOrder(Designer designer, out Control module, EnumOrderState? start = null)
 		{
+			if (start != null)
+			{
+				Order order = designer.Infrastructure.BusinessCore.GetOrder(Convert.ToInt32(ShopDatabase.Scalar("SELECT [intIDOrder] FROM [dbo].[Order] WHERE [strDocumentNumber] = @number", new SqlParameter("@number", "00001"))));
+				order.PrepareForUpdate();
+				order.OrderState = (short)start;
+				order.Save(false);
+			}
 			// The user has switched the list's date filter off (the codebook's saved placement properties):
 			// all orders are listed. (The SQL Server stand-in can't yet read the filter's ODBC date literals.)
 			string section = "FormPlacement.OrdersCodebook." + ORDERS_MODULE_ID;
@@ -109,7 +119,7 @@ namespace InShop.Tests.OrdersSettings
 			using (Designer designer = new Designer(database))
 			{
 				Control module;
-				BaseCodebook codebook = OpenSeededOrder(designer, out module);
+				BaseCodebook codebook = OpenSeededOrder(designer, out module, EnumOrderState.ISSUED);
 				ToolStripItem accept = codebook.ToolStrip.Items.OfType<ToolStripDropDownButton>()
 					.SelectMany(b => b.DropDownItems.OfType<ToolStripItem>())
 					.First(i => i.Tag is EnumOrderState && (EnumOrderState)i.Tag == EnumOrderState.ACCEPTED);
@@ -132,7 +142,7 @@ namespace InShop.Tests.OrdersSettings
 			using (Designer designer = new Designer(database))
 			{
 				Control module;
-				BaseCodebook codebook = OpenSeededOrder(designer, out module);
+				BaseCodebook codebook = OpenSeededOrder(designer, out module, EnumOrderState.ISSUED);
 				ToolStripItem[] states = codebook.ToolStrip.Items.OfType<ToolStripDropDownButton>()
 					.SelectMany(b => b.DropDownItems.OfType<ToolStripItem>()).Where(i => i.Tag is EnumOrderState).ToArray();
 				Assert.Equal(9, states.Select(i => i.Text).Distinct().Count());
@@ -148,7 +158,7 @@ namespace InShop.Tests.OrdersSettings
 
 		/// <summary>
 		/// The selected order's state changed in its edit window ("Upravit položku"), OK: the detail shows the saved
-		/// state as it does when the order is selected again, and the save logs no error of the list's row cache.
+		/// state, and the save logs no error of the list's row cache.
 		/// </summary>
 		[Fact]
 		public void DetailShowsTheStateSavedInTheEditor()
@@ -156,13 +166,11 @@ namespace InShop.Tests.OrdersSettings
 			using (Designer designer = new Designer(database))
 			{
 				Control module;
-				BaseCodebook codebook = OpenSeededOrder(designer, out module);
-				int row = codebook.DataGrid.SelectedRows[0].Index;
-				EnumOrderState state = (EnumOrderState)((Order)codebook.DataCollection[row]).OrderState == EnumOrderState.REACTION ? EnumOrderState.ACCEPTED : EnumOrderState.REACTION;
+				BaseCodebook codebook = OpenSeededOrder(designer, out module, EnumOrderState.ISSUED);
 				codebook.ToolStrip.Items["btnEdit"].PerformClick();
 				Designer.Pump();
 				MasterEditForm form = Application.OpenForms.OfType<MasterEditForm>().Single();
-				Descendants(form.ClientUserControl).OfType<ComboBox>().Single(c => c.Name == "cbStatus").SelectedItem = state;
+				Descendants(form.ClientUserControl).OfType<ComboBox>().Single(c => c.Name == "cbStatus").SelectedItem = EnumOrderState.REACTION;
 				// OK asks whether to save the changes: "Ano"
 				Timer answer = new Timer();
 				answer.Interval = 100;
@@ -175,13 +183,7 @@ namespace InShop.Tests.OrdersSettings
 				((Button)form.OKButton).PerformClick();
 				answer.Stop();
 				Designer.Pump();
-				string shown = Text(module, "leStatus");
-
-				codebook.DataGrid.ClearSelection();
-				codebook.DataGrid.Rows[row].Selected = true;
-				System.Threading.Thread.Sleep(300);
-				Designer.Pump();
-				Assert.Equal(Text(module, "leStatus"), shown);
+				Assert.Equal("Vyjednávaná", Text(module, "leStatus"));
 				Assert.DoesNotContain("RemoveItemFromGridCache", string.Concat(Directory.GetFiles(Path.Combine(ShopDatabase.WorkDir, "Log"), "*", SearchOption.AllDirectories).Select(File.ReadAllText)));
 			}
 		}
