@@ -21,7 +21,6 @@ namespace InShop.Tests.OrdersSettings
 	public class OrdersTests
 	{
 		const int TREEITEM_ORDERS = 600000300;
-		const string ORDERS_MODULE_ID = "bd1e444f-3e8f-4637-88df-8acca26e8de9";
 
 		readonly ShopDatabase database;
 
@@ -58,12 +57,6 @@ namespace InShop.Tests.OrdersSettings
 				order.OrderState = (short)start;
 				order.Save(false);
 			}
-			// The user has switched the list's date filter off (the codebook's saved placement properties):
-			// all orders are listed. (The SQL Server stand-in can't yet read the filter's ODBC date literals.)
-			string section = "FormPlacement.OrdersCodebook." + ORDERS_MODULE_ID;
-			foreach (KeyValuePair<string, bool> property in new Dictionary<string, bool> {
-				{ "FilterToolbarControl.DateToolbar.WasUserChange", true }, { "FilterToolbarControl.DateToolbar.IsFilterActive", false } })
-				designer.Infrastructure.SQLConfig.WriteValue(section, string.Format("Property.{0}_{1}_{2}", property.Key, Environment.MachineName, Environment.UserName), property.Value);
 			module = designer.Open(TREEITEM_ORDERS);
 			BaseCodebook codebook = (BaseCodebook)module.GetType().GetProperty("OrdersCodebook").GetValue(module, null);
 			int row = -1;
