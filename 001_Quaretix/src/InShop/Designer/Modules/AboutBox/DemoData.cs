@@ -188,6 +188,7 @@ namespace Quaretix.InShop.Designer.Modules.AboutBox
         catch (ERemoteExchangeRunning ere)
         {
           MessageBox.Show(ere.Message, _Infrastructure.LanguageManager.GetString(2137), MessageBoxButtons.OK, MessageBoxIcon.Error);
+          DisposeExchangeForm();
         }
       }
     }
