@@ -91,12 +91,13 @@ namespace Quaretix.InShop.Designer.Modules
         #region Local Methods
         /// <summary>
         /// Rebuilds the country list from the enabled countries, keeping the previous selection by
-        /// position only; if the old index is now out of range, or nothing was selected, the
+        /// country ID; if that country is no longer listed, or nothing was selected, the
         /// default country is chosen instead.
         /// </summary>
         private void LoadCountries()
         {
             int selectedIndex = this.cbCountry.SelectedIndex;
+            Country selectedCountry = this.cbCountry.SelectedItem as Country;
             CountryCollection countries = InstanceInfo.Infrastructure.BusinessCore.GetEnabledCountries();
 
             this.cbCountry.BeginUpdate();
@@ -117,11 +118,11 @@ namespace Quaretix.InShop.Designer.Modules
                 // attempted even when filling the list throws.
                 this.cbCountry.EndUpdate();
 
-                // The kept index points at whatever item now sits at that position after sorting,
-                // which need not be the country selected before.
-                if (selectedIndex > -1 && selectedIndex <= this.cbCountry.Items.Count - 1)
-                    this.cbCountry.SelectedIndex = selectedIndex;
-                else
+                // The previously selected country is looked up again by ID, since sorting may
+                // have moved it to another position.
+                if (selectedIndex > -1 && selectedCountry != null)
+                    this.SetSelectedCountry(selectedCountry);
+                if (this.cbCountry.SelectedIndex == -1)
                     this.SetDefaultCountry();
             }
         }
