@@ -232,8 +232,8 @@ namespace Quaretix.InShop.Modules.Aukro
                 // above zero, otherwise BuyNowPrice.
                 if (_UnitPrice != Int32.MinValue)
                     return _UnitPrice;
-                else if (_Auction != null)
-                    return _Auction.PriceAct > 0 ? _Auction.PriceAct : _Auction.BuyNowPrice;
+                else if (Auction != null)
+                    return Auction.PriceAct > 0 ? Auction.PriceAct : Auction.BuyNowPrice;
                 else
                     return Int32.MinValue;
             }
