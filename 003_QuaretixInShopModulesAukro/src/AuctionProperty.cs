@@ -234,7 +234,7 @@ namespace Quaretix.InShop.Modules.Aukro
 		{
 			// The value holds image bytes as base64; text that is not valid base64 makes this
 			// throw FormatException.
-			return Convert.FromBase64String(_Attributes.Value);
+			return Convert.FromBase64String(Value);
 		}
 
 		public AttributeColumn AttributeColumn
