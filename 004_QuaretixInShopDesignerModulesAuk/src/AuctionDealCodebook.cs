@@ -143,15 +143,18 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
     void tsCreateOrders_Click(object sender, EventArgs e)
     {
       List <AuctionDeal>  Deals = new  List <AuctionDeal>();
-      // BuyerID starts at 0 and is never assigned in this method, so the first branch always runs
-      // and every selected deal is added. The dialog and early return below are never reached.
+      // BuyerID starts at 0 and takes the buyer of the first deal; a deal from another buyer
+      // shows the dialog below and returns without opening the form.
       int BuyerID=0;
 
       for(int i=0;i<DataGrid.SelectedRows.Count;i++)
       {
         AuctionDeal Deal = DataCollection[DataGrid.SelectedRows[i].Index] as AuctionDeal;
         if(BuyerID==0)
+        {
+          BuyerID = (int)Deal.BuyerAukroID;
           Deals.Add(Deal);
+        }
         else
           if(BuyerID==Deal.BuyerAukroID)
           Deals.Add(Deal);
