@@ -1189,11 +1189,11 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
                         {
                             aukceVysledky.Add(dummy);
                             unsuccessCount += 1;
-                            // firstSelect is the position within SelectedRows, not a row index.
+                            // firstSelect is the grid row index of the first failed auction.
                             // ShowResultVerification uses it only when exactly one row is
-                            // selected, so it is then 0.
+                            // selected.
                             if (firstSelect < 0)
-                                firstSelect = i;
+                                firstSelect = DataGrid.SelectedRows[i].Index;
                         }
                     }
                     w.SetProgressBarValue(i);
@@ -1245,8 +1245,7 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
                     else
                     {
                         // firstSelect is passed on as an edit index. VerifySelectedAuctionsEvent
-                        // supplies the loop position, which is correct only for a single selected
-                        // row.
+                        // supplies the grid row index of the failed auction.
                         Codebooks.MasterEditForm f = ProcessEditOneItem(firstSelect);
                         MessageBox.Show(f, string.Format(InstanceInfo.Infrastructure.LanguageManager.GetString(4185),
                             (coll[0] as Auction).Title,
@@ -1990,6 +1989,8 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
                             aukceItemEdit = new AuctionCodebookEdit();
                             aukceItemEdit.Product = productForAuction;
                         }
+                        else
+                            return null;
                     }
                     else
                     {
