@@ -90,8 +90,8 @@ namespace Quaretix.InShop.Designer.Modules.Aukro.Controls {
     }
 
     /// <summary>
-    /// The button image stores the link state. btnLink_Click compares it with the resource to
-    /// toggle it.
+    /// The button image shows the link state and the combo's Enabled flag stores it.
+    /// btnLink_Click reads that flag to toggle it.
     /// </summary>
     private void UpdateBindState(bool MappingEnabled)
     {
@@ -107,7 +107,13 @@ namespace Quaretix.InShop.Designer.Modules.Aukro.Controls {
         btnLink.Image = Quaretix.InShop.Designer.Modules.Aukro.Properties.Resources.brokenlink;
         cbProperties.Enabled = false;
         if(cbProperties.SelectedItem != null)
+        {
+          disableEvents = true;
           cbProperties.SelectedItem = null;
+          disableEvents = false;
+          if (_Column != null) _Column.InShopMapping = null;
+          if (OnChange != null) OnChange(this, EventArgs.Empty);
+        }
       }
     }
 
@@ -168,7 +174,7 @@ namespace Quaretix.InShop.Designer.Modules.Aukro.Controls {
 
     private void btnLink_Click(object sender, EventArgs e)
     {
-      bool MappingEnabled = (btnLink.Image==Quaretix.InShop.Designer.Modules.Aukro.Properties.Resources.link);
+      bool MappingEnabled = cbProperties.Enabled;
       UpdateBindState(!MappingEnabled);
     }
 
