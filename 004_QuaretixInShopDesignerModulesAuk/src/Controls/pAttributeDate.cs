@@ -51,9 +51,9 @@ namespace Quaretix.InShop.Designer.Modules.Aukro.Controls
 			try
 			{
 				var value = (DateTime)StaticFunctions.ConvertValueFromString(auction.GetPropertyValue(column.AuctionFID), typeof(DateTime));
-				// Dates earlier than the picker's current value are replaced by now, e.g. stored
-				// 9:00 against a picker at 12:00.
-				if (value < txValue.Value) value = DateTime.Now;
+				// Dates earlier than the picker's minimum date are replaced by now, e.g. an
+				// unset stored value.
+				if (value < txValue.MinDate) value = DateTime.Now;
 				txValue.Value = value;
 			}
 			finally
