@@ -56,7 +56,7 @@ namespace Quaretix.InShop.Designer.Modules.Aukro.Controls
 			{
 				this.auction = auction;
 				DateTime date = (DateTime)StaticFunctions.ConvertValueFromString( auction.GetPropertyValue( column.AuctionFID ), typeof( DateTime ) );
-				if( date < txValue.Value ) date = System.DateTime.Now.Date;
+				if( date < txValue.MinDate ) date = System.DateTime.Now.Date;
 				txValue.Value = date;
 				// The time picker gets the whole date, but only its hour and minute are read back.
 				txTime.Value = date;
