@@ -86,6 +86,7 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
                 if (this.actualItem != null)
                 {
                     // IDType selects the editor panel. Types 4 and 5 share the combobox panel.
+                    IPAttribActual = null;
                     switch (attribute.IDType)
                     {
                         case 1: // normalni vstupni hodnota
@@ -116,6 +117,8 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
                             IPAttribActual = new pAttributeCheckListbox();
                             break;
                     }
+                    if (IPAttribActual == null)
+                        continue;
                     (IPAttribActual as Control).Dock = DockStyle.Top;
                     (IPAttribActual as Control).TabIndex = i;
 
