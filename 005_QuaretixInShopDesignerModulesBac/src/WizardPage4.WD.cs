@@ -143,9 +143,7 @@ namespace Quaretix.InShop.Designer.Modules.BackupRestore.WizardPages
                 }
 
                 // A new scan replaces the previous list; entries keep list order for index lookup.
-                if (this.files == null)
-                    this.files = new List<BackupFile>();
-                this.files.Clear();
+                this.files = new List<BackupFile>();
 
                 lvFiles.BeginUpdate();
 
@@ -186,7 +184,7 @@ namespace Quaretix.InShop.Designer.Modules.BackupRestore.WizardPages
                 bw.RunWorkerCompleted += new RunWorkerCompletedEventHandler(bw_RunWorkerCompleted);
                 bw.DoWork += new DoWorkEventHandler(bw_DoWork);
                 bw.WorkerReportsProgress = true;
-                bw.RunWorkerAsync();
+                bw.RunWorkerAsync(this.files);
 
                 // Overwrites the waiting text from the loop; RunWorkerCompleted fills it again
                 // through ShowFileInfo.
@@ -304,7 +302,7 @@ namespace Quaretix.InShop.Designer.Modules.BackupRestore.WizardPages
                 case BackupFileState.NotSupported:
                 default:
                     sb.AppendLine(infrastructure.LanguageManager.GetString(1890));
-                    wizard.UpdateWizardButtons(true, true, true);
+                    wizard.UpdateWizardButtons(true, true, false);
                     showingRestoreFrame = false;
                     // tbInfo keeps its colour between calls, so the restore-frame branch resets it
                     // to ControlText.
@@ -347,7 +345,7 @@ namespace Quaretix.InShop.Designer.Modules.BackupRestore.WizardPages
                 // so that float.Parse in ExploreFile accepts it.
                 appVersion = version.Major.ToString() + System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator + version.Minor.ToString();
 
-                foreach (BackupFile file in files)
+                foreach (BackupFile file in (List<BackupFile>)e.Argument)
                 {
                     if (!file.InfoLoaded)
                         ExploreFile(file);
