@@ -193,10 +193,7 @@ namespace Quaretix.InShop.BusinessLayer.BusinessConfig
 			{
 				System.Type t = TreeNode.GetType();
 				PropertyInfo [] pis = t.GetProperties();
-				foreach(PropertyInfo pi in pis)
-				{
-					SaveProperty(ParentNode.OwnerDocument, ParentNode, TreeNode);
-				}
+				SaveProperty(ParentNode.OwnerDocument, ParentNode, TreeNode);
 			}
 		}
 
