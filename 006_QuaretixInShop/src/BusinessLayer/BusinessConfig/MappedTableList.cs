@@ -27,7 +27,8 @@ namespace Quaretix.InShop.BusinessLayer.BusinessConfig
         public new void Clear()
         {
             base.Clear();
-            _cache.Clear();
+            lock ( _cache )
+                _cache.Clear();
         }
         /// <summary>
         /// Vrací mapovanou tabulku podle předané lowercase property
@@ -36,10 +37,11 @@ namespace Quaretix.InShop.BusinessLayer.BusinessConfig
         /// <returns>MappedTable</returns>
         public new MappedTable get( string lProperty )
         {
-            // The cache read is outside the lock, and the key must already be lowercase, because
+            // The cache read is under the lock, and the key must already be lowercase, because
             // the cache is case-sensitive while the scan below ignores case.
-            if ( _cache.ContainsKey( lProperty ) )
-                return _cache[ lProperty ];
+            lock ( _cache )
+                if ( _cache.ContainsKey( lProperty ) )
+                    return _cache[ lProperty ];
 
             // The scan returns the first match by position; a miss is not cached, so repeated
             // misses scan again.
