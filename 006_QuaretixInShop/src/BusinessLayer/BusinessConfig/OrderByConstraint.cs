@@ -40,6 +40,7 @@ namespace Quaretix.InShop.BusinessLayer.BusinessConfig
         public OrderByConstraint( XmlNode node )
             : base( node )
         {
+            this._DynSqlDefinition = SqlExpression;
         }
 
         /// <summary>
