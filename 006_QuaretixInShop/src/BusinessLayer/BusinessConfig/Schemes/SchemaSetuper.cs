@@ -166,7 +166,7 @@ namespace Quaretix.InShop.BusinessLayer.BusinessConfig.Schemes
         {
             string hashPath;
 
-            foreach (XmlElement element in root.ChildNodes)
+            foreach (XmlElement element in root.SelectNodes("*"))
             {
                 hashPath = string.Format("{0}.{1}", path, element.Name).ToLower();
                 // Paths must be unique, since the flat dictionary maps each path to a single
