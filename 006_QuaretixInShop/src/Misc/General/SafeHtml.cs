@@ -89,6 +89,7 @@ namespace Quaretix.InShop.Misc.General
 
                     // Removing spacing characters
                     trimmedBlock = block.Trim(); // string.Empty / block
+                    trimmedBlock = trimmedBlock.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;").Replace("\"", "&quot;");
                     // An empty line does not get a "\r\n" separator. Runs of empty lines collapse
                     // into adjacent "<br />" tags glued to the following line.
                     if (trimmedBlock != String.Empty)
@@ -103,7 +104,7 @@ namespace Quaretix.InShop.Misc.General
                         // replacing URLs for HTML links
                         if (trimmedBlock.Length > 300 || trimmedBlock.Contains(":"))
                             trimmedBlock = System.Text.RegularExpressions.Regex.Replace(trimmedBlock,
-                                                                                      @"(http|https|ftp)\://[a-zA-Z0-9\-\.]+\.[a-zA-Z]{2,3}(:[a-zA-Z0-9]*)?/?([a-zA-Z0-9\-\._\?\,\'/\\\+&%\$#\=~])*[^\.\,\)\(\s]",
+                                                                                      @"(http|https|ftp)\://[a-zA-Z0-9\-\.]+\.[a-zA-Z]{2,3}(:[a-zA-Z0-9]*)?/?([a-zA-Z0-9\-\._\?\,\'/\\\+&%\$#\=~;])*[^\.\,\)\(\s]",
                                                                                       new System.Text.RegularExpressions.MatchEvaluator(EvaluateHyperlink),
                                                                                       System.Text.RegularExpressions.RegexOptions.Compiled);
 
@@ -499,8 +500,8 @@ namespace Quaretix.InShop.Misc.General
                 string result = RemoveTextFormating(text);
 
                 // Opening and closing tags are normalised to a bare form first, so that one simple
-                // pattern can remove each block. The ".*" is greedy, so two blocks of the same
-                // kind are removed together with everything between them.
+                // pattern can remove each block. The ".*" in the head and style patterns is greedy,
+                // so two blocks of those kinds are removed together with everything between them.
                 result = System.Text.RegularExpressions.Regex.Replace(result,
                                                                     @"<( )*head([^>])*>",
                                                                     "<head>", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
@@ -522,7 +523,7 @@ namespace Quaretix.InShop.Misc.General
                                                                     "</script>", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 
                 result = System.Text.RegularExpressions.Regex.Replace(result,
-                                                                     @"(<script>).*(</script>)",
+                                                                     @"(<script>).*?(</script>)",
                                                                      string.Empty, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                 result = System.Text.RegularExpressions.Regex.Replace(result,
                                                                     @"<( )*style([^>])*>",
