@@ -339,11 +339,11 @@ namespace Quaretix.InShop.Misc.General
             // The invariant "en-US" parse is tried first; when it fails, the separator is changed
             // to match the current culture, which is found by formatting 0.0 and looking for a
             // dot.
-            try { return float.Parse(Value, new System.Globalization.CultureInfo("en-US")); }
+            try { return float.Parse(Value, System.Globalization.NumberStyles.Float, new System.Globalization.CultureInfo("en-US")); }
             catch
             {
                 double D = 0.0;
-                String s = D.ToString();
+                String s = D.ToString("0.0");
                 if (s.IndexOf('.') > -1) strRepl = Value.Replace(',', '.');
                 else strRepl = Value.Replace('.', ',');
                 return Convert.ToSingle(strRepl);
@@ -352,11 +352,11 @@ namespace Quaretix.InShop.Misc.General
         public static double ConvertToDouble(string Value)
         {
             string strRepl = Value;
-            try { return double.Parse(Value, new System.Globalization.CultureInfo("en-US")); }
+            try { return double.Parse(Value, System.Globalization.NumberStyles.Float, new System.Globalization.CultureInfo("en-US")); }
             catch
             {
                 double D = 0.0;
-                String s = D.ToString();
+                String s = D.ToString("0.0");
                 if (s.IndexOf('.') > -1) strRepl = Value.Replace(',', '.');
                 else strRepl = Value.Replace('.', ',');
                 return Convert.ToDouble(strRepl);
