@@ -949,16 +949,15 @@ namespace Quaretix.InShop.BusinessLayer
             Ordering order = new Ordering(_BusinessCore.Config.GetConstraint(ordering));
             order.IsDesc = descending;
             
-            // The ordering is added to the shared collection's filter and never removed. Repeated
-            // calls pile up orderings and also affect later views of BookmarkedProductsColl.
-            BookmarkedProductsColl.ViewFilter.Ordering.Add(order);
-            
             spc.ManuallyFilled = true;
             
             BookmarkedProductCollectionForAccount bpc = BookmarkedProductsColl.GetView() as BookmarkedProductCollectionForAccount;
 
             if (bpc != null)
             {
+                // The ordering is added to the view's own query only, so the shared collection's
+                // filter is left unchanged.
+                bpc.DynamicSql.Ordering.Add(order);
                 for (int i = 0; i < bpc.Count; i++)
                 {
                     SelectedProduct pdt = new SelectedProduct(_BusinessCore, bpc[i].Product);
@@ -1722,6 +1721,7 @@ namespace Quaretix.InShop.BusinessLayer
                             
                             DefaultInPriceGroup.SignedAsDeleted(true);
                             AIAG = AddAccountGroup(value);
+                            _DefaultInPriceGroup = AIAG;
                         }
                     }
                     else
