@@ -246,7 +246,7 @@ namespace Quaretix.InShop.BusinessLayer
     /// </summary>
     public class LanguageISObjectBase : ISObjectBase
     {
-        internal LanguageISObjectBase(int ISObjectType, BusinessCore inBusinessCore) : base(inBusinessCore)        { }
+        internal LanguageISObjectBase(int ISObjectType, BusinessCore inBusinessCore) : base(ISObjectType, inBusinessCore)        { }
         
         /// <summary>
         /// Constructor for descendant caalses only. Constructors of descendant classes might necessity to setting the
@@ -338,6 +338,7 @@ namespace Quaretix.InShop.BusinessLayer
 
                 // Storing happens only after a successful database read. A record is therefore
                 // cached under this language only once it has been read without error.
+                SetPrimaryKey(lData.Data);
                 SaveDataToCache(this._ObjectData, LanguageID);
             }
 
