@@ -162,8 +162,8 @@ namespace Quaretix.InShop.BusinessLayer
         }
 
         /// <summary>
-        /// Loads through LoadByIdLang in the given language. Language cache hits share the same
-        /// cache entry as plain loads, because the key is only type plus primary key.
+        /// Loads through LoadByIdLang in the given language. The object-data cache is not read for
+        /// it, because the cache key is only type plus primary key.
         /// </summary>
         internal BaseBusinessObject(BusinessCore inBusinessCore, int PrimaryKey, Language inpLanguage)
             : this(inBusinessCore)
@@ -1051,14 +1051,14 @@ namespace Quaretix.InShop.BusinessLayer
         }
 
 		/// <summary>
-		/// Compares with != on object, which checks references, so equal boxed values of different
-		/// instances count as different.
+		/// Compares with object.Equals, so equal boxed values of different instances count as
+		/// equal.
 		/// </summary>
 		internal bool CompareValues(string[] propertyNames, object[] PropertyValues){
 			object iValue;
 			for(int i=0;i<propertyNames.Length;i++){
 				iValue = GetValue(propertyNames[i]);
-				if(iValue!=PropertyValues[i])
+				if(!object.Equals(iValue, PropertyValues[i]))
 					return false;
 			}
 			return true;
@@ -1066,7 +1066,7 @@ namespace Quaretix.InShop.BusinessLayer
         internal bool CompareValue(string propertyName, object PropertyValue)
         {
             object iValue=GetValue(propertyName);
-            return (iValue == PropertyValue);
+            return object.Equals(iValue, PropertyValue);
         }
         #endregion
 
@@ -1694,8 +1694,8 @@ namespace Quaretix.InShop.BusinessLayer
         }
 
         /// <summary>
-        /// Uses the same object-data cache key as the plain load, which holds no language, so a
-        /// cached row in another language can be returned.
+        /// Does not read the object-data cache, whose key holds no language, so the row comes from
+        /// the database in the requested language; the row read is still saved under that key.
         /// </summary>
         protected void LoadByPrimaryKey(int PrimaryKey, string ProcedureName, Language inLanguage)
         {
@@ -1704,7 +1704,7 @@ namespace Quaretix.InShop.BusinessLayer
             {
                 RESULT_STATE Result;
                 BaseData Data = AssignDataToMicroCore();
-                Data.Data = LoadDataFromCache(PrimaryKey);
+                Data.Data = null;
                 if (Data.Data == null)
                 {
                     BaseModule Module = Get_Module();
@@ -2155,7 +2155,7 @@ namespace Quaretix.InShop.BusinessLayer
         /// </summary>
         protected virtual void SetAttributeValue(FieldInfo fInfo, object colData)
         {
-            if (!(colData is int) && !(colData is string) && colData == DBNull.Value)
+            if (colData == null || (!(colData is int) && !(colData is string) && colData == DBNull.Value))
             {                
                 switch (Type.GetTypeCode(fInfo.FieldType))
                 {
@@ -2219,9 +2219,9 @@ namespace Quaretix.InShop.BusinessLayer
                 pInfo = GetPropertyInfo(strName);                
                 if (i == List.Length - 1)
                 {
-                    if (currObject == null)
+                    if (parentObject != null)
                     {
-                        SetPInfoValue(pInfo, parentObject, NewValue, null);
+                        SetPInfoValue(GetPropertyInfo(parentObject, strName), parentObject, NewValue, null);
                     }
                 }
                 else
@@ -3449,7 +3449,8 @@ namespace Quaretix.InShop.BusinessLayer
                         if (mc.AssocPropertyByForeignKey != string.Empty)
                         {
                             pInfo = type.GetProperty(mc.AssocPropertyByForeignKey, BindingFlags.IgnoreCase | BindingFlags.Instance | BindingFlags.Public);
-                            mConfg = (BusinessObjectConfig)boCfg.BusinessObjects[pInfo.PropertyType.Name.ToUpper()];
+                            object[] cfgAttrs = pInfo.PropertyType.GetCustomAttributes(typeof(ConfigAttribute), false);
+                            mConfg = (BusinessObjectConfig)boCfg.BusinessObjects[cfgAttrs.Length > 0 ? ((ConfigAttribute)cfgAttrs[0]).Name : pInfo.PropertyType.Name.ToUpper()];
                             (res as IdentityNode).Values.Add(GetObjectIdentity(mConfg, pInfo.PropertyType, boCfg, mc.AssocPropertyByForeignKey));
                         }
                         else
