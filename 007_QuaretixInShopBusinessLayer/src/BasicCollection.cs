@@ -632,7 +632,7 @@ namespace Quaretix.InShop.BusinessLayer
                 DynamicSql.ParamsFilterRoot.Copy(),
                 DynamicSql.SelectedFields.Copy()
                     );
-            _DynamicSql.ForCurrentLang = DynamicSql.ForCurrentLang;
+            _Filter.ForCurrentLang = DynamicSql.ForCurrentLang;
             _Filter.RandomCount = DynamicSql.RandomCount;
         }
 
@@ -1050,8 +1050,11 @@ namespace Quaretix.InShop.BusinessLayer
             if (DynamicSql.RndIndexs != null) //randomCollection
                 dependency = 3; //no database, file
             int langID = 0;
-            if (DynamicSql.ForCurrentLang)
+            if (DynamicSql.ForCurrentLang) {
+                if (_BusinessCore.ActiveLanguage == null)
+                    return;
                 langID = _BusinessCore.ActiveLanguage.IDLanguage;
+            }
 
             string hash = getHash();
             string objectType = String.Format("$$__{0}__", GetType().ToString().ToLower());
@@ -2043,7 +2046,7 @@ namespace Quaretix.InShop.BusinessLayer
             BasicCollection newColl = GetView();
             newColl.DynamicSql.LevelsCount = TreeLevelsCount;
             if (MaxCount > 0) newColl.MaxCount = MaxCount;
-            Clear();
+            newColl.Clear();
             int ItemsCount = newColl.ReadCountItems();
             newColl.ReDimCollection(ItemsCount);
             Tree newTree = new Tree(newColl);
@@ -2216,7 +2219,7 @@ namespace Quaretix.InShop.BusinessLayer
                         {
                             if(_ParentSubQueryCollection is SubQueryPageCollection2Ord)
                                 ((SubQueryPageCollection2Ord)_ParentSubQueryCollection).FindValuesByID(ParentObject.PrimaryKey, _ObjectDataList, _ParentSubQueryItemIndex);
-                            if (_ParentSubQueryCollection is SubQueryPageCollection)
+                            else if (_ParentSubQueryCollection is SubQueryPageCollection)
                                 ((SubQueryPageCollection)_ParentSubQueryCollection).FindValuesByID(ParentObject.PrimaryKey, _ObjectDataList, _ParentSubQueryItemIndex);
                             else
                                 _ParentSubQueryCollection.FindValuesByID(ParentObject.PrimaryKey, _ObjectDataList);
@@ -2676,10 +2679,12 @@ namespace Quaretix.InShop.BusinessLayer
             List<BindIdentity> identities = new List<BindIdentity>();
 
             foreach (XmlNode xmlNode in element.ChildNodes) {
-                // Comments are skipped, so a comment node would make the list shorter than
-                // ChildNodes and shift later positions.
-                if( xmlNode.NodeType == XmlNodeType.Comment)
+                // Comments get a null entry, so positions in the list still match
+                // ChildNodes.
+                if( xmlNode.NodeType == XmlNodeType.Comment) {
+                    identities.Add(null);
                     continue;
+                }
 
                 BindIdentity identity = new BindIdentity(_BusinessCore, this);
                 identity.bindMask = bindMask;
@@ -2821,7 +2826,7 @@ namespace Quaretix.InShop.BusinessLayer
                         } else { //prvek se jeste neexistuje
                             Values[i] = null;
                             //pokud nejde o komplet novy prvek, davam k nemu jeho identitu 
-                            if (pNode.ChildNodes.Count == 0 || String.IsNullOrEmpty(asocIdentity))
+                            if (pNode == null || pNode.ChildNodes.Count == 0 || String.IsNullOrEmpty(asocIdentity))
                                 identitySuccess = false;
                             else {
                                 Values[i] = asocIdentity;
@@ -3057,7 +3062,7 @@ namespace Quaretix.InShop.BusinessLayer
                 foreach (string collname in Core.Config.Collections.Keys) {
                     subitem = ((BusinessCollectionConfig)Core.Config.Collections[collname]).SubItem.ToUpper();
                     if (sList.ContainsKey(subitem)) {
-                        collType = String.Format("$$__{0}__", ((BusinessCollectionConfig)Core.Config.Collections[collname]).ItemType);
+                        collType = String.Format("$$__{0}__", ((BusinessCollectionConfig)Core.Config.Collections[collname]).ItemType.ToLower());
                         removeList.Add(collType);
                     }
                 }
