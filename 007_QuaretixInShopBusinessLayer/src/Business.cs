@@ -160,10 +160,9 @@ namespace Quaretix.InShop.BusinessLayer
 		/// <returns></returns>
 		public bool IsValidDiscount()
 		{
-			// Both bounds are open when ValidThru holds DATETIME_NULL_VALUE, so an unset end date
-			// disables the start check as well. ValidSince is compared by date against the current
+			// Each bound is open when it holds DATETIME_NULL_VALUE. ValidSince is compared by date against the current
 			// moment, so a discount starting today already counts as valid.
-			return (ValidThru == DBEngine.DATETIME_NULL_VALUE || ValidSince.Date < DateTime.Now)
+			return (ValidSince == DBEngine.DATETIME_NULL_VALUE || ValidSince.Date < DateTime.Now)
 				&& (ValidThru.Date == DBEngine.DATETIME_NULL_VALUE || ValidThru >= DateTime.Now.Date);
 		}
 
@@ -856,17 +855,17 @@ namespace Quaretix.InShop.BusinessLayer
 		}
 
 		/// <summary>
-		/// This getter and setter read and write IDRightsHolder, not _Attributes.HolderType.
+		/// This getter and setter read and write _Attributes.HolderType as an int.
 		/// </summary>
 		public int HolderType
 		{
 			get
 			{
-				return _Attributes.IDRightsHolder;
+				return (int)_Attributes.HolderType;
 			}
 			set
 			{
-				_Attributes.IDRightsHolder = value;
+				_Attributes.HolderType = (EnumRightHolderType)value;
 			}
 		}
 
