@@ -270,10 +270,9 @@ namespace Quaretix.InShop.BusinessLayer
                     Assembly ass = Assembly.Load(cfg.Assembly);
                     Type objType = ass.GetType(cfg.ItemType, true, true);
                     Type parentType = BaseBusinessObject.GetPropertyType(objType, parentProperty);
-                    // Parent configs are looked up with a lower-cased type name, while the main
-                    // config uses upper case.
-                    BusinessObjectConfig parentCfg = (BusinessObjectConfig)Config.BusinessObjects[parentType.Name.ToLower()];
-                    column = parentCfg.FindColumn(Property);
+                    // Configs are keyed by the upper-cased type name, as for the main config.
+                    BusinessObjectConfig parentCfg = (BusinessObjectConfig)Config.BusinessObjects[parentType.Name.ToUpper()];
+                    column = parentCfg.FindColumn(Property.Substring(dotIndex + 1));
                     if (column == null)
                         throw new EInvalidReferField(Property);
                     String prefix = null;
