@@ -129,10 +129,10 @@ namespace Quaretix.InShop.BusinessLayer
                 }
                 catch (Quaretix.InShop.Misc.Exceptions.EdbItmNotExists)
                 {
-                    // A missing row is ignored without CreateNewIfNotExists, leaving the object
-                    // unloaded instead of throwing.
+                    // A missing row is rethrown without CreateNewIfNotExists.
                     if (CreateNewIfNotExists)
                         CreateNew(inProduct, inDiscount);
+                    else throw;
                 }
             }
             else
