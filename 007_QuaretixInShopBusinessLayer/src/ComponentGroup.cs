@@ -61,7 +61,7 @@ namespace Quaretix.InShop.BusinessLayer
         // Setting creates texts for the active language first, so a write never lands in the
         // default-language texts.
         if (SelectedLangAttrs == null)
-          AddLanguageAttrs(_BusinessCore.ActiveLanguage);
+          _SelectedLangAttrs = AddLanguageAttrs(_BusinessCore.ActiveLanguage);
         SelectedLangAttrs.Name = value;
       }
     }
@@ -83,7 +83,7 @@ namespace Quaretix.InShop.BusinessLayer
       set
       {
         if (SelectedLangAttrs == null)
-          AddLanguageAttrs(_BusinessCore.ActiveLanguage);
+          _SelectedLangAttrs = AddLanguageAttrs(_BusinessCore.ActiveLanguage);
         SelectedLangAttrs.Description = value;
       }
     }
@@ -291,7 +291,8 @@ namespace Quaretix.InShop.BusinessLayer
         // attributes cannot be read.
         try
         {
-          if (_SelectedLangAttrs == null)
+          if (_SelectedLangAttrs == null || (_BusinessCore.ActiveLanguage != null &&
+              _SelectedLangAttrs.IDLanguage != _BusinessCore.ActiveLanguage.IDLanguage))
             SetLangAttrs(_BusinessCore.ActiveLanguage);
         }
         catch (EAttributesMissing)
@@ -471,6 +472,7 @@ namespace Quaretix.InShop.BusinessLayer
       {
         langTxts = new LanguageAttrs(_BusinessCore, LanguageDependant, Language, true);
         LanguageAttrs.Add(langTxts);
+        _LangID = int.MinValue;
       }
 
       // The texts for the active language, new or existing, also become the selected texts, so
