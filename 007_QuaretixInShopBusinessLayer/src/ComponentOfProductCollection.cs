@@ -115,7 +115,7 @@ namespace Quaretix.InShop.BusinessLayer
                         {
                             // The scan stops early once it passes the parent's key before any
                             // match is found.
-                            if (col[i].IDProduct > ParentObject.PrimaryKey)
+                            if (col[i].IDProductAssembly > ParentObject.PrimaryKey)
                             {
                                 break;
                             }
