@@ -143,6 +143,7 @@ namespace Quaretix.InShop.BusinessLayer
                 catch (EdbItmNotExists)
                 {
                     if (CreateNewIfNotExists) CreateNew(inCountry, inVatRate);
+                    else throw;
 
                 }
 
