@@ -132,7 +132,7 @@ namespace Quaretix.InShop.BusinessLayer {
             ComponentGroupForProduct inComponentGroup,
             Product inProductAssembly, bool CreateNewIfNotExists)
             : this(inBusinessCore, Component.Product, inComponentGroup, inProductAssembly, CreateNewIfNotExists) {
-            _ComponentOfProduct = ComponentOfProduct;
+            _ComponentOfProduct = Component;
         }
         internal DefaultComponentForCompGroup(BusinessCore inBusinessCore, Product inProduct, ComponentGroupForProduct inComponentGroup,
             Product inProductAssembly, bool CreateNewIfNotExists)
