@@ -276,7 +276,7 @@ namespace Quaretix.InShop.BusinessLayer
             for (int i = 0; i < PostageIntervals.Count; i++)
             {
                 interv = (PostageInterval)PostageIntervals[i];
-                if (!(interv.Minimum < postageInterval.Maximum && interv.Maximum < postageInterval.Maximum) && (!(interv.Minimum > postageInterval.Maximum && interv.Maximum > postageInterval.Maximum)))
+                if (!(interv.Minimum < postageInterval.Minimum && interv.Maximum < postageInterval.Minimum) && (!(interv.Minimum > postageInterval.Maximum && interv.Maximum > postageInterval.Maximum)))
                     throw new Misc.Exceptions.EInValidIntervalValues();
             }
             PostageIntervals.Add(postageInterval);
@@ -357,7 +357,7 @@ namespace Quaretix.InShop.BusinessLayer
             for (int i = 0; i < PackingIntervals.Count; i++)
             {
                 interv = PackingIntervals[i];
-                if (!(interv.Minimum < packingInterval.Minimum && interv.Maximum < packingInterval.Maximum) && (!(interv.Minimum > packingInterval.Maximum && interv.Maximum > packingInterval.Maximum)))
+                if (!(interv.Minimum < packingInterval.Minimum && interv.Maximum < packingInterval.Minimum) && (!(interv.Minimum > packingInterval.Maximum && interv.Maximum > packingInterval.Maximum)))
                     throw new EInValidIntervalValues();
             }
             PackingIntervals.Add(packingInterval);
