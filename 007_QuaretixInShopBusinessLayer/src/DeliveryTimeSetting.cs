@@ -413,9 +413,9 @@ namespace Quaretix.InShop.BusinessLayer
 
 					break;
 				case DeliveryTimeUsage.NOTINSTORE:
-					// NOTINSTORE returns ValueForNotInStore when the in-store condition holds and
+					// NOTINSTORE returns ValueForInStore when the in-store condition holds and
 					// the product's own delivery time otherwise.
-					sql += " WHEN " + condition + " then " + doubleToSQL(ValueForNotInStore) + " \n";
+					sql += " WHEN " + condition + " then " + doubleToSQL(ValueForInStore) + " \n";
 					sql += " ELSE  ProductBase.numDeliveryTime \n";
 					break;
 				default:
