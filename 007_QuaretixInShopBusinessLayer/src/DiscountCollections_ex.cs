@@ -148,7 +148,7 @@ namespace Quaretix.InShop.BusinessLayer {
                 maxDiscount = this[i];
             } else if (this[i].IsAbsolute) //absolute towards percentage favors absolute
               maxDiscount = this[i];
-            else {
+            else if (!maxDiscount.IsAbsolute) {
               if (this[i].Value > maxDiscount.Value)
                 maxDiscount = this[i];
             }
