@@ -387,8 +387,8 @@ namespace Quaretix.InShop.BusinessLayer
             int levels = _CollectionData.DynamicSql.LevelsCount;
             _CollectionData = _CollectionData.GetView();
             _CollectionData.DynamicSql.LevelsCount = levels;
-            // Needs a parent item; on a root node whose parent is null this line throws.
-            _CollectionData.ParentObject = _ParentItem._DataObject;
+            // The node's own object is the parent of its sub-items.
+            _CollectionData.ParentObject = _DataObject;
 
             _CollectionData.Refresh();
             _SubIndexes = GetSubItemIndexes();
