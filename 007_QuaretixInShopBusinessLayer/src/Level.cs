@@ -1801,9 +1801,9 @@ namespace Quaretix.InShop.BusinessLayer
                         if (langAttrs != null)
                         {
                             if (IsOwnPage(langAttrs.URLAddress))
-                                return Path.Combine(ReferID + "_" + _BusinessCore.ActiveLanguage.UniqueID, aRef.URLAddress);
+                                return Path.Combine(ReferID + "_" + _BusinessCore.ActiveLanguage.UniqueID, langAttrs.URLAddress);
                             else
-                                return aRef.URLAddress;
+                                return langAttrs.URLAddress;
                         }
                         else
                             return "CATALOGUE";
