@@ -77,7 +77,7 @@ namespace Quaretix.InShop.BusinessLayer.Loyalty
             else if (value is int)
                 outValue = (T)value;
             else if (value is string)
-                outValue =  (T)Enum.Parse(typeof(T), value as string);
+                outValue = Enum.TryParse<T>(value as string, out outValue) ? outValue : defValue;
             else
                 outValue =defValue;
 
