@@ -247,8 +247,7 @@ namespace Quaretix.InShop.BusinessLayer.Loyalty
     public class BuyingForPointsSetting
     {
         /// <summary>
-        /// Plain public field, so it is not covered by CopyTo. A copy keeps the target's own
-        /// department.
+        /// Plain public field, copied by CopyTo together with the properties.
         /// </summary>
         public String SelectedDepartment;
 
@@ -422,6 +421,7 @@ namespace Quaretix.InShop.BusinessLayer.Loyalty
             target.Enabled = Enabled;
             target.OnlyItemsWithPriceInPoints = OnlyItemsWithPriceInPoints;
             target.ItemsRange = ItemsRange;
+            target.SelectedDepartment = SelectedDepartment;
             target.RateMultiple = RateMultiple;
             target.PriceRoundingEnabled = PriceRoundingEnabled;
             target.Rate = Rate;
