@@ -309,14 +309,14 @@ namespace Quaretix.InShop.BusinessLayer
         {
         }
         /// <summary>
-        /// The IDProduct argument is not used. The lookup uses the IDProperty argument together
-        /// with this object's IDPropertyGroup property.
+        /// The lookup uses the IDProperty argument together with the IDProduct argument as the
+        /// property group id.
         /// </summary>
         public PropertyInPropertyGroup(BusinessCore inBusinessCore, int IDProduct, int IDProperty)
             : base(inBusinessCore)
         {
             string[] fields = new string[2] { "intIDProperty", "intIDPropertyGroup" };
-            object[] data = new object[2] { IDProperty, IDPropertyGroup };
+            object[] data = new object[2] { IDProperty, IDProduct };
             LoadByForeignKeys(fields, data);
         }
         public PropertyInPropertyGroup(BusinessCore inBusinessCore, System.Reflection.PropertyInfo[] propertyInfos, object[] KeyObjects)
