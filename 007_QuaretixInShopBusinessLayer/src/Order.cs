@@ -364,9 +364,8 @@ namespace Quaretix.InShop.BusinessLayer
     {
       get
       {
-        // This throws a NullReferenceException when no payment method is active, because
-        // SelectedPaymentMethod is not checked for null.
-        return ((this.SelectedPaymentMethod.PaymentState == 2) ||
+        // When no payment method is active, the answer is false.
+        return this.SelectedPaymentMethod != null && ((this.SelectedPaymentMethod.PaymentState == 2) ||
             (this.SelectedPaymentMethod.PaymentState == 3) ||
             (this.SelectedPaymentMethod.PaymentState == 0) ||
             (this.SelectedPaymentMethod.PaymentState == 1));
