@@ -118,7 +118,7 @@ namespace Quaretix.InShop.BusinessLayer
 
         internal override BaseModule Get_Module()
         {
-            return _BusinessCore.MicroCore.Orders.PaymentMethod;
+            return _BusinessCore.MicroCore.Orders;
         }
 
         public new Order this[int index]
