@@ -21,7 +21,7 @@ namespace Quaretix.InShop.BusinessLayer
         /// </summary>
         internal override MicroCore.BaseModule Get_Module()
         {
-            return _BusinessCore.MicroCore.Orders.PaymentMethod;
+            return _BusinessCore.MicroCore.Orders.DeliveryMethod;
         }
         #endregion
 
