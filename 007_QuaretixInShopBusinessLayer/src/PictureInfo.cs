@@ -32,7 +32,7 @@ namespace Quaretix.InShop.BusinessLayer
         public string PictureID;
 
         ////////
-        // Vlastnost, kam patri, defaultni je Default
+        // Property the picture belongs to; null by default, which adds no folder to FileNameWithPath
         private string _Property;
         public string Property
         {
@@ -126,8 +126,8 @@ namespace Quaretix.InShop.BusinessLayer
 
                     // Order is ObjectDef, then Property if PropertyInPath, then Path; a rooted
                     // Path makes Path.Combine drop the earlier parts.
-                    Res = System.IO.Path.Combine(Res, this._ObjectDef);
-                    if (_PropertyInPath) Res = System.IO.Path.Combine(Res, this._Property);
+                    Res = System.IO.Path.Combine(Res, this._ObjectDef ?? string.Empty);
+                    if (_PropertyInPath) Res = System.IO.Path.Combine(Res, this._Property ?? string.Empty);
                     Res = System.IO.Path.Combine(Res, _Path);
 
                     _FileNameWithPath = Res;
