@@ -62,10 +62,11 @@ namespace Quaretix.InShop.BusinessLayer
 
         public PriceBasicCollection(BasicCollection inParentCollection): base(inParentCollection)
         {
-            // Only the price list filter is taken over from the parent. The currency filters stay
-            // null, so the currency properties throw on a collection built this way.
+            // The price list and currency filters are taken over from the parent.
             WhereFilterValue fltval = ((PriceBasicCollection)inParentCollection)._IDDefaultPriceList;
             this._IDDefaultPriceList = fltval;
+            this._IDSelectedCurrency = ((PriceBasicCollection)inParentCollection)._IDSelectedCurrency;
+            this._IDDefaultCurrency = ((PriceBasicCollection)inParentCollection)._IDDefaultCurrency;
         }
 
         public int IDDefaultPriceList
