@@ -489,6 +489,7 @@ namespace Quaretix.InShop.BusinessLayer
                     {
                         ProductPropertyTextValueRefinements.Remove(i);
                     }
+                    _strValues = null;
                 }
                 else
                 {
@@ -554,6 +555,7 @@ namespace Quaretix.InShop.BusinessLayer
             }
             set
             {
+                _strValuesWithLabel = null;
                 if (string.IsNullOrEmpty(value))
                 {
                     int max = ProductPropertyTextValueRefinements.Count;
@@ -1226,12 +1228,12 @@ namespace Quaretix.InShop.BusinessLayer
                         ProductPropertyTextValueRefinements[i].CloneItem(tmp);
                         processed.Remove(tmp.PrimaryKey);
                     }
-                    foreach (int itm in processed.Keys)
-                    {
-                        index = newPropRef.ProductPropertyTextValueRefinements.IndexOf(itm);
-                        if (index != -1)
-                            newPropRef.ProductPropertyTextValueRefinements.Remove(index);
-                    }
+                }
+                foreach (int itm in processed.Keys)
+                {
+                    int index = newPropRef.ProductPropertyTextValueRefinements.IndexOf(itm);
+                    if (index != -1)
+                        newPropRef.ProductPropertyTextValueRefinements.Remove(index);
                 }
             }
             base.CopyTo(bO);
