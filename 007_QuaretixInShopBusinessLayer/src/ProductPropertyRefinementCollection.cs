@@ -129,6 +129,7 @@ namespace Quaretix.InShop.BusinessLayer
                     if (filtr != null)
                         ((FilterBindOperator)DynamicSql.FilterRoot).RemoveFilterValue(filtr);
 
+                    _Selectable = null;
                     return;
                 }
 
@@ -161,12 +162,10 @@ namespace Quaretix.InShop.BusinessLayer
                             filtr.CompareOperator = EnumCompareOperator.NONEQUAL;
                         filtr.Value = 1;
                     }
-
-                    // The cached value is updated only when a new condition was created or an
-                    // equal-operator one was found, not when the not-equal one was reused;
-                    // clearing with null also leaves it as it was.
-                    _Selectable = value;
                 }
+
+                // The cached value follows whichever condition was reused or created.
+                _Selectable = value;
 
             }
 
