@@ -81,13 +81,13 @@ namespace Quaretix.InShop.Modules
         {
             get
             {
-                // The value comparison uses == on object, which is reference equality. An equal
-                // but separate string or boxed number does not match.
+                // The value comparison uses object.Equals, so an equal but separate string or
+                // boxed number also matches.
                 if (_SelectedIndex == RecNo)
                     return true;
                 else if (_SelectedValue != null &&
                     CurrentItem() != null &&
-                    _SelectedValue == CurrentItem().GetValue(String.Empty)
+                    object.Equals(_SelectedValue, CurrentItem().GetValue(String.Empty))
                     )
                     return true;
                 else
@@ -208,7 +208,7 @@ namespace Quaretix.InShop.Modules
                     return true;
                 else if (_SelectedValue != null &&
                     CurrentItem() != null &&
-                    (object)_SelectedValue == CurrentItem().GetValue(String.Empty)
+                    object.Equals(_SelectedValue.Value, CurrentItem().GetValue(String.Empty))
                     )
                     return true;
                 else
