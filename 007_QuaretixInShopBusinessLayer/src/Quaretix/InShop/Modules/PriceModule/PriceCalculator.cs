@@ -453,9 +453,9 @@ namespace Quaretix.InShop.Modules.PriceModule
         }
        
         /// <summary>
-        /// Each discount is worked out on Price as it stood before any of them, and their sum is
-        /// added once at the end, so they do not compound. The MarkUpBase chosen above is not used
-        /// in the calculation.
+        /// Each discount is worked out on MarkUpBase (the base price, or Price as it stood before
+        /// any of them, as the level's apply-way says), and their sum is added once at the end, so
+        /// they do not compound.
         /// </summary>
         private CalcPrice ApplyDiscounts(DiscountType[] discountTypes, CalcPrice Price, PriceCalculationLevel PriceCalculationlevel)
         {
@@ -483,7 +483,7 @@ namespace Quaretix.InShop.Modules.PriceModule
                     tmpDiscount = _Discounts.GetApplicableDiscount((EnumDiscountType)(discountTypes[i].IDDiscountType));
                     if (tmpDiscount != null)
                     {
-                        tmpCalcDiscount = Price.ApplyDiscount(tmpDiscount, this._CountryVatRate);
+                        tmpCalcDiscount = MarkUpBase.ApplyDiscount(tmpDiscount, this._CountryVatRate);
                         CalcPriceOfDiscounts.Add(tmpCalcDiscount);
 
                         AddCalcDiscount(tmpCalcDiscount, (EnumCalculationLevel)PriceCalculationlevel.IDPriceCalculationLevel);
