@@ -148,9 +148,8 @@ namespace Quaretix.InShop.Modules.PriceModule
 
         internal CalcPrice SetBasePriceForCalculator()
         {
-            // The copy is made only once and then cached. Later calls return that first copy even
-            // if _PartBasePrice has changed in the meantime.
-            if (_PriceForDiscountApply == null) _PriceForDiscountApply = _PartBasePrice.Copy();
+            // A fresh copy of the current _PartBasePrice is made on every call.
+            _PriceForDiscountApply = _PartBasePrice.Copy();
             return _PriceForDiscountApply;
         }
 
@@ -377,7 +376,7 @@ namespace Quaretix.InShop.Modules.PriceModule
 
                 // Only extra pays marked CATALOGUEPRICE are added to the catalogue price. This
                 // loop needs _ExtraPays to be filled already.
-                for (int i = 0; i < _ExtraPays.Count; i++)
+                for (int i = 0; _ExtraPays != null && i < _ExtraPays.Count; i++)
                 {
                     if (_ExtraPays[i].IncludeAt == ExtraPay.EnumExtraPayInclude.CATALOGUEPRICE)
                     {
@@ -429,9 +428,9 @@ namespace Quaretix.InShop.Modules.PriceModule
                 case EnumBasicPriceType.PRODUCTRECOMMEND:
                     {
                         Discount recommendedMargination = _ProductDiscounts.GetApplicableDiscount(EnumDiscountType.MARGINTORECOMMENDEDPRICE);
+                        initPrice.CalculatePricesForVat(_CountryVatRate);
                         if (recommendedMargination != null)
                         {
-                            initPrice.CalculatePricesForVat(_CountryVatRate);
                             var initClcDisc = initPrice.ApplyDiscount(recommendedMargination, DefaultCountryVATRate);
                             initPrice.Minus(initClcDisc);
                         }
@@ -729,6 +728,7 @@ namespace Quaretix.InShop.Modules.PriceModule
                                     Price p = priceHelp;                                    
                                     pc.Add(p);
                                 }
+                                arrPom.Clear();
                                 arrPom.Add(prices[i]);
                             }
                             else arrPom.Add(prices[i]);
