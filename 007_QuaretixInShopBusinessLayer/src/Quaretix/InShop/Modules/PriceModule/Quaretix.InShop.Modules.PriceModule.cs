@@ -38,7 +38,9 @@ namespace Quaretix.InShop.Modules.PriceModule
 						_UnitBuyingPrice = null;
 						break;
 					}
-					_UnitBuyingPrice.Add(_Components[c].ComponentPrices.BuyingPriceWithMin);
+					CalcPrice componentBuyingPrice = _Components[c].ComponentPrices.BuyingPriceWithMin.Copy();
+					componentBuyingPrice.Multiply(_Components[c].Count);
+					_UnitBuyingPrice.Add(componentBuyingPrice);
 				}
 			}
 			else
@@ -49,8 +51,8 @@ namespace Quaretix.InShop.Modules.PriceModule
 
 		private CalcPrice SetBaseTotalPriceForCalculator()
 		{
-			// The discount base is built once and cached, so later calls return the first result
-			// even after recalculation.
+			// The discount base is built once per calculation and cached; CalcPrice clears it so
+			// each recalculation rebuilds it.
 			if (_PriceForDiscountApply == null)
 			{
 				_PriceForDiscountApply = SetBasePriceForCalculator().Copy();
@@ -87,6 +89,7 @@ namespace Quaretix.InShop.Modules.PriceModule
 		public override void CalcPrice(Currency inSelectedCurrency, Country inCountry, double inAmount, ref PriceCalculator priceCalculator)
 		{
 			if (CalcDiscounts != null) CalcDiscounts.Clear();
+			_PriceForDiscountApply = null;
 			
 			base.CalcPrice(inSelectedCurrency, inCountry, inAmount, ref priceCalculator);
 			
