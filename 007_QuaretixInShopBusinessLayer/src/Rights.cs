@@ -31,6 +31,7 @@ namespace Quaretix.InShop.BusinessLayer {
 
         public int IDRightsHolder {
             get {
+                CheckAttributes();
                 return _Attributes.IDRightsHolder;
             } // get
         } // IDRightsHolder
