@@ -102,6 +102,7 @@ namespace Quaretix.InShop.BusinessLayer
 
         // PropPrefix must be rebuilt from the row prefix here, otherwise the group name would be
         // appended to "...ComponentOfProduct".
+        PropPrefix = string.Empty;
         if (this._Prefix != string.Empty)
             PropPrefix = this._Prefix + ".";
         PropPrefix += "ComponentGroupForProduct";
@@ -149,6 +150,16 @@ namespace Quaretix.InShop.BusinessLayer
     }
 
     SubQueryPageCollection queryColl = null;
+    Currency queryCurrency = null;
+
+    private static bool SameCurrency(Currency a, Currency b)
+    {
+      if (ReferenceEquals(a, b))
+        return true;
+      if (a == null || b == null)
+        return false;
+      return object.Equals(a.IDCurrency, b.IDCurrency);
+    }
     /// <summary>
     /// Resolves this component's price rows from one query shared by the parent collection; only
     /// runs when the item sits in a SelectedComponentCollection.
@@ -158,14 +169,14 @@ namespace Quaretix.InShop.BusinessLayer
 
       if (ParentCollection is SelectedComponentCollection)
       {
-        // The query is built once per item and reused, so a later currency passed in is not
-        // applied to the already built queryColl.
-        if (queryColl == null)
+        // The query is built once per item and reused until a different currency is passed in.
+        if (queryColl == null || !SameCurrency(queryCurrency, inCurrency))
         {
           // Assumes the parent object is a SelectedProduct; the flag tells GetPrices whether the
           // product-level cached query may be used.
           bool isSelectedComponent = !(((this.ParentCollection.ParentObject as SelectedProduct)).SelectedComponents.FindByIDProduct(this.IDProduct) == null);
           queryColl = ((SelectedComponentCollection)ParentCollection).GetPrices(inCurrency, isSelectedComponent);
+          queryCurrency = inCurrency;
         }
         // The two-level query is keyed by both the parent's and this item's collection index; the
         // plain one only by this item's index.
