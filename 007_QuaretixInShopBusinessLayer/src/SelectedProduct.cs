@@ -940,7 +940,8 @@ namespace Quaretix.InShop.BusinessLayer
 
             for (int i = 0; i < SelectedComponents.Count; i++)
             {
-               totalPrice += SelectedComponents[i].CataloguePriceWithVat * (SelectedComponents[i].Count);
+               if (SelectedComponents[i].CataloguePriceWithVat != int.MinValue)
+                  totalPrice += SelectedComponents[i].CataloguePriceWithVat * (SelectedComponents[i].Count);
             }
 
             PriceCalculationLevel calcLevel = _BusinessCore.PriceModule.PriceCalculationLevels.FindByPrimaryKey(5) as PriceCalculationLevel;
