@@ -550,6 +550,8 @@ namespace Quaretix.InShop.BusinessLayer
 						this._InlevelsInXml = fu != null && fu.Enabled && fu.IsCategoryInProductUrl;
 					}
 				}
+				if (this._lastCfgItem != cfgItem)
+					this._ProductLevelsInXml = null;
 				this._lastCfgItem = cfgItem;
 			}
 			return this._InlevelsInXml.Value;
@@ -573,6 +575,8 @@ namespace Quaretix.InShop.BusinessLayer
 					else if (cfgItem.FindSubItem("categoryurl") != null)
 						this._ProductLevelsInXml = true;
 				}
+				if (this._lastCfgItem != cfgItem)
+					this._InlevelsInXml = null;
 				this._lastCfgItem = cfgItem;
 			}
 			return this._ProductLevelsInXml.Value;
