@@ -522,7 +522,7 @@ namespace Quaretix.InShop.BusinessLayer
 		{
 			get
 			{
-				return PartPriceForRequiredAmountWithVat;
+				return this.UnitPartPriceWithVat;
 			}
 		}
 		
