@@ -228,9 +228,9 @@ namespace Quaretix.InShop.BusinessLayer
 
             BasicCollection bc=null;
             
-            if (_CollectionTable == null)
+            if (_CollectionTable == null || !_CollectionTable.ContainsKey(tmpKEY))
             {
-                // The table is filled once per page read, for every parent key on that page.
+                // The table is filled per parent key on that page, when that parent is first asked for.
                 fillCollectionTable(Index, SqlIndexColumn, useProduct);
             }
             if (_CollectionTable.ContainsKey(tmpKEY))
@@ -253,12 +253,14 @@ namespace Quaretix.InShop.BusinessLayer
         }
 
         /// <summary>
-        /// Groups every loaded row by its key column value into one collection per key. Each
-        /// collection is created for the parent at Index and not for the row's own parent.
+        /// Groups the loaded rows whose key column value equals the key of the parent at Index
+        /// into one collection created for that parent.
         /// </summary>
         private void fillCollectionTable(int Index, string SqlIndexColumn,  bool useProduct)
         {
-            _CollectionTable = new Dictionary<int, BasicCollection>();
+            if (_CollectionTable == null)
+                _CollectionTable = new Dictionary<int, BasicCollection>();
+            int tmpKEY = getParentIdentityByIndex(Index);
             System.Type mySubType = getSubitemType();
             BaseBusinessObject bbo;
             string tmpIndCol;
@@ -286,6 +288,8 @@ namespace Quaretix.InShop.BusinessLayer
                 
 
                 tmpRowIndex = System.Convert.ToInt32(((ArrayList)tmpBD.Data)[(int)this._ObjectDataList.ColumnMapping[tmpIndCol]]);
+                if (tmpRowIndex != tmpKEY)
+                    continue;
                 BasicCollection bc;
                 if (!_CollectionTable.ContainsKey(tmpRowIndex))
                 {
