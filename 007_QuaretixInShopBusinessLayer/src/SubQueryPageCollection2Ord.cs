@@ -139,8 +139,8 @@ namespace Quaretix.InShop.BusinessLayer {
                                          BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
 
       BasicCollection _SourceCollection = null;
-      // When SubItem is passed in, the owner's subcollection is not read, so _SourceCollection
-      // stays null.
+      // When SubItem is passed in, the owner's subcollection is not read here, so _SourceCollection
+      // stays null until it is needed below.
       if (SubItem == null) {
         if (_SubCollectionInfo == null) throw new EInvalidPropertyName("Property " + _SubCollectionName + " not exists in object" + _OwnerBase.GetType().ToString());
         object _Source = _SubCollectionInfo.GetValue(_OwnerBase, null);
@@ -176,8 +176,10 @@ namespace Quaretix.InShop.BusinessLayer {
         _SearchColumn = _SqlColumn.ToLower();
       } else {
         if (_PropertyName != String.Empty) {
-          // This path reads _SourceCollection, which is set only when SubItem was null; when a
-          // SubItem is passed, a property name alone will not resolve.
+          // This path reads _SourceCollection; when a SubItem was passed, it is taken from the
+          // owner's subcollection property here.
+          if (_SourceCollection == null)
+            _SourceCollection = (BasicCollection)_SubCollectionInfo.GetValue(_OwnerBase, null);
           MappedColumn _Col = _SourceCollection.GetSubItemConfig().FindColumn(_PropertyName);
           _SearchColumn = _Col.LName;
         } else
