@@ -125,13 +125,12 @@ namespace Quaretix.InShop.BusinessLayer
         }
 
         /// <summary>
-        /// This lookup uses the column name intIDPostageInterval, while the other constructor uses
-        /// intIDWeightInterval.
+        /// This lookup uses the column name intIDWeightInterval, as does the other constructor.
         /// </summary>
         public WeightIntervalPriceToCountry(BusinessCore inBusinessCore, int IDPostageInterval, int IDCountry)
             : base(inBusinessCore)
         {
-            String[] _PropertyNames = new String[] {"intIDPostageInterval", "intIDCountry"};
+            String[] _PropertyNames = new String[] {"intIDWeightInterval", "intIDCountry"};
             object[] _PropertyValues = new object[] {IDPostageInterval, IDCountry};
             LoadByForeignKeys(_PropertyNames, _PropertyValues);
         }
