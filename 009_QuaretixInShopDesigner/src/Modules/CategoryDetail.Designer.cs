@@ -613,7 +613,7 @@ namespace Quaretix.InShop.Designer.Modules
                 tbEnhancedDescription.Text = string.Empty;
             }
 
-            pnlDescriptions.Visible = tbDescription.Text.Trim() != string.Empty && tbEnhancedDescription.Text.Trim() != string.Empty;
+            pnlDescriptions.Visible = tbDescription.Text.Trim() != string.Empty || tbEnhancedDescription.Text.Trim() != string.Empty;
             pbCategoryImage.Image = GetCategoryIcon(level);
             tbCategoryName.ForeColor = (labelState == 0 ? SystemColors.ControlText : Color.FromArgb(90, 90, 90));            
             ShowImagesInListBox(level);
