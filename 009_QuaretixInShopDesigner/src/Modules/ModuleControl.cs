@@ -164,6 +164,11 @@ namespace Quaretix.InShop.Designer.Modules
         // Any other failure is only logged; the user sees no dialog.
         ProtocolSender.Instance.LogException(ex);
       }
+      finally
+      {
+        if (this.categoryTreeViewControl != null && this.categoryTreeViewControl.CategoryTreeView != null)
+          this.categoryTreeViewControl.CategoryTreeView.CanSelectItem = true;
+      }
     }
 
     public void LoadSettings()
