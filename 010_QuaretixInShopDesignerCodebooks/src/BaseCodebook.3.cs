@@ -706,8 +706,7 @@ namespace Quaretix.InShop.Designer.Codebooks
         {
             foreach (FilterLevel level in levels)
             {
-                // child is never assigned, so recursion passes null and child levels attach to the
-                // DynamicSql FilterRoot.
+                // child holds this level's group, so child levels attach under it.
                 FilterBindOperator child = null;
                 FilterBindOperator groupParent;
 
@@ -726,15 +725,15 @@ namespace Quaretix.InShop.Designer.Codebooks
                     groupParent = notParent;
                 }
 
-                // parentBind is reassigned here, so every following level in the same loop nests
-                // under this level's group rather than under the original parent or root.
-                parentBind = groupParent.AddFilterOperator(GetEnumBindOperator(level.LogicalOperator));
+                // The group is kept in child, so following levels in the same loop stay under the
+                // original parent or root.
+                child = groupParent.AddFilterOperator(GetEnumBindOperator(level.LogicalOperator));
 
                 foreach (SelectCondition condition in level.SelectConditions)
                 {
                     // The constraint is looked up by name in the business config, so a saved
                     // filter name has to exist there.
-                    WhereFilterValue li = parentBind.AddFilterValue(infrastructure.BusinessCore.Config.GetConstraint(condition.Constraint.ConstraintName));
+                    WhereFilterValue li = child.AddFilterValue(infrastructure.BusinessCore.Config.GetConstraint(condition.Constraint.ConstraintName));
                     li.CompareOperator = GetEnumCompareOperator(condition.SearchOperator);
 
                     if (condition.SearchOperator == EnumSearchOperator.LIKE && condition.Value.GetType() == typeof(String))
