@@ -344,7 +344,8 @@ namespace Quaretix.InShop.Designer.Codebooks
 
                     if (ftcFilter.FastFilter != null)
                     {
-                        ApplyFilterToCollection(ftcFilter.FastFilter, dataCollection.BasicCollection);
+                        if (dataCollection != null)
+                            ApplyFilterToCollection(ftcFilter.FastFilter, dataCollection.BasicCollection);
                         isFF = true;
                     }
 
@@ -353,17 +354,19 @@ namespace Quaretix.InShop.Designer.Codebooks
                         Filter filterForPeriod = createFilterForPeriod(ftcFilter.SelectedPeriod);
                         if (filterForPeriod != null)
                         {
-                            ApplyFilterToCollection(filterForPeriod, dataCollection.BasicCollection);
+                            if (dataCollection != null)
+                                ApplyFilterToCollection(filterForPeriod, dataCollection.BasicCollection);
                             isDF = true;
                         }
                     }
 
                     string message = String.Empty;
-                    if (ftcFilter.ActivateFilterButtonState && filters != null)
+                    if (ftcFilter.ActivateFilterButtonState && filters != null && ftcFilter.SelectedFilter != -1)
                     {
                         // A saved filter counts as a fast filter for the empty text, so both add
                         // the ".Filtered" suffix.
-                        ApplyFilterToCollection(filters[ftcFilter.SelectedFilter], dataCollection.BasicCollection);
+                        if (dataCollection != null)
+                            ApplyFilterToCollection(filters[ftcFilter.SelectedFilter], dataCollection.BasicCollection);
                         isFF = true;
                     }
                     
