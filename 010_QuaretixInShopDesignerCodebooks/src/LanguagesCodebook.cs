@@ -395,8 +395,9 @@ namespace Quaretix.InShop.Designer.Codebooks
             else
             {
                 // A non-default language missing from the active profile's languages gets a pale
-                // red background. This line expects an active Profile with a language list.
-                if ((Infrastructure.BusinessCore.ActiveProfile as LayoutModule.Profile).ProfileLanguages.FindBylanguage(((Language)DataCollection[e.GridViewCellPaintingEventArgs.RowIndex]).IDLanguage) == null)
+                // red background. Without an active Profile with a language list the row is left as is.
+                LayoutModule.Profile activeProfile = Infrastructure.BusinessCore.ActiveProfile as LayoutModule.Profile;
+                if (activeProfile != null && activeProfile.ProfileLanguages != null && activeProfile.ProfileLanguages.FindBylanguage(((Language)DataCollection[e.GridViewCellPaintingEventArgs.RowIndex]).IDLanguage) == null)
                 {
                     e.GridViewCellPaintingEventArgs.CellStyle.BackColor = Color.FromArgb(255, 230, 230);
                 }
