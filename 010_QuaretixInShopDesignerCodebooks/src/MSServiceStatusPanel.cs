@@ -235,7 +235,7 @@ namespace Quaretix.InShop.Designer.Codebooks
                 {
                     ExchangeLogin inshopService = new ExchangeLogin();
                     string serverAddress = this.domainName.TrimEnd('/');
-                    serverAddress = serverAddress.StartsWith("http://") ? serverAddress : "http://" + serverAddress;
+                    serverAddress = serverAddress.StartsWith("http://") || serverAddress.StartsWith("https://") ? serverAddress : "http://" + serverAddress;
                     inshopService.CookieContainer = new System.Net.CookieContainer();
                     serverAddress = serverAddress + "/inshop/webservices/exchange.asmx";
                     inshopService.Url = serverAddress;	
@@ -317,7 +317,7 @@ namespace Quaretix.InShop.Designer.Codebooks
             catch (System.Net.WebException exception)
             {
                 this.UpdateControlBackColor(this, Color.FromKnownColor(KnownColor.ActiveBorder));
-                this.SaveLastState(ServiceState.UNCHECKED);
+                this.UpdateLastState(ServiceState.UNCHECKED);
                 try
                 {
                     this.Invoke(new resultDelegate(ResultMethod), new object[] { 5 });
@@ -338,7 +338,7 @@ namespace Quaretix.InShop.Designer.Codebooks
             catch (Exception exception)
             {
                 this.UpdateControlBackColor(this, Color.FromKnownColor(KnownColor.ActiveBorder));
-                this.SaveLastState(ServiceState.UNCHECKED);
+                this.UpdateLastState(ServiceState.UNCHECKED);
                 try
                 {
                     this.Invoke(new resultDelegate(ResultMethod), new object[] { 5 });
@@ -606,7 +606,7 @@ namespace Quaretix.InShop.Designer.Codebooks
                 {
                     ExchangeLogin inshopService = new ExchangeLogin();
                     string serverAddress = this.domainName.TrimEnd('/');
-                    serverAddress = serverAddress.StartsWith("http://") ? serverAddress : "http://" + serverAddress;
+                    serverAddress = serverAddress.StartsWith("http://") || serverAddress.StartsWith("https://") ? serverAddress : "http://" + serverAddress;
                     inshopService.CookieContainer = new System.Net.CookieContainer();				
                     serverAddress = serverAddress + "/inshop/webservices/exchange.asmx";
                     inshopService.Url = serverAddress;										
