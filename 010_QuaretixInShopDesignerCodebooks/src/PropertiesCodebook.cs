@@ -150,7 +150,7 @@ namespace Quaretix.InShop.Designer.Codebooks
         }
 
         // Rebuilding clears the items, so when SetSelected is false the selection is left at none;
-        // the selection change handler then resets it to 0.
+        // the caller then restores it.
         if (SetSelected)
           this.cbPropertyGroups.SelectedIndex = 0;
       }
@@ -300,7 +300,22 @@ namespace Quaretix.InShop.Designer.Codebooks
     {
       try
       {
-        this.ShowPropertyGroups(false);
+        int selected = this.cbPropertyGroups.SelectedIndex;
+        int selectedID = selected >= 0 ? ((List<int>)this.cbPropertyGroups.Tag)[selected] : -1;
+        this.cbPropertyGroups.SelectedIndexChanged -= new EventHandler(this.cbPropertyGroups_SelectedIndexChanged);
+        try
+        {
+          this.ShowPropertyGroups(false);
+          int idx = ((List<int>)this.cbPropertyGroups.Tag).IndexOf(selectedID);
+          if (idx >= 0)
+            this.cbPropertyGroups.SelectedIndex = idx;
+        }
+        finally
+        {
+          this.cbPropertyGroups.SelectedIndexChanged += new EventHandler(this.cbPropertyGroups_SelectedIndexChanged);
+        }
+        if (this.cbPropertyGroups.SelectedIndex < 0 && this.cbPropertyGroups.Items.Count > 0)
+          this.cbPropertyGroups.SelectedIndex = 0;
       }
       catch (Exception ex)
       {
