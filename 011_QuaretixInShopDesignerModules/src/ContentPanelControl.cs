@@ -533,10 +533,11 @@ namespace Quaretix.InShop.Designer.Modules
         {
             try
             {
-                // All three writes share one try block. If there is no selected node, an exception
-                // here skips saving the splitter and the favourites too.
-                TreeItemInfo tii = (TreeItemInfo)tvModules.SelectedNode.Tag;
-                InstanceInfo.Infrastructure.SQLConfig.WriteValue(SettingSection, LastAgendaSelectedItemIDKey, tii.ItemID);
+                // All three writes share one try block. If no agenda node is selected, only the
+                // last agenda write is skipped.
+                TreeItemInfo tii = tvModules.SelectedNode != null ? tvModules.SelectedNode.Tag as TreeItemInfo : null;
+                if (tii != null)
+                    InstanceInfo.Infrastructure.SQLConfig.WriteValue(SettingSection, LastAgendaSelectedItemIDKey, tii.ItemID);
 
                 InstanceInfo.Infrastructure.SQLConfig.WriteValue(SettingSection, SplitterDistanceKey, splitContainer1.SplitterDistance-20);
 
@@ -680,7 +681,8 @@ namespace Quaretix.InShop.Designer.Modules
 
         private void menuItemResultPin_Click(object sender, EventArgs e)
         {
-            PinToFavorite((int)ltvResult.SelectedItems[0].Tag);
+            if (ltvResult.SelectedItems.Count > 0)
+                PinToFavorite((int)ltvResult.SelectedItems[0].Tag);
         }
 
         private void menuItemFavoritePin_Click(object sender, EventArgs e)
