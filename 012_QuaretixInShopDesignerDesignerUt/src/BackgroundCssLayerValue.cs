@@ -309,6 +309,12 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
             // Words are sorted by the first test that matches, so order matters. A colour is
             // tested before position words, and "center" counts as an x position first.
             string[] values = BaseElement.splitLine(line);
+            colorValue = null;
+            imageUrl = null;
+            otherValue = String.Empty;
+            position = null;
+            repeat = default(BackgroundElement.RepeatEnum);
+            attachment = default(BackgroundElement.AttachmentEnum);
             bool gotXPosition = false;
             string xPosition=string.Empty;
             for (int i=0; i < values.Length; i++)
@@ -326,6 +332,7 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
                         {
                             gotXPosition = true;
                             xPosition = value;
+                            Position = value;
                         }
                         else
                             if (gotXPosition && isYPosition(value))
