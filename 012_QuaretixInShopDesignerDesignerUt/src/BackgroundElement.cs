@@ -261,9 +261,8 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
                 case RepeatEnum.norepeat:
                     return "no-repeat";
                 case RepeatEnum.inherit:
-                    // The returned text starts with "ï", not "i", so it does not match "inherit"
-                    // on parsing.
-                    return "ïnherit";
+                    // The returned text matches "inherit" on parsing.
+                    return "inherit";
             }
             return "repeat";
         }
@@ -567,8 +566,8 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
                     {
                         BackgroundCssLayerValue layer = l;
                         // The prefix is skipped for empty URLs, for URLs that already start with
-                        // it, and for data: and http: URLs. An https: URL is still prefixed.
-                        if (!String.IsNullOrEmpty(layer.ImageUrl) && !layer.ImageUrl.StartsWith(prefix) && !layer.ImageUrl.StartsWith("data:") && !layer.ImageUrl.StartsWith("http:"))
+                        // it, and for data:, http: and https: URLs.
+                        if (!String.IsNullOrEmpty(layer.ImageUrl) && !layer.ImageUrl.StartsWith(prefix) && !layer.ImageUrl.StartsWith("data:") && !layer.ImageUrl.StartsWith("http:") && !layer.ImageUrl.StartsWith("https:"))
                             layer.ImageUrl = prefix + layer.ImageUrl;
                     }
                     return true;
