@@ -237,6 +237,7 @@ namespace Quaretix.InShop.Designer.DesignerUtilities {
                     else
                     {
                         bool chgd = false;
+                        List<BaseElement> pendingUrls = new List<BaseElement>();
                         for (var j = 0; j < elements1.Count; j++)
                         {
                             if (!(elements1[j].EqualsValue(elements2[j]) && elements1[j].EqualsSource(elements2[j])))
@@ -247,11 +248,12 @@ namespace Quaretix.InShop.Designer.DesignerUtilities {
                             }
                             else if (unchangedUrls != null)
                             {
-                                // This adds "be", the first entry, once for each equal pair, not
-                                // the pair that was compared.
-                                if (be.RawValue.Contains("url(")) unchangedUrls.Add(be);
+                                // The entry of the compared pair is collected, and kept only when
+                                // no entry of the property changed.
+                                if (elements1[j].RawValue.Contains("url(")) pendingUrls.Add(elements1[j]);
                             }
                         }
+                        if (!chgd && unchangedUrls != null) unchangedUrls.AddRange(pendingUrls);
                     }
                 }
                 else 
