@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 
 namespace Quaretix.InShop.Designer.DesignerUtilities {
@@ -90,7 +91,7 @@ namespace Quaretix.InShop.Designer.DesignerUtilities {
                     return true;
                 } else {
                     double feh;
-                    if (Double.TryParse(valueNum, out feh)) {
+                    if (Double.TryParse(valueNum, NumberStyles.Float, CultureInfo.InvariantCulture, out feh)) {
                         return true;
                     }
                 }
@@ -130,7 +131,7 @@ namespace Quaretix.InShop.Designer.DesignerUtilities {
                     return (i == 0);
                 } else {
                     double f;
-                    if (Double.TryParse(valueNum, out f)) {
+                    if (Double.TryParse(valueNum, NumberStyles.Float, CultureInfo.InvariantCulture, out f)) {
                         return (f == 0.0);
                     }
                 }
