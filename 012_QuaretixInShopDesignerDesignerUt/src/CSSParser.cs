@@ -180,6 +180,7 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
 				BaseStyle css = styles[configXMLIndex];
 				styles.Remove(css);
 				styles.Insert(0, css);
+				configXMLIndex = 0;
 			}
 
 
@@ -792,9 +793,9 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
 									currentVariable = new CssVariable();
 									currentVariable.Name = atRuleName;
 									parserPhase = ParserPhase.VariableData;
-									// Dictionary.Add throws if the same variable name occurs
-									// twice.
-									this._variables.Add(atRuleName, currentVariable);
+									// A variable with the same name that is already present
+									// is replaced.
+									this._variables[atRuleName] = currentVariable;
 									process = false;
 								}
 								else
@@ -1019,7 +1020,6 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
 					if (string.Compare(element.Name, elementName) == 0)
 					{
 						result.Add(element);
-						break;
 					}
 			}
 			return result;
@@ -1033,6 +1033,7 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
 				style = new BaseStyle();
 				style.Name = styleName;
 				styles.Add(style);
+				_stylesTable.Add(styleName, style);
 			}
 			return style;
 		}
@@ -1345,7 +1346,8 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
 								ColorCssValue replcol = new ColorCssValue(b.ColorValue);
 								if (!replcol.EqualsValue(replaceColor)) replaceVal = false;
 							}
-							b.ColorValue = command.GetSParam("color");
+							if (replaceVal)
+								b.ColorValue = command.GetSParam("color");
 							if (b.RawValue != element.RawValue)
 							{
 								result.AffectedItems++;
