@@ -193,7 +193,7 @@ namespace Quaretix.InShop.Designer.DesignerUtilities {
                         this.colorValue = Color.FromName(rawValue);
                         // Color.FromName returns a color with all components zero for unknown
                         // names, which is used here as the "not a color name" test.
-                        if (this.colorValue == Color.FromArgb(0, 0, 0, 0)) {
+                        if (this.colorValue.ToArgb() == 0) {
                             this.err = "unknown color name or color format";
                             this.isInvalid = true;
                             return;
@@ -444,7 +444,7 @@ namespace Quaretix.InShop.Designer.DesignerUtilities {
                 double number;
                 // Only a decimal point is allowed, with invariant culture: no sign, exponent or
                 // thousands separator, so "-0.5" fails to parse.
-                if (Double.TryParse(value, System.Globalization.NumberStyles.AllowDecimalPoint, System.Globalization.CultureInfo.InvariantCulture, out number)) {
+                if (Double.TryParse(value, System.Globalization.NumberStyles.AllowDecimalPoint | System.Globalization.NumberStyles.AllowLeadingWhite | System.Globalization.NumberStyles.AllowTrailingWhite, System.Globalization.CultureInfo.InvariantCulture, out number)) {
                     if (number < 0 || number > 1) {
                         throw new FormatException("Hodnoty opacity zadávané číselně musí být v rozsahu 0 až 1");
                     }
@@ -632,9 +632,9 @@ namespace Quaretix.InShop.Designer.DesignerUtilities {
                 default:
                     break;
             }
-            // Always emits "#rrggbb", so the alpha set by fade, fadein and fadeout does not appear
-            // in the returned string.
-            return ColorCssValue.getHexaRgb(newColor);
+            // Emits "#rrggbb" for opaque colors and rgba() otherwise, so the alpha set by fade,
+            // fadein and fadeout appears in the returned string.
+            return (newColor.A == 255) ? ColorCssValue.getHexaRgb(newColor) : ColorCssValue.getHexaARgb(newColor);
         }
 
 
