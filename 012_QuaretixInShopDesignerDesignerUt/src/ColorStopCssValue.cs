@@ -88,6 +88,8 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
                 ColorStopCssValue rightValue=obj as ColorStopCssValue;
                 if (!this.Color.EqualsValue(rightValue.Color))
                     return (false);
+                if (this.Position == null || rightValue.Position == null)
+                    return (this.Position == null && rightValue.Position == null);
                 if (!this.Position.EqualsValue(rightValue.Position))
                     return (false);
                 return(true);
