@@ -325,8 +325,7 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
             }
             set
             {
-                // The loop below uses _OriginalCSSParser directly and throws
-                // NullReferenceException in own-only mode whenever styles holds a comment.
+                // The loop below takes the config element name from whichever parser is loaded.
                 if (_OriginalCSSParser != null) _OriginalCSSParser.ConfigXMLInnerText = value; else if (_OwnCSSParser != null) _OwnCSSParser.ConfigXMLInnerText = value;
 
                 for (int s = 0; s < styles.Count; s++)
@@ -335,7 +334,7 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
                     {
                         // Only the first comment holding both the opening and the closing config
                         // tag is replaced; if none is found, the merged list is left unchanged.
-                        if (styles[s].RawData.Contains("<" + _OriginalCSSParser.ConfigXMLElementName + ">") && styles[s].RawData.Contains("</" + _OriginalCSSParser.ConfigXMLElementName + ">"))
+                        if (styles[s].RawData.Contains("<" + (_OriginalCSSParser ?? _OwnCSSParser).ConfigXMLElementName + ">") && styles[s].RawData.Contains("</" + (_OriginalCSSParser ?? _OwnCSSParser).ConfigXMLElementName + ">"))
                         {
                             styles[s].RawData = value;
                             return;
@@ -382,7 +381,7 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
                             replaced = true;
                             break;
                         }
-                        else if (styles[s].RawData.Contains("<" + _OriginalCSSParser.ConfigXMLElementName + ">"))
+                        else if (styles[s].RawData.Contains("<" + (_OriginalCSSParser ?? _OwnCSSParser).ConfigXMLElementName + ">"))
                         {
                             configIndex = s;
                         }
@@ -764,14 +763,12 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
         }
 
         /// <summary>
-        /// The index returned is a position in the filtered import list, not in atRules.
-        /// RemoveGoogleImportRules compares it with atRules positions, which agree only when no
-        /// other at-rule comes before the import rules.
+        /// The index returned is a position in atRules, as RemoveGoogleImportRules expects.
         /// </summary>
         private int findGoogleFontsImportRule()
         {
             if (atRules == null || atRules.Count == 0) return -1;
-            List<BaseAtRule> importRules = this.getImportRules();
+            List<BaseAtRule> importRules = atRules;
             for(int i = 0; i < importRules.Count; i++)
             {
                 BaseAtRule atRule = importRules[i];
@@ -1300,21 +1297,21 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
             foreach (BaseAtRule oRule in _OriginalCSSParser.AtRules)
             {
                 BaseAtRule rule = oRule;
-                // Rules are compared by name and prelude only, so a rule whose block alone changed
-                // is not reported, and the diff copy leaves out the block.
-                string key = rule.Name + "$$" + rule.RawData;
+                // Rules are compared by name, prelude and block.
+                string key = rule.Name + "$$" + rule.RawData + "$$" + rule.BlockData;
                 if (!originalRules.ContainsKey(key)) originalRules.Add(key, rule);
             }
 
             foreach (BaseAtRule nRule in atRules)
             {
                 BaseAtRule rule = nRule;
-                string key = rule.Name + "$$" + rule.RawData;
+                string key = rule.Name + "$$" + rule.RawData + "$$" + rule.BlockData;
                 if (!originalRules.ContainsKey(key))
                 {
                     BaseAtRule difRule = new BaseAtRule();
                     difRule.Name = rule.Name;
                     difRule.RawData = rule.RawData;
+                    difRule.BlockData = rule.BlockData;
                     result.Add(difRule);
                 }
             }
@@ -1360,6 +1357,7 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
                     BaseAtRule myRule = new BaseAtRule();
                     myRule.Name = origRule.Name;
                     myRule.RawData = origRule.RawData;
+                    myRule.BlockData = origRule.BlockData;
                     atRules.Add(myRule);
                 }
 
@@ -1452,6 +1450,7 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
                     BaseAtRule myRule = new BaseAtRule();
                     myRule.Name = origRule.Name;
                     myRule.RawData = origRule.RawData;
+                    myRule.BlockData = origRule.BlockData;
                     atRules.Add(myRule);
                 }
                 bool exists; 
