@@ -72,6 +72,7 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
               }
             }
           } else {
+            if (t.Kind == TokenKind.QuotedString) return removeQuotes(t.Value);
             if (!skipFirst)
             {
               value += t.Value;
