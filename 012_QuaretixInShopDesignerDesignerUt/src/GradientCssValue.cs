@@ -527,6 +527,10 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
                     return (false);
                 if (!EndColor.EqualsValue(rightValue.EndColor))
                     return(false);
+                if (!String.Equals(functionName, rightValue.functionName))
+                    return (false);
+                if (orientation.AngleType != rightValue.Orientation.AngleType || orientation.AngleValue != rightValue.Orientation.AngleValue)
+                    return (false);
                 if (colorStops.Count != rightValue.ColorStops.Count)
                     return (false);
                 for (int i = 0; i < colorStops.Count; i++)
