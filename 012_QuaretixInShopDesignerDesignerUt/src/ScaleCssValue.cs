@@ -152,6 +152,7 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
             set
             {
                 xValue = value;
+                xScale = new RelativeCssValue(xValue);
                 RawValue = getRawValue();
             }
         }
@@ -165,6 +166,7 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
             set
             {
                 yValue = value;
+                yScale = new RelativeCssValue(yValue);
                 RawValue = getRawValue();
             }
         }
