@@ -20,7 +20,7 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
         #region parser
 
         /// <summary>
-        /// The inner text is split on single spaces, so "translate(5px, 7px)" gives "5px," as x.
+        /// The inner text is split on spaces and commas, so "translate(5px, 7px)" gives "5px" as x.
         /// When there are more than two parts, x and y stay null while isEmpty still becomes false.
         /// </summary>
         private void parseValues(string value)
@@ -35,7 +35,7 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
 
             isEmpty = false;
 
-            string[] splitted = s.Split(' ');
+            string[] splitted = s.Split(new[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries);
             if (splitted.Length == 1)
             {
                 xValue = yValue = splitted[0];
@@ -109,6 +109,7 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
             set
             {
                 xValue = value;
+                isEmpty = false;
                 RawValue = getRawValue();
             }
         }
@@ -122,6 +123,7 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
             set
             {
                 yValue = value;
+                isEmpty = false;
                 RawValue = getRawValue();
             }
         }
