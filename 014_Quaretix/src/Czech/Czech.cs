@@ -434,7 +434,6 @@ namespace Czech
                     // Every underscore becomes a dot, including underscores that belong to the key
                     // itself, not just the separator.
                     string rs2 = resId.Replace('_', '.');
-                    rs2 = removePrefix(rs2, prefix);
                     result.Add(rs2, de.Value.ToString());
                 }
             }
