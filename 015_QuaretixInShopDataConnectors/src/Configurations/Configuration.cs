@@ -129,6 +129,7 @@ namespace Quaretix.InShop.DataConnectors.Configurations
             this.CountryMapping = new List<Mapping>();
             this.PricelistMapping = new List<Mapping>();
             this.CurrencyMapping = new List<Mapping>();
+            this.LanguagesMapping = new List<Mapping>();
             this.OrderStateMapping = new List<Mapping>();
             this.DefaultRelationDatabase = new XmlRelationDatabase();
             this.TransferRulesSetting = new TransferRulesSetting();
