@@ -70,6 +70,8 @@ namespace Quaretix.InShop.DataConnectors.Configurations
                 // each path before anything is written.
                 List<StandaloneDefinition> standaloneDefinitions = GetStandaloneDefinitions(item, path);
 
+                try
+                {
                 // fáze 1 - nastavit hodnoty všem SD na null, tím se docílí, že nebudou serializovány i v hlavním konfiguračním souboru
                 foreach (StandaloneDefinition standaloneDefinition in standaloneDefinitions)
                 {
@@ -79,16 +81,19 @@ namespace Quaretix.InShop.DataConnectors.Configurations
                     standaloneDefinition.PropertyInfo.SetValue(standaloneDefinition.Source, null, null);
                 }
 
-                // If this or an earlier write throws, the cleared properties are not restored and
-                // stay null in the caller's object.
+                // If this or an earlier write throws, the cleared properties are still restored
+                // in the caller's object.
                 Save(typeof(Configuration), item, path);
-
+                }
+                finally
+                {
                 // fáze 2 - vrácení zpět hodnot pro StandaloneDefinition
                 foreach (StandaloneDefinition standaloneDefinition in standaloneDefinitions)
                 {
                     // Puts the detached objects back so the in-memory configuration is complete
                     // again after saving.
                     standaloneDefinition.PropertyInfo.SetValue(standaloneDefinition.Source, standaloneDefinition.Data, null);
+                }
                 }
             }
             catch (Exception ex)
