@@ -20,6 +20,8 @@ namespace Quaretix.InShop.DataConnectors {
         private DataConnectorTransformator _dataTransformator;
         private Configuration _configuration;
 		private bool isDataConnectorSetup = false;
+		private bool _importHandlersAttached = false;
+		private bool _exportHandlersAttached = false;
 		private bool _useOrderPreferenceLastChangeDate = false;
 		private Mode _importCustomer;
         private Mode _importOrder;
@@ -248,10 +250,8 @@ namespace Quaretix.InShop.DataConnectors {
                 RegisterListener(listener);
             }
 
-            // Transform listeners are obtained as IDataConnectorListener instances and then cast
-            // to ITransformListener. A configured type that does not implement both interfaces
-            // throws InvalidCastException.
-            foreach (ITransformListener listener in ListenerType.GetListenersInstance<IDataConnectorListener>(Configuration.Runtime.TransformConfiguration.ListenerTypes)) {
+            // Transform listeners are obtained as ITransformListener instances.
+            foreach (ITransformListener listener in ListenerType.GetListenersInstance<ITransformListener>(Configuration.Runtime.TransformConfiguration.ListenerTypes)) {
                 RegisterListener(listener);
             }
         }
@@ -284,9 +284,10 @@ namespace Quaretix.InShop.DataConnectors {
 
             if (IsEventCancel(ActionsIdentifier.Import, channel.Entites)) return;
 
-            // These handlers are attached on every ExecuteImport call and never detached. Running
-            // an import twice on the same connector adds handlers again, so earlier channels'
-            // handlers fire as well.
+            // These handlers are attached once per connector instance, so running an import twice
+            // on the same connector does not add them again.
+            if (!_importHandlersAttached) {
+            _importHandlersAttached = true;
             DataProvider.SelectCompleted += delegate(object sender, EventArgs<States> e) {
 
 
@@ -323,6 +324,7 @@ namespace Quaretix.InShop.DataConnectors {
                                                             channel.Entites));
 
             };
+            }
             //Delegacka se nespusti pokud je dotaz cancel.
 
             if (IsEventCancel(ActionsIdentifier.DataProviderSelectData, channel.Entites)) return;
@@ -408,9 +410,11 @@ namespace Quaretix.InShop.DataConnectors {
 
             OnExecuteCompleted(new ExecutedCompletedEventArgs(ActionsIdentifier.TransformData, channel.Entites));
 
-            // Attached on every export call and never removed, like the import handlers. The data
+            // Attached once per connector instance, like the import handlers. The data
             // state from the provider is passed through to both the DataProviderUpdateData and
             // Export completions.
+            if (!_exportHandlersAttached) {
+            _exportHandlersAttached = true;
             DataProvider.UpdateCompleted += delegate(object sender, EventArgs<States> e) {
 
                 OnExecuteCompleted(new ExecutedCompletedEventArgs(ActionsIdentifier.DataProviderUpdateData, false, e.Data, channel.Entites));
@@ -421,6 +425,7 @@ namespace Quaretix.InShop.DataConnectors {
 
                 OnExecuteFailed(new ExecutedFailEventArgs(ActionsIdentifier.DataProviderUpdateData, e.Data.Message, e.Data, channel.Entites));
             };
+            }
 
             if (IsEventCancel(ActionsIdentifier.DataProviderUpdateData, channel.Entites)) return;
 
