@@ -688,7 +688,7 @@ namespace Quaretix.InShop.DataConnectors.DataExchangeLayer
                 throw new EmptyIDException(string.Format(ExceptionsMessages.EmptyIDExceptionExternalID, newExternalID));
 
             // uložit se
-            RelationDatabase.DeleteByExternalID(inShopID, relationTable);
+            RelationDatabase.DeleteByInShopID(inShopID, relationTable);
 
             // vrátit
             return TranslateInShopID(inShopID, relationTable, newExternalID);
