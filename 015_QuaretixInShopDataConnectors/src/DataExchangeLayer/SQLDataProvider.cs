@@ -201,9 +201,8 @@ namespace Quaretix.InShop.DataConnectors.DataExchangeLayer
             {
                 using (SqlDataReader sqlDataReader = _dbEngine.ExecuteReader(System.Data.CommandType.Text, command, sqlParametrs))
                 {
-                    // Builds one SQLObjectColumns per row. Unlike CreateObjTableOverOneRow, there
-                    // is no DBNull check here, so a null binary value throws and aborts the whole
-                    // read.
+                    // Builds one SQLObjectColumns per row. A DBNull value becomes an empty
+                    // string.
                     while (sqlDataReader.Read())
                     {
                         SQLObjectColumns columns = new SQLObjectColumns();
@@ -216,7 +215,7 @@ namespace Quaretix.InShop.DataConnectors.DataExchangeLayer
                             column.Name = sqlDataReader.GetName(i);
                             Type typeField = sqlDataReader.GetFieldType(i);
 
-                            if (typeField == typeof(byte[]))
+                            if (typeField == typeof(byte[]) && !sqlDataReader.IsDBNull(i))
                             {
 
                                 if (InsertByteArrayToFile(((byte[])sqlDataReader[i]).Length))
@@ -228,7 +227,7 @@ namespace Quaretix.InShop.DataConnectors.DataExchangeLayer
                                     column.ValueXML = Convert.ToBase64String((byte[])sqlDataReader[i]);
                                 }
                             }
-                            else if (typeField == typeof(DateTime))
+                            else if (typeField == typeof(DateTime) && !sqlDataReader.IsDBNull(i))
                             {
 
                                 DateTime dt = sqlDataReader.GetDateTime(i);
