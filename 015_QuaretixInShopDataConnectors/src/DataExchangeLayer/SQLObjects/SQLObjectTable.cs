@@ -300,7 +300,8 @@ namespace Quaretix.InShop.DataConnectors.DataExchangeLayer.SQLObjects
       }
       if (reader.Name == "Columns")
       {
-        if (reader.Read())
+        bool l_isEmpty = reader.IsEmptyElement;
+        if (reader.Read() && !l_isEmpty)
         {
           // Each Deserialize call moves the reader past one Column, so the loop stops at the first
           // node that is not a Column.
@@ -311,7 +312,7 @@ namespace Quaretix.InShop.DataConnectors.DataExchangeLayer.SQLObjects
           }
         }
         // Consumes the closing Columns tag so the outer serializer continues at the next sibling.
-        if (reader.NodeType == XmlNodeType.EndElement)
+        if (!l_isEmpty && reader.NodeType == XmlNodeType.EndElement)
           reader.Read();
       }
     }
