@@ -164,9 +164,8 @@ namespace Quaretix.InShop.DataConnectors
                         continue;
                     }
 
-                    // A value containing '=' splits into more than two parts and is then stored as
-                    // empty.
-                    string[] keyValue = line.Split('=');
+                    // Only the first '=' separates key and value; further '=' stay in the value.
+                    string[] keyValue = line.Split(new char[] { '=' }, 2);
                     string key = keyValue[0];
                     string value = keyValue.Length == 2 ? keyValue[1] : string.Empty;
 
