@@ -142,7 +142,7 @@ namespace Quaretix.InShop.Utils
                 }
                 else
                 {
-                  startPos = p + 2;
+                  startPos = p + 1;
                 }
               }
               else
