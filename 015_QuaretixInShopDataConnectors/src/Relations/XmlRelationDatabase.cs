@@ -78,6 +78,9 @@ namespace Quaretix.InShop.DataConnectors.Relations
         /// </summary>
         public Record Insert(string inShopID, string externalID, string table)
         {
+            inShopID = inShopID == null ? null : inShopID.Trim();
+            externalID = externalID == null ? null : externalID.Trim();
+
             if (this.ExistsByExternalID(externalID, table))
                 throw new MappingConflictIDException(string.Format(ExceptionsMessages.MappingConflictIDExceptionExternalID, table, externalID));
 
