@@ -66,7 +66,7 @@ namespace Quaretix.InShop.DataConnectors.Utils
         }
 
         /// <summary>
-        /// Reads the value of every marked property. A null property value throws on ToString.
+        /// Reads the value of every marked property. A null property value gives a null Value.
         /// </summary>
         public static List<StringFormatorMarkerAttribute> GetAttributes(object o)
         {
@@ -77,7 +77,8 @@ namespace Quaretix.InShop.DataConnectors.Utils
                     StringFormatorMarkerAttribute aclattr = (StringFormatorMarkerAttribute)attr;
                     // The attribute instance is given this object's value; GetAttributes reads it
                     // on every call, so this holds only until the next call.
-                    aclattr.Value = pi.GetValue(o, null).ToString();
+                    object propertyValue = pi.GetValue(o, null);
+                    aclattr.Value = propertyValue == null ? null : propertyValue.ToString();
                     if (String.IsNullOrEmpty(aclattr.PropertyName)) aclattr.PropertyName = pi.Name;
 
                     attrs.Add(aclattr);
