@@ -95,10 +95,14 @@ namespace Quaretix.InShop.DataExchange
                 
                 try
                 {
-                    if (_DataType.Catalogue) Joiner.AddXML(_FileNames.Import_Catalogue_Inshop3_Cfg);
-                    if (_DataType.Customers) Joiner.AddXML(_FileNames.Import_Customers_Inshop3_Cfg);
+                    bool Catalogue = !_Settings.Step_CSVToLocal_Catalogue_Disabled  &&  (_Params.ImportFromInShop3 ? _Settings.ImportCatalogue : _DataType.Catalogue);
+                    bool Customers = !_Settings.Step_CSVToLocal_Customers_Disabled  &&  (_Params.ImportFromInShop3 ? _Settings.ImportCustomers : _DataType.Customers);
+                    bool Orders    = !_Settings.Step_CSVToLocal_Orders_Disabled     &&  (_Params.ImportFromInShop3 ? _Settings.ImportOrders : _DataType.Orders);
+
+                    if (Catalogue) Joiner.AddXML(_FileNames.Import_Catalogue_Inshop3_Cfg);
+                    if (Customers) Joiner.AddXML(_FileNames.Import_Customers_Inshop3_Cfg);
                     // Orders need two configurations, one for orders and one for order items.
-                    if (_DataType.Orders)
+                    if (Orders)
                     {
                         Joiner.AddXML(_FileNames.Import_Orders_Inshop3_Cfg);
                         Joiner.AddXML(_FileNames.Import_OrderItems_Inshop3_Cfg);
