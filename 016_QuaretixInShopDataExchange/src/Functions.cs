@@ -38,13 +38,13 @@ namespace Quaretix.InShop.DataExchange
         }
 
         /// <summary>
-        /// Opened without a header row, so a name lookup by Field likely throws and gives false;
-        /// the reader is never disposed, only the stream.
+        /// Opened with a header row, so a name lookup by Field gives true when that column exists
+        /// and false otherwise; the reader is never disposed, only the stream.
         /// </summary>
         public static bool getIsField(string textTable, string Field)
         {
             StreamReader sr = new StreamReader(textTable);
-            LumenWorks.Framework.IO.Csv.CsvReader ImportCSVReader = new LumenWorks.Framework.IO.Csv.CsvReader(sr, false, ';');
+            LumenWorks.Framework.IO.Csv.CsvReader ImportCSVReader = new LumenWorks.Framework.IO.Csv.CsvReader(sr, true, ';');
             try
             {
                 // Moving to record 0 reads the first line; an empty file throws from here out of
