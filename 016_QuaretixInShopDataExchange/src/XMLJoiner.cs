@@ -57,7 +57,7 @@ namespace Quaretix.InShop.DataExchange
                // The first file that adds a given element name wins, and later files with the same
                // name are ignored. SelectSingleNode treats the name as an XPath expression, so a
                // prefixed name needs a namespace context.
-               if (this._JoinedXML.DocumentElement.SelectSingleNode(_node.Name) == null)
+               if (_node.NodeType == XmlNodeType.Element && this._JoinedXML.DocumentElement.SelectSingleNode(_node.Name) == null)
                {
                   //The element doesn't exits in joined XML
                   XmlNode _newnode = this._JoinedXML.ImportNode(_node, true);
