@@ -452,7 +452,18 @@ namespace Quaretix.InShop.DataExchange
 
 		private void btnRun_Click(object sender, EventArgs e)
 		{
-			this.RunDataExchange(new ExchangeParams(this.tbManualParams.Text));
+			ExchangeParams Params;
+			try
+			{
+				Params = new ExchangeParams(this.tbManualParams.Text);
+			}
+			catch (CommandlineArgumentValueException ex)
+			{
+				string msg = this.getText("errInvalidParameterValue", "Chybná hodnota parametru {0}: \"{1}\"");
+				this.ShowErrorMessageBox(String.Format(msg, ex.ParamName, ex.ParamValue));
+				return;
+			}
+			this.RunDataExchange(Params);
 		}
 
 		private void MainForm_Shown(object sender, EventArgs e)
