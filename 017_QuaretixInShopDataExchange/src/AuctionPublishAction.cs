@@ -51,7 +51,7 @@ namespace Quaretix.InShop.DataExchange
         protected override EnumFinishState ProcessAction()
         {
 
-            EnumFinishState res = EnumFinishState.UNDEFINED;
+            EnumFinishState res = EnumFinishState.SUCCESS;
             EnumFinishState res_ = EnumFinishState.UNDEFINED;
 
             Quaretix.InShop.Modules.Aukro.AuctionCollection auctions = this._Provider.Auctions.GetNewAuctions();
@@ -63,7 +63,7 @@ namespace Quaretix.InShop.DataExchange
             float aukPrice = 0;
             string ErrorCode = "";
 
-            for (int i = 0; i < auctions.Count; i++)
+            for (int i = 0; i < auctions.Count && !this._Cancel; i++)
             {
                 ret = this._Connector.verifikujAukci(auctions[i] as Quaretix.InShop.Modules.Aukro.Auction
                                                     ,out aukPrice, out ErrorCode);
@@ -87,7 +87,8 @@ namespace Quaretix.InShop.DataExchange
             }
             // The failed auctions with their error codes, for the result window of the caller.
             this._UserData.ActionParams["auctionpublish"] = this._ErrorData;
-            // Stays UNDEFINED when no auction failed, including when there were none.
+            if (this._Cancel) return EnumFinishState.CANCELLED;
+            // Stays SUCCESS when no auction failed, including when there were none.
             return res;
         }
 
