@@ -111,13 +111,13 @@ namespace Quaretix.InShop.DataExchange
 
 				for (int i = 1; i < _nodeIndexes.Count; i++)
 				{
-					XmlNode destNode = _doc.getNode(i);
+					XmlNode destNode = _doc.getNode(_nodeIndexes[i]);
 
 					// append elemnets from all other documents, clone them, don't remove them as we will not be able to insert the same element to the other document
 					foreach (XmlNode child in destNode)
 					{
-						var clone = child.CloneNode(true);
-						destNode.AppendChild(clone);
+						var clone = ret.OwnerDocument.ImportNode(child, true);
+						ret.AppendChild(clone);
 					}
 				}
 
