@@ -788,7 +788,7 @@ namespace Quaretix.InShop.DataExchange
                         {
                         // A referenced object's own column is bound to its UniqueID child, not to
                         // the node itself.
-                        CSVNode refer = FindUniqChild();
+                        CSVNode refer = FindUniqChild() ?? FindChild("UniqueID");
                         if (!IsMultiColumn)
                             refer.Bind = new Bind(XmlNode, bindIndex);
                         else
