@@ -162,7 +162,7 @@ namespace Quaretix.InShop.DataExchange
 
         public XmlNode WriteXml(XmlNode ParentNode, string[] CSVFields, string name, string Description)
             {
-            XmlNode root = base.WriteXml(ParentNode, CSVFields, name);
+            XmlNode root = WriteXml(ParentNode, CSVFields, name);
             StaticFunctions.SetAttributeValue(root, DESCRIPTION_ATTR, Description);
             return root;
             }
