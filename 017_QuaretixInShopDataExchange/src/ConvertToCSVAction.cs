@@ -49,6 +49,7 @@ namespace Quaretix.InShop.DataExchange
         {
             // The counter is reset before the base load so a repeated run starts from zero.
             _Count = 0;
+            dicts.Clear();
             base.Load();
         }
 
@@ -194,9 +195,8 @@ namespace Quaretix.InShop.DataExchange
             Type type = GetExportObject(HighLevelNodes[HighLevelNodes.Count - 1]);
             Type[] list = new Type[HighLevelNodes.Count];
             list[HighLevelNodes.Count - 1] = type;
-            // The loop stops before index 0, so the direct parent's slot stays null.
-            // IsAncestorType then sees a null type for j = 0.
-            for (int i = HighLevelNodes.Count - 2; i > 0; i--)
+            // The loop runs down to index 0, so the direct parent's slot is filled too.
+            for (int i = HighLevelNodes.Count - 2; i >= 0; i--)
             {
                 PropertyInfo prIs = type.GetProperty(HighLevelNodes[i].Name, BindingFlags.IgnoreCase | BindingFlags.Public | BindingFlags.Instance);
                 type = prIs.PropertyType;
@@ -211,12 +211,12 @@ namespace Quaretix.InShop.DataExchange
                     type = GetCollSubType(list[j]);
                     // A collection level needs an extra parent step, because its items sit one
                     // level below the collection element.
-                    prop = prop == string.Empty ? "parent::node()/parent::node()" : prop + "/:parent::node()";
+                    prop = prop == string.Empty ? "parent::node()/parent::node()" : prop + "/parent::node()";
                 } else
                     type = list[j];
                 // Every level adds a parent step. For example, the first level gives
                 // "parent::node()/parent::node()".
-                prop = prop == string.Empty ? "parent::node()/parent::node()" : prop + "/:parent::node()";
+                prop = prop == string.Empty ? "parent::node()/parent::node()" : prop + "/parent::node()";
                 WriteHeader(sb, HighLevelNodes[j], prop, type);
             }
             return sb.ToString();
