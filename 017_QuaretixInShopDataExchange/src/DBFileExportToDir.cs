@@ -157,6 +157,8 @@ namespace Quaretix.InShop.DataExchange
                 {
                     try
                     {
+                        // dealing with files only
+                        if (_Files[i].IsWebRef) continue;
                         path = SaveFile(_Files, i);
                         // A cancel stops before the index is written, leaving exported files
                         // without a fresh index.
