@@ -266,11 +266,12 @@ namespace Quaretix.InShop.DataExchange.DataConnectors
         #region edit methods
 
         /// <summary>
-        /// Only the row matching both IDs is touched; the cached copy keeps its old Updated value
-        /// until it is evicted or removed.
+        /// Only the row matching both IDs is touched; the cached copy is dropped so the next
+        /// lookup reads the new Updated value.
         /// </summary>
         public void UpdateLastTransferTime(string inShopID, string externalID, string table, DateTime dateTime)
         {
+            LastUsedRecords.Remove(inShopID, externalID, table);
             List<SqlParameter> lsp = new List<SqlParameter>(GetSqlParameters(inShopID, externalID, table));
             lsp.Add(new SqlParameter("@DateTime", dateTime));
 
