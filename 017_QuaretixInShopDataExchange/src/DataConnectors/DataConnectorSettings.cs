@@ -862,14 +862,16 @@ namespace Quaretix.InShop.DataExchange.DataConnectors
                     return string.Empty;
 
                 System.Text.StringBuilder result = new System.Text.StringBuilder();
+                bool first = true;
 
                 foreach (string item in items)
                 {
                     // The separator goes only between items, so ["a","b"] becomes "a;b". An empty
                     // list and a list holding one empty string both serialize to "".
-                    if (result.Length > 0)
+                    if (!first)
                         result.Append(CollectionItemSeparator);
 
+                    first = false;
                     result.Append(item);
                 }
 
