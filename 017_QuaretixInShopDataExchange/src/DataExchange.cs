@@ -56,10 +56,10 @@ namespace Quaretix.InShop.DataExchange
                     int limitHeight = Math.Min(THUMBNAIL_HEIGHT, imageHeight);
 
                     int width, height;
-                    // The longer side is fixed to its limit and the other side is scaled by the
-                    // ratio. For example, 800 by 400 gives width 80 and height 80 * 400 / 800 =
-                    // 40.
-                    if (img.Width > img.Height)
+                    // The side that reaches its limit first is fixed to that limit and the other
+                    // side is scaled by the ratio. For example, 800 by 400 gives width 80 and
+                    // height 80 * 400 / 800 = 40.
+                    if ((long)img.Width * limitHeight > (long)img.Height * limitWidth)
                     {
                         width = limitWidth;
                         // Very wide images can truncate to 0, for example 8000 by 10 gives 80 * 10
