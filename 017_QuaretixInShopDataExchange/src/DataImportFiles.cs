@@ -235,7 +235,7 @@ namespace Quaretix.InShop.DataExchange
 
                 // GenerateFile is optional and runs before the existence check, so it can create
                 // the input file that the rest of the step then reads.
-                var methGenerateFile = actualTransformObject.GetType().GetMethod("GenerateFile"); // optional method
+                var methGenerateFile = actualTransformObject != null ? actualTransformObject.GetType().GetMethod("GenerateFile") : null; // optional method
 
                 if (methGenerateFile != null)
                 {
@@ -400,7 +400,7 @@ namespace Quaretix.InShop.DataExchange
                 }
             }
 
-            var method = actualTransformObject.GetType().GetMethod("initImportTable2");
+            var method = actualTransformObject != null ? actualTransformObject.GetType().GetMethod("initImportTable2") : null;
             if (method != null)
             {
                 method.Invoke(actualTransformObject, new object[] { pictureColumnName, pictureColumnName2 });
@@ -442,8 +442,8 @@ namespace Quaretix.InShop.DataExchange
 
                         colls.Clear();
 
-                        var methodSetupActualRow = mainTransformObject.GetType().GetMethod("SetupActualRow"); // bonusová metoda
-                        var methodCanReadRow = actualTransformObject.GetType().GetMethod("CanReadRow"); // bonusová metoda
+                        var methodSetupActualRow = mainTransformObject != null ? mainTransformObject.GetType().GetMethod("SetupActualRow") : null; // bonusová metoda
+                        var methodCanReadRow = actualTransformObject != null ? actualTransformObject.GetType().GetMethod("CanReadRow") : null; // bonusová metoda
 
                         while (csvReader.ReadNextRecord())
                         {
@@ -513,7 +513,10 @@ namespace Quaretix.InShop.DataExchange
                 }
             }
             else
+            {
+                colls.Clear();
                 finishState = EnumFinishState.SKIPPED;
+            }
 
             if (colls.Count > 0)
                 MergeXml(outputFile, colls); // přidá podměnu
@@ -866,7 +869,7 @@ namespace Quaretix.InShop.DataExchange
             foreach (XmlNode item in docNew.DocumentElement.ChildNodes)
             {
                 object uid = StaticFunctions.GetAttributeValue(item, "UniqueID");
-                if (uid != null || uid.ToString() != string.Empty)
+                if (uid != null && uid.ToString() != string.Empty)
                 {
                     if (found.ContainsKey(uid.ToString().ToLower()))
                     {
