@@ -109,8 +109,8 @@ namespace Quaretix.InShop.DataExchange
             {
                 Progress(position, filename, out cancel);
             }
-            // The value written by Next or Progress is replaced by _Cancel.
-            cancel = _Cancel;
+            // The value written by Next or Progress is kept in _Cancel.
+            _Cancel = cancel;
         }
 
 
