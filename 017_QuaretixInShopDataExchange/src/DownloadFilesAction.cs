@@ -7,7 +7,7 @@ namespace Quaretix.InShop.DataExchange
 {
   public class DownloadFilesAction : BaseExchangeAction
   {
-    const int MAX_STEPS = 1;
+    const int MAX_STEPS = 3;
 
     UserData _UserData;
     DataTransporter _Transfer;
@@ -15,7 +15,7 @@ namespace Quaretix.InShop.DataExchange
 
     protected override void Load()
     {
-      _Count = 1;
+      _Count = MAX_STEPS;
       base.Load();
     }
 
