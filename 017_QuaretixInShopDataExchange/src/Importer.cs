@@ -1819,7 +1819,7 @@ namespace Quaretix.InShop.DataExchange
             parameters[4] = new SqlParameter("@strErrorDescription", ERROR_DESCRIPTION.Replace("'", "''"));
             parameters[5] = new SqlParameter("@strAction", Action);
             parameters[6] = new SqlParameter("@ExchangeID", _BusinessCore.ExchangeID);
-            parameters[7] = new SqlParameter("@ProtocolIdentity", ProtocolIdentity.Replace("'","''"));
+            parameters[7] = new SqlParameter("@ProtocolIdentity", (ProtocolIdentity ?? String.Empty).Replace("'","''"));
 
             // Server mode and client mode write to different stored procedures.
             if (_BusinessCore.ServerMode)
