@@ -500,7 +500,7 @@ namespace Quaretix.InShop.DataExchange
 
             VersionInfo ver;
             SortedList allobjects = new SortedList();
-            string ordernum;
+            int ordernum;
             foreach(string fullname in files)
             {
                 if (this.GetVersionFromFile(fullname, out ver))
@@ -511,11 +511,11 @@ namespace Quaretix.InShop.DataExchange
                     if (CompareVersion(ver, vDB) == EnumVersionStatus.OLDDB)
                     {
                         // Builds a sortable key from the version, for example 2.5.13 gives
-                        // 2005013. SortedList compares these keys as strings, so the order is only
-                        // numeric while every key has the same number of digits. A minor or sub
+                        // 2005013. SortedList compares these keys as integers, so the order is
+                        // numeric. A minor or sub
                         // part of 1000 or more would carry into the next part. Two files with the
                         // same version give the same key, and Add then throws.
-                        ordernum = (ver.MajorVersion * 1000000 + ver.MinorVersion * 1000 + ver.SubVersion).ToString();
+                        ordernum = ver.MajorVersion * 1000000 + ver.MinorVersion * 1000 + ver.SubVersion;
                         allobjects.Add(ordernum, fullname);
                     }
                 }
@@ -1567,7 +1567,7 @@ namespace Quaretix.InShop.DataExchange
                                                               new SqlParameter("@intTagID", intTagID),
                                                               new SqlParameter("@strParamName", tagParam.ParamName),
                                                               new SqlParameter("@strParamDescription", tagParam.ParamDescription == null ? string.Empty : tagParam.ParamDescription),
-                                                              new SqlParameter("@strParamType", tagParam.DefaultValue.GetType().FullName),
+                                                              new SqlParameter("@strParamType", this.GetTypeFullName(tagParam.DefaultValue)),
                                                               new SqlParameter("@strDefaultValue", GetStringRepresentationOfValue(tagParam.DefaultValue)),
                                                               new SqlParameter("@bitRequired", tagParam.Required));
                                         }
