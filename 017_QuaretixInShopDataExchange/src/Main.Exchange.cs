@@ -1286,9 +1286,9 @@ namespace Quaretix.InShop.DataExchange
                         result.Writer.WriteElementString("FtpProxyPort", _UserData.ConfigTable.ProxySettings.FtpProxyPort.ToString());
 
                         result.Writer.WriteElementString("ProxyUsername", _UserData.ConfigTable.ProxySettings.ProxyUsername);
-                        // The proxy password is written in plain text into the protocol, which is
-                        // later copied to the database.
-                        result.Writer.WriteElementString("ProxyPassword", _UserData.ConfigTable.ProxySettings.ProxyPassword);
+                        // Only whether a proxy password is set is written into the protocol, which
+                        // is later copied to the database.
+                        result.Writer.WriteElementString("ProxyPassword", string.IsNullOrEmpty(_UserData.ConfigTable.ProxySettings.ProxyPassword) ? string.Empty : "********");
                         result.Writer.WriteElementString("ProxyDomain", _UserData.ConfigTable.ProxySettings.ProxyDomain);
 
                         result.Writer.WriteElementString("FtpProxyEnabled", _UserData.ConfigTable.ProxySettings.FtpProxyEnabled.ToString());
@@ -1492,11 +1492,12 @@ namespace Quaretix.InShop.DataExchange
                 e.Result = resultData;
             } finally {
 
-                (sender as ProcessBackgroundWorker).ProtocolWriterSec.Close();
+                if ((sender as ProcessBackgroundWorker).ProtocolWriterSec != null)
+                    (sender as ProcessBackgroundWorker).ProtocolWriterSec.Close();
                 (sender as ProcessBackgroundWorker).ProtocolWriter.Close();
 
                 if ((sender as ProcessBackgroundWorker).WriteProtocolToDbEnabled)
-                    WriteProtocolToDB((sender as ProcessBackgroundWorker).FinishState, protocolFileName,(sender as ProcessBackgroundWorker).ProtocolWriterSec.FileName);
+                    WriteProtocolToDB((sender as ProcessBackgroundWorker).FinishState, protocolFileName, (sender as ProcessBackgroundWorker).ProtocolWriterSec != null ? (sender as ProcessBackgroundWorker).ProtocolWriterSec.FileName : null);
             }
         }
 
@@ -1515,7 +1516,7 @@ namespace Quaretix.InShop.DataExchange
                 param[1].Value = System.IO.Win32.FileFunctions.ReadAllText(protocolFile, _UserData.AllowLongPathNames);
 
                 param[2] = new SqlParameter("@strProtocolSec", SqlDbType.NText);
-                param[2].Value = System.IO.Win32.FileFunctions.ReadAllText(ProtocolSecFile, _UserData.AllowLongPathNames);
+                param[2].Value = ProtocolSecFile != null ? System.IO.Win32.FileFunctions.ReadAllText(ProtocolSecFile, _UserData.AllowLongPathNames) : string.Empty;
 
                 param[3] = new SqlParameter("@strDescription", _UserData.ExportType);
 
