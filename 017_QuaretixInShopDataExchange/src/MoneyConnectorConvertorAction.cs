@@ -132,6 +132,9 @@ namespace Quaretix.InShop.DataExchange
             connector.Conversion = Quaretix.InShop.DataConnectors.Mode.All;
             connector.ExecuteFailed += delegate(object sender, ExecutedFailEventArgs e)
             {
+                service.LogOut();
+                state = EnumFinishState.WITHERRORS;
+                completed = true;
                 throw new System.Exception(string.Format("Selhal export dat z Money - {0} : {1}", e.Message, e.Exception != null ? e.Exception.ToString() : string.Empty));
             };
             connector.ExecuteCompleted += connector_ExecuteCompleted;
@@ -142,8 +145,9 @@ namespace Quaretix.InShop.DataExchange
 
         void connector_ExecuteCompleted(object sender, ExecutedCompletedEventArgs e)
         {
-            // When the export does not complete, nothing sets completed, and ProcessAction keeps
-            // polling.
+            // The select and transform steps report completion too, with IsExecuteCompleted false;
+            // only an import step that ends without completing ends the session and finishes the
+            // action with errors.
             if (e.IsExecuteCompleted)
             {
                 RunFinishSubAction(EnumFinishState.SUCCESS);
@@ -177,6 +181,12 @@ namespace Quaretix.InShop.DataExchange
 
                 FtpUpload();
             }
+            else if (e.ActionIdentifier == ActionsIdentifier.Import)
+            {
+                service.LogOut();
+                state = EnumFinishState.WITHERRORS;
+                completed = true;
+            }
         }
 
         private void FtpUpload()
@@ -208,7 +218,12 @@ namespace Quaretix.InShop.DataExchange
             // inshop_data/in/MoneyConnectorConvertorAction folder.
             global::DataTransfer.DataConnectorConvertors.RequestResult result = service.ServerConvert(agenda, convertData);
             if (!string.IsNullOrEmpty(result.Error))
+            {
+                service.LogOut();
+                state = EnumFinishState.WITHERRORS;
+                completed = true;
                 throw new Exception(string.Format("{0} : {1}", "Konvertování serverových dat selhalo.", result.Error));
+            }
 
             RunFinishSubAction(EnumFinishState.SUCCESS);
 
