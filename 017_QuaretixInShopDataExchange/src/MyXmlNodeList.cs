@@ -17,7 +17,7 @@ namespace Quaretix.InShop.DataExchange
 
         private XmlNode getNode(int index)
         {
-            // An index out of range, or a disposed list, gives null rather than throwing.
+            // An index out of range, or a missing item list, gives null rather than throwing.
             if (_items == null || index < 0 || index > _items.Count - 1)
                 return null;
             else
@@ -57,11 +57,12 @@ namespace Quaretix.InShop.DataExchange
         #region XmlNodeList Members
 
         /// <summary>
-        /// The list is its own enumerator, so enumerations share one cursor; the cursor is not
+        /// The list is its own enumerator, so enumerations share one cursor; the cursor is
         /// reset here.
         /// </summary>
         public override System.Collections.IEnumerator GetEnumerator()
         {
+            _currentIndex = -1;
             return this;
         }
 
@@ -85,7 +86,7 @@ namespace Quaretix.InShop.DataExchange
 
         void IDisposable.Dispose()
         {
-            _items = null;
+            _currentIndex = -1;
         }
 
         #endregion
@@ -99,8 +100,7 @@ namespace Quaretix.InShop.DataExchange
 
         bool System.Collections.IEnumerator.MoveNext()
         {
-            // Calling MoveNext after Dispose sets _items to null and throws here, while Count
-            // returns 0.
+            // Calling MoveNext when _items is null throws here, while Count returns 0.
             if (_currentIndex < _items.Count - 1)
             {
                 _currentIndex++;
