@@ -371,7 +371,7 @@ namespace Quaretix.InShop.DataExchange
                     foreach (object i in E.Data.Keys)
                     {
                         // Data keys are used as element names. An empty key is given a fixed name.
-                        Key = i.ToString();
+                        Key = XmlConvert.EncodeLocalName(i.ToString());
 
                         if (string.IsNullOrEmpty(Key))
                             Key = "no-key-name";
