@@ -279,6 +279,7 @@ namespace Quaretix.InShop.DataExchange.SearchEngines
                     catch
                     {
                         if (item.SkipOnLanguageMissing) return EnumFinishState.SKIPPED;
+                        core.ActiveLanguage = null;
                     }
                 }
                 else
@@ -312,6 +313,7 @@ namespace Quaretix.InShop.DataExchange.SearchEngines
                     catch (Exception e)
                     {
                         if (item.SkipOnCurencyMissing) return EnumFinishState.SKIPPED;
+                        core.PriceModule.ActiveCurrency = null;
                     }
                 }
                 else
@@ -465,10 +467,11 @@ namespace Quaretix.InShop.DataExchange.SearchEngines
                         using (XmlWriter resultXml = XmlWriter.Create(item.OutputFile, settings))
                             xTransform.Transform(fileToTransform, argList, resultXml);
                     }
+                    else
+                        throw;
                 }
-                // This is reached even when the retry after an XmlException was not made, because
-                // no characters were removed; the feed is then reported as SUCCESS without a
-                // rewritten output file.
+                // When no characters were removed after an XmlException, the exception goes to
+                // the outer catch and the feed is not reported as SUCCESS.
                 result = EnumFinishState.SUCCESS;
             }
             catch (Exception exc)
