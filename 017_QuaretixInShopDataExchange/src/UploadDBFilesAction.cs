@@ -152,9 +152,8 @@ namespace Quaretix.InShop.DataExchange
                     @params[6].Value = System.DBNull.Value;
 
                 @params[7] = new SqlParameter("@intDataHashCode", System.Data.SqlDbType.BigInt);
-                // data now holds the thumbnail if one was made, otherwise still the original file
-                // bytes, so the hash follows that choice.
-                @params[7].Value = SQLFile.evalHashCode(data);
+                // The hash covers the original file bytes held in the blob parameter.
+                @params[7].Value = SQLFile.evalHashCode((Byte[])@params[5].Value);
             }
             finally
             {
@@ -228,9 +227,8 @@ namespace Quaretix.InShop.DataExchange
                 file.Read(data, 0, (int)file.Length);                        // read file
                 @params[5].Value = data;
 
-                // Despite the comment, this passes the thumbnail size, which stays 0 when
-                // thumbnails are disabled.
-                @params[4] = new SqlParameter("@intSize", thumbSize);          // Original file size
+                // The stored size is the length of the original file bytes.
+                @params[4] = new SqlParameter("@intSize", data.Length);          // Original file size
                 @params[9] = new SqlParameter("@intHeight", thumbHeight);
                 @params[10] = new SqlParameter("@intWidth", thumbWidth);
 
@@ -244,9 +242,9 @@ namespace Quaretix.InShop.DataExchange
                 }
                 else
                     @params[11].Value = System.DBNull.Value;
-                // As in UpdateData, the hash covers the thumbnail bytes when present, else the
-                // original file.
-                long hashCode = SQLFile.evalHashCode(data);
+                // As in UpdateData, the hash covers the original file bytes held in the blob
+                // parameter.
+                long hashCode = SQLFile.evalHashCode((Byte[])@params[5].Value);
                 @params[12] = new SqlParameter("@intDataHashCode", hashCode);
             }
             finally
