@@ -157,7 +157,7 @@ namespace Quaretix.InShop.DataTransfer
         {
             // Picks up every part ZipFile0, ZipFile1 and so on by matching the file name followed
             // by any suffix.
-            string[] Files = DirectoryFunctions.GetFiles(_ZipFile, Path.GetFileName(ZipFile) + "*", _AllowLongPathNames);
+            string[] Files = DirectoryFunctions.GetFiles(PathFunctions.GetDirectoryName(_ZipFile, _AllowLongPathNames), Path.GetFileName(ZipFile) + "*", _AllowLongPathNames);
             foreach (string filename in Files) UnPackFile(filename);
         }
 
