@@ -276,7 +276,7 @@ namespace Quaretix.InShop.DataTransfer
 
                 _FtpClient.TryUploadFile(FullFileName, Destination + "/" + System.IO.Path.GetFileName(FullFileName), 3);
 
-                this.sendfilesize += (int)(new System.IO.FileInfo(System.IO.Path.Combine(Dictionary, FullFileName)).Length);
+                this.sendfilesize += (int)(new System.IO.FileInfo(FullFileName).Length);
 
                 _FtpClient.KeepAlive = true;
 
@@ -634,7 +634,11 @@ namespace Quaretix.InShop.DataTransfer
                 int pos = sendfilesize + (int)Position;
 
                 if (this.UploadingFilesEvent != null)
+                {
                     this.UploadingFilesEvent(pos, out Cancel, currentfilename);
+                    this.Cancel = this.Cancel || Cancel;
+                    Cancel = this.Cancel;
+                }
             }
         }
 
@@ -753,7 +757,11 @@ namespace Quaretix.InShop.DataTransfer
             int pos = sendfilesize + (int)Position;
 
             if (this.DownloadingFilesEvent != null)
+            {
                 this.DownloadingFilesEvent(pos,  out Cancel, currentfilename);
+                this.Cancel = this.Cancel || Cancel;
+                Cancel = this.Cancel;
+            }
 
            
         }
