@@ -198,6 +198,7 @@ namespace Quaretix.InShop.DataTransfer
                                     if (cancel) break;
                                 } while (i == data.Length);
                                 
+                                ftpstream.Close();
                                 _KeepAliveAllowed = true; // mame uspesnou komunikaci, muzeme pouzit keepalive pri pristi komunikaci
                             }
                             catch (System.Net.WebException ex)
@@ -388,8 +389,8 @@ namespace Quaretix.InShop.DataTransfer
             int fileSize = GetFileSize(Source);
             if (fileSize > -1)
             {
-                // The Overwrite argument is not consulted. OpenWrite writes over an existing file
-                // without truncating it, so a shorter download can leave old trailing bytes.
+                // With Overwrite an existing file is truncated before writing. Without it an
+                // existing file makes the open fail and the file is left untouched.
                 FileInfo fInfo = new FileInfo(Destination);
                 string sFtpPath = CreatePath(FtpAddress, Source);
                 FtpWebRequest request = GetRequest(sFtpPath);
@@ -407,7 +408,7 @@ namespace Quaretix.InShop.DataTransfer
 
                     using (Stream resstream = response.GetResponseStream())
                     {
-                        using (FileStream fs = fInfo.OpenWrite())
+                        using (FileStream fs = new FileStream(Destination, Overwrite ? FileMode.Create : FileMode.CreateNew, FileAccess.Write))
                         {
                             try
                             {
