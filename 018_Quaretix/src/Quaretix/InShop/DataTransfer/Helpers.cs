@@ -49,9 +49,13 @@ namespace Quaretix.InShop.DataTransfer
    }
 
    XsltExtensionObject res = new XsltExtensionObject();
-   // Type.GetType without an assembly-qualified name only finds types in loaded assemblies, hence
-   // the loading step before it.
+   // Type.GetType without an assembly-qualified name only searches the calling and core assemblies,
+   // so the assemblies loaded into the domain (including those loaded above) are searched as well.
    Type extObjType = Type.GetType(ExtensionObjectType.Trim(), false);
+   if (extObjType == null)
+    foreach (System.Reflection.Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+     if ((extObjType = a.GetType(ExtensionObjectType.Trim(), false)) != null)
+      break;
    if (extObjType == null)
     throw new Exception("Invalid Extension object type: " + ExtensionObjectType);
    // Passing true allows a non-public parameterless constructor.
