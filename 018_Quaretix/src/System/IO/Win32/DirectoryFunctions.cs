@@ -150,10 +150,11 @@ namespace System.IO.Win32
 					}
 				}
 
-			// Call this function recursively for every directory:
+			// Call this function recursively for every directory; links are removed without following them:
 			foreach(string D in SubDirs)
 				{
-				DeleteDirectoryRecursivelyInternal(D);
+				if ((System.IO.File.GetAttributes(D) & System.IO.FileAttributes.ReparsePoint) != 0) Directory.Delete(D, false);
+				else DeleteDirectoryRecursivelyInternal(D);
 				}
 
 			// Finally delete the directory itself:
