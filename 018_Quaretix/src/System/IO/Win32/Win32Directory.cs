@@ -261,6 +261,16 @@ namespace System.IO.Win32 {
                 PathBuilder,
                 out FilePart);
 
+            if (GetFullPathNameResult > (uint)PathBuilder.Capacity)
+            {
+                PathBuilder = new StringBuilder((int)GetFullPathNameResult);
+                GetFullPathNameResult = Win32API.GetFullPathNameW(
+                    PreprocessDirectoryName(Path),
+                    (uint)PathBuilder.Capacity,
+                    PathBuilder,
+                    out FilePart);
+            }
+
             // A zero result is the Win32 failure signal. The original, unpreprocessed path is
             // stored in the exception data.
             if (GetFullPathNameResult == 0)
