@@ -234,7 +234,7 @@ namespace System.IO.Win32 {
             // Strangely, the .NET implementation of FileMode apparently overwrites the file
             // if it actually exists in 'FileMode.Create'. So, clear ERROR_ALREADY_EXISTS
             // so that the exception does not get thrown below.
-            if (Mode == FileMode.Create && handle != null && !handle.IsInvalid &&
+            if ((Mode == FileMode.Create || Mode == FileMode.OpenOrCreate) && handle != null && !handle.IsInvalid &&
                 errorCode == ERROR_ALREADY_EXISTS)
                 errorCode = 0;
 
