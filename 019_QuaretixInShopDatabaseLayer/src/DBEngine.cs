@@ -311,7 +311,7 @@ namespace Quaretix.InShop.DatabaseLayer
 
         /// <summary>
         /// Plain values get positional names parameter1, parameter2, and the count moves only for
-        /// non-SqlParameter items; a null item or a SqlParameter with a null Value throws here.
+        /// non-SqlParameter items; a null item or a SqlParameter with a null Value logs as empty.
         /// </summary>
         private String GetParametersString(params object[] parameterValues)
         {
@@ -324,10 +324,10 @@ namespace Quaretix.InShop.DatabaseLayer
                     sb.Append(", ");
 
                 if (parameterValue is SqlParameter)
-                    sb.Append("(" + ((SqlParameter)parameterValue).DbType + ")" + ((SqlParameter)parameterValue).ParameterName + "=" + ((SqlParameter)parameterValue).Value.ToString().Replace(System.Environment.NewLine, " "));
+                    sb.Append("(" + ((SqlParameter)parameterValue).DbType + ")" + ((SqlParameter)parameterValue).ParameterName + "=" + ((((SqlParameter)parameterValue).Value != null) ? ((SqlParameter)parameterValue).Value.ToString().Replace(System.Environment.NewLine, " ") : String.Empty));
                 else
                 {
-                    sb.Append("(" + parameterValue.GetType().Name + ")parameter" + parameterOrder + "=" + parameterValue.ToString().Replace(System.Environment.NewLine, " "));
+                    sb.Append("(" + ((parameterValue != null) ? parameterValue.GetType().Name : "null") + ")parameter" + parameterOrder + "=" + ((parameterValue != null) ? parameterValue.ToString().Replace(System.Environment.NewLine, " ") : String.Empty));
                     ++parameterOrder;
                 }
             }
@@ -409,8 +409,9 @@ namespace Quaretix.InShop.DatabaseLayer
                 if (sqlTransaction != null)
                     RollbackTransaction();
 
-                // Opens again after the rollback above, which left sqlConnection null.
-                if (sqlConnection == null)
+                // Opens again after the rollback above, which left sqlConnection null, or reopens a
+                // closed connection.
+                if (sqlConnection == null || sqlConnection.State != ConnectionState.Open)
                     EstablishInternalConnection();
 
                 // If no connection could be made this throws, which the catch turns into false.
@@ -592,9 +593,12 @@ namespace Quaretix.InShop.DatabaseLayer
                 try
                 {
                     EstablishInternalConnection();
-                    // Unlike the other Execute* families, ExecuteDataset never passes the open
-                    // transaction.
-                    return SqlHelper.ExecuteDataset(sqlConnection, commandType, commandText);  
+                    // Inside a transaction commands must run on the transaction, or SqlClient
+                    // rejects them.
+                    return sqlTransaction == null
+                    ? SqlHelper.ExecuteDataset(sqlConnection, commandType, commandText)
+                    : SqlHelper.ExecuteDataset(sqlTransaction, commandType, commandText)
+                    ;
                 }
                 finally
                 {
@@ -620,7 +624,10 @@ namespace Quaretix.InShop.DatabaseLayer
                 try
                 {
                     EstablishInternalConnection();
-                    return SqlHelper.ExecuteDataset(sqlConnection, commandType, commandText, commandParameters);
+                    return sqlTransaction == null
+                    ? SqlHelper.ExecuteDataset(sqlConnection, commandType, commandText, commandParameters)
+                    : SqlHelper.ExecuteDataset(sqlTransaction, commandType, commandText, commandParameters)
+                    ;
                 }
                 finally
                 {
@@ -645,7 +652,10 @@ namespace Quaretix.InShop.DatabaseLayer
                 try
                 {
                     EstablishInternalConnection();
-                    return SqlHelper.ExecuteDataset(sqlConnection, spName, parameterValues);
+                    return sqlTransaction == null
+                    ? SqlHelper.ExecuteDataset(sqlConnection, spName, parameterValues)
+                    : SqlHelper.ExecuteDataset(sqlTransaction, spName, parameterValues)
+                    ;
                 }
                 finally
                 {
@@ -862,8 +872,11 @@ namespace Quaretix.InShop.DatabaseLayer
                 try
                 {
                     EstablishInternalConnection();
-                    // The fill never passes the open transaction.
-                    SqlHelper.FillDataset(sqlConnection, commandType, commandText, dataSet, tableNames);
+                    // Inside a transaction the fill runs on the transaction.
+                    if (sqlTransaction == null)
+                        SqlHelper.FillDataset(sqlConnection, commandType, commandText, dataSet, tableNames);
+                    else
+                        SqlHelper.FillDataset(sqlTransaction, commandType, commandText, dataSet, tableNames);
                 }
                 finally
                 {
@@ -888,7 +901,10 @@ namespace Quaretix.InShop.DatabaseLayer
                 try
                 {
                     EstablishInternalConnection();
-                    SqlHelper.FillDataset(sqlConnection, commandType, commandText, dataSet, tableNames, commandParameters);
+                    if (sqlTransaction == null)
+                        SqlHelper.FillDataset(sqlConnection, commandType, commandText, dataSet, tableNames, commandParameters);
+                    else
+                        SqlHelper.FillDataset(sqlTransaction, commandType, commandText, dataSet, tableNames, commandParameters);
                 }
                 finally
                 {

@@ -282,6 +282,22 @@ namespace Microsoft.ApplicationBlocks.Data
 			return ExecuteDataset(connection, null, CommandType.StoredProcedure, spName, GetSpParameters(connection, null, spName, parameterValues));
 		}
 
+		public static DataSet ExecuteDataset(SqlTransaction transaction, CommandType commandType, string commandText)
+		{
+			return ExecuteDataset(TransactionConnection(transaction), transaction, commandType, commandText, null);
+		}
+
+		public static DataSet ExecuteDataset(SqlTransaction transaction, CommandType commandType, string commandText, params SqlParameter[] commandParameters)
+		{
+			return ExecuteDataset(TransactionConnection(transaction), transaction, commandType, commandText, commandParameters);
+		}
+
+		public static DataSet ExecuteDataset(SqlTransaction transaction, string spName, params object[] parameterValues)
+		{
+			SqlConnection connection = TransactionConnection(transaction);
+			return ExecuteDataset(connection, transaction, CommandType.StoredProcedure, spName, GetSpParameters(connection, transaction, spName, parameterValues));
+		}
+
 		public static DataSet ExecuteDatasetTypedParams(SqlConnection connection, string spName, DataRow dataRow)
 		{
 			return ExecuteDataset(connection, null, CommandType.StoredProcedure, spName, GetSpParameters(connection, spName, dataRow));
@@ -374,6 +390,16 @@ namespace Microsoft.ApplicationBlocks.Data
 		public static void FillDataset(SqlConnection connection, CommandType commandType, string commandText, DataSet dataSet, string[] tableNames, params SqlParameter[] commandParameters)
 		{
 			FillDataset(connection, null, commandType, commandText, dataSet, tableNames, commandParameters);
+		}
+
+		public static void FillDataset(SqlTransaction transaction, CommandType commandType, string commandText, DataSet dataSet, string[] tableNames)
+		{
+			FillDataset(TransactionConnection(transaction), transaction, commandType, commandText, dataSet, tableNames, null);
+		}
+
+		public static void FillDataset(SqlTransaction transaction, CommandType commandType, string commandText, DataSet dataSet, string[] tableNames, params SqlParameter[] commandParameters)
+		{
+			FillDataset(TransactionConnection(transaction), transaction, commandType, commandText, dataSet, tableNames, commandParameters);
 		}
 
 		/// <summary>
