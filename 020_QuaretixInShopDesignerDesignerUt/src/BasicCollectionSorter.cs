@@ -73,7 +73,8 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
       else if (valueOfXItem is System.Double)
         return ((double)valueOfXItem).CompareTo((double)valueOfYItem);
       else //string
-        return string.Compare(valueOfXItem.ToString(), valueOfYItem.ToString());
+        return string.Compare(valueOfXItem == null ? null : valueOfXItem.ToString(),
+                              valueOfYItem == null ? null : valueOfYItem.ToString());
     }
   }
 }
