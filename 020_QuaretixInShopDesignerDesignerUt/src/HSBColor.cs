@@ -403,12 +403,12 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
 		  double rb = 0;
 		  if(b != 0) rb = (this.B - c1.B)/b;
 
-          double rgr = Math.Abs((rr - rg) / Avg(rr, rg));
-          double rbr = Math.Abs((rr - rb) / Avg(rr, rb));
-          double gbr = Math.Abs((rg - rb) / Avg(rg, rb));
+          double rgr = (r == 0 || g == 0) ? 0 : Math.Abs((rr - rg) / Avg(rr, rg));
+          double rbr = (r == 0 || b == 0) ? 0 : Math.Abs((rr - rb) / Avg(rr, rb));
+          double gbr = (g == 0 || b == 0) ? 0 : Math.Abs((rg - rb) / Avg(rg, rb));
 
-          // The three channel positions must agree within 10% of their average, and every channel
-          // must lie between the end colours.
+          // The positions of the channels that differ between the end colours must agree within
+          // 10% of their average, and every channel must lie between the end colours.
           bool ret = rgr < 0.1 && rbr < 0.1 && gbr < 0.1;
           
           ret = ret && this.R <= Math.Max(c1.R, c2.R) && this.R >= Math.Min(c1.R, c2.R);
