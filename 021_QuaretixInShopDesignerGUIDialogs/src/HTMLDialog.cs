@@ -454,9 +454,9 @@ namespace Quaretix.InShop.Designer.GUI.Dialogs
                                     okButton.Name = "okButton";
                                     break;
 
-                                // Built from the centre towards the left: "No to all" is centred,
-                                // and No, "Yes to all", Yes and Cancel follow to its left, each
-                                // separated by buttonXOffset.
+                                // Built from the right towards the left: "No to all" starts two
+                                // slots right of centre, and No, "Yes to all", Yes and Cancel
+                                // follow to its left, each separated by buttonXOffset.
                                 case MemoryBoxButtons.YesNoAllCancel:
                                     Button noAllButton = new Button();
                                     noAllButton.Parent = frm;
@@ -467,7 +467,7 @@ namespace Quaretix.InShop.Designer.GUI.Dialogs
                                     noAllButton.Width = buttonWidth;
                                     noAllButton.Height = buttonHeight;
                                     noAllButton.Top = frm.ClientSize.Height - buttonHeight - buttonYOffset;
-                                    noAllButton.Left = (frm.ClientSize.Width - buttonWidth) / 2 ;
+                                    noAllButton.Left = (frm.ClientSize.Width - buttonWidth) / 2 + 2 * (buttonWidth + buttonXOffset);
                                     noAllButton.Name = "noallButton";
 
                                     Button noButton = new Button();
@@ -984,7 +984,7 @@ namespace Quaretix.InShop.Designer.GUI.Dialogs
             {
                 foreach (Control c in (sender as Form).Controls)
                 {
-                    if (c is Button)
+                    if (c is Button && c.Enabled)
                         if ((c as Button).Text.IndexOf("&") > -1)
                         {
                             int charAtPosition = (c as Button).Text.IndexOf("&");
@@ -1006,7 +1006,7 @@ namespace Quaretix.InShop.Designer.GUI.Dialogs
         /// <summary>
         /// Focuses the default button once the form is visible. The default is the non-affirmative
         /// choice where the set has one: Cancel, No or Abort. It then starts the countdown when a
-        /// timer exists.
+        /// timer and a matching button exist.
         /// </summary>
         void dialogForm_Shown(object sender, EventArgs e)
         {
@@ -1056,7 +1056,7 @@ namespace Quaretix.InShop.Designer.GUI.Dialogs
                             timer_Tick(null, null);
                         }
 
-                timer.Enabled = true;
+                timer.Enabled = timeOutButton != null;
             }
         }
 
