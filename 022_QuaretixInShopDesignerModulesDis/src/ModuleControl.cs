@@ -178,18 +178,18 @@ namespace Quaretix.InShop.Designer.Modules.Discounts
         }
 
         /// <summary>
-        /// Both '.' and ',' are mapped to the current UI culture's currency decimal separator, one
+        /// Both '.' and ',' are mapped to the current culture's number decimal separator, one
         /// doubled separator is collapsed, and every character that is not a digit or that
         /// separator is dropped. With a "," separator, "12.5 %" becomes "12,5" and "1.,5" becomes
         /// "1,5". A minus sign is dropped too, so parsed values are never negative.
         /// </summary>
         private string RemoveAlphabetFromString(string value)
         {
-            string currencySep = CultureInfo.CurrentUICulture.NumberFormat.CurrencyDecimalSeparator;
+            string currencySep = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
 
             value = value.Trim().Replace(".", currencySep).Replace(",", currencySep).Replace(currencySep + currencySep, currencySep);
 
-            string validChars = "0123456789" + CultureInfo.CurrentUICulture.NumberFormat.CurrencyDecimalSeparator;
+            string validChars = "0123456789" + CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
             StringBuilder result = new StringBuilder();
             for (int i = 0; i <= value.Length - 1; i++) { if (validChars.IndexOf(value[i]) >= 0) result.Append(value[i]); }
 
