@@ -76,19 +76,19 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
         public bool ForCurrentLang
         {
             get { return _ForCurrentLang; }
-            set { _ForCurrentLang = value; }
+            set { _ForCurrentLang = value; _SqlProcedure = null; }
         }
 
         public int LevelsCount
         {
             get { return _LevelsCount; }
-            set { _LevelsCount = value; }
+            set { _LevelsCount = value; _SqlProcedure = null; }
         }
 
         public bool ForExchange
         {
             get { return _ForExchange; }
-            set { _ForExchange = value; }
+            set { _ForExchange = value; _SqlProcedure = null; }
         }
 
         /// <summary>
@@ -128,16 +128,16 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
         }
 
         /// <summary>
-        /// Only a non-null value drops the cached query; assigning null leaves the earlier choice
-        /// in place.
+        /// A non-null value, or null in place of an earlier list, drops the cached query.
         /// </summary>
         public Array InArgs
         {
             get { return _InArgs; }
             set
             {
+                bool wasSet = _InArgs != null;
                 _InArgs = value;
-                if (value != null)
+                if (value != null || wasSet)
                 {
                     ServeChangedAttrs(EventArgs.Empty);
                 }
@@ -179,6 +179,7 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
             _CurrentUserID = CurrentUserID;
             _IDOwner = IDOwner;
             _FilterRoot.OnChangedAttrs += new FilterBindOperator.ChangeAttrs(ServeChangedAttrs);
+            _ParamsFilterRoot.OnChangedAttrs += new FilterBindOperator.ChangeAttrs(ServeChangedAttrs);
             _OrderingSet.OnChangedAttrs += new OrderingSet.ChangeAttrs(ServeChangedAttrs);
             _SelectedFields.OnChangedAttrs += new SelectedFields.ChangeAttrs(ServeChangedAttrs);
             _CurrentLangID = CurrentLangID;
@@ -194,6 +195,7 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
             _SelectedFields = selFields;
             _SelectedFields.OnChangedAttrs += new SelectedFields.ChangeAttrs(ServeChangedAttrs);
             _FilterRoot.OnChangedAttrs += new FilterBindOperator.ChangeAttrs(ServeChangedAttrs);
+            _ParamsFilterRoot.OnChangedAttrs += new FilterBindOperator.ChangeAttrs(ServeChangedAttrs);
             _OrderingSet.OnChangedAttrs += new OrderingSet.ChangeAttrs(ServeChangedAttrs);
             _CurrentLangID = CurrentLangID;
         }
