@@ -376,7 +376,7 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
                 for (int i = 0; i < ChildItems.Count - 1; i += 2)
                 {
                     WhereFilterValue first = (ChildItems[i] as FilterBindOperator).ChildItems[0] as WhereFilterValue;
-                    WhereFilterValue second = (ChildItems[i + 1] as FilterBindOperator).ChildItems[0] as WhereFilterValue;
+                    WhereFilterValue second = (ChildItems[i + 1] as FilterBindOperator).ChildItems.Count > 0 ? (ChildItems[i + 1] as FilterBindOperator).ChildItems[0] as WhereFilterValue : null;
                     if (first != null && second != null)
                     {
                         string paramsSearchExpr;
@@ -408,7 +408,8 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
                     }
                 }
 
-                sb.Append(")");
+                if (sb.Length > 1) sb.Append(")");
+                else sb.Length = 0;
             }
 
             return sb.ToString();
