@@ -338,9 +338,14 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
                     // comment, so the join that follows still runs.
                     sb.Append("-- fulltext join \n INNER JOIN (");
 
-                    // With a single group, its SELECT is joined directly. With more groups, all
-                    // results are merged and each product keeps its highest rank.
-                    bool UseUnion = (tmpColumns.Count > 1);
+                    // When only one SELECT is produced, it is joined directly. When several are
+                    // produced, all results are merged and each product keeps its highest rank.
+                    bool UseUnion = (tmpColumns.Count > 1) || (Language.ToUpper() != "ENGLISH");
+                    foreach (var _k in tmpColumns.Keys)
+                    {
+                        if (_k.ToString().Split(new string[] { "$$" }, StringSplitOptions.None)[0].ToLower() == "productbaselangattrs")
+                            UseUnion = true;
+                    }
                     if (UseUnion)
                     {
                         sb.Append("Select intIDProductBase, Max(Rank) as Rank from ( \n");
@@ -407,10 +412,8 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
                         // alternativni fulltextove pole pro anglictinu, pokud neni defaultni
                         if (Language.ToUpper() != "ENGLISH")
                         {
-                            // The UNION here is written even when UseUnion is false. With one
-                            // group and a non-English language, the SELECTs are joined by UNION
-                            // without the outer GROUP BY wrapper, so a product can appear in more
-                            // than one row.
+                            // A non-English language always sets UseUnion, so these SELECTs are
+                            // merged by the outer GROUP BY wrapper and each product keeps one row.
                             if (sb.Length > 0) sb.Append("UNION \n");
                             if (column_name.ToLower() == "productbaselangattrs")
                                 sb.Append("  Select ProductBaseLangAttrs.intIDProductBase, KeyTable.RANK" + rank_column + " from CONTAINSTABLE(");
