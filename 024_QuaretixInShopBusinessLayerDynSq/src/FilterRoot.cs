@@ -89,8 +89,8 @@ namespace Quaretix.InShop.BusinessLayer.DynSql {
 		 return Result;
 	  }
        /// <summary>
-       /// The children of a contains node are copied as plain bind operators or values; a nested
-       /// contains node is copied through the FilterBindOperator overload.
+       /// The children of a contains node are copied as bind operators, contains nodes or values; a nested
+       /// contains node keeps its own type in the copy.
        /// </summary>
        private FilterContainsBindOperator Copy(FilterContainsBindOperator Original, FilterBindOperator Parent)
        {
@@ -101,10 +101,13 @@ namespace Quaretix.InShop.BusinessLayer.DynSql {
            //Kopirovani child items
            for (int i = 0; i < Original.ChildItems.Count; i++)
            {
-               if (Original.ChildItems[i] is FilterBindOperator)
-                   Result.ChildItems.Add(Copy((FilterBindOperator)Original.ChildItems[i], Result));
+               if (Original.ChildItems[i] is FilterContainsBindOperator)
+                   Result.ChildItems.Add(Copy((FilterContainsBindOperator)Original.ChildItems[i], Result));
                else
-                   Result.ChildItems.Add(Copy((WhereFilterValue)Original.ChildItems[i], Result));
+                   if (Original.ChildItems[i] is FilterBindOperator)
+                       Result.ChildItems.Add(Copy((FilterBindOperator)Original.ChildItems[i], Result));
+                   else
+                       Result.ChildItems.Add(Copy((WhereFilterValue)Original.ChildItems[i], Result));
            }
            return Result;
        }
