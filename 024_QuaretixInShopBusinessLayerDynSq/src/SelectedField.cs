@@ -54,8 +54,8 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
         }
 
         /// <summary>
-        /// Unlike the lookup above, this match is case-sensitive, so a name that differs only in
-        /// case passes selection but yields no column here.
+        /// Like the lookup above, this match is case-insensitive, so a name that passes selection
+        /// also yields its column here.
         /// </summary>
         public string ToDynSql(List<AvalaibleSelectField> avaiFields)
         {
@@ -63,7 +63,7 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
 
             foreach (AvalaibleSelectField f in avaiFields)
             {
-                if (f.ConstraintName == _ConstraintDef.Name)
+                if (f.ConstraintName.ToLower().CompareTo(_ConstraintDef.Name.ToLower()) == 0)
                 {
                     // Copies the expression and alias onto this field; with several matches the
                     // last one wins.
