@@ -158,7 +158,8 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
             hashString.Append(";");
             hashString.Append(this.FilterRoot.ToText());
             hashString.Append(";");
-            hashString.Append(ParamsFilterRoot.ToText());
+            if (ParamsFilterRoot != null)
+                hashString.Append(ParamsFilterRoot.ToText());
             hashString.Append(";");
             if (this.Ordering != null)
                 hashString.Append(this.Ordering.ToText());
@@ -203,7 +204,8 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
             hashString.Append(";");
             hashString.Append(this.FilterRoot.ToText());
             hashString.Append(";");
-            hashString.Append(ParamsFilterRoot.ToText());
+            if (ParamsFilterRoot != null)
+                hashString.Append(ParamsFilterRoot.ToText());
             hashString.Append(";");
             if (this.Ordering != null)
                 hashString.Append(this.Ordering.ToText());
