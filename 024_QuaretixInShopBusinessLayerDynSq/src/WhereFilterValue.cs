@@ -314,7 +314,7 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
 				}
 			}
 			else
-				return string.Empty;
+				return "NULL";
 		}
 
         private static string ToSqlLiteral(string s)
@@ -457,7 +457,7 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
                 }
                 // конвертирование типов для запросов типа:
                 // Article.LongName = cast(PurchName as nvarchar(255))
-                if ((Operator == "=" || Operator == "!=") && ConstraintConfig.ConstraintType.ToLower() == "ntext")
+                if ((Operator == "=" || Operator == "!=" || Operator == "<>") && ConstraintConfig.ConstraintType.ToLower() == "ntext")
                 {
                     left = "cast(" + left +" as nvarchar(max))";
                 }
@@ -475,7 +475,7 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
                 string sqlValue = ToSqlValue(Value, ConstraintConfig.ConstraintType);
                 if (sqlValue == "NULL" && Operator == "=")
                     workBlock.Append(" IS NULL ");
-                else if (sqlValue == "NULL" && Operator == "!=")
+                else if (sqlValue == "NULL" && (Operator == "!=" || Operator == "<>"))
                     workBlock.Append(" IS NOT NULL ");
                 else
                 {
@@ -625,9 +625,9 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
 
                     string sqlValue = ToSqlValue(Value, ConstraintConfig.ConstraintType);
                     if (sqlValue == "NULL" && Operator == "=")
-                        workBlock.Append(" IS NULL ");
+                        workBlock.Append(left + " IS NULL ");
                     else if (sqlValue == "NULL" && Operator == "!=")
-                        workBlock.Append(" IS NOT NULL ");
+                        workBlock.Append(left + " IS NOT NULL ");
                     else if (Operator.ToUpper() == "BETWEEN")
                     {
                         workBlock.Append(sqlValue);
