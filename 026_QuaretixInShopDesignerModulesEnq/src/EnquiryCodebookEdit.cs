@@ -118,6 +118,7 @@ namespace Quaretix.InShop.Designer.Modules.EnquiryModule
                 tbLangAttrs.RefreshLanguages(((Enquiry.Enquiry)_ActualItem).EnquiryLangAttrs);
                 tbLangAttrs.SelectLanguage(((Enquiry.Enquiry)_ActualItem).EnquiryLangAttrs[0].IDLanguage);
                 UpdateGuiData();
+                DataChanged();
             }
         }
 
