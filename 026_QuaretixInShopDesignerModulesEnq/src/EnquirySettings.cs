@@ -94,7 +94,7 @@ namespace Quaretix.InShop.Designer.Modules.EnquiryModule
         this.Enabled = true;
 
         // Povolit zobrazování anket
-        chbEnquiryEnabled.Checked = (bool)tg.GetTagValue("showenquiry");
+        chbEnquiryEnabled.Checked = (tg.GetTagValue("showenquiry") as bool?) ?? false;
 
         //Ovládání se zobrazováním ankety
         string sMode = (string)tg.GetTagValue("Mode");
