@@ -219,10 +219,13 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
                 // parent's name.
                 cbReferField.Text = String.Format(cbReferField.Tag.ToString(), node.ParentNode.DisplayName);
                 cbReferField.DataBindings.Clear();
+                bool load = DataLoad;
+                DataLoad = true;
                 if (node.Bind != null)
                     cbReferField.Checked = node.Bind.IsRefer;
                 else
                     cbReferField.Checked = false;
+                DataLoad = load;
             }
         }
 
@@ -255,6 +258,7 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
                             // pointing at an unbound node.
                             if (node.Bind.IsRefer)
                             {
+                                node.ParentNode.ReferField = null;
                                 node.ParentNode.ReferNode = null;
                             }
                             node.Bind = null;
@@ -274,7 +278,7 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
         /// <param name="e">argument události zatržení pole jakožto referenčního</param>
         private void cbReferField_CheckedChanged(object sender, EventArgs e)
         {
-            if (!DataLoad)
+            if (!DataLoad && lNodes.SelectedIndex >= 0)
             {
                 CSVNode node = lNodes.Items[lNodes.SelectedIndex] as CSVNode;
                 switch (cbReferField.CheckState)
