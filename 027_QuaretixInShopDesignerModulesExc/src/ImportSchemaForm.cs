@@ -396,6 +396,7 @@ namespace Quaretix.InShop.Designer.Modules.Exchange {
             // ListIndex already equals the selected index and changes nothing.
             e.Node.NodeFont = e.Node.Checked ? CheckedFond : treeTemplate.Font;
             TreeBind treeBind = (TreeBind)e.Node.Tag;
+            treeTemplate.SelectedNode = e.Node;
             if (e.Node.Checked)
             {
                 treeBind.Bind = new Bind(treeBind.Node, SelSourceIndx);
@@ -455,8 +456,10 @@ namespace Quaretix.InShop.Designer.Modules.Exchange {
                     // Picking the column the field is already bound to changes nothing.
                     if (tb.Bind.ListIndex != cbSource.SelectedIndex)
                     {
-                        tb.Bind.ListIndex = cbSource.SelectedIndex;
-                        treeTemplate.SelectedNode.Checked = tb.Bind.ListIndex == _SelSourceIndx;
+                        Bind movedBind = tb.Bind;
+                        movedBind.ListIndex = cbSource.SelectedIndex;
+                        treeTemplate.SelectedNode.Checked = movedBind.ListIndex == _SelSourceIndx;
+                        tb.Bind = movedBind;
                         treeTemplate.SelectedNode.NodeFont = tb.Bind.ListIndex != _SelSourceIndx ? disabledFond : treeTemplate.Font;
                         treeTemplate.SelectedNode.ForeColor = tb.Bind.ListIndex != _SelSourceIndx ? SystemColors.GrayText : treeTemplate.ForeColor; 
 
