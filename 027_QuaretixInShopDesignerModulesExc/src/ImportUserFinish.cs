@@ -659,8 +659,7 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
                     }
                     else
                     {
-                        // A No on the first form leaves res as No with nothing new shown, and the
-                        // loop keeps running.
+                        // A No on the first form shows the first form again.
                         if (cursor > 0)
                         {
                             cursor--;
@@ -675,6 +674,8 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
                             res = base[cursor].ShowDialog();
 
                         }
+                        else
+                            res = base[cursor].ShowDialog();
                     }
                 };
 
