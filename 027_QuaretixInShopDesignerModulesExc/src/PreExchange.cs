@@ -214,6 +214,7 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
         {
             // Templates are rebuilt from the files in ExchangeDir on every call, so the saved
             // files always reflect the current SyncAgend and flags.
+            _ExchangeType = string.Empty;
             GenerateXmlfiles();
             // Nazev podslozky
             string dir;
