@@ -132,8 +132,8 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
             // The special conditions object is created on first use and reused afterwards, so
             // other settings in it survive.
             if ((data.SpecialConds) == null) data.SpecialConds = new SpecialImportProduct();
-            data.SpecialConds.PriceListForPriceImport = (cbPriceLists.SelectedItem as PriceList).PrimaryKey;
-            data.SpecialConds.CurrencyForPriceImport = (cbCurrencies.SelectedItem as Currency).PrimaryKey;
+            data.SpecialConds.PriceListForPriceImport = cbPriceLists.SelectedItem != null ? (cbPriceLists.SelectedItem as PriceList).PrimaryKey : 0;
+            data.SpecialConds.CurrencyForPriceImport = cbCurrencies.SelectedItem != null ? (cbCurrencies.SelectedItem as Currency).PrimaryKey : 0;
             
             // The keys written here are the ones LoadConfig reads back on the next wizard run; 0
             // is written when nothing is selected.
