@@ -70,10 +70,10 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
             System.Xml.XmlNode node;
             string fromDB = string.Empty;
 
-            // fromDB is not reset between passes, so a missing node reuses the previous column's
-            // field name; it starts empty, so a missing first node gives an empty field.
+            // fromDB is reset on every pass, so a missing node gives an empty field.
             for (int i = 0; i < 5; ++i )
             {
+                fromDB = string.Empty;
                 // Column numbers in the schema are 1-based, so slot 0 reads
                 // IMPORTEDPROPERTYVALUE1.
                 node = data.ImportCSVSchema.DocumentElement.SelectSingleNode(string.Format("//*/IMPORTEDPROPERTYVALUE{0}", i+1));
