@@ -128,7 +128,7 @@ namespace Quaretix.InShop.Designer.Modules.Aukro.Controls {
                         ipA = new pAttributeCheckListbox();
                         break;
                     default:
-                        break;
+                        return;
                 }
                 (ipA as Control).Dock = DockStyle.Top;
                 pContent.Controls.Add(ipA as Control);                    
