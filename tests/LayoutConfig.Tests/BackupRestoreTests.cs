@@ -74,5 +74,41 @@ namespace InShop.Tests.LayoutConfig
 				Assert.Equal(Path.Combine(folder, "a-current" + extension), chosen);
 			}
 		}
+
+		/// <summary>A backup the page does not support cannot be chosen: Next stays off (issue 70).</summary>
+		[Fact]
+		public void AnUnsupportedBackupIsNotReturned()
+		{
+			using (Designer designer = new Designer())
+			{
+				Type wizardType = designer.ModuleType(BackupRestoreID, "Quaretix.InShop.Designer.Modules.BackupRestore.WizardPages.Wizard");
+				string folder = Path.Combine(Path.GetTempPath(), ShopDatabase.DatabaseName, "foreign-backups");
+				Directory.CreateDirectory(folder);
+				WriteBackup(Path.Combine(folder, "foreign" + wizardType.GetField("BACKUP_EXTENSION").GetValue(null)), "1.0", "SOMETHING-ELSE-ENTIRELY");
+				designer.Infrastructure.SQLConfig.WriteValue("BackupAndRestore", "backuppath", folder);
+				designer.Infrastructure.SQLConfig.ApplyChanges();
+
+				designer.OnModal(wizard =>
+				{
+					ListView files = Designer.Find<ListView>(wizard, "lvFiles");
+					for (int i = 0; i < 100 && files.Items[0].SubItems[1].Text == "Neznámý"; i++)
+					{
+						Application.DoEvents();
+						System.Threading.Thread.Sleep(50);
+					}
+					files.Items[0].Selected = true;
+					// the user goes on where he can, else he cancels
+					Button next = Designer.Find<Button>(wizard, "btnNext");
+					if (next.Enabled)
+						next.PerformClick();
+					else
+						wizard.DialogResult = DialogResult.Cancel;
+					return true;
+				});
+
+				Assert.Null(designer.Infrastructure.InterModuleMethodInvoker.InvokeModuleMethod(BackupRestoreID, "ShowRestoreWizard"));
+				Assert.Empty(designer.Dialogs);
+			}
+		}
 	}
 }
