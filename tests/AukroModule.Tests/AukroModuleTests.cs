@@ -199,6 +199,42 @@ namespace InShop.Tests.AukroModule
 			Assert.Equal("ID: " + order.IDAuctionTransaction, AukroDesigner.All<LinkLabel>(detail).Single(c => c.Name == "lbAuctionTransaction").Text);
 		}
 
+		/// <summary>The deals of two buyers are not made into one order: the deals item says so and opens no order (issue 70).</summary>
+		[Fact]
+		public void DealsOfTwoBuyersAreNotMadeIntoOneOrder()
+		{
+			UserControl module = OpenAuctions();
+			AuctionProvider provider = (AuctionProvider)Get(module, "AuctionProvider");
+			AukroConnector connector = new AukroConnector(designer.Core, provider);
+			connector.url = designer.Infrastructure.ConfigManager.ReadValue("Shop.Connection.0", "WWWAddress");
+			Auction auction = Category(provider, 30).CreateNewAuction(SeededProduct(3));
+			auction.Title = "Atlas";
+			auction.StartAmmount = 2;
+			auction.BuyNowPrice = 90;
+			auction.Save();
+			string message;
+			Assert.True(connector.getLogin(), connector.LastError);
+			Assert.True(connector.vystavAukci(auction, out message), message);
+			long id = new Auction(designer.Core, auction.IDAuction).IDProviderAuction;
+			long[] bought = { designer.Buy(id, "kupujici1", 1), designer.Buy(id, "kupujici2", 1) };
+			Assert.True(connector.generateOrders().Result);
+
+			designer.Open(151003);
+			Quaretix.InShop.Designer.Codebooks.BaseCodebook deals = AukroDesigner.All<Quaretix.InShop.Designer.Codebooks.BaseCodebook>(module).Single(c => c.GetType().Name == "AuctionDealCodebook");
+			deals.DataGrid.ClearSelection();
+			foreach (int row in Listed(deals).Select((d, i) => bought.Contains(((AuctionDeal)d).DealAukroID) ? i : -1).Where(i => i >= 0))
+				deals.DataGrid.Rows[row].Selected = true;
+			List<string> dialogs = designer.OnDialogs(delegate(Form dialog)
+			{
+				dialog.DialogResult = DialogResult.Cancel;
+				return true;
+			});
+			// "Vytvořit objednávky" of the grid's menu
+			deals.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == designer.Infrastructure.LanguageManager.GetString(4314)).PerformClick();
+
+			Assert.Equal(new[] { designer.Infrastructure.LanguageManager.GetString(4315) }, dialogs);
+		}
+
 		/// <summary>The text a codebook's grid shows in a row's column (its grid definition's name).</summary>
 		static string Cell(Quaretix.InShop.Designer.Codebooks.BaseCodebook codebook, int row, string column)
 		{
