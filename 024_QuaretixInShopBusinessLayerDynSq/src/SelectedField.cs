@@ -91,7 +91,7 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
 
             foreach (AvalaibleSelectField f in avaiFields)
             {
-                if (f.ConstraintName == _ConstraintDef.Name)
+                if (f.ConstraintName.ToLower().CompareTo(_ConstraintDef.Name.ToLower()) == 0)
                 {
                     SqlExpression = f.SqlExpression;
                     SqlFieldName = f.SqlFieldName;
