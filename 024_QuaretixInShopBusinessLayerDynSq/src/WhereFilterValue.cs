@@ -609,7 +609,7 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
                     }
                     // конвертирование типов для запросов типа:
                     // Article.LongName = cast(PurchName as nvarchar(255))
-                    if ((Operator == "=" || Operator == "!=") && ConstraintConfig.ConstraintType.ToLower() == "ntext")
+                    if ((Operator == "=" || Operator == "!=" || Operator == "<>") && ConstraintConfig.ConstraintType.ToLower() == "ntext")
                     {
                         left = "cast(" + left + " as nvarchar(max))";
                     }
@@ -626,7 +626,7 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
                     string sqlValue = ToSqlValue(Value, ConstraintConfig.ConstraintType);
                     if (sqlValue == "NULL" && Operator == "=")
                         workBlock.Append(left + " IS NULL ");
-                    else if (sqlValue == "NULL" && Operator == "!=")
+                    else if (sqlValue == "NULL" && (Operator == "!=" || Operator == "<>"))
                         workBlock.Append(left + " IS NOT NULL ");
                     else if (Operator.ToUpper() == "BETWEEN")
                     {
