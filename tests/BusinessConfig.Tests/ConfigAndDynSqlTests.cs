@@ -79,6 +79,23 @@ namespace InShop.Tests.BusinessConfig
 		}
 
 		[Fact]
+		public void NotEqualToEmptyValueBecomesIsNotNull()
+		{
+			BusinessLayerConfig cfg = LoadConfig();
+			DynSql dyn = new DynSql(cfg, "ProductCollection", 5, 0, 1);
+			WhereFilterValue price = dyn.FilterRoot.AddFilterValue(cfg.GetConstraint("Price"));
+			price.CompareOperator = EnumCompareOperator.NONEQUAL;
+			price.Value = null;
+
+			CommandType type;
+			SqlParameter[] pars;
+			EnumProcedureType real;
+			string sql = dyn.SqlProcedure.ToSql(EnumProcedureType.ALL, out type, out pars, out real, 0);
+
+			Assert.Contains("(P.fltPrice IS NOT NULL )", sql);
+		}
+
+		[Fact]
 		public void FilterMatchingBindOperatorSelectsStoredProcedure()
 		{
 			BusinessLayerConfig cfg = LoadConfig();

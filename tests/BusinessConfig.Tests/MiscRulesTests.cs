@@ -73,6 +73,13 @@ namespace InShop.Tests.BusinessConfig
 		}
 
 		[Fact]
+		public void XmlFormatterReadsDecimalCommaAsDecimalSeparator()
+		{
+			Assert.Equal(1.5d, XmlFormatter.Parse("1,5", typeof(double)));
+			Assert.Equal(1.5f, XmlFormatter.Parse("1,5", typeof(float)));
+		}
+
+		[Fact]
 		public void AddressFormatterDropsSeparatorsOfEmptyParts()
 		{
 			const string format = "{0}[?, ][{1}][?\n][{2}]";

@@ -205,6 +205,22 @@ namespace InShop.Tests.Database
 		}
 
 		[Fact]
+		public void DatasetInsideTransactionReadsItsUncommittedRows()
+		{
+			string name = UniqueName();
+			using (DBEngine db = Engine())
+			{
+				Assert.True(db.BeginTransaction());
+				db.ExecuteNonQuery(CommandType.Text, "INSERT INTO [Item] (strName) VALUES (@strName)", new SqlParameter("@strName", name));
+
+				DataSet items = db.ExecuteDataset(CommandType.Text, "SELECT strName FROM [Item] WHERE strName = @strName", new SqlParameter("@strName", name));
+
+				Assert.Equal(name, items.Tables[0].Rows[0]["strName"]);
+				Assert.True(db.RollbackTransaction());
+			}
+		}
+
+		[Fact]
 		public void ServerErrorArrivesAsSqlExceptionAndTheConnectionStays()
 		{
 			using (DBEngine db = Engine())
