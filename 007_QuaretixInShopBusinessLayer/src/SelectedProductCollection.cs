@@ -17,7 +17,7 @@ namespace Quaretix.InShop.BusinessLayer
     {
 		/// <summary>
 		/// Each subquery field stays null until its getter first runs, then is reused for the life
-		/// of this collection, so filters set at creation are never rebuilt.
+		/// of this collection (the price queries while the currency stays the same).
 		/// </summary>
 		private SubQueryPageCollection _QueryPrices = null;
 		private SubQueryPageCollection _QueryDiscounts = null;
@@ -28,6 +28,8 @@ namespace Quaretix.InShop.BusinessLayer
 		private SubQueryPageCollection2Ord _QueryCompProdsInDiscounts = null;
 		private SubQueryPageCollection2Ord _QueryCompsInDiscounts = null;
 		private SubQueryPageCollection2Ord _QueryCompPrices = null;
+		private int _QueryPricesIDCurrency = int.MinValue;
+		private int _QueryCompPricesIDCurrency = int.MinValue;
 		/// <summary>
 		/// The flat inlevels and product-in-discount collections are loaded once and split per
 		/// product into the dictionaries below, keyed by IDProduct.
@@ -218,10 +220,11 @@ namespace Quaretix.InShop.BusinessLayer
 		/// <returns></returns>
 		public SubQueryPageCollection GetComponentPrices(Currency inSelectedCurrency)
 		{
-			// The currency given on the first call is built into the filter; later calls with a
-			// different currency still get that first query back.
-			if (_QueryCompPrices == null)
+			// The currency given is built into the filter; a call with another currency builds
+			// the query again.
+			if (_QueryCompPrices == null || _QueryCompPricesIDCurrency != inSelectedCurrency.IDCurrency)
 			{
+				_QueryCompPricesIDCurrency = inSelectedCurrency.IDCurrency;
 				_QueryCompPrices = new SubQueryPageCollection2Ord(this, typeof(ComponentPriceBasicCollection), string.Empty, "SelectedComponents");
 				_QueryCompPrices.InPropertyIndex = "ComponentOfProduct.IDProduct";
 
@@ -251,10 +254,10 @@ namespace Quaretix.InShop.BusinessLayer
 		/// <returns></returns>
 		public SubQueryPageCollection GetPrices(Currency inSelectedCurrency)
 		{
-			// As with component prices, the currency is fixed by the first call; a second currency
-			// needs a new collection.
-			if (_QueryPrices == null)
+			// As with component prices, a call with another currency builds the query again.
+			if (_QueryPrices == null || _QueryPricesIDCurrency != inSelectedCurrency.IDCurrency)
 			{
+				_QueryPricesIDCurrency = inSelectedCurrency.IDCurrency;
 				_QueryPrices = new SubQueryPageCollection(this, typeof(PriceBasicCollection), string.Empty);
 
 				FilterBindOperator FilterPrices = (FilterBindOperator)this._QueryPrices.DynamicSql.FilterRoot;
