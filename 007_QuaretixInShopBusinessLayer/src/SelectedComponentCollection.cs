@@ -8,6 +8,7 @@ namespace Quaretix.InShop.BusinessLayer
   public class SelectedComponentCollection : BasicCollection , IComponentCollection
   {
     private SubQueryPageCollection _QueryPrices = null;
+    private int _QueryPricesIDCurrency = int.MinValue;
 
     public SelectedComponentCollection(BusinessCore inpBussinessCore, string Name)
       : base(inpBussinessCore, Name)
@@ -45,18 +46,19 @@ namespace Quaretix.InShop.BusinessLayer
     private SubQueryPageCollection _QueryCompsInDiscounts = null;
     private SubQueryPageCollection _QueryProdsInDiscounts = null;
     /// <summary>
-    /// Reuses the cached query only for selected components; otherwise a fresh query is built and
-    /// returned without being stored.
+    /// Reuses the cached query only for selected components in the same currency; otherwise a
+    /// fresh query is built and returned without being stored.
     /// </summary>
     public SubQueryPageCollection GetPrices(Currency inSelectedCurrency,bool isSelectedComponent)
     {
-      if ( (this._QueryPrices == null) || (!isSelectedComponent) )
+      if ( (this._QueryPrices == null) || (!isSelectedComponent) || (this._QueryPricesIDCurrency != inSelectedCurrency.IDCurrency) )
       {
         // With default props on a SelectedProductCollection parent, the product-level component
         // price query is taken and cached.
         if ( (this.ParentObject != null) && (this.ParentObject.ParentCollection is SelectedProductCollection) && (((SelectedProductCollection)this.ParentObject.ParentCollection).WithDefaultProps) && isSelectedComponent)
         {
             this._QueryPrices = ((SelectedProductCollection)this.ParentObject.ParentCollection).GetComponentPrices(inSelectedCurrency);
+            this._QueryPricesIDCurrency = inSelectedCurrency.IDCurrency;
         }
         else 
         { 
