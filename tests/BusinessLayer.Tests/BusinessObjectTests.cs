@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using System.Xml;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.BusinessLayer.EventListener;
 using Quaretix.InShop.MicroCore;
+using Quaretix.InShop.Modules;
 using Xunit;
 
 namespace InShop.Tests.BusinessLayer
@@ -92,6 +94,34 @@ namespace InShop.Tests.BusinessLayer
 
 			listener.UnRegisterAll();
 			listener.RegisterObject(first);
+		}
+	}
+
+	/// <summary>
+	/// The selected record of a collection bound to a repeater, found by the value of its item.
+	/// </summary>
+	public class SelectedRecordTests
+	{
+		static bool[] Marks(IInShopCollection items)
+		{
+			var marks = new List<bool>();
+			for (bool more = items.First(); more; more = items.Next())
+				marks.Add(((IIsSelectedInColl)items).CurrentRecIsSelected);
+			return marks.ToArray();
+		}
+
+		[Fact]
+		public void TheRecordWhoseValueEqualsTheSelectedValueIsSelected()
+		{
+			var ids = new EnhInshopCollection(new object[] {
+				new BasicInshopItem(1), new BasicInshopItem(2) });
+			ids.SelectedValue = 2;
+			Assert.Equal(new[] { false, true }, Marks(ids));
+
+			var codes = new EnhInshopCollection<string>(new List<BasicInshopItem<string>> {
+				new BasicInshopItem<string>("1"), new BasicInshopItem<string>("3") });
+			codes.SelectedGValue = new BasicInshopItem<string>("3");
+			Assert.Equal(new[] { false, true }, Marks(codes));
 		}
 	}
 }
