@@ -80,5 +80,31 @@ namespace InShop.Tests.CodebookModules
 				Assert.Equal("5%", grid[2, 0].Value);
 			}
 		}
+
+		[Fact]
+		public void ADecimalDiscountIsReadInTheRegionalFormatWhenTheUILanguageDiffers()
+		{
+			// regional format German (decimal comma, '.' groups thousands), user interface English (decimal point)
+			System.Threading.Thread thread = System.Threading.Thread.CurrentThread;
+			System.Globalization.CultureInfo culture = thread.CurrentCulture, uiCulture = thread.CurrentUICulture;
+			try
+			{
+				using (Designer designer = new Designer(database))
+				{
+					UserControl module = designer.Open(VolumeDiscounts);
+					DataGridView grid = Designer.Find<DataGridView>(module, "dgDiscounts");
+					Designer.Find<ToolStrip>(module, "toolStrip1").Items["btnAdd"].PerformClick();
+					thread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+					thread.CurrentUICulture = new System.Globalization.CultureInfo("en-US");
+					Type(grid, grid.RowCount - 1, 2, "12.5");
+					Assert.Equal(12.5.ToString() + "%", grid[2, grid.RowCount - 1].Value);
+				}
+			}
+			finally
+			{
+				thread.CurrentCulture = culture;
+				thread.CurrentUICulture = uiCulture;
+			}
+		}
 	}
 }
