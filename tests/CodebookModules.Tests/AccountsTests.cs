@@ -2,6 +2,7 @@ using System;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Windows.Forms;
+using Quaretix.InShop.Designer;
 using Quaretix.InShop.Designer.Codebooks;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.Modules;
@@ -118,6 +119,42 @@ namespace InShop.Tests.CodebookModules
 
 				Assert.True((bool)ShopDatabase.Scalar("SELECT I.bitIsDeleted FROM Account A INNER JOIN ISObject I ON I.intIDISObject = A.intIDISObject WHERE A.strUsername = @username",
 					new SqlParameter("@username", "smazat")));
+			}
+		}
+
+		[Fact]
+		public void ASavedFilterKeepsItsSubLevelInTheLevelsGroup()
+		{
+			using (Designer designer = new Designer(database))
+			{
+				// a saved filter of the module: not built-in OR NOT (not built-in), true for every customer
+				Guid module = new Guid("{7B5C485D-35E2-437b-96D9-74874800D58E}");
+				FilterManager filters = new FilterManager(designer.Infrastructure);
+				SelectCondition condition = new SelectCondition();
+				condition.Constraint = filters.GetConstraints(module).Single(c => c.ConstraintName == "AccountBuiltIn");
+				condition.SearchOperator = EnumSearchOperator.ISEQUAL;
+				condition.Value = false;
+				FilterLevel root = new FilterLevel(), negated = new FilterLevel();
+				root.LogicalOperator = EnumLogicalOperator.OR;
+				root.SelectConditions.Add(condition);
+				negated.LogicalOperator = EnumLogicalOperator.NAND;
+				negated.SelectConditions.Add(condition);
+				root.ChildLevels.Add(negated);
+				Filter filter = new Filter();
+				filter.Name = "Všichni";
+				filter.ModuleID = module;
+				filter.AccountID = designer.Infrastructure.BusinessCore.UserSession.IDAccount;
+				filter.Levels.Add(root);
+				filters.SaveFilter(filter);
+
+				BaseCodebook accounts = (BaseCodebook)designer.Open(Customers);
+				string[] all = Usernames(accounts);
+				Assert.Equal("Všichni", accounts.FilterToolbarControl.Filters[accounts.FilterToolbarControl.SelectedFilter]);
+				accounts.FilterToolbarControl.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).Single(i => i.Name == "tsbActivateFilter").PerformClick();
+				Designer.Pump();
+
+				Assert.NotEmpty(all);
+				Assert.Equal(all, Usernames(accounts));
 			}
 		}
 	}
