@@ -94,7 +94,7 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
                 if (int.TryParse(s, out i))
                     return (i == 0);
 
-                if (double.TryParse(s, out d))
+                if (double.TryParse(s, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out d))
                     return (d == 0);
             }
             else if (value.EndsWith("%"))
