@@ -153,6 +153,7 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
             {
                 xValue = value;
                 xScale = new RelativeCssValue(xValue);
+                isEmpty = false;
                 RawValue = getRawValue();
             }
         }
@@ -167,6 +168,7 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
             {
                 yValue = value;
                 yScale = new RelativeCssValue(yValue);
+                isEmpty = false;
                 RawValue = getRawValue();
             }
         }
