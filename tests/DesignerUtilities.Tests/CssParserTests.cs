@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Xml;
 using Quaretix.InShop.Designer.DesignerUtilities;
 using Xunit;
 
@@ -98,6 +99,39 @@ namespace InShop.Tests.DesignerUtilities
 			string exported = Load("/* hlavička */\nbody { color: #333333; }\n", string.Empty).ExportCss();
 			Assert.Contains("/* hlavička */", exported);
 			Assert.DoesNotContain("/* /*", exported);
+		}
+
+		[Fact]
+		public void MediaBlocksAreExportedAndKeptInTheSavedDifferences()
+		{
+			const string media = "@media print { .box { display: none; } }\n";
+			Assert.Contains("display: none", Load(SchemaCss + media, string.Empty).ExportCss());
+			// A block rule of the skin's own part is saved with its block and read back.
+			string dif = Load(SchemaCss, media).DifCss;
+			Assert.Contains("display: none", Load(SchemaCss, dif).ExportCss());
+		}
+
+		[Fact]
+		public void BatchSetColorReplacesOnlyTheGivenColourAndKeepsThePosition()
+		{
+			// The skin editor's batch update of a CSS file by a command file.
+			CSSParser parser = new CSSParser();
+			parser.SplitMoreSelectors = false;
+			parser.OneRowStyle = true;
+			parser.InnerText = ".a { background: #000000 url(img/a.png) no-repeat center; }\n.b { background: #ffffff url(img/b.png) no-repeat center; }\n";
+			XmlDocument file = new XmlDocument();
+			file.LoadXml("<commands><command name='setcolor' element='background'><params><color>#336699</color><replace>#000000</replace></params></command></commands>");
+			CssUpdateCommand command = new CssUpdateCommand();
+			command.LoadFromXml(file.SelectSingleNode("/commands/command"));
+			parser.ProcessCssUpdatesByList(new List<CssUpdateCommand> { command });
+			Assert.Equal("#336699 url('img/a.png') no-repeat center scroll", parser.GetElement(".a", "background").RawValue);
+			Assert.Equal("#ffffff url('img/b.png') no-repeat center scroll", parser.GetElement(".b", "background").RawValue);
+		}
+
+		[Fact]
+		public void FadeGivesATranslucentColour()
+		{
+			Assert.Equal("rgba(51,102,153,0.50)", new ColorCssValue("fade(#336699, 50%)").Evaluate(new Dictionary<string, CssVariable>()));
 		}
 
 		[Fact]
