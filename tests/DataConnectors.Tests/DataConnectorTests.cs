@@ -178,6 +178,17 @@ namespace InShop.Tests.DataConnectors
 		}
 
 		[Fact]
+		public void NewExternalIDReplacesTheRelationOfTheShopRecord()
+		{
+			Configuration config = ConfigurationManager.Load(configPath);
+			DataConnectorXslExtension extension = new DataConnectorXslExtension(config, config.DefaultRelationDatabase);
+
+			Assert.Equal("A9", extension.TranslateInshopIDAsNewExternalID("shop-1", "Products", "A9"));
+			Assert.Equal("shop-1", config.DefaultRelationDatabase.GetRecordByExternalID("A9", "Products").InShopID);
+			Assert.Null(config.DefaultRelationDatabase.GetRecordByExternalID("A1", "Products"));
+		}
+
+		[Fact]
 		public void FailedTransformEndsTheProtocolAsFailed()
 		{
 			File.WriteAllText(Path.Combine(dir, "export.xml"), "<export><item code=\"\" pay=\"HOT\"><name>x</name></item></export>");

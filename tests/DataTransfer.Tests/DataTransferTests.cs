@@ -239,6 +239,25 @@ namespace DataTransfer.Tests
 		}
 
 		[Fact]
+		public void DownloadFile_OverALongerFileOfAnEarlierExchange_GivesTheShopsFile()
+		{
+			UserData data = CreateUserData();
+			string outDir = Path.Combine(work, "send");
+			Directory.CreateDirectory(outDir);
+			File.WriteAllText(Path.Combine(outDir, "fileinfos.xml"), "<FILES />");
+			string remote = Path.Combine(@"..\Inshop_Data\in", data.ExchangerID) + @"\zip";
+			DataTransporter transporter = new DataTransporter(data);
+			transporter.SendWWWRequest(DataTransporter.EnumWWWAction.SHOPLOGIN, null);
+			transporter.SendFiles(outDir, remote);
+
+			string local = Path.Combine(work, "fileinfos.xml");
+			File.WriteAllText(local, "<FILES><FILE NAME=\"old.jpg\" /></FILES>");
+			transporter.DownloadFile(remote + "/fileinfos.xml", local);
+
+			Assert.Equal("<FILES />", File.ReadAllText(local));
+		}
+
+		[Fact]
 		public void ImportOfATableThatWasNotUploaded_FailsAndIsListedInTheImportStatus()
 		{
 			UserData data = CreateUserData();
