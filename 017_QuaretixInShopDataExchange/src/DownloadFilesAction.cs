@@ -82,8 +82,9 @@ namespace Quaretix.InShop.DataExchange
     {
       if ((!unPackingInit))
       {
-        // On the first callback the cancel value comes from Next, not from _Cancel.
-        Next(EnumAction.UNPACKING.ToString(), count, out cancel, EnumFinishState.SUCCESS);
+        // On the first callback the cancel value comes from Next and is kept in _Cancel.
+        Next(EnumAction.UNPACKING.ToString(), count, out _Cancel, EnumFinishState.SUCCESS);
+        cancel = _Cancel;
         unPackingInit = true;
       }
       else
