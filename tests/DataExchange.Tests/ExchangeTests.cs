@@ -131,6 +131,22 @@ namespace DataExchange.Tests
 			Assert.Equal("Druhá snížená sazba", VatRate("SECOND"));
 		}
 	
+		/// <summary>A connector's pairing of a shop object with the accounting program's record, handed over once.</summary>
+		[Fact]
+		public void ARecordHandedOverToTheAccountingProgram_CountsAsTransferred()
+		{
+			// the Designer's connection (its config.xml's CS), which the connectors' modules hand over
+			using (Quaretix.InShop.DatabaseLayer.DBEngine db = new Quaretix.InShop.DatabaseLayer.DBEngine(ShopInstallation.ConnectionString(ShopInstallation.DatabaseName) + ";MultipleActiveResultSets=True"))
+			{
+				var relations = new Quaretix.InShop.DataExchange.DataConnectors.DataConnectorRelationDatabase(db, "MoneyS5Connector");
+				relations.Insert("NUZ-01", "Z-0815", "Products");
+				Assert.False(relations.UpdatedByInShopID("NUZ-01", "Products"));
+				relations.UpdateLastTransferTime("NUZ-01", "Z-0815", "Products", DateTime.Now);
+				Assert.True(relations.UpdatedByInShopID("NUZ-01", "Products"));
+				Assert.True(relations.UpdatedByExternalID("Z-0815", "Products"));
+			}
+		}
+	
 		[Fact]
 		public void ImportOfAFaultyRecord_ImportsTheOthersAndListsItsError()
 		{
