@@ -286,6 +286,32 @@ namespace InShop.Tests.ExchangeModule
 		}
 
 		/// <summary>
+		/// A nearly square picture (100 by 90) fetched the same way for HRA-01: the file store keeps the file's size and
+		/// the hash of its content, as the Designer's own file store does, and a thumbnail within 80 by 60.
+		/// </summary>
+		[Fact]
+		public void PictureFetchedWithTheShopsFiles_IsStoredWithItsSizeHashAndThumbnail()
+		{
+			string app = Path.Combine(ExchangeDesignerFixture.ShopRoot, "inshop");
+			Directory.CreateDirectory(Path.Combine(app, "files"));
+			using (System.Drawing.Bitmap picture = new System.Drawing.Bitmap(100, 90))
+				picture.Save(Path.Combine(app, "files", "hra01.jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
+			File.WriteAllText(Path.Combine(app, "fileinfos.xml"), "<FILES><FILE><Path>files/hra01.jpg</Path><Name>hra01.jpg</Name>"
+				+ "<ExternalID>HRA-01</ExternalID><ISObjectType>4</ISObjectType><Property>Pictures</Property></FILE></FILES>");
+			string output = fixture.Run("ORDERS", "2;" + fixture.ShopAddresses);
+
+			Assert.Contains(designer.Infrastructure.LanguageManager.GetString(StringId.ExchangeSuccessful), output);
+			byte[] file = File.ReadAllBytes(Path.Combine(app, "files", "hra01.jpg"));
+			Guid id = new Guid((string)ExchangeDesignerFixture.Scalar("SELECT [strIDPicture] FROM [Product] WHERE [intIDISObject] IN "
+				+ "(SELECT [intIDISObject] FROM [ISObject] WHERE [strExternalID] = @product)", new SqlParameter("@product", "HRA-01")));
+			Func<string, object> stored = column => ExchangeDesignerFixture.Scalar("SELECT [" + column + "] FROM [DSG_SQLFS_File] WHERE [guidID] = @guid", new SqlParameter("@guid", id));
+			Assert.Equal(file.Length, Convert.ToInt32(stored("intSize")));
+			Assert.Equal(Quaretix.InShop.Designer.SQLFS.SQLFile.evalHashCode(file), Convert.ToInt64(stored("intDataHashCode")));
+			using (System.Drawing.Image thumbnail = System.Drawing.Image.FromStream(new MemoryStream((byte[])stored("blobThumbnail"))))
+				Assert.Equal(new System.Drawing.Size(66, 60), thumbnail.Size);
+		}
+
+		/// <summary>
 		/// The round trip a user makes: "Stav datové výměny" → "Export dat na server" → Vše (the agendas as offered, with
 		/// "Objednávky") from this data store after editing a product, a category and an order, then in a second data store
 		/// installed the same way against the same shop server "Stažení dat ze serveru" → Vše the same way: the download
