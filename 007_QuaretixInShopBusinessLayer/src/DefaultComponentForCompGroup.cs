@@ -152,6 +152,7 @@ namespace Quaretix.InShop.BusinessLayer {
                     LoadByForeignKeys(attrs, objs);
                 } catch (EdbItmNotExists) {
                     if (CreateNewIfNotExists) CreateNew(inProduct, inComponentGroup);
+                    else throw;
                 }
             } else {
                 // Without saved IDs and without permission to create, the link cannot exist, so
