@@ -76,7 +76,7 @@ namespace Quaretix.InShop.BusinessLayer
         /// <summary>
         /// Finds the link for this pair, or creates one. It throws when either argument is null.
         /// When both keys are set, the lookup is by foreign keys, and a missing row leads to a new
-        /// row only if CreateNewIfNotExists is set, otherwise the object stays unloaded. When
+        /// row only if CreateNewIfNotExists is set, otherwise the not-found error is rethrown. When
         /// either key is unset, no lookup is possible, so the constructor creates a row or throws
         /// EObjectNotInserted.
         /// </summary>
@@ -98,6 +98,7 @@ namespace Quaretix.InShop.BusinessLayer
                 {
                     if (CreateNewIfNotExists)
                         CreateNew(inComponentOfProduct, inDiscount);
+                    else throw;
                 }
             } 
             else
