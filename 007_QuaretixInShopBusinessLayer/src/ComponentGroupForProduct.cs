@@ -400,6 +400,7 @@ namespace Quaretix.InShop.BusinessLayer
                 catch (EdbItmNotExists)
                 {
                     if (CreateNewIfNotExists) CreateNew(inProduct, inComponentGroup);
+                    else throw;
                 }
             }
             else if (CreateNewIfNotExists) CreateNew(inProduct, inComponentGroup);
