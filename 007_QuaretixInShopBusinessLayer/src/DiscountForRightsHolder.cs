@@ -74,7 +74,7 @@ namespace Quaretix.InShop.BusinessLayer
      /// <summary>
      /// Loads the existing link by the pair of foreign keys. If either side has no key yet, or no
      /// row exists, it prepares an insert only when CreateNewIfNotExists is set. If the row is
-     /// missing and CreateNewIfNotExists is false, nothing is loaded and no exception is thrown.
+     /// missing and CreateNewIfNotExists is false, the not-found error is rethrown.
      /// </summary>
      internal DiscountForRightsHolder(BusinessCore inBusinessCore, RightsHolder inRightsHolder, Discount inDiscount, bool CreateNewIfNotExists) : base(inBusinessCore) {
        if (inRightsHolder == null || inDiscount == null)
@@ -85,6 +85,8 @@ namespace Quaretix.InShop.BusinessLayer
          } catch (EdbItmNotExists) {
            if (CreateNewIfNotExists)
              CreateNew(inRightsHolder, inDiscount);
+           else
+             throw;
          }
        } else if (CreateNewIfNotExists)
          CreateNew(inRightsHolder, inDiscount);
