@@ -124,4 +124,21 @@ namespace InShop.Tests.BusinessLayer
 			Assert.Equal(new[] { false, true }, Marks(codes));
 		}
 	}
+
+	/// <summary>
+	/// The delivery time the shop's product lists read through the settings' SQL expression.
+	/// </summary>
+	public class DeliveryTimeTests
+	{
+		// NOTINSTORE: a product in store gets the time set for products in store, the others their own.
+		[Fact]
+		public void ProductInStoreGetsTheTimeSetForProductsInStore()
+		{
+			DeliveryTimeSetting setting = new DeliveryTimeSetting(CoreFixture.NewCore(), false);
+			setting.Mode = DeliveryTimeSetting.DeliveryTimeUsage.NOTINSTORE;
+			setting.ValueForInStore = 2;
+			setting.ValueForNotInStore = 9;
+			Assert.Contains("WHEN IsNull(Product.bitNotInStore,0) = 0 then 2 \n ELSE  ProductBase.numDeliveryTime", setting.getFieldSQL());
+		}
+	}
 }

@@ -106,6 +106,18 @@ namespace InShop.Tests.BusinessLayer
 			Assert.NotNull(price.ApplyDiscount(NewDiscount(EnumDiscountType.ACTION, 10, false, DateTime.Now.Date), vat21));
 		}
 
+		// A discount without an end date is not valid before its start.
+		[Fact]
+		public void DiscountStartingTomorrowIsNotValidYet()
+		{
+			DiscountAttributes a = new DiscountAttributes();
+			a.DiscountType = (short)EnumDiscountType.ACTION;
+			a.Value = 10;
+			a.ValidSince = DateTime.Now.AddDays(1);
+			a.ValidThru = DateTime.MinValue;
+			Assert.False(new Discount(_Core, new ObjectAttributes(a)).IsValidDiscount());
+		}
+
 		[Fact]
 		public void MovingToAnotherVatRateKeepsTheNetPrice()
 		{
