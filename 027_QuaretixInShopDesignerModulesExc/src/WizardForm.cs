@@ -99,10 +99,10 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
             set
             {
                 _UserControl = value;
-                // Clears the whole client area first, so only one page control is shown at a time
-                // and any previous page is removed from it.
-                gpClientArea.Controls.Clear();
-                gpClientArea.Controls.Add(value);
+                // The page goes into the content panel under the header and description, which
+                // holds only the page, so clearing it shows one page at a time.
+                panel1.Controls.Clear();
+                panel1.Controls.Add(value);
             }
 
             get
