@@ -1393,6 +1393,11 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
             {
               for (int i = 0; i < selField.Nodes.Count; i++)
               {
+                if ((selField.Nodes[i].Bind != null) && selField.Nodes[i].Bind.IsRefer)
+                {
+                  selField.Nodes[i].ParentNode.ReferField = null;
+                  selField.Nodes[i].ParentNode.ReferNode = null;
+                }
                 selField.Nodes[i].Bind = null;
               }
               RefreshBindsEx();
