@@ -87,12 +87,13 @@ namespace Quaretix.InShop.Designer.GUI.ExchangeProtocol {
 				string name=r.Name;
 				if (!name.Equals("MMProtocol",StringComparison.Ordinal)) throw new Exception("Neplatný obsah protokolu");
 				_version = r ["Version"];
-				// The first call consumes the root element and the second enters the element whose
+				// The first call consumes the root element and the reader then moves to the element whose
 				// attributes hold the header; the reader must stay on that element for
-				// readAttributesFromXml.
+				// readAttributesFromXml before the second call enters it.
 				r.ReadStartElement();
-				r.ReadStartElement();
+				r.MoveToContent();
 				readAttributesFromXml(r);
+				r.ReadStartElement();
 				sections = new List<ProtocolSection>();
 				// Every child element must be a section; anything else aborts the whole load.
 				while (r.NodeType == XmlNodeType.Element) {
