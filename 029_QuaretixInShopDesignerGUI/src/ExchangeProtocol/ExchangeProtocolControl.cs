@@ -362,7 +362,7 @@ namespace Quaretix.InShop.Designer.GUI.ExchangeProtocol
 			ProtocolSection section = null;
 			if(protocol.sections != null && protocol.sections.Count > 0) section = protocol.sections[0];
 			
-            addHead(_captionExchangeType, getExchangeTypeString(section.Method, section.ExchangeType, section.Mode));
+            if(section != null) addHead(_captionExchangeType, getExchangeTypeString(section.Method, section.ExchangeType, section.Mode));
 			
             // Precedence is error, then error items, then cancelled, then success.
             // getResString(ExchangeProtocol) uses the same order, and the colour and the text must
@@ -443,7 +443,7 @@ namespace Quaretix.InShop.Designer.GUI.ExchangeProtocol
 			}
 
             //pokud je několik sekcí pak je i vypíšu do seznamu
-			if(protocol.sections.Count > 1)
+			if(protocol.sections != null && protocol.sections.Count > 1)
 			{
 				string text = _captionPhase;
 				addHead(text);
@@ -606,6 +606,7 @@ namespace Quaretix.InShop.Designer.GUI.ExchangeProtocol
 		void showActions(ExchangeProtocol protocol)
 		{
 			this.treeView1.Nodes.Clear();
+			if(protocol.sections == null) return;
 
 			foreach(ProtocolSection section in protocol.sections)
 			{
@@ -906,9 +907,20 @@ namespace Quaretix.InShop.Designer.GUI.ExchangeProtocol
 				string[] pole = (string[])e.Data.GetData(DataFormats.FileDrop, false);
 				if(pole!= null && pole.Length > 0)
 				{
+					ExchangeProtocol protocol;
+					try
+					{
+						protocol = new ExchangeProtocol(pole[0], _LanguageManager);
+					}
+					catch(Exception ex)
+					{
+						MessageBox.Show(_msgProtocolCannotLoad + ex.Message);
+						return;
+					}
 					_fileName = pole[0];
-                    _protocol = new ExchangeProtocol(_fileName, _LanguageManager);
+                    _protocol = protocol;
 					showProtocol(_protocol);
+					resizeTextCol();
 				}
 			}
 		}
