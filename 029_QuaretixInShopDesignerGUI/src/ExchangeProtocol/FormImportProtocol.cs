@@ -494,11 +494,15 @@ namespace Quaretix.InShop.Designer.GUI.ExchangeProtocol {
 			if (e.Data.GetDataPresent(DataFormats.FileDrop)) {
 				string[] s = e.Data.GetData(DataFormats.FileDrop, false) as string[];
 				if (s != null && s.Length>0) {
-					// Only the first dropped file is loaded; an exception here is not caught,
-					// unlike in the Shown handler.
-					_fileName = s[0];
-					_protocol = new ExchangeProtocol(_fileName, _LanguageManager);
-					showProtocol(_protocol);
+					// Only the first dropped file is loaded; a load error is reported but, unlike
+					// in the Shown handler, does not close the form.
+					try {
+						_fileName = s[0];
+						_protocol = new ExchangeProtocol(_fileName, _LanguageManager);
+						showProtocol(_protocol);
+					} catch (Exception ex) {
+						MessageBox.Show(_msgProtocolCannotLoad + " " + ex.Message);
+					}
 				}
 			}
 		}
