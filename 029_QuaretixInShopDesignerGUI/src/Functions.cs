@@ -1045,10 +1045,11 @@ namespace Quaretix.InShop.Designer.GUI
                     }
                     delimPos = value.IndexOfAny(delimiters, delimPos + 1);
                 }
-                int last = value.Length - lastpos;
+                int last = value.Length - lastpos - 1;
                 if (last > 0)
                 {
-                    positions.Add(new PosLen(lastpos, last));
+                    positions.Add(new PosLen(lastpos + 1, last));
+                    result.Add(value.Substring(lastpos + 1, last));
                 }
 
                 // Adds groups of i+1 consecutive words, each taken from the first word's start
@@ -1056,7 +1057,7 @@ namespace Quaretix.InShop.Designer.GUI
                 // car", the group of two is "red big".
                 for (int i = 1; i < maxWordsLen; i++)
                 {
-                    for (int j = 0; j < positions.Count - 1 - i; j++)
+                    for (int j = 0; j < positions.Count - i; j++)
                     {
                         int wordLen = positions[j + i].pos - positions[j].pos + positions[j + i].len;
                         string word1 = value.Substring(positions[j].pos, wordLen);
@@ -1457,7 +1458,10 @@ namespace Quaretix.InShop.Designer.GUI
         private static List<String[]> permutateArray(String[] arr, int startIndex)
         {
             var result = new List<String[]>();
-            result.Add(arr);
+            if (startIndex + 1 >= arr.Length)
+                result.Add(arr);
+            else
+                result.AddRange(permutateArray(arr, startIndex + 1));
 
             // Swaps each later item into startIndex on a copy, so the arrays already in the result
             // are never changed.
