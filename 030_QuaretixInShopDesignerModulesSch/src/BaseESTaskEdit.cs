@@ -481,6 +481,11 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
         private void chkExportOrders_CheckedChanged(object sender, EventArgs e)
         {
             if (_ReadOnly && _eventLock == 0) { lockEvents(); checkExportOrders.Checked = !checkExportOrders.Checked; unlockEvents(); }
+            else if (!_ReadOnly)
+            {
+                if (checkExportOrders.Checked) checkExportCustomers.Checked = true;
+                checkExportCustomers.Enabled = !checkExportOrders.Checked;
+            }
             RaiseDataChanged();
         }
 
