@@ -110,9 +110,9 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
 
                 _lastPhase = "setup ConnectorManager settings";
                 SetupSetting(getSettings(), esTask);
-                // scheduledTask is used without a null check here. The short Run overload passes
-                // null, so that path ends in the generic catch with result Failed.
-                control.InvokeInfo = new Quaretix.InShop.DataConnectors.ExchangeInvokeInfo(scheduledTask.IDScheduledTask, RunID, getTaskDescription(scheduledTask));
+                // The short Run overload passes a null scheduledTask, so the invoke info is set
+                // only when a scheduled task is given.
+                if (scheduledTask != null) control.InvokeInfo = new Quaretix.InShop.DataConnectors.ExchangeInvokeInfo(scheduledTask.IDScheduledTask, RunID, getTaskDescription(scheduledTask));
                 _lastPhase = "running";
 
                 // Stop() can reach the control only while this field is set. It is cleared in the
@@ -204,9 +204,9 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
                 string val = _infrastructure.ConfigManager.ReadValue("Scheduler", "Timeout");
                 if (!string.IsNullOrEmpty(val))
                 {
-                    // A failed TryParse sets ret to zero, so a value that parses as neither form
-                    // gives a zero timeout rather than the 12-hour default.
-                    if (TimeSpan.TryParse(val, out ret)) return ret;
+                    // A value that parses as neither form keeps the 12-hour default.
+                    TimeSpan parsed;
+                    if (TimeSpan.TryParse(val, out parsed)) return parsed;
                     double tmp;
                     if (double.TryParse(val, out tmp))
                     {
