@@ -249,9 +249,9 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
             if (!ReadOnly)
             {
                 _taskSetting.Period = (ESReportTaskSetting.PeriodEnum)this.comboPeriod.SelectedIndex;
-                // The cast assumes a task is selected whenever rbOneTask is checked; with no
-                // selection SelectedItem is null and this throws.
-                if (this.rbOneTask.Checked) _taskSetting.IDScheduledTask = ((ScheduledTaskItem)this.comboOneTask.SelectedItem).task.IDScheduledTask;
+                // With no task selected while rbOneTask is checked, no task id is stored.
+                ScheduledTaskItem selTaskItem = this.comboOneTask.SelectedItem as ScheduledTaskItem;
+                if (this.rbOneTask.Checked && selTaskItem != null) _taskSetting.IDScheduledTask = selTaskItem.task.IDScheduledTask;
                 else _taskSetting.IDScheduledTask = 0;
 
                 if (this.rbOneES.Checked)
@@ -402,6 +402,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
 
         private void rbOneES_CheckedChanged(object sender, EventArgs e)
         {
+            this.comboAgend.Enabled = !ReadOnly && this.rbOneES.Checked;
             RaiseDataChanged();
         }
 
