@@ -227,7 +227,11 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
 			// stock as part of the product import; a later step that clears ImportProducts would
 			// also drop stock.
 			if (Settings.ImportStore)
+			{
 				Settings.ImportProducts = true;
+				Settings.ImportProductsChanges = incremetalExport;
+				Settings.ImportProductsAll = !incremetalExport;
+			}
 
 			Settings.SynchronizeBeforeExport = true;
 			Settings.AfterImportSendToServer = true;
