@@ -95,8 +95,8 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
         /// <returns>result of running the task</returns>
         public TaskRunResultEnum Run(string taskName, TaskBase task)
         {
-            // A direct run passes a null scheduled task, and Run dereferences scheduledTask when
-            // building ExchangeInvokeInfo.
+            // A direct run passes a null scheduled task; Run then starts the exchange as a manual
+            // run, as BaseExchangeTask does.
             return Run(taskName, task, 0, null);
         }
 
@@ -121,7 +121,9 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
                 {
                     _exchangeRunning = true;
                     ESTaskData taskData = new ESTaskData(task);
-                    ExchangeInvokeInfo exchangeInvokeInfo = new ExchangeInvokeInfo(scheduledTask.IDScheduledTask, RunID, getTaskDescription(scheduledTask));
+                    ExchangeInvokeInfo exchangeInvokeInfo = scheduledTask != null
+                        ? new ExchangeInvokeInfo(scheduledTask.IDScheduledTask, RunID, getTaskDescription(scheduledTask))
+                        : new ExchangeInvokeInfo();
 
                     form.StartExchange(taskData, exchangeInvokeInfo);
 
