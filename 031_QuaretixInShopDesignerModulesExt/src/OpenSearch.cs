@@ -81,8 +81,10 @@ namespace Quaretix.InShop.Designer.Modules.ExternalToolsSupport
                 // Tag values, user texts and the icon record are saved before the SQL file changes
                 // are applied, so added or deleted icon files are written together with the rest.
                 tagGroups.Save(true);
-                textName.Save();
-                textDescription.Save();
+                if (textName != null)
+                    textName.Save();
+                if (textDescription != null)
+                    textDescription.Save();
                 if (icon != null)
                     icon.Save();
 
@@ -665,9 +667,10 @@ namespace Quaretix.InShop.Designer.Modules.ExternalToolsSupport
                 }
 
                 if (this.sqlSystem != null && this.sqlFile != null){
-                   // sqlFile is kept after deletion, so a following load reuses the same object
-                   // and ID.
+                   // sqlFile is released after deletion, so a following load creates a new file
+                   // with a new ID.
                    sqlSystem.DeleteFile(sqlFile.ID.ToString());
+                   sqlFile = null;
                     
                 }
                 
