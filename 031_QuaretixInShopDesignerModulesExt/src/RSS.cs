@@ -60,8 +60,8 @@ namespace Quaretix.InShop.Designer.Modules.ExternalToolsSupport
             if (tag != null)
             {
                 tagGroups.Save(true);
-                textName.Save();
-                textDescription.Save();
+                if (textName != null) textName.Save();
+                if (textDescription != null) textDescription.Save();
             }
             _dataChanged = false;
             // This clears the application-wide change flag as well, not only this page's flag.
