@@ -62,6 +62,9 @@ namespace Quaretix.InShop.Designer.Modules
         // Clearing first lets this run again on a refresh without duplicating menu items.
         btnActiveLanguage.DropDownItems.Clear();
 
+        if (InstanceInfo.Infrastructure.BusinessCore.ActiveProfile == null)
+            return;
+
         BasicCollection languages = (BasicCollection)((BaseBusinessObject)InstanceInfo.Infrastructure.BusinessCore.ActiveProfile).GetValue("ProfileLanguages");
 
         // vytvorime menu polozky
