@@ -752,7 +752,7 @@ namespace PreviewModule
                 else
                 {
                     // Installing needs administrator rights. The user is offered an elevated
-                    // restart, and the install below is attempted either way.
+                    // restart, and the install below is attempted unless that restart succeeds.
                     if (!OSSecurity.IsAdmin())
                     {
                         CF.DialogResult result = StandardHTMLDialog.Show(InstanceInfo.Infrastructure.LanguageManager.GetString(0), InstanceInfo.Infrastructure.LanguageManager.GetString(3500), CF.MessageBoxButtons.YesNo, CF.MessageBoxIcon.Warning);
@@ -762,7 +762,7 @@ namespace PreviewModule
                             {
                                 // This is called on the installer's worker thread, not on the UI
                                 // thread.
-                                CF.Application.ExitThread();
+                                Environment.Exit(0);
                             }
                         }
                     }
