@@ -381,9 +381,8 @@ namespace Quaretix.InShop.Designer.Languages
 
         void control_Disposed(object sender, EventArgs e)
         {
-            // Pending tooltip entries are dropped only for a control that still has a parent when
-            // disposed.
-            if (sender is Control && (sender as Control).Parent != null)
+            // Pending tooltip entries are dropped when the control is disposed.
+            if (sender is Control)
             {
                 Control control = sender as Control;
                 if (controlToolTips != null)
