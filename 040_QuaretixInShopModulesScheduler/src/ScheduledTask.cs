@@ -54,14 +54,14 @@ namespace Quaretix.InShop.Modules.Scheduler
 			_TaskBase = new TaskBase(inBusinessCore);
 			// Copies the new TaskBase id into this task's own IDTaskBase attribute, so the link is
 			// kept when the task is saved.
-			TaskBase.IDTaskBase = SetAttrribute(TaskBase.IDTaskBase, _TaskBase.IDTaskBase);
+			_Attributes.IDTaskBase = SetAttrribute(_Attributes.IDTaskBase, _TaskBase.IDTaskBase);
 			Settings = new ScheduledTaskSettings();
 			Settings.Reload();
 		}
 		
 		/// <summary>
 		/// Saves the timing and the task base before this row. Any exception from the three saves
-		/// is swallowed, so a failed save does not reach the caller.
+		/// is passed on to the caller.
 		/// </summary>
 		protected override void SaveAttrs(bool CheckVersion)
 		{
@@ -71,6 +71,7 @@ namespace Quaretix.InShop.Modules.Scheduler
 				base.SaveAttrs(CheckVersion);
 			}
 			catch (Exception) {
+				throw;
 			}
 		} 
 		
