@@ -68,14 +68,13 @@ namespace Quaretix.InShop.Modules.Scheduler
         }
 
         /// <summary>
-        /// Copies only items from arrayIndex onward into the same positions, so the items before
-        /// arrayIndex are not copied.
+        /// Copies all items into the array, starting at position arrayIndex.
         /// </summary>
         public void CopyTo(ScheduledTaskRun[] array, int arrayIndex)
         {
-            for (int i = arrayIndex; i < Count; i++)
+            for (int i = 0; i < Count; i++)
             {
-                array[i] = this[i];
+                array[arrayIndex + i] = this[i];
             }
         }
 
@@ -94,11 +93,14 @@ namespace Quaretix.InShop.Modules.Scheduler
         #region IEnumerable<ScheduledTaskRun> Members
 
         /// <summary>
-        /// Returns this object, so two enumerations at the same time share one RecNo position.
+        /// Returns a new enumerator with its own position, so enumerations do not interfere.
         /// </summary>
         public new IEnumerator<ScheduledTaskRun> GetEnumerator()
         {
-            return this;
+            for (int i = 0; i < Count; i++)
+            {
+                yield return this[i];
+            }
         }
 
         #endregion
