@@ -153,11 +153,11 @@ namespace Quaretix.InShop.Modules.Scheduler {
         }
 
         /// <summary>
-        /// Edits the cached array, which may still hold values from an older read, then writes the
+        /// Refreshes the cached array from the stored mask, edits it, then writes the
         /// whole mask back.
         /// </summary>
         public void setDay(int index, bool value) {
-            _DaysInWeek[index] = value;
+            DaysInWeek[index] = value;
             DaysInWeek = _DaysInWeek;
         }
 
