@@ -178,7 +178,8 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
       (sender as System.Windows.Forms.Timer).Enabled = false;
       if (_service == null)
       {
-        initServiceRemoting();
+        if (initServiceRemoting())
+          ensureEventsAttached();
       }
       else
       {
@@ -191,6 +192,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
             detachServiceEvents();
           }
           _service = null;
+          eventsAttached = false;
         }
       }
       // Fast one-second polling is kept only after an explicit start that has not yet yielded a
