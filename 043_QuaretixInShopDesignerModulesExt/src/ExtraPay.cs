@@ -190,12 +190,13 @@ namespace Quaretix.InShop.Designer.Modules.ExtraPay
 
 
         /// <summary>
-        /// Limits the collection to the selected group. The group's numeric ID is cast straight to
+        /// Limits the collection to the selected group, if one is selected. The group's numeric ID is cast straight to
         /// EnumDiscountType.
         /// </summary>
         public override void SetCollectionParameters(SortedCollection collection)
         {
-            (collection.BasicCollection as DiscountCollection).DiscountType = (EnumDiscountType)ldtc[cbExtraPaysGroups.SelectedIndex].IDDiscountType;
+            if (cbExtraPaysGroups.SelectedIndex > -1)
+                (collection.BasicCollection as DiscountCollection).DiscountType = (EnumDiscountType)ldtc[cbExtraPaysGroups.SelectedIndex].IDDiscountType;
 
         }
 
@@ -204,7 +205,7 @@ namespace Quaretix.InShop.Designer.Modules.ExtraPay
             BasicCollection bc = null;
             DataGrid.Rows.Clear();
 
-            if (cbExtraPaysGroups.SelectedIndex < 0)
+            if (cbExtraPaysGroups.SelectedIndex < 0 && cbExtraPaysGroups.Items.Count > 0)
             {
                 // Setting the index here raises SelectedIndexChanged, which calls PrepareData
                 // again before this call continues.
