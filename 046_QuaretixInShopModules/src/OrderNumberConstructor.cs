@@ -204,11 +204,12 @@ namespace Quaretix.InShop.Modules
                         // Counting restarts on 1 January of the current year.
                         case OrderNumberNumericArrayType.Yearly:
                             return new DateTime(DateTime.Now.Year, 1, 1, 0, 0, 0);
-                        // Uses the chosen day and month in the current year, even if that date is
-                        // still ahead of today.
+                        // Uses the chosen day and month in the current year, or in the previous
+                        // year if that date is still ahead of today.
                         case OrderNumberNumericArrayType.OwnDate:
-                            return new DateTime(DateTime.Now.Year, ((OrderNumberOrderNumber) element).OwnDateMonth,
+                            DateTime ownDate = new DateTime(DateTime.Now.Year, ((OrderNumberOrderNumber) element).OwnDateMonth,
                                                 ((OrderNumberOrderNumber) element).OwnDateDay, 0, 0, 0);
+                            return ownDate > DateTime.Now ? ownDate.AddYears(-1) : ownDate;
                         // Weekly has no case here and falls through to the minimum date.
                         default:
                             break;
