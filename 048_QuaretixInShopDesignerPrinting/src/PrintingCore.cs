@@ -28,6 +28,7 @@ namespace Quaretix.InShop.Designer.Printing {
 		private InShopCollection reportedCollection;
 		private Hashtable values;
 		private string reportMessage = string.Empty;
+		private Stack<bool> collectionPushed = new Stack<bool>();
 
 		bool cancelled;
 
@@ -242,7 +243,7 @@ namespace Quaretix.InShop.Designer.Printing {
 						handled = true;
 						// With no collectionname the last collection is removed, which is the one
 						// pushed by the matching opening tag.
-						tagResult = Tag_DeleteCollection(parameters);
+						tagResult = (collectionPushed.Count == 0 || collectionPushed.Pop()) ? Tag_DeleteCollection(parameters) : string.Empty;
 						break;
 					default:
 						handled = false;
@@ -476,9 +477,8 @@ namespace Quaretix.InShop.Designer.Printing {
 
 			InShopCollection col = collections[collections.Count - 1];
 
-			// With no current record nothing is pushed, yet the closing tag still removes the last
-			// collection.
-			if (col.RecNo == -1) return string.Empty;
+			// With no current record nothing is pushed, and the closing tag removes nothing.
+			if (col.RecNo == -1) { collectionPushed.Push(false); return string.Empty; }
 
 			InShopCollection c = (InShopCollection)((IInShopItem)col[col.RecNo]).GetValue(parameters["value"].ToString());
 
@@ -486,6 +486,7 @@ namespace Quaretix.InShop.Designer.Printing {
 			c.Tag = parameters["name"].ToString();
 			
 			collections.Add(c);
+			collectionPushed.Push(true);
 			return string.Empty;
 		}
 
@@ -559,8 +560,8 @@ namespace Quaretix.InShop.Designer.Printing {
 
 		/// <summary>
 		/// Classifies the current record for a layout of colcountname columns: F for the first
-		/// record, LIIR when the row number is a multiple of the column count, FIIR when it is a
-		/// multiple of count+1, L for the last record, otherwise I. With 3 columns, RecNo 2 gives
+		/// record, LIIR when the row number is a multiple of the column count, FIIR when the record
+		/// index is a multiple of the column count, L for the last record, otherwise I. With 3 columns, RecNo 2 gives
 		/// LIIR and RecNo 3 gives FIIR.
 		/// </summary>
 		private string Tag_CollectionItemInfo(Hashtable parameters) {
@@ -575,7 +576,7 @@ namespace Quaretix.InShop.Designer.Printing {
 					return "F";
 				else if ((colection.RecNo + 1) % colCount2 == 0)
 					return "LIIR";
-				else if ((colection.RecNo + 1) % (colCount2 + 1) == 0)
+				else if (colection.RecNo % colCount2 == 0)
 					return "FIIR";
 				else if (colection.RecNo == colection.Count - 1)
 					return "L";
