@@ -120,7 +120,7 @@ namespace Quaretix.InShop.Designer.Printing
                 {
                     break;
                 }
-                if(string.Compare(node.Name,"#text",true) != 0 && string.Compare(node.Name,"#whitespace",true) != 0 && string.Compare(node.Name,"#comment",true) != 0)
+                if(string.Compare(node.Name,"#text",true) != 0 && string.Compare(node.Name,"#whitespace",true) != 0 && string.Compare(node.Name,"#comment",true) != 0 && node.NodeType != XmlNodeType.EntityReference)
                 {
                     //test if not flag
                     if (node.Name.StartsWith("_"))
@@ -192,11 +192,12 @@ namespace Quaretix.InShop.Designer.Printing
                 {
                     //only text > close tags
                     if (string.Compare(node.Name, "#comment", true) != 0)
-                        stringBuilder.Append(node.Value);
+                        stringBuilder.Append(node.NodeType == XmlNodeType.EntityReference ? node.InnerText : node.Value);
                     else
                         stringBuilder.Append(node.OuterXml);
                     // A text or comment node never triggers a closing handler call.
                     putEnd = false;
+                    handled = false;
                 }
 
                 // Children are walked here only for handled tags the handler did not stop.
