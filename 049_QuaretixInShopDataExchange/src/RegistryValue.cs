@@ -20,7 +20,7 @@ namespace Quaretix.InShop.DataExchange
 
         private RegistryDataType DefaultValue;
 
-        private bool IsFlushed;
+        private bool IsFlushed = true;
   
         public RegistryDataType Value
         {
@@ -36,9 +36,8 @@ namespace Quaretix.InShop.DataExchange
                 // Marks the value dirty so the finalizer writes the cache out if nobody flushed
                 // it.
                 IsFlushed = false;
-                if (WriteCacheEnabled)
-                    fValue = value;
-                else WriteToRegistry(value);
+                fValue = value;
+                if (!WriteCacheEnabled) WriteToRegistry(value);
             }
         }
 
@@ -104,11 +103,10 @@ namespace Quaretix.InShop.DataExchange
   
         public void FlushCaches()
         {
-            // Writes only when both caches are on, since the write cache only holds a value the
-            // read cache also covers.
-            if (fReadCacheEnabled)
+            // Writes the cached value when the write cache is on and a set value is still pending.
+            if (fWriteCacheEnabled && !IsFlushed)
             {
-                if (fWriteCacheEnabled) WriteToRegistry(fValue);
+                WriteToRegistry(fValue);
             }
         }
   
