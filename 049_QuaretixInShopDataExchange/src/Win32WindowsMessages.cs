@@ -69,6 +69,7 @@ namespace Quaretix.InShop.DataExchange
 
     public void StopCatching()
     {
+      bool Unregister = false;
       bool HasLock = false;
       Monitor.Enter(_LockObject , ref HasLock);
 
@@ -76,8 +77,7 @@ namespace Quaretix.InShop.DataExchange
       {
         if (_Registered)
         {
-          if (_Invoker == null) UnregisterMessageFilter();
-          else _Invoker.Invoke(new MethodInvoker(UnregisterMessageFilter));
+          Unregister = true;
           _Registered = false;
         }
         // The list is cleared even if the filter was never registered, so a later StartCatching
@@ -87,6 +87,12 @@ namespace Quaretix.InShop.DataExchange
       finally
       {
         if (HasLock) Monitor.Exit(_LockObject);
+      }
+
+      if (Unregister)
+      {
+        if (_Invoker == null) UnregisterMessageFilter();
+        else _Invoker.Invoke(new MethodInvoker(UnregisterMessageFilter));
       }
     }
 
