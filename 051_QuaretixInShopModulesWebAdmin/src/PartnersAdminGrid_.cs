@@ -36,7 +36,7 @@ namespace Quaretix.InShop.Modules.WebAdmin
             arg.Add("idaccount", idaccount);
             arg.Add("period", "CURRENTMONTH");
             arg.Add("value", "fullcommission");
-            this._shopManager.ProcessTag("GetPartnerCommission", arg);
+            rowData["_LastCommission"] = this._shopManager.ProcessTag("GetPartnerCommission", arg);
         }
  
     }
