@@ -132,7 +132,7 @@ namespace Quaretix.InShop.Modules.WebAdmin
                         if (r.Result)
                         {
                             string nextsubaction = (string)parameters.GetValue("nextsubaction", typeof(string), string.Empty);
-                            if (!string.IsNullOrEmpty(nextsubaction))
+                            if (!string.IsNullOrEmpty(nextsubaction) && !string.Equals(nextsubaction, subaction, StringComparison.OrdinalIgnoreCase))
                             {
                                 mbf = getMainBarFile(nextsubaction, parameters, out Redirect);
                                 return mbf;
