@@ -909,14 +909,15 @@ namespace Quaretix.InShop.Designer.Modules.DiscussionModule
                 this.Visible = true;
                 if (!string.IsNullOrEmpty(this._Forum.TagGroups))
                 {
-                    // Any failure loading the named tag groups is swallowed. tagGroups then keeps
-                    // whatever it held before, so it is null only if nothing was loaded earlier.
+                    // Any failure loading the named tag groups is swallowed. tagGroups is then
+                    // cleared, so groups loaded for an earlier forum are not shown or saved.
                     try
                     {
                         this.tagGroups = layoutModule.GetTagGroups(this._Forum.TagGroups);
                     }
                     catch
                     {
+                        this.tagGroups = null;
                     }
                 }
                 if (this.tagGroups == null)
