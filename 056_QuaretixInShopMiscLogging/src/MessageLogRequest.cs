@@ -545,7 +545,7 @@ namespace Quaretix.InShop.Misc.Logging
 			// from an empty one.
 			if ((s == null) || (s == string.Empty))
 				return "";
-			else if ((s.IndexOf("\"") != -1) || (s.IndexOf(" ") != -1))
+			else if ((s.IndexOf("\"") != -1) || (s.IndexOf(" ") != -1) || (s.IndexOf(";") != -1))
 				return "\"" + s.Replace("\r\n", "\t").Replace("\"", "\"\"") + "\"";
 			else
 				return s.Replace("\r\n", "\t");
