@@ -469,9 +469,6 @@ namespace Quaretix.InShop.Misc.FileLog
 						F2.MoveTo(BackupF2);
 					}
 					LogF.MoveTo(BackupF);
-
-					F2 = new FileInfo(BackupF2);
-					if (F2.Exists) F2.Delete();
 				} //if LogF.Exists
 			} //try
 			catch (Exception E)
