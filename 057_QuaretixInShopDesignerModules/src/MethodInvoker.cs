@@ -81,6 +81,7 @@ namespace Quaretix.InShop.Designer.Modules {
         public void LazyRefresh() {
             // While the module is hidden, no codebook is reloaded here. Only RefreshRequired is
             // set, so the reload of every codebook can wait until later.
+            if (InstanceInfo.Instance == null) return;
             if (InstanceInfo.Instance.Visible) InstanceInfo.Instance.RefreshAllCodebooks();
             else InstanceInfo.Instance.RefreshRequired = true;
         }
