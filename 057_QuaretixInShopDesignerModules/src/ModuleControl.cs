@@ -434,9 +434,9 @@ namespace Quaretix.InShop.Designer.Modules
         /// <param name="name"></param>
         public void RefreshCodebook( string name )
         {
-            // A null or empty name reloads only the active codebook, which stays null until a Show
-            // method has run.
-            if( String.IsNullOrEmpty( name ) ) this.ActiveCodebook.RefreshAllData();
+            // A null or empty name reloads only the active codebook. Before a Show method has run
+            // there is none, and nothing is reloaded.
+            if( String.IsNullOrEmpty( name ) ) { if( this.ActiveCodebook != null ) this.ActiveCodebook.RefreshAllData(); }
             else
             {
                 // The name is the type name without the Codebook suffix, matched
