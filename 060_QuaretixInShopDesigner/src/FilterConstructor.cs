@@ -452,7 +452,18 @@ namespace Quaretix.InShop.Designer {
 		/// Dropping a block onto itself is refused.
 		/// </summary>
 		private void conditionControl_DragOver(object sender, DragEventArgs e) {
-			if ((sender == draggedObject)
+			bool wrongItem = false;
+			// A level may not be dropped onto a condition that lies inside that level.
+			Control currentControl = ((Control)sender).Parent;
+			while (currentControl != null) {
+				if (currentControl == draggedObject) {
+					wrongItem = true;
+					break;
+				}
+				currentControl = currentControl.Parent;
+			}
+
+			if (wrongItem || (sender == draggedObject)
 				|| ((pnlFilterSchema.Controls.Count > 0) && (sender == pnlFilterSchema.Controls[0])))
 				e.Effect = DragDropEffects.None;
 			else
@@ -585,7 +596,7 @@ namespace Quaretix.InShop.Designer {
 				FilterLevel parentLevel = (FilterLevel)((Control)sender).Parent.Tag;
 				parentLevel.SelectConditions.Add(selectCondition);
 			}
-			else if (draggedObject is FilterVisualiserSelectConditionNode) {
+			else if ((draggedObject is FilterVisualiserSelectConditionNode) && (((Control)draggedObject).Parent.Tag is FilterLevel)) {
 				FilterLevel newParentLevel = (FilterLevel)((Control)sender).Parent.Tag;
 				FilterLevel oldParentLevel = (FilterLevel)((Control)draggedObject).Parent.Tag;
 
