@@ -213,7 +213,7 @@ namespace Quaretix.InShop.Designer
             if ((!strValue.StartsWith("-") || strValue.IndexOf('-', 1) > 0) && strValue.Contains("-"))
             {
                 // Only the first two pieces are used, so in "1-2-3" the "3" is dropped.
-                afterSplit = strValue.Split('-');
+                afterSplit = (strValue.StartsWith("-") ? strValue.Substring(1) : strValue).Split('-');
 
                 firstValue = afterSplit[0];
                 secondValue = afterSplit[1];
