@@ -205,9 +205,13 @@ namespace Quaretix.InShop.Designer.SettingControls
     {
       Type targetType = this.condition.Constraint.getTypeForOperator(this.condition.SearchOperator);
       // Editors are cached per target type and created once; switching types only hides and shows
-      // them. Because the key is only the type, an editor created for one condition is reused by
-      // later conditions whose operator needs the same type.
-      UserControl valueControl = (UserControl)this.valueControls[targetType];
+      // them. A field with possible values gets its own entry, since it takes a StringValues list.
+      // An editor created for one condition is reused by later conditions that need the same one.
+      string editorKey = targetType.FullName + (this.condition.Constraint.PossibleValues.Count > 0 ? "+values" : string.Empty);
+      UserControl valueControl = (UserControl)this.valueControls[editorKey];
+      // A reused editor raises OnDataChanged while it is set up below, which writes the value it
+      // held into the condition, so the condition's own value is taken first.
+      object value = this.condition.Value;
       if (valueControl == null)
       {
         UserControl createdControl = null;
@@ -257,6 +261,7 @@ namespace Quaretix.InShop.Designer.SettingControls
 
           ThemeColorManager.ThemeForm(createdControl);
           this.pnlValueContainer.Controls.Add(createdControl);
+          this.valueControls[editorKey] = createdControl;
           valueControl = createdControl;
         }
       }
@@ -275,15 +280,15 @@ namespace Quaretix.InShop.Designer.SettingControls
       // A value of exactly the target type is passed as is; otherwise it is converted, e.g. an int
       // 5 becomes 5.0 for a double editor. When conversion throws, as for "abc" to int or null to
       // a value type, the type's default is used; null for string stays null.
-      if (this.condition.Value != null && this.condition.Value.GetType() == targetType)
+      if (value != null && value.GetType() == targetType)
       {
-        (valueControl as IConditionSettingControlInterface).Value = this.condition.Value;
+        (valueControl as IConditionSettingControlInterface).Value = value;
       }
       else
       {
         try
         {
-          (valueControl as IConditionSettingControlInterface).Value = Convert.ChangeType(this.condition.Value, targetType);
+          (valueControl as IConditionSettingControlInterface).Value = Convert.ChangeType(value, targetType);
         }
         catch
         {
