@@ -52,7 +52,7 @@ namespace Quaretix.InShop.Designer.SettingControls
       this.constraints.Items.AddRange(constraintsList.ToArray());
       // This handler is attached before the initial selection below, so it already runs during
       // construction while SearchOperators and ValueComponent are still null. It changes nothing
-      // there only because the found item's name equals the condition's name exactly, and no
+      // there only because the found item's name matches the condition's name ignoring case, and no
       // RefreshData subscriber exists yet.
       this.constraints.SelectedIndexChanged += new EventHandler(this.Constraints_SelectedIndexChanged);
       if (condition != null)
@@ -452,18 +452,21 @@ namespace Quaretix.InShop.Designer.SettingControls
         }
         else
         {
-          // The name comparison is case-sensitive. Reselecting the same field only raises
+          // The name comparison ignores case, as in the list lookup. Reselecting the same field only raises
           // RefreshData.
-          if (this.Condition.Constraint.ConstraintName != ctsr.ConstraintName)
+          if (this.Condition.Constraint.ConstraintName.ToLower() != ctsr.ConstraintName.ToLower())
           {
             Constraint oldConstraint = this.Condition.Constraint;
             this.Condition.Constraint = ctsr;
-            // Value and operator list are reset when the data type changes, and always for string
-            // fields. Moving between two fields of the same non-string type keeps the value and
-            // the operator, e.g. an int 5 stays 5.
+            // The value is reset when the data type changes, and always for string fields; the
+            // operator list is refreshed for every field. Moving between two fields of the same
+            // non-string type keeps the value, e.g. an int 5 stays 5.
             if (oldConstraint.DataType != ctsr.DataType || ctsr.DataType == typeof(string))
             {
               this.Condition.Value = FilterManager.GetConditionDefaultValue(ctsr);
+            }
+
+            {
               this.SearchOperators.Items.Clear();
 
               ConstraintDef def = this.infrastructure.BusinessCore.Config.GetConstraint(ctsr.ConstraintName);
