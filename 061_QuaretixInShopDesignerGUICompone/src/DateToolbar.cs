@@ -670,6 +670,9 @@ namespace Quaretix.InShop.Designer.GUI.Components
 
     private void createMonthMenuItems()
     {
+      // Item 0, the whole-year entry, is kept. Earlier month items are replaced.
+      for (int i = tsBtnMonth.DropDownItems.Count - 1; i > 0; i--)
+        tsBtnMonth.DropDownItems.RemoveAt(i);
       for (int i = 0; i < 12; i++)
       {
         ToolStripMenuItem mnu = new ToolStripMenuItem();
@@ -788,10 +791,11 @@ namespace Quaretix.InShop.Designer.GUI.Components
       // The year arrows act only in whole-year view, matching their Enabled state.
       if (_period.PeriodType == PeriodTypeEnum.Year)
       {
+        Period = _period.PrevPeriod;
+
         if (PeriodSelectionType == PeriodSelectionTypeEnum.Week)
           createWeekMenuItems(null); //nastav týdny pro zakliknutý rok
 
-        Period = _period.PrevPeriod;
         userChangedPeriod();
       }
     }
@@ -800,10 +804,11 @@ namespace Quaretix.InShop.Designer.GUI.Components
     {
       if (_period.PeriodType == PeriodTypeEnum.Year)
       {
+        Period = _period.NextPeriod;
+
         if (PeriodSelectionType == PeriodSelectionTypeEnum.Week)
           createWeekMenuItems(null); //nastav týdny pro zakliknutý rok
 
-        Period = _period.NextPeriod;
         userChangedPeriod();
       }
     }
@@ -1230,6 +1235,25 @@ namespace Quaretix.InShop.Designer.GUI.Components
 
     private void setShorthandPeriod(ShorthandPeriodEnum value)
     {
+      // Each shortcut switches the selection type, which sets a period of its own, and then sets
+      // its period, which may equal that one and so raise nothing. Listeners are told once, here,
+      // when the period differs from the one before the shortcut.
+      Period periodBefore = _period;
+      lockEvents();
+      try
+      {
+        applyShorthandPeriod(value);
+      }
+      finally
+      {
+        unlockEvents();
+      }
+      if (_period != null && !_period.Equals(periodBefore))
+        dateChanged();
+    }
+
+    private void applyShorthandPeriod(ShorthandPeriodEnum value)
+    {
       // This is stored up front, but showShorthandPeriodInMenu recomputes it from the resulting
       // period during the redraw.
       _shorthandPeriod = value;
@@ -1237,8 +1261,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
       {
         case ShorthandPeriodEnum.Last3Days:
           // The selection-type switch sets an intermediate period of its own. The lock stops that
-          // from reaching listeners. The shorthand period set after unlocking raises DateChanged
-          // once, and only if it differs from the intermediate one.
+          // from reaching listeners; setShorthandPeriod raises DateChanged once at the end.
           lockEvents();
           try
           {
