@@ -96,7 +96,8 @@ namespace Quaretix.InShop.Designer.GUI.Components
 
         protected override void OnSelectedIndexChanged(EventArgs e)
         {
-            _prevSelected = this.SelectedIndex;
+            if (Control.MouseButtons == MouseButtons.None)
+                _prevSelected = this.SelectedIndex;
             base.OnSelectedIndexChanged(e);
         }
 
