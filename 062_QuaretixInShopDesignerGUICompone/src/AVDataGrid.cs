@@ -584,7 +584,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
       if (e.RowIndex >= 0 && e.ColumnIndex == sortedColumn && enableSorting) {
         // Body cells of the sorted column are tinted 5 units darker per channel than their row
         // background.
-        e.CellStyle.BackColor = Color.FromArgb(e.CellStyle.BackColor.R - 5, e.CellStyle.BackColor.G - 5, e.CellStyle.BackColor.B - 5);
+        e.CellStyle.BackColor = Color.FromArgb(Math.Max(0, e.CellStyle.BackColor.R - 5), Math.Max(0, e.CellStyle.BackColor.G - 5), Math.Max(0, e.CellStyle.BackColor.B - 5));
       }
       if ((e.State & DataGridViewElementStates.Selected) == DataGridViewElementStates.Selected) {
         e.CellStyle.Font = new Font(e.CellStyle.Font, FontStyle.Bold);
