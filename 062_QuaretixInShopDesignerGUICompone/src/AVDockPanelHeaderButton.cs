@@ -271,6 +271,8 @@ namespace Quaretix.InShop.Designer.GUI.Components
                 // 2.
                 e.Graphics.DrawImage(buttonImage, (this.ClientSize.Width - buttonImage.Width) / 2,
                     (this.ClientSize.Height - buttonImage.Height) / 2);
+                buttonImage.Dispose();
+                streamAkce.Dispose();
             }
         }
     }
