@@ -23,11 +23,11 @@ namespace Quaretix.InShop.Designer.GUI.Components
 
         public static void Slide(AVDockPanelSliderEffect sliderEffect, float speed, AVDockPanel dockPanel)
         {
-            // Nothing happens while Sliding, while pinned, on Show with RestoreSize 0, or on Show
-            // of a panel that is already visible.
+            // Nothing happens while Sliding, while pinned, on Show or ShowNoWipe with RestoreSize
+            // 0, or on Show or ShowNoWipe of a panel that is already visible.
             if (!dockPanel.Sliding)
-                if ((sliderEffect != AVDockPanelSliderEffect.Show || dockPanel.RestoreSize != 0)
-                    && !dockPanel.PinButton.Checked && !(sliderEffect == AVDockPanelSliderEffect.Show && dockPanel.Visible))
+                if (((sliderEffect != AVDockPanelSliderEffect.Show && sliderEffect != AVDockPanelSliderEffect.ShowNoWipe) || dockPanel.RestoreSize != 0)
+                    && !dockPanel.PinButton.Checked && !((sliderEffect == AVDockPanelSliderEffect.Show || sliderEffect == AVDockPanelSliderEffect.ShowNoWipe) && dockPanel.Visible))
                 {
                     dockPanel.Enabled = false;
                     dockPanel.Sliding = true;
