@@ -229,22 +229,22 @@ namespace Quaretix.InShop.Designer.GUI.Components
       if (this.drawTopLine)
         e.Graphics.DrawLine(new Pen(this.frameTopColor),
           rect.X + innerMargin.Left, rect.Y + innerMargin.Top,
-          rect.Width - 1 - innerMargin.Right, rect.Y + innerMargin.Top);
+          rect.Right - 1 - innerMargin.Right, rect.Y + innerMargin.Top);
 
       if (this.drawBottomLine)
         e.Graphics.DrawLine(new Pen(this.frameBottomColor),
-          rect.X + innerMargin.Left, rect.Height - 1 - innerMargin.Bottom,
-          rect.Width - 1 - innerMargin.Right, rect.Height - 1 - innerMargin.Bottom);
+          rect.X + innerMargin.Left, rect.Bottom - 1 - innerMargin.Bottom,
+          rect.Right - 1 - innerMargin.Right, rect.Bottom - 1 - innerMargin.Bottom);
 
       if (this.drawLeftLine)
         e.Graphics.DrawLine(new Pen(this.frameLeftColor),
           rect.X + innerMargin.Left, rect.Y + innerMargin.Top,
-          rect.X + innerMargin.Left, rect.Height - 1 - innerMargin.Bottom);
+          rect.X + innerMargin.Left, rect.Bottom - 1 - innerMargin.Bottom);
 
       if (this.drawRightLine)
         e.Graphics.DrawLine(new Pen(this.frameRightColor),
-         rect.Width - 1 - innerMargin.Right, rect.Y + innerMargin.Top,
-         rect.Width - 1 - innerMargin.Right, rect.Height - 1 - innerMargin.Bottom);
+         rect.Right - 1 - innerMargin.Right, rect.Y + innerMargin.Top,
+         rect.Right - 1 - innerMargin.Right, rect.Bottom - 1 - innerMargin.Bottom);
 
 
       // Draw text and image
