@@ -180,7 +180,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
         protected override void Dispose(bool disposing)
         {
             // Unhooks the Move handlers so that the floated-around controls no longer reference
-            // this label.
+            // this label, and stops and disposes the scroll timers so no tick reaches it.
             if( disposing )
             {
                 if( _objectsToFloatAround != null )
@@ -189,6 +189,18 @@ namespace Quaretix.InShop.Designer.GUI.Components
                         c.Move -= new EventHandler( control_Move );
                     _objectsToFloatAround.Clear();
                     _objectsToFloatAround = null;
+                }
+                if( scrollTimer != null )
+                {
+                    scrollTimer.Enabled = false;
+                    scrollTimer.Dispose();
+                    scrollTimer = null;
+                }
+                if( stopTimer != null )
+                {
+                    stopTimer.Enabled = false;
+                    stopTimer.Dispose();
+                    stopTimer = null;
                 }
 
             }
@@ -450,6 +462,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
         private void CreateTokens( PaintEventArgs e )
         {
             _errText = String.Empty;
+            int startLeftIndent = this.leftIndent;
             if( paragraphs == null )
                 paragraphs = new Paragraphs();
             else
@@ -902,6 +915,10 @@ namespace Quaretix.InShop.Designer.GUI.Components
             catch( Exception exc )
             {
                 _errText = exc.Message;
+            }
+            finally
+            {
+                this.leftIndent = startLeftIndent;
             }
         }
 
@@ -1404,7 +1421,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
                 {
                     result.LeftMargin = leftMarginFloat;
                     // The indent grows here and shrinks again only at </p>. An unclosed paragraph
-                    // therefore leaves LeftIndent changed for later layouts.
+                    // keeps it until the layout ends.
                     this.leftIndent += (int) result.LeftMargin;
                 }
             }
@@ -1736,7 +1753,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
                                 if( parameters.ContainsKey( "height" ) )
                                 {
                                     height = Convert.ToSingle( parameters[ "height" ].ToString() );
-                                    offsetY += ( height - imageList.ImageSize.Height ) / 2;
+                                    offsetY += ( height - icon.Height ) / 2;
                                 }
                                 else height = icon.Height;
                             }
@@ -1761,7 +1778,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
                                 if( parameters.ContainsKey( "height" ) )
                                 {
                                     height = Convert.ToSingle( parameters[ "height" ].ToString() );
-                                    offsetY += ( height - imageList.ImageSize.Height ) / 2;
+                                    offsetY += ( height - image.Height ) / 2;
                                 }
                                 else height = image.Height;
                             }
@@ -2634,7 +2651,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
             {
                 foreach( TokenInfo token in tokens )
                     if( e.X >= token.X && e.X <= token.X + token.Width &&
-                        e.Y > token.Y && e.Y <= token.Y + token.Height &&
+                        e.Y + scrollPosition > token.Y && e.Y + scrollPosition <= token.Y + token.Height &&
                         ( token.TokenType == TokenType.Link || token.TokenType == TokenType.LinkImage ) )
                     {
                         OnLinkClick( this, token.Link );
@@ -2671,7 +2688,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
             {
                 foreach( TokenInfo token in tokens )
                     if( e.X >= token.X && e.X <= token.X + token.Width &&
-                        e.Y > token.Y && e.Y <= token.Y + token.Height &&
+                        e.Y + scrollPosition > token.Y && e.Y + scrollPosition <= token.Y + token.Height &&
                         ( token.TokenType == TokenType.Link || token.TokenType == TokenType.LinkImage ) )
                     {
                         foreach( TokenInfo t in tokens )
@@ -2845,6 +2862,25 @@ namespace Quaretix.InShop.Designer.GUI.Components
         /// </summary>
         private void DrawLinkImage( Graphics graphics, float shift, TokenInfo token )
         {
+            if( token.ImageIndex == -1 || imageList == null )
+            {
+                Icon icon = GetSystemIcon( token.Token );
+                if( icon != null )
+                {
+                    graphics.DrawIcon( icon, (int) token.X, (int) ( token.Y + shift ) );
+                    icon.Dispose();
+                }
+                else
+                {
+                    Image image = getResourceImage( token.Token );
+                    if( image != null )
+                    {
+                        graphics.DrawImage( image, (int) token.X + 4, (int) ( token.Y + shift ), token.Width, token.Height );
+                        image.Dispose();
+                    }
+                }
+                return;
+            }
             if( token.State == 1 && imageHoverEnabled ) //umoznuj zesvetlovat?
             {
                 Bitmap bmp = imageList.Images[ token.ImageIndex ] as Bitmap;
@@ -2994,9 +3030,9 @@ namespace Quaretix.InShop.Designer.GUI.Components
             Control parent = control.Parent;
             while( parent != null && parent.GetType() != typeof( Object ) )
             {
-                parent = parent.Parent;
                 if( parent is UserControl && !( parent is InfoPanel ) || parent is Form )
                     return parent;
+                parent = parent.Parent;
             }
             return null;
         }
@@ -3045,11 +3081,12 @@ namespace Quaretix.InShop.Designer.GUI.Components
         }
 
         /// <summary>
-        /// The explicit IDisposable implementation drops the token list and the font stack. After
-        /// that, painting or layout through this instance has no token list.
+        /// The explicit IDisposable implementation disposes the control as Dispose() does, then
+        /// drops the token list and the font stack.
         /// </summary>
         void IDisposable.Dispose()
         {
+            Dispose();
             stackFont = null;
             if( tokens != null )
             {
