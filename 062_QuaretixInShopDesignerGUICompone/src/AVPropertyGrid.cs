@@ -449,7 +449,7 @@ namespace Quaretix.InShop.Designer.GUI.Components {
 				set {
 					this.value = value;
 					if (component != null)
-						component.Value = (double)value;
+						component.Value = Convert.ToDouble(value);
 				}
 			}
 
@@ -661,8 +661,16 @@ namespace Quaretix.InShop.Designer.GUI.Components {
 		public void DeleteItems() {
 			// This clears the rows but leaves RowStyles in place. The next UpdateRowStyles resets
 			// every leftover style to itemHeight.
+			List<Font> fonts = new List<Font>();
+			foreach (IPropertyItem it in items)
+				if (it.Label != null && !it.Label.Font.Equals(this.Font))
+					fonts.Add(it.Label.Font);
 			items.Clear();
+			while (tableLayoutPanel.Controls.Count > 0)
+				tableLayoutPanel.Controls[0].Dispose();
 			tableLayoutPanel.Controls.Clear();
+			foreach (Font f in fonts)
+				f.Dispose();
 			tableLayoutPanel.RowCount = 0;
 			tableLayoutPanel.Height = 0;
 		}
@@ -965,6 +973,11 @@ namespace Quaretix.InShop.Designer.GUI.Components {
 
 		private void AVPropertyGrid_ComboTextTextChanged(object sender, EventArgs e) {
 			if ((int)((ComboBox)sender).Tag > items.Count - 1)
+				return;
+			// The text of the entry just picked leaves the stored index alone; any other text is
+			// typed and stored.
+			if (((ComboBox)sender).SelectedIndex >= 0 && items[(int)((ComboBox)sender).Tag].Value is Int32
+				&& ((ComboBox)sender).Text == ((ComboBox)sender).GetItemText(((ComboBox)sender).SelectedItem))
 				return;
 
 			((ComboBox)sender).Text = ((ComboBox)sender).Text.Trim();
