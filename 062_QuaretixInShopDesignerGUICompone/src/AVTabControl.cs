@@ -224,6 +224,14 @@ namespace Quaretix.InShop.Designer.GUI.Components
                                 break;
                             }
                         }
+
+                        if (!isTabFound)
+                        {
+                            DisposeGraphicsPaths();
+
+                            firstTabIndex = 0;
+                            selectedTab = tabIndex;
+                        }
                     }
                 }
 
