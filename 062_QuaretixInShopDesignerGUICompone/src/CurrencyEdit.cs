@@ -288,7 +288,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
         protected override void OnKeyDown(KeyEventArgs e)
         {
             // Marks the change as user typing, so only then does TextChanged start the auto-update
-            // timer. The flag is never cleared.
+            // timer. The flag is cleared by the next TextChanged.
             _wasKey = true;
             base.OnKeyDown(e);
         }
@@ -321,6 +321,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
                 _updateTimer.Interval = _autoUpdateInterval;
                 _updateTimer.Enabled = true;
             }
+            _wasKey = false;
             base.OnTextChanged(e);
         }
 
