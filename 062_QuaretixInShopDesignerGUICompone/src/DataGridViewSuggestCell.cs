@@ -251,14 +251,14 @@ namespace Quaretix.InShop.Designer.GUI.Components
             // The reflected property named by ShowObjectProperty is shown in place of the object,
             // for example the value of a name property for a product object; if the object has no
             // such property, normal formatting is used.
-            if (value != null)
+            if (value != null && ShowObjectProperty != null)
             {
                 Type t = value.GetType();
                 System.Reflection.PropertyInfo pin = t.GetProperty(ShowObjectProperty);
                 if (pin != null)
                 {
                     object newvalue = pin.GetValue(value, null);
-                    return newvalue;
+                    return newvalue != null ? newvalue.ToString() : null;
                 }
             }
             return base.GetFormattedValue(value, rowIndex, ref cellStyle, valueTypeConverter, formattedValueTypeConverter, context);
