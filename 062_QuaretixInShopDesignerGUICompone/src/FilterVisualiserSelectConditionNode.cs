@@ -488,14 +488,14 @@ namespace Quaretix.InShop.Designer.GUI.Components
                     format.FormatFlags = StringFormatFlags.NoWrap;
                     // OperatorSymbol is drawn first, in bold. It uses the highlight text colour
                     // when the node is selected.
-                    e.Graphics.DrawString(operatorSymbol, fn, new SolidBrush((selected)?_selectedFontColor:_friendlyNameColor), strRect, format);
+                    e.Graphics.DrawString(operatorSymbol, fn, new SolidBrush((selected)?_selectedFontColor:_operatorColor), strRect, format);
                     // The second string starts where the first one ends, plus SpaceBetweenValues.
                     // If the first string measures 30 pixels and the spacing is 10, the second
                     // string is shifted by 40 pixels and its box shrinks by the same amount.
                     dx = Convert.ToInt32(e.Graphics.MeasureString(operatorSymbol, fn).Width + spaceBetweenValues);
                     strRect.X += dx;
                     strRect.Width -= dx;
-                    e.Graphics.DrawString(friendlyName, this.Font, new SolidBrush((selected) ? _selectedFontColor : _operatorColor), strRect, format);
+                    e.Graphics.DrawString(friendlyName, this.Font, new SolidBrush((selected) ? _selectedFontColor : _friendlyNameColor), strRect, format);
 
                }
                 
