@@ -109,6 +109,10 @@ namespace Quaretix.InShop.Designer.GUI.Components {
       set {
         // Starts at 1 so the empty placeholder is never matched. Names are compared
         // case-insensitively, and the first match wins.
+        if(value == null) {
+          SelectedIndex = -1;
+          return;
+        }
         for(int i = 1; i <= Items.Count - 1; i++) {
           if(string.Compare(Items[i].ToString(), value.ToString(), true) == 0) {
             SelectedIndex = i;
@@ -116,10 +120,10 @@ namespace Quaretix.InShop.Designer.GUI.Components {
           }
         }
         // An unknown name is appended, and its flag is set so it is drawn as a missing font.
-        // Calling this before InsertFontList leaves itemsFlag null.
+        // Calling this before InsertFontList starts a new itemsFlag.
         Items.Add(value);
         bool[] newItemsFlag = new bool[Items.Count];
-        for(int i = 0; i <= itemsFlag.Length - 1; i++) {
+        for(int i = 0; itemsFlag != null && i <= itemsFlag.Length - 1; i++) {
           newItemsFlag[i] = itemsFlag[i];
         }
         newItemsFlag[Items.Count - 1] = true;
