@@ -297,11 +297,12 @@ namespace Quaretix.InShop.Designer.GUI.Components
             try
             {
                 string sectionName = String.Format(CONFIG_SECTION_NAME, form.Name);
-                SQLConfig.WriteValue(sectionName, String.Format(POSITION_LEFT_COMPUTER_USER_KEY, Environment.MachineName, Environment.UserName), (long)form.Left);
-                SQLConfig.WriteValue(sectionName, String.Format(POSITION_TOP_COMPUTER_USER_KEY, Environment.MachineName, Environment.UserName), (long)form.Top);
-                SQLConfig.WriteValue(sectionName, String.Format(POSITION_WIDTH_COMPUTER_USER_KEY, Environment.MachineName, Environment.UserName), (long)form.Width);
-                SQLConfig.WriteValue(sectionName, String.Format(POSITION_HEIGHT_COMPUTER_USER_KEY, Environment.MachineName, Environment.UserName), (long)form.Height);
-                SQLConfig.WriteValue(sectionName, String.Format(WINDOWSTATE_COMPUTER_USER_KEY, Environment.MachineName, Environment.UserName), (long)form.WindowState);
+                Rectangle bounds = form.WindowState == FormWindowState.Normal ? form.Bounds : form.RestoreBounds;
+                SQLConfig.WriteValue(sectionName, String.Format(POSITION_LEFT_COMPUTER_USER_KEY, Environment.MachineName, Environment.UserName), (long)bounds.Left);
+                SQLConfig.WriteValue(sectionName, String.Format(POSITION_TOP_COMPUTER_USER_KEY, Environment.MachineName, Environment.UserName), (long)bounds.Top);
+                SQLConfig.WriteValue(sectionName, String.Format(POSITION_WIDTH_COMPUTER_USER_KEY, Environment.MachineName, Environment.UserName), (long)bounds.Width);
+                SQLConfig.WriteValue(sectionName, String.Format(POSITION_HEIGHT_COMPUTER_USER_KEY, Environment.MachineName, Environment.UserName), (long)bounds.Height);
+                SQLConfig.WriteValue(sectionName, String.Format(WINDOWSTATE_COMPUTER_USER_KEY, Environment.MachineName, Environment.UserName), (long)(form.WindowState == FormWindowState.Minimized ? FormWindowState.Normal : form.WindowState));
             }
             catch (Exception) { }
         }
@@ -478,7 +479,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
                                     int childIndex;
                                     if (int.TryParse(childPropertyName, out childIndex))
                                     {
-                                        propertyInfo.SetValue(val, newValue, new object[] { childIndex });
+                                        ((ListBox.ObjectCollection)val)[childIndex] = newValue;
                                         return true;
                                     }
                                     ListBox.ObjectCollection collection = val as ListBox.ObjectCollection;
@@ -504,7 +505,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
                                     int childIndex;
                                     if (int.TryParse(childPropertyName, out childIndex))
                                     {
-                                        propertyInfo.SetValue(val, newValue, new object[] { childIndex });
+                                        ((ComboBox.ObjectCollection)val)[childIndex] = newValue;
                                         return true;
                                     }
                                     ComboBox.ObjectCollection collection = val as ComboBox.ObjectCollection;
@@ -607,6 +608,19 @@ namespace Quaretix.InShop.Designer.GUI.Components
 
         private System.Windows.Forms.Control _loadingControl = null;
 
+        private static string getItemText(System.Collections.IList collection, string childPropertyName)
+        {
+            if (string.IsNullOrEmpty(childPropertyName)) return null;
+            int childIndex;
+            if (int.TryParse(childPropertyName, out childIndex))
+                return childIndex >= 0 && childIndex < collection.Count ? collection[childIndex].ToString() : null;
+            foreach (object item in collection)
+            {
+                if (item.ToString().ToLower() == childPropertyName.ToLower()) return item.ToString();
+            }
+            return null;
+        }
+
         /// <summary>
         /// Follows the same path syntax as setPropertyValue. A null result means SaveProperties
         /// writes nothing for that name.
@@ -638,13 +652,13 @@ namespace Quaretix.InShop.Designer.GUI.Components
                             if (val is ListBox.ObjectCollection)
                             {
                                 ListBox.ObjectCollection collection = val as ListBox.ObjectCollection;
-                                string text = collection.ToString();
+                                string text = getItemText(collection, childPropertyName);
                                 return text;
                             }
                             if (val is ComboBox.ObjectCollection)
                             {
                                 ComboBox.ObjectCollection collection = val as ComboBox.ObjectCollection;
-                                string text = collection.ToString();
+                                string text = getItemText(collection, childPropertyName);
                                 return text;
                             }
                             if (val is Control)
