@@ -155,9 +155,9 @@ namespace Quaretix.InShop.Designer.GUI.Components
       get { return labelText; }
       set
       {
-        // CompareTo throws if labelText is null; a null value compares as not equal and is
+        // A null labelText or value compares as not equal to a non-null one and is
         // assigned.
-        if (labelText.CompareTo(value) != 0)
+        if (string.Compare(labelText, value) != 0)
         {
           labelText = value;
           label.Text = labelText;
