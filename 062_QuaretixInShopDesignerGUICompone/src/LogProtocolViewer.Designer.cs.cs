@@ -763,6 +763,13 @@ namespace Quaretix.InShop.Designer.GUI.Components
 
                         BoundDataGrids();
                     }
+                    else
+                    {
+                        tbProtocolPath.Text = logServiceFolder;
+                        lblType.Text = string.Empty;
+                        lblTime.Text = string.Empty;
+                        BoundDataGrids();
+                    }
 
                     // Runs even when LogProtocol.xml is missing, so exchange protocol tabs can
                     // appear on their own. The ExchangeProtocol subfolder must exist, because
