@@ -28,7 +28,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
           if (e.Button == MouseButtons.Right)
           {
             if (_contextMenuStrip != null)
-              _contextMenuStrip.Show(this.Parent.PointToScreen(e.Location));
+              _contextMenuStrip.Show(this.Parent.PointToScreen(new System.Drawing.Point(e.X + this.Bounds.X, e.Y + this.Bounds.Y)));
           }
         }
 
