@@ -265,6 +265,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
         /// </summary>
         private void fillPopupList()
         {
+            string typedText = this.Text;
             Items.Clear();
             if (SuggestionItems == null)
                 return;
@@ -296,10 +297,23 @@ namespace Quaretix.InShop.Designer.GUI.Components
 
             //vyberu z naplnenych pole,
             //odpovidajici se Text editu
-            if (!String.IsNullOrEmpty(this.Text))
+            if (!String.IsNullOrEmpty(typedText))
             {
-                object found = listitems.FindObject(this.Text);
+                object found = listitems.FindObject(typedText);
                 SelectedObject = found;
+                if (found == null && this.Text != typedText)
+                {
+                    _textLock++;
+                    try
+                    {
+                        this.Text = typedText;
+                        SelectionStart = typedText.Length;
+                    }
+                    finally
+                    {
+                        _textLock--;
+                    }
+                }
             }
             else
             {
