@@ -126,6 +126,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
 
                 // The preload fill is drawn before the progress, so the progress chunks paint over
                 // it where they overlap.
+                if (rect2.Width > 0 && rect2.Height > 0)
                 using (LinearGradientBrush brush = new LinearGradientBrush(rect2, Color.Gray, Color.White, 90))
                 {
                     g.FillRectangle(brush, rect2);
@@ -161,7 +162,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
 
 
                 //Use this code to fill the chunks using a brush rather than the system "Progress" brush
-                if (drawLinearGradient)
+                if (drawLinearGradient && clip.Width > 0 && clip.Height > 0)
                 {
                     //Fill with linear gradient
 
