@@ -681,8 +681,8 @@ namespace Quaretix.InShop
       action.Name = name;
       action.Description = description;
       action.ImageIndex = imageIndex;
-      action.Progress = progress;
       action.MaximumProgress = maximumProgress;
+      action.Progress = progress;
       action.ID = Guid.NewGuid();
       actions.Add(action);
 
@@ -704,8 +704,8 @@ namespace Quaretix.InShop
       action.Name = name;
       action.Description = description;
       action.ImageIndex = imageIndex;
-      action.Progress = progress;
       action.MaximumProgress = maximumProgress;
+      action.Progress = progress;
       action.ID = id;
       actions.Add(action);
 
@@ -762,8 +762,8 @@ namespace Quaretix.InShop
       subAction.Name = name;
       subAction.Description = description;
       subAction.ImageIndex = imageIndex;
-      subAction.Progress = progress;
       subAction.MaximumProgress = maximumProgress;
+      subAction.Progress = progress;
       subAction.ID = Guid.NewGuid();
       action.SubActions.Add(subAction);
 
@@ -788,8 +788,8 @@ namespace Quaretix.InShop
       subAction.Name = name;
       subAction.Description = description;
       subAction.ImageIndex = imageIndex;
-      subAction.Progress = progress;
       subAction.MaximumProgress = maximumProgress;
+      subAction.Progress = progress;
       subAction.ID = id;
       action.SubActions.Add(subAction);
 
@@ -870,7 +870,7 @@ namespace Quaretix.InShop
             // sub-action or the parent action, which returns Empty. Index 0 can only be an action.
             int prev = indexes.IndexOf(subAction) - 1;
             if (prev >= 0) {
-                if (indexes[prev] is ProgressAction)
+                if (!(indexes[prev] is ProgressSubAction))
                     return Guid.Empty;
                 else
                     return ((ProgressSubAction)indexes[prev]).ID;
@@ -938,9 +938,10 @@ namespace Quaretix.InShop
     /// </summary>
     public string Name { get { return name; } set { name = value; } }
     /// <summary>
-    /// Curent progress of the action
+    /// Curent progress of the action, clamped to MaximumProgress. A negative maximum (the count
+    /// is not known yet) clamps nothing, so an action added with progress 0 and maximum -1 starts at 0.
     /// </summary>
-    public long Progress { get { return progress; } set { progress = Math.Min(value, maximumProgress); } }
+    public long Progress { get { return progress; } set { progress = maximumProgress < 0 ? value : Math.Min(value, maximumProgress); } }
     /// <summary>
     /// Preloaded progress of the action
     /// </summary>
