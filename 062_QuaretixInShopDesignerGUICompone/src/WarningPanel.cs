@@ -159,6 +159,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
         else
         {
           setText(string.Empty);
+          actionButton.Visible = false;
           _selectedIndex = -1;
         }
 
