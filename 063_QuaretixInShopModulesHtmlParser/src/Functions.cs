@@ -956,9 +956,9 @@ namespace Quaretix.InShop.Modules.HtmlParser
                                 String right=Right(value2, separator.Length);
                                 if (right == separator)
                                 {
-                                    // The separator is taken off the start of the piece, not the
-                                    // end; the last piece is added below without this trim.
-                                    value2 = value2.Substring(separator.Length);
+                                    // The separator is taken off the end of the piece; the last
+                                    // piece is added below without this trim.
+                                    value2 = value2.Substring(0, value2.Length - separator.Length);
                                     list.Add(value2);
                                     value2 = string.Empty;
                                 }
