@@ -21,10 +21,10 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc
                 Attribute origAttr = this[key];
                 Attribute attr = new Attribute();
                 attr.name = origAttr.name;
-                if (asXhtmlStrict) attr.name = attr.name.ToLower();
+                if (asXhtmlStrict && attr.name != null) attr.name = attr.name.ToLower();
                 attr.value = origAttr.value;
                 attr.empty = origAttr.empty;
-                attribList.Add(attr.name, attr);
+                attribList.Add(string.IsNullOrEmpty(attr.name) ? key : attr.name, attr);
             }
             return attribList;
         }
