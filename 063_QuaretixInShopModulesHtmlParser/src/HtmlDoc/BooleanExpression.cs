@@ -14,8 +14,9 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc
             {
                 // hledej do konce uvozovky
                 int pos = value.IndexOf(context.quot, startPos);
-                // If the closing quote is missing, IndexOf gives -1, so this returns 0 and the
-                // caller starts again from the beginning of the string.
+                // If the closing quote is missing, the end of the string is returned.
+                if (pos < 0)
+                    pos = value.Length - 1;
                 context.type = ContextType.normal;
                 // vrat pozici o 1 vic
                 return pos + 1;
@@ -23,14 +24,14 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc
             else
             {
                 char ch = value[startPos];
-                if (ch == ' ')
+                if (ch == ' ' && context.openedBrackets == 0)
                 {
                     // vratit pozici o +1
                     return startPos + 1;
                 }
                 // Entering a quoted value recurses once with the quote state set, so the return
                 // value points just past the closing quote.
-                if (ch == '"' || ch == '\'')
+                if ((ch == '"' || ch == '\'') && context.openedBrackets == 0)
                 {
                     // jedna se o implicitni retezec
                     context.type = ContextType.quotedValue;
@@ -105,6 +106,8 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc
                 context.openedBrackets++;
                 // jdi za zavorku
                 endPos = getNextPosition(value, startPos + 1, context);
+                if (endPos < 0)
+                    endPos = value.Length;
                 nextPos = endPos + 1;
                 // E: jsem za zavorkou, zkontroluj, jet tam neni nejaky operator
                 int operatorLen;
@@ -368,6 +371,10 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc
                                     {
                                         openbracket = actualChar;
                                         isQuotedInValue = true;
+                                    }
+                                    else if (arg2.Length == 0 && !Functions.isWhiteSpace(actualChar))
+                                    {
+                                        op += actualChar;
                                     }
                                 }
                             }
