@@ -403,7 +403,7 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc
   {
     /// <summary>
     /// In strict mode an invalid tag is dropped. If its children are allowed, they are given the
-    /// new parent instead, but they are not added to the result list. indexInParent is numbered per
+    /// new parent instead and added to the result list. indexInParent is numbered per
     /// tag name, without regard to case, across all the kept tags.
     /// </summary>
     public HtmlNodeList Clone(bool asXhtmlStrict, HtmlDocument targetDoc, HtmlNode parentNode)
@@ -431,6 +431,7 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc
               if (XhtmlTag.ChildrenOfTagAreAllowed(newTag))
               {
                 newTag.ChildNodes.ChangeParentOfNodes(asXhtmlStrict, parentNode, counters);
+                newTag.ChildNodes.AddLiftedNodes(parentNode, result);
               }
             }
           }
@@ -442,6 +443,17 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc
         }
       }
       return result;
+    }
+
+    private void AddLiftedNodes(HtmlNode newParentNode, HtmlNodeList target)
+    {
+      foreach (HtmlNode node in this)
+      {
+        if (node.parent == newParentNode)
+          target.Add(node);
+        else if (node is HtmlTag)
+          (node as HtmlTag).ChildNodes.AddLiftedNodes(newParentNode, target);
+      }
     }
 
     /// <summary>
