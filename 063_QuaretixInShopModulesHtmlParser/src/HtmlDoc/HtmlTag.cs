@@ -343,11 +343,14 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc
                 else
                 {
                     // AUTO_CLOSED_SINGLE self-closes only in strict mode; in plain HTML it is left
-                    // open as it was found.
+                    // open as it was found unless closeUnclosed is set.
                     if (closing == ClosingEnum.SINGLE || 
                         (ownerDocument.XhtmlStrict && closing==ClosingEnum.AUTO_CLOSED_SINGLE)) output += " />";
                     else output += ">";
-                    if (closing == ClosingEnum.NORMAL_CLOSED)
+                    if (closing == ClosingEnum.NORMAL_CLOSED
+                        || ((closeUnclosed || ownerDocument.XhtmlStrict)
+                            && !(closing == ClosingEnum.SINGLE
+                                || (ownerDocument.XhtmlStrict && closing == ClosingEnum.AUTO_CLOSED_SINGLE))))
                     {
                         output += "</" + strTagName + ">";
                     }
