@@ -15,10 +15,10 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc
         }
         public StyleAttribute(String line)
         {
-            // Only the first colon separates the name from the value. Anything after a second
-            // colon, as in "url(http:...)", is lost. A line with no colon leaves every field
+            // Only the first colon separates the name from the value. Any later
+            // colon, as in "url(http:...)", stays in the value. A line with no colon leaves every field
             // unset.
-            String[] keyValue = line.Split(new Char[] { ':' });
+            String[] keyValue = line.Split(new Char[] { ':' }, 2);
             if (keyValue.Length > 1)
             {
                 name = keyValue[0].ToLower().Trim();
