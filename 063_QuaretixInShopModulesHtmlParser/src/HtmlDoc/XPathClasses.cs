@@ -322,10 +322,11 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc
         object arg = _arguments[0].getValue(tag);
         if (arg is HtmlNodeList)
         {
-          // count() is non-zero only when its argument yields two or more nodes. A single match
-          // comes back as text and counts as 0.
+          // Two or more matches come back as a list and are counted directly.
           return (arg as HtmlNodeList).Count;
         }
+        if (_arguments[0] is XPathValueXPath && tag is HtmlTag)
+          return (tag as HtmlTag).SelectNodes((_arguments[0] as XPathValueXPath).xpath).Count;
       }
       return 0;
     }
@@ -746,10 +747,10 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc
         string condition = string.Empty;
         List<string> conditionList = new List<string>();
 
-        // This compares the position of '[' in the whole text with the length of the bracket part.
+        // This requires the bracket part to hold more than the brackets themselves.
         // Only the brackets are split, and each purely numeric token is taken as the index; only
         // the first such token counts.
-        if (first < constraints.Length - 2)
+        if (constraints.Length > 2)
         {
           int lBracket = constraints.IndexOf('[', 0);
           if (lBracket > -1)
