@@ -31,7 +31,7 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc
                 try
                 {
                     Uri uri = new Uri(this.baseDomain);
-                    this.host = string.Format("http://{0}", uri.Host);
+                    this.host = string.Format("{0}://{1}", uri.Scheme, uri.Authority);
                 }
                 catch
                 {
