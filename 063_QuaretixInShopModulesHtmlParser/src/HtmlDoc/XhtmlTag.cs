@@ -214,7 +214,7 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc
                 }
             }
             // An existing width or height attribute takes priority over the style value.
-            if (!tag.attributes.ContainsKey(attrName))
+            if (!string.IsNullOrEmpty(styleValue) && !tag.attributes.ContainsKey(attrName))
             {
                 tag.attributes.Add(attrName, new Attribute(attrName, styleValue));
             }
