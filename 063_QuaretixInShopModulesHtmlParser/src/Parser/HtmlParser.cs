@@ -237,7 +237,7 @@ namespace Quaretix.InShop.Modules.HtmlParser.Parser
                                     // Scanning restarts at the new '<'.
                                     if (last >= 0 && this._source[last] == '<')
                                     {
-                                        maxLastPos = last;
+                                        maxLastPos = last - 1;
                                     }
                                     else
                                     {
@@ -810,8 +810,7 @@ namespace Quaretix.InShop.Modules.HtmlParser.Parser
         }
 
         /// <summary>
-        /// CDATA spans produce a null node, because the text object built is never assigned, so
-        /// CDATA content is dropped from the tree.
+        /// CDATA spans produce a text node that holds the section's content.
         /// </summary>
         internal HtmlNode createHtmlNodeAtPosition(TagPosition position, HtmlTagTypeEnum? inTag, TagCounters counters)
         {
@@ -851,6 +850,7 @@ namespace Quaretix.InShop.Modules.HtmlParser.Parser
                     int length3 = position.innerEnd - position.innerStart + 1;
                     String stringValue = _source.Substring(position.innerStart, length3);
                     HtmlText cdata = new HtmlText(stringValue);
+                    thisNode = cdata;
                     break;
                 case HtmlNodeTypeEnum.TEXT:
                     int length2 = position.innerEnd - position.innerStart + 1;
