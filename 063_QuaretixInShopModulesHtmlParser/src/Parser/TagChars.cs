@@ -122,7 +122,7 @@ namespace Quaretix.InShop.Modules.HtmlParser.Parser
 
             if (openingTag.tagName == currentTag.tagName && currentTag.isOpening)
             {
-                if (openingTag.tagDef.groupedByTags != null)
+                if (openingTag.tagDef != null && openingTag.tagDef.groupedByTags != null)
                 {
                 }
             }
@@ -176,9 +176,9 @@ namespace Quaretix.InShop.Modules.HtmlParser.Parser
                                     // grouping tag was opened in between. For example, a new <li>
                                     // inside a nested list must not close the outer <li>.
                                     bool valid = true;
-                                    // start.tagDef must not be null here, since isSelfClosing for
+                                    // start.tagDef may be null here, since isSelfClosing for
                                     // a paragraph tag does not require a definition.
-                                    if (start.tagDef.groupedByTags != null)
+                                    if (start.tagDef != null && start.tagDef.groupedByTags != null)
                                     {
                                         if (localChildren.ContainsSomeTagDef(start.tagDef.groupedByTags))
                                         {
@@ -190,7 +190,7 @@ namespace Quaretix.InShop.Modules.HtmlParser.Parser
                                         return new ClosingTagPosition(registeredTagIndex, CloseTagResult.AUTO_CLOSED_WITHCHILDREN);
                                     }
                                 }
-                                if (start.tagDef.isRecursive) level++;
+                                if (start.tagDef != null && start.tagDef.isRecursive) level++;
                             }
                         }
 
@@ -223,7 +223,7 @@ namespace Quaretix.InShop.Modules.HtmlParser.Parser
 
             // Runs out of tags unclosed: a tag that may be paired or not is treated as single at
             // its own index.
-            if (start.tagDef.isUnpairAndPair)
+            if (start.tagDef != null && start.tagDef.isUnpairAndPair)
             {
                 return new ClosingTagPosition(tagIndex, CloseTagResult.AUTO_CLOSED_SINGLE);
             }
