@@ -105,7 +105,7 @@ namespace Quaretix.InShop.Designer.ImageSelector
 				cbImageType.SelectedIndex = 0;
 			else
 			{	
-				if (isUrl(OriginalFileName))
+				if (showRemoteUrl && isUrl(OriginalFileName))
 					cbImageType.SelectedIndex = 1;
 				else
 					cbImageType.SelectedIndex = 0;
@@ -143,11 +143,11 @@ namespace Quaretix.InShop.Designer.ImageSelector
 		/// </summary>
 		private void ClientDataChanged(object sender, EventArgs e)
 		{
-			if (cbImageType.SelectedIndex == 0)
+			if (SelectedSource() == 0)
 			{
 				btnOK.Enabled = System.IO.File.Exists(fileControl.FileName);
 			}
-			else if (cbImageType.SelectedIndex == 1)
+			else if (SelectedSource() == 1)
 			{
 				btnOK.Enabled = urlControl.URL.Trim() != string.Empty;
 			}
@@ -157,6 +157,13 @@ namespace Quaretix.InShop.Designer.ImageSelector
 			}
 		}
 
+		private int SelectedSource()
+		{
+			int index = cbImageType.SelectedIndex;
+			if (!showRemoteUrl && index >= 1) return index + 1;
+			return index;
+		}
+
 		private void comboBox1_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			ShowClientComponent();
@@ -164,7 +171,7 @@ namespace Quaretix.InShop.Designer.ImageSelector
 
 		private void ShowClientComponent()
 		{
-			switch (cbImageType.SelectedIndex)
+			switch (SelectedSource())
 			{
 				// This branch also covers index -1, so having no selection shows the file control.
 				default:
