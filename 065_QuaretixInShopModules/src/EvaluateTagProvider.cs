@@ -133,8 +133,12 @@ namespace Quaretix.InShop.Modules
         private System.Reflection.PropertyInfo[] getPropertyInfoList()
         {
             System.Type testType = this.GetType();
-            if (_propertiesList.ContainsKey(testType))
-                return _propertiesList[testType];
+            lock (_propertiesList)
+            {
+                System.Reflection.PropertyInfo[] cached;
+                if (_propertiesList.TryGetValue(testType, out cached))
+                    return cached;
+            }
             return null;
         }
 
@@ -165,12 +169,11 @@ namespace Quaretix.InShop.Modules
             }
             arr = list.ToArray();
 
-            Type testType = null;
             bool lockTaken = false;
             try
             {
-                // The lock is on the concrete type object while the cache entry is written.
-                System.Threading.Monitor.Enter(testType = this.GetType(), ref lockTaken);
+                // The lock is on the shared cache dictionary while the cache entry is written.
+                System.Threading.Monitor.Enter(_propertiesList, ref lockTaken);
 
                 if (!_propertiesList.ContainsKey(previousType))
                     _propertiesList.Add(previousType, arr);
@@ -180,7 +183,7 @@ namespace Quaretix.InShop.Modules
             finally
             {
                 if (lockTaken)
-                    System.Threading.Monitor.Exit(testType);
+                    System.Threading.Monitor.Exit(_propertiesList);
             }
             return arr;
         }
@@ -285,7 +288,7 @@ namespace Quaretix.InShop.Modules
                 // Outside an IInShopBasePage handler a new ShopManager is created and cached for
                 // this control.
                 if (_SM == null)
-                    if (HttpContext.Current.Handler is Page)
+                    if (HttpContext.Current.Handler is IInShopBasePage)
                         _SM = (HttpContext.Current.Handler as IInShopBasePage).ShopManager;
                     else
                         _SM = new ShopManager.ShopManager();
