@@ -318,7 +318,7 @@ namespace Quaretix.InShop.Modules
         /// <summary>
         /// Returns null when no cached list exists yet for this runtime type.
         /// </summary>
-        private PropertyInfo[] getPropertyInfoList() { Type runtyp = this.GetType(); if (_propertiesList.ContainsKey(runtyp)) return _propertiesList[runtyp]; return null; }
+        private PropertyInfo[] getPropertyInfoList() { Type runtyp = this.GetType(); lock (_propertiesList) { if (_propertiesList.ContainsKey(runtyp)) return _propertiesList[runtyp]; } return null; }
 
         /// <summary>
         /// Collects public instance properties from the runtime type up to and including
@@ -345,8 +345,8 @@ namespace Quaretix.InShop.Modules
 
             result = list.ToArray();
 
-            // Locks on the Type object; the read in getPropertyInfoList is done outside this lock.
-            lock (this.GetType())
+            // Locks on the shared cache; the read in getPropertyInfoList takes the same lock.
+            lock (_propertiesList)
             {
                 if (!_propertiesList.ContainsKey(start)) _propertiesList.Add(start, result); else _propertiesList[start] = result;                
             }
