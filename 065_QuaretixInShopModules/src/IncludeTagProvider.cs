@@ -32,6 +32,9 @@ namespace Quaretix.InShop.Modules {
         // p÷íznak jestli templatu v cache identifikovat pro v¿echna oddìlení 
         string _cachingForDepartment = "false";
 
+        // set when the last RenderFromTemplate call ended with an error
+        bool _renderFailed = false;
+
         ShopManager.ShopManager _SM;
         protected static Dictionary<Type, PropertyInfo[]> _propertiesList = new Dictionary<Type, PropertyInfo[]>();
 
@@ -296,6 +299,7 @@ namespace Quaretix.InShop.Modules {
         /// </summary>
         public string RenderFromTemplate(string TemplatePath) {
             string ret = string.Empty;
+            _renderFailed = false;
 
             System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
             System.IO.StringWriter stringWriter = new System.IO.StringWriter(stringBuilder);
@@ -347,6 +351,7 @@ namespace Quaretix.InShop.Modules {
 
                 ret = stringBuilder.ToString();
             } catch (Exception ex) {
+                _renderFailed = true;
                 SM.SetLastError(ex);
             } finally {
                 stringWriter.Dispose();
@@ -471,7 +476,7 @@ namespace Quaretix.InShop.Modules {
 
                                             IncludeContainer(cont, fileName);
 
-                                            if (allowCache)
+                                            if (allowCache && !_renderFailed)
                                                 SaveTemplateToCache(cacheKey, templateContents);
 
                                             #endregion normal under cache
@@ -641,8 +646,10 @@ namespace Quaretix.InShop.Modules {
         // try to read properties for control from cached table
         private PropertyInfo[] getPropertyInfoList() {
             Type t = GetType();
-            if (_propertiesList.ContainsKey(t))
-                return _propertiesList[t];
+            lock (_propertiesList) {
+                if (_propertiesList.ContainsKey(t))
+                    return _propertiesList[t];
+            }
 
             return null;
         }
@@ -683,7 +690,7 @@ namespace Quaretix.InShop.Modules {
             // The property table is static and shared by every instance, so writes to it are
             // serialized. The entry is keyed by the runtime type, so each derived tag type gets
             // its own list.
-            lock (GetType()) {
+            lock (_propertiesList) {
                 if (!_propertiesList.ContainsKey(initBaseType))
                     _propertiesList.Add(initBaseType, ret);
                 else
