@@ -319,10 +319,13 @@ namespace Quaretix.InShop.Modules
         private PropertyInfo[] getPropertyInfoList()
         {
             Type thisType = GetType();
-            if (_propertiesList.ContainsKey(thisType))
-                return _propertiesList[thisType];
-            else 
-                return null;
+            lock (_propertiesList)
+            {
+                PropertyInfo[] cached;
+                if (_propertiesList.TryGetValue(thisType, out cached))
+                    return cached;
+            }
+            return null;
         }
         /// <summary>
         /// Collects public instance properties from the runtime type up to this base class, the
@@ -355,9 +358,9 @@ namespace Quaretix.InShop.Modules
 
             arr = list.ToArray();
             
-            // The lock object is the Type instance; concurrent builders may compute the list
+            // The lock object is the shared dictionary; concurrent builders may compute the list
             // twice, and the last one wins through the overwrite below.
-            lock (GetType())
+            lock (_propertiesList)
             {
                 if (!_propertiesList.ContainsKey(origin))
                     _propertiesList.Add(origin, arr);
@@ -720,6 +723,7 @@ namespace Quaretix.InShop.Modules
                 catch (ESQLError sqle)
                 {
                     tagContent.AppendLine(String.Format("<!--{0}-->", HttpUtility.HtmlEncode(sqle.Message)));
+                    cachingMode = EnumTagCachingMode.disabled;
                 }
 
 
