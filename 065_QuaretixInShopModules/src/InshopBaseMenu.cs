@@ -38,6 +38,7 @@ namespace Quaretix.InShop.Modules
         {
             // Remove all existing controls	
             Controls.Clear();
+            Items.Clear();
             GetMenu();
             if (_Header != null)
             {
