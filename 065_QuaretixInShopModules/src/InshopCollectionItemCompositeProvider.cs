@@ -338,17 +338,17 @@ namespace Quaretix.InShop.Modules
             if (this.Items[repeatIndex].Selected)
                 writer.WriteAttribute("checked", "checked");
 
-            writer.WriteAttribute("value", this.Items[repeatIndex].Value);
+            writer.WriteAttribute("value", this.Items[repeatIndex].Value, true);
 
             System.Web.UI.AttributeCollection attributes = this.Items[repeatIndex].Attributes;
 
            foreach (string key in attributes.Keys)
             {
-                writer.WriteAttribute(key, attributes[key]);
+                writer.WriteAttribute(key, attributes[key], true);
             }
 
             writer.Write(">");
-            writer.Write(this.Items[repeatIndex].Text);
+            writer.Write(HttpUtility.HtmlEncode(this.Items[repeatIndex].Text));
 
         }
 	}
