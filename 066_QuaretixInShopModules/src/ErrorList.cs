@@ -75,10 +75,9 @@ namespace Quaretix.InShop.Modules
 		public override bool Contains(object item)
 		{
 			bool result = false;
-			// ToString of an exception yields its message text, not its type name, so an exception
-			// argument matches only when that text equals a type name. A string argument is
+			// An exception argument is matched by its type name. A string argument is
 			// compared against each error's exception type name, ignoring case.
-			string exceptionName=item.ToString();		//this enables both to enter type as string, or to enter exceptionclass as Exception
+			string exceptionName = (item is Exception) ? item.GetType().Name : item.ToString();		//this enables both to enter type as string, or to enter exceptionclass as Exception
 			foreach (Error err in this)
 			{
 				// Throws NullReferenceException if any stored error has no exception.
