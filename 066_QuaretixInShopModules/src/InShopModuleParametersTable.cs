@@ -193,9 +193,9 @@ namespace Quaretix.InShop.Modules
 						}
 						catch
 						{
-                            // The fallback is cast to int before being boxed, so defaultvalue must
-                            // be a boxed int, and the result is then an int rather than a long.
-                            result = (int)defaultvalue;
+                            // The fallback is converted to long, so an int or long default gives
+                            // a long result.
+                            result = Convert.ToInt64(defaultvalue);
 						}
 						break;
 
@@ -302,10 +302,10 @@ namespace Quaretix.InShop.Modules
                             }
                             break;
 
-                        // The Double path has no try: a null stored value or a null default throws
-                        // out of this method, and a failed parse still returns true.
+                        // The Double path reads a null stored value or a null default as empty
+                        // text, and a failed parse returns false.
                         case TypeCode.Double:
-                            string doubleValue = this[key].ToString();
+                            string doubleValue = Convert.ToString(this[key]);
 
                             System.Globalization.CultureInfo en_USCulture = (doubleValue.Contains(".")) ? new System.Globalization.CultureInfo("en-US") : System.Globalization.CultureInfo.CurrentCulture;
                             System.Globalization.NumberFormatInfo nfi = en_USCulture.NumberFormat;
@@ -315,7 +315,8 @@ namespace Quaretix.InShop.Modules
                                 result = sinkdouble;
                             else
                             {
-                                if (Double.TryParse(defaultvalue.ToString(), System.Globalization.NumberStyles.Any, nfi, out sinkdouble))
+                                returnResult = false;
+                                if (Double.TryParse(Convert.ToString(defaultvalue), System.Globalization.NumberStyles.Any, nfi, out sinkdouble))
                                     result = sinkdouble;
                                 else
                                     result = 0d;
@@ -528,10 +529,15 @@ namespace Quaretix.InShop.Modules
 
         public override bool Equals(object obj)
         {
-            // Two objects are equal when their ToString results match ignoring case. For a
-            // Hashtable that is the type name, so any two tables compare equal. GetHashCode is not
-            // overridden to match.
-            return ((this.ToString().ToLower().CompareTo(obj.ToString().ToLower())==0)  ? true : false);
+            // Two tables are equal when they hold the same keys with equal values. GetHashCode is
+            // not overridden to match.
+            InShopModuleParametersTable other = obj as InShopModuleParametersTable;
+            if (other == null || other.Count != this.Count)
+                return false;
+            foreach (DictionaryEntry de in this)
+                if (!other.Contains(de.Key) || !Object.Equals(de.Value, other[de.Key]))
+                    return false;
+            return true;
         }
 
         public bool HasKeyPrefix(string prefix)
