@@ -164,7 +164,7 @@ namespace Quaretix.InShop.Modules
          n.TreeContainer = parent.TreeContainer ;
          for(int i= 0 ; i< n.Nodes.Count ; i++ )
          {
-            RebuildTree( n.Nodes[i] );
+            n.Nodes.RebuildTree( n.Nodes[i] );
          }
       }
 
