@@ -276,8 +276,13 @@ namespace Quaretix.InShop.Modules.Scheduler.Installer {
 
             if (arg.Exist(new string[] { "help", "Help", "H", "h", "?" })) _help = true;
 
-            // Only the presence of the option counts, so /silent=false still turns silent mode on.
-            if (arg.Exist(new string[] { "silent", "Silent" })) _silentMode = true;
+            // A bare /silent means true. A value that is not a bool leaves it true.
+            if (arg.Exist(new string[] { "silent", "Silent" })) {
+                _silentMode = true;
+                try {
+                    _silentMode = System.Convert.ToBoolean(arg[new string[] { "silent", "Silent" }]);
+                } catch { }
+            }
 
             string[] AT;
             AT = new string[] { "servicestaterequired", "ServiceStateRequired" };
