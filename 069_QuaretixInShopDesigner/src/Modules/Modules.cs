@@ -694,7 +694,7 @@ namespace Quaretix.InShop.Designer.Modules.Menu
                     else if (x.Rank > y.Rank) return 1;
                     else return -1;
                 }
-                else return 1;
+                else return x.Rank.CompareTo(y.Rank);
             }
         }
     }
