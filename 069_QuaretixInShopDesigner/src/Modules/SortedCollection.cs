@@ -145,8 +145,9 @@ namespace Quaretix.InShop.Designer.Modules
                     if (value != null) propertyType = value.GetType();
                     else propertyType = typeof(string);
                 }
-                // Matched on the bare type name; any other type, including Decimal, gets the text
-                // comparer.
+                propertyType = Nullable.GetUnderlyingType(propertyType) ?? propertyType;
+                // Matched on the bare type name, nullable types by their underlying type; any
+                // other type gets the text comparer.
                 switch (propertyType.Name) {
                     case "Int16":
                         comparer = new Int16CollectionComparer();
@@ -162,6 +163,9 @@ namespace Quaretix.InShop.Designer.Modules
                         break;
                     case "Double":
                         comparer = new DoubleCollectionComparer();
+                        break;
+                    case "Decimal":
+                        comparer = new DecimalCollectionComparer();
                         break;
                     case "Boolean":
                         comparer = new BooleanCollectionComparer();
@@ -412,6 +416,30 @@ namespace Quaretix.InShop.Designer.Modules
                     return result;
                 else
                     return result*-1;
+            }
+            #endregion
+        }
+        #endregion
+        #region DecimalCollectionComparer
+        private class DecimalCollectionComparer : Designer.Modules.SortedCollection.BasicCollectionComparer
+        {
+            #region constructors
+            public DecimalCollectionComparer()
+                : base() {
+            }
+            #endregion
+            #region IComparer<int> Members
+            public override int Compare(int x, int y) {
+                object valueX = ((Quaretix.InShop.BusinessLayer.BaseBusinessObject)this.BasicCollection[x]).GetValue(this.SortedColumn);
+                object valueY = ((Quaretix.InShop.BusinessLayer.BaseBusinessObject)this.BasicCollection[y]).GetValue(this.SortedColumn);
+                if (valueX == null && valueY == null) return 0;
+                if (valueX == null) return -1;
+                if (valueY == null) return 1;
+                int result = Decimal.Compare((decimal)valueX, (decimal)valueY);
+                if (!this.IsDescSorting)
+                    return result;
+                else
+                    return result * -1;
             }
             #endregion
         }
