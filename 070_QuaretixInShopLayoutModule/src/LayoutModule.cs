@@ -1670,6 +1670,7 @@ namespace Quaretix.InShop.LayoutModule
 
                     foreach (string pageIdentifier in pageIdentifiers)
                     {
+                        layInfo = new LayoutInfo();
                         pi = GetPageIdentifier(pageIdentifier.Trim());
                         GetLayoutInfo(ref layInfo, templateSet, pi);
                         if (layInfo.TemplatesPath != null)
@@ -2680,7 +2681,7 @@ namespace Quaretix.InShop.LayoutModule
                                         if (File.Exists(GetMapPathString(newPathAbsoluteDefaultTemplates)))
                                             newPath = newPathAbsoluteDefaultTemplates;
                                         else
-                                            newPath = string.Empty;
+                                            newPath = File.Exists(GetMapPathString(newPathPrecompileAbsoluteDefault)) ? newPathPrecompileAbsoluteDefault : string.Empty;
             }
 
             return newPath;
@@ -3399,7 +3400,7 @@ namespace Quaretix.InShop.LayoutModule
         private string GetImagePath(Image image)
         {
             string retVal;
-            if (!image.Path.Trim().StartsWith("http://"))
+            if (!image.Path.Trim().StartsWith("http://") && !image.Path.Trim().StartsWith("https://"))
             {
                 //Jde o interni cestu, vyuzijeme metodu k ziskani relativni plne cesty
                 string path;
