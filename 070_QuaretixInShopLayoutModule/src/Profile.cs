@@ -694,14 +694,14 @@ namespace Quaretix.InShop.LayoutModule
 
 
         /// <summary>
-        /// Flags are type 0 and unknown properties -1; file properties return the sub-level here,
-        /// not a type.
+        /// Flags are type 0 and unknown properties -1; file properties return the base picture
+        /// type.
         /// </summary>
         public override int GetPictureType(string Property)
         {
             if (IsFilesProp(Property))
             {
-                return base.GetPictureSubLevel(Property);
+                return base.GetPictureType(Property);
             }
             else
             {
