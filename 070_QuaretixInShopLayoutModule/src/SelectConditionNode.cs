@@ -140,7 +140,7 @@ namespace Quaretix.InShop.LayoutModule
             {
                 // Setting the parent also writes the foreign key through the ref argument; a null
                 // value stores Int32.MinValue, which marks a root node.
-                _SelectConditionNodeParent = (SelectConditionNode)SetProperty(_SelectConditionNodeParent, value, ref _Attributes.IDSelectConditionNodeParent, (value != null) ? value.IDSelectConditionNodeParent : Int32.MinValue);
+                _SelectConditionNodeParent = (SelectConditionNode)SetProperty(_SelectConditionNodeParent, value, ref _Attributes.IDSelectConditionNodeParent, (value != null) ? value.IDSelectConditionNode : Int32.MinValue);
             }
         }
 
