@@ -174,10 +174,10 @@ namespace Quaretix.InShop.LayoutModule
 				if (this._SelectedSkinUsageConditions == null)
 				{
 					this._SelectedSkinUsageConditions = new SkinUsageConditionCollection(this._BusinessCore,"SkinUsageConditionCollection", (Profile)this._BusinessCore.ActiveProfile);
-					// The filter uses the active skin's ID, not this skin's IDSkin, so every Skin
-					// instance returns conditions of whichever skin is active when first read.
+					// The filter uses this skin's IDSkin, so each Skin instance returns its own
+					// conditions.
 					WhereFilterValue wFV  = ((FilterBindOperator)this._SelectedSkinUsageConditions.DynamicSql.FilterRoot).AddFilterValue(this._BusinessCore.Config.GetConstraint("SkinID"));
-					wFV.Value           = ((Skin)this._BusinessCore.ActiveSkin).IDSkin;
+					wFV.Value           = this.IDSkin;
 					wFV.CompareOperator = EnumCompareOperator.ISEQUAL;
 				}
 				return this._SelectedSkinUsageConditions;
