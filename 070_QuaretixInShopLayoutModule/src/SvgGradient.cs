@@ -41,8 +41,8 @@ namespace Quaretix.InShop.LayoutModule
         {
             //Implicitní hodnoty svg
             string x1 = "0%";
-            // The defaults equal the "top" case: bottom-to-top, matching the CSS default when no
-            // orientation is given.
+            // The defaults equal the "top" case: bottom-to-top; with no orientation given,
+            // top-to-bottom is set below, matching the CSS default.
             string y1 = "100%";
             string x2 = "0%";
             string y2 = "0%";
@@ -137,6 +137,11 @@ namespace Quaretix.InShop.LayoutModule
                     }
                 }
             }
+            else
+            {
+                y1 = "0%";
+                y2 = "100%";
+            }
 
             //Přepsání hodnot pokud nejsou
 
@@ -169,14 +174,18 @@ namespace Quaretix.InShop.LayoutModule
                     {
                         // Each stop is "color offset", split on spaces; "red 40%" gives color
                         // "red" and offset "40%". A color with spaces such as "rgba(0, 0, 0, 0)"
-                        // splits wrongly, and a missing offset gives an empty offset attribute.
+                        // is rejoined up to its closing parenthesis, and a missing offset gives
+                        // an empty offset attribute.
                         string[] strArr = this.ColorStops[i].Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
                         if (strArr.Length > 0)
                         {
+                            int k = 0;
                             string color = strArr[0];
+                            while (color.Contains("(") && !color.Contains(")") && k + 1 < strArr.Length)
+                                color += " " + strArr[++k];
                             string offset = string.Empty;
-                            if (strArr.Length > 1)
-                                offset = strArr[1];
+                            if (strArr.Length > k + 1)
+                                offset = strArr[k + 1];
                             svgValue += "      <stop stop-color=\"" + replaceTransparent(color) + "\" offset=\"" + replaceTransparent(offset) + "\"/>\r\n";
                         }
                     }
