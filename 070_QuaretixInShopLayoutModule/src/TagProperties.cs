@@ -724,9 +724,10 @@ namespace Quaretix.InShop.LayoutModule
 
         public void RemoveValueForProfile(int IDProfile)
         {
-            // Removes the active profile's value, if there is one.
-            if (TagValue != null)
-                TagPropertiesValues.Remove(TagValue.CollectionIndex);
+            // Removes the value of the given profile, if there is one.
+            TagPropertiesValues profileValue = TagPropertiesValues.GetByProfile(new Profile(_BusinessCore, IDProfile));
+            if (profileValue != null)
+                TagPropertiesValues.Remove(profileValue.CollectionIndex);
         }
 
 
