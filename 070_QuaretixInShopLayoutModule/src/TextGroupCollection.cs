@@ -21,6 +21,7 @@ namespace Quaretix.InShop.LayoutModule
 			get{return this._OrderByPriority;}
 			set
 			{
+				this._OrderByPriority = value;
 				if (value == true)
 				{
 					// Turning priority ordering on drops every earlier sort, so priority becomes
@@ -40,9 +41,15 @@ namespace Quaretix.InShop.LayoutModule
 							break;
 						}
 					}
-					// If a priority ordering was found, the whole ordering list is cleared, other
-					// sorts included; the _OrderByPriority field is never updated.
-					if (toremove>-1) this.DynamicSql.Ordering.Clear();
+					// If a priority ordering was found, only that entry is removed; other
+					// sorts are kept.
+					if (toremove>-1)
+					{
+						OrderingSet others = this.DynamicSql.Ordering.Copy();
+						this.DynamicSql.Ordering.Clear();
+						for (int i=0;i<others.Count;i++)
+							if (i!=toremove) this.DynamicSql.Ordering.Add(others[i]);
+					}
 				}
 			}
 		}
