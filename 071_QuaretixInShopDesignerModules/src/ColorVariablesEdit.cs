@@ -81,10 +81,12 @@ namespace Quaretix.InShop.Designer.Modules
 					colorGrid.Rows[i].Cells[1].Value = string.Empty;
 					colorGrid.Rows[i].Cells[2].Value = color.getDerivedCssSource();
 				}
-				// Moving to the first cell raises RowEnter, which fills the detail panel for that
-				// row.
-				if(_colors.Count > 0)
+				// Moves to the first cell and fills the detail panel for that row; RowEnter is not
+				// raised when that cell is already current.
+				if(_colors.Count > 0){
 					colorGrid.CurrentCell = colorGrid.Rows[0].Cells[0];
+					showColor(getColor(0));
+				}
 			}
 			else
 				colorGrid.RowCount = 0;
