@@ -895,9 +895,9 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                     startPosValue = acceptColorPosition(numColorPosition1.Value);
                     startValueWithPos = appendValue(startValueWithPos, startPosValue);
                 }
-                result += "&start=" + startValue;
+                result += "&start=" + Uri.EscapeDataString(startValue);
                 if (!string.IsNullOrEmpty(startPosValue))
-                    result += "&startpos=" + startPosValue;
+                    result += "&startpos=" + Uri.EscapeDataString(startPosValue);
 
                 string endValue = acceptColor2Value(true, forPreview);
                 string endValueWithPos = endValue;
@@ -906,9 +906,9 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                     endPosValue = acceptColorPosition(numColorPosition2.Value);
                     endValueWithPos = appendValue(endValueWithPos, endPosValue);
                 }
-                result += "&end=" + endValue;
+                result += "&end=" + Uri.EscapeDataString(endValue);
                 if (!string.IsNullOrEmpty(endPosValue))
-                    result += "&endpos=" + endPosValue;
+                    result += "&endpos=" + Uri.EscapeDataString(endPosValue);
             }
             else
             {
@@ -925,7 +925,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                     colorValue = colorToSVGString(colorStopControls[i].ColorForPreview.Color);
                     string stop = acceptColorStop(colorValue, colorStopControls[i].Position, 0, BrowserCompatibilityEnum.standard);
                     svgStops[i] = stop;
-                    svgStopsList += appendValue(svgStopsList, stop, ",");
+                    svgStopsList = appendValue(svgStopsList, stop, ",");
                 }
                 gradient.ColorStops = svgStops;
                 gradient.EndingColor = acceptColor2ValueForSVG(true, forPreview);
@@ -2829,6 +2829,8 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
             ColorStopControl colorStopControl = createColorStopControl();
             colorStopControl.ColorValue = new ColorCssValue(color);
             colorStopControl.Position = position;
+            colorStopControl.MinPosition = minPos;
+            colorStopControl.MaxPosition = maxPos;
 
             this.colorStopControls.Add(colorStopControl);
             return colorStopControl;

@@ -743,12 +743,13 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
                                     string parameter = parameters[i];
                                     string[] pair = parameter.Split('=');
                                     // Only well-formed name=value pairs are used; names are
-                                    // matched ignoring case and unknown names are ignored. Color
-                                    // values have variables replaced so the SVG gets real colors.
+                                    // matched ignoring case and unknown names are ignored. Values
+                                    // are URL-decoded, and color values have variables replaced so
+                                    // the SVG gets real colors.
                                     if (pair.Length == 2)
                                     {
                                         string name = pair[0];
-                                        string value = pair[1];
+                                        string value = Uri.UnescapeDataString(pair[1]);
                                         switch (name.ToLower())
                                         {
                                             case "orientation":
@@ -783,9 +784,9 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
                                     // three stops.
                                     sg.ColorStops = colors.Split(new char[] { ',' });
                                 }
-                                // The SVG is written under the URL's file name plus ".svg",
-                                // overwriting any earlier file.
-                                string fileName = Path.GetFileName(imageUrl) + ".svg";
+                                // The SVG is written under the URL's decoded file name plus ".svg",
+                                // the name a request for the URL finds, overwriting any earlier file.
+                                string fileName = Uri.UnescapeDataString(Path.GetFileName(imageUrl)) + ".svg";
                                 string tmpFile = Path.Combine(tmpDir, fileName);
                                 SaveTextFile(tmpFile, sg.GetSVGValue());
 
