@@ -667,7 +667,8 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                     pictureBox1.Image = null;
                 if (File.Exists(fullImageFileName))
                     File.Delete(fullImageFileName);
-                img.Save(fullImageFileName);
+                if (img != null)
+                    img.Save(fullImageFileName);
             }
             else
             {
