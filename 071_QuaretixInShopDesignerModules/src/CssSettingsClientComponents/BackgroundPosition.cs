@@ -256,7 +256,10 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                                 cbVertical.SelectedIndex = index;
                         }
                         else
+                        {
                             cbHorizontal.SelectedIndex = index;
+                            cbVertical.SelectedIndex = cbVertical.Items.Count - 1;
+                        }
 
                     }
                     // Numeric controls are reset so that switching to numeric mode starts from 0
