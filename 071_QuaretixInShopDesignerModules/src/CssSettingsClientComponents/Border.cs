@@ -504,7 +504,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
           wunit = wunit.Trim().ToLower();
           double wd;
           // A width that cannot be parsed becomes 0.
-          if (!Double.TryParse(wval, out wd))
+          if (!Double.TryParse(wval, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out wd))
             wd = 0;
           ceValue.Value = wd;
 
@@ -544,7 +544,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
       // The SelectedIndex of cbLineStyle indexes BorderStyleValues directly. UpdateGUI must
       // therefore add the enum items in the same order as this array, or the wrong keyword is
       // written.
-      sb.Append(BorderStyleValues[cbLineStyle.SelectedIndex]);
+      sb.Append(BorderStyleValues[Math.Max(cbLineStyle.SelectedIndex, 0)]);
       sb.Append(" ");
       if (!forPreview)
         sb.Append(cbColors.CssValue);
