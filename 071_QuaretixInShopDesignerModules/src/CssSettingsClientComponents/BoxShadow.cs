@@ -711,7 +711,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
 
             // WParam holds the virtual key code for key messages. The modifier keys are added from
             // the current keyboard state.
-            if (ke.KeyCode == Keys.Escape)
+            if (ke.KeyCode == Keys.Escape && m.Msg == WM_KEYDOWN && ((m.LParam.ToInt64() >> 30) & 1) == 0)
             {
                 // tady jeste musim zjistit, jestli snad neni prave otevreny
                 // ComboBox, protoze jestli je otevrenej, tak ho stejnak controls
@@ -985,6 +985,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
             this.chbInset.TabIndex = 20;
             this.chbInset.Text = "vnitřní stín";
             this.chbInset.UseVisualStyleBackColor = true;
+            this.chbInset.CheckedChanged += new System.EventHandler(this.cbUnits_SelectedIndexChanged);
             // 
             // label2
             // 
