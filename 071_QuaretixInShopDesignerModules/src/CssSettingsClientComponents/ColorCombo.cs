@@ -604,8 +604,8 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
             {
                 if (!isTransparentInList)
                 {
-                    // Inserted at index 1, which assumes index 0 is occupied.
-                    Items.Insert(1, Color.Transparent);
+                    // Inserted at index 1, or at the end when the list is shorter than that.
+                    Items.Insert(Math.Min(1, Items.Count), Color.Transparent);
                     isTransparentInList = true;
                     this.Invalidate();
                 }
@@ -628,6 +628,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                         Items.RemoveAt(index);
                         this.Invalidate();
                     }
+                    isTransparentInList = false;
                 }
             }
         }
@@ -1191,9 +1192,10 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                 int cci = CustomColors.IndexOf(color);
                 if (cci != -1)
                 {
+                    Color sc = getSelectedColor(false);
                     CustomColors.RemoveAt(cci);
                     fillColors();
-                    SetColor(getSelectedColor(false), true);
+                    SetColor(sc, true);
                     RaiseCustomColorsChanged();
                 }
             }
