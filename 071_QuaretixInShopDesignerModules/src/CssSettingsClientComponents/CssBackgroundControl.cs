@@ -726,7 +726,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
 
             unit = unitstr;
             double result;
-            if (double.TryParse(valstr, out result))
+            if (double.TryParse(valstr, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out result))
                 return result;
             else
                 return 0;
@@ -923,7 +923,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                 if (img != null) pictureBox1.Image = img;
                 else pictureBox1.Image = null;
 
-                if (!DesignMode)
+                if (!DesignMode && img != null)
                 {
                     // The temp copy is overwritten so the HTML preview, which loads it through a
                     // file URL, shows the current image. This is skipped in design mode.
@@ -1247,7 +1247,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                         return imageId;
                     case "filter":
                         // The filter is taken from the gradient only when a gradient value exists.
-                        if (chkGradientEnabled.Enabled && !string.IsNullOrEmpty(backgroundGradientControl1.Value))
+                        if (chkGradientEnabled.Checked && !string.IsNullOrEmpty(backgroundGradientControl1.Value))
                         {
                             return backgroundGradientControl1.GetElementValue(@"filter");
                         }
