@@ -200,7 +200,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
             String valX = acceptValue(this.ceTranslateX, this.cbTranslateXUnits);
             String valY = acceptValue(this.ceTranslateY, this.cbTranslateYUnits);
             //
-            if ((valX == valY) || String.IsNullOrEmpty(valY)) return "translate(" + valX + ")";
+            if (String.IsNullOrEmpty(valY)) return "translate(" + valX + ")";
             return "translate(" + valX + "," + valY + ")";
         }
 
@@ -762,6 +762,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
             this.ceTranslateY.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             this.ceTranslateY.TruncateNumberFormat = "#,##0.";
             this.ceTranslateY.Value = 0D;
+            this.ceTranslateY.OnValueChanged += new System.EventHandler(this.ceTranslateX_OnValueChanged);
             this.ceTranslateY.TextChanged += new System.EventHandler(this.ceValue_OnValueChanged);
             // 
             // cbTranslateYUnits
