@@ -335,7 +335,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
             // WParam holds the virtual-key code for key messages, and ModifierKeys is combined so
             // KeyCode still strips the modifiers.
             KeyEventArgs e = new KeyEventArgs((Keys)m.WParam.ToInt32() | ModifierKeys);
-            if (e.KeyCode == Keys.Escape)
+            if ((m.Msg == WM_KEYDOWN || m.Msg == WM_SYSKEYDOWN) && e.KeyCode == Keys.Escape)
             {
                 if (this.ActiveControl != null)
                 {
