@@ -197,16 +197,21 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                 // "Arial".
                 string[] replaced = value.Replace("\"", "").Replace("'", "").Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
 
-                // Only the first three names are used. A combo past the list length keeps its
-                // current selection instead of being cleared.
+                // Only the first three names are used. A combo past the list length is cleared.
                 if (replaced.Length >= 1)
                     cbPrimaryFont.SelectedItem = replaced[0].Trim();
+                else
+                    cbPrimaryFont.SelectedIndex = -1;
 
                 if (replaced.Length >= 2)
                     cbSecondaryFont.SelectedItem = replaced[1].Trim();
+                else
+                    cbSecondaryFont.SelectedIndex = -1;
 
                 if (replaced.Length >= 3)
                     cbThirdFont.SelectedItem = replaced[2].Trim();
+                else
+                    cbThirdFont.SelectedIndex = -1;
 
                 // Events come back on before the preview so ShowPreview is not skipped.
                 disableEvents = false;
