@@ -528,14 +528,12 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                     // A stack not found among the combo items is added as a new item, so any CSS
                     // value, including one typed outside the predefined lists, can be shown as
                     // selected.
-                    if (this.cbFontFamilies.Items.IndexOf(family) == -1)
+                    if (family != null && this.cbFontFamilies.Items.IndexOf(family) == -1)
                     {
                         //doplnime novy
                         cbFontFamilies.Items.Add(family);
                     }
-                    // A null family (empty or blank value) clears the selection, because
-                    // IndexOf(null) returns -1 and adding null would throw. This relies on null
-                    // never being passed to Items.Add.
+                    // A null family (empty or blank value) is not added and clears the selection.
                     this.cbFontFamilies.SelectedItem = family;
                     btnEditFont.Enabled = isUserDefined(family);
                 }
@@ -923,7 +921,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                         }
                     }
                 }
-                result = @"<link href=""http://fonts.googleapis.com/css?family=" + googleFamilies + strOtherGoogleFontPart + @""" type=""text/css"">";
+                result = @"<link rel=""stylesheet"" href=""http://fonts.googleapis.com/css?family=" + googleFamilies + strOtherGoogleFontPart + @""" type=""text/css"">";
                 result += "\r\n";
             }
 
@@ -1248,7 +1246,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
             // modifier state, so KeyCode still gives the bare key even while Shift or Ctrl is
             // held.
             KeyEventArgs e = new KeyEventArgs((Keys)((int)m.WParam.ToInt64() | (int)System.Windows.Forms.Control.ModifierKeys));
-            if (e.KeyCode == Keys.Escape)
+            if (m.Msg == WM_KEYDOWN && e.KeyCode == Keys.Escape)
             {
                 if (this.ActiveControl != null)
                 {
