@@ -222,7 +222,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
             str.Append("	body {margin: 10px;}\n");
             str.Append("	.outerBox {position:fixed; width: 100%; height: 100%; padding-left: 30%; padding-right: 30%}\n");
             str.Append("	.originalBox {position: absolute; z-index: -2; width: 50px; height: 50px; background-color: silver; border: 1px solid silver}\n");
-            str.Append("	.movedBox {z-index: 0; width: 50px; height: 50px; background-color: green; position: absolute; top: 10px; border: 1px dashed black; background-color: rgba(0,255,0,0.5)}\n");
+            str.Append("	.movedBox {z-index: 0; width: 50px; height: 50px; background-color: green; position: absolute; top: " + top + "; border: 1px dashed black; background-color: rgba(0,255,0,0.5)}\n");
             str.Append("	table {font-family: tahoma; font-size: 11px; font-weight:bold; color: #000; text-align:center; vertical-align:middle;}\n");
             str.Append("</style></head><body>\n");
             str.Append("<table height=\"100%\" width=\"100%\" cellpadding=\"0\" cellspacing=\"0\" border=\"0\"><tr valign=\"center\"><td align=\"center\">\n");
