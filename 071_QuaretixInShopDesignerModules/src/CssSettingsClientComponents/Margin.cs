@@ -546,6 +546,22 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
 				ceLeftValue.Value = ceRightValue.Value = dValue;
 				cbLeftUnits.SelectedItem = cbRightUnits.SelectedItem = unit;
 			}
+			else if (values.Length == 3)
+			{
+				string unit = string.Empty;
+				double dValue;
+				GetNumberAndUnit(values[0], out dValue, out unit);
+				ceValue.Value = dValue;
+				cbUnits.SelectedItem = unit;
+
+				GetNumberAndUnit(values[1], out dValue, out unit);
+				ceLeftValue.Value = ceRightValue.Value = dValue;
+				cbLeftUnits.SelectedItem = cbRightUnits.SelectedItem = unit;
+
+				GetNumberAndUnit(values[2], out dValue, out unit);
+				ceBottomValue.Value = dValue;
+				cbBottomUnits.SelectedItem = unit;
+			}
 			else if (values.Length == 4)
 			{
 				string unit = string.Empty;
@@ -582,7 +598,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
       string valueOnly = string.Empty;
       unit = string.Empty;
       for (int i = 0; i <= input.Length - 1; i++)
-        if (".0123456789".IndexOf(input[i]) > -1)
+        if ("-.0123456789".IndexOf(input[i]) > -1)
           valueOnly += input[i];
         else
           unit += input[i];
