@@ -144,9 +144,9 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
         {
             get
             {
-                // Combo indexes match AllowedValues, which is the filtered list, not the full
-                // values array.
-                return this.AllowedValues[cbValues.SelectedIndex];
+                // Combo indexes match the values array filtered by the allowed list, in the
+                // order of the values array.
+                return this.getComboValues()[cbValues.SelectedIndex];
             }
             set
             {
@@ -154,11 +154,12 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                 try
                 {
                     string tvalue = value.ToLower().Trim();
-                    // Matching is case-sensitive against AllowedValues after lowercasing. If there
+                    // Matching is case-sensitive against the combo values after lowercasing. If there
                     // is no match, the first allowed value is selected.
-                    cbValues.SelectedIndex = Array.IndexOf(this.AllowedValues, tvalue);
+                    string[] comboValues = this.getComboValues();
+                    cbValues.SelectedIndex = Array.IndexOf(comboValues, tvalue);
                     if (cbValues.SelectedIndex == -1) cbValues.SelectedIndex = 0;
-                    selectedValue = this.AllowedValues[cbValues.SelectedIndex];
+                    selectedValue = comboValues[cbValues.SelectedIndex];
                 }
                 finally
                 {
@@ -223,7 +224,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                 };//foreach
 
                 //Zobrazeni hodnot
-                int index = Array.IndexOf(this.AllowedValues, selectedValue);
+                int index = Array.IndexOf(this.getComboValues(), selectedValue);
                 cbValues.SelectedIndex = index;
             }
             finally
@@ -238,6 +239,11 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
             if (allowedValues == null || allowedValues.Length == 0) return true;
             var i = Array.IndexOf(allowedValues, value);
             return (i != -1);
+        }
+
+        private string[] getComboValues()
+        {
+            return Array.FindAll(this.values, getIsValueAllowed);
         }
 
         /// <summary>
