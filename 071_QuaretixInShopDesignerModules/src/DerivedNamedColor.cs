@@ -57,13 +57,13 @@ namespace Quaretix.InShop.Designer.Modules
             {
                 this.SourceColor = sourceColor;
                 updateColorBySource();
-                this.SourceColor.OnChange += new EventHandler( SourceColor_OnChange );
             }
         }
 
         public DerivedNamedColor(string name, Color color, EnumColorDerivation mode, int amount)
             : base(name, color)
         {
+            UID = Guid.NewGuid().ToString();
             this._baseColor = color;
             this.ColorDerivations = new ColorDerivations();
 
@@ -151,9 +151,6 @@ namespace Quaretix.InShop.Designer.Modules
                         if ( (otherColors[i] as DerivedNamedColor).UID == (source.SourceColor as DerivedNamedColor).UID )
                         {
                             this.SourceColor = otherColors[i];
-                            // The SourceColor setter has already subscribed, so this line adds a
-                            // second handler and each source change runs the update twice.
-                            this.SourceColor.OnChange += new EventHandler( SourceColor_OnChange );
                             break;
                         }
                     }
@@ -205,7 +202,7 @@ namespace Quaretix.InShop.Designer.Modules
             node.Attributes.SetNamedItem( nodeUid );
 
             nodeUid = node.OwnerDocument.CreateAttribute( "cssvalue" );
-            nodeUid.Value = CssValue;
+            nodeUid.Value = getDerivedCssSource();
             node.Attributes.SetNamedItem( nodeUid );
         }
 
@@ -305,8 +302,8 @@ namespace Quaretix.InShop.Designer.Modules
 
         private string getCssValue()
         {
-            // The CSS value stored in XML is only the UID; the actual color text comes from
-            // getDerivedCssSource.
+            // The CSS value is the UID, by which CSS values refer to this color; the color text
+            // comes from getDerivedCssSource.
             return this.UID;
         }
 
