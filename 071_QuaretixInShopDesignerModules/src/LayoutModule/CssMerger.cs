@@ -143,7 +143,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
         {
             TreeNodeCollection nodes = view.Nodes;
             TreeNode node = null;
-            TreeNodeCollection lastnodes = null;
+            TreeNodeCollection lastnodes = view.Nodes;
 
             for (int i = parents.Count - 1; i >= 0; i--)
             {
@@ -151,11 +151,11 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
                 if (node == null)
                 {
                     
-                    // When the root name itself is missing, lastnodes is still null at this point.
+                    // When the root name itself is missing, lastnodes is still the view's root collection at this point.
                     lastnodes.Add(parents[i]);
                     return parents[0];
                 }
-                lastnodes = node.Nodes;
+                nodes = lastnodes = node.Nodes;
             }
             
             return node;
@@ -182,9 +182,9 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
         /// </summary>
         private void FillParentTreeList(List<TreeNode> parents, TreeNode node)
         {
-            if (node.Parent != null)
+            if (node != null)
             {
-                parents.Add(node.Parent);
+                parents.Add(node);
                 FillParentTreeList(parents, node.Parent);
             }
         }
