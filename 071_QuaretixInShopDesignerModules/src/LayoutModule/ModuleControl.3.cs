@@ -38,12 +38,12 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule {
         cbSchemata.Items.Clear();
         var allSchemata = layoutModule.GetSchemata();
         allSchemata.Refresh();
-        var prefSchemata = ((TemplateSet)cbTemplateSets.SelectedItem).Schemata;
+        SchemaCollection prefSchemata = ts != null ? ts.Schemata : null;
 
         SchemaCollection colSchemata = allSchemata; //vsechny
         if (showAllSchemata)
         {
-          if (prefSchemata.Count > 0) colSchemata = prefSchemata; //preferovane
+          if (prefSchemata != null && prefSchemata.Count > 0) colSchemata = prefSchemata; //preferovane
         }
         for (int i = 0;i <= colSchemata.Count - 1;i++)
         {
@@ -51,7 +51,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule {
           bool visible = false;
           // Only built-in template sets are filtered by the options file. A schema derived from
           // another one also needs its original schema to be visible.
-          if (ts.ISObject.BuiltIn)
+          if (ts != null && ts.ISObject.BuiltIn)
           {
             visible = getIsSchemaVisible(s.Name, templateName);
             if (visible && s.OriginalSchema != null)
@@ -65,7 +65,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule {
             // to choose the icon, so every listed schema must get a value here.
             ((Schema)colSchemata[i]).Tag = 0;
 
-            if (!showAllSchemata)
+            if (!showAllSchemata && prefSchemata != null)
             {
               for (int ix1 = 0;ix1 <= prefSchemata.Count - 1;ix1++)
               {
@@ -116,7 +116,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule {
     private void cbTemplateSets_NeedBitmap(object sender, int index, object listItem, ref Image image)
     {
       // The skin's default template set gets icon 5 and every other set gets icon 1.
-      if (((TemplateSet)listItem).PrimaryKey == ((Skin)lbSkins.SelectedItem).DefaultTemplateSet.PrimaryKey)
+      if (lbSkins.SelectedItem != null && ((TemplateSet)listItem).PrimaryKey == ((Skin)lbSkins.SelectedItem).DefaultTemplateSet.PrimaryKey)
         image = ilImages.Images[5];
       else
         image = ilImages.Images[1];
