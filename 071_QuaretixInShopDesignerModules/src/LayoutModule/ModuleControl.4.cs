@@ -662,12 +662,17 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
                 int index = FindImageIdentifier( holder.ImageIdentifier );
                 // vybereme image identifier se stejnym nazvem v novem schematu
                 if( index > -1 )
+                {
                     lbImages.SelectedIndex = index;
-                // The holder is reread even when no match is found. In that case it takes whatever
-                // item is now selected, which may be none.
-                holder = (ImageListBoxImageHolder)lbImages.SelectedItem;
+                    holder = (ImageListBoxImageHolder)lbImages.SelectedItem;
+                }
+                // Without a match the new schema has no such identifier, so nothing is removed.
+                else
+                    holder = null;
             }
 
+			if( holder != null )
+			{
 			// najedeme na image se skutecnym obrazkem
 			if( holder.ImageIdentifier.SelectedImage != null )
 				holder.ImageIdentifier.SelectedImage.PrepareForUpdate();
@@ -701,6 +706,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
 						InstanceInfo.Infrastructure.DbEngine.CommitTransaction();
 					}
 				}
+			}
 			}
 
 			btnSave.Enabled = true;
