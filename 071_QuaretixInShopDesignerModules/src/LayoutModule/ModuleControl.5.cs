@@ -726,7 +726,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
                 cssLevelElement.LevelPath += "/" + parentCssElement.Name;
             }                        
 
-            XmlNodeList nodes = levelNode.SelectNodes("elements/element|group");
+            XmlNodeList nodes = levelNode.SelectNodes("elements/element|elements/group");
             foreach (XmlNode node in nodes)
             {
                 CssXmlElement element = new CssXmlElement(node, null);
@@ -748,7 +748,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
                                 element.GroupedElements.RemoveAt(i);
                             }
                             else if (list != null)
-                                list.Add(element);
+                                list.Add(groupedElement);
                         }
                     }
                 }
