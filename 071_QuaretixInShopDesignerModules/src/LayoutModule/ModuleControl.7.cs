@@ -235,7 +235,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
             i = GetActiveLayoutIndex();
             Schema actualSchema = (Schema)cbSchemata.SelectedItem;
 
-            if (i < actualSchema.PossibleSchemata.Count)
+            if (i >= 0 && i < actualSchema.PossibleSchemata.Count)
                 return actualSchema.Directory + "/" + actualSchema.PossibleSchemata[i];
             else
                 return string.Empty;
