@@ -188,6 +188,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties
 
         private void cbProfiles_SelectedIndexChanged(object sender, EventArgs e)
         {
+            SelectedProfile = cbProfiles.SelectedItem as Profile;
             LoadTags();
         }
 
@@ -452,8 +453,10 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties
                     if (selectedNode == null && _selectedGroup == null) tvTags.SelectedNode = tvTags.Nodes[0];
                     else
                     {
+                        if (selectedNode == null) selectedNode = findSelectedNode(tvTags.Nodes, _selectedGroup, _selectedTag);
+                        if (selectedNode == null) selectedNode = tvTags.Nodes[0];
                         tvTags.SelectedNode = selectedNode;
-                        tvTags.TopNode = selectedNode.Parent;
+                        tvTags.TopNode = selectedNode.Parent ?? selectedNode;
                     }
                 }
             }
@@ -1705,8 +1708,13 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties
         {
             // The property is stored on the menu's Tag so the item handlers act on the row that
             // was current when the menu opened.
-            TagProperties pro = getSelectedProperty();
+            TagProperties pro = dgProps.CurrentRow != null ? getSelectedProperty() : null;
             contextMenuStrip1.Tag = pro;
+            if (pro == null)
+            {
+                e.Cancel = true;
+                return;
+            }
             // Value items left from the previous opening are removed. The three fixed items are
             // kept and only shown as needed.
             removeOldListMenuItems();
@@ -1767,6 +1775,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties
                     {
                         tsMenuItem = new ToolStripMenuItem(tagProperty.PossibleValues[i].ToString());
                         tsMenuItem.Tag = tagProperty.PossibleValues[i];
+                        tsMenuItem.Click += new System.EventHandler(this.tsItem_Click);
                         if (tagProperty.TagValue != null)
                             tsMenuItem.Checked = (tagProperty.TagValue.Value == tsMenuItem.Tag);
                         else
