@@ -780,7 +780,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties
             // give RowIndex -1 and are ignored.
             if (e.ColumnIndex != 2 || e.RowIndex < 0)
                 return;
-            Quaretix.InShop.LayoutModule.Tag tag = (Quaretix.InShop.LayoutModule.Tag)tvTags.SelectedNode.Tag;
+            Quaretix.InShop.LayoutModule.Tag tag = getCurrentTag();
             DoEditItem(getPropertyAtRow(e.RowIndex), e.RowIndex);
         }
 
@@ -841,7 +841,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties
         {
             if (e.RowIndex < 0)
                 return;
-            Quaretix.InShop.LayoutModule.Tag tag = (Quaretix.InShop.LayoutModule.Tag)tvTags.SelectedNode.Tag;
+            Quaretix.InShop.LayoutModule.Tag tag = getCurrentTag();
             Quaretix.InShop.LayoutModule.TagProperties tagProperty = getPropertyAtRow(e.RowIndex);
             DoEditItem(tagProperty, e.RowIndex);
         }
@@ -866,7 +866,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties
         {
             if (e.KeyCode == Keys.Return)
             {
-                Quaretix.InShop.LayoutModule.Tag tag = (Quaretix.InShop.LayoutModule.Tag)tvTags.SelectedNode.Tag;
+                Quaretix.InShop.LayoutModule.Tag tag = getCurrentTag();
 
                 DoEditItem(getSelectedProperty(), dgProps.CurrentRow.Index);
                 e.Handled = true;
@@ -875,7 +875,8 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties
             {
                 // Backspace and Escape move the selection to the parent node. LoadTags adds only
                 // root nodes, so the parent is null there.
-                tvTags.SelectedNode = tvTags.SelectedNode.Parent;
+                if (tvTags.SelectedNode != null)
+                    tvTags.SelectedNode = tvTags.SelectedNode.Parent;
                 e.Handled = true;
             }
             // Ctrl+Alt+F5 reloads the hint files from disk so that changes show without
@@ -1065,7 +1066,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties
         /// </summary>
         private void dgProps_CellMouseDown(object sender, DataGridViewCellMouseEventArgs e)
         {
-            if (e.Button == System.Windows.Forms.MouseButtons.Right && e.RowIndex >= 0)
+            if (e.Button == System.Windows.Forms.MouseButtons.Right && e.RowIndex >= 0 && e.ColumnIndex >= 0)
             {
                 dgProps.CurrentCell = dgProps.Rows[e.RowIndex].Cells[e.ColumnIndex];
             }
