@@ -34,6 +34,8 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties.TagValueEd
                 // PossibleTexts and PossibleValues must be index-aligned. With texts [A, B] and
                 // values [a, b], choosing B returns b. SelectedIndex is -1 when nothing is
                 // selected, which is not a valid index here.
+                if (this.cbValues.SelectedIndex < 0)
+                    return null;
                 return this.tagProperty.PossibleValues[this.cbValues.SelectedIndex];
             }
             set
