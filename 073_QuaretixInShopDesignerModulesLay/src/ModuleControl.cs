@@ -198,6 +198,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
 
     private void cbProfiles_SelectedIndexChanged(object sender, EventArgs e)
     {
+      SelectedProfile = cbProfiles.SelectedItem as Profile;
       if (isEventsLocked()) return;
 
       UpdateTexts();
@@ -243,8 +244,8 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
           if (profiles.Count > 0)
           {
             // This fires cbProfiles_SelectedIndexChanged. At this point in the constructor the
-            // tree is already loaded, so UpdateTexts runs against SelectedProfile, which is still
-            // the previous value or null, because it is set on the next line.
+            // tree is already loaded, so UpdateTexts runs against the profile that the handler
+            // has just set.
             cbProfiles.SelectedIndex = 0;
             SelectedProfile = cbProfiles.SelectedItem as Profile;
           }
