@@ -183,6 +183,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
 
         private void cbProfiles_SelectedIndexChanged(object sender, EventArgs e)
         {
+            SelectedProfile = cbProfiles.SelectedItem as Profile;
             UpdateTexts();
         }
 
@@ -535,7 +536,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
         /// </summary>
         private void btnUpdateText_Click(object sender, EventArgs e)
         {
-            if (tvTexts.SelectedNode == null)
+            if (tvTexts.SelectedNode == null || tvTexts.SelectedNode.Tag is TextGroup)
                 return;
 
             UserText ut = (UserText)tvTexts.SelectedNode.Tag;
@@ -775,7 +776,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
 
         private void btnDeleteText_Click(object sender, EventArgs e)
         {
-            if (tvTexts.SelectedNode == null)
+            if (tvTexts.SelectedNode == null || tvTexts.SelectedNode.Tag is TextGroup)
                 return;
 
             Cursor.Current = Cursors.WaitCursor;
@@ -909,6 +910,10 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
         private void tsSelView_SelectedIndexChanged_1(object sender, EventArgs e)
         {
             LoadTexts(null);            
+            // UpdateGUI sets the view before any profile is chosen; the constructor then
+            // updates the icons itself.
+            if (SelectedProfile != null)
+                UpdateTexts();
         }
 
         private void tsSearchLabel_Click(object sender, EventArgs e)
