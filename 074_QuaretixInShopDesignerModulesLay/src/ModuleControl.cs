@@ -659,10 +659,10 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.Profile
                 cbProfiles.EndUpdate();
             }
 
-            // The profile label and combo appear only when there are three or more profiles. With
+            // The profile label and combo appear only when there are two or more profiles. With
             // fewer, the merchant cannot switch profiles here.
-            tsLabelProfile.Visible = cbProfiles.Items.Count > 2;
-            cbProfiles.Visible = cbProfiles.Items.Count > 2;
+            tsLabelProfile.Visible = cbProfiles.Items.Count > 1;
+            cbProfiles.Visible = cbProfiles.Items.Count > 1;
 
         }
 
