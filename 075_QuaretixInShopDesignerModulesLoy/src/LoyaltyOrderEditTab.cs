@@ -82,6 +82,7 @@ namespace Quaretix.InShop.Designer.Modules.Loyalty
         {
             // Changing the index reloads the points and the transaction list for the newly
             // selected order.
+            _isDataChanged = false;
             showData();
         }
 
@@ -106,6 +107,7 @@ namespace Quaretix.InShop.Designer.Modules.Loyalty
         /// </summary>
         bool IMasterEditControl.UpdateObject(bool showMessage, bool checkVersion)
         {
+            _isDataChanged = false;
             return true;
         }
 
