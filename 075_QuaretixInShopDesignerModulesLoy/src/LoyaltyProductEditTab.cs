@@ -259,7 +259,7 @@ namespace Quaretix.InShop.Designer.Modules.Loyalty
         public Product ActualProduct
         {
             // This is null when the current item is not a Product. showData returns early in that
-            // case, but the change handlers dereference it without a check.
+            // case, and the change handlers skip it.
             get { return actualItem as Product; }
         }
 
@@ -393,7 +393,7 @@ namespace Quaretix.InShop.Designer.Modules.Loyalty
 
         private void chkBuyForPointsEnabled_CheckedChanged(object sender, EventArgs e)
         {
-            if (_eventsLock == 0)
+            if (_eventsLock == 0 && ActualProduct != null)
             {
                 // The checkbox state is translated through the current ItemsRange, because the
                 // same tick stores a different enum value depending on the range.
@@ -442,7 +442,7 @@ namespace Quaretix.InShop.Designer.Modules.Loyalty
 
         private void chkBuyForPointsDisabled_CheckedChanged(object sender, EventArgs e)
         {
-            if (_eventsLock == 0)
+            if (_eventsLock == 0 && ActualProduct != null)
             {
                 // This box means "disabled", so its state is negated before it is mapped, and the
                 // price editor follows the negated value.
@@ -456,7 +456,7 @@ namespace Quaretix.InShop.Designer.Modules.Loyalty
 
         private void cePriceInPoints_TextChanged(object sender, EventArgs e)
         {
-            if (_eventsLock == 0)
+            if (_eventsLock == 0 && ActualProduct != null)
             {
                 // This runs for user edits only. During showData and the format update below, the
                 // lock skips it.
@@ -504,7 +504,8 @@ namespace Quaretix.InShop.Designer.Modules.Loyalty
         {
             // Validation also runs on entering the tab, so the warning reflects settings that may
             // have changed since the product was last shown.
-            validateDepartment();   //jinak by se nezvalidoval produkt zdedeny z vychozího nastavení
+            if (ActualProduct != null)
+                validateDepartment();   //jinak by se nezvalidoval produkt zdedeny z vychozího nastavení
         }
 
         protected override void Dispose(bool disposing)
