@@ -1255,6 +1255,7 @@ namespace Quaretix.InShop.Designer.Modules.Loyalty {
             this.chkCancelPointsWhenCancellingOrder.TabIndex = 10;
             this.chkCancelPointsWhenCancellingOrder.Text = "Zrušit body získané za objednávku, je-li objednávka stornována.";
             this.chkCancelPointsWhenCancellingOrder.UseVisualStyleBackColor = true;
+            this.chkCancelPointsWhenCancellingOrder.CheckedChanged += new System.EventHandler(this.chkCancelPointsWhenUnexecutableOrder_CheckedChanged);
             // 
             // cbOrderPointsSubmitting
             // 
