@@ -32,8 +32,8 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Levels {
 			// refinement, because the refinement needs the new base ID.
 			SplitLevelPropertyRefinementData(inpLevelPropertyRefinementData,ref mLevelPropertyRefinement,ref mPropertyBaseData);
 			_MicroCore.Catalogue.Properties.PropertyBase.StorePropertyBaseData(mPropertyBaseData,ref mPropertyBaseID);
-			// mPropertyBaseID is passed in, but the stored parameter comes from
-			// inpLevelPropertyRefinement.IDPropertyBase.
+			// mPropertyBaseID is passed in and stored as the refinement's
+			// property base ID.
 			StoreLevelPropertyRefinement(mLevelPropertyRefinement,mPropertyBaseID);
 
 			// Returns 0 whatever the store steps returned.
@@ -47,7 +47,7 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Levels {
 			SqlParameter[] pars = new SqlParameter[3];
 
 			pars[0] = new SqlParameter("@ID_property_base", DbType.Int32);
-			pars[0].Value = inpLevelPropertyRefinement.IDPropertyBase;
+			pars[0].Value = inpPropertyBaseID;
 
 			pars[1] = new SqlParameter("@ID_level", DbType.Int32);
 			pars[1].Value = inpLevelPropertyRefinement.IDLevel;
