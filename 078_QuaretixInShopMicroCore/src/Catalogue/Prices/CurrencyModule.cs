@@ -28,7 +28,9 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Prices {
 		public int ReadCurrencyLangDependantID(int inpCurrencyID, ref int outLangDependantID) {
 			int RetVal = 0;
 
-			GetCurrencyLangDependantID(inpCurrencyID,ref outLangDependantID);
+			if (GetCurrencyLangDependantID(inpCurrencyID,ref outLangDependantID) == 1) {
+				RetVal = 1;
+			}
 
 			return RetVal;
 		}
