@@ -56,20 +56,20 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Prices
 
 		#region ReadPrice Methods
 		/// <summary>
-		/// The result of GetPrice is dropped, so this always returns 0 even when the read fails.
+		/// Returns the result of GetPrice: 4 on success and 1 on a logged database error.
 		/// </summary>
 		public int ReadPrice(int inpCurrencyID, int inpPriceListID, int inpProductID, ref double outPriceValue)
 		{
 			int returnState = 0;
 
-			GetPrice(inpCurrencyID, inpPriceListID, inpProductID, ref outPriceValue);
+			returnState = GetPrice(inpCurrencyID, inpPriceListID, inpProductID, ref outPriceValue);
 
 			return returnState;
 		}
 
 		/// <summary>
-		/// The reader is closed without reading a row, so outPriceValue keeps whatever the caller
-		/// passed in.
+		/// The first column of the first row is read into outPriceValue; if no row is returned,
+		/// outPriceValue keeps whatever the caller passed in.
 		/// </summary>
 		private int GetPrice(int inpCurrencyID, int inpPriceListID, int inpProductID, ref double outPriceValue)
 		{
@@ -90,6 +90,10 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Prices
 			{
 				// If the call throws, the reader stays null and nothing is left open to close.
 				SqlDataReader reader = _MicroCore.DBEngineMod.ExecuteReader("sp_read_Price", parameters);
+				if (reader.Read())
+				{
+					outPriceValue = Convert.ToDouble(reader[0]);
+				}
 				reader.Close();
 
 				returnState = 4;
