@@ -21,7 +21,7 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Products.Components
 		{
 			int				errState	= 0;
 
-			GetDefaultProductIDsForCompGroup(inpComponentGroupID,
+			errState	= GetDefaultProductIDsForCompGroup(inpComponentGroupID,
 																   ref outProductComponentIDList);
 		
 			return errState;
