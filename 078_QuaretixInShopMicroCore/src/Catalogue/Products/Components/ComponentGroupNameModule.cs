@@ -25,7 +25,7 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Products.Components {
 		public int ReadCompGroupNameLangDependantID(int inpComponentGroupNameID, ref int outLangDependantID) {
 			int RetVal = 0;
 
-			GetCompGroupNameLangDependantID(inpComponentGroupNameID,ref outLangDependantID);
+			if (GetCompGroupNameLangDependantID(inpComponentGroupNameID,ref outLangDependantID) == 1) RetVal = 1;
 
 			return RetVal;
 		}
