@@ -151,14 +151,15 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Products.Components
 	    SplitComponentOfProductData(inpCompOfProductData, ref lComponentOfProduct, ref lProductBaseData); 
 	    // This must run before storing the component, because lProductBaseID is only known
 	    // afterwards.
-	    _MicroCore.Catalogue.Products.ProductBase.StoreProductBaseData(lProductBaseData, ref lProductBaseID); 
+	    lRetVal = _MicroCore.Catalogue.Products.ProductBase.StoreProductBaseData(lProductBaseData, ref lProductBaseID); 
+	    if (lRetVal != (int)RESULT_STATE.FINISHED)
+		return lRetVal;
 
-	    StoreComponentOfProduct(lComponentOfProduct, inpProductAssemblyID, lProductBaseID, inpProductComponentID,
+	    lRetVal = StoreComponentOfProduct(lComponentOfProduct, inpProductAssemblyID, lProductBaseID, inpProductComponentID,
 		ref outCompOfProductID); 
 			        
 	    
-	    // The status codes from the steps above are not collected, so this returns INITIALIZED
-	    // whatever happens.
+	    // The status code of the last step that ran is returned.
 	    return lRetVal; 
 	  }
 
@@ -228,8 +229,8 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Products.Components
 		  , ref double outPriceValue, ref int outProductComponentID)
 	  {
 	    int lRetVal = (int)RESULT_STATE.INITIALIZED;
-	    // The status from the read is dropped, so callers always see INITIALIZED.
-	    GetComponentOfProductData(inpCompOfProductID, ref outCompOfProductData, 
+	    // The status from the read is passed on to callers.
+	    lRetVal = GetComponentOfProductData(inpCompOfProductID, ref outCompOfProductData, 
 		    ref outPriceValue, ref outProductComponentID);
        
 	    return lRetVal;
