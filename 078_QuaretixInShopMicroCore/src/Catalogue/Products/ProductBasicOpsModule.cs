@@ -262,12 +262,14 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Products
         private int DeleteProduct( int inpProductID )
         {
             int _outResult = ( int )AMBReturnCodes.AMB_RETURN_CODE_FUNCTION_NETREADY;
-            SqlParameter[] _spaParameters = new SqlParameter[ 0 ];
+            SqlParameter[] _spaParameters = new SqlParameter[ 1 ];
+            _spaParameters[ 0 ] = new SqlParameter( "@ID_product", DbType.Int32 );
+            _spaParameters[ 0 ].Value = inpProductID;
 
             // A database error is logged to the catalogue log and reported as FAILED.
             try
             {
-                _MicroCore.DBEngineMod.ExecuteNonQuery( "sp_delete_", _spaParameters );
+                _MicroCore.DBEngineMod.ExecuteNonQuery( "sp_delete_Product", _spaParameters );
                 _outResult = ( int )AMBReturnCodes.AMB_RETURN_CODE_FUNCTION_SUCCEEDED;
             }
             catch ( Exception _Exception )
