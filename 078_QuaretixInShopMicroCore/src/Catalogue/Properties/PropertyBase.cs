@@ -28,7 +28,7 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Properties
 
 			// Split attributes so they could be sent to SP...
 			this.SplitPropertyBaseData(inpPropertyBaseData, ref propertyBase);
-			this.StorePropertyBase(propertyBase, ref outPropertyBaseID);
+			errState	= this.StorePropertyBase(propertyBase, ref outPropertyBaseID);
 
 			return errState;
 		}
@@ -112,7 +112,7 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Properties
 			
 			// Split attributes so they could be sent to SP...
 			this.SplitPropertyBaseData(inpPropertyBaseData, ref propertyBase);
-			this.UpdatePropertyBase(propertyBase);
+			errState	= this.UpdatePropertyBase(propertyBase);
 
 			return errState;
 		}
@@ -195,7 +195,7 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Properties
 		{
 			int	errState	= (int) RESULT_STATE.INITIALIZED;
 
-			this.DeletePropertyBase(inpPropertyBaseID);
+			errState	= this.DeletePropertyBase(inpPropertyBaseID);
 
 			return errState;
 		}
