@@ -76,11 +76,14 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Properties
 		///<remarks>
 		///</remarks>
 		public int ReadPropertyGroupLangDependantID(int inpPropertyGroupID, ref int outLangDependantID) {
-			// The status returned to the caller is this local value, 0, independent of the inner
-			// call.
+			// The status returned to the caller is 0 on success, otherwise the inner call's
+			// code.
 			int c = 0;
 
-			GetPropertyGroupLangDependantID(inpPropertyGroupID, ref outLangDependantID);
+			int innerCall = GetPropertyGroupLangDependantID(inpPropertyGroupID, ref outLangDependantID);
+			if (innerCall != 4) {
+				c = innerCall;
+			}
 
 			return c;
 		}
