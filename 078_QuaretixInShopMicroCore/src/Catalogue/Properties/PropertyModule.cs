@@ -39,10 +39,12 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Properties
 		///<remarks>
 		///</remarks>
 		public int ReadPropertyLangDependantID(int inpPropertyID, ref int outLangDependantID) {
-			// The returned status is 0 regardless of the read result.
+			// The returned status is 0 unless the read fails, which gives 1.
 			int c = 0;
 
-			GetPropertyLangDependantID(inpPropertyID, ref outLangDependantID);
+			if (GetPropertyLangDependantID(inpPropertyID, ref outLangDependantID) == 1) {
+				c = 1;
+			}
 
 			return c;
 		}
@@ -155,7 +157,9 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Properties
 		public int ReadPropertyPropertyBaseID(int inpPropertyID, ref int outPropertyBaseID) {
 			int c = 0;
 
-			GetPropertyPropertyBaseID(inpPropertyID, ref outPropertyBaseID);
+			if (GetPropertyPropertyBaseID(inpPropertyID, ref outPropertyBaseID) == 1) {
+				c = 1;
+			}
 
 			return c;
 		}
