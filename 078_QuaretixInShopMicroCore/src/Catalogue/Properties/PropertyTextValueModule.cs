@@ -64,14 +64,13 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Properties
 		}
 
         /// <summary>
-        /// Returns FAILED whatever StorePropertyTextValue reports, because that method's result is
-        /// discarded. outPropertyTextValueID is only passed through.
+        /// Returns whatever StorePropertyTextValue reports. outPropertyTextValueID is only passed through.
         /// </summary>
         public int AddPropertyTextValueToPropertyRequest(int inpPropertyID, PropertyTextValueAttributes inpPropertyTextValue, ref int outPropertyTextValueID)
 		{
 		    int outResult = (int)RESULT_STATE.FAILED;
 
-            StorePropertyTextValue(inpPropertyID, inpPropertyTextValue, ref outPropertyTextValueID);
+            outResult = StorePropertyTextValue(inpPropertyID, inpPropertyTextValue, ref outPropertyTextValueID);
 
 		    
 		    return outResult;
@@ -115,13 +114,13 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Properties
         }
 
         /// <summary>
-        /// Returns FAILED whatever the store step reports, and only passes the out ID on.
+        /// Returns whatever the store step reports, and only passes the out ID on.
         /// </summary>
         public int AddLangAttrsToPropTextValueReq(int inpLanguageID, int inpPropertyTextValueID, PropertyTextValueLangAttributes inpPropertyTextValueLangAttrs, ref int outPropertyTextValueLangAttrsID)
         {
             int outResult = (int)RESULT_STATE.FAILED;
 
-            StorePropertyTextValueLangAttrs(inpLanguageID, inpPropertyTextValueID, inpPropertyTextValueLangAttrs, ref outPropertyTextValueLangAttrsID);
+            outResult = StorePropertyTextValueLangAttrs(inpLanguageID, inpPropertyTextValueID, inpPropertyTextValueLangAttrs, ref outPropertyTextValueLangAttrsID);
             
             return outResult;
 
