@@ -74,12 +74,14 @@ namespace Quaretix.InShop.MicroCore.Catalogue {
 		}
 
 		/// <summary>
-		/// Returns 0 whatever the delete step reported; errors are only logged.
+		/// Returns 1 if the delete step reported an error, otherwise 0; errors are also logged.
 		/// </summary>
 		public int DeleteURLReferenceHolderData(int inpURLReferenceHolderID) {
 			int RetVal = 0;
 
-			DeleteURLReferenceHolder(inpURLReferenceHolderID);
+			if (DeleteURLReferenceHolder(inpURLReferenceHolderID) == 1) {
+				RetVal = 1;
+			}
 
 			return RetVal;
 		}
