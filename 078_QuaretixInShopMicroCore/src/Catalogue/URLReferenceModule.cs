@@ -122,7 +122,7 @@ namespace Quaretix.InShop.MicroCore.Catalogue
         {
             // This public entry point delegates the store to StoreURLReferenceLangAttrs.
             int _outResult = ( int )AMBReturnCodes.AMB_RETURN_CODE_FUNCTION_NETREADY;
-            StoreURLReferenceLangAttrs( inpLanguageID, inpURLReferenceID, inpURLReferenceLangAttrs, ref outURLReferenceLangAttrsID );
+            _outResult = StoreURLReferenceLangAttrs( inpLanguageID, inpURLReferenceID, inpURLReferenceLangAttrs, ref outURLReferenceLangAttrsID );
             return _outResult;
         }
     }
