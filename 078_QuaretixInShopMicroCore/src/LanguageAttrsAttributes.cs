@@ -113,7 +113,7 @@ namespace Quaretix.InShop.MicroCore
 		}
 
         /// <summary>
-        /// The split result is ignored, and the method returns FAILED whatever the store step
+        /// The split result is ignored, and the method returns what the store step
         /// reports.
         /// </summary>
         public int StoreLanguageDependantData(LangDependantData inpLangDependantData, ref int outLangDependantID)
@@ -123,7 +123,7 @@ namespace Quaretix.InShop.MicroCore
 
             SplitLanguageDependantData(inpLangDependantData, ref LanguageDependant);
 
-            StoreLanguageDependant(LanguageDependant, ref outLangDependantID);
+            outResult = StoreLanguageDependant(LanguageDependant, ref outLangDependantID);
             
             return outResult;
         }
@@ -182,13 +182,13 @@ namespace Quaretix.InShop.MicroCore
         }
 
         /// <summary>
-        /// Returns FAILED whatever DeleteLanguageDependant reports.
+        /// Returns what DeleteLanguageDependant reports.
         /// </summary>
         public int DeleteLanguageDependantData(int inpLangDependantID)
         {
             int outResult = (int)RESULT_STATE.FAILED; 
 
-            DeleteLanguageDependant(inpLangDependantID);
+            outResult = DeleteLanguageDependant(inpLangDependantID);
 
             return outResult;
         }
@@ -228,13 +228,13 @@ namespace Quaretix.InShop.MicroCore
         }
 
         /// <summary>
-        /// Returns FAILED whatever StoreLanguageAttrs reports.
+        /// Returns what StoreLanguageAttrs reports.
         /// </summary>
         public int AddLangAttrsToLangDependant(int inpLangDependantID, LanguageAttrsAttributes inpLanguageAttrs, int inpLanguageID)
 		{
 		    int outResult = (int)RESULT_STATE.FAILED;
 
-            StoreLanguageAttrs(inpLangDependantID, inpLanguageAttrs, inpLanguageID);
+            outResult = StoreLanguageAttrs(inpLangDependantID, inpLanguageAttrs, inpLanguageID);
 
 		    return outResult;
 		}
