@@ -207,6 +207,12 @@ namespace Quaretix.InShop.MicroCore
             int count = read.ReadInt32();
             ReadAll = read.ReadBoolean();
             BinaryReader indexRead = new BinaryReader(indexStream);
+            if (fromIndex >= count)
+            {
+                // Nothing in the range is stored; the list keeps its stored length, all null.
+                for (int i = 0; i < count; i++) Add(null);
+                return;
+            }
             // Index entries are 4-byte ints, so item 10 has its data offset at byte 40 of the
             // index stream.
             indexStream.Position =  fromIndex * 4;
