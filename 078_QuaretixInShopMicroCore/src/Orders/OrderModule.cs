@@ -204,6 +204,9 @@ namespace Quaretix.InShop.MicroCore.Orders
 			//Sestavit příslušné pole parametrů:
 			System.Data.SqlClient.SqlParameter[] sqlParams = new System.Data.SqlClient.SqlParameter[34];
 			//...parametry dle potřeby:
+			sqlParams[0] = new System.Data.SqlClient.SqlParameter("@ID_IS_object", System.Data.DbType.Int32);
+			sqlParams[0].Value = inpISObjectID;
+
 			sqlParams[1] = new System.Data.SqlClient.SqlParameter("@document_number", System.Data.DbType.Int32);
 			// Each name must match a parameter of sp_create_Order, because the values are bound by
 			// name.
