@@ -20,14 +20,14 @@ namespace Quaretix.InShop.MicroCore.Orders.OrderProducts
         { 
         }
         /// <summary>
-        /// Always returns INITIALIZED: the state produced by the private store call is discarded,
-        /// so callers cannot tell success from a logged SQL error.
+        /// Returns the state produced by the private store call, so callers can tell success
+        /// from a logged SQL error.
         /// </summary>
         public Int32 StoreDecidedProductPropertyDat(DecidedProductPropertyAttributes inpDecidedProductProperty, Int32 inpOrderedProductBaseID, Int32 inpPropertyID)
         {
-            // Stays INITIALIZED; it is never updated from the call below.
+            // Takes the state reported by the call below.
             Int32 intRESULT_STATE = (Int32)RESULT_STATE.INITIALIZED;
-            this.StoreDecidedProductProperty(inpDecidedProductProperty, inpOrderedProductBaseID, inpPropertyID);
+            intRESULT_STATE = this.StoreDecidedProductProperty(inpDecidedProductProperty, inpOrderedProductBaseID, inpPropertyID);
             return intRESULT_STATE;
         }
 
@@ -80,12 +80,12 @@ namespace Quaretix.InShop.MicroCore.Orders.OrderProducts
         }
 
         /// <summary>
-        /// Like the store wrapper, this returns INITIALIZED whatever the delete reports.
+        /// Like the store wrapper, this returns the state that the delete reports.
         /// </summary>
         public Int32 DeleteDecidedProductPropertyDat(int inpDecidedProductPropertyID)
         {
             Int32 intRESULT_STATE = (Int32)RESULT_STATE.INITIALIZED;
-            this.DeleteDecidedProductProperty(inpDecidedProductPropertyID);
+            intRESULT_STATE = this.DeleteDecidedProductProperty(inpDecidedProductPropertyID);
             return intRESULT_STATE;
         }
 
