@@ -31,7 +31,7 @@ namespace Quaretix.InShop.MicroCore.Orders.OrderProducts
                 ref OrderedProductBase );
 
             // zalozi zpracovatelsky pozadavek pro praci s databazi
-            StoreOrderedProductBase( 
+            ReturnValue = StoreOrderedProductBase( 
                 OrderedProductBase,
                 ref outOrderedProductBaseID );
 
