@@ -94,9 +94,11 @@ namespace Quaretix.InShop.MicroCore.Orders.OrderProducts
 			this.SplitOrderedProductData(inpOrderedProductData, ref myOrderedProduct, ref myOrderedProductBaseData, ref myProductBaseData);
 			// Both base ids must exist before StoreOrderedProduct runs, because it receives them
 			// as arguments.
-			this._MicroCore.Catalogue.Products.ProductBase.StoreProductBaseData(myProductBaseData, ref getProductBaseID);
-			this._MicroCore.Orders.OrderProducts.OrderedProductBase.StoreOrderedProductBaseData(myOrderedProductBaseData, ref getOrderedProductBaseID);
-			this.StoreOrderedProduct(inpOrderID, myOrderedProduct, getOrderedProductBaseID, getProductBaseID, inpProductID, ref outOrderedProductID);
+			retVal = this._MicroCore.Catalogue.Products.ProductBase.StoreProductBaseData(myProductBaseData, ref getProductBaseID);
+			if (retVal != 4) return retVal;
+			retVal = this._MicroCore.Orders.OrderProducts.OrderedProductBase.StoreOrderedProductBaseData(myOrderedProductBaseData, ref getOrderedProductBaseID);
+			if (retVal != (int)Messages.MSG_OK) return retVal;
+			retVal = this.StoreOrderedProduct(inpOrderID, myOrderedProduct, getOrderedProductBaseID, getProductBaseID, inpProductID, ref outOrderedProductID);
 
 			return retVal;
 		}	
@@ -153,8 +155,8 @@ namespace Quaretix.InShop.MicroCore.Orders.OrderProducts
 		{
 			int retVal = 0;
 
-			// The status code of the component store is dropped; this method always returns 0.
-			this._MicroCore.Orders.OrderProducts.ComponentOfOrderedProduct.StoreComponentOfOrderedProductData(inpCompOfOrderedProductData, inpOrderedProductID, ref outCompOfOrderedProductID);
+			// The status code of the component store is returned to the caller.
+			retVal = this._MicroCore.Orders.OrderProducts.ComponentOfOrderedProduct.StoreComponentOfOrderedProductData(inpCompOfOrderedProductData, inpOrderedProductID, ref outCompOfOrderedProductID);
 
 			return retVal;
 		}
