@@ -73,7 +73,7 @@ namespace Quaretix.InShop.MicroCore.Users.Accounts {
 				// The type read currently leaves mAccountGroupType at 0, so only a requested type
 				// of 0 matches.
 				if(mAccountGroupType == inpRequestedAccountGroupType) break;
-			} while(outAccountGroupID == 0);
+			} while(outAccountGroupID != 0);
 
 			return RetVal;
 		}
