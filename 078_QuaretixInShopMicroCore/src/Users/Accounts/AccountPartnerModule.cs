@@ -23,10 +23,10 @@ namespace Quaretix.InShop.MicroCore.Users.Accounts
         /// <returns></returns>
         public int ReadAccountAccountPartnerID( int inpAccountID, ref int outAccountPartnerID )
         {
-            // The return code of GetAccountAccountPartnerID is not passed on.
+            // The return code of GetAccountAccountPartnerID is passed on.
             int _outResult = ( int )AMBReturnCodes.AMB_RETURN_CODE_FUNCTION_NETREADY;
 
-            GetAccountAccountPartnerID( inpAccountID, ref outAccountPartnerID );
+            _outResult = GetAccountAccountPartnerID( inpAccountID, ref outAccountPartnerID );
 
             return _outResult;
         }
@@ -76,7 +76,7 @@ namespace Quaretix.InShop.MicroCore.Users.Accounts
             // AccountPartner part.
             SplitAccountPartnerData( inpAccountPartnerData, ref _apBasicAccountPartner );
 
-            StoreAccountPartner( inpAccountID, _apBasicAccountPartner, ref outAccountPartnerID );
+            _outResult = StoreAccountPartner( inpAccountID, _apBasicAccountPartner, ref outAccountPartnerID );
 
             return _outResult;
         }
@@ -158,7 +158,11 @@ namespace Quaretix.InShop.MicroCore.Users.Accounts
             // the store.
             if ( _srtCheckResult == 1 )
             {
-                AddAccountingPeriodToPartner( inpAccountID, inpAccountingPeriod, ref outAccountingPeriodID );
+                _outResult = AddAccountingPeriodToPartner( inpAccountID, inpAccountingPeriod, ref outAccountingPeriodID );
+            }
+            else
+            {
+                _outResult = ( int )AMBReturnCodes.AMB_RETURN_CODE_FUNCTION_FAILED;
             }
             // A log entry is built and stored whether the request was accepted or refused.
             AddAccntingPeriodToPartnerLogEntry( outAcceptInfo, inpAccountID, outRefusalReason, ref _lrLoggedRequest );
@@ -186,8 +190,11 @@ namespace Quaretix.InShop.MicroCore.Users.Accounts
 
             // The partner ID is looked up from the account first, because the accounting period is
             // stored against the partner, not the account.
-            ReadAccountAccountPartnerID( inpAccountID, ref _iAccountPartnerID );
-            StoreAccountingPeriod( _iAccountPartnerID, inpAccountingPeriod, ref outAccountingPeriodID );
+            _iResult = ReadAccountAccountPartnerID( inpAccountID, ref _iAccountPartnerID );
+            if ( _iResult == ( int )AMBReturnCodes.AMB_RETURN_CODE_FUNCTION_SUCCEEDED )
+            {
+                _iResult = StoreAccountingPeriod( _iAccountPartnerID, inpAccountingPeriod, ref outAccountingPeriodID );
+            }
             return _iResult;
         }
         
