@@ -52,9 +52,8 @@ namespace Quaretix.InShop.MicroCore.Users.Rights
             object varValue = _MicroCore.CacheMod.Get(CacheObjectTypes.MicroCoreISObjectRight + "_" + inpFunctionClassID.ToString(), inpIDISObject.ToString(), inpAccountID, 0, 0, 0, 0);
             if ((varValue != null) && (varValue is Boolean))
             {
-                // A cached object right always yields false here; the cached value itself is not
-                // used.
-                outResult = Convert.ToBoolean(0);
+                // A cached object right is returned as it was cached.
+                outResult = Convert.ToBoolean(varValue);
                 enumResultState = RESULT_STATE.FINISHED;
             }
             else
@@ -63,9 +62,9 @@ namespace Quaretix.InShop.MicroCore.Users.Rights
                 varValue = _MicroCore.CacheMod.Get(CacheObjectTypes.MicroCoreFunctionRight, inpFunctionClassID.ToString(), inpAccountID, 0, 0, 0, 0);
                 if ((varValue != null) && (varValue is Boolean))
                 {
-                    // Likewise the cached function right is replaced by false; only the fact that
-                    // it was cached is passed on.
-                    locFunctionRight = Convert.ToBoolean(0);
+                    // The cached function right is passed on together with the fact that it was
+                    // cached.
+                    locFunctionRight = Convert.ToBoolean(varValue);
                     //Uschovat informaci, ze funkcni pravo existuje
                     locCacheFunctionRight = true;
                 }
@@ -122,7 +121,7 @@ namespace Quaretix.InShop.MicroCore.Users.Rights
 
                 //If ECRS_Finish then save result to Cache 
                 if (enumResultState == RESULT_STATE.FINISHED)
-                    _MicroCore.CacheMod.Add(CacheObjectTypes.MicroCoreFunctionRight, inpFunctionID.ToString(), outResult, inpAccountID, 0, 0, 0, 0, (int)MicroCoreCacheDependencyGroups.AccountFunctionRight, DateTime.Now.AddMinutes(30));
+                    _MicroCore.CacheMod.Add(CacheObjectTypes.MicroCoreISObjectRight + "_" + inpFunctionID.ToString(), inpIDISObject.ToString(), outResult, inpAccountID, 0, 0, 0, 0, (int)MicroCoreCacheDependencyGroups.AccountFunctionRight, DateTime.Now.AddMinutes(30));
 
 
 
@@ -254,18 +253,17 @@ namespace Quaretix.InShop.MicroCore.Users.Rights
 
             //Nejdrive se zkusi precist z cache pravo k objektu..
             object varValue = _MicroCore.CacheMod.Get(CacheObjectTypes.MicroCoreISObjectRight + "_" + locIntFunctionRight.ToString(), inpIDISObject.ToString(), inpAccountID, 0, 0, 0, 0);
-            // Only an Int16 counts as a hit, and a hit always yields 0.
+            // Only an Int16 counts as a hit, and a hit yields the cached value.
             if ((varValue != null) && (varValue is Int16))
-                outResult = Convert.ToInt16(0);
+                outResult = Convert.ToInt16(varValue);
             else
             {
                 //Nepovedlo se nacist, kontroluje se pravo k funkci, pokud pravo existuje pak se nastavi promenou rezim k optimalizaci
                 varValue = _MicroCore.CacheMod.Get(CacheObjectTypes.MicroCoreFunctionRight, inpFunctionID.ToString(), inpAccountID, 0, 0, 0, 0);
                 if ((varValue != null) && (varValue is Int16))
                 {
-                    locIntFunctionRight = Convert.ToInt16(0);
-                    // Compares against CHECK_DEF_FOR_INH after forcing the value to 0, so the flag
-                    // is set only when that setting equals 0.
+                    locIntFunctionRight = Convert.ToInt16(varValue);
+                    // Compares the cached function right against CHECK_DEF_FOR_INH.
                     if (locIntFunctionRight == (Int16)Settings.RIGHTS_SETTING_VALUE.CHECK_DEF_FOR_INH)
                       //Pokud se precetl pravo funkce, ale ta je nastavena na kontrolu pouze default prav pak se rychle prejde do exekuce pro zjisteni prava pro objekt
                       locBolCacheFunctionRight = true;
@@ -309,14 +307,14 @@ namespace Quaretix.InShop.MicroCore.Users.Rights
             //Nejdrive se zkusi precist z cache pravo k objektu..
             object varValue = _MicroCore.CacheMod.Get(CacheObjectTypes.MicroCoreISObjectRight + "_" + inpRightType.ToString(), inpIDISObject.ToString(), inpAccountID, 0, 0, 0, 0);
             if ((varValue != null) && (varValue is Int16))
-                outResult = Convert.ToInt16(0);
+                outResult = Convert.ToInt16(varValue);
             else
             {
                 //Nepovedlo se nacist, kontroluje se pravo k funkci, pokud pravo existuje pak se nastavi promenou rezim k optimalizaci
                 varValue = _MicroCore.CacheMod.Get(CacheObjectTypes.MicroCoreFunctionRight, inpFunctionID.ToString(), inpAccountID, 0, 0, 0, 0);
                 if ((varValue != null) && (varValue is Int16))
                 {
-                    locIntFunctionRight = Convert.ToInt16(0);
+                    locIntFunctionRight = Convert.ToInt16(varValue);
                     if (locIntFunctionRight == (Int16)Settings.RIGHTS_SETTING_VALUE.CHECK_DEF_FOR_INH)
                         //Pokud se precetl pravo funkce, ale ta je nastavena na kontrolu pouze default prav pak se rychle prejde do exekuce pro zjisteni prava pro objekt
                         locBolCacheFunctionRight = true;
