@@ -45,10 +45,12 @@ namespace Quaretix.InShop.MicroCore.Users.Subjects
 		///<remarks>
 		///</remarks>
 		public int ReadCountryLangDependantID(int inpCountryID, ref int outLangDependantID) {
-			// The status returned is 0 regardless of the inner read.
+			// The status returned is 0 unless the inner read fails with an exception.
 			int	c = 0;
 
-			GetCountryLangDependantID(inpCountryID, ref outLangDependantID);
+			if (GetCountryLangDependantID(inpCountryID, ref outLangDependantID) == 1) {
+				c = 1;
+			}
 
 			return c;
 		}
