@@ -12,7 +12,7 @@ namespace Quaretix.InShop.MoneyConnectors
         public string Zkratka { get; set; }
         public string Nazev { get; set; }
 
-        private int _fieldIndex = 0;
+        private int _fieldIndex = -1;
 
         private object getField(int index)
         {
@@ -32,8 +32,8 @@ namespace Quaretix.InShop.MoneyConnectors
         }
 
         /// <summary>
-        /// Index 0 is current before the first MoveNext, so the shortcut is skipped by a plain
-        /// foreach.
+        /// The first MoveNext moves to index 0, so a plain foreach yields the shortcut then
+        /// the name.
         /// </summary>
         public bool MoveNext()
         {
@@ -48,7 +48,7 @@ namespace Quaretix.InShop.MoneyConnectors
 
         public void Reset()
         {
-            _fieldIndex = 0;
+            _fieldIndex = -1;
         }
 
         #endregion
