@@ -26,9 +26,8 @@ namespace Quaretix.InShop.Modules
         InShopModuleParametersTable _Parameters = null;
 
         /// <summary>
-        /// Created on first use: taken from the current page when the handler is a Page, otherwise
-        /// a new ShopManager is built. A Page that does not implement IInShopBasePage makes the
-        /// cast yield null and the access throw.
+        /// Created on first use: taken from the current page when the handler implements
+        /// IInShopBasePage, otherwise a new ShopManager is built.
         /// </summary>
         public ShopManager.ShopManager SM
         {
@@ -37,7 +36,7 @@ namespace Quaretix.InShop.Modules
                 if (_SM == null)
                 {
                     Page p = HttpContext.Current.Handler as Page;
-                    if (p != null)
+                    if (p is IInShopBasePage)
                     {
                         _SM = (p as IInShopBasePage).ShopManager;
                     }
