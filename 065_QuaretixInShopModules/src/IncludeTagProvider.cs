@@ -43,9 +43,9 @@ namespace Quaretix.InShop.Modules {
                 if (_SM == null) {
 
 					System.Web.IHttpHandler page = System.Web.HttpContext.Current.Handler;
-                    // A Page handler is assumed to implement IInShopBasePage. Other handlers get
-                    // their own ShopManager.
-                    if (page is Page)
+                    // A handler that implements IInShopBasePage gives its ShopManager. Other
+                    // handlers get their own ShopManager.
+                    if (page is IInShopBasePage)
                         _SM = (page as IInShopBasePage).ShopManager;
                     else
                         _SM = new ShopManager.ShopManager();
