@@ -123,8 +123,8 @@ namespace Quaretix.InShop.Modules
 
 		private Quaretix.InShop.ShopManager.ShopManager _SM;
 		/// <summary>
-		/// Lazily takes the ShopManager from the current page when the handler is a Page, otherwise
-		/// creates a new one. The page is assumed to implement IInShopBasePage.
+		/// Lazily takes the ShopManager from the current page when the handler implements
+		/// IInShopBasePage, otherwise creates a new one.
 		/// </summary>
 		public Quaretix.InShop.ShopManager.ShopManager SM
 		{
@@ -133,7 +133,7 @@ namespace Quaretix.InShop.Modules
 				if (_SM == null)
 				{
 					IHttpHandler currentHandler = HttpContext.Current.CurrentHandler;
-					if (currentHandler is Page)
+					if (currentHandler is IInShopBasePage)
 						_SM = (currentHandler as IInShopBasePage).ShopManager;
 					else
 						_SM = new Quaretix.InShop.ShopManager.ShopManager();
