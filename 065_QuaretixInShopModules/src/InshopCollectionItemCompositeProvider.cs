@@ -25,7 +25,7 @@ namespace Quaretix.InShop.Modules
                 if (_SM == null)
                 {
                     Page p = HttpContext.Current.CurrentHandler as Page;
-                    if (p != null)
+                    if (p is IInShopBasePage)
                     {
                         _SM = (p as IInShopBasePage).ShopManager;
                     }
