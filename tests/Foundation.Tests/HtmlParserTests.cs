@@ -41,5 +41,38 @@ namespace InShop.Tests.Foundation
 			Assert.Contains("c.png", doc.getSource(true));
 			Assert.DoesNotContain("b.png", doc.getSource(true));
 		}
+
+		[Fact]
+		public void KeepsAColonInsideAStyleValue()
+		{
+			// The editor's options move align into the style, which parses the style first.
+			string xhtml = new HtmlParser().HtmlToXhtml("<p align=center style=\"background: url(http://shop.example/a.png)\">x</p>", new XhtmlOptions(), false);
+
+			Assert.Equal("<p style=\"background: url(http://shop.example/a.png); text-align: center\">x</p>", xhtml);
+		}
+
+		[Fact]
+		public void KeepsTheTextOfACDataSection()
+		{
+			string xhtml = new HtmlParser().HtmlToXhtml("<p>a<![CDATA[b < c]]>d</p>", new XhtmlOptions(), false);
+
+			Assert.Equal("<p>ab &lt; cd</p>", xhtml);
+		}
+
+		[Fact]
+		public void ReadsATagRightAfterALessThanSignInText()
+		{
+			string xhtml = new HtmlParser().HtmlToXhtml("<p>if a<b<strong>then</strong> c</p>", new XhtmlOptions(), false);
+
+			Assert.Equal("<p>if a&lt;b<strong>then</strong> c</p>", xhtml);
+		}
+
+		[Fact]
+		public void ClosesAnEmptyTagThatWasNeverClosed()
+		{
+			string xhtml = new HtmlParser().HtmlToXhtml("<div>x<p></div>", new XhtmlOptions(), false);
+
+			Assert.Equal("<div>x<p></p></div>", xhtml);
+		}
 	}
 }
