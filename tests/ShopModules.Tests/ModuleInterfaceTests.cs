@@ -51,6 +51,17 @@ namespace InShop.Tests.ShopModules
 		}
 
 		[Fact]
+		public void FallsBackToALongDefaultForAnUnreadableLong()
+		{
+			InShopModuleParametersTable parameters = new InShopModuleParametersTable();
+			parameters.Add("CustomerID", "none");
+			parameters.Add("OrderID", "42");
+
+			Assert.Equal(12L, parameters.GetValue("CustomerID", typeof(long), 12L));
+			Assert.Equal(42L, parameters.GetValue("OrderID", typeof(long), 12L));
+		}
+
+		[Fact]
 		public void ReadsNumbersWithADotTheSameUnderEveryCulture()
 		{
 			CultureInfo culture = Thread.CurrentThread.CurrentCulture;
