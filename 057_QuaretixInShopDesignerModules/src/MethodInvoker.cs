@@ -163,8 +163,8 @@ namespace Quaretix.InShop.Designer.Modules {
         /// </summary>
         public void Refresh() {
             // Only the active codebook's grid is reloaded here, unlike LazyRefresh, which reloads
-            // every codebook.
-            if (InstanceInfo.Instance != null) {
+            // every codebook. Before a codebook has been shown there is none to reload.
+            if (InstanceInfo.Instance != null && InstanceInfo.Instance.ActiveCodebook != null) {
                 InstanceInfo.Instance.ActiveCodebook.RefreshGrid();
             }
         }
