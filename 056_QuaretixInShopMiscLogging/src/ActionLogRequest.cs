@@ -526,7 +526,7 @@ namespace Quaretix.InShop.Misc.Logging
 			// step so all log lines parse alike.
 			if ((s == null) || (s == string.Empty))
 				return "";
-			else if ((s.IndexOf("\"") != -1) || (s.IndexOf(" ") != -1))
+			else if ((s.IndexOf("\"") != -1) || (s.IndexOf(" ") != -1) || (s.IndexOf(";") != -1))
 				return "\"" + s.Replace("\r\n", "\t").Replace("\"", "\"\"") + "\"";
 			else
 				return s.Replace("\r\n", "\t");
