@@ -299,7 +299,7 @@ namespace Quaretix.InShop.Misc.Logging
 			// always quoted, and its inner quotes are doubled.
 			if ((s == null) || (s == string.Empty))
 				return "";
-			else if ((s.IndexOf("\"") != -1) || (s.IndexOf(" ") != -1))
+			else if ((s.IndexOf("\"") != -1) || (s.IndexOf(" ") != -1) || (s.IndexOf(";") != -1))
 				return "\"" + s.Replace("\r\n", "\t").Replace("\"", "\"\"") + "\"";
 			else
 				return s.Replace("\r\n", "\t");
