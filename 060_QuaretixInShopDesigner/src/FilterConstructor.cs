@@ -643,7 +643,7 @@ namespace Quaretix.InShop.Designer {
 				selectCondition.Value = FilterManager.GetConditionDefaultValue(selectCondition.Constraint);
 				selectObject = selectCondition;
 			}
-			else if (draggedObject is FilterVisualiserSelectConditionNode) {
+			else if ((draggedObject is FilterVisualiserSelectConditionNode) && (((Control)draggedObject).Parent.Tag is FilterLevel)) {
 				FilterLevel newParentLevel = (FilterLevel)((Control)sender).Tag;
 				FilterLevel oldParentLevel = (FilterLevel)((Control)draggedObject).Parent.Tag;
 
