@@ -35,14 +35,14 @@ namespace Quaretix.InShop.Designer.ImageSelector
 
 			if(dlg.ShowDialog() == DialogResult.OK)
 			{
-				// Combo order is fixed: 0 is a local file, 1 is a web address, and any other index
-				// is a skin image.
-				if(dlg.ImageTypeCombo.SelectedIndex == 0)
+				// The dialog's source: 0 is a local file, 1 is a web address, and any other is a
+				// skin image.
+				if(dlg.SelectedSource() == 0)
 				{
 					returnType = ImageSelectorReturnType.FileName;
 					fileName = dlg.ImageFileControl.FileName;
 				}
-				else if(dlg.ImageTypeCombo.SelectedIndex == 1)
+				else if(dlg.SelectedSource() == 1)
 				{
 					returnType = ImageSelectorReturnType.URL;
 					fileName = dlg.ImageURLControl.URL;

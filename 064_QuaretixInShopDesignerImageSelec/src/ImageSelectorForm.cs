@@ -157,7 +157,11 @@ namespace Quaretix.InShop.Designer.ImageSelector
 			}
 		}
 
-		private int SelectedSource()
+		/// <summary>
+		/// The source of the chosen entry: 0 a local file, 1 a web address, 2 a skin image. Without
+		/// the web address entry the skin entry sits at index 1.
+		/// </summary>
+		internal int SelectedSource()
 		{
 			int index = cbImageType.SelectedIndex;
 			if (!showRemoteUrl && index >= 1) return index + 1;
