@@ -127,6 +127,34 @@ namespace InShop.Tests.DesignerTools
 		}
 
 		[Fact]
+		public void TheConditionSettingsShowOneEditorPerKindAndEachConditionKeepsItsValue()
+		{
+			Dictionary<string, Constraint> constraints = designer.FilterManager.GetConstraints(DesignerFixture.ModuleID).ToDictionary(c => c.ConstraintName);
+			SelectCondition name = Condition(constraints, "Name", EnumSearchOperator.LIKE, "tina");
+			SelectCondition otherName = Condition(constraints, "Name", EnumSearchOperator.LIKE, "glish");
+			SelectCondition id = Condition(constraints, "IDLanguage", EnumSearchOperator.HIGHEREQUAL, 1000);
+			using (Form form = new Form())
+			{
+				ConditionSettingsControl settings = new ConditionSettingsControl(designer.Infrastructure);
+				form.Controls.Add(settings);
+				Panel editors = Find<Panel>(settings, "pnlValueContainer");
+
+				// the advanced constructor's settings panel, as its blocks are clicked one after another
+				for (int i = 0; i < 3; i++)
+				{
+					settings.SelectCondition = name;
+					settings.SelectCondition = id;
+					settings.SelectCondition = otherName;
+				}
+
+				Assert.Equal(2, editors.Controls.Count);
+				Assert.Equal("tina", name.Value);
+				Assert.Equal(1000, Convert.ToInt32(id.Value));
+				Assert.Equal("glish", otherName.Value);
+			}
+		}
+
+		[Fact]
 		public void ChildLevelsNestInTheirParentsGroupAndNegatedLevelsUnderNot()
 		{
 			Filter filter = NestedFilter();

@@ -91,5 +91,48 @@ namespace InShop.Tests.DesignerTools
 				Assert.Equal("English", FilterTests.Languages(designer, filter).Cast<Language>().Single().Name);
 			}
 		}
+
+		[Fact]
+		public void ARangeFromANegativeNumberGoesToTheLowerAndTheUpperBound()
+		{
+			FastFilter byRange = SavedFastFilter("ByNegativeRange", Empty("IDLanguage", EnumSearchOperator.HIGHEREQUAL), Empty("IDLanguage", EnumSearchOperator.LESSEQUAL));
+
+			using (Form form = new Form())
+			{
+				FilterToolbarControl toolbar = new FilterToolbarControl();
+				form.Controls.Add(toolbar);
+				toolbar.Infrastructure = designer.Infrastructure;
+				toolbar.FastFilters = new List<FastFilter> { byRange };
+				toolbar.SelectedFastFilter = byRange;
+
+				toolbar.ToolBar.Items["edtSearch"].Text = "-5-7";
+				Filter filter = toolbar.FastFilter;
+				Assert.Equal(new object[] { -5, 7 }, filter.Levels[0].SelectConditions.Select(c => c.Value).ToArray());
+				Assert.Contains("English", FilterTests.Languages(designer, filter).Cast<Language>().Select(l => l.Name));
+			}
+		}
+
+		[Fact]
+		public void ThisMonthChosenInWeekModeTellsTheListenersOfTheNewPeriod()
+		{
+			using (Form form = new Form())
+			{
+				FilterToolbarControl toolbar = new FilterToolbarControl();
+				form.Controls.Add(toolbar);
+				toolbar.Infrastructure = designer.Infrastructure;
+				DateToolbar dates = toolbar.DateToolbar;
+				dates.ShorthandPeriod = ShorthandPeriodEnum.ThisWeek;
+				Assert.Equal(PeriodSelectionTypeEnum.Week, dates.PeriodSelectionType);
+
+				List<Period> told = new List<Period>();
+				dates.DateChanged += delegate { told.Add(dates.Period); };
+				// the switch to months shows the month of this week's Monday, mostly this month
+				dates.ShorthandPeriod = ShorthandPeriodEnum.ThisMonth;
+
+				Period thisMonth = new Period(DateTime.Today.Year, DateTime.Today.Month);
+				Assert.Equal(thisMonth, dates.Period);
+				Assert.Equal(new[] { thisMonth }, told.ToArray());
+			}
+		}
 	}
 }
