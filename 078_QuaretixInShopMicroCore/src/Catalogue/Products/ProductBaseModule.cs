@@ -47,10 +47,9 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Products
 
             // outProductBaseID is passed on, but StoreProductBase never assigns it, so it keeps
             // the caller's value.
-            StoreProductBase(ProductBase, ref outProductBaseID);
+            retValue = StoreProductBase(ProductBase, ref outProductBaseID);
 
-            // Always returns 0; the result of StoreProductBase is discarded, so a failed insert is
-            // not visible to the caller.
+            // Returns the result of StoreProductBase: 4 on success, 1 after a failed insert.
             return retValue;
         }
 
