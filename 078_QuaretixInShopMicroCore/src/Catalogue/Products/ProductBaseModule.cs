@@ -203,12 +203,13 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Products
         {
             int retValue = 0;
 
-            // No parameters are sent, so inpProductBaseID does not reach the database.
-            SqlParameter[] Params = new SqlParameter[0];
+            SqlParameter[] Params = new SqlParameter[1];
+            Params[0] = new SqlParameter("@ID_product_base", System.Data.DbType.Int32);
+            Params[0].Value = inpProductBaseID;
 
             try
             {
-                _MicroCore.DBEngineMod.ExecuteNonQuery("sp_delete_", Params);
+                _MicroCore.DBEngineMod.ExecuteNonQuery("sp_delete_ProductBase", Params);
                 retValue = 4;
             }
             catch (Exception e)
