@@ -322,11 +322,12 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Products
 		{
 			int retVal = 0;
 
-			SqlParameter[] iDBEngineParams = new SqlParameter[0];
+			SqlParameter[] iDBEngineParams = new SqlParameter[1];
+			iDBEngineParams[0] = new SqlParameter("@ID_product_assembly", System.Data.DbType.Int32);
+			iDBEngineParams[0].Value = inpProductAssemblyID;
 			try {
-				// The assembly id is not passed to the procedure; the method reports only 4 on
-				// success or 1 on a logged exception.
-				_MicroCore.DBEngineMod.ExecuteNonQuery("sp_delete_", iDBEngineParams);
+				// The method reports only 4 on success or 1 on a logged exception.
+				_MicroCore.DBEngineMod.ExecuteNonQuery("sp_delete_ProductAssembly", iDBEngineParams);
 				retVal = 4;
 			}
 			catch (Exception ex) {
