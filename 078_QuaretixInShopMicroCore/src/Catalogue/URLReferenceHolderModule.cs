@@ -89,11 +89,13 @@ namespace Quaretix.InShop.MicroCore.Catalogue {
 		private int DeleteURLReferenceHolder(int inpURLReferenceHolderID) {
 			int RetVal = 0;
 
-			// No parameters are sent, so inpURLReferenceHolderID does not reach the procedure.
-			SqlParameter[] pars = new SqlParameter[0];
+			SqlParameter[] pars = new SqlParameter[1];
+
+			pars[0] = new SqlParameter("@ID_URL_reference_holder", System.Data.DbType.Int32);
+			pars[0].Value = inpURLReferenceHolderID;
 
 			try {
-				_MicroCore.DBEngineMod.ExecuteNonQuery("sp_delete_", pars);
+				_MicroCore.DBEngineMod.ExecuteNonQuery("sp_delete_URLReferenceHolder", pars);
 				RetVal = 4;
 			} catch (Exception ex) {
 				MessageLogRequest MessageRequest = new MessageLogRequest();
