@@ -76,8 +76,8 @@ namespace Quaretix.InShop.MicroCore.Orders.OrderProducts
 
         /// <summary>
         /// Order matters: the product base and ordered product base are stored first, because their
-        /// new IDs are passed to the component insert. Always returns 0, and ignores the results of
-        /// every step.
+        /// new IDs are passed to the component insert. Returns the result of the component insert;
+        /// the results of the two base stores are ignored.
         /// </summary>
         public int StoreComponentOfOrderedProductData(CompOfOrderedProductData inpCompOfOrderedProductData,
              int inpOrderedProductID,
@@ -108,7 +108,7 @@ namespace Quaretix.InShop.MicroCore.Orders.OrderProducts
                 orderedProductBase,
                 ref outOrderedProductBaseID);
 
-            StoreComponentOfOrderedProduct(
+            retVal = StoreComponentOfOrderedProduct(
                 compOfOrderedProductAttr,
                 outOrderedProductBaseID,
                 inpOrderedProductID,
