@@ -499,6 +499,8 @@ namespace Quaretix.InShop.MicroCore
 
 
                 System.IO.BinaryReader indexRD = new System.IO.BinaryReader(indexStream);
+                // Nothing in the range is stored; the rows stay null.
+                if (fromIndex >= ItemsCount) return;
                 // Each index entry is a 4-byte int, so row 5 has its offset at byte 20 of the
                 // index file.
                 indexStream.Position = fromIndex * 4;
