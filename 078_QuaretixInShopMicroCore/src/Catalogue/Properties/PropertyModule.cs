@@ -99,10 +99,13 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Properties
 		///<remarks>
 		///</remarks>
 		public int ReadPropertyISObjectID(int inpPropertyID, ref int outISObjectID) {
-			// Delegates to GetPropertyISEntityID; the status returned is the local 0.
+			// Delegates to GetPropertyISEntityID; the status returned is 0 unless the read fails,
+			// which gives 1.
 			int c = 0;
 
-			GetPropertyISEntityID(inpPropertyID, ref outISObjectID);
+			if (GetPropertyISEntityID(inpPropertyID, ref outISObjectID) == 1) {
+				c = 1;
+			}
 
 			return c;
 		}
