@@ -117,5 +117,35 @@ namespace InShop.Tests.MicroCore
 			Assert.Equal(9, Value(read, 1, "idproduct"));
 			Assert.Equal(DBNull.Value, Value(read, 1, "name"));
 		}
+
+		[Fact]
+		public void StreamCachedListReadsAPagePastTheLastRowAsEmpty()
+		{
+			_Cache.Add("$$__products__", "q4", ProductList(), 1, 0, 0, 0, 0, 3, 24, CacheType.DiskStream);
+
+			DataList read = (DataList)_Cache.Get("$$__products__", "q4", 1, 0, 0, 0, 0, null, 20, 20);
+
+			Assert.NotNull(read);
+			Assert.Equal(3, read.Count);
+			Assert.Null(read[0]);
+			Assert.Null(read[2]);
+		}
+
+		[Fact]
+		public void StreamCachedAttributesListReadsAPagePastTheLastItemAsEmpty()
+		{
+			ObjectAttributesList list = new ObjectAttributesList();
+			list.Add(new ObjectAttributes(new BaseAttributes()));
+			list.Add(new ObjectAttributes(new BaseAttributes()));
+			Assert.True(_Cache.Add("$$__products__-attrs", "q5", list, 1, 0, 0, 0, 0, 3, 24, CacheType.DiskStream));
+
+			ObjectAttributesList read = (ObjectAttributesList)_Cache.Get("$$__products__-attrs", "q5", 1, 0, 0, 0, 0,
+				typeof(ObjectAttributesList), 20, 20);
+
+			Assert.NotNull(read);
+			Assert.Equal(2, read.Count);
+			Assert.Null(read[0]);
+			Assert.Null(read[1]);
+		}
 	}
 }
