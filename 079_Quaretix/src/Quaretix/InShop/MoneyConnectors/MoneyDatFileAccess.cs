@@ -11,12 +11,12 @@ using Quaretix.InShop.DataConnectors;
 namespace Quaretix.InShop.MoneyConnectors
 {
     /// <summary>
-    /// Exposes a row's four fields through IEnumerator. Current is readable before the first
-    /// MoveNext, and the index goes from 0 (Section) to 3 (Type). Reset returns to Section.
+    /// Exposes a row's four fields through IEnumerator. The first MoveNext moves to index 0
+    /// (Section), and the index goes up to 3 (Type). Reset returns before Section.
     /// </summary>
     internal class TableRow : MoneyDatRow, IEnumerator
     {
-        int _fieldIndex = 0;
+        int _fieldIndex = -1;
 
         public string Section { get; set; }
         public string Variable { get; set; }
@@ -56,7 +56,7 @@ namespace Quaretix.InShop.MoneyConnectors
 
         public void Reset()
         {
-            _fieldIndex = 0;
+            _fieldIndex = -1;
         }
     }
 
