@@ -48,7 +48,18 @@ namespace InShop.Tests.Foundation
 			Assert.Equal("1:A:B\t4:d4|1|5|15|6", s.FindValue("GENERAL", "DOCUMENTNUMBERMASK"));
 			OrderNumberConstructor again = new OrderNumberConstructor(s);
 			Assert.Equal("A:B0012", again.GetOrderNumber(12, 0));
-			Assert.Equal(new DateTime(DateTime.Now.Year, 6, 15), again.GetNumericArrayResetDate());
+			DateTime ownDate = new DateTime(DateTime.Now.Year, 6, 15);
+			Assert.Equal(ownDate > DateTime.Now ? ownDate.AddYears(-1) : ownDate, again.GetNumericArrayResetDate());
+		}
+
+		[Fact]
+		public void OwnResetDateStillAheadThisYearCountsFromThatDateAYearAgo()
+		{
+			DateTime tomorrow = DateTime.Today.AddDays(1);
+			OrderNumberConstructor c = new OrderNumberConstructor(WithMask("4:d4|1|5|" + tomorrow.Day + "|" + tomorrow.Month));
+
+			DateTime expected = tomorrow.Year == DateTime.Now.Year ? tomorrow.AddYears(-1) : new DateTime(DateTime.Now.Year, 1, 1);
+			Assert.Equal(expected, c.GetNumericArrayResetDate());
 		}
 
 		[Fact]
