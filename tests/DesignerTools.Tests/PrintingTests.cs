@@ -65,5 +65,17 @@ namespace InShop.Tests.DesignerTools
 				+ "</table><p>3&nbsp;měny</p>", result);
 			Assert.Equal(new[] { "Měny 0/3", "Měny 1/3", "Měny 2/3" }, progress);
 		}
+
+		/// <summary>A template's text with the &amp;nbsp; entity, which the parser's DOCTYPE defines.</summary>
+		[Fact]
+		public void TemplateTextWithTheNbspEntityIsPrinted()
+		{
+			PrintingCore printing = new PrintingCore();
+			printing.TemplatesDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "templates");
+
+			string result = printing.ParseTemplate(Path.Combine(printing.TemplatesDir, "note.dat"), true);
+
+			Assert.Equal("<p>Ceny\u00A0v\u00A0Kč</p>", result);
+		}
 	}
 }
