@@ -57,6 +57,26 @@ namespace InShop.Tests.Scheduler
 				Assert.Equal(0, Convert.ToInt32(db.ExecuteScalar(CommandType.Text, "SELECT COUNT(*) FROM [dbo].[TaskLock]")));
 		}
 
+		/// <summary>The task's runs are listed in full, as the task's detail lists its history, after a loop stopped at the first.</summary>
+		[Fact]
+		public void TheRunsOfATaskAreListedInFullAfterALoopStoppedAtTheFirst()
+		{
+			ScheduledTask done = run.WaitForFinishedRun(run.AddDueTask("Historie", "", false).IDScheduledTask);
+
+			// a loop that stops at the run it looks for
+			ScheduledTaskRun firstRun = null;
+			foreach (ScheduledTaskRun taskRun in done.Runs)
+			{
+				firstRun = taskRun;
+				break;
+			}
+			List<int> listed = new List<int>();
+			foreach (ScheduledTaskRun taskRun in done.Runs)
+				listed.Add(taskRun.PrimaryKey);
+
+			Assert.Contains(firstRun.PrimaryKey, listed);
+		}
+
 		/// <summary>Above the memory limit the service builds its workers again (SelfRestart), and they go on running tasks.</summary>
 		[Fact]
 		public void WorkersRestartedAtTheMemoryLimitGoOnRunningTasks()

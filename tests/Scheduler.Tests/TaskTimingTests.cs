@@ -85,6 +85,23 @@ namespace InShop.Tests.Scheduler
 		}
 
 		[Fact]
+		public void SettingOneWeekdayKeepsTheOtherStoredWeekdays()
+		{
+			ScheduledTask task = Task(TimingTypeEnum.OnceInDays, 1, PeriodUnitEnum.Day, Monday, Monday);
+			BitArray days = new BitArray(7);
+			days[(int)DayOfWeek.Monday] = true;
+			days[(int)DayOfWeek.Wednesday] = true;
+			task.TaskTiming.setDays(days);
+
+			task.TaskTiming.setDay((int)DayOfWeek.Friday, true);
+
+			Assert.True(task.TaskTiming.getDay((int)DayOfWeek.Monday));
+			Assert.True(task.TaskTiming.getDay((int)DayOfWeek.Wednesday));
+			Assert.True(task.TaskTiming.getDay((int)DayOfWeek.Friday));
+			Assert.False(task.TaskTiming.getDay((int)DayOfWeek.Tuesday));
+		}
+
+		[Fact]
 		public void TaskIsDueFromItsStartUntilItRunsAndNeverWhenDisabledOrBoundToAnotherComputer()
 		{
 			ScheduledTask neverRun = Task(TimingTypeEnum.Repeat, 1, PeriodUnitEnum.Day, Monday, DateTime.MinValue);
