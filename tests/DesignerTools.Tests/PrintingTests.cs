@@ -66,6 +66,33 @@ namespace InShop.Tests.DesignerTools
 			Assert.Equal(new[] { "Měny 0/3", "Měny 1/3", "Měny 2/3" }, progress);
 		}
 
+		/// <summary>A collection listed in three columns: each row's first record after the first row is FIIR.</summary>
+		[Fact]
+		public void ThreeColumnsMarkTheFirstRecordOfEveryRow()
+		{
+			foreach (string newCode in new string[] { "CIA", "CIB", "CIC", "CID", "CIE", "CIF", "CIG", "CIH" })
+			{
+				Currency currency = designer.Core.CreateCurrency();
+				currency.Code = newCode;
+				currency.Symbol = newCode.ToLower();
+				currency.Save();
+			}
+			CurrencyCollection currencies = new CurrencyCollection(designer.Core, "EnabledCurrencies");
+			WhereFilterValue code = currencies.DynamicSql.FilterRoot.AddFilterValue(designer.Core.Config.GetConstraint("Code"));
+			code.CompareOperator = EnumCompareOperator.LIKE;
+			code.Value = "CI%";
+			currencies.DynamicSql.Ordering.Add(new Ordering(designer.Core.Config.GetConstraint("Code")));
+
+			PrintingCore printing = new PrintingCore();
+			currencies.Tag = "@base";
+			printing.Collections.Add(currencies);
+			printing.TemplatesDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "templates");
+
+			string result = printing.Parse("<setvalue _name=\"Columns\" _value=\"3\" /><listcollection template=\"cellinfo\" />");
+
+			Assert.Equal("F;I;LIIR;FIIR;I;LIIR;FIIR;L;", result);
+		}
+
 		/// <summary>A template's text with the &amp;nbsp; entity, which the parser's DOCTYPE defines.</summary>
 		[Fact]
 		public void TemplateTextWithTheNbspEntityIsPrinted()
