@@ -829,7 +829,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
 
     private void btnDeleteText_Click(object sender, EventArgs e)
     {
-      if (tvTexts.SelectedNode == null) return;
+      if (tvTexts.SelectedNode == null || tvTexts.SelectedNode.Tag is TextGroup) return;
 
       Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
       try
