@@ -62,9 +62,13 @@ namespace Quaretix.InShop.LayoutModule {
               break;
             }
           }
-          // Turning it off clears all orderings, but only when an "ordering" constraint is
-          // present.
-          if (Index > -1) DynamicSql.Ordering.Clear();
+          // Turning it off removes only the "ordering" entry; other sorts are kept.
+          if (Index > -1) {
+            OrderingSet others = DynamicSql.Ordering.Copy();
+            DynamicSql.Ordering.Clear();
+            for (int i = 0; i < others.Count; i++)
+              if (i != Index) DynamicSql.Ordering.Add(others[i]);
+          }
         }
       }
     }
