@@ -79,8 +79,7 @@ namespace Quaretix.InShop.LayoutModule
                 }
                 else
                 {
-                    // Setting false clears every ordering, not just the "ordering" one, but only
-                    // when that one is present; otherwise existing orderings stay.
+                    // Setting false removes only the "ordering" entry; other orderings stay.
                     int i = -1;
                     for (int _i = 0; _i < DynamicSql.Ordering.Count; _i++)
                     {
@@ -91,7 +90,12 @@ namespace Quaretix.InShop.LayoutModule
                         }
                     }
                     if (i > -1)
+                    {
+                        OrderingSet others = DynamicSql.Ordering.Copy();
                         DynamicSql.Ordering.Clear();
+                        for (int _i = 0; _i < others.Count; _i++)
+                            if (_i != i) DynamicSql.Ordering.Add(others[_i]);
+                    }
                 }
                 _OrderByPriority = value;
             }
