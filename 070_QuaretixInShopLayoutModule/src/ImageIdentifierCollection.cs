@@ -40,8 +40,8 @@ namespace Quaretix.InShop.LayoutModule
         private bool _OrderByPriority = false;
         /// <summary>
         /// True replaces every existing ordering with the single constraint named "Ordering". False
-        /// clears the whole ordering list, but only when an entry named "ordering" (any case) is
-        /// present. Otherwise the list is left as it is.
+        /// removes only the entry named "ordering" (any case), if there is one; other orderings
+        /// are kept.
         /// </summary>
         public bool OrderByPriority
         {
@@ -66,7 +66,12 @@ namespace Quaretix.InShop.LayoutModule
                         }
                     }
                     if (found > -1)
+                    {
+                        OrderingSet others = DynamicSql.Ordering.Copy();
                         DynamicSql.Ordering.Clear();
+                        for (int i = 0; i < others.Count; i++)
+                            if (i != found) DynamicSql.Ordering.Add(others[i]);
+                    }
                 }
                 _OrderByPriority = value;
             }
