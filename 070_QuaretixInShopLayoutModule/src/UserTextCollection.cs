@@ -125,9 +125,8 @@ namespace Quaretix.InShop.LayoutModule
                 }
                 else
                 {
-                    // Turning this off clears every ordering, but only when one on "ordering" is
-                    // present (the name is compared ignoring case). Otherwise the orderings stay
-                    // as they are.
+                    // Turning this off removes only the ordering on "ordering" (the name is
+                    // compared ignoring case); the other orderings stay as they are.
                     int index = -1;
                     for (int i = 0; i < base.DynamicSql.Ordering.Count; i++)
                     {
@@ -138,7 +137,12 @@ namespace Quaretix.InShop.LayoutModule
                         }
                     }
                     if (index > -1)
+                    {
+                        OrderingSet others = base.DynamicSql.Ordering.Copy();
                         base.DynamicSql.Ordering.Clear();
+                        for (int i = 0; i < others.Count; i++)
+                            if (i != index) base.DynamicSql.Ordering.Add(others[i]);
+                    }
                 }
                 _OrderByPriority = value;
             }
