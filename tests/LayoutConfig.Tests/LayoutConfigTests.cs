@@ -285,6 +285,56 @@ namespace InShop.Tests.LayoutConfig
 			}
 		}
 
+		/// <summary>The texts module's control on the discussion settings (the forum's text groups).</summary>
+		static UserControl DiscussionTexts(Designer designer)
+		{
+			designer.ShowTreeItem(DiscussionsID, 21120);
+			Control tree = Designer.Find<TreeView>(designer.Module(DiscussionsID).ClientInstance, "tvTexts");
+			while (tree.GetType().Name != "TextGroupControl")
+				tree = tree.Parent;
+			return (UserControl)tree;
+		}
+
+		/// <summary>
+		/// After loading, a group node is selected: saving then (the settings' save, Ctrl+S) has no text to save.
+		/// </summary>
+		[Fact]
+		public void SavingTheDiscussionTextsWhileAGroupIsSelectedSavesNothing()
+		{
+			using (Designer designer = new Designer())
+			{
+				UserControl texts = DiscussionTexts(designer);
+				Assert.IsType<TextGroup>(Designer.Find<TreeView>(texts, "tvTexts").SelectedNode.Tag);
+
+				texts.GetType().GetMethod("SaveSettings").Invoke(texts, null);
+
+				Assert.Empty(designer.Dialogs);
+			}
+		}
+
+		/// <summary>
+		/// Another view of the texts is read anew; each text keeps the mark of its stored entry for the profile.
+		/// </summary>
+		[Fact]
+		public void AnotherViewOfTheDiscussionTextsKeepsTheMarksOfTheirStoredEntries()
+		{
+			using (Designer designer = new Designer())
+			{
+				UserControl texts = DiscussionTexts(designer);
+				TreeView tree = Designer.Find<TreeView>(texts, "tvTexts");
+				Func<string[]> marks = () => tree.Nodes.Cast<TreeNode>().SelectMany(g => g.Nodes.Cast<TreeNode>())
+					.Select(n => n.Text + ":" + n.ImageIndex).ToArray();
+				string[] shown = marks();
+				Assert.Contains(shown, m => !m.EndsWith(":0"));
+
+				ToolStripComboBox view = (ToolStripComboBox)texts.GetType().GetField("tsSelView", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(texts);
+				view.SelectedIndex = 0;
+				view.SelectedIndex = 3;
+
+				Assert.Equal(shown, marks());
+			}
+		}
+
 		[Fact]
 		public void ACustomerFormsMailTextIsSaved()
 		{
