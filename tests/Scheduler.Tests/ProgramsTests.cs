@@ -109,6 +109,28 @@ namespace InShop.Tests.Scheduler
 			}
 		}
 
+		/// <summary>
+		/// The installer relaunches itself as administrator with its settings written out as options, silent mode
+		/// among them with its value: the relaunched copy shows the wizard as the first one would have.
+		/// </summary>
+		[Fact]
+		public void TheRelaunchedInstallerKeepsTheSilentModeOfTheFirstOne()
+		{
+			Settings settings = new Settings();
+			settings.InitFromCommandLine(new Arguments(new string[0]));
+			Assert.False(settings.SilentMode);
+			Settings relaunched = new Settings();
+			relaunched.InitFromCommandLine(new Arguments(settings.getCmdAtributtes()));
+			Assert.False(relaunched.SilentMode);
+
+			Settings silent = new Settings();
+			silent.InitFromCommandLine(new Arguments(new[] { "/Silent" }));
+			Assert.True(silent.SilentMode);
+			relaunched = new Settings();
+			relaunched.InitFromCommandLine(new Arguments(silent.getCmdAtributtes()));
+			Assert.True(relaunched.SilentMode);
+		}
+
 		static string VisiblePage(Wizard wizard)
 		{
 			UserControl page = wizard.Controls.Find("pnlClientPanel", true)[0].Controls.Cast<UserControl>().Single(c => c.Visible);
