@@ -164,7 +164,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
             // WParam holds the virtual-key code, and the current modifiers are combined in to
             // build the key data.
             KeyEventArgs k = new KeyEventArgs((Keys)((int)m.WParam) | ModifierKeys);
-            if (k.KeyCode == Keys.Escape)
+            if (k.KeyCode == Keys.Escape && m.Msg == WM_KEYDOWN)
             {
                 if (this.ActiveControl != null)
                 {
