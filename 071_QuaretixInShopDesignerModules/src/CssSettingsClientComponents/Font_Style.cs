@@ -230,7 +230,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
             KeyEventArgs e = new KeyEventArgs(((Keys)((int)(long)m.WParam)) | System.Windows.Forms.Control.ModifierKeys);
             // Escape moves the focus to the parent unless the active combo has its list open,
             // which the combo needs in order to close it.
-            if (e.KeyCode == Keys.Escape)
+            if (e.KeyCode == Keys.Escape && m.Msg == WM_KEYDOWN)
             {
                 if (this.ActiveControl != null)
                 {
