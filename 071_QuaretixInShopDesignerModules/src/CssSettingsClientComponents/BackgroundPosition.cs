@@ -529,7 +529,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
         protected override bool ProcessKeyPreview(ref Message m)
         {
             KeyEventArgs args = new KeyEventArgs((Keys)(int)(long)m.WParam | System.Windows.Forms.Control.ModifierKeys);
-            if (args.KeyCode == Keys.Escape)
+            if (args.KeyCode == Keys.Escape && m.Msg == WM_KEYDOWN)
             {
                 if (this.ActiveControl != null)
                 {
