@@ -753,7 +753,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
     protected override bool ProcessKeyPreview(ref Message m)
     {
       KeyEventArgs keyEvent = new KeyEventArgs((Keys)((int)(long)m.WParam | (int)ModifierKeys));
-      if (keyEvent.KeyCode == Keys.Escape)
+      if (keyEvent.KeyCode == Keys.Escape && m.Msg == WM_KEYDOWN)
       {
         if (this.ActiveControl != null)
         {
