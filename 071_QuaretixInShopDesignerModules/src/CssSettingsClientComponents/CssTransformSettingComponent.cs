@@ -550,7 +550,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
             // WParam carries the virtual key code of a key message; the current modifier keys are
             // added so KeyEventArgs reports the same combination the KeyDown event would.
             KeyEventArgs e = new KeyEventArgs((Keys)m.WParam.ToInt32() | ModifierKeys);
-            if (e.KeyCode == Keys.Escape)
+            if (e.KeyCode == Keys.Escape && m.Msg == WM_KEYDOWN)
             {
                 // Escape is taken over only when a child control has focus; otherwise the key goes
                 // on to base processing and the KeyDown handler.
