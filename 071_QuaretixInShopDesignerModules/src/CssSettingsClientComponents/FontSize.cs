@@ -284,7 +284,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
             // an IntPtr can throw; the final int cast just keeps the low 32 bits that carry the
             // key code.
             KeyEventArgs e = new KeyEventArgs(((Keys)((int)(long)m.WParam)) | System.Windows.Forms.Control.ModifierKeys);
-            if (e.KeyCode == Keys.Escape)
+            if (e.KeyCode == Keys.Escape && m.Msg == WM_KEYDOWN)
             {
                 if (this.ActiveControl != null)
                 {
