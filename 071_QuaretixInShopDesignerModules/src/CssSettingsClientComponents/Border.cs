@@ -1067,7 +1067,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
     protected override bool ProcessKeyPreview(ref Message m)
     {
       KeyEventArgs keyEvent = new KeyEventArgs(((Keys)(int)(long)m.WParam) | ModifierKeys);
-      if (keyEvent.KeyCode == Keys.Escape)
+      if (keyEvent.KeyCode == Keys.Escape && m.Msg == WM_KEYDOWN)
       {
         if (this.ActiveControl != null)
         {
