@@ -259,5 +259,42 @@ namespace InShop.Tests.Skins
 				Assert.Equal("Lobster, Georgia, serif", Css(module).GetElementData("body", "font-family"));
 			}
 		}
+
+		[Fact]
+		public void AMarginOfThreeValuesIsShownAndAChangedTopKeepsTheOtherSides()
+		{
+			// a style sheet whose settings tree offers the body's margin, written in its three-value form (top, sides, bottom)
+			string file = Path.Combine(Path.GetTempPath(), "InShopSkinsTests-margin.css");
+			File.WriteAllText(file, "/*<?xml version=\"1.0\" encoding=\"UTF-8\"?><css><levels><level name=\"Okraje\"><elements>"
+				+ "<element name=\"Okraj\" mode=\"1\" stylename=\"body\" elementname=\"margin\" /></elements></level></levels></css>*/\r\n"
+				+ "body { margin: 10px 5px 20px; }\r\n");
+			using (Designer designer = new Designer())
+			{
+				Control module = Open(designer);
+				designer.OnModal(Answer(DialogResult.Yes), Enter("Okraje"));
+				Designer.Find<Button>(module, "tsCloneSchema").PerformClick();
+				designer.OnModal(form =>
+				{
+					All(form).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+					All(form).OfType<Button>().First(b => b.Text.Replace("&", "") == "Open").PerformClick();
+					return true;
+				});
+				Click(module, "toolStrip1", "btnImportCss");
+				TreeView levels = Designer.Find<TreeView>(module, "tvLevels");
+				levels.SelectedNode = Nodes(levels.Nodes).Single(n => n.Text == "Okraj");
+
+				// the user enters a new top margin; the sides and the bottom stay as the style sheet has them
+				TextBox top = Designer.Find<TextBox>(Designer.Find<Control>(module, "Margin"), "ceValue");
+				top.GetType().GetProperty("Value").SetValue(top, 12d, null);
+				Click(module, "toolStrip1", "btnSave");
+				Assert.Empty(designer.Dialogs);
+			}
+			using (Designer designer = new Designer())
+			{
+				Control module = Open(designer);
+				Assert.Equal("okraje", ((Schema)Designer.Find<ComboBox>(module, "cbSchemata").SelectedItem).Directory.ToLower());
+				Assert.Equal("12px 5px 20px 5px", Css(module).GetElementData("body", "margin"));
+			}
+		}
 	}
 }
