@@ -128,9 +128,8 @@ namespace Quaretix.InShop.Designer.GUI.Components
         }
       set
         {
-        // CompareTo is called on the current text, so the current label text must be non-null; the
-        // constructor sets it to the type name.
-        if (labelText.CompareTo(value) != 0)
+        // A null labelText or value compares as not equal to a non-null one and is assigned.
+        if (string.Compare(labelText, value) != 0)
           {
           labelText = value;
 
