@@ -150,7 +150,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
             get { return labelText; }
             set
             {
-                if (labelText.CompareTo(value) == 0)
+                if (string.Compare(labelText, value) == 0)
                     return;
 
                 labelText = value;
