@@ -753,10 +753,9 @@ namespace Quaretix.InShop.Designer.GUI.Components
 		{
 			if(e.Button == MouseButtons.Right)
 			{
-				// The menu position is the mouse location converted through Parent, so Parent must
-				// be set when the right button is pressed. Without an assigned menu, a right click
-				// shows nothing.
-				if( _contextMenuStrip != null)	_contextMenuStrip.Show(this.Parent.PointToScreen(e.Location));
+				// The mouse location is relative to the hosted combo box, so it is converted
+				// through that control. Without an assigned menu, a right click shows nothing.
+				if( _contextMenuStrip != null)	_contextMenuStrip.Show(this.Control.PointToScreen(e.Location));
 			}
 		}
 
