@@ -510,8 +510,8 @@ namespace Quaretix.InShop.Designer.GUI.Components
             else if (e.ColumnIndex == sortedColumn && enableSorting) {
               Color cl = SystemColors.ControlLight;
               // The sorted header gradient ends 30 units darker on each channel than ControlLight,
-              // e.g. 227,227,227 becomes 197,197,197.
-              lgb = new LinearGradientBrush(e.CellBounds, SystemColors.ControlLightLight, Color.FromArgb(cl.R - 30, cl.G - 30, cl.B - 30), 90.0F);
+              // e.g. 227,227,227 becomes 197,197,197; a channel never goes below 0.
+              lgb = new LinearGradientBrush(e.CellBounds, SystemColors.ControlLightLight, Color.FromArgb(Math.Max(0, cl.R - 30), Math.Max(0, cl.G - 30), Math.Max(0, cl.B - 30)), 90.0F);
             }
             else
               lgb = new LinearGradientBrush(e.CellBounds, SystemColors.ControlLightLight, SystemColors.ControlLight, 90.0F);
