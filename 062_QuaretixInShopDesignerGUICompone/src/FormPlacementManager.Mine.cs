@@ -68,11 +68,12 @@ namespace Quaretix.InShop.Designer.GUI.Components
             {
                 // When the form is maximised or minimised, Location and Size hold those bounds.
                 // RestoreBounds holds the normal rectangle, so that rectangle is stored and a
-                // later restore from maximised returns to a usable size.
+                // later restore from maximised returns to a usable size. A minimised form is
+                // stored as Normal, so it does not open minimised.
                 if (form.WindowState == FormWindowState.Normal)
                     dbEngine.ExecuteNonQuery("DSG_FormSizeToAccount_Insert", AccountID, form.Name.GetHashCode(), form.Name, form.Location.X, form.Location.Y, form.Size.Width, form.Size.Height, (int)form.WindowState);
                 else
-                    dbEngine.ExecuteNonQuery("DSG_FormSizeToAccount_Insert", AccountID, form.Name.GetHashCode(), form.Name, form.RestoreBounds.X, form.RestoreBounds.Y, form.RestoreBounds.Width, form.RestoreBounds.Height, (int)form.WindowState);
+                    dbEngine.ExecuteNonQuery("DSG_FormSizeToAccount_Insert", AccountID, form.Name.GetHashCode(), form.Name, form.RestoreBounds.X, form.RestoreBounds.Y, form.RestoreBounds.Width, form.RestoreBounds.Height, (int)(form.WindowState == FormWindowState.Minimized ? FormWindowState.Normal : form.WindowState));
                 dbEngine.CommitTransaction();
                 return true;
             }
