@@ -257,6 +257,155 @@ namespace InShop.Tests.GuiComponents
 		}
 
 		[Fact]
+		public void ListItemPropertyIsSavedAndLoadedByIndex()
+		{
+			FormPlacementManager manager = new FormPlacementManager();
+			manager.SQLConfig = new SQLConfig(null);
+			using (Form form = new Form())
+			{
+				ListBox list = new ListBox();
+				list.Items.AddRange(new object[] { "first", "second" });
+				form.Controls.Add(list);
+				form.Show();
+				manager.LoadProperties(list, "Tests", new string[] { "Items:1" });
+				list.Items[1] = "changed";
+				manager.SaveProperties(list, "Tests");
+
+				ListBox other = new ListBox();
+				other.Items.AddRange(new object[] { "first", "second" });
+				form.Controls.Add(other);
+				manager.LoadProperties(other, "Tests", new string[] { "Items:1" });
+				Assert.Equal(new object[] { "first", "changed" }, new object[] { other.Items[0], other.Items[1] });
+			}
+		}
+
+		[Fact]
+		public void LogViewerShowsNothingOldForAFolderWithoutLogProtocol()
+		{
+			string folder = Path.Combine(Path.GetTempPath(), "GuiComponentsLog" + Guid.NewGuid().ToString("N"));
+			string empty = Path.Combine(Path.GetTempPath(), "GuiComponentsLog" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(Path.Combine(folder, BackupFolder.Miscellaneously.ToString()));
+			Directory.CreateDirectory(Path.Combine(empty, BackupFolder.Miscellaneously.ToString()));
+			LogProtocol protocol = new LogProtocol();
+			protocol.Header.Action = Quaretix.InShop.DataConnectors.Log.Action.Import;
+			protocol.DataProviderSection.Messages.Add(new Message(MessageType.Warning, "slow"));
+			using (FileStream fs = new FileStream(Path.Combine(folder, "LogProtocol.xml"), FileMode.Create))
+				new XmlSerializer(typeof(LogProtocol)).Serialize(fs, protocol);
+
+			try
+			{
+				using (Form form = new Form())
+				{
+					LogProtocolViewer viewer = new LogProtocolViewer();
+					form.Controls.Add(viewer);
+					form.Show();
+					viewer.ShowSelectedLogFolder(folder);
+					DataGridView providerGrid = (DataGridView)viewer.Controls.Find("dgwDataProviderLog", true)[0];
+					Assert.Single((List<UIItem>)providerGrid.DataSource);
+
+					viewer.ShowSelectedLogFolder(empty);
+					Assert.Empty((List<UIItem>)providerGrid.DataSource);
+					Assert.Equal(string.Empty, viewer.Controls.Find("lblType", true)[0].Text);
+					Assert.Equal(empty, viewer.Controls.Find("tbProtocolPath", true)[0].Text);
+				}
+			}
+			finally
+			{
+				Directory.Delete(folder, true);
+				Directory.Delete(empty, true);
+			}
+		}
+
+		[Fact]
+		public void ProgressGridKeepsTheProgressGivenWithItsMaximum()
+		{
+			using (Quaretix.InShop.ProgressGrid grid = new Quaretix.InShop.ProgressGrid(null))
+			{
+				Guid action = grid.AddAction("Import", string.Empty, 0, 500, 1000);
+				Assert.Equal(500, grid.GetAction(action).Progress);
+				Guid first = grid.AddSubAction(action, "Orders", string.Empty, 0, 150, 400);
+				Guid second = grid.AddSubAction(action, "Customers", string.Empty, 0, 0, 10);
+				Assert.Equal(150, grid.GetSubAction(first).Progress);
+				grid.UpdateGridLayout();
+				Assert.Equal(first, grid.GetPreviousSubAction(second));
+				Assert.Equal(Guid.Empty, grid.GetPreviousSubAction(first));
+
+				// The exchange adds its actions before it knows their count, then counts them up.
+				Guid exchange = grid.AddAction("Export", string.Empty, 0, 0, -1);
+				Assert.Equal(0, grid.GetAction(exchange).Progress);
+				grid.GetAction(exchange).MaximumProgress = 2;
+				grid.ProgressAction(exchange, grid.GetAction(exchange).Progress + 1, string.Empty);
+				Assert.Equal(1, grid.GetAction(exchange).Progress);
+			}
+		}
+
+		[Fact]
+		public void HtmlLabelDisposedThroughUsingIsDisposed()
+		{
+			AVHTMLLabel label;
+			using (label = new AVHTMLLabel())
+			{
+				label.Text = "<b>text</b>";
+			}
+			Assert.True(label.IsDisposed);
+		}
+
+		[Fact]
+		public void ClearingTheWarningsHidesTheActionButton()
+		{
+			using (Form form = new Form())
+			{
+				WarningPanel panel = new WarningPanel();
+				panel.AutoHide = false;
+				form.Controls.Add(panel);
+				form.Show();
+				panel.AddWarning("Eshop is not published", "Publish", "publish");
+				Control button = panel.Controls.Find("actionButton", true)[0];
+				Assert.True(button.Visible);
+				panel.ClearAll();
+				Assert.False(button.Visible);
+			}
+		}
+
+		[Fact]
+		public void IntegerPropertyRowTakesAnIntValue()
+		{
+			using (Form form = new Form())
+			{
+				AVPropertyGrid grid = new AVPropertyGrid();
+				form.Controls.Add(grid);
+				form.Show();
+				grid.AddIntegerPropertyItem("Expiration", "Expiration", int.MinValue, false);
+				grid.Items[0].Value = 30;
+				Assert.Equal(30d, ((CurrencyEdit)grid.Items[0].Component).Value);
+			}
+		}
+
+		[Fact]
+		public void TabSelectedInCodeAfterTheStripWidensIsSelected()
+		{
+			using (Form form = new Form())
+			{
+				form.ClientSize = new Size(900, 200);
+				AVTabControl tabs = new AVTabControl();
+				tabs.Width = 120;
+				form.Controls.Add(tabs);
+				for (int i = 0; i < 6; i++)
+					tabs.AddTab("Zalozka " + i);
+				form.Show();
+				tabs.Refresh();
+				int changes = 0;
+				tabs.OnTabChanged += delegate { changes++; };
+
+				tabs.Width = 880;
+				tabs.SelectedTab = 4;
+				Assert.Equal(4, tabs.SelectedTab);
+				Assert.Equal(1, changes);
+				tabs.Refresh();
+			}
+		}
+
+		[Fact]
 		public void TokenizerKeepsEveryCharacterAndSplitsByKind()
 		{
 			string css = "a { color: \"x y\"; } /* note */\r\nb";
