@@ -297,9 +297,14 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
             // import skladu
             bool bImportSklad = ESTaskSetting.Store && ESTaskSetting.Import;
             Settings.ImportStore = bImportSklad;
-            // A stock import forces the product import on, but the product Changes/All flags
-            // computed above stay unchanged.
-            if (Settings.ImportStore) Settings.ImportProducts = true;
+            // A stock import forces the product import on, with the Changes or All variant of
+            // the task's mode.
+            if (Settings.ImportStore)
+            {
+                Settings.ImportProducts = true;
+                Settings.ImportProductsChanges = OnlyChange;
+                Settings.ImportProductsAll = !OnlyChange;
+            }
 
             // vse
             Settings.SynchronizeBeforeExport = true;
