@@ -83,6 +83,55 @@ namespace InShop.Tests.ExchangeProtocol
 			}
 		}
 
+		/// <summary>
+		/// The joined protocol of a run whose actions wrote no protocol (DataExchange's JoinProtocols: an empty
+		/// PROTOCOLS root) is shown with its summary and no actions, and without an error message.
+		/// </summary>
+		[Fact]
+		public void ControlShowsAProtocolWithoutSectionsWithItsSummary()
+		{
+			string file = Path.Combine(Path.GetTempPath(), "inshop-protocol-" + Guid.NewGuid().ToString("N") + ".xml");
+			File.WriteAllText(file, "<?xml version=\"1.0\" encoding=\"utf-8\"?>\r\n<PROTOCOLS>\r\n</PROTOCOLS>\r\n");
+			try
+			{
+				using (Form form = new Form())
+				{
+					ExchangeProtocolControl control = new ExchangeProtocolControl();
+					form.Controls.Add(control);
+					form.Show();
+					control.LanguageManager = Czech();
+					// A message box shown while loading is noted and closed, so that the test goes on.
+					int messages = 0;
+					using (Timer closer = new Timer())
+					{
+						closer.Interval = 200;
+						closer.Tick += (sender, e) =>
+						{
+							foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => f != form).ToList())
+							{
+								messages++;
+								open.Close();
+							}
+						};
+						closer.Start();
+						control.FileName = file;
+						closer.Stop();
+					}
+
+					Assert.Equal(0, messages);
+					Assert.True(control.Loaded);
+					ListView list = (ListView)control.Controls.Find("listView1", true)[0];
+					Assert.Contains(list.Items.Cast<ListViewItem>(), i => i.Text == "CELKOVÝ VÝSLEDEK");
+					TreeView tree = (TreeView)control.Controls.Find("treeView1", true)[0];
+					Assert.Empty(tree.Nodes);
+				}
+			}
+			finally
+			{
+				File.Delete(file);
+			}
+		}
+
 		[Fact]
 		public void ProtocolJoinsItsSectionsInFileOrder()
 		{
