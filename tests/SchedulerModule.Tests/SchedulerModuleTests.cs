@@ -110,6 +110,56 @@ namespace InShop.Tests.SchedulerModule
 			}
 		}
 
+		/// <summary>A task added in the edit form with the given type, name and parameters, read back once saved.</summary>
+		static ScheduledTask AddTask(string taskIdent, string name, Action<Control> parameters)
+		{
+			using (Designer designer = new Designer())
+			{
+				BaseCodebook codebook = Codebook(designer.Open(designer.SchedulerItem()));
+				codebook.AddItem();
+				MasterEditForm form = Application.OpenForms.OfType<MasterEditForm>().Single();
+				try
+				{
+					Control edit = form.ClientUserControl;
+					ComboBox taskType = Find<ComboBox>(edit, "cbTaskType");
+					taskType.SelectedItem = taskType.Items.Cast<TaskInfo>().Single(t => t.TaskIdent == taskIdent);
+					Find<AVLabeledEdit>(edit, "leName").Text = name;
+					// planned a year ahead, so that the service tests do not run it
+					Find<DateTimePicker>(edit, "dtpBaseTime").Value = DateTime.Now.AddYears(1);
+					parameters(edit);
+					Find<Button>(form, "btnOK").PerformClick();
+					Application.DoEvents();
+				}
+				finally
+				{
+					// a form left open by a failed save closes without its question on the unsaved changes
+					form.ForceClose();
+					form.Dispose();
+				}
+			}
+			BusinessCore core = ShopDatabase.NewCore();
+			core.Login("admin", "demo");
+			return new ScheduledTaskCollection(core, "ScheduledTasks").Cast<ScheduledTask>().SingleOrDefault(t => t.Name == name);
+		}
+
+		/// <summary>
+		/// A Money S5 export task with orders ticked: customers are ticked with them and saved too, as the form shows a
+		/// saved task exporting orders.
+		/// </summary>
+		[Fact]
+		public void AnExportTaskWithOrdersTickedIsSavedWithItsCustomers()
+		{
+			ScheduledTask saved = AddTask("MoneyS5Exchange", "Export objednávek do Money S5", edit =>
+			{
+				Find<RadioButton>(edit, "rbExport").Checked = true;
+				Find<CheckBox>(edit, "checkExportOrders").Checked = true;
+				Assert.True(Find<CheckBox>(edit, "checkExportCustomers").Checked);
+			});
+
+			Assert.NotNull(saved);
+			Assert.Equal(new[] { "Customers", "Orders" }, saved.TaskBase.Str2.Split(';').OrderBy(a => a).ToArray());
+		}
+
 		/// <summary>The shop's services stand-in has no scheduletasks_enabled module: the agenda stays locked.</summary>
 		[Fact]
 		public void TheTaskListIsDisabledWhileTheShopRefusesTheSchedulerModule()
