@@ -452,22 +452,26 @@ namespace Quaretix.InShop.Designer {
 		/// Dropping a block onto itself is refused.
 		/// </summary>
 		private void conditionControl_DragOver(object sender, DragEventArgs e) {
-			bool wrongItem = false;
 			// A level may not be dropped onto a condition that lies inside that level.
-			Control currentControl = ((Control)sender).Parent;
-			while (currentControl != null) {
-				if (currentControl == draggedObject) {
-					wrongItem = true;
-					break;
-				}
-				currentControl = currentControl.Parent;
-			}
-
-			if (wrongItem || (sender == draggedObject)
+			if (IsInsideDraggedObject(sender) || (sender == draggedObject)
 				|| ((pnlFilterSchema.Controls.Count > 0) && (sender == pnlFilterSchema.Controls[0])))
 				e.Effect = DragDropEffects.None;
 			else
 				e.Effect = DragDropEffects.Move;
+		}
+
+		/// <summary>
+		/// Walking up the parents from the target finds the dragged block when the target is one
+		/// of its descendants, a move that would make the level its own ancestor.
+		/// </summary>
+		private bool IsInsideDraggedObject(object target) {
+			Control currentControl = ((Control)target).Parent;
+			while (currentControl != null) {
+				if (currentControl == draggedObject)
+					return true;
+				currentControl = currentControl.Parent;
+			}
+			return false;
 		}
 
 		private void rootNode_DragOver(object sender, DragEventArgs e) {
@@ -478,20 +482,9 @@ namespace Quaretix.InShop.Designer {
 				if ((sender == draggedObject)
 					|| ((pnlFilterSchema.Controls.Count > 0) && ((pnlFilterSchema.Controls[0] == sender))))
 					wrongItem = true;
-				else {
+				else
 					// A level may not be dropped into itself or into any block nested inside it.
-					// Walking up the parents from the target finds the dragged block when the
-					// target is one of its descendants, a move that would make the level its own
-					// ancestor.
-					Control currentControl = ((Control)sender).Parent;
-					while (currentControl != null) {
-						if (currentControl == draggedObject) {
-							wrongItem = true;
-							break;
-						}
-						currentControl = currentControl.Parent;
-					}
-				}
+					wrongItem = IsInsideDraggedObject(sender);
 
 				if (wrongItem)
 					e.Effect = DragDropEffects.None;
