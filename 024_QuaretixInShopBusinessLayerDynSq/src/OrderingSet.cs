@@ -102,6 +102,17 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
             }
         }
 
+        /// <summary>
+        /// Removes one entry; the set stops following it and tells its listeners as Add does.
+        /// </summary>
+        public void RemoveAt(int index)
+        {
+            _Orderings[index].OnChangedAttrs -= new Ordering.ChangeAttrs(ServeChanges);
+            _Orderings.RemoveAt(index);
+            if (_OnChangedAttrs != null)
+                _OnChangedAttrs(new EventArgs());
+        }
+
         public void Clear()
         {
             _Orderings.Clear();

@@ -66,12 +66,7 @@ namespace Quaretix.InShop.LayoutModule
                         }
                     }
                     if (found > -1)
-                    {
-                        OrderingSet others = DynamicSql.Ordering.Copy();
-                        DynamicSql.Ordering.Clear();
-                        for (int i = 0; i < others.Count; i++)
-                            if (i != found) DynamicSql.Ordering.Add(others[i]);
-                    }
+                        DynamicSql.Ordering.RemoveAt(found);
                 }
                 _OrderByPriority = value;
             }

@@ -90,12 +90,7 @@ namespace Quaretix.InShop.LayoutModule
                         }
                     }
                     if (i > -1)
-                    {
-                        OrderingSet others = DynamicSql.Ordering.Copy();
-                        DynamicSql.Ordering.Clear();
-                        for (int _i = 0; _i < others.Count; _i++)
-                            if (_i != i) DynamicSql.Ordering.Add(others[_i]);
-                    }
+                        DynamicSql.Ordering.RemoveAt(i);
                 }
                 _OrderByPriority = value;
             }

@@ -63,12 +63,7 @@ namespace Quaretix.InShop.LayoutModule {
             }
           }
           // Turning it off removes only the "ordering" entry; other sorts are kept.
-          if (Index > -1) {
-            OrderingSet others = DynamicSql.Ordering.Copy();
-            DynamicSql.Ordering.Clear();
-            for (int i = 0; i < others.Count; i++)
-              if (i != Index) DynamicSql.Ordering.Add(others[i]);
-          }
+          if (Index > -1) DynamicSql.Ordering.RemoveAt(Index);
         }
       }
     }

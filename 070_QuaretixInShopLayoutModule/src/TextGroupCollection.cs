@@ -43,13 +43,7 @@ namespace Quaretix.InShop.LayoutModule
 					}
 					// If a priority ordering was found, only that entry is removed; other
 					// sorts are kept.
-					if (toremove>-1)
-					{
-						OrderingSet others = this.DynamicSql.Ordering.Copy();
-						this.DynamicSql.Ordering.Clear();
-						for (int i=0;i<others.Count;i++)
-							if (i!=toremove) this.DynamicSql.Ordering.Add(others[i]);
-					}
+					if (toremove>-1) this.DynamicSql.Ordering.RemoveAt(toremove);
 				}
 			}
 		}

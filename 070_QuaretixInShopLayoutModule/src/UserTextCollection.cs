@@ -137,12 +137,7 @@ namespace Quaretix.InShop.LayoutModule
                         }
                     }
                     if (index > -1)
-                    {
-                        OrderingSet others = base.DynamicSql.Ordering.Copy();
-                        base.DynamicSql.Ordering.Clear();
-                        for (int i = 0; i < others.Count; i++)
-                            if (i != index) base.DynamicSql.Ordering.Add(others[i]);
-                    }
+                        base.DynamicSql.Ordering.RemoveAt(index);
                 }
                 _OrderByPriority = value;
             }
