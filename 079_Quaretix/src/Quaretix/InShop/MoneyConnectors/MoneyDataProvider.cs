@@ -183,7 +183,7 @@ namespace Quaretix.InShop.MoneyConnectors
                             // matched by name and contacts by external ID.
                             var id = node.SelectSingleNode("Reference/ID[2]");
                             if (id == null)
-                                return state;
+                                continue;
                             string externalId = id.Value;
                             // A record Money refused before reading the shop's reference (an order
                             // without its number) names no transfer record.
