@@ -113,18 +113,21 @@ namespace Quaretix.InShop.MoneyConnectors
                 ret.Add("Vlastnost MoneyLogFile musí být nastavena.");
 
             // GetAgendaIniFile throws FileNotFoundException when neither AGENDA.INI nor AGENDA.DAT
-            // exists, and that call sits outside the try, so Valid throws instead of adding a
-            // message.
-            string agendIni = GetAgendaIniFile(AppPath, Agenda);
-            MoneyDatIniFileHelper mdih = new MoneyDatIniFileHelper(agendIni);
+            // exists; that call sits inside the try, so its message is added to the result.
             try
             {
+                string agendIni = GetAgendaIniFile(AppPath, Agenda);
+                MoneyDatIniFileHelper mdih = new MoneyDatIniFileHelper(agendIni);
                 // The agenda counts as set up for the shop only when ShopType is exactly "6" after
                 // trimming; any read failure, such as a missing section or key, lands in the catch
                 // and is reported as a likely misconfiguration instead of throwing.
                 valid = mdih["[iMoney]"]["ShopType"].Trim() == "6";
                 if (!valid)
                     ret.Add("V Money S3 není jako typ obchodního domu nastaven E-shop konektor.");
+            }
+            catch (FileNotFoundException ex)
+            {
+                ret.Add(ex.Message);
             }
             catch
             {
