@@ -66,12 +66,12 @@ namespace Quaretix.InShop.MoneyS5Connectors
             set { this._instanceName = value; }
         }
         /// <summary>
-        /// Always joins with a backslash, so an empty instance name yields "server\". Example:
+        /// Joins with a backslash; an empty instance name yields just the server name. Example:
         /// server "SRV" and instance "S5" give "SRV\S5".
         /// </summary>
         public string SQLFullName
         {
-            get { return this._serverName + @"\" + this._instanceName; }
+            get { return string.IsNullOrEmpty(this._instanceName) ? this._serverName : this._serverName + @"\" + this._instanceName; }
         }
         public bool SQLLocalAtribute
         {
