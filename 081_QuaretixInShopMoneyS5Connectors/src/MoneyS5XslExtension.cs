@@ -245,6 +245,8 @@ namespace Quaretix.InShop.MoneyS5Connectors
                 // generated Money ID instead of failing; every other table throws.
                 if (relationTable == "Customers")
                 {
+                    if (string.IsNullOrEmpty(inShopID))
+                        return CreateNewExternalID();
                     newGUID = GenerateMoneyS5ID.GenereteNewMoneyID;
                 }
                 else
