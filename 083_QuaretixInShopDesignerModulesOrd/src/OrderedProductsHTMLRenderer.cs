@@ -739,8 +739,10 @@ namespace Quaretix.InShop.Designer.Modules.Orders
             if (!BuyedForPoints)
                 sb.Append(totalPriceVAT != string.Empty ? HtmlText(totalPriceVAT) : "&nbsp;");
             else
-                sb.Append(string.Format(getText("PriceInPointsFormat", "# ##0.# bodů"),
-                    PriceInPoints));
+            {
+                string pointsFormat = getText("PriceInPointsFormat", "# ##0.# bodů");
+                sb.Append(pointsFormat.Contains("{0") ? string.Format(pointsFormat, PriceInPoints) : PriceInPoints.ToString(pointsFormat));
+            }
 
             CreateEndTDElement();
             if (dynamicParamtersToShow != null && dynamicParameters != null)
