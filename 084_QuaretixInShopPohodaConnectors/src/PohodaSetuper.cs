@@ -111,12 +111,12 @@ namespace Quaretix.InShop.PohodaConnectors
             ini.Load(sPhDirPath);
             // Reads the value for the given directory from the [Dirs] section of PhDir.ini. If it
             // is empty, the All entry with the directory name appended is used.
-            string sDataPath = ini["[Dirs]"][directory];
+            string sDataPath = ini["[Dirs]"].ExistKey(directory) ? ini["[Dirs]"][directory] : null;
 
             // v pripade, ze polozka All jeste existuje, pouzije tuto cestu i pro dany adresář
             if (sDataPath == "" || sDataPath == null)
             {
-                string sAllPath = ini["[Dirs]"]["All"];
+                string sAllPath = ini["[Dirs]"].ExistKey("All") ? ini["[Dirs]"]["All"] : null;
                 if (sAllPath != null && sAllPath != "")
                 {
                     // Strips one leading and one trailing double quote. Example: "\"C:\\Data\""
@@ -128,7 +128,7 @@ namespace Quaretix.InShop.PohodaConnectors
 
             // Reached when neither the directory entry nor All has a value. sDataPath may then be
             // null here.
-            sDataPath = System.Text.RegularExpressions.Regex.Replace(sDataPath, "^\"|\"$", "");
+            sDataPath = System.Text.RegularExpressions.Regex.Replace(sDataPath ?? "", "^\"|\"$", "");
             return sDataPath;
         }
 
