@@ -193,7 +193,7 @@ namespace Quaretix.InShop.Designer.Modules
 
                 for (int i = 0; i < dataGrid.Rows.Count; i++)
                 {
-                    if (dataGrid[0, i].Value != null && (bool)dataGrid[0, i].Value)
+                    if (dataGrid[0, i].Value != null && (bool)dataGrid[0, i].Value && dataGrid[2, i].Value != null)
                     {
                         Quaretix.InShop.BusinessLayer.Discount usedFor = FindDiscount((int)dataGrid[2, i].Value, dataGrid[2, i] as System.Windows.Forms.DataGridViewComboBoxCell);
 
