@@ -396,9 +396,9 @@ namespace Quaretix.InShop.Designer.Modules {
             // that order.
             if (product.BuyingPriceList != null)
                 pripustne.Add(product.BuyingPriceList.IDPriceList);
-            if (product.EndPriceList != null)
+            if (product.EndPriceList != null && pripustne.IndexOf(product.EndPriceList.IDPriceList) == -1)
                 pripustne.Add(product.EndPriceList.IDPriceList);
-            if (product.RecommendedPriceList != null)
+            if (product.RecommendedPriceList != null && pripustne.IndexOf(product.RecommendedPriceList.IDPriceList) == -1)
                 pripustne.Add(product.RecommendedPriceList.IDPriceList);
 
             
