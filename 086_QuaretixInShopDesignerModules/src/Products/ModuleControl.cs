@@ -170,10 +170,10 @@ namespace Quaretix.InShop.Designer.Modules.Products
 						productsCodebook.HeaderText = levelName;
 
 
-						// Data is reloaded only when the level actually changes; an unset
-						// SourceLevel never triggers a load here.
-						if (productsCodebook.SourceLevel != null && selLevel != null)
-							if (productsCodebook.SourceLevel.PrimaryKey != selLevel.PrimaryKey)
+						// Data is reloaded only when the level actually changes or no
+						// SourceLevel has been set yet.
+						if (selLevel != null)
+							if (productsCodebook.SourceLevel == null || productsCodebook.SourceLevel.PrimaryKey != selLevel.PrimaryKey)
 							{
 								productsCodebook.SourceLevel = selLevel;
 								productsCodebook.PrepareData();
