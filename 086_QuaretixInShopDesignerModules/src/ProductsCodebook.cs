@@ -1818,7 +1818,7 @@ namespace Quaretix.InShop.Designer.Modules
                 CountryVATRate vr;
                 CalcPrice calcPrice;
 
-                if (prod.EndPriceValue != int.MinValue)
+                if ((currCol.Name.ToLower() == "endprice" ? prod.EndPriceValue : prod.EndPriceValueWithVat) != int.MinValue)
                     if (currCol.Name.ToLower() == "endprice")
                         val = prod.EndPriceValue;
                     else
@@ -2263,7 +2263,7 @@ namespace Quaretix.InShop.Designer.Modules
                         }
                     }
                 }
-                if (colName.CompareTo("addedon") == 0)
+                else if (colName.CompareTo("addedon") == 0)
                 {
                     Product prod = GetItemFromCollection(e.RowIndex) as Product;
                     if (prod != null)
