@@ -291,6 +291,7 @@ namespace Quaretix.InShop.Designer.Modules
          {
             // The discount is kept within 0 to 100 %. For example, 130 is stored as 100 and -5 is
             // stored as 0.
+            if (eventsDisabled) return;
             discountToRecommendedPrice.Value = Math.Max(0, Math.Min(ceDiscountToRecommendedPrice.Value, 100));
             DataChanged();
             ShowDiscountToRecommendedPrice();
@@ -382,6 +383,7 @@ namespace Quaretix.InShop.Designer.Modules
       {
          // Negative margins are stored as 0. There is no upper limit, because a margin is not a
          // percentage off.
+         if (eventsDisabled) return;
          minimalMarginToBuyingPrice.Value = Math.Max(0, ceMinimalMarginToBuyingPrice.Value);
          DataChanged();
       }
@@ -743,6 +745,7 @@ namespace Quaretix.InShop.Designer.Modules
          // ComponentGroupForProducts.
          ComponentGroupForProduct component = ActualItemObject.ComponentGroupForProducts[assemblyIndexes[lbAssemblies.SelectedIndex]] as ComponentGroupForProduct;
 
+         // The check box reads "not required" and is filled with !Required, so it is stored inverted.
          component.Required = !chbRequired.Checked;
 
          if (!this.eventsDisabled)
