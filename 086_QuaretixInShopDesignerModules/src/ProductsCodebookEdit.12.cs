@@ -33,6 +33,7 @@ namespace Quaretix.InShop.Designer.Modules
       {
         Image currentImage = null;
         string extension = string.Empty;
+        string oldThumbnailID = null;
 
         ImageListBoxItem item = null;
         if (imageListBox.Items.Count == 1)
@@ -56,16 +57,14 @@ namespace Quaretix.InShop.Designer.Modules
         }
             
         // The stored picture file is used only when no image came from the list box. Any existing
-        // thumbnail file is deleted first, so that the new one replaces it.
+        // thumbnail file is deleted once a new one has been made, so that the new one replaces it.
         if (ActualItemObject.IDPicture != string.Empty && currentImage==null)
         {
           SQLFile sqlFile = sqlFileSystem.GetFileByID(ActualItemObject.IDPicture);
 
           if (!string.IsNullOrEmpty(ActualItemObject.IDThumbnail))
           {
-            sqlFileSystem.DeleteFile(ActualItemObject.IDThumbnail);
-            ActualItemObject.Thumbnail = string.Empty;
-            ActualItemObject.IDThumbnail = string.Empty;
+            oldThumbnailID = ActualItemObject.IDThumbnail;
           }
 
 
@@ -99,6 +98,10 @@ namespace Quaretix.InShop.Designer.Modules
         if (currentImage != null)
         {
           ShowThumbnailDialog(currentImage, extension);
+          if (oldThumbnailID != null && ActualItemObject.IDThumbnail != oldThumbnailID)
+          {
+            sqlFileSystem.DeleteFile(oldThumbnailID);
+          }
         }
       }
       catch (Exception ex)
@@ -292,7 +295,8 @@ namespace Quaretix.InShop.Designer.Modules
     {
       try
       {
-        // This transaction is committed inside BindItems, or rolled back by the generic catch.
+        // This transaction is committed inside BindItems, or rolled back when the new product is
+        // not saved or an error occurs.
         infrastructure.BusinessCore.DBEngineMod.BeginTransaction();
 
         // A new product has to be saved before it can be bound to others. Yes saves it only if the
@@ -321,9 +325,17 @@ namespace Quaretix.InShop.Designer.Modules
                 actualItem.Save(true);
                 BindItems();
               }
+              else
+              {
+                infrastructure.BusinessCore.DBEngineMod.RollbackTransaction();
+              }
               break;
             default:
               break;
+          }
+          if (newProductRes != DialogResult.Yes)
+          {
+            infrastructure.BusinessCore.DBEngineMod.RollbackTransaction();
           }
         }
         else
@@ -333,6 +345,7 @@ namespace Quaretix.InShop.Designer.Modules
       }
       catch (ESQLError esqq)
       {
+        infrastructure.BusinessCore.DBEngineMod.RollbackTransaction();
         // A duplicate catalogue number may arrive either directly or as the inner exception.
         if (esqq.Message == "DUPLICATECATALOGUENUMBER" || (esqq.InnerException != null && esqq.InnerException.Message == "DUPLICATECATALOGUENUMBER"))
         {
@@ -470,11 +483,8 @@ namespace Quaretix.InShop.Designer.Modules
               if(CheckNameAndCatalogueNumber())
               {
                 actualItem.Save(true);
-                BindItems();
+                BindAllItems();
               }
-
-              actualItem.Save(true);
-              BindAllItems();
               break;
             default:
               break;
