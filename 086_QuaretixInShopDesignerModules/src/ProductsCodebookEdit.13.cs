@@ -195,7 +195,7 @@ namespace Quaretix.InShop.Designer.Modules
 			}
             // Cancel stays disabled while a cell is being edited and is enabled again in
             // CellEndEdit.
-            this.MasterEditForm.DisableCancel();
+            if (!e.Cancel) this.MasterEditForm.DisableCancel();
 		}
 
 		private void dgRelations_KeyDown(object sender, KeyEventArgs e)
@@ -235,6 +235,7 @@ namespace Quaretix.InShop.Designer.Modules
 				                        InstanceInfo.Infrastructure.LanguageManager.GetString("ProductsCodebookEdit.captionProductAlreadyBanded");
 			                        MessageBox.Show(msg, caption, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                                     this.clearRelationsGridRow(e.RowIndex);
+                                    this.MasterEditForm.EnableCancel();
                                     return;
                                 }
                             }
@@ -261,8 +262,8 @@ namespace Quaretix.InShop.Designer.Modules
 					}
 				}
 			}
-            // Pairs with DisableCancel in CellBeginEdit; it runs on every exit except the
-            // duplicate branch, which returns early and skips it.
+            // Pairs with DisableCancel in CellBeginEdit; the duplicate branch, which returns
+            // early, calls it before returning.
             this.MasterEditForm.EnableCancel();
 		}
 
@@ -356,7 +357,7 @@ namespace Quaretix.InShop.Designer.Modules
             // The payload is taken as BaseCodebook.DragData; only a drag named "PRODUCT", compared
             // case-insensitively, is accepted, as a link.
             BaseCodebook.DragData data = (BaseCodebook.DragData)e.Data.GetData(typeof(BaseCodebook.DragData));
-            if (data.DragName.ToUpper() == "PRODUCT")
+            if (data != null && data.DragName.ToUpper() == "PRODUCT")
                 e.Effect = DragDropEffects.Link;
             else
                 e.Effect = DragDropEffects.None;
