@@ -189,6 +189,8 @@ namespace Quaretix.InShop.Designer.Modules
 				baseColor = ThemeColorManager.GetColorElementData(ColorElement.GridOddLineBackground).FirstColor;
 			}
 			Price pAmount = dgAmountPrices.Rows[iRow].Cells[0].Tag as Price;
+			if (pAmount == null)
+				return valid;
 			if (pAmount.MinAmount <= 0)
 			{
 				dgAmountPrices.Rows[iRow].Cells[1].Style.BackColor = Color.LightSalmon;
