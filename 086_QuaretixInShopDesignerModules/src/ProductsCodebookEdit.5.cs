@@ -217,7 +217,7 @@ namespace Quaretix.InShop.Designer.Modules
                             this.lbKeyWords.Items.Insert(index, keyWord);
                         }
                         this.lbKeyWords.SelectedItems.Clear();
-                        this.lbKeyWords.SelectedIndex = index;
+                        this.lbKeyWords.SelectedIndex = Math.Min(index, this.lbKeyWords.Items.Count - 1);
                         ProductBaseLangAttrs kwLangAttr = (ProductBaseLangAttrs)tbLangAttrs.GetLanguageAttribute(ActualItemObject.ProductBase.ProductBaseLangAttrs, tbLangAttrs.GetSelectedLanguageID());
                         if (kwLangAttr != null)
                         {
