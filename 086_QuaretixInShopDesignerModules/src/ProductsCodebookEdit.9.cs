@@ -504,6 +504,7 @@ namespace Quaretix.InShop.Designer.Modules
 						// is already running.
 						ShowActualAssemblyInfo();
 					}
+					DataChanged();
 				}
 				else
 				{ // Odebrání závislosti z detailního dokumentu.
