@@ -76,6 +76,7 @@ namespace Quaretix.InShop.Designer.Modules.PropertiesForSelectionSettings
 			if (this.codebookEdit.ActualObjectSelectableProperty != null)
 			{
 				lblValue.Enabled = dtpValue.Enabled = true;
+				this.gbCharges.Enabled = this.cbUseCharges.Enabled = true;
 				// DateTime.MinValue means no stored default; the picker then starts at DateFrom.
 				if (this.codebookEdit.ActualObjectSelectableProperty.DefaultDate == DateTime.MinValue)
 				{
