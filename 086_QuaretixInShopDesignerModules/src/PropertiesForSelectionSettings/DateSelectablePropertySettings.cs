@@ -43,9 +43,9 @@ namespace Quaretix.InShop.Designer.Modules.PropertiesForSelectionSettings
             if (codebookEdit.ActualObjectSelectableProperty != null)
             {
                 dtpDate.Enabled = lblValue.Enabled = true;
-                // Both branches assign the same value, so DateTime.MinValue is shown as is.
+                // An unset date (DateTime.MinValue) is below the picker's range, so the current date is shown instead.
                 if (codebookEdit.ActualObjectSelectableProperty.DefaultDate == DateTime.MinValue)
-                    dtpDate.Value = codebookEdit.ActualObjectSelectableProperty.DefaultDate;
+                    dtpDate.Value = DateTime.Now;
                 else
                     dtpDate.Value = codebookEdit.ActualObjectSelectableProperty.DefaultDate;
             }
