@@ -79,6 +79,7 @@ namespace Quaretix.InShop.Designer.Modules.PropertiesForSelectionSettings
             if (m_codebookEdit.ActualObjectSelectableProperty != null)
             {
                 this.ceValue.Enabled = this.lblValue.Enabled = true;
+                this.cbUseCharges.Enabled = this.gbCharges.Enabled = true;
 
                 // DefaultNumber equal to int.MinValue means no default is stored; Math.Max then
                 // shows NumberFrom instead, since any range start is at least int.MinValue.
