@@ -63,7 +63,7 @@ namespace Quaretix.InShop.Designer.Modules.PropertiesForSelectionSettings {
 			lbValues.BeginUpdate();
 			try {
 				lbValues.Items.Clear();
-				for (int i = 0; i <= codebookEdit.ActualObjectSelectableProperty.Property.PropertyTextValues.Count - 1; i++) lbValues.Items.Add(codebookEdit.ActualObjectSelectableProperty.Property.PropertyTextValues[i]);
+				if (codebookEdit.ActualObjectSelectableProperty != null) for (int i = 0; i <= codebookEdit.ActualObjectSelectableProperty.Property.PropertyTextValues.Count - 1; i++) lbValues.Items.Add(codebookEdit.ActualObjectSelectableProperty.Property.PropertyTextValues[i]);
 
 				if (codebookEdit.ActualObjectSelectableProperty != null) {
 					lbValues.Enabled = lblValue.Enabled = true;
