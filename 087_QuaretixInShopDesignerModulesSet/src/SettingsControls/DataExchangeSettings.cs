@@ -142,9 +142,9 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
 
       if (runOnStartup)
       {
-        // The path comes from the current working directory, not the executable's location. The
-        // entry points to Manager.exe in whatever directory is current at save time.
-        String executablePath = System.IO.Directory.GetCurrentDirectory() + "\\Manager.exe";
+        // The path comes from the running executable's location, not the current working
+        // directory. The entry points to Manager.exe next to the started application.
+        String executablePath = System.IO.Path.Combine(Application.StartupPath, "Manager.exe");
         // DeleteSubKey with false does nothing when no such subkey exists. The Run entry itself is
         // a value, and SetValue then overwrites it.
         rk.DeleteSubKey(assemblyName, false);
@@ -174,18 +174,14 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
       // With no stored value the default 0x07 checks catalog, customers and web. Settings is not
       // in 0x07, but checking catalog while events run still pulls it in through ItemCheck.
       int flags = InstanceInfo.Infrastructure.SQLConfig.ValueExists(section, "SynchAgends") ? InstanceInfo.Infrastructure.SQLConfig.ReadInteger(section, "SynchAgends") : 0x07;
-      // (flags | bit) == flags is true only when the bit is already set. Items are only ever
-      // checked here, never cleared, so boxes already checked in this control stay checked.
-      if ((flags | 0x01) == flags)
-        cblSynchAgends.SetItemChecked(0, true);
-      if ((flags | 0x02) == flags)
-        cblSynchAgends.SetItemChecked(1, true);
-      if ((flags | 0x10) == flags)
-        cblSynchAgends.SetItemChecked(2, true);
-      if ((flags | 0x08) == flags)
-        cblSynchAgends.SetItemChecked(3, true);
-      if ((flags | 0x04) == flags)
-        cblSynchAgends.SetItemChecked(4, true);
+      // (flags | bit) == flags is true only when the bit is already set. Every item is set to
+      // match its bit, so boxes checked earlier in this control are cleared. Orders and web come
+      // before customers and settings, which they would otherwise keep checked.
+      cblSynchAgends.SetItemChecked(0, (flags | 0x01) == flags);
+      cblSynchAgends.SetItemChecked(2, (flags | 0x10) == flags);
+      cblSynchAgends.SetItemChecked(1, (flags | 0x02) == flags);
+      cblSynchAgends.SetItemChecked(4, (flags | 0x04) == flags);
+      cblSynchAgends.SetItemChecked(3, (flags | 0x08) == flags);
       if (InstanceInfo.Infrastructure.SQLConfig.ValueExists(section, "SynchCountOnStoreEnabled"))
         chbSynCatCountStore.Checked = InstanceInfo.Infrastructure.SQLConfig.ReadBoolean(section, "SynchCountOnStoreEnabled");
       else
