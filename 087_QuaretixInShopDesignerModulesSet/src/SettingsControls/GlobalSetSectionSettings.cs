@@ -351,6 +351,10 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
         {
             if (!CheckOrderSettings())
                 return false;
+
+            int expirationTime;
+            if (!int.TryParse(leExpirationTime.Text, out expirationTime))
+                return false;
     
             GlobalSettValue gsValue;
             if (selectedCountry != null)
@@ -424,9 +428,9 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
             priceSettings.PrepareForUpdate();
             priceSettings.Save();
 
-            // int.Parse throws on empty or non-numeric text. The exception leaves the method after
-            // the price settings have already been saved.
-            gsValue = orderSettings.SetValue("GENERAL", "EXPIRATIONTIME", int.Parse(leExpirationTime.Text));
+            // The expiration time was parsed before anything was saved, so empty or non-numeric
+            // text returns false without writing either section.
+            gsValue = orderSettings.SetValue("GENERAL", "EXPIRATIONTIME", expirationTime);
             gsValue = orderSettings.SetValue("GENERAL", "ORDERROUNDINGTYPE", (int)((ComboItem)cmbOrderRoundingType.SelectedItem).Value);
             gsValue = orderSettings.SetValue("GENERAL", "ORDERROUNDINGMASK", Convert.ToDouble(cmbOrderRoundingMask.SelectedItem, new System.Globalization.CultureInfo("en-US")));
 			gsValue = orderSettings.SetValue("GENERAL", "PAYMENTFREEBYDELIVERY", chbPaymentFreeByDelivery.Checked);
@@ -486,7 +490,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
             cbUsingBuyingPrice.Checked = (value == null) ? false : (bool)value;
             buyingPriceDiscount = role.RightsHolder.GetDiscountForLevel(level, Quaretix.InShop.BusinessLayer.EnumDiscountType.MARGINTOBUYINGPRICE);
             if (buyingPriceDiscount != null)
-                leBuingPriceMargin.Text = buyingPriceDiscount.Value.ToString();
+                leBuingPriceMargin.Text = buyingPriceDiscount.Value.ToString(new System.Globalization.CultureInfo("en-US"));
             if (!cbUsingBuyingPrice.Checked)
                 leBuingPriceMargin.Enabled = false;
 
@@ -494,7 +498,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
             cbUsingRecommendedPrice.Checked = (value == null) ? false : (bool)value;
             recommPriceDiscount = role.RightsHolder.GetDiscountForLevel(level, Quaretix.InShop.BusinessLayer.EnumDiscountType.MARGINTORECOMMENDEDPRICE);
             if (recommPriceDiscount != null)
-                leRecommendedPriceMargin.Text = recommPriceDiscount.Value.ToString();
+                leRecommendedPriceMargin.Text = recommPriceDiscount.Value.ToString(new System.Globalization.CultureInfo("en-US"));
             if (!cbUsingRecommendedPrice.Checked)
                 leRecommendedPriceMargin.Enabled = false;
 
@@ -502,7 +506,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
             cbCheckPriceVersusBuying.Checked = (value == null) ? false : (bool)value;
             minBuyingPriceDiscount = role.RightsHolder.GetDiscountForLevel(level, Quaretix.InShop.BusinessLayer.EnumDiscountType.MINIMALMARGINTOBUYINGPRICE);
             if (minBuyingPriceDiscount != null)
-                leMinBuyingPriceMargin.Text = minBuyingPriceDiscount.Value.ToString();
+                leMinBuyingPriceMargin.Text = minBuyingPriceDiscount.Value.ToString(new System.Globalization.CultureInfo("en-US"));
             if (!cbCheckPriceVersusBuying.Checked)
                 leMinBuyingPriceMargin.Enabled = false;
 
