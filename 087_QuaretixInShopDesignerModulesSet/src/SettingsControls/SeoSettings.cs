@@ -328,6 +328,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls {
 				tbTargetDomain.Focus();
 				tbTargetDomain.SelectAll();
 				MessageBox.Show(InstanceInfo.Infrastructure.LanguageManager.GetString(Quaretix.InShop.Designer.Codebooks.LanguageIdentifiers.SETTINGS_FriendlyURLSetting_TargetDomainIsEmpty), null, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				return false;
 			}
 			// The target domain must be a host only; any "/" stops the save.
 			if (rbDomainRedirection3.Checked && tbTargetDomain.Text != null && tbTargetDomain.Text.Contains("/"))
@@ -415,11 +416,13 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls {
 			SeoSettingsSection.SetValue(strSUBSECTION, "LANGUAGENQUERYSTRINGPARAMNAME", cmbLanguageInQueryStringParamName.Text);
 			SeoSettingsSection.SetValue(strSUBSECTION, "LANGUAGETEXTIDENTIFIER", cmbLanguageTextIdentifier.Text);
 			
+			if(FriendlyURLDomainsTag != null) {
 			if(rbDomainRedirection0.Checked) FriendlyURLDomainsTag.SetTagValue("DomainRedirection", 0);
 			if(rbDomainRedirection1.Checked) FriendlyURLDomainsTag.SetTagValue("DomainRedirection", 1);
 			if(rbDomainRedirection2.Checked) FriendlyURLDomainsTag.SetTagValue("DomainRedirection", 2);
 			if(rbDomainRedirection3.Checked) FriendlyURLDomainsTag.SetTagValue("DomainRedirection", 3);
 			FriendlyURLDomainsTag.SetTagValue("TargetDomain", tbTargetDomain.Text);
+			}
 			SeoSettingsSection.SetValue(strSUBSECTION, "REDIRECTIONTOFRIENDLYURLHTTPSTATUS", cmbRedirectionToFriendlyUrlHttpStatus.Text);
 			SeoSettingsSection.SetValue(strSUBSECTION, "REDIRECTTOFRIENDLYURL", cbRedirectToFriendlyUrl.Checked);
 			SeoSettingsSection.SetValue(strSUBSECTION, "REDIRECTMALFORMEDFRIENDLYURL", cbRedirectMalformedFriendlyURL.Checked);
@@ -430,8 +433,10 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls {
 			_DataChanged = false;
 			SeoSettingsSection.PrepareForUpdate();
 			SeoSettingsSection.Save();
-			FriendlyURLTagGroups.PrepareForUpdate();
-			FriendlyURLTagGroups.Save();
+			if(FriendlyURLTagGroups != null) {
+				FriendlyURLTagGroups.PrepareForUpdate();
+				FriendlyURLTagGroups.Save();
+			}
 			return true;
 		}
 
