@@ -631,7 +631,11 @@ namespace Quaretix.InShop.ShopManager
                                 pInfo.Required = Convert.ToBoolean(readParams["bitRequired"]);
                                 pInfo.ParamType = Type.GetType(Convert.ToString(readParams["strParamType"]));
 
-                                pInfo.DefaultValue = Convert.ChangeType(readParams["strDefaultValue"], pInfo.ParamType);
+                                string sDefault = Convert.ToString(readParams["strDefaultValue"]);
+                                if (pInfo.ParamType == typeof(bool) && (sDefault == "1" || sDefault == "0"))
+                                    pInfo.DefaultValue = (sDefault == "1");
+                                else
+                                    pInfo.DefaultValue = Convert.ChangeType(readParams["strDefaultValue"], pInfo.ParamType);
 
                                 tagInfo.TagParameters.Add(pInfo);
                             }
@@ -851,6 +855,8 @@ namespace Quaretix.InShop.ShopManager
                     //vlozi do parametru defaultni hodnotu
                     if (!parameters.ContainsKey(pInfo.ParamName))
                         parameters.Add(pInfo.ParamName, pInfo.DefaultValue);
+                    else if (parameters[pInfo.ParamName] == null)
+                        parameters[pInfo.ParamName] = pInfo.DefaultValue;
                     else if (parameters[pInfo.ParamName].GetType() != pInfo.DefaultValue.GetType())
                         throw new EInShopModuleTagParameterDataTypeMismatch(tagName, pInfo.ParamName, pInfo.DefaultValue.GetType().FullName, parameters[pInfo.ParamName].GetType().FullName);
                 }
@@ -1547,19 +1553,20 @@ namespace Quaretix.InShop.ShopManager
 
                                     
 					        }
-
-                            foreach (string evModFile in eventList)
-				                if (!shopManager.RegisterModule(evModFile))
-					                bRes = false;
         			
 				        }
-			            if (bTransactionStarted)
-                            dbEngine.CommitTransaction();
-
-			            // The result is reported as true here even if re-registering a dependent
-			            // module failed above.
-			            bRes = true;
 			        }
+
+                    foreach (string evModFile in eventList)
+                        if (!shopManager.RegisterModule(evModFile))
+                            bRes = false;
+
+			        if (bTransactionStarted)
+                        dbEngine.CommitTransaction();
+
+			        // The result is reported as true here even if re-registering a dependent
+			        // module failed above.
+			        bRes = true;
 		        }
 		        catch (Exception ex)
 		        {
