@@ -87,7 +87,7 @@ namespace Quaretix.InShop.ShopManager
 
         /// <summary>
         /// A side equal to "True" drops out, so only the other side is kept. Otherwise the left
-        /// side is put in parentheses and joined with " &amp;&amp; ". The right side is not
+        /// side is put in parentheses and joined with " &amp;&amp; ". The right side is also
         /// bracketed.
         /// </summary>
         public Operand AND(Operand rs)
@@ -98,7 +98,7 @@ namespace Quaretix.InShop.ShopManager
             else if (rs.StringValue == "True")
                 value = StringValue;
             else
-                value = "(" + StringValue + ")" + " && " + rs.StringValue;
+                value = "(" + StringValue + ")" + " && " + "(" + rs.StringValue + ")";
             return new NOOPOperand(value);
         }
 
