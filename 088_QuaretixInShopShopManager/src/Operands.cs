@@ -210,7 +210,7 @@ namespace Quaretix.InShop.ShopManager
 
         public object LessThanOrEqualTo(Operand rs)
         {
-            return new BoolOperand((rs is NullOperand) ? true : false);
+            return new BoolOperand(true);
         }
 
         /// <summary>
