@@ -1135,8 +1135,7 @@ namespace Quaretix.InShop.ShopManager
                             {
                                 // A word that opens with a quote is joined to the following words
                                 // up to the closing quote, so "\"red car\"" stays one phrase.
-                                // Without a closing quote the index runs past the array and
-                                // throws.
+                                // Without a closing quote the phrase runs to the last word.
                                 if (objSplit[j].ToString().Trim().StartsWith("\""))
                                 {
                                     int n = j - 1;
@@ -1146,7 +1145,7 @@ namespace Quaretix.InShop.ShopManager
                                         n++;
                                         aponw = String.Join(" ", new string[] { aponw, objSplit[n].ToString() });
 
-                                    } while (!objSplit[n].ToString().Trim().EndsWith("\""));
+                                    } while (n < objSplit.Length - 1 && !objSplit[n].ToString().Trim().EndsWith("\""));
 
                                     j = n;
                                     objSplit[j] = aponw;
@@ -1558,15 +1557,15 @@ namespace Quaretix.InShop.ShopManager
                                 }
                             }
 
-                            if (shopManager.CurrentControl != null)
-                                parameters.Add("BindingContainer", shopManager.CurrentControl.BindingContainer);
-
                             InShopModulePrecompilableType precompilableType;
                             // Without the precompilability check the tag always runs. With it, the
                             // tag runs only when its type is precompilable and no parameter holds
                             // a nested tag; otherwise the tag is rebuilt as a NOOP operand.
                             if (!checkTagPrecompilability || (checkTagPrecompilability && shopManager.CheckTagPreCompilableType(previousOperatorInStack, out precompilableType) && !needParse))
                             {
+                                if (shopManager.CurrentControl != null)
+                                    parameters.Add("BindingContainer", shopManager.CurrentControl.BindingContainer);
+
                                 object processTagResult = ProcessTag(previousOperatorInStack, parameters);
 
                                 if (!string.IsNullOrEmpty(stackOperator))
