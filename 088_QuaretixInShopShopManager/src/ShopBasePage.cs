@@ -337,7 +337,7 @@ namespace Quaretix.InShop.ShopManager
             isChecked = !getIsUsedTagInHead(isChecked, "SchemaCssLink");            
           }
 
-          if (isChecked)          
+          if (isChecked && LayInfo != null)
           {
               if (!string.IsNullOrEmpty(LayInfo.OriginalSchemaPath))
               {
