@@ -1344,9 +1344,9 @@ namespace Quaretix.InShop.ShopManager
                 string result;
                 if (AppliedFilters != null && AppliedFilters.HasOrdering)
                 {
-                    // Only the first applied ordering's direction is reported; it must have
-                    // OrderType set or .Value throws.
-                    result = (AppliedFilters.Ordering[0] as OrderCondition).OrderType.Value ? "DESC" : "ASC";
+                    // Only the first applied ordering's direction is reported; an unset
+                    // direction falls back to the configured default.
+                    result = ((AppliedFilters.Ordering[0] as OrderCondition).OrderType ?? Convert.ToBoolean(GetConfigValue("Basic1", "IsDescOrdering"))) ? "DESC" : "ASC";
                 }
                 else
                 {
@@ -1560,7 +1560,7 @@ namespace Quaretix.InShop.ShopManager
                 string current = AppliedFilters.Ordering.Count > i ? (AppliedFilters.Ordering[i] as OrderCondition).Constraint : string.Empty;
                 // With notoverride, the new constraint replaces the current one only when none is
                 // set or it already matches; otherwise the current one is kept.
-                if (notoverride && (current == string.Empty || current.Equals(constraints[i], StringComparison.OrdinalIgnoreCase)))
+                if (!notoverride || current == string.Empty || current.Equals(constraints[i], StringComparison.OrdinalIgnoreCase))
                     condition = new OrderCondition(constraints[i], i);
                 else
                     condition = new OrderCondition(current, i);
@@ -1608,7 +1608,7 @@ namespace Quaretix.InShop.ShopManager
             for (int i = 0; i < constraints.Length; i++)
             {
                 string current = AppliedFilters.Ordering.Count > i ? (AppliedFilters.Ordering[i] as OrderCondition).Constraint : string.Empty;
-                if (notoverride && (current == string.Empty || current.Equals(constraints[i], StringComparison.OrdinalIgnoreCase)))
+                if (!notoverride || current == string.Empty || current.Equals(constraints[i], StringComparison.OrdinalIgnoreCase))
                     condition = new OrderCondition(constraints[i], i);
                 else
                     condition = new OrderCondition(current, i);
@@ -1903,8 +1903,8 @@ namespace Quaretix.InShop.ShopManager
             collection.ViewFilter.Ordering.Clear();
             string implicitOrdering = (string)GetConfigValue("Basic1", "ImplicitOrdering");
             if (string.IsNullOrEmpty(implicitOrdering)) implicitOrdering = "ProductName";
-            // Casts the config value directly, so this throws when "IsDescOrdering" is missing.
-            bool isDescDefault = (bool)GetConfigValue("Basic1", "IsDescOrdering");
+            // A missing "IsDescOrdering" value means ascending.
+            bool isDescDefault = Convert.ToBoolean(GetConfigValue("Basic1", "IsDescOrdering"));
             OrderCondition condition = null;
             foreach (object item in orderingList)
             {
@@ -2238,9 +2238,8 @@ namespace Quaretix.InShop.ShopManager
             if (string.IsNullOrEmpty(url))
             {
                 UrlBuilder builder = new UrlBuilder(action, parameters, true);
-                // This overload URL-encodes the whole fallback URL, unlike the level overload
-                // which uses the builder's encoded form.
-                url = HttpUtility.UrlEncode(builder.Url);
+                // Like the level overload, the fallback uses the builder's encoded form.
+                url = builder.EncodedUrl;
             }
             return url;
         }
@@ -5146,7 +5145,7 @@ namespace Quaretix.InShop.ShopManager
                                 int iOr = dependancy.IndexOf("&");
                                 if (iOr < 0)
                                 {
-                                    if (!parameters.IsDefined(dependancy, string.Empty)) check = false;
+                                    check = parameters.IsDefined(dependancy, string.Empty);
                                 }
                                 else // there is more that one condition
                                 {
