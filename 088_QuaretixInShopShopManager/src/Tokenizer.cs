@@ -82,7 +82,7 @@ namespace Quaretix.InShop.ShopManager
 				arr[0]=delim;
 				arrTmp.Clear();
 				foreach(string strSplit1 in arrSplit){
-					arrTokens=strSplit1.Split(arr, StringSplitOptions.None);
+					arrTokens=(Array.IndexOf(delem, strSplit1)>=0 ? new string[]{strSplit1} : strSplit1.Split(arr, StringSplitOptions.None));
 					if(arrTokens.Length>1){
 						for(int j=0;j<arrTokens.Length;j++){
 							arrTmp.Add(arrTokens[j]);
@@ -96,8 +96,8 @@ namespace Quaretix.InShop.ShopManager
 						arrTmp.Add(strSplit1);
 					}
 				}
-				// Each pass works on the output of the previous one, so earlier pieces are split
-				// again by later delimiters.
+				// Each pass works on the output of the previous one, so earlier pieces, except
+				// delimiter tokens, are split again by later delimiters.
 				arrSplit.Clear();
 				arrSplit.AddRange(arrTmp);
 			}
