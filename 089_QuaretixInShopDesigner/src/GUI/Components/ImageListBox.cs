@@ -178,8 +178,8 @@ namespace Quaretix.InShop.Designer.GUI.Components
                 ImageListBoxItem item = (ImageListBoxItem)Items[e.Index];
 
                 // Both halves go through DrawImage even without a thumbnail, so the frame and
-                // placeholder still appear. Both ThumbnailFile and PictureFile must be non-null,
-                // because DrawImage reads file.DataAssigned.
+                // placeholder still appear. A null ThumbnailFile or PictureFile is drawn as an
+                // empty slot.
                 if (item.ThumbnailFile != null && item.ThumbnailFile.IsThumbnailAssigned())
                 {
                     using (Image itemImage = item.ThumbnailFile.GetThumbnailAsImage())
@@ -217,7 +217,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
             Rectangle itemRect = new Rectangle(bounds.X + 5, bounds.Y + 7, 96, 76);
  
             // A file that has data but no thumbnail is shown with the generic globe icon.
-            if (image == null && file.DataAssigned)
+            if (image == null && file != null && file.DataAssigned)
                 image = GetResourceImage("Resources.globe48.png");
 
             using (Pen pen = new Pen(Color.Gray))
@@ -228,7 +228,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
 
                     GraphicUtils.DrawRoundRectangle(e.Graphics, pen, LGB2, itemRect.X, itemRect.Y, itemRect.Width, itemRect.Height, 8);
 
-                    if (file.DataAssigned)
+                    if (file != null && file.DataAssigned)
                     {
                         if (image != null)
                         {
