@@ -308,6 +308,8 @@ namespace Quaretix.InShop.Designer.SQLFS
         /// </summary>
         public void AssignDataFromStream(Stream stream)
         {
+            if (!disableChangeState)
+                PrepareData();
             data = new byte[stream.Length];
             stream.Position = 0;
             stream.Read(data, 0, data.Length);
@@ -412,7 +414,8 @@ namespace Quaretix.InShop.Designer.SQLFS
         {
             // Runs any pending on-demand load first. Otherwise a later Data read would raise
             // RawDataNeeded and overwrite the bytes set here.
-            PrepareData();
+            if (!disableChangeState)
+                PrepareData();
             data = new byte[arr.Length];
             // Copies the array, so later changes to arr do not affect this file.
             Array.Copy(arr, data, arr.Length);
@@ -548,11 +551,13 @@ namespace Quaretix.InShop.Designer.SQLFS
                         // types are returned as decoded.
                         if (img is Bitmap)
                         {
-                            Bitmap newImg = new Bitmap(img.Width, img.Height, img.PixelFormat);
+                            PixelFormat newFormat = (img.PixelFormat & PixelFormat.Indexed) != 0 ? PixelFormat.Format32bppArgb : img.PixelFormat;
+                            Bitmap newImg = new Bitmap(img.Width, img.Height, newFormat);
                             if (img.VerticalResolution > 0 && img.HorizontalResolution > 0)
                                 (newImg as Bitmap).SetResolution(img.VerticalResolution, img.HorizontalResolution);
                             using (Graphics gr = Graphics.FromImage(newImg))
                                 gr.DrawImageUnscaled(img, 0, 0);
+                            img.Dispose();
                             return newImg;
 
                         }
@@ -627,9 +632,15 @@ namespace Quaretix.InShop.Designer.SQLFS
             if (RawDataNeeded != null)
             {
                 disableChangeState = true;
-                RawDataNeeded(this, new EventArgs());
-                dataRetrieved = true;
-                disableChangeState = false;
+                try
+                {
+                    RawDataNeeded(this, new EventArgs());
+                    dataRetrieved = true;
+                }
+                finally
+                {
+                    disableChangeState = false;
+                }
             }
         }
 
