@@ -386,7 +386,7 @@ namespace Quaretix.InShop.Designer.SQLFS
                     DateTime dTime = file.ChangedOn;
                     // SQL datetime cannot hold dates before its own minimum, so DateTime.MinValue
                     // and other early dates are clamped to SqlDateTime.MinValue before sending.
-                    if ((SqlDateTime)file.ChangedOn <= SqlDateTime.MinValue) dTime = (DateTime)SqlDateTime.MinValue;
+                    if (file.ChangedOn <= (DateTime)SqlDateTime.MinValue) dTime = (DateTime)SqlDateTime.MinValue;
                     SqlParameter changedOnParam = new SqlParameter("@datChangedOn", dTime);
                     SqlParameter dataHashCodeParam = new SqlParameter("@intDataHashCode", file.DataHashCode);
 
