@@ -80,7 +80,7 @@ namespace Quaretix.InShop.Designer.Read64bitRegistryFrom32bitApp
                 // Only a zero result produces a value. Every other return code, including a buffer
                 // that is too small, yields null.
                 case 0:
-                    lpData = lpData.Substring(0, (int)(lpcbData - 1));
+                    lpData = lpData.Substring(0, Math.Min(lpData.Length, (int)(lpcbData / 2))).TrimEnd('\0');
                     data = lpData;
                     break;
             }
