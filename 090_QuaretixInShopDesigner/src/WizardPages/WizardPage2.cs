@@ -60,7 +60,7 @@ namespace Quaretix.InShop.Designer.WizardPages
 
             if (!firstShow)
             {
-                wizard.UpdateWizardButtons(true, true, leLogin.Text != String.Empty || rbWMA.Checked);
+                wizard.UpdateWizardButtons(true, true, (leLogin.Text != String.Empty || rbWMA.Checked) && cbServers.SelectedItem != null);
             }
             else
             {
@@ -91,7 +91,7 @@ namespace Quaretix.InShop.Designer.WizardPages
                 rbWMA.Checked = true;
 
                 //default je IS autentizace
-                wizard.UpdateWizardButtons(true, true, leLogin.Text != String.Empty || rbWMA.Checked);
+                wizard.UpdateWizardButtons(true, true, (leLogin.Text != String.Empty || rbWMA.Checked) && cbServers.SelectedItem != null);
                 // Called directly so that the login fields match the selected radio button even if
                 // setting Checked raised no event.
                 radioButton2_CheckedChanged(this, EventArgs.Empty);
@@ -127,7 +127,7 @@ namespace Quaretix.InShop.Designer.WizardPages
                 return 2;
 
             Wizard.EnumDuplicateWareHouseReason reason;
-            if (wizard.IsExistWareHouse(leWarehouse.Text, cbServers.Text, string.Empty, true, out reason))
+            if (wizard.IsExistWareHouse(leWarehouse.Text, ((SQLServerInstanceInfo)cbServers.SelectedItem).FullName, string.Empty, true, out reason))
                 return 3;
 
             wizard.AddToInternalParameters("OkayIndex", 7);//kopirovani souboru
@@ -165,9 +165,9 @@ namespace Quaretix.InShop.Designer.WizardPages
 
         private void leLogin_TextChanged(object sender, EventArgs e)
         {
-            // Here Next is enabled by either a login or a password. PageShow instead uses a login
-            // or Windows authentication.
-            wizard.UpdateWizardButtons(true, true, leLogin.Text != String.Empty || lePassword.Text != String.Empty);
+            // Here Next is enabled by a login, a password or Windows authentication, and only with a
+            // selected server. PageShow instead uses a login or Windows authentication.
+            wizard.UpdateWizardButtons(true, true, (leLogin.Text != String.Empty || lePassword.Text != String.Empty || rbWMA.Checked) && cbServers.SelectedItem != null);
         }
 
         private void leLogin_Leave(object sender, EventArgs e)
@@ -189,6 +189,7 @@ namespace Quaretix.InShop.Designer.WizardPages
         {
             leLogin.Enabled = rbSQL.Checked;
             lePassword.Enabled = rbSQL.Checked;
+            leLogin_TextChanged(sender, e);
         }
     }
 }
