@@ -75,7 +75,7 @@ namespace Quaretix.InShop.Designer.WizardPages
             this.leAdminPassword.LabelText = this.infrastructure.LanguageManager.GetString(1685);
             this.lblInfo.Text = this.infrastructure.LanguageManager.GetString(1686);
             this.tbInstanceName.Text = DEFAULT_INSTANCE_NAME;
-            this.leAdminPassword.Text = STRONG_SA_PASSWORD;
+            this.leAdminPassword.Text = String.Empty;
 
             this.tbStoreName.LabelText = this.infrastructure.LanguageManager.GetString(2288); // Nazev datoveho skladu
             this.chbEnableStore.Text = this.infrastructure.LanguageManager.GetString(2621); // Zpristupnit data ze skladu ostatnim uzivatelum pocitace
