@@ -530,6 +530,7 @@ namespace Quaretix.InShop.Designer.WizardPages
         {
             leLogin.Enabled = rbSql.Checked;
             lePassword.Enabled = rbSql.Checked;
+            UpdateButtons();
         }
     }
 }
