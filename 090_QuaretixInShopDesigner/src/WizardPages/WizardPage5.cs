@@ -164,6 +164,7 @@ namespace Quaretix.InShop.Designer.WizardPages
                                                                     productVersion, edition),
                                                                 MessageBoxButtons.OK,
                                                                 MessageBoxIcon.Error, this.infrastructure.LanguageManager);
+                                        attempts = -1;
                                     }
 
                                     // Recorded whether or not the version is supported, for later
