@@ -156,6 +156,7 @@ namespace Quaretix.InShop.Designer.WizardPages {
                     if (dRes == DialogResult.Yes) {
                         if (OSSecurity.RestartElevated()) {
                             Application.ExitThread();
+                            return false;
                         } else
                             return false;
                     } else
@@ -464,6 +465,12 @@ namespace Quaretix.InShop.Designer.WizardPages {
                 webResponse.Close();
                 outStream.Close();
                 outStream.Dispose();
+                if (!result) {
+                    try {
+                        File.Delete(outFile);
+                    } catch (Exception) {
+                    }
+                }
             }
 
             return result;
