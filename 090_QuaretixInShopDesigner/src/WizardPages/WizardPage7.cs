@@ -144,8 +144,11 @@ namespace Quaretix.InShop.Designer.WizardPages
 
 
 				CreateDatabase();
-                wizard.UpdateWizardButtons(true, false, false);
-				wizard.DialogResult = DialogResult.OK;
+				if (wizard.DialogResult != DialogResult.Cancel)
+				{
+					wizard.UpdateWizardButtons(true, false, false);
+					wizard.DialogResult = DialogResult.OK;
+				}
 			} 
 			catch (SqlException exSql)
 			{
@@ -275,9 +278,9 @@ namespace Quaretix.InShop.Designer.WizardPages
 		}
 
 		/// <summary>
-		/// The store is recorded only after the whole script ran. Only SqlException 262 gets a
-		/// message here. The elevated restart is offered only when the user is not already an
-		/// administrator.
+		/// The store is recorded only after the whole script ran. SqlException 262 gets its own
+		/// message; any other error shows the failed command and sets Cancel. The elevated
+		/// restart is offered only when the user is not already an administrator.
 		/// </summary>
 		void CreateDatabase()
 		{
@@ -305,6 +308,14 @@ namespace Quaretix.InShop.Designer.WizardPages
 							Application.ExitThread();
 						}
 					}
+				}
+				else
+				{
+					StandardHTMLDialog.Show(infrastructure.LanguageManager.GetString(1704),
+						string.Format(infrastructure.LanguageManager.GetString(1705), commandExecutor.ActualCommand + "<BR><BR>" + ex.ToString()), 
+						MessageBoxButtons.OK, MessageBoxIcon.Hand, infrastructure.LanguageManager);
+					wizard.UpdateWizardButtons(true, false, false);
+					wizard.DialogResult = DialogResult.Cancel;
 				}
 			}
 			catch (Exception ex) 
