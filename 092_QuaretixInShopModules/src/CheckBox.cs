@@ -94,7 +94,7 @@ namespace Quaretix.InShop.Modules
             {
                 object oChecked;
                 // The box counts as checked only if the page cache holds a non-empty value under
-                // ID. Only that case returns true, so an unchecked result is never saved back.
+                // ID. Both results return true, so the current state is saved back.
                 if ((oChecked = SM.LoadParamFromPageCache(this.ID)) != null )
                 {
                     if (oChecked.ToString() != string.Empty)
@@ -106,6 +106,7 @@ namespace Quaretix.InShop.Modules
                 // Reached for a missing or empty value, and only when view state is on. With view
                 // state off, Checked is left untouched.
                 this.Checked = false;
+                return true;
             }
             return false;
         }
