@@ -209,7 +209,7 @@ namespace Quaretix.InShop.Modules
 
         protected override void Render(HtmlTextWriter output)
         {
-            Render(output, false, false);
+            Render(output, false, true);
         }
 
         /// <summary>
@@ -221,7 +221,7 @@ namespace Quaretix.InShop.Modules
             string sMarker = UniqueID.ToString();
             string orgMarker = sMarker;
             string skrs;
-            // Colons in UniqueID become '$' here, and setdays turns them back into ':' before
+            // Colons in UniqueID become '$' here, and setdays turns any colons into '$' before
             // looking up elements.
             string CustomAttrib = " onChange=\"setdays('" + orgMarker.Replace(':', '$') + "'," + _DateMode.ToString() + ", this)\"";
             string OnLoadScript = string.Empty;
@@ -503,7 +503,7 @@ namespace Quaretix.InShop.Modules
             scriptBlock.Append("\r\n");
 
             scriptBlock.Append("function setdays(sobjname, datemode, sender){\r\n");
-            scriptBlock.Append("  sobjname = sobjname.split(\"$\").join(\":\");\r\n");
+            scriptBlock.Append("  sobjname = sobjname.split(\":\").join(\"$\");\r\n");
             scriptBlock.Append("  var dobj = document.getElementById(sobjname + \"_day\");\r\n");
             scriptBlock.Append("  var mobj = document.getElementById(sobjname + \"_month\");\r\n");
             scriptBlock.Append("  var yobj = document.getElementById(sobjname + \"_year\");\r\n");
@@ -542,7 +542,8 @@ namespace Quaretix.InShop.Modules
             scriptBlock.Append("      return;\r\n");
             scriptBlock.Append("    }\r\n");
             scriptBlock.Append("  }\r\n");
-            scriptBlock.Append("  var selectdays = dobj.length;\r\n");
+            scriptBlock.Append("  var dempty = (dobj.length > 0 && dobj.options[0].value == '') ? 1 : 0;\r\n");
+            scriptBlock.Append("  var selectdays = dobj.length - dempty;\r\n");
             scriptBlock.Append("  var curdy = dobj.options[dobj.selectedIndex].value;\r\n");
             scriptBlock.Append("  if (curdy.length==1) {curdy = \"0\"+curdy};\r\n");
             scriptBlock.Append("  var curmn = mobj.options[mobj.selectedIndex].value;\r\n");
@@ -552,12 +553,12 @@ namespace Quaretix.InShop.Modules
             // Trims or extends the day options so that their count matches the days in the chosen
             // month and year.
             scriptBlock.Append("    for (var dlp=selectdays; dlp > monthdays; dlp--) {\r\n");
-            scriptBlock.Append("       dobj.options[dlp-1] = null }}\r\n");
+            scriptBlock.Append("       dobj.options[dlp-1+dempty] = null }}\r\n");
             scriptBlock.Append("  else if (monthdays > selectdays) {\r\n");
             scriptBlock.Append("    for (var dlp=selectdays; dlp < monthdays; dlp++) {\r\n");
-            scriptBlock.Append("       dobj.options[dlp] = new Option(dlp+1,dlp+1); }}\r\n");
+            scriptBlock.Append("       dobj.options[dlp+dempty] = new Option(dlp+1,dlp+1); }}\r\n");
             scriptBlock.Append("  if (curdy > monthdays) {\r\n");
-            scriptBlock.Append("    dobj.options[monthdays-1].selected = true;\r\n");
+            scriptBlock.Append("    dobj.options[monthdays-1+dempty].selected = true;\r\n");
             scriptBlock.Append("    curdy = monthdays; }\r\n");
             // This "dd.mm.yyyy" value is what LoadPostData parses into DatePicked. For example, 7
             // March 2024 gives "07.03.2024", and mode 3 gives "20240307".
