@@ -12,10 +12,10 @@ using Quaretix.InShop.ShopManager;
 namespace Quaretix.InShop.Modules
 {
 	/// <summary>
-	/// ParseChildren(true) makes the inner markup become the Block template instead of child
+	/// ParseChildren(true, "Block") makes the inner markup become the Block template instead of child
 	/// controls.
 	/// </summary>
-	[ToolboxData("<{0}:DefineBlock runat=server></{0}:DefineBlock>"), ParseChildren(true), DefaultProperty("Block")]
+	[ToolboxData("<{0}:DefineBlock runat=server></{0}:DefineBlock>"), ParseChildren(true, "Block"), DefaultProperty("Block")]
 	public class DefineBlock : InShopBaseTagProvider, System.Web.UI.INamingContainer
 	{
         string _BlockName;
