@@ -562,7 +562,7 @@ namespace Quaretix.InShop.Modules
             foreach (ListItem item in _toList.Items)
             {
                 ListItem toRemoveItem = _fromList.Items.FindByValue(item.Value);
-                if (toRemoveItem != null && toRemoveItem.Text == item.Text)
+                if (toRemoveItem != null)
                 {
                     _fromList.Items.Remove(toRemoveItem);
                 }
