@@ -56,12 +56,17 @@ namespace Quaretix.InShop.Modules
         {
             if (obj is LiteralControl)
             {
-                Value += ((LiteralControl)obj).Text;
+                string text = ((LiteralControl)obj).Text;
+                Value += _Controls == null ? text : text.Replace("{", "{{").Replace("}", "}}");
             }
             else
             {
                 if (_Controls == null)
+                {
                     _Controls = new ControlCollection(this);
+                    if (Value != null)
+                        Value = Value.Replace("{", "{{").Replace("}", "}}");
+                }
 
                 _Controls.Add((Control)obj);
 
@@ -80,7 +85,7 @@ namespace Quaretix.InShop.Modules
         protected string GetParentTagIdentity(Control Ctrl)
         {
             Type baseTagType = typeof(InShopBaseCollectionTagProvider);
-            Control NamingOrBindingContainer = Ctrl.NamingContainer.Parent;
+            Control NamingOrBindingContainer = Ctrl.NamingContainer == null ? null : Ctrl.NamingContainer.Parent;
             Control BindingContainer = Ctrl.BindingContainer;
 
             if (NamingOrBindingContainer == null)
