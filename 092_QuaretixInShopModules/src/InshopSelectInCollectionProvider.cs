@@ -39,9 +39,8 @@ namespace Quaretix.InShop.Modules
                 InShopBaseCollectionTagProvider t = (InShopBaseCollectionTagProvider)c;
                 return t._TAGIDENT;
             }
-            // The recursive result is discarded, so only the first level up is ever returned.
-            GetParentTagIdentity(c);
-            return string.Empty;
+            // Otherwise continue the search from the next level up.
+            return GetParentTagIdentity(c);
         }
 
 		protected override void DoProcessTag()
