@@ -89,7 +89,7 @@ namespace Quaretix.InShop.Modules
 				{
 					// Reuses the page's ShopManager; outside a shop page a new instance is
 					// created.
-					if (HttpContext.Current.Handler is System.Web.UI.Page)
+					if (HttpContext.Current.Handler is IInShopBasePage)
 						_SM = (HttpContext.Current.Handler as IInShopBasePage).ShopManager;
 					else
 						_SM = new Quaretix.InShop.ShopManager.ShopManager();
