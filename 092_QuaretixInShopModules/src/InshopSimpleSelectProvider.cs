@@ -46,7 +46,7 @@ namespace Quaretix.InShop.Modules {
           {
               if (_SM == null)
               {
-                  if (HttpContext.Current.Handler is Page) _SM = ((Page)HttpContext.Current.Handler as ShopManager.IInShopBasePage).ShopManager;
+                  if (HttpContext.Current.Handler is Page && HttpContext.Current.Handler is ShopManager.IInShopBasePage) _SM = ((Page)HttpContext.Current.Handler as ShopManager.IInShopBasePage).ShopManager;
                   else _SM = new ShopManager.ShopManager();
               }
               return _SM;
