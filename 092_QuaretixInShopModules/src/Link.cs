@@ -88,7 +88,7 @@ namespace Quaretix.InShop.Modules {
         /// </summary>
         protected string GetParentTagIdentity(Control Ctrl) {
             Type t = typeof(InShopBaseCollectionTagProvider);
-            Control ctMain = Ctrl.NamingContainer.Parent;
+            Control ctMain = Ctrl.NamingContainer == null ? null : Ctrl.NamingContainer.Parent;
             if (ctMain == null)
                 return string.Empty;
             Control ctBind = Ctrl.BindingContainer;
