@@ -35,6 +35,7 @@ namespace Quaretix.InShop.Modules
 
         private string _splitBy;
         private bool _distinctSplit;
+        private bool _viewStateEnabled;
 
         public string OnChange { 
             get 
@@ -147,6 +148,7 @@ namespace Quaretix.InShop.Modules
 		{
 			LoadProperties();
 			base.OnInit(e);
+			_viewStateEnabled = EnableViewState;
 			EnableViewState = false;
 		}
 		/// <summary>
@@ -186,7 +188,7 @@ namespace Quaretix.InShop.Modules
 		/// </summary>
 		private bool LoadPostedData()
 		{
-			if(EnableViewState)
+			if(_viewStateEnabled)
 			{
 				object obj = SM.LoadParamFromPageCache("ParamID_" + ParamID);
 				if(obj != null)
