@@ -313,9 +313,10 @@ namespace Quaretix.InShop.Modules
                 base.PageIdx = (Page as IInShopBasePage).ShopManager.ProductListPageIndex;
             }
 
-            // This overwrites the size chosen in ReadConfig; only Size and the collection result
-            // change it afterwards.
-            base.PageSize = SM.CountItemsOnPage;
+            // Without a config ReadConfig chooses no size, so the shop manager count is used;
+            // only Size and the collection result change it afterwards.
+            if (Config == String.Empty)
+                base.PageSize = SM.CountItemsOnPage;
 
             if (base.Size != String.Empty && int.TryParse(base.Size, out tmp))
                 this.PageSize = tmp;
