@@ -176,10 +176,8 @@ namespace Quaretix.InShop.Modules {
             if (this.Width == Unit.Empty && pImg.Width > 0)
                 this.Width = Unit.Pixel(pImg.Width);
 
-            if (!string.IsNullOrEmpty(this.OtherQueryParams) && string.IsNullOrEmpty(NavigateUrl)) {
-                UriBuilder builder = new UriBuilder(NavigateUrl);
-                builder.Query += '&' + this.OtherQueryParams;
-                NavigateUrl = builder.ToString();
+            if (!string.IsNullOrEmpty(this.OtherQueryParams) && !string.IsNullOrEmpty(NavigateUrl)) {
+                NavigateUrl += (NavigateUrl.IndexOf('?') < 0 ? "?" : "&") + this.OtherQueryParams;
             }
         }
 
@@ -385,11 +383,11 @@ namespace Quaretix.InShop.Modules {
 
             int tmpHeight;
             // PictureHeight wins when it parses to a positive number. Otherwise the record's
-            // height is used, but only if Height is still 0. Text such as "abc" or "0" falls
+            // height is used, but only if Height is still unset or 0. Text such as "abc" or "0" falls
             // through to the record.
             bool isGrThanZero = Int32.TryParse(this.PictureHeight, out tmpHeight);
             if (!(tmpHeight > 0)) {
-                if (this.Height == 0 && pImg.Height > 0)
+                if (this.Height <= 0 && pImg.Height > 0)
                     this.Height = pImg.Height;
             } else
                 this.Height = tmpHeight;
