@@ -100,8 +100,8 @@ namespace Quaretix.InShop.Modules
                 preTestTemplate = SM.CurrentTemplate;
             // These fall back to the current template, so a branch without an existing file keeps
             // the page's template path.
-            string tmpSuccessTemplate = SM.CurrentTemplate;
-            string tmpAltTemplate = SM.CurrentTemplate;
+            string tmpSuccessTemplate = preTestTemplate;
+            string tmpAltTemplate = preTestTemplate;
 
             try
             {
@@ -139,13 +139,15 @@ namespace Quaretix.InShop.Modules
                     // A loaded file template takes precedence over the inline template.
                     useTemplate = (success == null) ? _successTemplate : success;
                     useResult = _successResult;
-                    SM.CurrentTemplate = tmpSuccessTemplate;
+                    if (SM != null)
+                        SM.CurrentTemplate = tmpSuccessTemplate;
                 }
                 else
                 {
                     useTemplate = (alternative == null) ? _alternativeTemplate : alternative;
                     useResult = _alternativeResult;
-                    SM.CurrentTemplate = tmpAltTemplate;
+                    if (SM != null)
+                        SM.CurrentTemplate = tmpAltTemplate;
                 }
 
                 // Earlier children are always removed, so a tag processed again does not show both
