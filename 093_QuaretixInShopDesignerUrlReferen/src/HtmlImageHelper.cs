@@ -396,8 +396,10 @@ namespace Quaretix.InShop.Designer.UrlReferences
         {
             ImgFileInfo fileInfo = new ImgFileInfo();
 
-            // A missing src is passed to urlToLocalPath.
+            // A missing src (read as an empty string) yields no image info.
             string src = imgTag.getAttribute("src");
+            if (string.IsNullOrEmpty(src))
+                return null;
             fileInfo.originalUrl = src;
 
             if (isAbsUrl(src))
