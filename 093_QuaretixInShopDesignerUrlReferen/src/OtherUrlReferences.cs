@@ -525,7 +525,7 @@ namespace Quaretix.InShop.Designer.UrlReferences {
                                     file.ImageType = 0;
                                     using (MemoryStream mm = new MemoryStream()) {
                                         using (BinaryWriter bw = new BinaryWriter(mm)) {
-                                            bw.Write(item.Value);
+                                            bw.Write(Encoding.UTF8.GetBytes(item.Value));
                                             file.AssignDataFromStream(mm);
                                         }
                                     }
@@ -539,7 +539,7 @@ namespace Quaretix.InShop.Designer.UrlReferences {
                                         headerItem = headerItem + "type=\"" + item.ScriptType + "\" ";
                                     if (item.ScriptLanguage != string.Empty)
                                         headerItem = headerItem + "language=\"" + item.ScriptLanguage + "\"";
-                                    headerItem = headerItem + "/>";
+                                    headerItem = headerItem + "></script>";
                                     sbHeader.Append(headerItem);
                                     filelist.Add(Path.GetFileName(item.NewLocation));
                                 } else {
@@ -555,7 +555,7 @@ namespace Quaretix.InShop.Designer.UrlReferences {
                                         headerItem = headerItem + "type=\"" + item.ScriptType + "\" ";
                                     if (item.ScriptLanguage != string.Empty)
                                         headerItem = headerItem + "language=\"" + item.ScriptLanguage + "\"";
-                                    headerItem = headerItem + "/>";
+                                    headerItem = headerItem + "></script>";
                                     sbHeader.Append(headerItem);
                                     filelist.Add(Path.GetFileName(item.NewLocation));
                                 }
@@ -595,7 +595,7 @@ namespace Quaretix.InShop.Designer.UrlReferences {
                     file.ImageType = 0;
                     using (MemoryStream mm = new MemoryStream()) {
                         using (BinaryWriter bw = new BinaryWriter(mm)) {
-                            bw.Write(sb.ToString());
+                            bw.Write(Encoding.UTF8.GetBytes(sb.ToString()));
                             file.AssignDataFromStream(mm);
                         }
                     }
