@@ -235,7 +235,7 @@ namespace Quaretix.InShop.Designer.Modules.WizardModule
                     InstanceInfo.Infrastructure.BusinessCore.ActiveProfile = profile;
                   
                     ProfileLanguage defLang = profile.ProfileLanguages.FindDefaultInProfile();
-                    Language language = InstanceInfo.Infrastructure.BusinessCore.GetLanguage(defLang.IDLanguage);
+                    Language language = defLang != null ? InstanceInfo.Infrastructure.BusinessCore.GetLanguage(defLang.IDLanguage) : null;
 
                     if (language != null && language.Currency != null)
                     {
