@@ -95,7 +95,7 @@ namespace RalsaRel
                     }
                     if (targetType == typeof(short))
                     {
-                        i = Convert.ToInt16(s);
+                        if (s != "") i = Convert.ToInt16(s);
                         ok = true;
                     }
                     if (targetType == typeof(string))
@@ -169,7 +169,7 @@ namespace RalsaRel
 
                                 // The user's Windows locale is tried first. The fallbacks below
                                 // guess the separator from the characters present.
-                                if (decimal.TryParse(s, NumberStyles.Number, Culture_WindowsLocaleUserOverrides, out dec))
+                                if (decimal.TryParse(s, NumberStyles.Number & ~NumberStyles.AllowThousands, Culture_WindowsLocaleUserOverrides, out dec))
                                 {
                                     return dec;
                                 }
@@ -192,7 +192,7 @@ namespace RalsaRel
                                             return res;
                                         }
 
-                                        res = Convert.ToDecimal(s, new CultureInfo("cs-CZ", false));
+                                        res = Convert.ToDecimal(s.Replace(".", ""), new CultureInfo("cs-CZ", false));
                                         return res;
                                     }
 
@@ -232,15 +232,15 @@ namespace RalsaRel
                                             var i1 = s.IndexOf('.');
                                             var i2 = s.IndexOf(',');
 
-                                            // This mixed-separator branch returns a decimal even
-                                            // though the target type is double.
+                                            // This mixed-separator branch returns a double, like
+                                            // the target type.
                                             if (i1 > i2)
                                             {
-                                                res = Convert.ToDecimal(s, new CultureInfo("en-US"));
+                                                res = Convert.ToDouble(s, new CultureInfo("en-US"));
                                                 return res;
                                             }
 
-                                            res = Convert.ToDecimal(s, new CultureInfo("cs-CZ"));
+                                            res = Convert.ToDouble(s.Replace(".", ""), new CultureInfo("cs-CZ"));
                                             return res;
                                         }
 
