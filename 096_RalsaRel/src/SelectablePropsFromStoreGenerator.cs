@@ -63,7 +63,7 @@ namespace RalsaRel
                             // A product-specific definition is written at once and removed from
                             // the buffer, so the group fallback below does not write it a second
                             // time.
-                            if (buffer.ContainsKey(itemId))
+                            if (buffer.ContainsKey(itemId) && buffer[itemId].ContainsKey(defName))
                             {
                                 WriteData(w, itemId, defName, def);
                                 buffer[itemId].Remove(defName);
