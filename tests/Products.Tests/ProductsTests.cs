@@ -201,6 +201,32 @@ namespace InShop.Tests.Products
 			}
 		}
 
+		/// <summary>
+		/// "Vyplnit sloupec s přepsáním" on the price with VAT of Levandule (99 Kč without VAT only) over both plants: Růže
+		/// gets Levandule's price with 21 % VAT, not an unset one.
+		/// </summary>
+		[Fact]
+		public void VatPriceColumnFilledFromANetPriceTakesThePriceWithVat()
+		{
+			using (Designer designer = new Designer())
+			{
+				BusinessCore core = designer.Infrastructure.BusinessCore;
+				core.ActiveProfile = new Quaretix.InShop.LayoutModule.LayoutModule(designer.Infrastructure.DbEngine, core.LogModule, core.Cache, core).GetDefaultProfile();
+				BaseCodebook codebook = OpenCategory(designer, "Rostliny");
+				int row = Enumerable.Range(0, codebook.DataCollection.Count).Single(i => ((Product)codebook.DataCollection[i]).CatalogueNumber == "LEV-01");
+				codebook.DataGrid.SelectAll();
+				codebook.ContextMenuStrip.Tag = codebook.DataGrid.Rows[row].Cells["endpricewithvat"];
+				Designer.OnDialog<SimpleMassReplace>(d => d.DialogResult = DialogResult.OK);
+				Func<string> finished = Designer.OnDialog<DropShadowForm>(d => d.DialogResult = DialogResult.OK);
+				codebook.ContextMenuStrip.Items.OfType<ToolStripMenuItem>().Single(m => m.Text == "Vyplnit sloupec s přepsáním").PerformClick();
+				Designer.Pump();
+
+				Assert.NotNull(finished());
+				Assert.Equal(119.79, Convert.ToDouble(ShopDatabase.Scalar("SELECT ISNULL(MAX(R.numValueWithVat), 0) FROM Price R INNER JOIN Product P ON P.intIDProduct = R.intIDProduct "
+					+ "INNER JOIN ProductBase B ON B.intIDProductBase = P.intIDProductBase WHERE B.strCatalogueNumber = @number AND R.numMinAmount = 0", new SqlParameter("@number", "ROZ-01"))), 2);
+			}
+		}
+
 		/// <summary>A toggle of the codebook's filter toolbar clicked.</summary>
 		static void Toggle(BaseCodebook codebook, string name)
 		{
