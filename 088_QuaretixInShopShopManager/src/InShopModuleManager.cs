@@ -725,7 +725,11 @@ namespace Quaretix.InShop.ShopManager
                                     pInfo.Required = Convert.ToBoolean(readParams["bitRequired"]);
                                     pInfo.ParamType = Type.GetType(Convert.ToString(readParams["strParamType"]));
 
-                                    pInfo.DefaultValue = Convert.ChangeType(readParams["strDefaultValue"], pInfo.ParamType);
+                                    string sDefault = Convert.ToString(readParams["strDefaultValue"]);
+                                    if (pInfo.ParamType == typeof(bool) && (sDefault == "1" || sDefault == "0"))
+                                        pInfo.DefaultValue = (sDefault == "1");
+                                    else
+                                        pInfo.DefaultValue = Convert.ChangeType(readParams["strDefaultValue"], pInfo.ParamType);
 
                                     tagInfo.TagParameters.Add(pInfo);
                                 }
