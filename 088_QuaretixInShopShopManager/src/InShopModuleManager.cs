@@ -1121,6 +1121,8 @@ namespace Quaretix.InShop.ShopManager
                     //vlozi do parametru defaultni hodnotu
                     if (!parameters.ContainsKey(pInfo.ParamName))
                         parameters.Add(pInfo.ParamName, pInfo.DefaultValue);
+                    else if (parameters[pInfo.ParamName] == null)
+                        parameters[pInfo.ParamName] = pInfo.DefaultValue;
 
                     // This runs after defaults are filled, so every declared parameter is present
                     // here.
@@ -1166,6 +1168,8 @@ namespace Quaretix.InShop.ShopManager
                 //vlozi do parametru defaultni hodnotu
                 if (!parameters.ContainsKey(pInfo.ParamName))
                     parameters.Add(pInfo.ParamName, pInfo.DefaultValue);
+                else if (parameters[pInfo.ParamName] == null)
+                    parameters[pInfo.ParamName] = pInfo.DefaultValue;
 
                 if (parameters[pInfo.ParamName].GetType() != pInfo.DefaultValue.GetType())
                     throw new EInShopModuleTagParameterDataTypeMismatch(tagName, pInfo.ParamName, pInfo.DefaultValue.GetType().FullName, parameters[pInfo.ParamName].GetType().FullName);
@@ -1192,6 +1196,8 @@ namespace Quaretix.InShop.ShopManager
                 //vlozi do parametru defaultni hodnotu
                 if (!parameters.ContainsKey(pInfo.ParamName))
                     parameters.Add(pInfo.ParamName, pInfo.DefaultValue);
+                else if (parameters[pInfo.ParamName] == null)
+                    parameters[pInfo.ParamName] = pInfo.DefaultValue;
 
                 if (parameters[pInfo.ParamName].GetType() != pInfo.DefaultValue.GetType())
                     throw new EInShopModuleTagParameterDataTypeMismatch(tagName, pInfo.ParamName, pInfo.DefaultValue.GetType().FullName, parameters[pInfo.ParamName].GetType().FullName);
