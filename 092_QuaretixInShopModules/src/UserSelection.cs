@@ -169,8 +169,8 @@ namespace Quaretix.InShop.Modules {
                         _Ordering = string.Empty;
                     } else {
                         _Ordering = (string)SM.GetConfigValue("Basic1", "ImplicitOrdering");
-                        // Casts to bool, so a missing Basic1 IsDescOrdering throws here.
-                        _Descending = (bool)SM.GetConfigValue("Basic1", "IsDescOrdering");
+                        // A missing Basic1 IsDescOrdering means ascending.
+                        _Descending = Convert.ToBoolean(SM.GetConfigValue("Basic1", "IsDescOrdering"));
                     }
                 }
                 if (_Descending == null)
