@@ -171,6 +171,16 @@ namespace InShop.Tests.WebShop
 		}
 
 		[Fact]
+		public void ATagWithABooleanParameterRegisteredWithItsDefaultAs1IsProcessed()
+		{
+			// as module registration stores a Boolean default: "1" (a tag no other test here uses)
+			site.Scalar("INSERT INTO SMA_InShopModuleTagParameter (intTagID, strParamName, strParamDescription, strParamType, strDefaultValue, bitRequired) " +
+				"SELECT intTagID, 'Flag', '', 'System.Boolean', '1', 0 FROM SMA_InShopModuleTag WHERE strTagName = 'GetLanguage'");
+			using (HttpClient browser = Browser())
+				Assert.Contains("p.Caption=String:CS\n", Probe(browser, "a_Caption", "shop:GetLanguage(Property=Code)"));
+		}
+
+		[Fact]
 		public void CaptchaHandlerDrawsAJpeg()
 		{
 			using (HttpClient browser = Browser())
