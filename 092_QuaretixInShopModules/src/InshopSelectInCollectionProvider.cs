@@ -31,7 +31,7 @@ namespace Quaretix.InShop.Modules
             Type tp2 = typeof(InshopBaseSubCollectionProvider);
 
             // Starts at the naming container's parent, not the control's own parent.
-            Control c = Ctrl.NamingContainer.Parent;
+            Control c = Ctrl.NamingContainer == null ? null : Ctrl.NamingContainer.Parent;
             if (c == null)
                 return string.Empty;
             if (c.GetType().IsSubclassOf(tp1))
