@@ -19,13 +19,13 @@ namespace Quaretix.InShop.Modules
         {
             get
             {
-                // Built once per control and cached. On a page it reuses the page's ShopManager,
+                // Built once per control and cached. On a shop page it reuses the page's ShopManager,
                 // so every control on that page shares one instance; outside a page it creates its
                 // own.
                 if (_SM == null)
                 {
                     IHttpHandler handler = HttpContext.Current.Handler;
-                    if (handler is System.Web.UI.Page)
+                    if (handler is IInShopBasePage)
                         _SM = (handler as IInShopBasePage).ShopManager;
                     else
                         _SM = new ShopManager.ShopManager();
