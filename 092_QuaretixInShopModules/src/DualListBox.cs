@@ -312,9 +312,9 @@ namespace Quaretix.InShop.Modules
         {
             ShopManager.ShopManager SM;
 
-            // A page handler is cast to IInShopBasePage with "as". A page that does not implement
-            // it yields null, and reading ShopManager then throws.
-            if (HttpContext.Current.Handler is Page)
+            // A handler that implements IInShopBasePage gives its ShopManager; any other gets a
+            // new one.
+            if (HttpContext.Current.Handler is IInShopBasePage)
                 SM = (HttpContext.Current.Handler as IInShopBasePage).ShopManager;
             else
                 SM = new ShopManager.ShopManager();
