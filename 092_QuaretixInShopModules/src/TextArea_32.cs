@@ -32,7 +32,7 @@ namespace Quaretix.InShop.Modules
                 if (_SM == null)
                 {
                     IHttpHandler handler = HttpContext.Current.Handler;
-                    if (handler is System.Web.UI.Page)
+                    if (handler is IInShopBasePage)
                         _SM = (handler as IInShopBasePage).ShopManager;
                     else
                         _SM = new ShopManager.ShopManager();
