@@ -23,7 +23,7 @@ namespace Quaretix.InShop.Modules
 				// we must create instance of the ShopManager only when really used
 				if (_SM == null)
 				{
-					if (HttpContext.Current.Handler is System.Web.UI.Page)
+					if (HttpContext.Current.Handler is IInShopBasePage)
 						_SM = (HttpContext.Current.Handler as IInShopBasePage).ShopManager;
 					else
 						_SM = new Quaretix.InShop.ShopManager.ShopManager();
