@@ -39,13 +39,13 @@ namespace Quaretix.InShop.Modules {
 		#region ShopManager
 
 		/// <summary>
-		/// Lazily taken from the current page when it is a Page; otherwise a fresh ShopManager is
+		/// Lazily taken from the current page when it is a shop page; otherwise a fresh ShopManager is
 		/// created, so state set on the page's manager is not seen there.
 		/// </summary>
 		public ShopManager.ShopManager SM {
 			get {
 				if (_SM == null) {
-					if (HttpContext.Current.Handler is Page) _SM = ((Page)HttpContext.Current.Handler as IInShopBasePage).ShopManager;
+					if (HttpContext.Current.Handler is IInShopBasePage) _SM = ((Page)HttpContext.Current.Handler as IInShopBasePage).ShopManager;
 					else _SM = new ShopManager.ShopManager();
 				}
 				return _SM;
