@@ -76,14 +76,14 @@ namespace Quaretix.InShop.Modules
             get
             {
 
-                // Cached shop manager: taken from the page when the handler is a Page, otherwise a
+                // Cached shop manager: taken from the page when the handler is a shop page, otherwise a
                 // new ShopManager is created.
                 if (_SM == null)
                 {
                     object ctrl = this;
                     System.Web.IHttpHandler temp = HttpContext.Current.Handler;
 
-                    if (temp is Page)
+                    if (temp is IInShopBasePage)
                         _SM = (temp as IInShopBasePage).ShopManager;
                     else
                         _SM = new ShopManager.ShopManager();
