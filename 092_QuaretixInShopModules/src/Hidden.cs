@@ -75,14 +75,14 @@ namespace Quaretix.InShop.Modules
             get
             {
 
-                // The shop manager is resolved once and cached; when the handler is a Page it is
-                // cast to IInShopBasePage, and otherwise a new ShopManager is created.
+                // The shop manager is resolved once and cached; when the handler is an
+                // IInShopBasePage it gives the manager, and otherwise a new ShopManager is created.
                 if (_SM == null)
                 {
                     object ctrl = this;
                     System.Web.IHttpHandler temp = HttpContext.Current.Handler;
 
-                    if (temp is Page)
+                    if (temp is IInShopBasePage)
                         _SM = (temp as IInShopBasePage).ShopManager;
                     else
                         _SM = new ShopManager.ShopManager();
