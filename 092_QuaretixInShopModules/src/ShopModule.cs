@@ -22,12 +22,11 @@ namespace Quaretix.InShop.Modules {
         private ShopManager.ShopManager _SM;
         public ShopManager.ShopManager SM {
             get {
-                // The manager is taken from the current page when the handler is a Page, and
-                // created otherwise. It is cached for the life of the control. The Page branch
-                // assumes the page implements IInShopBasePage.
+                // The manager is taken from the current page when the handler is a shop page
+                // (IInShopBasePage), and created otherwise. It is cached for the life of the control.
                 if (_SM == null) {
                     System.Web.IHttpHandler page = HttpContext.Current.Handler;
-                    if (page is System.Web.UI.Page)
+                    if (page is IInShopBasePage)
                         _SM = (page as IInShopBasePage).ShopManager;
                     else
                         _SM = new ShopManager.ShopManager();
@@ -268,7 +267,7 @@ namespace Quaretix.InShop.Modules {
             get {
                 if (_SM == null) {
                     System.Web.IHttpHandler page = HttpContext.Current.Handler;
-                    if (page is System.Web.UI.Page)
+                    if (page is IInShopBasePage)
                         _SM = (page as IInShopBasePage).ShopManager;
                     else
                         _SM = new ShopManager.ShopManager();
@@ -504,7 +503,7 @@ namespace Quaretix.InShop.Modules {
             get {
                 if (_SM == null) {
                     System.Web.IHttpHandler page = HttpContext.Current.Handler;
-                    if (page is System.Web.UI.Page)
+                    if (page is IInShopBasePage)
                         _SM = (page as IInShopBasePage).ShopManager;
                     else
                         _SM = new ShopManager.ShopManager();
@@ -909,7 +908,7 @@ namespace Quaretix.InShop.Modules {
             get {
                 if (_SM == null) {
                     System.Web.IHttpHandler page = HttpContext.Current.Handler;
-                    if (page is System.Web.UI.Page)
+                    if (page is IInShopBasePage)
                         _SM = (page as IInShopBasePage).ShopManager;
                     else
                         _SM = new ShopManager.ShopManager();
