@@ -100,5 +100,13 @@ namespace InShop.Tests.ShopTags
 				Assert.Contains(Template("error").Replace("<shop:GetText TextID=\"Error\" runat=\"server\" />", "Chyba"), html.Substring(html.IndexOf("<div id=\"path\">", StringComparison.Ordinal)));
 			}
 		}
+
+		[Fact]
+		public void DefineBlockKeepsItsInnerMarkupForInsertBlock()
+		{
+			using (HttpClient browser = TagSite.Browser())
+				Assert.Equal("<b>Note</b>", Element(site.Get(browser, "scripts/tests/blocks.aspx"), "p", "block"));
+		}
+
 	}
 }
