@@ -108,5 +108,11 @@ namespace InShop.Tests.ShopTags
 				Assert.Equal("<b>Note</b>", Element(site.Get(browser, "scripts/tests/blocks.aspx"), "p", "block"));
 		}
 
+		[Fact]
+		public void GetIndexMultipleTakesBracesInItsTextBesideNestedTags()
+		{
+			using (HttpClient browser = TagSite.Browser())
+				Assert.Contains("<p id=\"index\">", site.Get(browser, "scripts/tests/index.aspx"));
+		}
 	}
 }
