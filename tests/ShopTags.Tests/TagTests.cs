@@ -114,5 +114,25 @@ namespace InShop.Tests.ShopTags
 			using (HttpClient browser = TagSite.Browser())
 				Assert.Contains("<p id=\"index\">", site.Get(browser, "scripts/tests/index.aspx"));
 		}
+
+		[Fact]
+		public void CheckBoxStaysUncheckedOnceAPostbackUnchecksIt()
+		{
+			using (HttpClient browser = TagSite.Browser())
+			{
+				string html = site.Get(browser, "scripts/tests/checkbox.aspx");
+				foreach (string news in new string[] { "on", null })
+				{
+					var form = new System.Collections.Generic.Dictionary<string, string> { { "hfch_news", "send" } };
+					foreach (Match field in Regex.Matches(html, "name=\"(__\\w+)\"[^>]*value=\"([^\"]*)\""))
+						form[field.Groups[1].Value] = HttpUtility.HtmlDecode(field.Groups[2].Value);
+					if (news != null)
+						form["news"] = news;
+					html = browser.PostAsync(site.BaseUrl + "scripts/tests/checkbox.aspx", new FormUrlEncodedContent(form)).Result.Content.ReadAsStringAsync().Result;
+					Assert.Equal(news != null, html.Contains("checked=\"checked\""));
+				}
+				Assert.DoesNotContain("checked=\"checked\"", site.Get(browser, "scripts/tests/checkbox.aspx"));
+			}
+		}
 	}
 }
