@@ -863,9 +863,9 @@ namespace Quaretix.InShop.MoneyS5Connectors
                     tempDir = String.Empty;
                 }
             }
-            // The data source is "server\instance". The provider receives the negated
+            // The data source is "server\instance", or the server alone. The provider gets the negated
             // SQLAuthorization value.
-            MoneyS5SQLDataProvider sqlProvider = new MoneyS5SQLDataProvider(sqlDBControlName, sqlServer + "\\" + sqlInstance,
+            MoneyS5SQLDataProvider sqlProvider = new MoneyS5SQLDataProvider(sqlDBControlName, string.IsNullOrEmpty(sqlInstance) ? sqlServer : sqlServer + "\\" + sqlInstance,
                                                         !sqlIntegratedSecurity, sqlUserPassword,
                                                         sqlUserName, prefW.SizeByteDBArrayToTempFile, tempDir);
             string eShopGuid = binding.GetParameterByName("eShopGUID").Value;
