@@ -219,7 +219,7 @@ namespace RalsaRel
                                 {
                                     Double dbl;
 
-                                    if (Double.TryParse(s, NumberStyles.Number, Culture_WindowsLocaleUserOverrides, out dbl))
+                                    if (Double.TryParse(s, NumberStyles.Number & ~NumberStyles.AllowThousands, Culture_WindowsLocaleUserOverrides, out dbl))
                                     {
                                         return dbl;
                                     }
