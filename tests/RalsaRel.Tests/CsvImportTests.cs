@@ -139,6 +139,20 @@ namespace InShop.Tests.RalsaRel
 		}
 
 		[Fact]
+		public void NumbersKeepTheirDecimalCommaUnderAnEnglishLocale()
+		{
+			Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+			CSVImportConversions main = (CSVImportConversions)MainTransform(true);
+			bool ignored;
+			Assert.Equal(1.5m, main.getField("Price", "Price", "1,5", typeof(decimal), out ignored));
+			Assert.Equal(1234.5m, main.getField("Price", "Price", "1.234,5", typeof(decimal), out ignored));
+			Assert.Equal(1.5d, main.getField("Weight", "Weight", "1,5", typeof(double), out ignored));
+			Assert.Equal(1234.5d, main.getField("Weight", "Weight", "1.234,5", typeof(double), out ignored));
+			// an empty short is stored as null, like an empty int
+			Assert.Null(main.getField("Order", "Order", "", typeof(short), out ignored));
+		}
+
+		[Fact]
 		public void TransformObjectsLoadedByTypeNameFilterAndMapRows()
 		{
 			object main = MainTransform(true);
