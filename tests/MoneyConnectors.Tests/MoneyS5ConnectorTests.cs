@@ -216,5 +216,16 @@ namespace InShop.Tests.MoneyConnectors
 			// customers without a shop ID of the right form get a new Money S5 ID
 			Assert.Equal(36, ext.TranslateInShopID("bad-id", "Customers", null).Length);
 		}
+
+		[Fact]
+		public void CustomersWithoutAShopIDAreNotMergedIntoOne()
+		{
+			Configuration config;
+			MoneyS5Connector connector = Connector(out config);
+			connector.CurrentChannel = config.Channels.Export;
+			MoneyS5XslExtension ext = new MoneyS5XslExtension(config, MoneyS3Site.Relations(), connector);
+
+			Assert.NotEqual(ext.TranslateInShopID("", "Customers", ""), ext.TranslateInShopID("", "Customers", ""));
+		}
 	}
 }
