@@ -151,6 +151,25 @@ namespace InShop.Tests.MoneyConnectors
 		}
 
 		[Fact]
+		public void AReportRecordWithoutTheShopsIDLeavesTheOtherRecordsAndReportsRead()
+		{
+			MoneySetuper setuper = site.Deploy("ABC", "2024");
+			Configuration config = ConfigurationManager.Load(setuper.ConfigurationPath);
+			File.Copy(Path.Combine(MoneyS3Site.BinDir, "Data", "Shop", "customers.xml"), Path.Combine(config.Channels.Export.Locations.SourceDataLocation, "customers.xml"));
+			// a report on a firm that names it by Money's own ID only
+			string reports = Path.Combine(site.DataRoot, "eShops", "Agenda.ABC", "Documents", "Report");
+			Directory.CreateDirectory(reports);
+			File.WriteAllText(Path.Combine(reports, "Report_Jiny.xml"), "<MoneyReport><Status>OK</Status><SeznamFirem><Firma><Status>OK</Status><Reference><ID>7</ID></Reference></Firma></SeznamFirem></MoneyReport>");
+			MoneyConnector connector = new MoneyConnector(config, MoneyS3Site.Relations(), null) { ExportCustomer = Mode.All };
+
+			MoneyS3Site.Run(connector.ExecuteExport);
+
+			TransferRecord[] customers = config.Channels.Export.GetExchangeEntity("ExportCustomer").Transfers[0].TransferRecords["Customers"].ToArray();
+			Assert.Equal(States.Success, customers.Single(r => r.InShopID == "aaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaa").TransferState);
+			Assert.Empty(Directory.GetFiles(reports));
+		}
+
+		[Fact]
 		public void AReportMoneyCouldNotReadFailsTheExport()
 		{
 			MoneySetuper setuper = site.Deploy("ABC", "2024");
