@@ -369,6 +369,14 @@ namespace InShop.Tests.PohodaConnectors
 		}
 
 		[Fact]
+		public void APhDirWithoutALogEntryGivesNoLogFolder()
+		{
+			string program = Path.Combine(dir, "Pohoda");
+			File.WriteAllText(Path.Combine(program, "PhDir.ini"), string.Format("[Dirs]\r\nData=\"{0}\"\r\n", dataDir));
+			Assert.Equal(string.Empty, PohodaSetuper.GetLogPath(Path.Combine(program, "PohodaStandIn.exe")));
+		}
+
+		[Fact]
 		public void HomeUnitPriceOfAMissingValueIsZero()
 		{
 			PohodaXslExtension extension = new PohodaXslExtension(ConfigurationManager.Load(configPath), relations);
