@@ -89,5 +89,35 @@ namespace InShop.Tests.DesignerUtilities
 			again.LoadFilesFromLevel(SQLLevels.Categories, -1);
 			Assert.Empty(again.Files);
 		}
+
+		[Fact]
+		public void NewDataForAStoredFileIsSavedAsGiven()
+		{
+			SQLFileSystem store = new SQLFileSystem(setup.Infrastructure);
+			store.CreateFile(SQLLevels.Products, 44).AssignDataFromArray(new byte[] { 1, 2, 3 });
+			store.ApplyChanges();
+
+			// a stored picture replaced from a file before its data was read
+			SQLFileSystem editor = new SQLFileSystem(setup.Infrastructure);
+			editor.LoadFilesFromLevel(SQLLevels.Products, 44);
+			editor.Files.Single().AssignDataFromStream(new MemoryStream(new byte[] { 4, 5 }));
+			editor.ApplyChanges();
+			store.LoadFilesFromLevel(SQLLevels.Products, 44);
+			Assert.Equal(new byte[] { 4, 5 }, store.Files.Single().Data);
+		}
+
+		[Fact]
+		public void APaletteImageIsDecoded()
+		{
+			SQLFile file = new SQLFile();
+			using (Bitmap gif = new Bitmap(3, 2))
+			using (MemoryStream ms = new MemoryStream())
+			{
+				gif.Save(ms, ImageFormat.Gif);
+				file.AssignDataFromArray(ms.ToArray());
+			}
+			using (Image image = file.GetImageAsImage())
+				Assert.Equal(new Size(3, 2), image.Size);
+		}
 	}
 }
