@@ -107,6 +107,19 @@ namespace InShop.Tests.DesignerUtilities
 		}
 
 		[Fact]
+		public void AFileDatedWithTheDatabaseMinimumIsSaved()
+		{
+			SQLFileSystem store = new SQLFileSystem(setup.Infrastructure);
+			SQLFile file = store.CreateFile(SQLLevels.Products, 45);
+			file.AssignDataFromArray(new byte[] { 6 });
+			// as a file stored with the database's minimum date is read back
+			file.ChangedOn = DateTime.MinValue;
+			store.ApplyChanges();
+			store.LoadFilesFromLevel(SQLLevels.Products, 45);
+			Assert.Equal(new byte[] { 6 }, store.Files.Single().Data);
+		}
+
+		[Fact]
 		public void APaletteImageIsDecoded()
 		{
 			SQLFile file = new SQLFile();
