@@ -96,13 +96,13 @@ namespace Quaretix.InShop.Modules
     {
       get 
       {
-        // When the handler is a Page, it is cast to IInShopBasePage without a check, so any other
-        // Page type throws here. Other handlers get a new ShopManager.
+        // When the handler is a shop page (IInShopBasePage), its ShopManager is used. Other
+        // handlers get a new ShopManager.
         if (_SM == null)
         {
           {
             IHttpHandler page = HttpContext.Current.Handler;
-            if (page is Page)
+            if (page is IInShopBasePage)
               _SM = ((IInShopBasePage)page).ShopManager;
             else
               _SM = new ShopManager.ShopManager();
