@@ -134,5 +134,16 @@ namespace InShop.Tests.ShopTags
 				Assert.DoesNotContain("checked=\"checked\"", site.Get(browser, "scripts/tests/checkbox.aspx"));
 			}
 		}
+
+		[Fact]
+		public void ALinkedImagesOtherQueryParamsJoinItsLinkAndNeedNone()
+		{
+			using (HttpClient browser = TagSite.Browser())
+			{
+				string html = site.Get(browser, "scripts/tests/links.aspx");
+				Assert.Contains("href=\"shop.aspx?action=a&amp;p=1\"", Element(html, "p", "withurl"));
+				Assert.Contains("<img src=\"/layout/img/1px.gif\"", Element(html, "p", "withouturl"));
+			}
+		}
 	}
 }
