@@ -145,5 +145,12 @@ namespace InShop.Tests.ShopTags
 				Assert.Contains("<img src=\"/layout/img/1px.gif\"", Element(html, "p", "withouturl"));
 			}
 		}
+
+		[Fact]
+		public void ALabelOnAPageOutsideTheShopLetsThePageRender()
+		{
+			using (HttpClient browser = TagSite.Browser())
+				Assert.Equal("", Element(site.Get(browser, "scripts/tests/plain.aspx"), "p", "label"));
+		}
 	}
 }
