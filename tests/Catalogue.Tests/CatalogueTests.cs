@@ -277,5 +277,12 @@ namespace InShop.Tests.Catalogue
 				Assert.Equal("05.03.2024", Element(html, "p", "date"));
 			}
 		}
+
+		[Fact]
+		public void AProductListShowsAsManyProductsAsItsItemsCountOnPage()
+		{
+			using (HttpClient browser = CatalogueSite.Browser())
+				Assert.Equal("<li>HRA-01</li>", Element(site.Get(browser, "scripts/tests/list.aspx?action=DoChangeLevel&level=" + Level("TOOLS")), "ul", "list"));
+		}
 	}
 }
