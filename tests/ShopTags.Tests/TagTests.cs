@@ -152,5 +152,12 @@ namespace InShop.Tests.ShopTags
 			using (HttpClient browser = TagSite.Browser())
 				Assert.Equal("", Element(site.Get(browser, "scripts/tests/plain.aspx"), "p", "label"));
 		}
+
+		[Fact]
+		public void ALinkInTheContentOfAMasterPageLetsThePageRender()
+		{
+			using (HttpClient browser = TagSite.Browser())
+				Assert.Equal("<a href=\"/scripts/shop.aspx\">Obchod</a>", Element(site.Get(browser, "scripts/tests/master.aspx"), "p", "link"));
+		}
 	}
 }
