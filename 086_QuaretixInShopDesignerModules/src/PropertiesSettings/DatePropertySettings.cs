@@ -146,8 +146,9 @@ namespace Quaretix.InShop.Designer.Modules.PropertiesSettings
                         rbUseDefault.Checked = true;
                         lblValue.Enabled = dtpDate.Enabled = true;
                         // In default mode the picker shows DefaultDate so the user has a starting
-                        // value if they switch to an own date.
-                        dtpDate.Value = codebookEdit.ActualObjectProperty.DefaultDate;
+                        // value if they switch to an own date. An unset date (DateTime.MinValue) is
+                        // below the picker's range, so the current date is shown instead.
+                        dtpDate.Value = codebookEdit.ActualObjectProperty.DefaultDate == DateTime.MinValue ? DateTime.Now : codebookEdit.ActualObjectProperty.DefaultDate;
                     }
                     else
                     {
