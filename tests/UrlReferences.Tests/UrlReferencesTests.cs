@@ -148,6 +148,15 @@ namespace InShop.Tests.UrlReferences
 		}
 
 		[Fact]
+		public void ImageWithoutSourceLeavesTheDescriptionAsItIs()
+		{
+			HtmlImageHelper helper = new HtmlImageHelper(SavedHolder("NSH"), setup.Infrastructure, setup.Infrastructure.ActiveLanguage);
+			List<Guid> inserted = null;
+			string html = "<p>Popis <img alt=\"obrázek\"></p>";
+			Assert.Equal(html, helper.ParseAndSaveImages(URLReference.EnumUrlReferenceType.DESCRIPTIONFILES, html, true, ref inserted, true));
+		}
+
+		[Fact]
 		public void OwnPageChoiceIsSavedForTheLanguage()
 		{
 			Currency holder = SavedHolder("PCH");
