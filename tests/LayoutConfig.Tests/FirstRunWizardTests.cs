@@ -99,5 +99,42 @@ namespace InShop.Tests.LayoutConfig
 				Assert.True(StaticFunctions.BoolFromString(saved.ReadValue("Shop.Connection.0", "FtpIsEnabled")));
 			}
 		}
+
+		/// <summary>
+		/// Settings (087) price rules under a comma-decimal culture: a margin with a fraction, shown again and
+		/// saved with another change, keeps its value.
+		/// </summary>
+		[Fact]
+		public void AMarginWithAFractionKeepsItsValueWhenThePageIsSavedAgain()
+		{
+			System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+			System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("cs-CZ");
+			try
+			{
+				using (Designer designer = new Designer())
+				{
+					designer.ShowTreeItem(SettingsID, 900130);
+					UserControl module = designer.Module(SettingsID).ClientInstance;
+					ToolStripItem save = module.Controls.Find("toolStrip1", true).OfType<ToolStrip>().Single(t => t.Items["btnSaveChanges"] != null).Items["btnSaveChanges"];
+					Designer.Find<CheckBox>(module, "cbUsingBuyingPrice").Checked = true;
+					Designer.Find<AVLabeledEdit>(module, "leBuingPriceMargin").Text = "2.5";
+					save.PerformClick();
+					designer.ShowTreeItem(SettingsID, 900130);
+					// a change made and taken back, so the page saves again
+					CheckBox other = Designer.Find<CheckBox>(module, "chbIndividualPrice");
+					other.Checked = !other.Checked;
+					other.Checked = !other.Checked;
+					save.PerformClick();
+
+					Quaretix.InShop.BusinessLayer.BusinessCore core = designer.Infrastructure.BusinessCore;
+					Assert.Equal(2.5, core.GetRole(Quaretix.InShop.BusinessLayer.EnumRole.CUSTOMER).RightsHolder.GetDiscountForLevel(core.GetLevelRoot(),
+						Quaretix.InShop.BusinessLayer.EnumDiscountType.MARGINTOBUYINGPRICE).Value);
+				}
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+			}
+		}
 	}
 }
