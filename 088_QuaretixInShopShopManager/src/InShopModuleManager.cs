@@ -631,11 +631,7 @@ namespace Quaretix.InShop.ShopManager
                                 pInfo.Required = Convert.ToBoolean(readParams["bitRequired"]);
                                 pInfo.ParamType = Type.GetType(Convert.ToString(readParams["strParamType"]));
 
-                                string sDefault = Convert.ToString(readParams["strDefaultValue"]);
-                                if (pInfo.ParamType == typeof(bool) && (sDefault == "1" || sDefault == "0"))
-                                    pInfo.DefaultValue = (sDefault == "1");
-                                else
-                                    pInfo.DefaultValue = Convert.ChangeType(readParams["strDefaultValue"], pInfo.ParamType);
+                                pInfo.DefaultValue = ConvertStoredDefault(readParams["strDefaultValue"], pInfo.ParamType);
 
                                 tagInfo.TagParameters.Add(pInfo);
                             }
@@ -725,11 +721,7 @@ namespace Quaretix.InShop.ShopManager
                                     pInfo.Required = Convert.ToBoolean(readParams["bitRequired"]);
                                     pInfo.ParamType = Type.GetType(Convert.ToString(readParams["strParamType"]));
 
-                                    string sDefault = Convert.ToString(readParams["strDefaultValue"]);
-                                    if (pInfo.ParamType == typeof(bool) && (sDefault == "1" || sDefault == "0"))
-                                        pInfo.DefaultValue = (sDefault == "1");
-                                    else
-                                        pInfo.DefaultValue = Convert.ChangeType(readParams["strDefaultValue"], pInfo.ParamType);
+                                    pInfo.DefaultValue = ConvertStoredDefault(readParams["strDefaultValue"], pInfo.ParamType);
 
                                     tagInfo.TagParameters.Add(pInfo);
                                 }
@@ -1277,6 +1269,17 @@ namespace Quaretix.InShop.ShopManager
             }
 
 	        return bRes;
+        }
+
+        /// <summary>
+        /// Reads a stored parameter default back as the parameter's type. GetStringRepresentationOfValue
+        /// stores a Boolean as 1 or 0, which Convert.ChangeType does not read, so those two are read here.
+        /// </summary>
+        private static object ConvertStoredDefault(object storedDefault, Type paramType) {
+            string sDefault = Convert.ToString(storedDefault);
+            if (paramType == typeof(bool) && (sDefault == "1" || sDefault == "0"))
+                return sDefault == "1";
+            return Convert.ChangeType(storedDefault, paramType);
         }
 
         /// <summary>
