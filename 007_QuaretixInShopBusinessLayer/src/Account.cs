@@ -107,7 +107,7 @@ namespace Quaretix.InShop.BusinessLayer
             get
             {
                 CheckAttributes("ProviderName");
-                return (string)_Attributes.ProviderName;
+                return _Attributes.ProviderName;
             }
             set
             {
@@ -121,7 +121,7 @@ namespace Quaretix.InShop.BusinessLayer
             get
             {
                 CheckAttributes("ProviderID");
-                return (int)_Attributes.ProviderID;
+                return _Attributes.ProviderID;
             }
             set
             {

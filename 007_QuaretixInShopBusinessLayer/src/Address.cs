@@ -57,77 +57,77 @@ namespace Quaretix.InShop.BusinessLayer
     public string FirstName
     {
       get { CheckAttributes("FirstName"); return _Attributes.FirstName; }
-      set { _Attributes.FirstName = (string)SetAttrribute(_Attributes.FirstName, value); }
+      set { _Attributes.FirstName = SetAttrribute(_Attributes.FirstName, value); }
     }
     
     [ExchangeAttrs(true)]
     public string FirmName
     {
       get { CheckAttributes("FirmName"); return _Attributes.FirmName; }
-      set { _Attributes.FirmName = (string)SetAttrribute(_Attributes.FirmName, value); }
+      set { _Attributes.FirmName = SetAttrribute(_Attributes.FirmName, value); }
     }
     
     [ExchangeAttrs(true)]
     public string TaxID
     {
       get { CheckAttributes("TaxID"); return _Attributes.TaxID; }
-      set { _Attributes.TaxID = (string)SetAttrribute(_Attributes.TaxID, value); }
+      set { _Attributes.TaxID = SetAttrribute(_Attributes.TaxID, value); }
     }
     
     [ExchangeAttrs(true)]
     public string CompanyID
     {
       get { CheckAttributes("CompanyID"); return _Attributes.CompanyID; }
-      set { _Attributes.CompanyID = (string)SetAttrribute(_Attributes.CompanyID, value); }
+      set { _Attributes.CompanyID = SetAttrribute(_Attributes.CompanyID, value); }
     }
     
     [ExchangeAttrs(true)]
     public string Surname
     {
       get { CheckAttributes("Surname"); return _Attributes.Surname; }
-      set { _Attributes.Surname = (string)SetAttrribute(_Attributes.Surname, value); }
+      set { _Attributes.Surname = SetAttrribute(_Attributes.Surname, value); }
     }    
     
     [ExchangeAttrs(true)]
     public string PostAcademic
     {
       get { CheckAttributes(); return _Attributes.PostAcademic; }
-      set { _Attributes.PostAcademic = (string)SetAttrribute(_Attributes.PostAcademic, value); }
+      set { _Attributes.PostAcademic = SetAttrribute(_Attributes.PostAcademic, value); }
     }
 
     [ExchangeAttrs(true)]
     public string PreAcademic
     {
       get { CheckAttributes(); return _Attributes.PreAcademic; }
-      set { _Attributes.PreAcademic = (string)SetAttrribute(_Attributes.PreAcademic, value); }
+      set { _Attributes.PreAcademic = SetAttrribute(_Attributes.PreAcademic, value); }
     }
     
     [ExchangeAttrs(true)]
     public string Street
     {
       get { CheckAttributes("Street"); return _Attributes.Street; }
-      set { _Attributes.Street = (string)SetAttrribute(_Attributes.Street, value); }
+      set { _Attributes.Street = SetAttrribute(_Attributes.Street, value); }
     }
 
     [ExchangeAttrs(true)]
     public string StreetNo
     {
         get { CheckAttributes("StreetNo"); return _Attributes.StreetNo; }
-        set { _Attributes.StreetNo = (string)SetAttrribute(_Attributes.StreetNo, value); }
+        set { _Attributes.StreetNo = SetAttrribute(_Attributes.StreetNo, value); }
     }
 
     [ExchangeAttrs(true)]
     public string StreetNo2
     {
         get { CheckAttributes("StreetNo2"); return _Attributes.StreetNo2; }
-        set { _Attributes.StreetNo2 = (string)SetAttrribute(_Attributes.StreetNo2, value); }
+        set { _Attributes.StreetNo2 = SetAttrribute(_Attributes.StreetNo2, value); }
     }
     
     [ExchangeAttrs(true)]
     public string City
     {
       get { CheckAttributes("City"); return _Attributes.City; }
-      set { _Attributes.City = (string)SetAttrribute(_Attributes.City, value); }
+      set { _Attributes.City = SetAttrribute(_Attributes.City, value); }
     }
 
     /// <summary>
@@ -150,7 +150,7 @@ namespace Quaretix.InShop.BusinessLayer
             !_BusinessCore.CryptoProvider.getIsEncrypted(value))
             _insertedZipCode = value;
 
-        _Attributes.ZipCode = (string)this.SetAttributeEncrypted(_Attributes.ZipCode, value, "ZipCode");
+        _Attributes.ZipCode = this.SetAttributeEncrypted(_Attributes.ZipCode, value, "ZipCode");
         }
     }
 
@@ -171,14 +171,14 @@ namespace Quaretix.InShop.BusinessLayer
     public string State
     {
         get { CheckAttributes("State"); return _Attributes.State; }
-        set { _Attributes.State = (string)SetAttrribute(_Attributes.State, value); }
+        set { _Attributes.State = SetAttrribute(_Attributes.State, value); }
     }
 
     [ExchangeAttrs(true)]
     public string Email
     {
       get { CheckAttributes("Email"); return _Attributes.Email; }
-      set { _Attributes.Email = (string)SetAttrribute(_Attributes.Email, value); }
+      set { _Attributes.Email = SetAttrribute(_Attributes.Email, value); }
     }
     
     [ExchangeAttrs(true)]
@@ -192,7 +192,7 @@ namespace Quaretix.InShop.BusinessLayer
                 !_BusinessCore.CryptoProvider.getIsEncrypted(value))
                 _insertedFax = value;
 
-            _Attributes.Fax = (string)this.SetAttributeEncrypted(_Attributes.Fax, value, "Fax");
+            _Attributes.Fax = this.SetAttributeEncrypted(_Attributes.Fax, value, "Fax");
         }
     }
 
@@ -205,14 +205,14 @@ namespace Quaretix.InShop.BusinessLayer
     public string Phone
     {
         get { CheckAttributes("Phone"); return _Attributes.Phone; }
-        set { _Attributes.Phone = (string)SetAttrribute(_Attributes.Phone, value); }
+        set { _Attributes.Phone = SetAttrribute(_Attributes.Phone, value); }
     }
 
     [ExchangeAttrs(true)]
     public string CellPhone
     {
         get { CheckAttributes("CellPhone"); return _Attributes.CellPhone; }
-        set { _Attributes.CellPhone = (string)SetAttrribute(_Attributes.CellPhone, value); }
+        set { _Attributes.CellPhone = SetAttrribute(_Attributes.CellPhone, value); }
     }
 
     public int IDCountry

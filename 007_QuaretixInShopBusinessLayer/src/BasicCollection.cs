@@ -2142,7 +2142,7 @@ namespace Quaretix.InShop.BusinessLayer
 
             if (List[index] == null)
             {
-                int id = (int)index;
+                int id = index;
 
                 //nejprve zkusim najit data v _ObjectDataList nactena z DB cache
                 if (!_loadedAttributesFromCache && _ObjectDataList[id] == null && _CacheEnabled)
@@ -2163,10 +2163,10 @@ namespace Quaretix.InShop.BusinessLayer
                     // Progress is reported every _ProgressStep items, so with the default of 100
                     // it fires at indexes 0, 100, 200 and so on. A step of zero would make the
                     // modulo throw.
-                    if (((int)index) % _ProgressStep == 0 && AssignItemsEvent != null)
+                    if (index % _ProgressStep == 0 && AssignItemsEvent != null)
                     {
                         AssignItemsEventArgs args = new AssignItemsEventArgs();
-                        args.ActiveIndex = (int)index;
+                        args.ActiveIndex = index;
                         AssignItemsEvent(args);
                     }
 
@@ -2186,7 +2186,7 @@ namespace Quaretix.InShop.BusinessLayer
 
                     List[index] = GetSubObject(data);
                     ((BaseBusinessObject)List[index]).ParentCollection = this;
-                    ((BaseBusinessObject)List[index]).CollectionIndex = (int)index;
+                    ((BaseBusinessObject)List[index]).CollectionIndex = index;
                 }
             }
             return List[index];

@@ -997,7 +997,7 @@ namespace Quaretix.InShop.BusinessLayer
         {
             try
             {
-                return new PaymentMethod(this,UniqueID,(int)1, true);
+                return new PaymentMethod(this,UniqueID,1, true);
             }
             catch (EdbItmNotExists)
             {
@@ -1128,7 +1128,7 @@ namespace Quaretix.InShop.BusinessLayer
             try
             {
                 // Any exception yields null, not only a missing record.
-                l= new Level(this,UniqueID,(int)1,true);
+                l= new Level(this,UniqueID,1,true);
             }
             catch
             {}
@@ -1293,7 +1293,7 @@ namespace Quaretix.InShop.BusinessLayer
         public DeliveryMethod GetDeliveryMethod(String ExternalID)
         {
             // Passes 0 where the other external ID lookups pass 1 or a nest ID.
-            return new DeliveryMethod(this, ExternalID, (int)0, true);
+            return new DeliveryMethod(this, ExternalID, 0, true);
         }
 
         public DeliveryMethodCollection GetDeliveryMethods(Boolean OnlyEnabled)
@@ -1578,7 +1578,7 @@ namespace Quaretix.InShop.BusinessLayer
         {
             Manufacturer m = null;
             try{
-                m=new Manufacturer(this,manufacturerUniqueID,(int)1,true);
+                m=new Manufacturer(this,manufacturerUniqueID,1,true);
             }
             catch (EdbItmNotExists e)
             {
@@ -1662,7 +1662,7 @@ namespace Quaretix.InShop.BusinessLayer
             { 
                 // Account group external IDs are looked up with 2 in this position, unlike the 1
                 // used for other types. Any failure returns null.
-                acg=new AccountGroup(this,externalid,(int)2,true);  
+                acg=new AccountGroup(this,externalid,2,true);  
             }
             catch (Exception e)
             {
@@ -1849,7 +1849,7 @@ namespace Quaretix.InShop.BusinessLayer
                     else
                         _DefaultLangIDForCacheDisabled = 1;
                 }
-                return (int)_DefaultLangIDForCacheDisabled;
+                return _DefaultLangIDForCacheDisabled;
             }
             else
             {

@@ -39,7 +39,7 @@ namespace Quaretix.InShop.BusinessLayer
             get
             {
                 // The loaded delivery method is kept in _DeliveryMethod so later reads reuse it.
-                return (DeliveryMethod)(this._DeliveryMethod = (DeliveryMethod)GetPropertyValue("DeliveryMethod", this._DeliveryMethod, IDDeliveryMethod));
+                return (this._DeliveryMethod = (DeliveryMethod)GetPropertyValue("DeliveryMethod", this._DeliveryMethod, IDDeliveryMethod));
             }
             internal set
             {
@@ -56,7 +56,7 @@ namespace Quaretix.InShop.BusinessLayer
             {
                 // The loaded country is kept in _Country so later reads skip the lookup by
                 // IDCountry.
-                return (Country)(this._Country = (Country)GetPropertyValue("Country", this._Country, IDCountry));
+                return (this._Country = (Country)GetPropertyValue("Country", this._Country, IDCountry));
             }
             internal set
             {

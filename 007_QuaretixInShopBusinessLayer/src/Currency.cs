@@ -158,7 +158,7 @@ namespace Quaretix.InShop.BusinessLayer
             // Setting the dual currency to null stores int.MinValue as IDDualCurrency, which is
             // the "no value" marker used elsewhere in this class.
             set { _DualCurrency = (Currency)SetProperty(_DualCurrency, value, ref _Attributes.IDDualCurrency,
-                (value != null ? (int)value.IDCurrency : int.MinValue)); }
+                (value != null ? value.IDCurrency : int.MinValue)); }
         } // prop
         private PaymentMethodCollection PaymentMethods { get { return _PaymentMethods; } } // prop
         private PriceCollection Prices { get { return _Prices; } } // prop

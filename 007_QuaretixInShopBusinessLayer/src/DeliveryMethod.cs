@@ -275,7 +275,7 @@ namespace Quaretix.InShop.BusinessLayer
             PostageInterval interv;
             for (int i = 0; i < PostageIntervals.Count; i++)
             {
-                interv = (PostageInterval)PostageIntervals[i];
+                interv = PostageIntervals[i];
                 if (!(interv.Minimum < postageInterval.Minimum && interv.Maximum < postageInterval.Minimum) && (!(interv.Minimum > postageInterval.Maximum && interv.Maximum > postageInterval.Maximum)))
                     throw new Misc.Exceptions.EInValidIntervalValues();
             }
@@ -790,7 +790,7 @@ namespace Quaretix.InShop.BusinessLayer
             {
                 // In lump mode only the first band in the collection is used. With no bands at
                 // all, no price is added and postage stays at zero.
-                if (this.PostageIntervals.Count > 0) interval = (PostageInterval)this.PostageIntervals[0];
+                if (this.PostageIntervals.Count > 0) interval = this.PostageIntervals[0];
             }
             else
             {
@@ -884,7 +884,7 @@ namespace Quaretix.InShop.BusinessLayer
             {
                 if (PostageIntervals.Count > 0)
                 {
-                    interval = (PostageInterval)PostageIntervals[0];
+                    interval = PostageIntervals[0];
                     LumpPrice = interval.GetLumpPrice(crate, _BusinessCore.PriceModule.ActiveVatCountry);
                     LumpPrice.ExchangeCurrency(this._BusinessCore.PriceModule.ActiveCurrency);
                     LumpPrice.CalculatePricesForVat(crate);
@@ -906,7 +906,7 @@ namespace Quaretix.InShop.BusinessLayer
                     case (int)EnumDeliveryInterval.PRICEWITHVAT:
                         for (int i = 0; i < PostageIntervals.Count; i++)
                         {
-                            interval = (PostageInterval)PostageIntervals[i];
+                            interval = PostageIntervals[i];
                             if (PostageIntervals[i].WeightIntervals.Count == 0)
                             {
                                 //Interval bez vah postage cost/price

@@ -66,7 +66,7 @@ namespace Quaretix.InShop.BusinessLayer
             get
             {	
 				// The loaded address is kept in _FirmAddress so later reads reuse it.
-				return (Address)(_FirmAddress = (Address)GetPropertyValue("FirmAddress", _FirmAddress,IDFirmAddress));
+				return (_FirmAddress = (Address)GetPropertyValue("FirmAddress", _FirmAddress,IDFirmAddress));
             }
             set
             {

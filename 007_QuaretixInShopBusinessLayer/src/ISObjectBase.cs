@@ -73,7 +73,7 @@ namespace Quaretix.InShop.BusinessLayer
         {
             get
             {
-                return (ISObject)(_ISObject = (ISObject)this.GetPropertyValue("ISObject", _ISObject, IDISObject));
+                return (_ISObject = (ISObject)this.GetPropertyValue("ISObject", _ISObject, IDISObject));
             }
         }
 

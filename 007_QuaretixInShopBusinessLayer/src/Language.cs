@@ -54,7 +54,7 @@ namespace Quaretix.InShop.BusinessLayer
 			{
 				// The loaded currency is kept in _Currency so later reads skip the lookup by
 				// IDCurrency.
-				return (Currency)(_Currency = (Currency)GetPropertyValue("Currency", 
+				return (_Currency = (Currency)GetPropertyValue("Currency", 
 					_Currency,IDCurrency));
 			}
 			set

@@ -64,7 +64,7 @@ namespace Quaretix.InShop.BusinessLayer
 			{
 				// The result is stored back into _Language, so later reads reuse the loaded object
 				// instead of loading it again by IDLanguage.
-				return (Language)(_Language = (Language)GetPropertyValue("Language", 
+				return (_Language = (Language)GetPropertyValue("Language", 
 					_Language,IDLanguage));
 			}
 			internal set
@@ -80,7 +80,7 @@ namespace Quaretix.InShop.BusinessLayer
 		{
 			get
 			{
-				return (LanguageDependant)(_LanguageDependant = (LanguageDependant)GetPropertyValue("LanguageDependant", 
+				return (_LanguageDependant = (LanguageDependant)GetPropertyValue("LanguageDependant", 
 					_LanguageDependant,IDLanguageDependant));
 			}
 			internal set

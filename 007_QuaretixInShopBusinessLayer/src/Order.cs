@@ -1526,7 +1526,7 @@ namespace Quaretix.InShop.BusinessLayer
       get { return this._MergingOrder = (Quaretix.InShop.BusinessLayer.Order)this.GetPropertyValue("MergingOrder", this._MergingOrder, this.IDMergingOrder); }
       // int.MinValue stands for no reference in the ID attributes, here and in the other reference
       // setters.
-      set { this._MergingOrder = (Quaretix.InShop.BusinessLayer.Order)this.SetProperty(this._MergingOrder, value, ref _Attributes.IDMergingOrder, (int)(value != null ? value.IDOrder : int.MinValue)); }
+      set { this._MergingOrder = (Quaretix.InShop.BusinessLayer.Order)this.SetProperty(this._MergingOrder, value, ref _Attributes.IDMergingOrder, (value != null ? value.IDOrder : int.MinValue)); }
     }
 
     [ExchangeAttrs(true)]
@@ -1660,7 +1660,7 @@ namespace Quaretix.InShop.BusinessLayer
       }
       set
       {
-        this._OrderingAccount = (Quaretix.InShop.BusinessLayer.Account)this.SetProperty(this._OrderingAccount, value, ref _Attributes.IDOrderingAccount, (int)(value != null ? value.IDAccount : int.MinValue));
+        this._OrderingAccount = (Quaretix.InShop.BusinessLayer.Account)this.SetProperty(this._OrderingAccount, value, ref _Attributes.IDOrderingAccount, (value != null ? value.IDAccount : int.MinValue));
         if (this._OrderingAccount != null)
           this._OrderingAccount.FromOrder = true;
       }
@@ -1686,7 +1686,7 @@ namespace Quaretix.InShop.BusinessLayer
       }
       set
       {
-        this._AuctionProvider = (Quaretix.InShop.BusinessLayer.ISObjectBase)this.SetProperty(this._AuctionProvider, value, ref _Attributes.IDAuctionProvider, (int)(value != null ? value.PrimaryKey : int.MinValue));
+        this._AuctionProvider = (Quaretix.InShop.BusinessLayer.ISObjectBase)this.SetProperty(this._AuctionProvider, value, ref _Attributes.IDAuctionProvider, (value != null ? value.PrimaryKey : int.MinValue));
       }
     }
 
@@ -1711,7 +1711,7 @@ namespace Quaretix.InShop.BusinessLayer
     public Account AccountPartner
     {
       get { return this._AccountPartner = (Quaretix.InShop.BusinessLayer.Account)this.GetPropertyValue("AccountPartner", this._AccountPartner, this.IDAccountPartner); }
-      set { this._AccountPartner = (Quaretix.InShop.BusinessLayer.Account)this.SetProperty(this._AccountPartner, value, ref _Attributes.IDAccountPartner, (int)(value != null ? value.IDAccount : int.MinValue)); }
+      set { this._AccountPartner = (Quaretix.InShop.BusinessLayer.Account)this.SetProperty(this._AccountPartner, value, ref _Attributes.IDAccountPartner, (value != null ? value.IDAccount : int.MinValue)); }
     }
 
     [ExchangeAttrs(false, "Order")]

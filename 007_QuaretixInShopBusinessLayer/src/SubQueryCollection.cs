@@ -316,10 +316,10 @@ namespace Quaretix.InShop.BusinessLayer
             {
               
                 // SQL field names are assigned lazily on first need.
-                if (((AvalaibleSelectField)Fields[i]).SqlFieldName==null)
+                if (Fields[i].SqlFieldName==null)
                     this._DynamicSql.SqlProcedure.AssignSqlDefinitionsToSelectedFields();
 
-                if (((AvalaibleSelectField)Fields[i]).SqlFieldName.ToLower().CompareTo(key.ToString().ToLower()) == 0)
+                if (Fields[i].SqlFieldName.ToLower().CompareTo(key.ToString().ToLower()) == 0)
                 {
                     dbFieldName = "CONSTRAINT_" + Fields[i].ConstraintDef.Name.ToUpper();
                     if(!columnMapping.ContainsKey(dbFieldName))

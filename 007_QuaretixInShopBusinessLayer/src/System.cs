@@ -180,7 +180,7 @@ namespace Quaretix.InShop.BusinessLayer
 			}
 			set
 			{
-				_Attributes.Number1 = (Double)SetAttrribute(_Attributes.Number1, value);
+				_Attributes.Number1 = SetAttrribute(_Attributes.Number1, value);
 			}
 		}
 		[ExchangeAttrs(true)]
@@ -193,7 +193,7 @@ namespace Quaretix.InShop.BusinessLayer
 			}
 			set
 			{
-				_Attributes.Number2 = (Double)SetAttrribute(_Attributes.Number2, value);
+				_Attributes.Number2 = SetAttrribute(_Attributes.Number2, value);
 			}
 		}
 		[ExchangeAttrs(true)]
@@ -206,7 +206,7 @@ namespace Quaretix.InShop.BusinessLayer
 			}
 			set
 			{
-				_Attributes.Number3 = (Double)SetAttrribute(_Attributes.Number3, value);
+				_Attributes.Number3 = SetAttrribute(_Attributes.Number3, value);
 			}
 		}
 		[ExchangeAttrs(true)]
@@ -219,7 +219,7 @@ namespace Quaretix.InShop.BusinessLayer
 			}
 			set
 			{
-				_Attributes.Number4 = (Double)SetAttrribute(_Attributes.Number4, value);
+				_Attributes.Number4 = SetAttrribute(_Attributes.Number4, value);
 			}
 		}
 		[ExchangeAttrs(true)]
@@ -232,7 +232,7 @@ namespace Quaretix.InShop.BusinessLayer
 			}
 			set
 			{
-				_Attributes.Number5 = (Double)SetAttrribute(_Attributes.Number5, value);
+				_Attributes.Number5 = SetAttrribute(_Attributes.Number5, value);
 			}
 		}
 		public ProductBaseLangAttrsCollection ProductBaseLangAttrs
@@ -750,10 +750,10 @@ namespace Quaretix.InShop.BusinessLayer {
 			if (_EndPrices == null || IDCurrency != IDCurrencyForEndPrice) 
 			{
 				_EndPrices = new ProductPricesForLevel(_BusinessCore, "ProductPricesForLevel", this.ParentObject);
-				BDyn.WhereFilterValue WFV = (BDyn.WhereFilterValue)((BDyn.FilterBindOperator)_EndPrices.DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("IDSelectedCurrency"));
+				BDyn.WhereFilterValue WFV = ((BDyn.FilterBindOperator)_EndPrices.DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("IDSelectedCurrency"));
 				WFV.CompareOperator = BDyn.EnumCompareOperator.ISEQUAL;
 				WFV.Value = IDCurrency;
-				WFV = (BDyn.WhereFilterValue)((BDyn.FilterBindOperator)_EndPrices.DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("OnlyEndPrices"));
+				WFV = ((BDyn.FilterBindOperator)_EndPrices.DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("OnlyEndPrices"));
 			}
 			return _EndPrices;
 		}

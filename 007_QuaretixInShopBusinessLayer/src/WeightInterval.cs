@@ -170,8 +170,8 @@ namespace Quaretix.InShop.BusinessLayer
             // existing entry instead of adding a duplicate.
             for (int i = 0; i < WeightIntervalPriceToCountries.Count; i++) 
             {
-                if (inCountry.Compare(((WeightIntervalPriceToCountry)WeightIntervalPriceToCountries[i]).Country))
-                    return ((WeightIntervalPriceToCountry)WeightIntervalPriceToCountries[i]);
+                if (inCountry.Compare(WeightIntervalPriceToCountries[i].Country))
+                    return WeightIntervalPriceToCountries[i];
             }
             WeightIntervalPriceToCountry myWeightIntervalPriceToCountry = new WeightIntervalPriceToCountry(_BusinessCore, this,inCountry,true);
             this.WeightIntervalPriceToCountries.Add(myWeightIntervalPriceToCountry);
@@ -190,7 +190,7 @@ namespace Quaretix.InShop.BusinessLayer
             // EdbItmNotExists rather than being ignored.
             for (int i = 0; i < WeightIntervalPriceToCountries.Count; i++)
             {
-                if (inCountry.Compare(((WeightIntervalPriceToCountry)WeightIntervalPriceToCountries[i]).Country))
+                if (inCountry.Compare(WeightIntervalPriceToCountries[i].Country))
                 {
                     WeightIntervalPriceToCountries.Remove(i);
                     return;
@@ -233,11 +233,11 @@ namespace Quaretix.InShop.BusinessLayer
             bool priceFound = false;
             for (int i = 0; i < WeightIntervalPriceToCountries.Count; i++) 
             {
-                if (((WeightIntervalPriceToCountry)WeightIntervalPriceToCountries[i]).IDCountry == IDCountry) 
+                if (WeightIntervalPriceToCountries[i].IDCountry == IDCountry) 
                 {
                     _IDSelectedCountry = IDCountry;
-                    _LumpPriceForCountry=((WeightIntervalPriceToCountry)WeightIntervalPriceToCountries[i]).Price;
-                    _LumpPriceForCountryWithVAT = ((WeightIntervalPriceToCountry)WeightIntervalPriceToCountries[i]).PriceWithVAT;
+                    _LumpPriceForCountry=WeightIntervalPriceToCountries[i].Price;
+                    _LumpPriceForCountryWithVAT = WeightIntervalPriceToCountries[i].PriceWithVAT;
                     priceFound = true;
                     break;
                 }

@@ -322,7 +322,7 @@ namespace Quaretix.InShop.Modules.PriceModule
                 foreach (Quaretix.InShop.Modules.InshopPaymentPluginInterface.IInshopPaymentPluginInterface iinterface in iinterfaces)
                 {
                     
-                    pluginOutput = iinterface.ReCalcPrices((int)CalculationLevel.PrimaryKey, pluginInputparams);
+                    pluginOutput = iinterface.ReCalcPrices(CalculationLevel.PrimaryKey, pluginInputparams);
                     // Parameters a plug-in reports as obsolete are merged into the module's shared
                     // table, with later values overwriting earlier ones. Parameters it reports as
                     // used are then removed from that table, but only when ObsoleteParams is also
