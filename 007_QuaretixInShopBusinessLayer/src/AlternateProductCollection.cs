@@ -29,12 +29,12 @@ namespace Quaretix.InShop.BusinessLayer
         /// </summary>
         protected override void AddBasicConditions()
         {
-            WhereFilterValue whereFilterVal = ((FilterBindOperator) this._DynamicSql.FilterRoot).AddFilterValue(
+            WhereFilterValue whereFilterVal = this._DynamicSql.FilterRoot.AddFilterValue(
                 this._BusinessCore.Config.GetConstraint("CoupledProductSignificance"));
             whereFilterVal.CompareOperator = EnumCompareOperator.NOTDEFINEDWITHVALUE;
             whereFilterVal.Value = (short) 5;
 
-            WhereFilterValue whereFilterVal2 = ((FilterBindOperator) this.ViewFilter.FilterRoot).AddFilterValue(
+            WhereFilterValue whereFilterVal2 = this.ViewFilter.FilterRoot.AddFilterValue(
                 this._BusinessCore.Config.GetConstraint("CoupledProductSignificance"));
             whereFilterVal2.CompareOperator = EnumCompareOperator.NOTDEFINEDWITHVALUE;
             whereFilterVal2.Value = (short) 5;

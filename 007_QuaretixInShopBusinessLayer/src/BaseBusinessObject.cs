@@ -1082,7 +1082,7 @@ namespace Quaretix.InShop.BusinessLayer
         /// </summary>
         internal void AddConstrValue(string Constraint, object Value)
         {
-            int Index = ((ArrayList)_ObjectData).Add(Value);
+            int Index = _ObjectData.Add(Value);
             if (!_ObjectData.ColumnMapping.ContainsKey(Constraint))
                 _ObjectData.ColumnMapping.Add(Constraint, Index);
         }
@@ -2083,7 +2083,7 @@ namespace Quaretix.InShop.BusinessLayer
                     // fields by name instead of repeating the full assignment.
                     _ErrorOnDataLoaded = true;
 
-                    string info = string.Format("fields:{0}; mappings:{1}; columns:{2}", ((ArrayList)inObjectData).Count, inObjectData.ColumnMapping.Count, inObjectData.ColumnsToStr());
+                    string info = string.Format("fields:{0}; mappings:{1}; columns:{2}", inObjectData.Count, inObjectData.ColumnMapping.Count, inObjectData.ColumnsToStr());
 
                     EAttributesMissing eAttribMiss = new EAttributesMissing("Missing " + name + "Attribute in RecordSet For Object " + GetType().ToString() + " (" + inObjectData.TablesToStr() + ")\n"+info);
                     _BusinessCore.MicroCore.WriteError(eAttribMiss, (int)LogPriority.High);

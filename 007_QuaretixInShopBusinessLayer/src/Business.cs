@@ -1269,11 +1269,11 @@ namespace Quaretix.InShop.BusinessLayer
 
 			// The filter is added both to the SQL query and to the view filter, so loaded items
 			// and the items shown stay limited to significance 3.
-			lFilterValue = ((FilterBindOperator)this._DynamicSql.FilterRoot).AddFilterValue(this._BusinessCore.Config.GetConstraint("CoupledProductSignificance"));
+			lFilterValue = this._DynamicSql.FilterRoot.AddFilterValue(this._BusinessCore.Config.GetConstraint("CoupledProductSignificance"));
 			lFilterValue.CompareOperator = EnumCompareOperator.ISEQUAL;
 			lFilterValue.Value = (short)3;
 
-			lFilterValue = ((FilterBindOperator)this.ViewFilter.FilterRoot).AddFilterValue(this._BusinessCore.Config.GetConstraint("CoupledProductSignificance"));
+			lFilterValue = this.ViewFilter.FilterRoot.AddFilterValue(this._BusinessCore.Config.GetConstraint("CoupledProductSignificance"));
 			lFilterValue.CompareOperator = EnumCompareOperator.ISEQUAL;
 			lFilterValue.Value = (short)3;
 		}
@@ -1311,11 +1311,11 @@ namespace Quaretix.InShop.BusinessLayer
 
 			// The same pattern with significance 4: both the SQL filter and the view filter must
 			// carry it.
-			lFilterValue = ((FilterBindOperator)this._DynamicSql.FilterRoot).AddFilterValue(this._BusinessCore.Config.GetConstraint("CoupledProductSignificance"));
+			lFilterValue = this._DynamicSql.FilterRoot.AddFilterValue(this._BusinessCore.Config.GetConstraint("CoupledProductSignificance"));
 			lFilterValue.CompareOperator = EnumCompareOperator.ISEQUAL;
 			lFilterValue.Value = (short)4;
 
-			lFilterValue = ((FilterBindOperator)this.ViewFilter.FilterRoot).AddFilterValue(this._BusinessCore.Config.GetConstraint("CoupledProductSignificance"));
+			lFilterValue = this.ViewFilter.FilterRoot.AddFilterValue(this._BusinessCore.Config.GetConstraint("CoupledProductSignificance"));
 			lFilterValue.CompareOperator = EnumCompareOperator.ISEQUAL;
 			lFilterValue.Value = (short)4;
 		}

@@ -939,7 +939,7 @@ namespace Quaretix.InShop.BusinessLayer
         public CountryCollection GetEnabledCountries()
         {
             CountryCollection allEnabledCountries = new CountryCollection(this,"EnabledCountries");
-            WhereFilterValue filValue=((FilterBindOperator)allEnabledCountries.DynamicSql.FilterRoot).AddFilterValue(Config.GetConstraint("IsDisabled"));
+            WhereFilterValue filValue=allEnabledCountries.DynamicSql.FilterRoot.AddFilterValue(Config.GetConstraint("IsDisabled"));
             // compare operator is 6 = IS NULL
             filValue.CompareOperator = EnumCompareOperator.ISNULL;
             filValue.Value=1;
@@ -1014,7 +1014,7 @@ namespace Quaretix.InShop.BusinessLayer
                 ConstraintDef constraint = PayMethods.BusinessCore.Config.GetConstraint("PaymentMethodEnabled");
                 // Enabled filtering goes through the view filter and returns a new view. The
                 // unfiltered collection is returned when OnlyEnabled is false.
-                WhereFilterValue filterValue = ((FilterBindOperator)PayMethods.ViewFilter.FilterRoot).AddFilterValue(constraint);
+                WhereFilterValue filterValue = PayMethods.ViewFilter.FilterRoot.AddFilterValue(constraint);
                 filterValue.CompareOperator = EnumCompareOperator.ISEQUAL;
                 filterValue.Value = 1; // enabled
                 PaymentMethodCollection view = (PaymentMethodCollection)PayMethods.GetView();
@@ -1242,7 +1242,7 @@ namespace Quaretix.InShop.BusinessLayer
         public AccountCollection GetAccountCollection(EnumRole role)
         {
             AccountCollection objCollection = new AccountCollection(this, "Accounts");
-            WhereFilterValue filValue = ((FilterBindOperator)objCollection.DynamicSql.FilterRoot).AddFilterValue(Config.GetConstraint("RoleID"));
+            WhereFilterValue filValue = objCollection.DynamicSql.FilterRoot.AddFilterValue(Config.GetConstraint("RoleID"));
             // The role is compared as its short value.
             filValue.Value = (short)role;      
             filValue.CompareOperator = EnumCompareOperator.ISEQUAL;
@@ -1303,7 +1303,7 @@ namespace Quaretix.InShop.BusinessLayer
             if (OnlyEnabled)
             {
                 ConstraintDef constraint = DelMethods.BusinessCore.Config.GetConstraint("DeliveryMethodEnabled");
-                WhereFilterValue filterValue = ((FilterBindOperator)DelMethods.ViewFilter.FilterRoot).AddFilterValue(constraint);
+                WhereFilterValue filterValue = DelMethods.ViewFilter.FilterRoot.AddFilterValue(constraint);
                 filterValue.CompareOperator = EnumCompareOperator.ISEQUAL;
                 filterValue.Value = 1; // enabled
                 DeliveryMethodCollection view = (DeliveryMethodCollection)DelMethods.GetView();
@@ -1680,7 +1680,7 @@ namespace Quaretix.InShop.BusinessLayer
         public AccountGroupCollection GetAccountGroups(AccountGroup.EnumAccountGroupType GroupType)
         {
             AccountGroupCollection accountGroups = new AccountGroupCollection(this, "GetAccountGroups");
-            WhereFilterValue filValue=((FilterBindOperator)accountGroups.DynamicSql.FilterRoot).AddFilterValue(accountGroups.BusinessCore.Config.GetConstraint("AccountGroupType"));
+            WhereFilterValue filValue=accountGroups.DynamicSql.FilterRoot.AddFilterValue(accountGroups.BusinessCore.Config.GetConstraint("AccountGroupType"));
             filValue.Value = (short)GroupType;
             filValue.CompareOperator = EnumCompareOperator.ISEQUAL;
             return accountGroups;
@@ -1768,7 +1768,7 @@ namespace Quaretix.InShop.BusinessLayer
         public OrderCollection GetOrders(Int32 FromNumber)
         {
             OrderCollection NewOrders = new OrderCollection(this, "Orders");
-            WhereFilterValue wfb = ((FilterBindOperator)NewOrders.DynamicSql.FilterRoot).AddFilterValue(Config.GetConstraint("IDOrder"));
+            WhereFilterValue wfb = NewOrders.DynamicSql.FilterRoot.AddFilterValue(Config.GetConstraint("IDOrder"));
             // Returns orders with an ID strictly greater than FromNumber. For example, 100 yields
             // orders from 101 up.
             wfb.CompareOperator = EnumCompareOperator.HIGHER;
@@ -1799,7 +1799,7 @@ namespace Quaretix.InShop.BusinessLayer
             if (_DefaultLanguage == null)
             {
                 LanguageCollection langs = new LanguageCollection(this, "DefaultLangs");
-                WhereFilterValue filValue=((FilterBindOperator)langs.DynamicSql.FilterRoot).AddFilterValue(Config.GetConstraint("IsDefault"));
+                WhereFilterValue filValue=langs.DynamicSql.FilterRoot.AddFilterValue(Config.GetConstraint("IsDefault"));
                 filValue.Value = 1;
                 filValue.CompareOperator = EnumCompareOperator.ISEQUAL;
                 // The first language flagged as default wins. Without any, the language with code

@@ -41,15 +41,15 @@ namespace Quaretix.InShop.BusinessLayer {
       // old value, so the getter can still report the removed filter.
       set {
         if (value == null) { // remove filter
-          WhereFilterValue wf = ((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("DiscountType", EnumCompareOperator.ISEQUAL);
+          WhereFilterValue wf = DynamicSql.FilterRoot.IsAppliedConstr("DiscountType", EnumCompareOperator.ISEQUAL);
           if (wf != null)
-            ((FilterBindOperator)DynamicSql.FilterRoot).RemoveFilterValue(wf);
+            DynamicSql.FilterRoot.RemoveFilterValue(wf);
         } else {
-          WhereFilterValue wf = ((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("DiscountType", EnumCompareOperator.ISEQUAL);
+          WhereFilterValue wf = DynamicSql.FilterRoot.IsAppliedConstr("DiscountType", EnumCompareOperator.ISEQUAL);
           if (wf != null)
             wf.Value = (int)value.Value;
           else {
-            wf = ((FilterBindOperator)DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("DiscountType"));
+            wf = DynamicSql.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("DiscountType"));
             wf.CompareOperator = EnumCompareOperator.ISEQUAL;
             wf.Value = (int)value.Value;
           }
@@ -72,15 +72,15 @@ namespace Quaretix.InShop.BusinessLayer {
       // the stored field unchanged.
       set {
         if (value == int.MinValue) { // remove filter
-          WhereFilterValue wf = ((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("DiscountType", EnumCompareOperator.LESS);
+          WhereFilterValue wf = DynamicSql.FilterRoot.IsAppliedConstr("DiscountType", EnumCompareOperator.LESS);
           if (wf != null)
-            ((FilterBindOperator)DynamicSql.FilterRoot).RemoveFilterValue(wf);
+            DynamicSql.FilterRoot.RemoveFilterValue(wf);
         } else {
-          WhereFilterValue wf = ((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("DiscountType", EnumCompareOperator.LESS);
+          WhereFilterValue wf = DynamicSql.FilterRoot.IsAppliedConstr("DiscountType", EnumCompareOperator.LESS);
           if (wf != null)
             wf.Value = value;
           else {
-            wf = ((FilterBindOperator)DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("DiscountType"));
+            wf = DynamicSql.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("DiscountType"));
             wf.CompareOperator = EnumCompareOperator.LESS;
             wf.Value = value;
           }
@@ -228,15 +228,15 @@ namespace Quaretix.InShop.BusinessLayer {
         if (value == int.MinValue) { // remove filter
           // Price bounds act on the view filter rather than the SQL filter, so they narrow items
           // already loaded.
-          WhereFilterValue wf = ((FilterBindOperator)ViewFilter.FilterRoot).IsAppliedConstr("MinPrice", EnumCompareOperator.HIGHEREQUAL);
+          WhereFilterValue wf = ViewFilter.FilterRoot.IsAppliedConstr("MinPrice", EnumCompareOperator.HIGHEREQUAL);
           if (wf != null)
-            ((FilterBindOperator)ViewFilter.FilterRoot).RemoveFilterValue(wf);
+            ViewFilter.FilterRoot.RemoveFilterValue(wf);
         } else {
-          WhereFilterValue wf = ((FilterBindOperator)ViewFilter.FilterRoot).IsAppliedConstr("MinPrice", EnumCompareOperator.HIGHEREQUAL);
+          WhereFilterValue wf = ViewFilter.FilterRoot.IsAppliedConstr("MinPrice", EnumCompareOperator.HIGHEREQUAL);
           if (wf != null)
             wf.Value = value;
           else {
-            wf = ((FilterBindOperator)ViewFilter.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("MinPrice"));
+            wf = ViewFilter.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("MinPrice"));
             wf.CompareOperator = EnumCompareOperator.HIGHEREQUAL;
             wf.Value = value;
           }
@@ -253,15 +253,15 @@ namespace Quaretix.InShop.BusinessLayer {
       }
       set {
         if (value == int.MinValue) { // remove filter
-          WhereFilterValue wf = ((FilterBindOperator)ViewFilter.FilterRoot).IsAppliedConstr("MaxPrice", EnumCompareOperator.LESSEQUAL);
+          WhereFilterValue wf = ViewFilter.FilterRoot.IsAppliedConstr("MaxPrice", EnumCompareOperator.LESSEQUAL);
           if (wf != null)
-            ((FilterBindOperator)ViewFilter.FilterRoot).RemoveFilterValue(wf);
+            ViewFilter.FilterRoot.RemoveFilterValue(wf);
         } else {
-          WhereFilterValue wf = ((FilterBindOperator)ViewFilter.FilterRoot).IsAppliedConstr("MaxPrice", EnumCompareOperator.LESSEQUAL);
+          WhereFilterValue wf = ViewFilter.FilterRoot.IsAppliedConstr("MaxPrice", EnumCompareOperator.LESSEQUAL);
           if (wf != null)
             wf.Value = value;
           else {
-            wf = ((FilterBindOperator)ViewFilter.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("MaxPrice"));
+            wf = ViewFilter.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("MaxPrice"));
             wf.CompareOperator = EnumCompareOperator.LESSEQUAL;
             wf.Value = value;
           }

@@ -17,7 +17,7 @@ namespace Quaretix.InShop.BusinessLayer
         /// </summary>
         internal GlobalSettValueCollection(BusinessCore inpBussinessCore, string Name, GlobalSettSection OwnerSection)
             : base(inpBussinessCore, Name, OwnerSection) {
-            ((FilterBindOperator) DynamicSql.FilterRoot).AddFilterValue(inpBussinessCore.Config.GetConstraint("GlobalSettSection"));
+            DynamicSql.FilterRoot.AddFilterValue(inpBussinessCore.Config.GetConstraint("GlobalSettSection"));
         }
 
         /// <summary>

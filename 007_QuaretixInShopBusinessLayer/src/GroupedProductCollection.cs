@@ -28,7 +28,7 @@ namespace Quaretix.InShop.BusinessLayer
         protected override void  AddBasicConditions()
         {
             // Added to the query filter so the database returns only these records.
-            FilterBindOperator filterOper = (_DynamicSql.FilterRoot as FilterBindOperator).AddFilterOperator(EnumBindOperator.OR);
+            FilterBindOperator filterOper = _DynamicSql.FilterRoot.AddFilterOperator(EnumBindOperator.OR);
             WhereFilterValue whereValue = filterOper.AddFilterValue(_BusinessCore.Config.GetConstraint("CoupledProductSignificance"));
 
             whereValue.CompareOperator = EnumCompareOperator.ISEQUAL;
@@ -40,7 +40,7 @@ namespace Quaretix.InShop.BusinessLayer
 
 
             //we filter collection by related products through URL
-            filterOper = (ViewFilter.FilterRoot as FilterBindOperator).AddFilterOperator(EnumBindOperator.OR);
+            filterOper = ViewFilter.FilterRoot.AddFilterOperator(EnumBindOperator.OR);
 
             whereValue = filterOper.AddFilterValue(_BusinessCore.Config.GetConstraint("CoupledProductSignificance"));
             whereValue.CompareOperator = EnumCompareOperator.ISEQUAL;

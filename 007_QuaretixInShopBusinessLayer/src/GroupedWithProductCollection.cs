@@ -29,7 +29,7 @@ namespace Quaretix.InShop.BusinessLayer
         {
             // Applied to the query filter, so the database returns only these two significance
             // values.
-            FilterBindOperator filterOper = (_DynamicSql.FilterRoot as FilterBindOperator).AddFilterOperator(EnumBindOperator.OR);
+            FilterBindOperator filterOper = _DynamicSql.FilterRoot.AddFilterOperator(EnumBindOperator.OR);
             WhereFilterValue whereValue = filterOper.AddFilterValue(_BusinessCore.Config.GetConstraint("CoupledProductSignificance"));
 
             whereValue.CompareOperator = EnumCompareOperator.ISEQUAL;
@@ -41,7 +41,7 @@ namespace Quaretix.InShop.BusinessLayer
 
 
             //we filter collection by related products through URL
-            filterOper = (ViewFilter.FilterRoot as FilterBindOperator).AddFilterOperator(EnumBindOperator.OR);
+            filterOper = ViewFilter.FilterRoot.AddFilterOperator(EnumBindOperator.OR);
 
             whereValue = filterOper.AddFilterValue(_BusinessCore.Config.GetConstraint("CoupledProductSignificance"));
             whereValue.CompareOperator = EnumCompareOperator.ISEQUAL;

@@ -645,7 +645,7 @@ namespace Quaretix.InShop.BusinessLayer
                 this.ISObject.ExternalID,
                 Changes,
                 States,
-                ((ObjectBaseConfig)this.GetConfig()).Name);
+                this.GetConfig().Name);
 
             if (res != RESULT_STATE.FINISHED)
                 throw _BusinessCore.GetExceptionByResult(res);
@@ -1072,7 +1072,7 @@ namespace Quaretix.InShop.BusinessLayer
         protected override BaseCompactObject InitBaseCompactObject()
         {
             ISObjectBaseCompactObject obj = CompactLayer.CreateISobjectBaseCompactObject();
-            obj.Type = ((ObjectBaseConfig)this.GetConfig()).Name;
+            obj.Type = this.GetConfig().Name;
             obj.UniqueID = this.UniqueID;
             obj.Version = this._ISObject.VersionID;
             obj.ID = this.PrimaryKey;

@@ -318,7 +318,7 @@ namespace Quaretix.InShop.BusinessLayer
 				if(_LevelLangAttrs == null)
 				{
 					_LevelLangAttrs = new LevelLangAttrsCollection(_BusinessCore, "LangAttrsForLevel", this);
-					WhereFilterValue LevelID = ((FilterBindOperator)_LevelLangAttrs.DynamicSql.FilterRoot).AddFilterValue((ConstraintDef)_BusinessCore.Config.Constraints["SELECTEDLEVELID"]);
+					WhereFilterValue LevelID = _LevelLangAttrs.DynamicSql.FilterRoot.AddFilterValue((ConstraintDef)_BusinessCore.Config.Constraints["SELECTEDLEVELID"]);
 					LevelID.Value = IDLevel;
 					LevelID.CompareOperator = EnumCompareOperator.ISEQUAL;
 				}
@@ -1678,12 +1678,12 @@ namespace Quaretix.InShop.BusinessLayer
 			}
 			else
 			{
-				WhereFilterValue isDiscount = ((FilterBindOperator)aList.ViewFilter.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("IsDiscount"));
+				WhereFilterValue isDiscount = aList.ViewFilter.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("IsDiscount"));
 				isDiscount.CompareOperator = EnumCompareOperator.ISNOTNULL;
-				WhereFilterValue Id = ((FilterBindOperator)aList.ViewFilter.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("IDLevel"));
+				WhereFilterValue Id = aList.ViewFilter.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("IDLevel"));
 				Id.CompareOperator = EnumCompareOperator.ISEQUAL;
 				Id.Value = PrimaryKey;
-				WhereFilterValue dType = ((FilterBindOperator)aList.ViewFilter.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("DiscountType"));
+				WhereFilterValue dType = aList.ViewFilter.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("DiscountType"));
 				dType.CompareOperator = EnumCompareOperator.ISEQUAL;
 				dType.Value = (short)EnumDiscountType.SPECIAL;
 				aList = aList.GetView() as AccountCollection;
@@ -1707,12 +1707,12 @@ namespace Quaretix.InShop.BusinessLayer
 			}
 			else
 			{
-				WhereFilterValue isDiscount = ((FilterBindOperator)aList.ViewFilter.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("IsDiscount"));
+				WhereFilterValue isDiscount = aList.ViewFilter.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("IsDiscount"));
 				isDiscount.CompareOperator = EnumCompareOperator.ISNOTNULL;
-				WhereFilterValue Id = ((FilterBindOperator)aList.ViewFilter.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("IDLevel"));
+				WhereFilterValue Id = aList.ViewFilter.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("IDLevel"));
 				Id.CompareOperator = EnumCompareOperator.ISEQUAL;
 				Id.Value = PrimaryKey;
-				WhereFilterValue dType = ((FilterBindOperator)aList.ViewFilter.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("DiscountType"));
+				WhereFilterValue dType = aList.ViewFilter.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("DiscountType"));
 				dType.CompareOperator = EnumCompareOperator.ISEQUAL;
 				dType.Value = (short)EnumDiscountType.SPECIAL;
 				aList = aList.GetView() as AccountGroupCollection;

@@ -56,8 +56,8 @@ namespace Quaretix.InShop.BusinessLayer
                 {
                     //Do
 
-                    if ((filterValue = (ViewFilter.FilterRoot as FilterBindOperator).IsAppliedConstr("DateCreated",EnumCompareOperator.LESS)) == null)
-                        filterValue = (ViewFilter.FilterRoot as FilterBindOperator).AddFilterValue(_BusinessCore.Config.GetConstraint("DateCreated"));
+                    if ((filterValue = ViewFilter.FilterRoot.IsAppliedConstr("DateCreated",EnumCompareOperator.LESS)) == null)
+                        filterValue = ViewFilter.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("DateCreated"));
                     
                     filterValue.CompareOperator = EnumCompareOperator.LESS;
                     // The upper bound is 31 December 23:59:59 of the year, compared with
@@ -65,8 +65,8 @@ namespace Quaretix.InShop.BusinessLayer
                     filterValue.Value = new DateTime((int)value, 12, 31, 23, 59, 59);
 
                     //Od
-                    if ((filterValue = (ViewFilter.FilterRoot as FilterBindOperator).IsAppliedConstr("DateCreated",EnumCompareOperator.HIGHER)) == null)
-                        filterValue = (ViewFilter.FilterRoot as FilterBindOperator).AddFilterValue(_BusinessCore.Config.GetConstraint("DateCreated"));
+                    if ((filterValue = ViewFilter.FilterRoot.IsAppliedConstr("DateCreated",EnumCompareOperator.HIGHER)) == null)
+                        filterValue = ViewFilter.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("DateCreated"));
 
                     filterValue.CompareOperator = EnumCompareOperator.HIGHER;
                     // The lower bound is midnight on 1 January, compared with GreaterThan, so an
@@ -79,8 +79,8 @@ namespace Quaretix.InShop.BusinessLayer
 
                     //Do
 
-                    if ((filterValue = (DynamicSql.FilterRoot as FilterBindOperator).IsAppliedConstr("DateCreated",EnumCompareOperator.LESS)) == null)
-                        filterValue = (DynamicSql.FilterRoot as FilterBindOperator).AddFilterValue(_BusinessCore.Config.GetConstraint("DateCreated"));
+                    if ((filterValue = DynamicSql.FilterRoot.IsAppliedConstr("DateCreated",EnumCompareOperator.LESS)) == null)
+                        filterValue = DynamicSql.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("DateCreated"));
 
                     // The same bounds are repeated on DynamicSql because LoadSumOfPrices builds
                     // its query from DynamicSql filters, so the sums follow the year filter too.
@@ -88,27 +88,27 @@ namespace Quaretix.InShop.BusinessLayer
                     filterValue.Value = new DateTime((int)value, 12, 31, 23, 59, 59);
 
                     //Od
-                    if ((filterValue = (DynamicSql.FilterRoot as FilterBindOperator).IsAppliedConstr("DateCreated", EnumCompareOperator.HIGHER)) == null)
-                        filterValue = (DynamicSql.FilterRoot as FilterBindOperator).AddFilterValue(_BusinessCore.Config.GetConstraint("DateCreated"));
+                    if ((filterValue = DynamicSql.FilterRoot.IsAppliedConstr("DateCreated", EnumCompareOperator.HIGHER)) == null)
+                        filterValue = DynamicSql.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("DateCreated"));
 
                     filterValue.CompareOperator = EnumCompareOperator.HIGHER;
                     filterValue.Value = new DateTime((int)value, 1, 1);
                 }
                 else
                 {
-                    if ((filterValue = (ViewFilter.FilterRoot as FilterBindOperator).IsAppliedConstr("DateCreated", EnumCompareOperator.LESS)) != null)
-                       (ViewFilter.FilterRoot as FilterBindOperator).RemoveFilterValue(filterValue);
+                    if ((filterValue = ViewFilter.FilterRoot.IsAppliedConstr("DateCreated", EnumCompareOperator.LESS)) != null)
+                       ViewFilter.FilterRoot.RemoveFilterValue(filterValue);
 
-                    if ((filterValue = (ViewFilter.FilterRoot as FilterBindOperator).IsAppliedConstr("DateCreated", EnumCompareOperator.HIGHER)) != null)
-                          (ViewFilter.FilterRoot as FilterBindOperator).RemoveFilterValue(filterValue);
+                    if ((filterValue = ViewFilter.FilterRoot.IsAppliedConstr("DateCreated", EnumCompareOperator.HIGHER)) != null)
+                          ViewFilter.FilterRoot.RemoveFilterValue(filterValue);
 
                     //------- POUZE PRO EXPORT - jinak nemame nejake filtry v paramsFilter ----------
 
-                    if ((filterValue = (DynamicSql.FilterRoot as FilterBindOperator).IsAppliedConstr("DateCreated", EnumCompareOperator.LESS)) != null)
-                        (DynamicSql.FilterRoot as FilterBindOperator).RemoveFilterValue(filterValue);
+                    if ((filterValue = DynamicSql.FilterRoot.IsAppliedConstr("DateCreated", EnumCompareOperator.LESS)) != null)
+                        DynamicSql.FilterRoot.RemoveFilterValue(filterValue);
 
-                    if ((filterValue = (DynamicSql.FilterRoot as FilterBindOperator).IsAppliedConstr("DateCreated", EnumCompareOperator.HIGHER)) != null)
-                        (DynamicSql.FilterRoot as FilterBindOperator).RemoveFilterValue(filterValue);
+                    if ((filterValue = DynamicSql.FilterRoot.IsAppliedConstr("DateCreated", EnumCompareOperator.HIGHER)) != null)
+                        DynamicSql.FilterRoot.RemoveFilterValue(filterValue);
                 }
                 // The backing field is stored only after the filters are updated, so Year reads
                 // back exactly what was last applied, null included.

@@ -589,7 +589,7 @@ namespace Quaretix.InShop.BusinessLayer
             // Only rows changed after the parent's cache expiration are queried.
             if (ParentCollectionExpiration > DateTime.MinValue) {
                 //changed since filter
-                DynSql.WhereFilterValue changedSince = ((DynSql.FilterBindOperator)DynamicSql.FilterRoot).AddFilterValue(BusinessCore.Config.GetConstraint("ObjectChanged"));
+                DynSql.WhereFilterValue changedSince = DynamicSql.FilterRoot.AddFilterValue(BusinessCore.Config.GetConstraint("ObjectChanged"));
                 changedSince.CompareOperator = DynSql.EnumCompareOperator.HIGHER;
                 changedSince.Value = ParentCollectionExpiration;
             }

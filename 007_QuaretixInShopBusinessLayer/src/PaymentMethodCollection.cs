@@ -57,19 +57,19 @@ namespace Quaretix.InShop.BusinessLayer {
                 WhereFilterValue TmpFilterValue;
                 // Reuses an existing EQUAL constraint so repeated sets do not stack duplicate
                 // conditions.
-                if((TmpFilterValue = ((FilterBindOperator)(base.ViewFilter.FilterRoot)).IsAppliedConstr("AccountType", EnumCompareOperator.ISEQUAL)) != null) {
+                if((TmpFilterValue = base.ViewFilter.FilterRoot.IsAppliedConstr("AccountType", EnumCompareOperator.ISEQUAL)) != null) {
                     // The enum is stored as short, which the constraint value expects.
                     TmpFilterValue.Value = ((short)(value));
                 } else {
-                    TmpFilterValue = ((FilterBindOperator)(base.ViewFilter.FilterRoot)).AddFilterValue(_BusinessCore.Config.GetConstraint("AccountType"));
+                    TmpFilterValue = base.ViewFilter.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("AccountType"));
                     TmpFilterValue.CompareOperator = EnumCompareOperator.ISEQUAL;
                     TmpFilterValue.Value = ((short)(value));
                 } // if
                 // The same constraint is mirrored into the dynamic SQL filter tree.
-                if((TmpFilterValue = ((FilterBindOperator)(DynamicSql.FilterRoot)).IsAppliedConstr("AccountType", EnumCompareOperator.ISEQUAL)) != null) {
+                if((TmpFilterValue = DynamicSql.FilterRoot.IsAppliedConstr("AccountType", EnumCompareOperator.ISEQUAL)) != null) {
                     TmpFilterValue.Value = ((short)(value));
                 } else {
-                    TmpFilterValue = ((FilterBindOperator)(DynamicSql.FilterRoot)).AddFilterValue(_BusinessCore.Config.GetConstraint("AccountType"));
+                    TmpFilterValue = DynamicSql.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("AccountType"));
                     TmpFilterValue.CompareOperator = EnumCompareOperator.ISEQUAL;
                     TmpFilterValue.Value = ((short)(value));
                 } // if
@@ -86,17 +86,17 @@ namespace Quaretix.InShop.BusinessLayer {
                 // Clearing removes only the view filter constraint; _Price keeps its old value and
                 // the dynamic SQL filter is not touched.
                 if(value == Int32.MinValue) {
-                    if((TmpFilterValue = ((FilterBindOperator)(base.ViewFilter.FilterRoot)).IsAppliedConstr("MinPrice", EnumCompareOperator.LESSEQUAL)) != null) {
-                        ((FilterBindOperator)(base.ViewFilter.FilterRoot)).RemoveFilterValue(TmpFilterValue);
+                    if((TmpFilterValue = base.ViewFilter.FilterRoot.IsAppliedConstr("MinPrice", EnumCompareOperator.LESSEQUAL)) != null) {
+                        base.ViewFilter.FilterRoot.RemoveFilterValue(TmpFilterValue);
                     } // if
                 } else {
-                    if((TmpFilterValue = ((FilterBindOperator)(base.ViewFilter.FilterRoot)).IsAppliedConstr("MinPrice", EnumCompareOperator.LESSEQUAL)) != null) {
+                    if((TmpFilterValue = base.ViewFilter.FilterRoot.IsAppliedConstr("MinPrice", EnumCompareOperator.LESSEQUAL)) != null) {
                         // The MinPrice constraint uses LESSTHANOREQUAL, so it matches methods
                         // whose MinPrice is at most this price. For example, Price 500 matches
                         // MinPrice 300 but not 600.
                         TmpFilterValue.Value = value;
                     } else {
-                        TmpFilterValue = ((FilterBindOperator)(base.ViewFilter.FilterRoot)).AddFilterValue(_BusinessCore.Config.GetConstraint("MinPrice"));
+                        TmpFilterValue = base.ViewFilter.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("MinPrice"));
                         TmpFilterValue.CompareOperator = EnumCompareOperator.LESSEQUAL;
                         TmpFilterValue.Value = value;
                     } // if

@@ -44,16 +44,16 @@ namespace Quaretix.InShop.BusinessLayer
         public PriceBasicCollection(BusinessCore inpBussinessCore, string inpName, BaseBusinessObject Owner)
             : base(inpBussinessCore, inpName, Owner)
         {
-            this._IDDefaultPriceList = ((FilterBindOperator)_DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("IDDefaultPriceList"));
+            this._IDDefaultPriceList = _DynamicSql.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("IDDefaultPriceList"));
             this._IDDefaultPriceList.CompareOperator = EnumCompareOperator.ISEQUAL;
             // Each filter starts at 0 until the matching property sets the real id.
             this._IDDefaultPriceList.Value = 0;
 
-            this._IDSelectedCurrency = ((FilterBindOperator)_DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("IDSelectedCurrency"));
+            this._IDSelectedCurrency = _DynamicSql.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("IDSelectedCurrency"));
             this._IDSelectedCurrency.CompareOperator = EnumCompareOperator.ISEQUAL;
             this._IDSelectedCurrency.Value = 0;
             
-            this._IDDefaultCurrency = ((FilterBindOperator)_DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("IDDefaultCurrency"));
+            this._IDDefaultCurrency = _DynamicSql.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("IDDefaultCurrency"));
             this._IDDefaultCurrency.CompareOperator = EnumCompareOperator.ISEQUAL;
             this._IDDefaultCurrency.Value = 0;
             // Also selects the basic price type so that FindPriceByConstraint can read it.

@@ -75,11 +75,11 @@ namespace Quaretix.InShop.BusinessLayer
         {
             // Restricts both the SQL query and the view filter to couplings whose significance
             // equals 1. The base conditions are not called here, so only this filter is added.
-            WhereFilterValue value = ((FilterBindOperator)_DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("CoupledProductSignificance"));
+            WhereFilterValue value = _DynamicSql.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("CoupledProductSignificance"));
             value.CompareOperator = EnumCompareOperator.ISEQUAL;
             // The value is boxed as short, so the constraint is compared with a short value of 1.
             value.Value=(short)1;
-            value = ((FilterBindOperator)ViewFilter.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("CoupledProductSignificance"));
+            value = ViewFilter.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("CoupledProductSignificance"));
             value.CompareOperator = EnumCompareOperator.ISEQUAL;
             value.Value=(short)1;
         }

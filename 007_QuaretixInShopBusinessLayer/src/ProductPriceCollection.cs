@@ -56,14 +56,14 @@ namespace Quaretix.InShop.BusinessLayer
                 // removes it from the view filter, and _IDCurrency keeps its old value.
                 if( value == Int32.MinValue)
 				{
-					if( (fltval = ((FilterBindOperator) DynamicSql.FilterRoot).IsAppliedConstr( "IDSelectedCurrency", EnumCompareOperator.ISEQUAL)) != null)
+					if( (fltval = DynamicSql.FilterRoot.IsAppliedConstr( "IDSelectedCurrency", EnumCompareOperator.ISEQUAL)) != null)
 					{
-						((FilterBindOperator) this.ViewFilter.FilterRoot).RemoveFilterValue( fltval);
+						this.ViewFilter.FilterRoot.RemoveFilterValue( fltval);
 					}
 				}
 				else
 				{
-                    if ((fltval = ((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("IDSelectedCurrency", EnumCompareOperator.ISEQUAL)) != null)
+                    if ((fltval = DynamicSql.FilterRoot.IsAppliedConstr("IDSelectedCurrency", EnumCompareOperator.ISEQUAL)) != null)
                     {
                         fltval.Value = value;
                     }
@@ -71,7 +71,7 @@ namespace Quaretix.InShop.BusinessLayer
                     {
                         // A filter value is added only once; later sets overwrite the existing
                         // value.
-                        fltval = ((FilterBindOperator)DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("IDSelectedCurrency"));
+                        fltval = DynamicSql.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("IDSelectedCurrency"));
                         fltval.CompareOperator = EnumCompareOperator.ISEQUAL;
                         fltval.Value = value;
                     }
@@ -95,20 +95,20 @@ namespace Quaretix.InShop.BusinessLayer
 				{
 					// Same scheme as IDCurrency: int.MinValue removes the filter and keeps the old
 					// _IDPriceList.
-					if( (fltval = ((FilterBindOperator) DynamicSql.FilterRoot).IsAppliedConstr( "IDPriceList", EnumCompareOperator.ISEQUAL)) != null)
+					if( (fltval = DynamicSql.FilterRoot.IsAppliedConstr( "IDPriceList", EnumCompareOperator.ISEQUAL)) != null)
 					{
-						((FilterBindOperator) this.ViewFilter.FilterRoot).RemoveFilterValue( fltval);
+						this.ViewFilter.FilterRoot.RemoveFilterValue( fltval);
 					}
 				}
 				else
 				{
-					if( (fltval = ((FilterBindOperator) DynamicSql.FilterRoot).IsAppliedConstr( "IDPriceList", EnumCompareOperator.ISEQUAL)) != null)
+					if( (fltval = DynamicSql.FilterRoot.IsAppliedConstr( "IDPriceList", EnumCompareOperator.ISEQUAL)) != null)
 					{
 						fltval.Value = value;
 					}
 					else
 					{
-						fltval = ((FilterBindOperator) DynamicSql.FilterRoot).AddFilterValue( _BusinessCore.Config.GetConstraint( "IDPriceList"));
+						fltval = DynamicSql.FilterRoot.AddFilterValue( _BusinessCore.Config.GetConstraint( "IDPriceList"));
 						fltval.CompareOperator = EnumCompareOperator.ISEQUAL;
 						fltval.Value = value;
 					}
@@ -131,13 +131,13 @@ namespace Quaretix.InShop.BusinessLayer
                 WhereFilterValue fltval;
 				// Both MinAmount conditions are removed before a new one is added, so at most one
 				// of them applies. null leaves the prices unfiltered by amount.
-				if( (fltval = ((FilterBindOperator) DynamicSql.FilterRoot).IsAppliedConstr( "MinAmount", EnumCompareOperator.HIGHER)) != null)
+				if( (fltval = DynamicSql.FilterRoot.IsAppliedConstr( "MinAmount", EnumCompareOperator.HIGHER)) != null)
 				{
-					((FilterBindOperator) DynamicSql.FilterRoot).RemoveFilterValue( fltval);
+					DynamicSql.FilterRoot.RemoveFilterValue( fltval);
 				}
-				if( (fltval = ((FilterBindOperator) DynamicSql.FilterRoot).IsAppliedConstr( "MinAmount", EnumCompareOperator.ISEQUAL)) != null)
+				if( (fltval = DynamicSql.FilterRoot.IsAppliedConstr( "MinAmount", EnumCompareOperator.ISEQUAL)) != null)
 				{
-					((FilterBindOperator) DynamicSql.FilterRoot).RemoveFilterValue( fltval);
+					DynamicSql.FilterRoot.RemoveFilterValue( fltval);
 				}
                 if (value == null) this._AmountPriceFilter = null;
 				else
@@ -147,13 +147,13 @@ namespace Quaretix.InShop.BusinessLayer
                     // keeps only base prices, where MinAmount equals 0.
                     if (fltr)
                     {
-                        fltval = ((FilterBindOperator)DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("MinAmount"));
+                        fltval = DynamicSql.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("MinAmount"));
                         fltval.CompareOperator = EnumCompareOperator.HIGHER;
                         fltval.Value = 0;
                     }
                     else
                     {
-                        fltval = ((FilterBindOperator)DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("MinAmount"));
+                        fltval = DynamicSql.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("MinAmount"));
                         fltval.CompareOperator = EnumCompareOperator.ISEQUAL;
                         fltval.Value = 0;
                     }

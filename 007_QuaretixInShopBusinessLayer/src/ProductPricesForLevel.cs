@@ -37,20 +37,20 @@ namespace Quaretix.InShop.BusinessLayer
                 {
                     // Unlike ProductPriceCollection, this filter is applied only to the view
                     // filter and not to the SQL query.
-                    if ((fltval = ((FilterBindOperator)ViewFilter.FilterRoot).IsAppliedConstr("IDSelectedCurrency", EnumCompareOperator.ISEQUAL)) != null)
+                    if ((fltval = ViewFilter.FilterRoot.IsAppliedConstr("IDSelectedCurrency", EnumCompareOperator.ISEQUAL)) != null)
                     {
-                        ((FilterBindOperator)this.ViewFilter.FilterRoot).RemoveFilterValue(fltval);
+                        this.ViewFilter.FilterRoot.RemoveFilterValue(fltval);
                     }
                 }
                 else
                 {
-                    if ((fltval = ((FilterBindOperator)ViewFilter.FilterRoot).IsAppliedConstr("IDSelectedCurrency", EnumCompareOperator.ISEQUAL)) != null)
+                    if ((fltval = ViewFilter.FilterRoot.IsAppliedConstr("IDSelectedCurrency", EnumCompareOperator.ISEQUAL)) != null)
                     {
                         fltval.Value = value;
                     }
                     else
                     {
-                        fltval = ((FilterBindOperator)ViewFilter.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("IDSelectedCurrency"));
+                        fltval = ViewFilter.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("IDSelectedCurrency"));
                         fltval.CompareOperator = EnumCompareOperator.ISEQUAL;
                         fltval.Value = value;
                     }

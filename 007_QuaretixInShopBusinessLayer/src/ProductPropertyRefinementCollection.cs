@@ -37,12 +37,12 @@ namespace Quaretix.InShop.BusinessLayer
 
         private void AddFilterForAutoCreated()
         {
-            WhereFilterValue filtr = ((FilterBindOperator)_DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("AutoCreated"));
+            WhereFilterValue filtr = _DynamicSql.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("AutoCreated"));
             filtr.CompareOperator = EnumCompareOperator.ISEQUAL;
             filtr.Value = 0;
 
 
-            filtr = ((FilterBindOperator)ViewFilter.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("AutoCreated"));
+            filtr = ViewFilter.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("AutoCreated"));
             filtr.CompareOperator = EnumCompareOperator.ISEQUAL;
             filtr.Value = 0;
         }
@@ -121,13 +121,13 @@ namespace Quaretix.InShop.BusinessLayer
                 WhereFilterValue filtr;
                 if (!value.HasValue)
                 {
-                    filtr = ((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("Selectable", EnumCompareOperator.ISEQUAL);
+                    filtr = DynamicSql.FilterRoot.IsAppliedConstr("Selectable", EnumCompareOperator.ISEQUAL);
                     if (filtr != null)
-                        ((FilterBindOperator)DynamicSql.FilterRoot).RemoveFilterValue(filtr);
+                        DynamicSql.FilterRoot.RemoveFilterValue(filtr);
 
-                    filtr = ((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("Selectable", EnumCompareOperator.NONEQUAL);
+                    filtr = DynamicSql.FilterRoot.IsAppliedConstr("Selectable", EnumCompareOperator.NONEQUAL);
                     if (filtr != null)
-                        ((FilterBindOperator)DynamicSql.FilterRoot).RemoveFilterValue(filtr);
+                        DynamicSql.FilterRoot.RemoveFilterValue(filtr);
 
                     _Selectable = null;
                     return;
@@ -135,7 +135,7 @@ namespace Quaretix.InShop.BusinessLayer
 
                 // An existing condition, whichever operator it has, is reused and only its
                 // operator flipped, so repeated sets never stack conditions.
-                filtr = ((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("Selectable", EnumCompareOperator.NONEQUAL);
+                filtr = DynamicSql.FilterRoot.IsAppliedConstr("Selectable", EnumCompareOperator.NONEQUAL);
                 if (filtr != null)
                 {
                     if (value.Value)
@@ -145,7 +145,7 @@ namespace Quaretix.InShop.BusinessLayer
                 }
                 else
                 {
-                    filtr = ((FilterBindOperator)DynamicSql.FilterRoot).IsAppliedConstr("Selectable", EnumCompareOperator.ISEQUAL);
+                    filtr = DynamicSql.FilterRoot.IsAppliedConstr("Selectable", EnumCompareOperator.ISEQUAL);
                     if (filtr != null)
                     {
                         if (value.Value)
@@ -155,7 +155,7 @@ namespace Quaretix.InShop.BusinessLayer
                     }
                     else
                     {
-                        filtr = ((FilterBindOperator)DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("Selectable"));
+                        filtr = DynamicSql.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("Selectable"));
                         if (value.Value)
                             filtr.CompareOperator = EnumCompareOperator.ISEQUAL;
                         else

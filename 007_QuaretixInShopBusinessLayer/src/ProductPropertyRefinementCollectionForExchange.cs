@@ -41,12 +41,12 @@ namespace Quaretix.InShop.BusinessLayer
         {
             // The same AutoCreated = 0 condition goes into both the SQL filter and the view
             // filter, so loaded rows and displayed rows agree.
-            WhereFilterValue filtr = ((FilterBindOperator)_DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("AutoCreated"));
+            WhereFilterValue filtr = _DynamicSql.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("AutoCreated"));
             filtr.CompareOperator = EnumCompareOperator.ISEQUAL;
             filtr.Value = 0;
 
 
-            filtr = ((FilterBindOperator)ViewFilter.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("AutoCreated"));
+            filtr = ViewFilter.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("AutoCreated"));
             filtr.CompareOperator = EnumCompareOperator.ISEQUAL;
             filtr.Value = 0;		    		    
         }

@@ -143,7 +143,7 @@ namespace Quaretix.InShop.BusinessLayer
         if (this._ComponentPrices == null)
         {
           this._ComponentPrices = new PricesForComponent(this._BusinessCore, this);
-          (this._ComponentPrices as PricesForProductPart).OnGetPriceCollection += this.OnGetPriceCollection;
+          this._ComponentPrices.OnGetPriceCollection += this.OnGetPriceCollection;
         };
         return this._ComponentPrices;
       }
@@ -258,7 +258,7 @@ namespace Quaretix.InShop.BusinessLayer
             // The applied discount collection is created once and refilled on each recalculation.
             if (this._AppliedDiscounts == null)
                 this._AppliedDiscounts = new Quaretix.InShop.Modules.PriceModule.AppliedDiscountCollection(_BusinessCore, "AppliedDiscounts", this);
-            (this._AppliedDiscounts as Quaretix.InShop.Modules.PriceModule.AppliedDiscountCollection).LoadDiscounts(this.ComponentPrices.CalcDiscounts);
+            this._AppliedDiscounts.LoadDiscounts(this.ComponentPrices.CalcDiscounts);
             this.ExtraPay = this.ComponentPrices.GetExtraPay();
 
             this.SavePricesToCache(this._PartPriceValues);
@@ -317,7 +317,7 @@ namespace Quaretix.InShop.BusinessLayer
                     };
                 }
             }
-            return this._ComponentDiscounts as ComponentDiscountCollection;
+            return this._ComponentDiscounts;
         }
     }
 

@@ -415,7 +415,7 @@ namespace Quaretix.InShop.BusinessLayer
 
       private void AddConditionToDefaultComponents(DynSql.DynSql DynamicSql)
       {
-        FilterBindOperator fOperator = ((FilterBindOperator)DynamicSql.FilterRoot).AddFilterOperator(EnumBindOperator.AND);
+        FilterBindOperator fOperator = DynamicSql.FilterRoot.AddFilterOperator(EnumBindOperator.AND);
          fOperator.EnumOperator = EnumBindOperator.AND;
          WhereFilterValue fValue = fOperator.AddFilterValue(this._BusinessCore.Config.GetConstraint("IsGroupPart"));
          fValue.Value = 1;
@@ -464,7 +464,7 @@ namespace Quaretix.InShop.BusinessLayer
                 {
                     // This adds a filter to the product's shared ComponentOfProducts view filter,
                     // so it affects later reads of that view.
-                    WhereFilterValue fValue = (((FilterBindOperator)_Product.ComponentOfProducts.ViewFilter.FilterRoot).AddFilterValue(this._BusinessCore.Config.GetConstraint("IsGroupPart")));
+                    WhereFilterValue fValue = (_Product.ComponentOfProducts.ViewFilter.FilterRoot.AddFilterValue(this._BusinessCore.Config.GetConstraint("IsGroupPart")));
                     fValue.Value = "1";
                     ReadItems = _Product.ComponentOfProducts.GetViewForCurrentLangauage();
                 }

@@ -128,7 +128,7 @@ namespace Quaretix.InShop.BusinessLayer
 			if (_QueryGetPartsOfGroup == null)
 			{
 				_QueryGetPartsOfGroup = new SubQueryPageCollection(this, typeof(ComponentOfProductCollection), string.Empty);
-				FilterBindOperator DummyFilterComponentOfProduct = (FilterBindOperator)this._QueryGetPartsOfGroup.DynamicSql.FilterRoot;
+				FilterBindOperator DummyFilterComponentOfProduct = this._QueryGetPartsOfGroup.DynamicSql.FilterRoot;
 				WhereFilterValue whDummyComponentOfProduct = DummyFilterComponentOfProduct.AddFilterValue(this._BusinessCore.Config.GetConstraint("IsGroupPart"));
 				this._QueryGetPartsOfGroup.DynamicSql.ForCurrentLang = true;
 				whDummyComponentOfProduct.CompareOperator = EnumCompareOperator.ISEQUAL;
@@ -228,7 +228,7 @@ namespace Quaretix.InShop.BusinessLayer
 				_QueryCompPrices = new SubQueryPageCollection2Ord(this, typeof(ComponentPriceBasicCollection), string.Empty, "SelectedComponents");
 				_QueryCompPrices.InPropertyIndex = "ComponentOfProduct.IDProduct";
 
-				FilterBindOperator FilterPrices = (FilterBindOperator)this._QueryCompPrices.DynamicSql.FilterRoot;
+				FilterBindOperator FilterPrices = this._QueryCompPrices.DynamicSql.FilterRoot;
 
 				WhereFilterValue whIDDefPriceList = FilterPrices.AddFilterValue(_BusinessCore.Config.GetConstraint("IDDefaultPriceList"));
 				whIDDefPriceList.CompareOperator = EnumCompareOperator.ISEQUAL;
@@ -260,7 +260,7 @@ namespace Quaretix.InShop.BusinessLayer
 				_QueryPricesIDCurrency = inSelectedCurrency.IDCurrency;
 				_QueryPrices = new SubQueryPageCollection(this, typeof(PriceBasicCollection), string.Empty);
 
-				FilterBindOperator FilterPrices = (FilterBindOperator)this._QueryPrices.DynamicSql.FilterRoot;
+				FilterBindOperator FilterPrices = this._QueryPrices.DynamicSql.FilterRoot;
 
 				WhereFilterValue whIDDefPriceList = FilterPrices.AddFilterValue(_BusinessCore.Config.GetConstraint("IDDefaultPriceList"));
 				whIDDefPriceList.CompareOperator = EnumCompareOperator.ISEQUAL;
@@ -417,7 +417,7 @@ namespace Quaretix.InShop.BusinessLayer
 				
 				// Only rows not marked as inherited are loaded, so a product gets just the
 				// category placements assigned to it directly.
-				WhereFilterValue whProductLevelInherited = ((FilterBindOperator)this._productLevelsSubquery.DynamicSql.FilterRoot).AddFilterValue(this._BusinessCore.Config.GetConstraint("InLevelsInherited"));
+				WhereFilterValue whProductLevelInherited = this._productLevelsSubquery.DynamicSql.FilterRoot.AddFilterValue(this._BusinessCore.Config.GetConstraint("InLevelsInherited"));
 				whProductLevelInherited.Value = 0;
 				whProductLevelInherited.CompareOperator=EnumCompareOperator.ISEQUAL;				
 				this._productLevelsSubquery.SqlColumn = "Inlevels_intIDProduct";

@@ -210,7 +210,7 @@ namespace Quaretix.InShop.BusinessLayer
 				spp.DynamicSql.Ordering.Add(new Ordering(_BusinessCore.Config.GetConstraint(inOrdering)));
 				// The Selectable = 0 filter limits this to the non-selectable parameters.
 				// Selectable = 1 is used for the properties the customer picks.
-				WhereFilterValue wfv = ((FilterBindOperator)spp.DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("Selectable"));
+				WhereFilterValue wfv = spp.DynamicSql.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("Selectable"));
 				wfv.CompareOperator = EnumCompareOperator.ISEQUAL;
 				wfv.Value = 0;
 				// Inside a SelectedProductCollection, properties for all items are read by one
@@ -237,7 +237,7 @@ namespace Quaretix.InShop.BusinessLayer
 				    {
 					    SubQueryPageCollection spp = ((SelectedProductCollection)_ParentCollection).GetProperties();
 					    spp.DynamicSql.Ordering.Add(new Ordering(_BusinessCore.Config.GetConstraint("Ordering")));
-					    WhereFilterValue wfv = ((FilterBindOperator)spp.DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("Selectable"));
+					    WhereFilterValue wfv = spp.DynamicSql.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("Selectable"));
 					    wfv.CompareOperator = EnumCompareOperator.ISEQUAL;
 					    wfv.Value = 0;
 					    _Parameters = (ProductPropertyRefinementCollection)spp.FindValuesByID(this.CollectionIndex);
@@ -278,7 +278,7 @@ namespace Quaretix.InShop.BusinessLayer
 					ProductPropertyRefinementCollection SelectablePropertyValues;
 					if (_ParentCollection is SelectedProductCollection) {
 						SubQueryPageCollection spp = ((SelectedProductCollection)_ParentCollection).GetProperties();
-						WhereFilterValue wfv = ((FilterBindOperator)spp.DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("Selectable"));
+						WhereFilterValue wfv = spp.DynamicSql.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("Selectable"));
 						wfv.CompareOperator = EnumCompareOperator.ISEQUAL;
 						wfv.Value = 1;
 						SelectablePropertyValues = (ProductPropertyRefinementCollection)spp.FindValuesByID(this.CollectionIndex);

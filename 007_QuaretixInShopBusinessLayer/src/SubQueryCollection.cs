@@ -77,7 +77,7 @@ namespace Quaretix.InShop.BusinessLayer
 
         public int Count
     {
-            get { if (!_IsRead)ReadItems();return ((System.Collections.ArrayList)this._ObjectDataList).Count; }
+            get { if (!_IsRead)ReadItems();return this._ObjectDataList.Count; }
     }
         
 
@@ -122,9 +122,9 @@ namespace Quaretix.InShop.BusinessLayer
             if(_BusinessCore.LogDurationEnabled())
             {
                 if (this._ParentCollection.ParentObject == null )
-                    this._BusinessCore.LogFunctionDuration("ReadItems_SubQueryColl", "Type: " + ((ObjectBaseConfig)this._DynamicSql.CollConfig).Name , ref tmpFuncGuid2);
+                    this._BusinessCore.LogFunctionDuration("ReadItems_SubQueryColl", "Type: " + this._DynamicSql.CollConfig.Name , ref tmpFuncGuid2);
                 else
-                    this._BusinessCore.LogFunctionDuration("ReadItems_SubQueryColl", "Type: " + ((ObjectBaseConfig)this._DynamicSql.CollConfig).Name + " for parenta " + this._ParentCollection.ParentObject.PrimaryKey.ToString(), ref tmpFuncGuid2);
+                    this._BusinessCore.LogFunctionDuration("ReadItems_SubQueryColl", "Type: " + this._DynamicSql.CollConfig.Name + " for parenta " + this._ParentCollection.ParentObject.PrimaryKey.ToString(), ref tmpFuncGuid2);
             }
 
             Guid tmpId;
@@ -190,7 +190,7 @@ namespace Quaretix.InShop.BusinessLayer
         StringBuilder tmpStr = new StringBuilder();
         tmpStr.Append(this._BusinessCore.UserSession.IDAccount.ToString());
         tmpStr.Append(";");
-        tmpStr.Append(((FilterBindOperator)this._DynamicSql.FilterRoot).ToText());
+        tmpStr.Append(this._DynamicSql.FilterRoot.ToText());
         tmpStr.Append(";");
         if (this._DynamicSql.Ordering!=null) tmpStr.Append(this._DynamicSql.Ordering.ToText());
         tmpStr.Append(";");
@@ -283,7 +283,7 @@ namespace Quaretix.InShop.BusinessLayer
 
         OrderingSet tmpOrdering =this.ParentCollection.DynamicSql.Ordering;
 
-        this._DynamicSql = new DynSql.DynSql(this._BusinessCore.Config, ((ObjectBaseConfig) this.ParentCollection.GetConfig()).Name, this._BusinessCore.UserSession.IDAccount , this.ParentCollection.DynamicSql.IDOwner, this._BusinessCore.ActiveLanguage==null ? 0:this._BusinessCore.ActiveLanguage.IDLanguage , tmpFilter, tmpOrdering, tmpSelFields );     
+        this._DynamicSql = new DynSql.DynSql(this._BusinessCore.Config, this.ParentCollection.GetConfig().Name, this._BusinessCore.UserSession.IDAccount , this.ParentCollection.DynamicSql.IDOwner, this._BusinessCore.ActiveLanguage==null ? 0:this._BusinessCore.ActiveLanguage.IDLanguage , tmpFilter, tmpOrdering, tmpSelFields );     
         this._DynamicSql.DefaultLangID = this._BusinessCore.GetDefaultLanguageID();
         this._DynamicSql.LevelsCount = this.ParentCollection.DynamicSql.LevelsCount;
         

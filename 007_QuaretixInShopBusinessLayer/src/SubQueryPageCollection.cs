@@ -128,7 +128,7 @@ namespace Quaretix.InShop.BusinessLayer
 
             if (!this._IsRead)
                 ReadItems();
-            ((ArrayList)inDataList).Clear();
+            inDataList.Clear();
             inDataList.ColumnMapping = this._ObjectDataList.ColumnMapping;
             inDataList.ReadAll = true;
 
@@ -172,7 +172,7 @@ namespace Quaretix.InShop.BusinessLayer
 
             if (!this._IsRead)
                 ReadItems();
-            System.Reflection.Assembly myAssembly = System.Reflection.Assembly.Load(((ObjectBaseConfig)DynamicSql.CollConfig).Assembly);
+            System.Reflection.Assembly myAssembly = System.Reflection.Assembly.Load(DynamicSql.CollConfig.Assembly);
             Type mySubType = myAssembly.GetType(DynamicSql.CollConfig.SubItem);
             string tmpIndCol;
             if (this._SqlColumn != string.Empty)
@@ -310,7 +310,7 @@ namespace Quaretix.InShop.BusinessLayer
 
         private System.Type getSubitemType()
         {
-            System.Reflection.Assembly myAssembly = System.Reflection.Assembly.Load(((ObjectBaseConfig)DynamicSql.CollConfig).Assembly);
+            System.Reflection.Assembly myAssembly = System.Reflection.Assembly.Load(DynamicSql.CollConfig.Assembly);
             Type mySubType = myAssembly.GetType(DynamicSql.CollConfig.SubItem);
             return mySubType;
         }
@@ -318,8 +318,8 @@ namespace Quaretix.InShop.BusinessLayer
         private BasicCollection createEmptyCollection(int Index,  bool useProduct)
         {
             BasicCollection bc;
-            System.Reflection.Assembly myAssembly = System.Reflection.Assembly.Load(((ObjectBaseConfig)DynamicSql.CollConfig).Assembly);
-            Type myType = myAssembly.GetType(((ObjectBaseConfig)DynamicSql.CollConfig).ItemType);
+            System.Reflection.Assembly myAssembly = System.Reflection.Assembly.Load(DynamicSql.CollConfig.Assembly);
+            Type myType = myAssembly.GetType(DynamicSql.CollConfig.ItemType);
 
             object parentCollectionItem = ParentCollection[Index];
             // With useProduct set, a SelectedProduct parent is replaced by its Product as the

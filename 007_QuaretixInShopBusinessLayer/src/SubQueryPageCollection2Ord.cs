@@ -163,8 +163,8 @@ namespace Quaretix.InShop.BusinessLayer {
       if (!_IsRead) ReadItems();
       // The result collection type comes from configuration and is built with the business core,
       // its type name and the subitem as owner.
-      Assembly _Assembly = Assembly.Load(((ObjectBaseConfig)DynamicSql.CollConfig).Assembly);
-      Type _Type = _Assembly.GetType(((ObjectBaseConfig)DynamicSql.CollConfig).ItemType);
+      Assembly _Assembly = Assembly.Load(DynamicSql.CollConfig.Assembly);
+      Type _Type = _Assembly.GetType(DynamicSql.CollConfig.ItemType);
       object[] _Arguments = new object[] { _BusinessCore, _Type.Name, SubItem };
       BasicCollection _ResultCollection = (BasicCollection)Activator.CreateInstance(_Type, _Arguments);
       // Marked as manually filled, since its items are added here instead of being loaded by its

@@ -569,7 +569,7 @@ namespace Quaretix.InShop.BusinessLayer {
 			else
 			{
 				_ProductLangAttrs = new SubQueryPageCollection(this, typeof(LevelLangAttrsCollection) , "IDLevel");
-				BDyn.WhereFilterValue WFVal = ((BDyn.FilterBindOperator)_ProductLangAttrs.DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("IDLanguage"));
+				BDyn.WhereFilterValue WFVal = _ProductLangAttrs.DynamicSql.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("IDLanguage"));
 				WFVal.Value = IDProduct;
 				WFVal.CompareOperator = BDyn.EnumCompareOperator.ISEQUAL;
 
@@ -594,25 +594,25 @@ namespace Quaretix.InShop.BusinessLayer {
 				if (value != String.Empty && value != null)
 				{
 					// URCENO JEN PRO FULLTEXTOVE HLEDANI VE VIEWERU! ostatni se chova viz. dot. pozn.
-					if ((tfv = ((BDyn.FilterBindOperator)this.ViewFilter.FilterRoot).IsAppliedConstr("ProductName", BDyn.EnumCompareOperator.LIKE)) == null)
-						tfv = ((BDyn.FilterBindOperator)this.ViewFilter.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("ProductName"));
+					if ((tfv = this.ViewFilter.FilterRoot.IsAppliedConstr("ProductName", BDyn.EnumCompareOperator.LIKE)) == null)
+						tfv = this.ViewFilter.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("ProductName"));
 					tfv.CompareOperator = BDyn.EnumCompareOperator.LIKE;
 					tfv.Value = value + "%";
 
 					//POZOR: pokud bude prochazet view kolekce rest view pres sestaveni DM (kdy se vola metoda generedatamodel pro kolekci, tak se budou provadet filtry pro 
 					//viewy zadane jen do DynSql objektu ViewFilter!!! bez duplikace do hlavniho DM objektu. Toto ma za nasledek, kdyz se bude volat view Collection.Add, tak u behu 
 					//GenereteDataModel se dojde k tomu, ze objekt se bude vkladat s ne natazenymi techto hodnotami
-					if ((tfv = ((BDyn.FilterBindOperator)this.DynamicSql.FilterRoot).IsAppliedConstr("ProductName",BDyn.EnumCompareOperator.LIKE)) == null)
-						tfv = ((BDyn.FilterBindOperator)this.DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("ProductName"));
+					if ((tfv = this.DynamicSql.FilterRoot.IsAppliedConstr("ProductName",BDyn.EnumCompareOperator.LIKE)) == null)
+						tfv = this.DynamicSql.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("ProductName"));
 					tfv.CompareOperator = BDyn.EnumCompareOperator.LIKE;
 					tfv.Value = value + "%";
 				}
 				else
 				{
-					if ((tfv = ((BDyn.FilterBindOperator)this.ViewFilter.FilterRoot).IsAppliedConstr("ProductName",BDyn.EnumCompareOperator.LIKE)) != null)
-						((BDyn.FilterBindOperator)this.ViewFilter.FilterRoot).RemoveFilterValue(tfv);
-					if ((tfv = ((BDyn.FilterBindOperator)this.DynamicSql.FilterRoot).IsAppliedConstr("ProductName",BDyn.EnumCompareOperator.LIKE)) != null)
-						((BDyn.FilterBindOperator)this.DynamicSql.FilterRoot).RemoveFilterValue(tfv);
+					if ((tfv = this.ViewFilter.FilterRoot.IsAppliedConstr("ProductName",BDyn.EnumCompareOperator.LIKE)) != null)
+						this.ViewFilter.FilterRoot.RemoveFilterValue(tfv);
+					if ((tfv = this.DynamicSql.FilterRoot.IsAppliedConstr("ProductName",BDyn.EnumCompareOperator.LIKE)) != null)
+						this.DynamicSql.FilterRoot.RemoveFilterValue(tfv);
 				}
 				_StartsWith = value;
 			}
@@ -631,22 +631,22 @@ namespace Quaretix.InShop.BusinessLayer {
 				if (value != String.Empty && value != null)
 				{
 					// URCENO JEN PRO FULLTEXTOVE HLEDANI VE VIEWERU! ostatni se chova viz. dot. pozn.
-					if ((tfv = ((BDyn.FilterBindOperator)this.ViewFilter.FilterRoot).IsAppliedConstr("ProductCatalogueNumber",BDyn.EnumCompareOperator.LIKE)) == null)
-						tfv = ((BDyn.FilterBindOperator)this.ViewFilter.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("ProductCatalogueNumber"));
+					if ((tfv = this.ViewFilter.FilterRoot.IsAppliedConstr("ProductCatalogueNumber",BDyn.EnumCompareOperator.LIKE)) == null)
+						tfv = this.ViewFilter.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("ProductCatalogueNumber"));
 					tfv.CompareOperator = BDyn.EnumCompareOperator.LIKE;
 					tfv.Value = value + "%";
 
-					if ((tfv = ((BDyn.FilterBindOperator)this.DynamicSql.FilterRoot).IsAppliedConstr("ProductCatalogueNumber", BDyn.EnumCompareOperator.LIKE)) == null)
-						tfv = ((BDyn.FilterBindOperator)this.DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("ProductCatalogueNumber"));
+					if ((tfv = this.DynamicSql.FilterRoot.IsAppliedConstr("ProductCatalogueNumber", BDyn.EnumCompareOperator.LIKE)) == null)
+						tfv = this.DynamicSql.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("ProductCatalogueNumber"));
 					tfv.CompareOperator = BDyn.EnumCompareOperator.LIKE;
 					tfv.Value = value + "%";
 				}
 				else
 				{
-					if ((tfv = ((BDyn.FilterBindOperator)this.ViewFilter.FilterRoot).IsAppliedConstr("ProductCatalogueNumber",BDyn.EnumCompareOperator.LIKE)) != null)
-						((BDyn.FilterBindOperator)this.ViewFilter.FilterRoot).RemoveFilterValue(tfv);
-					if ((tfv = ((BDyn.FilterBindOperator)this.DynamicSql.FilterRoot).IsAppliedConstr("ProductCatalogueNumber",BDyn.EnumCompareOperator.LIKE)) != null)
-						((BDyn.FilterBindOperator)this.DynamicSql.FilterRoot).RemoveFilterValue(tfv);
+					if ((tfv = this.ViewFilter.FilterRoot.IsAppliedConstr("ProductCatalogueNumber",BDyn.EnumCompareOperator.LIKE)) != null)
+						this.ViewFilter.FilterRoot.RemoveFilterValue(tfv);
+					if ((tfv = this.DynamicSql.FilterRoot.IsAppliedConstr("ProductCatalogueNumber",BDyn.EnumCompareOperator.LIKE)) != null)
+						this.DynamicSql.FilterRoot.RemoveFilterValue(tfv);
 				}
 				_CatNumStartsWith = value;
 			}
@@ -666,24 +666,24 @@ namespace Quaretix.InShop.BusinessLayer {
 				BDyn.WhereFilterValue tfv;
 				if (value) // constraint se v sql pri generovani prevede na spravnou podminku
 				{
-					if ((tfv = ((BDyn.FilterBindOperator)this.ViewFilter.FilterRoot).IsAppliedConstr("UnSorted",BDyn.EnumCompareOperator.NOTDEFINED)) == null)
-						tfv = ((BDyn.FilterBindOperator)this.ViewFilter.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("UnSorted"));
+					if ((tfv = this.ViewFilter.FilterRoot.IsAppliedConstr("UnSorted",BDyn.EnumCompareOperator.NOTDEFINED)) == null)
+						tfv = this.ViewFilter.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("UnSorted"));
 					tfv.CompareOperator = BDyn.EnumCompareOperator.NOTDEFINED;
 					// The value is an empty string because the condition comes from the constraint
 					// itself, not from the value.
 					tfv.Value = string.Empty;
 
-					if ((tfv = ((BDyn.FilterBindOperator)this.DynamicSql.FilterRoot).IsAppliedConstr("UnSorted", BDyn.EnumCompareOperator.NOTDEFINED)) == null)
-						tfv = ((BDyn.FilterBindOperator)this.DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("UnSorted"));
+					if ((tfv = this.DynamicSql.FilterRoot.IsAppliedConstr("UnSorted", BDyn.EnumCompareOperator.NOTDEFINED)) == null)
+						tfv = this.DynamicSql.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("UnSorted"));
 					tfv.CompareOperator = BDyn.EnumCompareOperator.NOTDEFINED;
 					tfv.Value = string.Empty;
 				}
 				else
 				{
-					if ((tfv = ((BDyn.FilterBindOperator)this.ViewFilter.FilterRoot).IsAppliedConstr("UnSorted",BDyn.EnumCompareOperator.NOTDEFINED)) != null)
-						((BDyn.FilterBindOperator)this.ViewFilter.FilterRoot).RemoveFilterValue(tfv);
-					if ((tfv = ((BDyn.FilterBindOperator)this.DynamicSql.FilterRoot).IsAppliedConstr("UnSorted",BDyn.EnumCompareOperator.NOTDEFINED)) != null)
-						((BDyn.FilterBindOperator)this.DynamicSql.FilterRoot).RemoveFilterValue(tfv);
+					if ((tfv = this.ViewFilter.FilterRoot.IsAppliedConstr("UnSorted",BDyn.EnumCompareOperator.NOTDEFINED)) != null)
+						this.ViewFilter.FilterRoot.RemoveFilterValue(tfv);
+					if ((tfv = this.DynamicSql.FilterRoot.IsAppliedConstr("UnSorted",BDyn.EnumCompareOperator.NOTDEFINED)) != null)
+						this.DynamicSql.FilterRoot.RemoveFilterValue(tfv);
 				}
 				_ShowUnSorted = value;
 			}
@@ -702,22 +702,22 @@ namespace Quaretix.InShop.BusinessLayer {
 				BDyn.WhereFilterValue tfv;
 				if (value)
 				{
-					if ((tfv = ((BDyn.FilterBindOperator)this.ViewFilter.FilterRoot).IsAppliedConstr("ChangedAndNotSend", BDyn.EnumCompareOperator.NONEQUAL)) == null)
-						tfv = ((BDyn.FilterBindOperator)this.ViewFilter.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("ChangedAndNotSend"));
+					if ((tfv = this.ViewFilter.FilterRoot.IsAppliedConstr("ChangedAndNotSend", BDyn.EnumCompareOperator.NONEQUAL)) == null)
+						tfv = this.ViewFilter.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("ChangedAndNotSend"));
 					tfv.CompareOperator = BDyn.EnumCompareOperator.NONEQUAL;
 					tfv.Value = 1;
 
-					if ((tfv = ((BDyn.FilterBindOperator)this.DynamicSql.FilterRoot).IsAppliedConstr("ChangedAndNotSend", BDyn.EnumCompareOperator.NONEQUAL)) == null)
-						tfv = ((BDyn.FilterBindOperator)this.DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("ChangedAndNotSend"));
+					if ((tfv = this.DynamicSql.FilterRoot.IsAppliedConstr("ChangedAndNotSend", BDyn.EnumCompareOperator.NONEQUAL)) == null)
+						tfv = this.DynamicSql.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("ChangedAndNotSend"));
 					tfv.CompareOperator = BDyn.EnumCompareOperator.NONEQUAL;
 					tfv.Value = 1;
 				}
 				else
 				{
-					if ((tfv = ((BDyn.FilterBindOperator)this.ViewFilter.FilterRoot).IsAppliedConstr("ChangedAndNotSend", BDyn.EnumCompareOperator.NONEQUAL)) != null)
-						((BDyn.FilterBindOperator)this.ViewFilter.FilterRoot).RemoveFilterValue(tfv);
-					if ((tfv = ((BDyn.FilterBindOperator)this.DynamicSql.FilterRoot).IsAppliedConstr("ChangedAndNotSend", BDyn.EnumCompareOperator.NONEQUAL)) != null)
-						((BDyn.FilterBindOperator)this.DynamicSql.FilterRoot).RemoveFilterValue(tfv);
+					if ((tfv = this.ViewFilter.FilterRoot.IsAppliedConstr("ChangedAndNotSend", BDyn.EnumCompareOperator.NONEQUAL)) != null)
+						this.ViewFilter.FilterRoot.RemoveFilterValue(tfv);
+					if ((tfv = this.DynamicSql.FilterRoot.IsAppliedConstr("ChangedAndNotSend", BDyn.EnumCompareOperator.NONEQUAL)) != null)
+						this.DynamicSql.FilterRoot.RemoveFilterValue(tfv);
 				}
 				_ShowChangedAndNotSent = value;
 			}
@@ -750,10 +750,10 @@ namespace Quaretix.InShop.BusinessLayer {
 			if (_EndPrices == null || IDCurrency != IDCurrencyForEndPrice) 
 			{
 				_EndPrices = new ProductPricesForLevel(_BusinessCore, "ProductPricesForLevel", this.ParentObject);
-				BDyn.WhereFilterValue WFV = ((BDyn.FilterBindOperator)_EndPrices.DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("IDSelectedCurrency"));
+				BDyn.WhereFilterValue WFV = _EndPrices.DynamicSql.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("IDSelectedCurrency"));
 				WFV.CompareOperator = BDyn.EnumCompareOperator.ISEQUAL;
 				WFV.Value = IDCurrency;
-				WFV = ((BDyn.FilterBindOperator)_EndPrices.DynamicSql.FilterRoot).AddFilterValue(_BusinessCore.Config.GetConstraint("OnlyEndPrices"));
+				WFV = _EndPrices.DynamicSql.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("OnlyEndPrices"));
 			}
 			return _EndPrices;
 		}

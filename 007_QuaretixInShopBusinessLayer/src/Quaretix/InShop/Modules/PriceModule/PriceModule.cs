@@ -420,7 +420,7 @@ namespace Quaretix.InShop.Modules.PriceModule {
           iDiscountApplicationType++;
 
           for (int i = 0; i < PriceCalculationLevels.Count; i++) {
-            pcl = PriceCalculationLevels[i] as PriceCalculationLevel;
+            pcl = PriceCalculationLevels[i];
             // pokud je ji≈æ nastaven obehod slev pou≈æij ho
             if (pcl.DiscountApplicationType > 0)
               pcl.DiscountApplicationType = iDiscountApplicationType;
