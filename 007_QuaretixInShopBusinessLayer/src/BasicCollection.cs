@@ -292,19 +292,19 @@ namespace Quaretix.InShop.BusinessLayer
                     DateTime start = DateTime.Now;
                     // The count call also fills _ObjectDataList with the short rows it read, which
                     // is why the list is cached and mapped afterwards.
-                    var result2 = baseModule.ReadCollectionCount(_DynamicSql.SqlProcedure, OnlyShortDataRequired, ref _ObjectDataList, ref OutCount, maxCount, MinCountForCountMethod, CountMethodDisabled);
+                    var countState = baseModule.ReadCollectionCount(_DynamicSql.SqlProcedure, OnlyShortDataRequired, ref _ObjectDataList, ref OutCount, maxCount, MinCountForCountMethod, CountMethodDisabled);
                     UsedQuery = _ObjectDataList.UsedQuery;
                     OpeningTime += DateTime.Now - start;
                     if (ReadCountFinishEvent != null)
                         ReadCountFinishEvent(EventArgs.Empty);
                     // The finish event fires before the result is checked, so subscribers see it
                     // even when the read fails.
-                    if (result2 != RESULT_STATE.FINISHED) {
-                        var ex2 = _BusinessCore.GetExceptionByResult(result2, baseModule.LastException);
-                        ex2.Data.Add("maxCount", maxCount);
-                        ex2.Data.Add("outCount", OutCount);
-                        if (DynamicSql != null && DynamicSql.SqlProcedure != null && DynamicSql.SqlProcedure.QueryConfig != null) ex2.Data.Add("DynamicSql-Name", DynamicSql.SqlProcedure.QueryConfig.Name);
-                        throw ex2;
+                    if (countState != RESULT_STATE.FINISHED) {
+                        var countException = _BusinessCore.GetExceptionByResult(countState, baseModule.LastException);
+                        countException.Data.Add("maxCount", maxCount);
+                        countException.Data.Add("outCount", OutCount);
+                        if (DynamicSql != null && DynamicSql.SqlProcedure != null && DynamicSql.SqlProcedure.QueryConfig != null) countException.Data.Add("DynamicSql-Name", DynamicSql.SqlProcedure.QueryConfig.Name);
+                        throw countException;
                     }
 
                     // The load time is stamped only on a non-empty list. An empty list keeps its
@@ -376,7 +376,7 @@ namespace Quaretix.InShop.BusinessLayer
                     _dataLoadedFromDBTime = DateTime.Now;
                     // Reads one page: GetPageIndex turns the item index into a 1-based page, or
                     // page 0 when paging is off. The rows go into _ObjectDataList in place.
-                    var result2 = baseModule.ReadCollectionDataRequest(
+                    var readState = baseModule.ReadCollectionDataRequest(
                         DynamicSql.SqlProcedure,
                         onlyShortData,
                         _ObjectDataList,
@@ -393,15 +393,15 @@ namespace Quaretix.InShop.BusinessLayer
                     if (ReadItemsFinishEvent != null)
                         ReadItemsFinishEvent(EventArgs.Empty);
 
-                    if (result2 != RESULT_STATE.FINISHED) {
-                        var ex2 = _BusinessCore.GetExceptionByResult(result2, baseModule.LastException);
-                        ex2.Data.Add("index", index);
-                        if (DynamicSql != null && DynamicSql.SqlProcedure != null && DynamicSql.SqlProcedure.QueryConfig != null) ex2.Data.Add("DynamicSql-Name", DynamicSql.SqlProcedure.QueryConfig.Name);
-                        ex2.Data.Add("_PageSize", _PageSize);
-                        ex2.Data.Add("PageIndex", GetPageIndex(index));
-                        ex2.Data.Add("MaxCount", MaxCount);
-                        if (ParentObject != null) ex2.Data.Add("PrimaryKey", ParentObject.PrimaryKey);
-                        throw ex2;
+                    if (readState != RESULT_STATE.FINISHED) {
+                        var readException = _BusinessCore.GetExceptionByResult(readState, baseModule.LastException);
+                        readException.Data.Add("index", index);
+                        if (DynamicSql != null && DynamicSql.SqlProcedure != null && DynamicSql.SqlProcedure.QueryConfig != null) readException.Data.Add("DynamicSql-Name", DynamicSql.SqlProcedure.QueryConfig.Name);
+                        readException.Data.Add("_PageSize", _PageSize);
+                        readException.Data.Add("PageIndex", GetPageIndex(index));
+                        readException.Data.Add("MaxCount", MaxCount);
+                        if (ParentObject != null) readException.Data.Add("PrimaryKey", ParentObject.PrimaryKey);
+                        throw readException;
                     }
 
                     //load patch data

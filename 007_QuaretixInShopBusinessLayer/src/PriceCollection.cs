@@ -89,21 +89,21 @@ namespace Quaretix.InShop.BusinessLayer
         /// <returns></returns>
         protected internal override bool IsSpecialUniqueIDForExchange(string name, XmlNode node, ref object Value)
         {
-            bool flag = false;
+            bool isSpecial = false;
             // When the minamount element is missing on import, Value is set to 0 so the price
             // counts as a base price. When the element exists, false leaves normal handling in
             // place.
             if(name.ToLower() == "minamount")
             {
-                XmlNode node2 = Quaretix.InShop.Misc.General.StaticFunctions.GetNode(node, "minamount");
-                if(node2 == null)
+                XmlNode minAmountNode = Quaretix.InShop.Misc.General.StaticFunctions.GetNode(node, "minamount");
+                if(minAmountNode == null)
                 {
                     Value = 0;
-                    flag = true;
+                    isSpecial = true;
                 }
                 else return false;
             }
-            return flag;
+            return isSpecial;
         }
 
         protected internal override bool IsSpecialAssociateUniqueIDForExchange(string name, XmlNode node, ref string Value)

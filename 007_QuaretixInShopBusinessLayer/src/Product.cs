@@ -4382,16 +4382,16 @@ namespace Quaretix.InShop.BusinessLayer
 		{
 			// Each non-empty segment is found, case-insensitively, or created under the previous
 			// one. "A//B" gives A then B. An empty string returns MainLevel.
-			string[] s1 = s.Split('/');
+			string[] levelNames = s.Split('/');
 			Level supposedParentLvl;
 			Level curLvl;
 
 			curLvl = _BusinessCore.SpecialProductImport.MainLevel;
 			supposedParentLvl = _BusinessCore.SpecialProductImport.MainLevelForCategories;
 
-			if (s1.Length > 0)
+			if (levelNames.Length > 0)
 			{
-				foreach (string levelName in s1)
+				foreach (string levelName in levelNames)
 				{
 					if (levelName != string.Empty)
 					{

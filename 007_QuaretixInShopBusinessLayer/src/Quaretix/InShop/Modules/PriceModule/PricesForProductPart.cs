@@ -554,30 +554,30 @@ namespace Quaretix.InShop.Modules.PriceModule
                     listVyp.Add(100 + extraPayNo);
             }
 
-            double val2 = 0.0;
-            CalcPrice val3 = new CalcPrice(_BusinessCore, _BusinessCore.PriceModule.DefaultCurrency, _CountryVatRate);
+            double percentageExtraPays = 0.0;
+            CalcPrice absoluteExtraPays = new CalcPrice(_BusinessCore, _BusinessCore.PriceModule.DefaultCurrency, _CountryVatRate);
             for (int i = 0; i < _ExtraPays.Count; i++)
             {
                 if (listVyp.IndexOf((int)_ExtraPays[i].ExtraPayDef.DiscountType) > -1)
                 {
                     if (_ExtraPays[i].ExtraPayDef.IsAbsolute)
                     {
-                        CalcPrice val4 = new CalcPrice(_BusinessCore, _BusinessCore.PriceModule.DefaultCurrency, _CountryVatRate);
+                        CalcPrice absoluteExtraPay = new CalcPrice(_BusinessCore, _BusinessCore.PriceModule.DefaultCurrency, _CountryVatRate);
                         // Absolute extra pays are stored negated and then subtracted with Minus
                         // further down, so in effect they are added to the price. int.MinValue is
                         // kept as the mark for an unset value.
-                        val4.Value =
+                        absoluteExtraPay.Value =
                             _ExtraPays[i].ExtraPayDef.Value == int.MinValue ?
                             int.MinValue : -_ExtraPays[i].ExtraPayDef.Value;
-                        val4.ValueWithVat =
+                        absoluteExtraPay.ValueWithVat =
                             _ExtraPays[i].ExtraPayDef.ValueWithVat == int.MinValue ?
                             int.MinValue : -_ExtraPays[i].ExtraPayDef.ValueWithVat;
-                        val4.CalculatePricesForVat(val4.CountryVatRate);
-                        val3.Add(val4);
+                        absoluteExtraPay.CalculatePricesForVat(absoluteExtraPay.CountryVatRate);
+                        absoluteExtraPays.Add(absoluteExtraPay);
                     }
                     else
                     {
-                        val2 += _ExtraPays[i].ExtraPayDef.Value;
+                        percentageExtraPays += _ExtraPays[i].ExtraPayDef.Value;
                     }
                 }
 
@@ -594,12 +594,12 @@ namespace Quaretix.InShop.Modules.PriceModule
                 _ExtraPays[i].IncludeAt = (val == null)?ExtraPay.EnumExtraPayInclude.SUMPRODUCTSPRICE:(ExtraPay.EnumExtraPayInclude)val;
             }
             newPrice.CalculatePricesForVat(newPrice.CountryVatRate);
-            val3.CalculatePricesForVat(val3.CountryVatRate);
-            newPrice.Minus(val3);
-            // val2 is the sum of the percentage extra pays. Example: percentages of 5 and 3 give a
+            absoluteExtraPays.CalculatePricesForVat(absoluteExtraPays.CountryVatRate);
+            newPrice.Minus(absoluteExtraPays);
+            // percentageExtraPays sums the percentage extra pays. Example: percentages of 5 and 3 give a
             // factor of (100 + 8) / 100 = 1.08.
-            val2 = (100.0 + val2) / 100.0;
-            newPrice.Multiply(val2);
+            percentageExtraPays = (100.0 + percentageExtraPays) / 100.0;
+            newPrice.Multiply(percentageExtraPays);
             // The price is copied before the currency exchange, and each extra pay then works out
             // its own amount from this exchanged price.
             newPrice = newPrice.Copy();
