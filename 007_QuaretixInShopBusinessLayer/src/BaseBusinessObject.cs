@@ -1906,8 +1906,7 @@ namespace Quaretix.InShop.BusinessLayer
         protected virtual IEnumerable<FieldInfo> GetAttributeFields()
         {
             Type AttributesType = Attributes.GetType();
-            FieldInfo[] Fields = AttributesType.GetFields();
-            return Fields;
+            return AttributesType.GetFields();
         }
         /// <summary>
         /// Vraci index sloupce v tabulce odpovidajici danemu atributu; pokud se zjisti, ze atribut nebyl v datech nalezen zkusi se vytazit data z objektu;
@@ -2290,8 +2289,7 @@ namespace Quaretix.InShop.BusinessLayer
         /// </summary>
         public PropertyInfo GetPropertyInfoEx(Type ParentObject, String Name)
         {
-            PropertyInfo pInfo = ParentObject.GetProperty(Name, BindingFlags.IgnoreCase | BindingFlags.Instance | BindingFlags.Public);
-            return pInfo;
+            return ParentObject.GetProperty(Name, BindingFlags.IgnoreCase | BindingFlags.Instance | BindingFlags.Public);
         }
 
         private void LogEvaluateTag(string Name, double msec)

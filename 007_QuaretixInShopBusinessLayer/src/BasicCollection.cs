@@ -2049,8 +2049,7 @@ namespace Quaretix.InShop.BusinessLayer
             newColl.Clear();
             int ItemsCount = newColl.ReadCountItems();
             newColl.ReDimCollection(ItemsCount);
-            Tree newTree = new Tree(newColl);
-            return newTree;
+            return new Tree(newColl);
         }
         #endregion
 
@@ -3116,8 +3115,7 @@ namespace Quaretix.InShop.BusinessLayer
             var qt = iCfg.SubItem + "," + iCfg.Assembly;
             var subitemType = Type.GetType(qt);
 
-            BusinessObjectConfig boConfig = BaseBusinessObject.GetConfig(subitemType, this.BusinessCore);
-            return boConfig;
+            return BaseBusinessObject.GetConfig(subitemType, this.BusinessCore);
         }
 
         /// <summary>

@@ -955,8 +955,7 @@ namespace Quaretix.InShop.BusinessLayer
 		//==========================================================================
 		public Rights AssignNewRightToFunctionClass(FunctionClass Function, bool Right)
 		{
-			Rights r = new Rights(_BusinessCore, this, Function, Right);
-            return r;
+			return new Rights(_BusinessCore, this, Function, Right);
 		}
 
         

@@ -684,8 +684,7 @@ namespace Quaretix.InShop.BusinessLayer
 
         public Account GetAccount(Int32 inpAccountID)
         {
-            Account objAccount = new Account(this, inpAccountID);
-            return objAccount;
+            return new Account(this, inpAccountID);
         }
 
         public Country GetCountry(Int32 inpCountryID)
@@ -775,8 +774,7 @@ namespace Quaretix.InShop.BusinessLayer
 
         public Account GetAccount(String UserName)
         {
-            Account objAccount = new Account(this, UserName);
-            return objAccount;
+            return new Account(this, UserName);
         }
 
         public Account GetCustomer(String UniqueID)
@@ -1017,8 +1015,7 @@ namespace Quaretix.InShop.BusinessLayer
                 WhereFilterValue filterValue = PayMethods.ViewFilter.FilterRoot.AddFilterValue(constraint);
                 filterValue.CompareOperator = EnumCompareOperator.ISEQUAL;
                 filterValue.Value = 1; // enabled
-                PaymentMethodCollection view = (PaymentMethodCollection)PayMethods.GetView();
-                return view;
+                return (PaymentMethodCollection)PayMethods.GetView();
             }
             return PayMethods;
         }
@@ -1158,14 +1155,12 @@ namespace Quaretix.InShop.BusinessLayer
 
         public Discount GetDiscount(Int32 IDDiscount)
         {
-            Discount discount = new Discount(this, IDDiscount);
-            return discount;
+            return new Discount(this, IDDiscount);
         }
 
         public DiscountCollection GetDiscounts()
         {
-            DiscountCollection allDiscounts = new DiscountCollection(this, "Discounts");
-            return allDiscounts;
+            return new DiscountCollection(this, "Discounts");
         }
 
 
@@ -1306,8 +1301,7 @@ namespace Quaretix.InShop.BusinessLayer
                 WhereFilterValue filterValue = DelMethods.ViewFilter.FilterRoot.AddFilterValue(constraint);
                 filterValue.CompareOperator = EnumCompareOperator.ISEQUAL;
                 filterValue.Value = 1; // enabled
-                DeliveryMethodCollection view = (DeliveryMethodCollection)DelMethods.GetView();
-                return view;
+                return (DeliveryMethodCollection)DelMethods.GetView();
             }
             return DelMethods;
         }
@@ -1632,8 +1626,7 @@ namespace Quaretix.InShop.BusinessLayer
 
         public VATRateCollection GetVatRates()
         {
-            VATRateCollection allVatRates = new VATRateCollection(this, "VatRates");
-            return allVatRates;
+            return new VATRateCollection(this, "VatRates");
         }
 
         /// <summary>
@@ -1650,8 +1643,7 @@ namespace Quaretix.InShop.BusinessLayer
 
         public AccountGroup GetAccountGroup(Int32 PrimaryKey)
         {
-            AccountGroup obj = new AccountGroup(this, PrimaryKey);
-            return obj;
+            return new AccountGroup(this, PrimaryKey);
 
         }
 
@@ -1673,8 +1665,7 @@ namespace Quaretix.InShop.BusinessLayer
 
         public AccountGroupCollection GetAccountGroups()
         {
-            AccountGroupCollection accountGroups = new AccountGroupCollection(this, "GetAccountGroups");
-            return accountGroups;
+            return new AccountGroupCollection(this, "GetAccountGroups");
         }
 
         public AccountGroupCollection GetAccountGroups(AccountGroup.EnumAccountGroupType GroupType)
@@ -1693,14 +1684,12 @@ namespace Quaretix.InShop.BusinessLayer
 
         public SelectedProduct GetSelectedProduct(Int32 IDProduct)
         {
-            SelectedProduct product = new SelectedProduct(this, IDProduct);
-            return product;
+            return new SelectedProduct(this, IDProduct);
         }
 
         public SelectedProduct GetSelectedProduct(Product product)
         {
-            SelectedProduct newProduct = new SelectedProduct(this, product);
-            return newProduct;
+            return new SelectedProduct(this, product);
         }
 
         public Level CreateRootLevel()
@@ -1761,8 +1750,7 @@ namespace Quaretix.InShop.BusinessLayer
 
         public OrderCollection GetOrders()
         {
-            OrderCollection allOrders = new OrderCollection(this, "Orders");
-            return allOrders;
+            return new OrderCollection(this, "Orders");
         }
 
         public OrderCollection GetOrders(Int32 FromNumber)
@@ -1909,14 +1897,12 @@ namespace Quaretix.InShop.BusinessLayer
 
         public Property CreateProperty()
         {
-            Property obj = new Property(this);
-            return obj;
+            return new Property(this);
         }
 
         public Property GetProperty(Int32 IDProperty)
         {
-            Property allDelTimeUnits = new Property(this, IDProperty);
-            return allDelTimeUnits;
+            return new Property(this, IDProperty);
         }
 
         public Property GetProperty(String UniqueID)
@@ -1943,14 +1929,12 @@ namespace Quaretix.InShop.BusinessLayer
 
         public PropertyGroup CreatePropertyGroup()
         {
-            PropertyGroup obj = new PropertyGroup(this);
-            return obj;
+            return new PropertyGroup(this);
         }
 
         public PropertyGroup GetPropertyGroup(Int32 IDPropertyGroup)
         {
-            PropertyGroup group = new PropertyGroup(this, IDPropertyGroup);
-            return group;
+            return new PropertyGroup(this, IDPropertyGroup);
         }
         public BaseBusinessObject GetISObjectByType(int Type, int PrimaryKey)
         {
@@ -1968,8 +1952,7 @@ namespace Quaretix.InShop.BusinessLayer
 
                 // The object type must have a constructor taking (BusinessCore, int). A missing
                 // record returns null, while other failures propagate.
-                BaseBusinessObject b = (BaseBusinessObject)Activator.CreateInstance(objType, args);
-                return b;
+                return (BaseBusinessObject)Activator.CreateInstance(objType, args);
             }
             catch (EdbItmNotExists)
             {
@@ -2099,8 +2082,7 @@ namespace Quaretix.InShop.BusinessLayer
                 Object[] args = new Object[2];
                 args[0] = this;
                 args[1] = myCollection;
-                BasicCollection b = (BasicCollection)Activator.CreateInstance(collectionType, args);
-                return b;
+                return (BasicCollection)Activator.CreateInstance(collectionType, args);
             }
             catch (Exception e)
             {

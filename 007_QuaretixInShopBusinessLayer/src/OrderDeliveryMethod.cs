@@ -614,8 +614,7 @@ namespace Quaretix.InShop.BusinessLayer
         /// </summary>
         internal BusinessConfig.BusinessCollectionConfig GetConfig() {
             string typeName = _collType.Name.ToUpper();
-            BusinessConfig.BusinessCollectionConfig bcc = (BusinessConfig.BusinessCollectionConfig)_BusinessCore.Config.Collections[typeName];
-            return bcc;
+            return (BusinessConfig.BusinessCollectionConfig)_BusinessCore.Config.Collections[typeName];
         }
 
         internal BusinessConfig.BusinessObjectConfig GetItemObjectConfig() {
@@ -624,13 +623,11 @@ namespace Quaretix.InShop.BusinessLayer
             // resolved.
             string mixedTypeName = bcc.SubItem + "," + bcc.Assembly;
             Type subItemType = Type.GetType(mixedTypeName);
-            BusinessConfig.BusinessObjectConfig boc = BaseBusinessObject.GetConfig(subItemType, BusinessCore);
-            return boc;
+            return BaseBusinessObject.GetConfig(subItemType, BusinessCore);
         }
 
         internal BusinessConfig.BusinessObjectConfig GetItemObjectConfig(string itemTypeName) {
-            BusinessConfig.BusinessObjectConfig boc = (BusinessConfig.BusinessObjectConfig)BusinessCore.Config.BusinessObjects[itemTypeName.ToUpper()];
-            return boc;
+            return (BusinessConfig.BusinessObjectConfig)BusinessCore.Config.BusinessObjects[itemTypeName.ToUpper()];
         }
 
         public enum LoadingModeEnum : int

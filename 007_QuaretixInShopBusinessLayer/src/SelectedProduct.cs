@@ -1255,8 +1255,7 @@ namespace Quaretix.InShop.BusinessLayer
             {
                if (this._Product.NotInStore)
                   return true;
-               bool _inStore=!this.getIsInStore(_setting);
-               return _inStore;
+               return !this.getIsInStore(_setting);
             }
          }
       }
@@ -1329,8 +1328,7 @@ namespace Quaretix.InShop.BusinessLayer
          if (!_inStore && _setting.UseNextSupplyDate && this.NextSupply > DBEngine.DATETIME_NULL_VALUE)
          {
             DateTime _nextSupply = this.NextSupply.Date.AddDays(_setting.NextSupplyPlusDays) ;
-            int _days=(_nextSupply-DateTime.Today ).Days;
-            return _days;
+            return (_nextSupply-DateTime.Today ).Days;
          }
          if (_setting.UseValueForForbidden)
          {

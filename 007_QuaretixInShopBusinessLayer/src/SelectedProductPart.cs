@@ -640,8 +640,7 @@ namespace Quaretix.InShop.BusinessLayer
 
         private double RoundCatalogueNumberForDiscountCalc()
         {
-			double ret = CalcPrice.RoundValueEx(this.CataloguePrice, _BusinessCore.PriceModule.RoundType, _BusinessCore.PriceModule.ActiveCurrency.RoundProductPrice);
-			return ret;            
+			return CalcPrice.RoundValueEx(this.CataloguePrice, _BusinessCore.PriceModule.RoundType, _BusinessCore.PriceModule.ActiveCurrency.RoundProductPrice);
         }
 
 		

@@ -311,8 +311,7 @@ namespace Quaretix.InShop.BusinessLayer
         private System.Type getSubitemType()
         {
             System.Reflection.Assembly myAssembly = System.Reflection.Assembly.Load(DynamicSql.CollConfig.Assembly);
-            Type mySubType = myAssembly.GetType(DynamicSql.CollConfig.SubItem);
-            return mySubType;
+            return myAssembly.GetType(DynamicSql.CollConfig.SubItem);
         }
 
         private BasicCollection createEmptyCollection(int Index,  bool useProduct)
