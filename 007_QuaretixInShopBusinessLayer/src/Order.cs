@@ -187,11 +187,11 @@ namespace Quaretix.InShop.BusinessLayer
 
         if (retVal == true)
         {
-          retVal = this.InnerOrderState != 6 &&
-            this.InnerOrderState != 4 &&
-            this.InnerOrderState != 7 &&
-            this.InnerOrderState != 3 &&
-            this.InnerOrderState != 8;
+          retVal = this.InnerOrderState != (int)EnumOrderState.PARTIALLY_EXECUTED &&
+            this.InnerOrderState != (int)EnumOrderState.CANCELLED &&
+            this.InnerOrderState != (int)EnumOrderState.SHIPPED &&
+            this.InnerOrderState != (int)EnumOrderState.UNEXECUTABLE &&
+            this.InnerOrderState != (int)EnumOrderState.FINISHED;
         }
 
         return retVal;
@@ -241,7 +241,7 @@ namespace Quaretix.InShop.BusinessLayer
 
       switch (InnerOrderState)
       {
-        case 1:
+        case (int)EnumOrderState.ISSUED:
           state = new EnumOrderState();
           state = EnumOrderState.ACCEPTED;
           retVal.Add(state);
@@ -267,7 +267,7 @@ namespace Quaretix.InShop.BusinessLayer
           state = EnumOrderState.REACTION;
           retVal.Add(state);
           break;
-        case 9:
+        case (int)EnumOrderState.REACTION:
           state = new EnumOrderState();
           state = EnumOrderState.ACCEPTED;
           retVal.Add(state);
@@ -290,7 +290,7 @@ namespace Quaretix.InShop.BusinessLayer
           state = EnumOrderState.FINISHED;
           retVal.Add(state);
           break;
-        case 2:
+        case (int)EnumOrderState.ACCEPTED:
           state = new EnumOrderState();
           state = EnumOrderState.PROCESSING;
           retVal.Add(state);
@@ -313,7 +313,7 @@ namespace Quaretix.InShop.BusinessLayer
           state = EnumOrderState.REACTION;
           retVal.Add(state);
           break;
-        case 5:
+        case (int)EnumOrderState.PROCESSING:
           state = new EnumOrderState();
           state = EnumOrderState.SHIPPED;
           retVal.Add(state);
@@ -333,7 +333,7 @@ namespace Quaretix.InShop.BusinessLayer
           state = EnumOrderState.REACTION;
           retVal.Add(state);
           break;
-        case 7:
+        case (int)EnumOrderState.SHIPPED:
           state = new EnumOrderState();
           state = EnumOrderState.PARTIALLY_EXECUTED;
           retVal.Add(state);
@@ -342,13 +342,13 @@ namespace Quaretix.InShop.BusinessLayer
           retVal.Add(state);
           break;
         // 3, 4 and 8 all fall through to an empty result.
-        case 4: // tyhle dva stavy jsou ukončovací, žádný další stav není povolený
+        case (int)EnumOrderState.CANCELLED: // tyhle dva stavy jsou ukončovací, žádný další stav není povolený
            break;
-        case 8:
+        case (int)EnumOrderState.FINISHED:
            break;
-        case 3:
+        case (int)EnumOrderState.UNEXECUTABLE:
            break;
-        case 6:
+        case (int)EnumOrderState.PARTIALLY_EXECUTED:
           state = new EnumOrderState();
           state = EnumOrderState.FINISHED;
           retVal.Add(state);
