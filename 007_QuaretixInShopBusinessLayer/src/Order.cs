@@ -365,10 +365,10 @@ namespace Quaretix.InShop.BusinessLayer
       get
       {
         // When no payment method is active, the answer is false.
-        return this.SelectedPaymentMethod != null && ((this.SelectedPaymentMethod.PaymentState == 2) ||
-            (this.SelectedPaymentMethod.PaymentState == 3) ||
-            (this.SelectedPaymentMethod.PaymentState == 0) ||
-            (this.SelectedPaymentMethod.PaymentState == 1));
+        return this.SelectedPaymentMethod != null && ((this.SelectedPaymentMethod.PaymentState == (int)EnumPaymentState.CANCELLED) ||
+            (this.SelectedPaymentMethod.PaymentState == (int)EnumPaymentState.REFUSED) ||
+            (this.SelectedPaymentMethod.PaymentState == (int)EnumPaymentState.NOTISSUEDYET) ||
+            (this.SelectedPaymentMethod.PaymentState == (int)EnumPaymentState.ISSUED));
       }
     }
 

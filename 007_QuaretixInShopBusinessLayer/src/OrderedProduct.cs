@@ -439,7 +439,7 @@ namespace Quaretix.InShop.BusinessLayer
 		{
 			get {
 				for (int c=0; c < OrderedProductBase.ExtraPayXml.Count; c++)
-					if (OrderedProductBase.ExtraPayXml[c].IDExtraPayType == 101)
+					if (OrderedProductBase.ExtraPayXml[c].IDExtraPayType == (int)EnumDiscountType.EXTRAPAY_1)
 						return OrderedProductBase.ExtraPayXml[c].Value;
 				return 0;
 			}
@@ -448,7 +448,7 @@ namespace Quaretix.InShop.BusinessLayer
 		{
 			get {
 				for (int c=0; c < OrderedProductBase.ExtraPayXml.Count; c++)
-					if (OrderedProductBase.ExtraPayXml[c].IDExtraPayType == 101)
+					if (OrderedProductBase.ExtraPayXml[c].IDExtraPayType == (int)EnumDiscountType.EXTRAPAY_1)
 						return OrderedProductBase.ExtraPayXml[c].ValueWithVat;
 				return 0;
 			}
@@ -467,7 +467,7 @@ namespace Quaretix.InShop.BusinessLayer
 		{
 			get {
 				for (int c=0; c < OrderedProductBase.ExtraPayXml.Count; c++)
-					if (OrderedProductBase.ExtraPayXml[c].IDExtraPayType == 102)
+					if (OrderedProductBase.ExtraPayXml[c].IDExtraPayType == (int)EnumDiscountType.EXTRAPAY_2)
 						return OrderedProductBase.ExtraPayXml[c].Value;
 				return 0;
 			}
@@ -476,7 +476,7 @@ namespace Quaretix.InShop.BusinessLayer
 		{
 			get {
 				for (int c=0; c < OrderedProductBase.ExtraPayXml.Count; c++)
-					if (OrderedProductBase.ExtraPayXml[c].IDExtraPayType == 102)
+					if (OrderedProductBase.ExtraPayXml[c].IDExtraPayType == (int)EnumDiscountType.EXTRAPAY_2)
 						return OrderedProductBase.ExtraPayXml[c].ValueWithVat;
 				return 0;
 			}
@@ -495,7 +495,7 @@ namespace Quaretix.InShop.BusinessLayer
 		{
 			get {
 				for (int c=0; c < OrderedProductBase.ExtraPayXml.Count; c++)
-					if (OrderedProductBase.ExtraPayXml[c].IDExtraPayType == 103)
+					if (OrderedProductBase.ExtraPayXml[c].IDExtraPayType == (int)EnumDiscountType.EXTRAPAY_3)
 						return OrderedProductBase.ExtraPayXml[c].Value;
 				return 0;
 			}
@@ -504,7 +504,7 @@ namespace Quaretix.InShop.BusinessLayer
 		{
 			get {
 				for (int c=0; c < OrderedProductBase.ExtraPayXml.Count; c++)
-					if (OrderedProductBase.ExtraPayXml[c].IDExtraPayType == 103)
+					if (OrderedProductBase.ExtraPayXml[c].IDExtraPayType == (int)EnumDiscountType.EXTRAPAY_3)
 						return OrderedProductBase.ExtraPayXml[c].ValueWithVat;
 				return 0;
 			}
@@ -517,7 +517,7 @@ namespace Quaretix.InShop.BusinessLayer
 		{
 			get {
 				for (int c=0; c < OrderedProductBase.ExtraPayXml.Count; c++)
-					if (OrderedProductBase.ExtraPayXml[c].IDExtraPayType == 104)
+					if (OrderedProductBase.ExtraPayXml[c].IDExtraPayType == (int)EnumDiscountType.EXTRAPAY_4)
 						return OrderedProductBase.ExtraPayXml[c].Value;
 				return 0;
 			}
@@ -526,7 +526,7 @@ namespace Quaretix.InShop.BusinessLayer
 		{
 			get {
 				for (int c=0; c < OrderedProductBase.ExtraPayXml.Count; c++)
-					if (OrderedProductBase.ExtraPayXml[c].IDExtraPayType == 104)
+					if (OrderedProductBase.ExtraPayXml[c].IDExtraPayType == (int)EnumDiscountType.EXTRAPAY_4)
 						return OrderedProductBase.ExtraPayXml[c].ValueWithVat;
 				return 0;
 			}
@@ -539,7 +539,7 @@ namespace Quaretix.InShop.BusinessLayer
 		{
 			get {
 				for (int c=0; c < OrderedProductBase.ExtraPayXml.Count; c++)
-					if (OrderedProductBase.ExtraPayXml[c].IDExtraPayType == 105)
+					if (OrderedProductBase.ExtraPayXml[c].IDExtraPayType == (int)EnumDiscountType.EXTRAPAY_5)
 						return OrderedProductBase.ExtraPayXml[c].Value;
 				return 0;
 			}
@@ -548,7 +548,7 @@ namespace Quaretix.InShop.BusinessLayer
 		{
 			get {
 				for (int c=0; c < OrderedProductBase.ExtraPayXml.Count; c++)
-					if (OrderedProductBase.ExtraPayXml[c].IDExtraPayType == 105)
+					if (OrderedProductBase.ExtraPayXml[c].IDExtraPayType == (int)EnumDiscountType.EXTRAPAY_5)
 						return OrderedProductBase.ExtraPayXml[c].ValueWithVat;
 				return 0;
 			}

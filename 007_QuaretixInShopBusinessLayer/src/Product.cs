@@ -2006,7 +2006,7 @@ namespace Quaretix.InShop.BusinessLayer
 					_ComponentGroupForProducts = new ComponentGroupForProductCollection(_BusinessCore, "ComponenntGroupForProduct", this);
 
 				// neoptimalizovato - nastaveno, aby se vypnulo unstale, pro future optimalizaci pro assemblies
-				if( (this.Type != 1) && (this.Type != 2) )
+				if( (this.Type != (int)EnumProductType.ASSEMBLY) && (this.Type != (int)EnumProductType.CONFIGURABLEASSEMBLY) )
 				{
 					_ComponentGroupForProducts.Clear();
 					_ComponentGroupForProducts.ManuallyFilled = true;					
@@ -2241,12 +2241,12 @@ namespace Quaretix.InShop.BusinessLayer
 
 		public bool IsAssembly
 		{
-			get { return (Type == 1) | (Type == 2); }
+			get { return (Type == (int)EnumProductType.ASSEMBLY) | (Type == (int)EnumProductType.CONFIGURABLEASSEMBLY); }
 		}
 
 		public bool IsConfigurableAssembly
 		{
-			get { return (Type == 2); }
+			get { return (Type == (int)EnumProductType.CONFIGURABLEASSEMBLY); }
 		}
 
 		public double ManagerEndPrice

@@ -29,7 +29,7 @@ namespace Quaretix.InShop.BusinessLayer
         {
             for (int c = 0; c < this.Count; c++)
             {
-                if ((this[c].Discount.DiscountType == 3) && this[c].Discount.IsForCustomerRole())
+                if ((this[c].Discount.DiscountType == (int)EnumDiscountType.ACTION) && this[c].Discount.IsForCustomerRole())
                 {
                     return this[c].Discount;
                 }
@@ -45,7 +45,7 @@ namespace Quaretix.InShop.BusinessLayer
         {
             for (int c = 0; c < this.Count; c++)
             {
-                if (this[c].Discount.DiscountType == 3)
+                if (this[c].Discount.DiscountType == (int)EnumDiscountType.ACTION)
                 {
                     return this[c];
                 }

@@ -139,7 +139,7 @@ namespace Quaretix.InShop.BusinessLayer
             if (!_IsConfigurable.HasValue)
             {
                //a) ma libovolny produkt "Konfigurovatelny" priznak, tak je konfigurovatelny vzdy
-               _IsConfigurable = (Product.Type == 2);
+               _IsConfigurable = (Product.Type == (int)EnumProductType.CONFIGURABLEASSEMBLY);
 
                //c)nejaky props, tak je konfigurovatelny
                if (!_IsConfigurable.Value)
@@ -163,7 +163,7 @@ namespace Quaretix.InShop.BusinessLayer
             if (!_IsConfigurablePrice.HasValue)
             {
                //a) ma libovolny produkt "Konfigurovatelny" priznak, tak je konfigurovatelny vzdy
-               _IsConfigurablePrice = (Product.Type == 2);
+               _IsConfigurablePrice = (Product.Type == (int)EnumProductType.CONFIGURABLEASSEMBLY);
             }
             return _IsConfigurablePrice.Value;
          }
@@ -181,7 +181,7 @@ namespace Quaretix.InShop.BusinessLayer
          {
             if (!_IsRecalculable.HasValue)
             {
-               _IsRecalculable = (Product.Type == 2);
+               _IsRecalculable = (Product.Type == (int)EnumProductType.CONFIGURABLEASSEMBLY);
             }
             return _IsRecalculable.Value;
          }
@@ -872,7 +872,7 @@ namespace Quaretix.InShop.BusinessLayer
 
       private bool ProductIsAssembly()
       {
-         return Product.Type == 1 || Product.Type == 2;
+         return Product.Type == (int)EnumProductType.ASSEMBLY || Product.Type == (int)EnumProductType.CONFIGURABLEASSEMBLY;
       }
 
       public override double CataloguePrice
