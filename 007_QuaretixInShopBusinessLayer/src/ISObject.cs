@@ -622,7 +622,7 @@ namespace Quaretix.InShop.BusinessLayer
                 if (_DescriptionFiles == null)
                 {
                     _DescriptionFiles = new URLReferenceCollection(_BusinessCore, "DescriptionURLs", this);
-                    //next area adds filters on default view and default where. see bug #2921
+                    //next area adds filters on default view and default where.
                     FilterBindOperator filterOr = _DescriptionFiles.DynamicSql.FilterRoot.AddFilterOperator(EnumBindOperator.OR);
                     WhereFilterValue fValueDF = filterOr.AddFilterValue(_BusinessCore.Config.GetConstraint("ReferenceType"));
                     fValueDF.CompareOperator = EnumCompareOperator.ISEQUAL;
