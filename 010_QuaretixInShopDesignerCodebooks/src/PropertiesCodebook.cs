@@ -445,7 +445,7 @@ namespace Quaretix.InShop.Designer.Codebooks
             e.Value = this.Infrastructure.LanguageManager.GetString(2369);
           else if (val.GetType() == typeof(System.Boolean))
           {
-            e.Value = (bool)val ? this.Infrastructure.LanguageManager.GetString(318) : this.Infrastructure.LanguageManager.GetString(319);
+            e.Value = (bool)val ? this.Infrastructure.LanguageManager.GetString(LanguageConstants.Yes) : this.Infrastructure.LanguageManager.GetString(LanguageConstants.No);
           }
           else if (val.GetType() == typeof(DateTime))
           {
