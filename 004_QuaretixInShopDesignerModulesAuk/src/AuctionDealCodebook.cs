@@ -345,9 +345,9 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
           // whether the deal already has an order.
           case "idorder" :
                 if (Deal.Order == null)
-                    e.Value = InstanceInfo.Infrastructure.LanguageManager.GetString(319);
+                    e.Value = InstanceInfo.Infrastructure.LanguageManager.GetString(LanguageConstants.No);
                 else
-                    e.Value = InstanceInfo.Infrastructure.LanguageManager.GetString(318);
+                    e.Value = InstanceInfo.Infrastructure.LanguageManager.GetString(LanguageConstants.Yes);
             break;
           case "auctionname":
             e.Value = (Deal.Auction!=null ? Deal.Auction.Title : string.Empty);
