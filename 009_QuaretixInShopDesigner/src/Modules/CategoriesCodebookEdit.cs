@@ -220,9 +220,9 @@ namespace Quaretix.InShop.Designer.Modules
                 btnDeleteKeyWord.Text = infrastructure.LanguageManager.GetString(495);
                 gbLangAttrs.Text = infrastructure.LanguageManager.GetString(496);
                 gbCheckboxes.Text = string.Format(infrastructure.LanguageManager.GetString(497), InstanceInfo.GetLevelLabel4st(ActualItemObject));
-                imageListBox.StrThumbnailNoItem = infrastructure.LanguageManager.GetString(549);
-                imageListBox.StrImageNoItem = infrastructure.LanguageManager.GetString(550);
-                imageListBox.StrSizeFormat = infrastructure.LanguageManager.GetString(551);
+                imageListBox.StrThumbnailNoItem = infrastructure.LanguageManager.GetString(LanguageConstants.Thumbnail_not_set);
+                imageListBox.StrImageNoItem = infrastructure.LanguageManager.GetString(LanguageConstants.IMG_HINT_NOT_AVAIL);
+                imageListBox.StrSizeFormat = infrastructure.LanguageManager.GetString(LanguageConstants.IMGINFO);
                 btnAddPicture.Text = infrastructure.LanguageManager.GetString(506);
                 btnAddThumbnail.Text = infrastructure.LanguageManager.GetString(507);
                 btnAddBigPicture.Text = infrastructure.LanguageManager.GetString(508);
