@@ -5,15 +5,15 @@ namespace Quaretix.InShop.Designer.Codebooks
 	/// </summary>
 	internal static class GettextConstants
 	{
-		public const int GC_0 = 0;
-		public const int GC_2665 = 2665;
-		public const int GC_3529 = 3529;
-		public const int GC_3530 = 3530;
-		public const int GC_3532 = 3532;
-		public const int GC_3533 = 3533;
-		public const int GC_3535 = 3535;
-		public const int GC_3543 = 3543;
-		public const int GC_3544 = 3544;
-		public const int GC_3722 = 3722;
+		public const int ApplicationTitle = 0;
+		public const int CannotOpenFile = 2665;
+		public const int ServiceActive = 3529;
+		public const int ServiceNotActive = 3530;
+		public const int ServiceStatusUnknown = 3532;
+		public const int ServiceNotVerified = 3533;
+		public const int VerifyingService = 3535;
+		public const int ServiceCheckInProgress = 3543;
+		public const int ServiceNotActivated = 3544;
+		public const int ShopServerCannotBeChecked = 3722;
 	}
 }

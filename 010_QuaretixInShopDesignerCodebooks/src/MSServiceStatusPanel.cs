@@ -220,14 +220,14 @@ namespace Quaretix.InShop.Designer.Codebooks
             try
             {
                 this.UpdateControlEnabled(this.btnServiceCheck, false);
-                this.UpdateControlText(this.lblServiceStatus, this.infrastructure.LanguageManager.GetString(GettextConstants.GC_3543));
+                this.UpdateControlText(this.lblServiceStatus, this.infrastructure.LanguageManager.GetString(GettextConstants.ServiceCheckInProgress));
                 if (string.IsNullOrEmpty(this.serviceName) ||
                     string.IsNullOrEmpty(this.domainName) ||
                     string.IsNullOrEmpty(this.serverUser) ||
                     string.IsNullOrEmpty(this.serverPassword))
                 {
                     this.UpdateControlBackColor(this, Color.FromKnownColor(KnownColor.ActiveBorder));
-                    this.UpdateControlText(this.lblServiceStatus, this.infrastructure.LanguageManager.GetString(GettextConstants.GC_3533));
+                    this.UpdateControlText(this.lblServiceStatus, this.infrastructure.LanguageManager.GetString(GettextConstants.ServiceNotVerified));
                     this.UpdateLastState(ServiceState.UNCHECKED);
                     this.UpdateControlEnabled(this.btnServiceCheck, true);
                 }
@@ -306,7 +306,7 @@ namespace Quaretix.InShop.Designer.Codebooks
                 {
                     try
                     {
-                        this.UpdateControlText(this.lblServiceStatus, this.infrastructure.LanguageManager.GetString(GettextConstants.GC_3544));
+                        this.UpdateControlText(this.lblServiceStatus, this.infrastructure.LanguageManager.GetString(GettextConstants.ServiceNotActivated));
                         this.UpdateControlVisible(this.btnActivateService, true);
                         this.UpdateControlEnabled(this.btnServiceCheck, true);
                     }
@@ -326,13 +326,13 @@ namespace Quaretix.InShop.Designer.Codebooks
                 {
                     try
                     {
-                        this.UpdateControlText(this.lblServiceStatus, this.infrastructure.LanguageManager.GetString(GettextConstants.GC_3544));
+                        this.UpdateControlText(this.lblServiceStatus, this.infrastructure.LanguageManager.GetString(GettextConstants.ServiceNotActivated));
                         this.UpdateControlVisible(this.btnActivateService, true);
                         this.UpdateControlEnabled(this.btnServiceCheck, true);
                     }
                     catch { }
                 }
-                StandardHTMLDialog.Show(this.infrastructure.LanguageManager.GetString(GettextConstants.GC_0), this.infrastructure.LanguageManager.GetString(GettextConstants.GC_3722), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                StandardHTMLDialog.Show(this.infrastructure.LanguageManager.GetString(GettextConstants.ApplicationTitle), this.infrastructure.LanguageManager.GetString(GettextConstants.ShopServerCannotBeChecked), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 ProtocolSender.Instance.LogException(exception, this.infrastructure, "Na '" + this.domainName + "' nemají v manažeru správně zadanou adresu s www, protože používají přesměrování.'");
             }
             catch (Exception exception)
@@ -347,7 +347,7 @@ namespace Quaretix.InShop.Designer.Codebooks
                 {
                     try
                     {
-                        this.UpdateControlText(this.lblServiceStatus, this.infrastructure.LanguageManager.GetString(GettextConstants.GC_3544));
+                        this.UpdateControlText(this.lblServiceStatus, this.infrastructure.LanguageManager.GetString(GettextConstants.ServiceNotActivated));
                         this.UpdateControlVisible(this.btnActivateService, true);
                         this.UpdateControlEnabled(this.btnServiceCheck, true);
                     }
@@ -429,31 +429,31 @@ namespace Quaretix.InShop.Designer.Codebooks
                 switch ((int)resultNumber)
                 {
                     case 1:
-                        this.lblServiceStatus.Text = this.infrastructure.LanguageManager.GetString(GettextConstants.GC_3529);
+                        this.lblServiceStatus.Text = this.infrastructure.LanguageManager.GetString(GettextConstants.ServiceActive);
                         this.btnActivateService.Visible = false;
                         this.btnServiceCheck.Enabled = true;
                         break;
 
                     case 2:
-                        this.lblServiceStatus.Text = this.infrastructure.LanguageManager.GetString(GettextConstants.GC_3530);
+                        this.lblServiceStatus.Text = this.infrastructure.LanguageManager.GetString(GettextConstants.ServiceNotActive);
                         this.btnActivateService.Visible = true;
                         this.btnServiceCheck.Enabled = true;
                         break;
 
                     case 3:
-                        this.lblServiceStatus.Text = this.infrastructure.LanguageManager.GetString(GettextConstants.GC_3544);
+                        this.lblServiceStatus.Text = this.infrastructure.LanguageManager.GetString(GettextConstants.ServiceNotActivated);
                         this.btnActivateService.Visible = true;
                         this.btnServiceCheck.Enabled = true;
                         break;
 
                     case 4:
-                        this.lblServiceStatus.Text = this.infrastructure.LanguageManager.GetString(GettextConstants.GC_3544);
+                        this.lblServiceStatus.Text = this.infrastructure.LanguageManager.GetString(GettextConstants.ServiceNotActivated);
                         this.btnActivateService.Visible = true;
                         this.btnServiceCheck.Enabled = true;
                         break;
 
                     case 5:
-                        this.lblServiceStatus.Text = this.infrastructure.LanguageManager.GetString(GettextConstants.GC_3544);
+                        this.lblServiceStatus.Text = this.infrastructure.LanguageManager.GetString(GettextConstants.ServiceNotActivated);
                         this.btnActivateService.Visible = true;
                         this.btnServiceCheck.Enabled = true;
                         break;
@@ -461,7 +461,7 @@ namespace Quaretix.InShop.Designer.Codebooks
             }
             else
             {
-                this.lblServiceStatus.Text = this.infrastructure.LanguageManager.GetString(GettextConstants.GC_3544);
+                this.lblServiceStatus.Text = this.infrastructure.LanguageManager.GetString(GettextConstants.ServiceNotActivated);
                 this.btnActivateService.Visible = true;
                 this.btnServiceCheck.Enabled = true;
             }
@@ -492,12 +492,12 @@ namespace Quaretix.InShop.Designer.Codebooks
                     {
                         case ServiceState.ENABLED://Služuba je zapnuta
                             this.BackColor = Color.LightGreen;
-                            this.lblServiceStatus.Text = this.infrastructure.LanguageManager.GetString(GettextConstants.GC_3529);
+                            this.lblServiceStatus.Text = this.infrastructure.LanguageManager.GetString(GettextConstants.ServiceActive);
                             break;
 
                         case ServiceState.DISABLED://Služba je vypnuta
                             this.BackColor = Color.Salmon;
-                            this.lblServiceStatus.Text = this.infrastructure.LanguageManager.GetString(GettextConstants.GC_3530);
+                            this.lblServiceStatus.Text = this.infrastructure.LanguageManager.GetString(GettextConstants.ServiceNotActive);
                             break;
 
                         case ServiceState.UNCHECKED://Služba nebyla zkontrolována
@@ -598,7 +598,7 @@ namespace Quaretix.InShop.Designer.Codebooks
                     string.IsNullOrEmpty(this.domainName))
                 {
                     this.BackColor = Color.FromKnownColor(KnownColor.ActiveBorder);
-                    this.lblServiceStatus.Text = infrastructure.LanguageManager.GetString(GettextConstants.GC_3533);
+                    this.lblServiceStatus.Text = infrastructure.LanguageManager.GetString(GettextConstants.ServiceNotVerified);
                     this.SaveLastState(ServiceState.UNCHECKED);
                     this.btnServiceCheck.Enabled = true;
                 }
@@ -620,14 +620,14 @@ namespace Quaretix.InShop.Designer.Codebooks
                         {
                             case EnumModuleStatus.ENABLED:
                                 this.BackColor = Color.LightGreen;
-                                this.lblServiceStatus.Text = infrastructure.LanguageManager.GetString(GettextConstants.GC_3529);
+                                this.lblServiceStatus.Text = infrastructure.LanguageManager.GetString(GettextConstants.ServiceActive);
                                 this.SaveLastState(ServiceState.ENABLED);
                                 this.btnActivateService.Visible = false;
                                 break;
 
                             case EnumModuleStatus.DISABLED:
                                 this.BackColor = Color.Salmon;
-                                this.lblServiceStatus.Text = infrastructure.LanguageManager.GetString(GettextConstants.GC_3530);
+                                this.lblServiceStatus.Text = infrastructure.LanguageManager.GetString(GettextConstants.ServiceNotActive);
                                 this.SaveLastState(ServiceState.DISABLED);
                                 this.btnActivateService.Visible = true;
                                 break;
@@ -635,7 +635,7 @@ namespace Quaretix.InShop.Designer.Codebooks
                     }
                     else
                     {
-                        this.lblServiceStatus.Text = infrastructure.LanguageManager.GetString(GettextConstants.GC_3544);
+                        this.lblServiceStatus.Text = infrastructure.LanguageManager.GetString(GettextConstants.ServiceNotActivated);
                         this.BackColor = Color.FromKnownColor(KnownColor.ActiveBorder);
                         this.SaveLastState(ServiceState.UNCHECKED);
                         this.btnActivateService.Visible = false;
@@ -644,7 +644,7 @@ namespace Quaretix.InShop.Designer.Codebooks
             }
             catch (SoapException exception)
             {
-                this.lblServiceStatus.Text = infrastructure.LanguageManager.GetString(GettextConstants.GC_3544);
+                this.lblServiceStatus.Text = infrastructure.LanguageManager.GetString(GettextConstants.ServiceNotActivated);
                 this.BackColor = Color.FromKnownColor(KnownColor.ActiveBorder);
                 this.SaveLastState(ServiceState.UNCHECKED);
                 this.btnActivateService.Visible = true;
@@ -652,17 +652,17 @@ namespace Quaretix.InShop.Designer.Codebooks
             }
             catch (System.Net.WebException exception)
             {
-                this.lblServiceStatus.Text = infrastructure.LanguageManager.GetString(GettextConstants.GC_3544);
+                this.lblServiceStatus.Text = infrastructure.LanguageManager.GetString(GettextConstants.ServiceNotActivated);
                 this.BackColor = Color.FromKnownColor(KnownColor.ActiveBorder);
                 this.SaveLastState(ServiceState.UNCHECKED);
                 this.btnActivateService.Visible = true;
-                StandardHTMLDialog.Show(infrastructure.LanguageManager.GetString(GettextConstants.GC_0), infrastructure.LanguageManager.GetString(GettextConstants.GC_3722), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                StandardHTMLDialog.Show(infrastructure.LanguageManager.GetString(GettextConstants.ApplicationTitle), infrastructure.LanguageManager.GetString(GettextConstants.ShopServerCannotBeChecked), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 ProtocolSender.Instance.LogException(exception, this.infrastructure, "Na '" + this.domainName + "' nemají v manažeru správně zadanou adresu s www, protože používají přesměrování.'");
             }
             catch (Exception exception)
             {
-                MessageBox.Show(infrastructure.LanguageManager.GetString(GettextConstants.GC_3532), infrastructure.LanguageManager.GetString(GettextConstants.GC_0));
-                this.lblServiceStatus.Text = infrastructure.LanguageManager.GetString(GettextConstants.GC_3544);
+                MessageBox.Show(infrastructure.LanguageManager.GetString(GettextConstants.ServiceStatusUnknown), infrastructure.LanguageManager.GetString(GettextConstants.ApplicationTitle));
+                this.lblServiceStatus.Text = infrastructure.LanguageManager.GetString(GettextConstants.ServiceNotActivated);
                 this.BackColor = Color.FromKnownColor(KnownColor.ActiveBorder);
                 this.SaveLastState(ServiceState.UNCHECKED);
                 this.btnActivateService.Visible = true;                
@@ -750,7 +750,7 @@ namespace Quaretix.InShop.Designer.Codebooks
         /// </summary>
         private void btnServiceCheck_Click(object sender, EventArgs e)
         {
-            this.lblServiceStatus.Text = infrastructure.LanguageManager.GetString(GettextConstants.GC_3543);
+            this.lblServiceStatus.Text = infrastructure.LanguageManager.GetString(GettextConstants.ServiceCheckInProgress);
             this.btnServiceCheck.Enabled = false;
 
             WaitFormHelper waitForm = null;
@@ -758,7 +758,7 @@ namespace Quaretix.InShop.Designer.Codebooks
             try
             {
                 waitForm = new WaitFormHelper(this.infrastructure, false);
-                waitForm.SetInfoLabel(infrastructure.LanguageManager.GetString(GettextConstants.GC_3535));
+                waitForm.SetInfoLabel(infrastructure.LanguageManager.GetString(GettextConstants.VerifyingService));
                 waitForm.SetProgressBarMaxValue(100);
                 waitForm.Show();
 
@@ -808,14 +808,14 @@ namespace Quaretix.InShop.Designer.Codebooks
             }
             catch (Win32Exception)
             {
-                StandardHTMLDialog.Show(infrastructure.LanguageManager.GetString(GettextConstants.GC_0), 
-                    string.Format(infrastructure.LanguageManager.GetString(GettextConstants.GC_2665), process.StartInfo.FileName) + "<br>" +
+                StandardHTMLDialog.Show(infrastructure.LanguageManager.GetString(GettextConstants.ApplicationTitle), 
+                    string.Format(infrastructure.LanguageManager.GetString(GettextConstants.CannotOpenFile), process.StartInfo.FileName) + "<br>" +
                     "Požadovaný formulář je na adrese <a>http://www.modulestore.example/Specialni-moduly/Zadost-o-aktivaci-modulu/</a>", MessageBoxButtons.OK, MessageBoxIcon.Stop);
             }
             catch (Exception ex)
             {
-                StandardHTMLDialog.Show(infrastructure.LanguageManager.GetString(GettextConstants.GC_0),
-                    string.Format(infrastructure.LanguageManager.GetString(GettextConstants.GC_2665), process.StartInfo.FileName) + "<br>" +
+                StandardHTMLDialog.Show(infrastructure.LanguageManager.GetString(GettextConstants.ApplicationTitle),
+                    string.Format(infrastructure.LanguageManager.GetString(GettextConstants.CannotOpenFile), process.StartInfo.FileName) + "<br>" +
                     "Požadovaný formulář je na adrese <a>http://www.modulestore.example/Specialni-moduly/Zadost-o-aktivaci-modulu/</a>", MessageBoxButtons.OK, MessageBoxIcon.Stop);
                ProtocolSender.Instance.LogException(ex, this.infrastructure, this.serviceName + "\npr.StartInfo.FileName: " + process.StartInfo.FileName);
             }
