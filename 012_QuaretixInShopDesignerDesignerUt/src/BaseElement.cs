@@ -137,8 +137,7 @@ namespace Quaretix.InShop.Designer.DesignerUtilities {
         }
 
         public virtual string Evaluate(System.Collections.Generic.Dictionary<string, CssVariable> variables) {
-          string tmp = ReplaceVariables(this.rawValue, variables);
-          return tmp;
+          return ReplaceVariables(this.rawValue, variables);
         }
 
 
@@ -225,8 +224,7 @@ namespace Quaretix.InShop.Designer.DesignerUtilities {
             {
               BorderWidthValue tmp1 = new BorderWidthValue(this.RawValue);
               BorderWidthValue tmp2 = new BorderWidthValue(value);
-              bool tmp3 = tmp1.EqualsValue(tmp2);
-              return tmp3;
+              return tmp1.EqualsValue(tmp2);
             }
 
 

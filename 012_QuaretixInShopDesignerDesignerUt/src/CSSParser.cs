@@ -283,8 +283,7 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
 			if (value.IndexOf('@') >= 0)
 			{
 				// We have a variable
-				string evaluated = element.Evaluate(this._variables);
-				return evaluated;
+				return element.Evaluate(this._variables);
 			}
 			return value;
 		}
@@ -301,8 +300,7 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
 			try
 			{
 				doc.LoadXml(xml);
-				var result = new CssParserOptions(doc);
-				return result;
+				return new CssParserOptions(doc);
 			}
 			catch
 			{

@@ -243,8 +243,7 @@ namespace Quaretix.InShop.Designer.DesignerUtilities {
             if (color.A == 255) {
                 return 0;
             } else {
-                int transparency = 100 - (int)Math.Round(((double)(100.0 * color.A) / 255.0));
-                return transparency;
+                return 100 - (int)Math.Round(((double)(100.0 * color.A) / 255.0));
             }
         }
 
@@ -268,8 +267,7 @@ namespace Quaretix.InShop.Designer.DesignerUtilities {
             // Forces a decimal point so the rgba() string does not depend on a culture that uses a
             // comma.
             string opacityStr = String.Format("{0:f2}", opacity).Replace(",", ".");
-            string str = String.Format("rgba({0},{1},{2},{3})", c.R, c.G, c.B, opacityStr);
-            return str;
+            return String.Format("rgba({0},{1},{2},{3})", c.R, c.G, c.B, opacityStr);
         }
 
         #endregion
@@ -318,8 +316,7 @@ namespace Quaretix.InShop.Designer.DesignerUtilities {
                     return -1;
                 }
                 // A single digit is doubled, as in CSS short hex: "a" gives 10*16+10 = 170.
-                int number = (index * 16) + index;
-                return number;
+                return (index * 16) + index;
             } else if (value.Length == 2) {
                 char firstChar = value.ToLower()[0];
                 char secondChar = value.ToLower()[1];
@@ -331,8 +328,7 @@ namespace Quaretix.InShop.Designer.DesignerUtilities {
                 if (secondIndex == -1) {
                     return -1;
                 }
-                int number = (firstIndex * 16) + secondIndex;
-                return number;
+                return (firstIndex * 16) + secondIndex;
             } else {
                 return -1;
             }

@@ -434,8 +434,7 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
             try
             {
                 doc.LoadXml(xmlData);
-                CSSParser.CssParserOptions result = new CSSParser.CssParserOptions(doc);
-                return result;
+                return new CSSParser.CssParserOptions(doc);
             }
             catch
             {
@@ -888,8 +887,7 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
             List<BaseAtRule> newAtRules = GetDifRules();
             List<BaseStyle> newStyles = GetDifStyles();
 
-            string result = GetInnerText(newAtRules, newStyles, evaluate);
-            return result;
+            return GetInnerText(newAtRules, newStyles, evaluate);
 
         }
 

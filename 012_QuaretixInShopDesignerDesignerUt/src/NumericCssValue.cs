@@ -134,8 +134,7 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
             }
 
 
-            string s2 = value;
-            if (int.TryParse(s2, out i))
+            if (int.TryParse(value, out i))
                 return (i == 0);
 
             return false;
