@@ -551,15 +551,15 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
         private bool isPixelValue(string value)
         {
             // A bare integer such as "0" also counts as pixels, since the "px" suffix is optional.
-            string value2=value;
+            string numberText=value;
             if (value.EndsWith("px"))
             {
-                value2 = value2.Substring(0, value2.Length - 2);
+                numberText = numberText.Substring(0, numberText.Length - 2);
             }
-            value2 = value2.Trim();
+            numberText = numberText.Trim();
 
             int n = 0;
-            if (int.TryParse(value2, out n))
+            if (int.TryParse(numberText, out n))
                 return (true);
             else
                 return (false);

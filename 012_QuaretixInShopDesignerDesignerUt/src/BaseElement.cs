@@ -168,9 +168,9 @@ namespace Quaretix.InShop.Designer.DesignerUtilities {
             {
               try
               {
-                ColorCssValue tmp1 = new ColorCssValue(this.RawValue);
-                ColorCssValue tmp2 = new ColorCssValue(value);
-                if (tmp1.EqualsValue(tmp2)) return true;
+                ColorCssValue ownValue = new ColorCssValue(this.RawValue);
+                ColorCssValue otherValue = new ColorCssValue(value);
+                if (ownValue.EqualsValue(otherValue)) return true;
               } catch(Exception ) {
               }
             }
@@ -179,13 +179,13 @@ namespace Quaretix.InShop.Designer.DesignerUtilities {
             if (this.Name == "background")
             {
                 // https://developer.mozilla.org/en-US/docs/Web/CSS/background
-                BackgroundElement tmp1 = new BackgroundElement();
-                tmp1.RawValue = this.RawValue;
+                BackgroundElement ownValue = new BackgroundElement();
+                ownValue.RawValue = this.RawValue;
 
-                BackgroundElement tmp2 = new BackgroundElement();
-                tmp2.RawValue = value;
+                BackgroundElement otherValue = new BackgroundElement();
+                otherValue.RawValue = value;
                
-                if (tmp1.EqualsValue(tmp2, urlCaseSensitive)) return true;
+                if (ownValue.EqualsValue(otherValue, urlCaseSensitive)) return true;
 
 
                 return false;
@@ -194,9 +194,9 @@ namespace Quaretix.InShop.Designer.DesignerUtilities {
             if (this.Name == "transform")
             {
               // https://developer.mozilla.org/en-US/docs/Web/CSS/transform
-              TransformCssElement tmp1 = new TransformCssElement(this.RawValue);
-              TransformCssElement tmp2 = new TransformCssElement(value);
-              if (tmp1.EqualsValue(tmp2)) return true;
+              TransformCssElement ownValue = new TransformCssElement(this.RawValue);
+              TransformCssElement otherValue = new TransformCssElement(value);
+              if (ownValue.EqualsValue(otherValue)) return true;
 
               return false;
             }
@@ -211,9 +211,9 @@ namespace Quaretix.InShop.Designer.DesignerUtilities {
 
             if (this.name == "border")
             {
-              BorderCssElement tmp1 = new BorderCssElement(this.RawValue);
-              BorderCssElement tmp2 = new BorderCssElement(value);
-              if (tmp1.EqualsValue(tmp2)) return true;
+              BorderCssElement ownValue = new BorderCssElement(this.RawValue);
+              BorderCssElement otherValue = new BorderCssElement(value);
+              if (ownValue.EqualsValue(otherValue)) return true;
 
               return false;
             }
@@ -222,9 +222,9 @@ namespace Quaretix.InShop.Designer.DesignerUtilities {
             // are written.
             if (this.name == "margin" || this.name.StartsWith("margin-") || this.name == "padding" || this.name.StartsWith("padding-") || this.name == "border-width")
             {
-              BorderWidthValue tmp1 = new BorderWidthValue(this.RawValue);
-              BorderWidthValue tmp2 = new BorderWidthValue(value);
-              return tmp1.EqualsValue(tmp2);
+              BorderWidthValue ownValue = new BorderWidthValue(this.RawValue);
+              BorderWidthValue otherValue = new BorderWidthValue(value);
+              return ownValue.EqualsValue(otherValue);
             }
 
 

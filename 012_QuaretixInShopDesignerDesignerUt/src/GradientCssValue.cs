@@ -141,12 +141,12 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
             }
             else
             {
-                string value2 = value.Trim();
-                if (value2.StartsWith("to "))
-                    value2 = value2.Substring(3).Trim();
-                if (!String.IsNullOrEmpty(value2))
+                string sideName = value.Trim();
+                if (sideName.StartsWith("to "))
+                    sideName = sideName.Substring(3).Trim();
+                if (!String.IsNullOrEmpty(sideName))
                 {
-                    return (IsSideOrCornerName(value2));
+                    return (IsSideOrCornerName(sideName));
                 }
                 else
                     return (false);
@@ -316,13 +316,13 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
                     }
                     if (values.Length >= 1 + valuesOffset)
                     {
-                        string value1 = values[valuesOffset];
+                        string side1 = values[valuesOffset];
                         // With a single side word, both names are the same and it is treated as a
                         // side rather than a corner.
-                        string value2 = value1;
+                        string side2 = side1;
                         if (values.Length >= 2 + valuesOffset)
-                            value2 = values[valuesOffset + 1];
-                        orientation.AngleType = getAngleTypeBySideNames(value1, value2, valueIsStart);
+                            side2 = values[valuesOffset + 1];
+                        orientation.AngleType = getAngleTypeBySideNames(side1, side2, valueIsStart);
                     }
                 }
 

@@ -79,25 +79,25 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
 
         public static Boolean IsNumeric(String value)
         {
-            string s = string.Empty;
-            string s2 = string.Empty;
+            string numberPart = string.Empty;
+            string unitPart = string.Empty;
             for (int i = 0; i <= value.Length - 1; i++)
             {
                 if (("-+.0123456789".IndexOf(value[i]) > -1))
                 {
-                    s += value[i];
+                    numberPart += value[i];
                 }
                 else
                 {
-                    s2 += value[i];
+                    unitPart += value[i];
                 }
             }
 
-            s = s.Trim();
-            s2 = s2.Trim().ToLower();
+            numberPart = numberPart.Trim();
+            unitPart = unitPart.Trim().ToLower();
             // A string with no digits at all, such as "px", still passes if its letters form a
             // known unit.
-            return !String.IsNullOrEmpty(s) && ((s == "0" && String.IsNullOrEmpty(s2)) || isKnownUnit(s2));
+            return !String.IsNullOrEmpty(numberPart) && ((numberPart == "0" && String.IsNullOrEmpty(unitPart)) || isKnownUnit(unitPart));
         }
 
         protected static Boolean isKnownUnit(String value)

@@ -182,17 +182,17 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
       if (!item.Result) Result = false;
       if (!string.IsNullOrEmpty(item.Remark))
       {
-        string s = string.Empty;
+        string location = string.Empty;
         if (!string.IsNullOrEmpty(styleName))
-        { s = styleName + ":"; }
+        { location = styleName + ":"; }
         if (element != null)
-        { s += element.Name; }
-        string s2 = string.Empty;
-        if (command != null) { s2 = command.CommandName + "["; }
+        { location += element.Name; }
+        string commandPrefix = string.Empty;
+        if (command != null) { commandPrefix = command.CommandName + "["; }
         // With style "main", element "div" and command "setColor", the remark becomes
         // "setColor[main:div]=" followed by the item's remark text.
-        if(!string.IsNullOrEmpty(s) && !string.IsNullOrEmpty(s2)) s +="]=";
-        Remarks.Add(s2+s + item.Remark);
+        if(!string.IsNullOrEmpty(location) && !string.IsNullOrEmpty(commandPrefix)) location +="]=";
+        Remarks.Add(commandPrefix+location + item.Remark);
       }
     }
   }
