@@ -97,7 +97,7 @@ namespace Quaretix.InShop.Designer.Codebooks
             // 
             this.splitter1.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.splitter1.Location = new System.Drawing.Point(0, 334);
-            this.splitter1.MinSize = DOUBLE_CLICK_TIMER_INTERVAL;
+            this.splitter1.MinSize = 50;
             this.splitter1.Name = "splitter1";
             this.splitter1.Size = new System.Drawing.Size(640, 4);
             this.splitter1.TabIndex = 1;
@@ -144,7 +144,7 @@ namespace Quaretix.InShop.Designer.Codebooks
             this.gpBackground.ImageXPos = 4;
             this.gpBackground.ImageYPos = 3;
             this.gpBackground.Location = new System.Drawing.Point(0, 0);
-            this.gpBackground.MinimumSize = new System.Drawing.Size(0, SELECTION_CHANGED_TIMER_INTERVAL);
+            this.gpBackground.MinimumSize = new System.Drawing.Size(0, 200);
             this.gpBackground.Name = "gpBackground";
             this.gpBackground.Size = new System.Drawing.Size(640, 334);
             this.gpBackground.TabIndex = 0;
@@ -200,7 +200,7 @@ namespace Quaretix.InShop.Designer.Codebooks
             this.dgGrid.EditMode = System.Windows.Forms.DataGridViewEditMode.EditProgrammatically;
             this.dgGrid.EmptyText = "nejsou záznamy";
             this.dgGrid.EnableSorting = true;
-            this.dgGrid.Location = new System.Drawing.Point(0, DOUBLE_CLICK_TIMER_INTERVAL);
+            this.dgGrid.Location = new System.Drawing.Point(0, 50);
             this.dgGrid.Name = "dgGrid";
             this.dgGrid.PageSize = 5000;
             this.dgGrid.ReadOnly = true;
@@ -237,7 +237,7 @@ namespace Quaretix.InShop.Designer.Codebooks
             // tsUserToolStrip
             // 
             this.tsUserToolStrip.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
-            this.tsUserToolStrip.Location = new System.Drawing.Point(0, DOUBLE_CLICK_TIMER_INTERVAL);
+            this.tsUserToolStrip.Location = new System.Drawing.Point(0, 50);
             this.tsUserToolStrip.Name = "tsUserToolStrip";
             this.tsUserToolStrip.Size = new System.Drawing.Size(638, 25);
             this.tsUserToolStrip.TabIndex = 4;
@@ -453,7 +453,7 @@ namespace Quaretix.InShop.Designer.Codebooks
             this.bottomPanel.FrameBottomColor = System.Drawing.SystemColors.ControlDarkDark;
             this.bottomPanel.FrameLeftColor = System.Drawing.SystemColors.ControlDarkDark;
             this.bottomPanel.FrameRightColor = System.Drawing.SystemColors.ControlDarkDark;
-            this.bottomPanel.FrameTopColor = System.Drawing.Color.FromArgb(((int)(((byte)(212)))), ((int)(((byte)(208)))), SELECTION_CHANGED_TIMER_INTERVAL);
+            this.bottomPanel.FrameTopColor = System.Drawing.Color.FromArgb(((int)(((byte)(212)))), ((int)(((byte)(208)))), ((int)(((byte)(200)))));
             this.bottomPanel.GradientAngle = 90F;
             this.bottomPanel.HorizontalStringAlignment = System.Drawing.StringAlignment.Near;
             this.bottomPanel.Image = null;
