@@ -15,7 +15,7 @@ namespace Quaretix.InShop.Designer.Codebooks.Payments.BuiltInPayments
     /// </summary>
     public class Cetelem2 : IPaymentInterface
     {
-        private const int MAX_PRICE = 2500;
+        private const int PROVIDER_MIN_PRICE = 2500;
         private const string CETELEM_TAGGROUP = "Cetelem2";
         private const string CETELEM_TEXT_GROUP = "Cetelem";
         private const string CETELEM_PROPERTIES = "Cetelem2";
@@ -150,11 +150,11 @@ namespace Quaretix.InShop.Designer.Codebooks.Payments.BuiltInPayments
                         pce.leMinPrice.Leave +=new EventHandler(leMinPrice_Leave);
                         eventLeaveCreated = true;
 
-                        if (pce.leMinPrice.Value < MAX_PRICE) StandardHTMLDialog.Show(infrastructure.LanguageManager.GetString(3668), infrastructure.LanguageManager.GetString(4015), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        if (pce.leMinPrice.Value < PROVIDER_MIN_PRICE) StandardHTMLDialog.Show(infrastructure.LanguageManager.GetString(3668), infrastructure.LanguageManager.GetString(4015), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
-                    // A minimum order price under MAX_PRICE is shown in salmon, for example 2499
+                    // A minimum order price under PROVIDER_MIN_PRICE is shown in salmon, for example 2499
                     // is highlighted and 2500 is not.
-                    if (pce.leMinPrice.Value < MAX_PRICE) pce.leMinPrice.BackColor = Color.LightSalmon;
+                    if (pce.leMinPrice.Value < PROVIDER_MIN_PRICE) pce.leMinPrice.BackColor = Color.LightSalmon;
                     else pce.leMinPrice.BackColor = Color.White;
                 }
             }
@@ -320,7 +320,7 @@ namespace Quaretix.InShop.Designer.Codebooks.Payments.BuiltInPayments
                     // Same threshold as in AfterComponentsCreated: the warning appears each time
                     // the field is left with a value under 2500, and the colour is reset to white
                     // otherwise.
-                    if (lce.Value < MAX_PRICE)
+                    if (lce.Value < PROVIDER_MIN_PRICE)
                     {
                         StandardHTMLDialog.Show(infrastructure.LanguageManager.GetString(3668), infrastructure.LanguageManager.GetString(4015), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         lce.BackColor = Color.LightSalmon;
