@@ -83,7 +83,7 @@ namespace Quaretix.InShop.Modules.Aukro
                     // bit of Value is in Options. With Value 4 and Options 6, 6|4 = 6, so the
                     // option is on at price 0. With Options 2, 2|4 = 6, which differs, so it is
                     // off.
-                    int Options=(int)StaticFunctions.ConvertValueFromString(_Auction.AuctionParameters.GetPropertyValue(35),typeof(int));
+                    int Options=(int)StaticFunctions.ConvertValueFromString(_Auction.AuctionParameters.GetPropertyValue(Auction.AUCTIONPARAM_FREEPAYMENTS),typeof(int));
                     if (Options<0) Options=0;
                     if ((Value|Options)==Options) return (0);
                     return (int.MinValue);
@@ -102,7 +102,7 @@ namespace Quaretix.InShop.Modules.Aukro
                     _Auction.AuctionParameters.SetPropertyValue(AukroAttID, _Auction, XmlFormatter.Format(value));
                 else
                 {
-                    int Options = (int)StaticFunctions.ConvertValueFromString(_Auction.AuctionParameters.GetPropertyValue(35), typeof(int));
+                    int Options = (int)StaticFunctions.ConvertValueFromString(_Auction.AuctionParameters.GetPropertyValue(Auction.AUCTIONPARAM_FREEPAYMENTS), typeof(int));
                     if (Options < 0) Options = 0;
                     // int.MinValue clears the flag and any other value sets it. The guards keep
                     // the flag from being added twice or subtracted when absent. With Value 4,
@@ -110,12 +110,12 @@ namespace Quaretix.InShop.Modules.Aukro
                     if (value == int.MinValue)
                     {
                         if ((Value | Options) == Options)
-                            _Auction.AuctionParameters.SetPropertyValue(35, _Auction, XmlFormatter.Format(Options - Value));
+                            _Auction.AuctionParameters.SetPropertyValue(Auction.AUCTIONPARAM_FREEPAYMENTS, _Auction, XmlFormatter.Format(Options - Value));
                     }
                     else
                     {
                         if ((Value | Options) != Options)
-                            _Auction.AuctionParameters.SetPropertyValue(35, _Auction, XmlFormatter.Format(Options + Value));
+                            _Auction.AuctionParameters.SetPropertyValue(Auction.AUCTIONPARAM_FREEPAYMENTS, _Auction, XmlFormatter.Format(Options + Value));
                     }
                 }
             }
@@ -126,7 +126,7 @@ namespace Quaretix.InShop.Modules.Aukro
             {
                 if (this.IsFree)
                 {
-                    int Options = (int)StaticFunctions.ConvertValueFromString(_Auction.AuctionParameters.GetPropertyValue(35), typeof(int));
+                    int Options = (int)StaticFunctions.ConvertValueFromString(_Auction.AuctionParameters.GetPropertyValue(Auction.AUCTIONPARAM_FREEPAYMENTS), typeof(int));
                     if (Options < 0) Options = 0;
                     if ((Value | Options) == Options) return (0);
                     return (int.MinValue);
@@ -143,17 +143,17 @@ namespace Quaretix.InShop.Modules.Aukro
                     _Auction.AuctionParameters.SetPropertyValue(AukroAttID+100, _Auction, XmlFormatter.Format(value));
                 else
                 {
-                    int Options = (int)StaticFunctions.ConvertValueFromString(_Auction.AuctionParameters.GetPropertyValue(35), typeof(int));
+                    int Options = (int)StaticFunctions.ConvertValueFromString(_Auction.AuctionParameters.GetPropertyValue(Auction.AUCTIONPARAM_FREEPAYMENTS), typeof(int));
                     if (Options < 0) Options = 0;
                     if (value == int.MinValue)
                     {
                         if ((Value | Options) == Options)
-                            _Auction.AuctionParameters.SetPropertyValue(35, _Auction, XmlFormatter.Format(Options - Value));
+                            _Auction.AuctionParameters.SetPropertyValue(Auction.AUCTIONPARAM_FREEPAYMENTS, _Auction, XmlFormatter.Format(Options - Value));
                     }
                     else
                     {
                         if ((Value | Options) != Options)
-                            _Auction.AuctionParameters.SetPropertyValue(35, _Auction, XmlFormatter.Format(Options + Value));
+                            _Auction.AuctionParameters.SetPropertyValue(Auction.AUCTIONPARAM_FREEPAYMENTS, _Auction, XmlFormatter.Format(Options + Value));
                     }
                 }
             }
@@ -164,7 +164,7 @@ namespace Quaretix.InShop.Modules.Aukro
             {
                 if (this.IsFree)
                 {
-                    int Options = (int)StaticFunctions.ConvertValueFromString(_Auction.AuctionParameters.GetPropertyValue(35), typeof(int));
+                    int Options = (int)StaticFunctions.ConvertValueFromString(_Auction.AuctionParameters.GetPropertyValue(Auction.AUCTIONPARAM_FREEPAYMENTS), typeof(int));
                     if (Options < 0) Options = 0;
                     // An enabled free option ships one item per package.
                     if ((Value | Options) == Options) return (1);
@@ -178,17 +178,17 @@ namespace Quaretix.InShop.Modules.Aukro
                     _Auction.AuctionParameters.SetPropertyValue(AukroAttID + 200, _Auction, XmlFormatter.Format(value));
                 else
                 {
-                    int Options = (int)StaticFunctions.ConvertValueFromString(_Auction.AuctionParameters.GetPropertyValue(35), typeof(int));
+                    int Options = (int)StaticFunctions.ConvertValueFromString(_Auction.AuctionParameters.GetPropertyValue(Auction.AUCTIONPARAM_FREEPAYMENTS), typeof(int));
                     if (Options < 0) Options = 0;
                     if (value == int.MinValue)
                     {
                         if ((Value | Options) == Options)
-                            _Auction.AuctionParameters.SetPropertyValue(35, _Auction, XmlFormatter.Format(Options - Value));
+                            _Auction.AuctionParameters.SetPropertyValue(Auction.AUCTIONPARAM_FREEPAYMENTS, _Auction, XmlFormatter.Format(Options - Value));
                     }
                     else
                     {
                         if ((Value | Options) != Options)
-                            _Auction.AuctionParameters.SetPropertyValue(35, _Auction, XmlFormatter.Format(Options + Value));
+                            _Auction.AuctionParameters.SetPropertyValue(Auction.AUCTIONPARAM_FREEPAYMENTS, _Auction, XmlFormatter.Format(Options + Value));
                     }
                 }
             }
