@@ -387,15 +387,15 @@ namespace Quaretix.InShop.Modules.Aukro
         {
             get
             {
-                int inDuration = (int)Quaretix.InShop.Misc.General.StaticFunctions.ConvertValueFromString(AuctionParameters.GetPropertyValue(AUCTIONPARAM_PAYWAY), typeof(int));
+                int payments = (int)Quaretix.InShop.Misc.General.StaticFunctions.ConvertValueFromString(AuctionParameters.GetPropertyValue(AUCTIONPARAM_PAYWAY), typeof(int));
                 // Like Duration, a missing pay way is filled from the provider and stored on first
                 // read.
-                if (inDuration == Int32.MinValue)
+                if (payments == Int32.MinValue)
                 {
-                    inDuration = Provider.PreferredPayWay;
-                    AuctionParameters.SetPropertyValue(AUCTIONPARAM_PAYWAY, this, Quaretix.InShop.Misc.Xml.XmlFormatter.Format(inDuration));
+                    payments = Provider.PreferredPayWay;
+                    AuctionParameters.SetPropertyValue(AUCTIONPARAM_PAYWAY, this, Quaretix.InShop.Misc.Xml.XmlFormatter.Format(payments));
                 }
-                return inDuration;
+                return payments;
             }
             set { AuctionParameters.SetPropertyValue(AUCTIONPARAM_PAYWAY, this, Quaretix.InShop.Misc.Xml.XmlFormatter.Format(value)); }
         }
@@ -404,13 +404,13 @@ namespace Quaretix.InShop.Modules.Aukro
         {
             get
             {
-                int inDuration = (int)Quaretix.InShop.Misc.General.StaticFunctions.ConvertValueFromString(AuctionParameters.GetPropertyValue(AUCTIONPARAM_EXTRASERVICES), typeof(int));
-                if (inDuration == Int32.MinValue)
+                int extraElections = (int)Quaretix.InShop.Misc.General.StaticFunctions.ConvertValueFromString(AuctionParameters.GetPropertyValue(AUCTIONPARAM_EXTRASERVICES), typeof(int));
+                if (extraElections == Int32.MinValue)
                 {
-                    inDuration = Provider.PreferredExtraElections;
-                    AuctionParameters.SetPropertyValue(AUCTIONPARAM_EXTRASERVICES, this, Quaretix.InShop.Misc.Xml.XmlFormatter.Format(inDuration));
+                    extraElections = Provider.PreferredExtraElections;
+                    AuctionParameters.SetPropertyValue(AUCTIONPARAM_EXTRASERVICES, this, Quaretix.InShop.Misc.Xml.XmlFormatter.Format(extraElections));
                 }
-                return inDuration;
+                return extraElections;
             }
             set { AuctionParameters.SetPropertyValue(AUCTIONPARAM_EXTRASERVICES, this, Quaretix.InShop.Misc.Xml.XmlFormatter.Format(value)); }
         }
@@ -419,15 +419,15 @@ namespace Quaretix.InShop.Modules.Aukro
         {
             get
             {
-                int inDuration = (int)Quaretix.InShop.Misc.General.StaticFunctions.ConvertValueFromString(AuctionParameters.GetPropertyValue(AUCTIONPARAM_FREEPAYMENTS), typeof(int));
+                int freePayments = (int)Quaretix.InShop.Misc.General.StaticFunctions.ConvertValueFromString(AuctionParameters.GetPropertyValue(AUCTIONPARAM_FREEPAYMENTS), typeof(int));
                 // A missing value is filled from the provider's PreferredPayWay and stored on
                 // first read.
-                if (inDuration == Int32.MinValue)
+                if (freePayments == Int32.MinValue)
                 {
-                    inDuration = Provider.PreferredPayWay;
-                    AuctionParameters.SetPropertyValue(AUCTIONPARAM_FREEPAYMENTS, this, Quaretix.InShop.Misc.Xml.XmlFormatter.Format(inDuration));
+                    freePayments = Provider.PreferredPayWay;
+                    AuctionParameters.SetPropertyValue(AUCTIONPARAM_FREEPAYMENTS, this, Quaretix.InShop.Misc.Xml.XmlFormatter.Format(freePayments));
                 }
-                return inDuration;
+                return freePayments;
             }
             set { AuctionParameters.SetPropertyValue(AUCTIONPARAM_FREEPAYMENTS, this, Quaretix.InShop.Misc.Xml.XmlFormatter.Format(value)); }
         }
@@ -436,15 +436,15 @@ namespace Quaretix.InShop.Modules.Aukro
         {
             get
             {
-                int inDuration = (int)Quaretix.InShop.Misc.General.StaticFunctions.ConvertValueFromString(AuctionParameters.GetPropertyValue(AUCTIONPARAM_EXTRADELIVERY), typeof(int));
+                int extraPaymentConditions = (int)Quaretix.InShop.Misc.General.StaticFunctions.ConvertValueFromString(AuctionParameters.GetPropertyValue(AUCTIONPARAM_EXTRADELIVERY), typeof(int));
                 // A missing value is filled from the provider's PreferredExtraPayConds and stored
                 // on first read.
-                if (inDuration == Int32.MinValue)
+                if (extraPaymentConditions == Int32.MinValue)
                 {
-                    inDuration = Provider.PreferredExtraPayConds;
-                    AuctionParameters.SetPropertyValue(AUCTIONPARAM_EXTRADELIVERY, this, Quaretix.InShop.Misc.Xml.XmlFormatter.Format(inDuration));
+                    extraPaymentConditions = Provider.PreferredExtraPayConds;
+                    AuctionParameters.SetPropertyValue(AUCTIONPARAM_EXTRADELIVERY, this, Quaretix.InShop.Misc.Xml.XmlFormatter.Format(extraPaymentConditions));
                 }
-                return inDuration;
+                return extraPaymentConditions;
             }
             set { AuctionParameters.SetPropertyValue(AUCTIONPARAM_EXTRADELIVERY, this, Quaretix.InShop.Misc.Xml.XmlFormatter.Format(value)); }
         }
@@ -453,15 +453,15 @@ namespace Quaretix.InShop.Modules.Aukro
         {
             get
             {
-                int inDuration = (int)Quaretix.InShop.Misc.General.StaticFunctions.ConvertValueFromString(AuctionParameters.GetPropertyValue(AUCTIONPARAM_COUNTRY), typeof(int));
+                int countryIndex = (int)Quaretix.InShop.Misc.General.StaticFunctions.ConvertValueFromString(AuctionParameters.GetPropertyValue(AUCTIONPARAM_COUNTRY), typeof(int));
                 // Int32.MinValue is the "not set" marker for the integer parameters. Any other
                 // value, including 0, is kept as it is.
-                if (inDuration == Int32.MinValue)
+                if (countryIndex == Int32.MinValue)
                 {
-                    inDuration = Provider.PreferredCountry;
-                    AuctionParameters.SetPropertyValue(AUCTIONPARAM_COUNTRY, this, Quaretix.InShop.Misc.Xml.XmlFormatter.Format(inDuration));
+                    countryIndex = Provider.PreferredCountry;
+                    AuctionParameters.SetPropertyValue(AUCTIONPARAM_COUNTRY, this, Quaretix.InShop.Misc.Xml.XmlFormatter.Format(countryIndex));
                 }
-                return inDuration;
+                return countryIndex;
             }
             set { AuctionParameters.SetPropertyValue(AUCTIONPARAM_COUNTRY, this, Quaretix.InShop.Misc.Xml.XmlFormatter.Format(value)); }
         }
@@ -470,13 +470,13 @@ namespace Quaretix.InShop.Modules.Aukro
         {
             get
             {
-                int inDuration = (int)Quaretix.InShop.Misc.General.StaticFunctions.ConvertValueFromString(AuctionParameters.GetPropertyValue(AUCTIONPARAM_REGION), typeof(int));
-                if (inDuration == Int32.MinValue)
+                int regionIndex = (int)Quaretix.InShop.Misc.General.StaticFunctions.ConvertValueFromString(AuctionParameters.GetPropertyValue(AUCTIONPARAM_REGION), typeof(int));
+                if (regionIndex == Int32.MinValue)
                 {
-                    inDuration = Provider.PreferredRegion;
-                    AuctionParameters.SetPropertyValue(AUCTIONPARAM_REGION, this, Quaretix.InShop.Misc.Xml.XmlFormatter.Format(inDuration));
+                    regionIndex = Provider.PreferredRegion;
+                    AuctionParameters.SetPropertyValue(AUCTIONPARAM_REGION, this, Quaretix.InShop.Misc.Xml.XmlFormatter.Format(regionIndex));
                 }
-                return inDuration;
+                return regionIndex;
             }
             set { AuctionParameters.SetPropertyValue(AUCTIONPARAM_REGION, this, Quaretix.InShop.Misc.Xml.XmlFormatter.Format(value)); }
         }
@@ -485,16 +485,16 @@ namespace Quaretix.InShop.Modules.Aukro
         {
             get
             {
-                string inDuration = (string)Quaretix.InShop.Misc.General.StaticFunctions.ConvertValueFromString(AuctionParameters.GetPropertyValue(AUCTIONPARAM_CITY), typeof(string));
+                string city = (string)Quaretix.InShop.Misc.General.StaticFunctions.ConvertValueFromString(AuctionParameters.GetPropertyValue(AUCTIONPARAM_CITY), typeof(string));
                 // For the string parameters, both null and empty count as unset and are replaced
                 // by the provider's preferred value, which is then stored. An empty city therefore
                 // cannot be kept while the provider has one.
-                if (string.IsNullOrEmpty(inDuration))
+                if (string.IsNullOrEmpty(city))
                 {
-                    inDuration = Provider.PreferredCity;
-                    AuctionParameters.SetPropertyValue(AUCTIONPARAM_CITY, this, Quaretix.InShop.Misc.Xml.XmlFormatter.Format(inDuration));
+                    city = Provider.PreferredCity;
+                    AuctionParameters.SetPropertyValue(AUCTIONPARAM_CITY, this, Quaretix.InShop.Misc.Xml.XmlFormatter.Format(city));
                 }
-                return inDuration;
+                return city;
             }
             set { AuctionParameters.SetPropertyValue(AUCTIONPARAM_CITY, this, Quaretix.InShop.Misc.Xml.XmlFormatter.Format(value)); }
         }
@@ -503,15 +503,15 @@ namespace Quaretix.InShop.Modules.Aukro
         {
             get
             {
-                string inDuration = (string)Quaretix.InShop.Misc.General.StaticFunctions.ConvertValueFromString(AuctionParameters.GetPropertyValue(AUCTIONPARAM_BANKACCOUNT_1), typeof(string));
+                string bankAccount1 = (string)Quaretix.InShop.Misc.General.StaticFunctions.ConvertValueFromString(AuctionParameters.GetPropertyValue(AUCTIONPARAM_BANKACCOUNT_1), typeof(string));
                 // Same fallback as City. An empty bank account is replaced by the provider's first
                 // preferred account on read.
-                if (string.IsNullOrEmpty(inDuration))
+                if (string.IsNullOrEmpty(bankAccount1))
                 {
-                    inDuration = Provider.PreferredBankAccount1;
-                    AuctionParameters.SetPropertyValue(AUCTIONPARAM_BANKACCOUNT_1, this, Quaretix.InShop.Misc.Xml.XmlFormatter.Format(inDuration));
+                    bankAccount1 = Provider.PreferredBankAccount1;
+                    AuctionParameters.SetPropertyValue(AUCTIONPARAM_BANKACCOUNT_1, this, Quaretix.InShop.Misc.Xml.XmlFormatter.Format(bankAccount1));
                 }
-                return inDuration;
+                return bankAccount1;
             }
             set { AuctionParameters.SetPropertyValue(AUCTIONPARAM_BANKACCOUNT_1, this, Quaretix.InShop.Misc.Xml.XmlFormatter.Format(value)); }
         }
@@ -520,13 +520,13 @@ namespace Quaretix.InShop.Modules.Aukro
         {
             get
             {
-                string inDuration = (string)Quaretix.InShop.Misc.General.StaticFunctions.ConvertValueFromString(AuctionParameters.GetPropertyValue(AUCTIONPARAM_POSTCODE), typeof(string));
-                if (string.IsNullOrEmpty(inDuration))
+                string postCode = (string)Quaretix.InShop.Misc.General.StaticFunctions.ConvertValueFromString(AuctionParameters.GetPropertyValue(AUCTIONPARAM_POSTCODE), typeof(string));
+                if (string.IsNullOrEmpty(postCode))
                 {
-                    inDuration = Provider.PreferredPostCode;
-                    AuctionParameters.SetPropertyValue(AUCTIONPARAM_POSTCODE, this, Quaretix.InShop.Misc.Xml.XmlFormatter.Format(inDuration));
+                    postCode = Provider.PreferredPostCode;
+                    AuctionParameters.SetPropertyValue(AUCTIONPARAM_POSTCODE, this, Quaretix.InShop.Misc.Xml.XmlFormatter.Format(postCode));
                 }
-                return inDuration;
+                return postCode;
             }
             set { AuctionParameters.SetPropertyValue(AUCTIONPARAM_POSTCODE, this, Quaretix.InShop.Misc.Xml.XmlFormatter.Format(value)); }
         }
@@ -535,13 +535,13 @@ namespace Quaretix.InShop.Modules.Aukro
         {
             get
             {
-                string inDuration = (string)Quaretix.InShop.Misc.General.StaticFunctions.ConvertValueFromString(AuctionParameters.GetPropertyValue(AUCTIONPARAM_BANKACCOUNT_2), typeof(string));
-                if (string.IsNullOrEmpty(inDuration))
+                string bankAccount2 = (string)Quaretix.InShop.Misc.General.StaticFunctions.ConvertValueFromString(AuctionParameters.GetPropertyValue(AUCTIONPARAM_BANKACCOUNT_2), typeof(string));
+                if (string.IsNullOrEmpty(bankAccount2))
                 {
-                    inDuration = Provider.PreferredBankAccount2;
-                    AuctionParameters.SetPropertyValue(AUCTIONPARAM_BANKACCOUNT_2, this, Quaretix.InShop.Misc.Xml.XmlFormatter.Format(inDuration));
+                    bankAccount2 = Provider.PreferredBankAccount2;
+                    AuctionParameters.SetPropertyValue(AUCTIONPARAM_BANKACCOUNT_2, this, Quaretix.InShop.Misc.Xml.XmlFormatter.Format(bankAccount2));
                 }
-                return inDuration;
+                return bankAccount2;
             }
             set { AuctionParameters.SetPropertyValue(AUCTIONPARAM_BANKACCOUNT_2, this, Quaretix.InShop.Misc.Xml.XmlFormatter.Format(value)); }
         }
@@ -550,13 +550,13 @@ namespace Quaretix.InShop.Modules.Aukro
         {
             get
             {
-                string inDuration = (string)Quaretix.InShop.Misc.General.StaticFunctions.ConvertValueFromString(AuctionParameters.GetPropertyValue(AUCTIONPARAM_DELIVERYINFO), typeof(string));
-                if (string.IsNullOrEmpty(inDuration))
+                string deliveryInfo = (string)Quaretix.InShop.Misc.General.StaticFunctions.ConvertValueFromString(AuctionParameters.GetPropertyValue(AUCTIONPARAM_DELIVERYINFO), typeof(string));
+                if (string.IsNullOrEmpty(deliveryInfo))
                 {
-                    inDuration = Provider.PreferredDeliveryInfo;
-                    AuctionParameters.SetPropertyValue(AUCTIONPARAM_DELIVERYINFO, this, Quaretix.InShop.Misc.Xml.XmlFormatter.Format(inDuration));
+                    deliveryInfo = Provider.PreferredDeliveryInfo;
+                    AuctionParameters.SetPropertyValue(AUCTIONPARAM_DELIVERYINFO, this, Quaretix.InShop.Misc.Xml.XmlFormatter.Format(deliveryInfo));
                 }
-                return inDuration;
+                return deliveryInfo;
             }
             set { AuctionParameters.SetPropertyValue(AUCTIONPARAM_DELIVERYINFO, this, Quaretix.InShop.Misc.Xml.XmlFormatter.Format(value)); }
         }
@@ -565,13 +565,13 @@ namespace Quaretix.InShop.Modules.Aukro
         {
             get
             {
-                int inDuration = (int)Quaretix.InShop.Misc.General.StaticFunctions.ConvertValueFromString(AuctionParameters.GetPropertyValue(AUCTIONPARAM_MEASUREMENTUNIT), typeof(int));
-                if (inDuration == Int32.MinValue)
+                int measurementUnitIndex = (int)Quaretix.InShop.Misc.General.StaticFunctions.ConvertValueFromString(AuctionParameters.GetPropertyValue(AUCTIONPARAM_MEASUREMENTUNIT), typeof(int));
+                if (measurementUnitIndex == Int32.MinValue)
                 {
-                    inDuration = Provider.PreferredMeasurementUnit;
-                    AuctionParameters.SetPropertyValue(AUCTIONPARAM_MEASUREMENTUNIT, this, Quaretix.InShop.Misc.Xml.XmlFormatter.Format(inDuration));
+                    measurementUnitIndex = Provider.PreferredMeasurementUnit;
+                    AuctionParameters.SetPropertyValue(AUCTIONPARAM_MEASUREMENTUNIT, this, Quaretix.InShop.Misc.Xml.XmlFormatter.Format(measurementUnitIndex));
                 }
-                return inDuration;
+                return measurementUnitIndex;
             }
             set { AuctionParameters.SetPropertyValue(AUCTIONPARAM_MEASUREMENTUNIT, this, Quaretix.InShop.Misc.Xml.XmlFormatter.Format(value)); }
         }
@@ -580,13 +580,13 @@ namespace Quaretix.InShop.Modules.Aukro
         {
             get
             {
-                int inDuration = (int)Quaretix.InShop.Misc.General.StaticFunctions.ConvertValueFromString(AuctionParameters.GetPropertyValue(AUCTIONPARAM_BILLING), typeof(int));
-                if (inDuration == Int32.MinValue)
+                int billing = (int)Quaretix.InShop.Misc.General.StaticFunctions.ConvertValueFromString(AuctionParameters.GetPropertyValue(AUCTIONPARAM_BILLING), typeof(int));
+                if (billing == Int32.MinValue)
                 {
-                    inDuration = Provider.PreferredBilling;
-                    AuctionParameters.SetPropertyValue(AUCTIONPARAM_BILLING, this, Quaretix.InShop.Misc.Xml.XmlFormatter.Format(inDuration));
+                    billing = Provider.PreferredBilling;
+                    AuctionParameters.SetPropertyValue(AUCTIONPARAM_BILLING, this, Quaretix.InShop.Misc.Xml.XmlFormatter.Format(billing));
                 }
-                return inDuration;
+                return billing;
             }
             set { AuctionParameters.SetPropertyValue(AUCTIONPARAM_BILLING, this, Quaretix.InShop.Misc.Xml.XmlFormatter.Format(value)); }
         }
