@@ -259,7 +259,7 @@ namespace Quaretix.InShop.Misc.General
 						if (propertyValue == System.DBNull.Value || propertyValue.ToString() == string.Empty)
 							rVal = (double) 0;
 						else
-							rVal = (double) Convert.ToDouble(propertyValue);
+							rVal = Convert.ToDouble(propertyValue);
 					}
 					catch {}
 					break;
