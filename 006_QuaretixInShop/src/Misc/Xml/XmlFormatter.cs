@@ -111,10 +111,10 @@ namespace Quaretix.InShop.Misc.Xml
         return ((Decimal)Value) == (Decimal)Int32.MinValue;
 
       else if (valueType == typeof(double))
-        return ((double)Value) == (double)-2.147483648E9;
+        return ((double)Value) == (double)Int32.MinValue;
 
       else if (valueType == typeof(float))
-        return ((float)Value) == (float)-2.147483648E9;
+        return ((float)Value) == (float)Int32.MinValue;
 
       else if (valueType == typeof(DateTime))
         return ((DateTime)Value) == DBEngine.DATETIME_NULL_VALUE;
