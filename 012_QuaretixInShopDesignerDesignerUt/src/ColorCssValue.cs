@@ -243,7 +243,7 @@ namespace Quaretix.InShop.Designer.DesignerUtilities {
             if (color.A == 255) {
                 return 0;
             } else {
-                return 100 - (int)Math.Round(((double)(100.0 * color.A) / 255.0));
+                return 100 - (int)Math.Round(((100.0 * color.A) / 255.0));
             }
         }
 
