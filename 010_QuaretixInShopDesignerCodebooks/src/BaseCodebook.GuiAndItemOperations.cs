@@ -45,20 +45,20 @@ namespace Quaretix.InShop.Designer.Codebooks
                 // item and hook its click handler again.
                 if (!ContextMenuUpdated)
                 {
-                    var tmtsmiEdit = new ToolStripMenuItem(infrastructure.LanguageManager.GetString(251) + "...");
-                    tmtsmiEdit.Image = btnEdit.Image;
+                    var editMenuItem = new ToolStripMenuItem(infrastructure.LanguageManager.GetString(251) + "...");
+                    editMenuItem.Image = btnEdit.Image;
                     // The edit item is kept in a field so other code can reach it after the menu
                     // is built; it is bold because it runs the same action as the grid's main edit
                     // button.
-                    tsmiEdit = tmtsmiEdit;
-                    tmtsmiEdit.Font = new Font(tmtsmiEdit.Font, FontStyle.Bold);
-                    tmtsmiEdit.Click += new EventHandler(btnEdit_Click);
-                    gridMenu.Items.Add(tmtsmiEdit);
+                    tsmiEdit = editMenuItem;
+                    editMenuItem.Font = new Font(editMenuItem.Font, FontStyle.Bold);
+                    editMenuItem.Click += new EventHandler(btnEdit_Click);
+                    gridMenu.Items.Add(editMenuItem);
                     gridMenu.Items.Add(new ToolStripSeparator());
-                    ToolStripMenuItem tmpVariableName = new ToolStripMenuItem(infrastructure.LanguageManager.GetString(2538));
-                    tmpVariableName.Click += new EventHandler(MarkItemAsChanged);
-                    tmpVariableName.Image = global::Quaretix.InShop.Designer.Codebooks.Properties.Resources.ico_selected;
-                    gridMenu.Items.Add(tmpVariableName);
+                    ToolStripMenuItem markChangedMenuItem = new ToolStripMenuItem(infrastructure.LanguageManager.GetString(2538));
+                    markChangedMenuItem.Click += new EventHandler(MarkItemAsChanged);
+                    markChangedMenuItem.Image = global::Quaretix.InShop.Designer.Codebooks.Properties.Resources.ico_selected;
+                    gridMenu.Items.Add(markChangedMenuItem);
 
                     tsmiFillColumn = new ToolStripMenuItem(infrastructure.LanguageManager.GetString(2544));
                     // The Tag holds the untouched localized caption, so code that later changes
@@ -71,12 +71,12 @@ namespace Quaretix.InShop.Designer.Codebooks
                     tsmiFillColumnWithRewrite.Click += new EventHandler(btnFillColumnWithRewrite_Click);
                     gridMenu.Items.Add(tsmiFillColumnWithRewrite);
 
-                    ToolStripMenuItem tmpVariableName2 = new ToolStripMenuItem(infrastructure.LanguageManager.GetString(2539));
-                    tmpVariableName2.Name = "btnDeleteItems";
-                    tmpVariableName2.Image = btnDelete.Image;
-                    tsmiDelete = tmpVariableName2;
-                    tmpVariableName2.Click += new EventHandler(btnDelete_Click);
-                    gridMenu.Items.Add(tmpVariableName2);
+                    ToolStripMenuItem deleteMenuItem = new ToolStripMenuItem(infrastructure.LanguageManager.GetString(2539));
+                    deleteMenuItem.Name = "btnDeleteItems";
+                    deleteMenuItem.Image = btnDelete.Image;
+                    tsmiDelete = deleteMenuItem;
+                    deleteMenuItem.Click += new EventHandler(btnDelete_Click);
+                    gridMenu.Items.Add(deleteMenuItem);
 
                     // The "ORDER" list gets no add item and no print items. The comparison ignores
                     // case through ToUpper, and it throws if exportFileName is null, which the
@@ -84,11 +84,11 @@ namespace Quaretix.InShop.Designer.Codebooks
                     if (exportFileName.ToUpper() != "ORDER")
                     {
                         gridMenu.Items.Add(new ToolStripSeparator());
-                        ToolStripMenuItem tmtsmiAdd = new ToolStripMenuItem(infrastructure.LanguageManager.GetString(2540));
-                        tmtsmiAdd.Image = btnAdd.Image;
-                        tsmiAdd = tmtsmiAdd;
-                        tmtsmiAdd.Click += new EventHandler(btnAdd_Click);
-                        gridMenu.Items.Add(tmtsmiAdd);
+                        ToolStripMenuItem addMenuItem = new ToolStripMenuItem(infrastructure.LanguageManager.GetString(2540));
+                        addMenuItem.Image = btnAdd.Image;
+                        tsmiAdd = addMenuItem;
+                        addMenuItem.Click += new EventHandler(btnAdd_Click);
+                        gridMenu.Items.Add(addMenuItem);
 
                         if (printStrip != null)
                         {
@@ -214,9 +214,9 @@ namespace Quaretix.InShop.Designer.Codebooks
                 if (this.ParentForm != null && this.ParentForm.Modal)
                     tsSyncDropDown.Visible = false;
 
-                ToolStripMenuItem tmpVariableName = new ToolStripMenuItem(infrastructure.LanguageManager.GetString(2538));
-                tmpVariableName.Click += new EventHandler(MarkItemAsChanged);
-                tsRecord.DropDownItems.Add(tmpVariableName);
+                ToolStripMenuItem markChangedMenuItem = new ToolStripMenuItem(infrastructure.LanguageManager.GetString(2538));
+                markChangedMenuItem.Click += new EventHandler(MarkItemAsChanged);
+                tsRecord.DropDownItems.Add(markChangedMenuItem);
 
                 // Each caption is a format string with the agenda name as {0}. For "orders" it is
                 // formatted with string 1226, and the all-variants use 1231.
