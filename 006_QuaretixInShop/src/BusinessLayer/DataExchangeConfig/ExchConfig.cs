@@ -112,43 +112,43 @@ namespace Quaretix.InShop.BusinessLayer.DataExchangeConfig
       {
         //***pridane kvuli podpore Profilu importu
         //*****************************************************
-        XmlNode pNode2 = StaticFunctions.GetNode(document.DocumentElement, ItemName);
+        XmlNode pNode = StaticFunctions.GetNode(document.DocumentElement, ItemName);
 
-        if (pNode2 == null) throw new Exception(String.Format("Node {0} does not exists in Config file ", ItemName));
+        if (pNode == null) throw new Exception(String.Format("Node {0} does not exists in Config file ", ItemName));
 
         // Stored unvalidated here; ImportModeEnum interprets it when read. ExchConfigItem below
         // rejects an unknown value for the same node.
-        strItemImportMode = (String)StaticFunctions.GetAttributeValue(pNode2,"ItemImportMode", typeof(string), string.Empty);
+        strItemImportMode = (String)StaticFunctions.GetAttributeValue(pNode,"ItemImportMode", typeof(string), string.Empty);
         //*****************************************************
 
 
-        _ISObjectType = (String)StaticFunctions.GetAttributeValue(pNode2, "ISobjectType", typeof(String), ItemName);
-        _IsDisabled = (Boolean)StaticFunctions.GetAttributeValue(pNode2, "IsDisabled", typeof(Boolean), false);
-        _Bind = (Boolean)StaticFunctions.GetAttributeValue(pNode2, "Bind", typeof(Boolean), false);
-        _PreImport = (Boolean)StaticFunctions.GetAttributeValue(pNode2, "PreImport", typeof(Boolean), false);
-        _PreImportAssembly = (String)StaticFunctions.GetAttributeValue(pNode2, "PreImportAssembly", typeof(String), String.Empty);
-        _PreImportClass = (String)StaticFunctions.GetAttributeValue(pNode2, "PreImportClass", typeof(String), String.Empty);
-        _PreImportMethod = (String)StaticFunctions.GetAttributeValue(pNode2, "PreImportMethod", typeof(String), String.Empty);
-        this.m_bSkipIfSourceFileMissing = (Boolean)StaticFunctions.GetAttributeValue(pNode2, "SkipIfSourceFileMissing", typeof(Boolean), false);
+        _ISObjectType = (String)StaticFunctions.GetAttributeValue(pNode, "ISobjectType", typeof(String), ItemName);
+        _IsDisabled = (Boolean)StaticFunctions.GetAttributeValue(pNode, "IsDisabled", typeof(Boolean), false);
+        _Bind = (Boolean)StaticFunctions.GetAttributeValue(pNode, "Bind", typeof(Boolean), false);
+        _PreImport = (Boolean)StaticFunctions.GetAttributeValue(pNode, "PreImport", typeof(Boolean), false);
+        _PreImportAssembly = (String)StaticFunctions.GetAttributeValue(pNode, "PreImportAssembly", typeof(String), String.Empty);
+        _PreImportClass = (String)StaticFunctions.GetAttributeValue(pNode, "PreImportClass", typeof(String), String.Empty);
+        _PreImportMethod = (String)StaticFunctions.GetAttributeValue(pNode, "PreImportMethod", typeof(String), String.Empty);
+        this.m_bSkipIfSourceFileMissing = (Boolean)StaticFunctions.GetAttributeValue(pNode, "SkipIfSourceFileMissing", typeof(Boolean), false);
         // ImportEnabled is the only flag that defaults to true when the attribute is absent.
-        this.m_bImportEnabled = (Boolean)StaticFunctions.GetAttributeValue(pNode2, "ImportEnabled", typeof(Boolean), true);
-        this.m_bExportFilesDisabled = (Boolean)StaticFunctions.GetAttributeValue(pNode2, "ExportFilesDisabled", typeof(Boolean), false);
-        this.m_strImportType = (String)StaticFunctions.GetAttributeValue(pNode2, "ImportType", typeof(String), String.Empty);
-        this.m_bTransformation = (Boolean)StaticFunctions.GetAttributeValue(pNode2, "Transformation", typeof(Boolean), false);
-        this.m_strTransformationFile = (String)StaticFunctions.GetAttributeValue(pNode2, "TransformationFile", typeof(String), String.Empty);
-        this.m_strTransformationSchema = (String)StaticFunctions.GetAttributeValue(pNode2, "TransformationSchema", typeof(String), String.Empty);
-        this.m_strTransformationAssembly = (String)StaticFunctions.GetAttributeValue(pNode2, "TransformationAssembly", typeof(String), String.Empty);
-        this.m_strTransformationExtensionObjectType = (String)StaticFunctions.GetAttributeValue(pNode2, "TransformationExtensionObjectType", typeof(String), String.Empty);
-        this.m_strTransformationExtensionObjectNamespace = (String)StaticFunctions.GetAttributeValue(pNode2, "TransformationExtensionObjectNamespace", typeof(String), String.Empty);
-        this.m_strTransformationParameterName = (String)StaticFunctions.GetAttributeValue(pNode2, "TransformationParameterName", typeof(String), String.Empty);
-        this.m_strTransformationParameterNamespace = (String)StaticFunctions.GetAttributeValue(pNode2, "TransformationParameterNamespace", typeof(String), String.Empty);
-        this.m_strTransformationParameterValue = (String)StaticFunctions.GetAttributeValue(pNode2, "TransformationParameterValue", typeof(String), String.Empty);
-        this.m_strTransformationParameterType = (String)StaticFunctions.GetAttributeValue(pNode2, "TransformationParameterType", typeof(String), String.Empty);
+        this.m_bImportEnabled = (Boolean)StaticFunctions.GetAttributeValue(pNode, "ImportEnabled", typeof(Boolean), true);
+        this.m_bExportFilesDisabled = (Boolean)StaticFunctions.GetAttributeValue(pNode, "ExportFilesDisabled", typeof(Boolean), false);
+        this.m_strImportType = (String)StaticFunctions.GetAttributeValue(pNode, "ImportType", typeof(String), String.Empty);
+        this.m_bTransformation = (Boolean)StaticFunctions.GetAttributeValue(pNode, "Transformation", typeof(Boolean), false);
+        this.m_strTransformationFile = (String)StaticFunctions.GetAttributeValue(pNode, "TransformationFile", typeof(String), String.Empty);
+        this.m_strTransformationSchema = (String)StaticFunctions.GetAttributeValue(pNode, "TransformationSchema", typeof(String), String.Empty);
+        this.m_strTransformationAssembly = (String)StaticFunctions.GetAttributeValue(pNode, "TransformationAssembly", typeof(String), String.Empty);
+        this.m_strTransformationExtensionObjectType = (String)StaticFunctions.GetAttributeValue(pNode, "TransformationExtensionObjectType", typeof(String), String.Empty);
+        this.m_strTransformationExtensionObjectNamespace = (String)StaticFunctions.GetAttributeValue(pNode, "TransformationExtensionObjectNamespace", typeof(String), String.Empty);
+        this.m_strTransformationParameterName = (String)StaticFunctions.GetAttributeValue(pNode, "TransformationParameterName", typeof(String), String.Empty);
+        this.m_strTransformationParameterNamespace = (String)StaticFunctions.GetAttributeValue(pNode, "TransformationParameterNamespace", typeof(String), String.Empty);
+        this.m_strTransformationParameterValue = (String)StaticFunctions.GetAttributeValue(pNode, "TransformationParameterValue", typeof(String), String.Empty);
+        this.m_strTransformationParameterType = (String)StaticFunctions.GetAttributeValue(pNode, "TransformationParameterType", typeof(String), String.Empty);
         // With no IMPORTFile attribute, the element name is used as the file name.
-        this.m_XmlFile = (String)StaticFunctions.GetAttributeValue(pNode2, "IMPORTFile", typeof(string), pNode2.Name);
+        this.m_XmlFile = (String)StaticFunctions.GetAttributeValue(pNode, "IMPORTFile", typeof(string), pNode.Name);
         // Built last, so any attribute-reading failure above aborts construction before the tree
         // is parsed.
-        _RootItem = new ExchConfigItem(pNode2);
+        _RootItem = new ExchConfigItem(pNode);
       }
       catch (Exception exc)
       {
