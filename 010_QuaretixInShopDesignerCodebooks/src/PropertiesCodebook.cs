@@ -272,7 +272,7 @@ namespace Quaretix.InShop.Designer.Codebooks
           int y = this.Infrastructure.SQLConfig.ReadInteger(sectionName, varKey2);
 
           frm.StartPosition = FormStartPosition.Manual;
-          frm.Location = new Point((Int32)x, (Int32)y);
+          frm.Location = new Point(x, y);
         }
         else frm.StartPosition = FormStartPosition.CenterParent;
 

@@ -218,7 +218,7 @@ namespace Quaretix.InShop.Designer.Codebooks
           frm.StartPosition = FormStartPosition.Manual;
           // StartPosition must be Manual before Location is set, or the form ignores the location
           // when it is shown.
-          frm.Location = new Point((Int32)x, (Int32)y);
+          frm.Location = new Point(x, y);
         }
         else frm.StartPosition = FormStartPosition.CenterParent;
 
