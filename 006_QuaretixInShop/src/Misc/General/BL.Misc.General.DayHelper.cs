@@ -114,8 +114,7 @@ namespace Quaretix.InShop.Misc.General {
       // The month formula yields 3 or 4, and dd is the day within that month.
       var dmonth = (g + B - 7 * m0 + 114) / 31;
       var dd = ((g + B - 7 * m0 + 114) % 31) + 1;
-      var ed = new DateTime(YearToCheck, dmonth, dd);
-      return ed;
+      return new DateTime(YearToCheck, dmonth, dd);
     }
     /// <summary>
     /// This shares the time of day with EasterSundayOf, which is midnight. Callers compare it using
