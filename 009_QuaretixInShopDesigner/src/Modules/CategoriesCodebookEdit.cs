@@ -2287,8 +2287,7 @@ namespace Quaretix.InShop.Designer.Modules
                 HtmlImageHelper imageHelper = new HtmlImageHelper(ActualItemObject, infrastructure, tbLangAttrs.GetSelectedLanguage());
                 // The body is parsed and its embedded images are saved. New file IDs are added to
                 // _insertedFiles, so they can be removed if the form closes unsaved.
-                string body2 = imageHelper.ParseAndSaveImages(refType, body, true, ref _insertedFiles, false);
-                return body2;
+                return imageHelper.ParseAndSaveImages(refType, body, true, ref _insertedFiles, false);
             }
             else
                 return body;
