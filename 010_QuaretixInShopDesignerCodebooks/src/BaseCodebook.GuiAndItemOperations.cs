@@ -362,8 +362,7 @@ namespace Quaretix.InShop.Designer.Codebooks
         {
             // The top part needs room for the toolbar offset and the grid's top offset, plus 20 px
             // so that at least a little of the grid stays visible.
-            var minHeight = panel1.Top + DataGrid.Top + 20;
-            return minHeight;
+            return panel1.Top + DataGrid.Top + 20;
         }
         /// <summary>
         /// Flag oznacuje, ze prohliseci okno bylo spusteno v modalni forme
