@@ -121,8 +121,7 @@ namespace Quaretix.InShop.Designer.Modules
         }
         private string getText(string key)
         {
-            string value = InstanceInfo.Infrastructure.LanguageManager.GetString(string.Concat("ContentPanelControl.", key));
-            return value;
+            return InstanceInfo.Infrastructure.LanguageManager.GetString(string.Concat("ContentPanelControl.", key));
         }
         /// <summary>
         /// Přejde do agendy
@@ -197,8 +196,7 @@ namespace Quaretix.InShop.Designer.Modules
         public TreeItemInfo getTreeItemInfo(int ItemID)
         {
             // Throws KeyNotFoundException if the ID was not loaded by CreateTreeItems.
-            TreeItemInfo info = (TreeItemInfo)relace[ItemID].Tag;
-            return info;
+            return (TreeItemInfo)relace[ItemID].Tag;
         }
 
         /// <summary>
