@@ -2033,14 +2033,14 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
                     aukceItemEdit = new AuctionCodebookEdit();
                 }
             }
-            AukroMasterEditForm f1 = new AukroMasterEditForm(this.GetType().Name, Infrastructure, Infrastructure.InterModuleMethodInvoker, editorMode);
+            AukroMasterEditForm newForm = new AukroMasterEditForm(this.GetType().Name, Infrastructure, Infrastructure.InterModuleMethodInvoker, editorMode);
             
-            f1.Codebook = this;
-            f1.DataCollection = this.DataCollection;
+            newForm.Codebook = this;
+            newForm.DataCollection = this.DataCollection;
             if (!(editorMode == EditorModes.Add))
-                f1.Index = index;
-            f1.ClientUserControl = aukceItemEdit;
-            return f1;
+                newForm.Index = index;
+            newForm.ClientUserControl = aukceItemEdit;
+            return newForm;
         }
 
         public static void UpdateDescriptionByTemplate(Auction auction)
