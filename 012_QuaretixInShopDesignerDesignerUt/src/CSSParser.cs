@@ -1185,8 +1185,8 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
 							foreach (BaseElement element in elementList)
 							{
 								var eel = element;
-								var ucr2 = processUpdateCommand(style, eel, uc);
-								result.Append(ucr2, sName, eel, uc);
+								var commandResult = processUpdateCommand(style, eel, uc);
+								result.Append(commandResult, sName, eel, uc);
 							}
 						}
 					}
@@ -1233,8 +1233,8 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
 								foreach (BaseElement element in elementList)
 								{
 									var eel = element;
-									var ucr2 = processUpdateCommand(style, eel, uc);
-									result.Append(ucr2, style.Name, eel, uc);
+									var commandResult = processUpdateCommand(style, eel, uc);
+									result.Append(commandResult, style.Name, eel, uc);
 								}
 							}
 						}
@@ -1242,8 +1242,8 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
 						{
 							if (!uc.OneTime)
 							{
-								UpdateCommandResult ucr2 = processUpdateCommand(style, uc);
-								result.Append(ucr2, style.Name, null, uc);
+								UpdateCommandResult commandResult = processUpdateCommand(style, uc);
+								result.Append(commandResult, style.Name, null, uc);
 							}
 						}
 					}
@@ -1261,15 +1261,15 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
 						BaseStyle style = GetStyle(uc.StyleName);
 						if (style != null)
 						{
-							UpdateCommandResult ucr2 = processUpdateCommand(style, uc);
-							result.Append(ucr2, style.Name, null, uc);
+							UpdateCommandResult commandResult = processUpdateCommand(style, uc);
+							result.Append(commandResult, style.Name, null, uc);
 						}
 						else
 						{
-							UpdateCommandResult ucr2 = new UpdateCommandResult();
-							ucr2.Result = false;
-							ucr2.Remark = "style not found";
-							result.Append(ucr2, uc.StyleName, null, uc);
+							UpdateCommandResult commandResult = new UpdateCommandResult();
+							commandResult.Result = false;
+							commandResult.Remark = "style not found";
+							result.Append(commandResult, uc.StyleName, null, uc);
 
 						}
 					}
@@ -1282,8 +1282,8 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
 				{
 					CssUpdateCommand uc = command;
 					{
-						UpdateCommandResult ucr2 = processUpdateCommand(uc);
-						result.Append(ucr2, string.Empty, null, uc);
+						UpdateCommandResult commandResult = processUpdateCommand(uc);
+						result.Append(commandResult, string.Empty, null, uc);
 					}
 				}
 			}
