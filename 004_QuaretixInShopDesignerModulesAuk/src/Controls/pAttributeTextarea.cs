@@ -122,33 +122,33 @@ namespace Quaretix.InShop.Designer.Modules.Aukro.Controls
 
                 System.EventHandler handler = changed;
 
-                System.EventHandler test2;
+                System.EventHandler previous;
 
                 do
                 {
 
-                    test2 = handler;
+                    previous = handler;
 
-                    handler = System.Threading.Interlocked.CompareExchange<System.EventHandler>(ref changed, (System.EventHandler)System.Delegate.Combine(test2, value), test2);
+                    handler = System.Threading.Interlocked.CompareExchange<System.EventHandler>(ref changed, (System.EventHandler)System.Delegate.Combine(previous, value), previous);
 
-                } while ((object)handler != (object)test2);
+                } while ((object)handler != (object)previous);
             }
             remove
             {
                 System.EventHandler handler = changed;
 
-                System.EventHandler test2;
+                System.EventHandler previous;
                 do
                 {
-                    test2 = handler;
+                    previous = handler;
 
                     handler = System.Threading.Interlocked.CompareExchange<System.EventHandler>(ref changed,
 
-                    (System.EventHandler)System.Delegate.Remove(test2, value),
+                    (System.EventHandler)System.Delegate.Remove(previous, value),
 
-                    test2);
+                    previous);
 
-                } while ((object)handler != (object)test2);
+                } while ((object)handler != (object)previous);
             }
         }
 
