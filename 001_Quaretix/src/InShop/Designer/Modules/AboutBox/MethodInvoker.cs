@@ -340,13 +340,13 @@ namespace Quaretix.InShop.Designer.Modules.AboutBox
             break;
           case 10003:
             {
-              string configSection3 = "Shop.Connection." + InstanceInfo.Infrastructure.WarehouseIndex.ToString();
+              string configSection = "Shop.Connection." + InstanceInfo.Infrastructure.WarehouseIndex.ToString();
               InstanceInfo.Instance.Title = InstanceInfo.Infrastructure.LanguageManager.GetString(3580);
-              if (InstanceInfo.Infrastructure.ConfigManager.SectionExists(configSection3))
+              if (InstanceInfo.Infrastructure.ConfigManager.SectionExists(configSection))
               {
-                string url = InstanceInfo.Infrastructure.ConfigManager.ReadValue(configSection3, "WWWAddress");
-                string user = InstanceInfo.Infrastructure.ConfigManager.ReadValue(configSection3, "ServerUser");
-                string password = InstanceInfo.Infrastructure.ConfigManager.ReadValue(configSection3, "ServerPassword");
+                string url = InstanceInfo.Infrastructure.ConfigManager.ReadValue(configSection, "WWWAddress");
+                string user = InstanceInfo.Infrastructure.ConfigManager.ReadValue(configSection, "ServerUser");
+                string password = InstanceInfo.Infrastructure.ConfigManager.ReadValue(configSection, "ServerPassword");
                 if (!string.IsNullOrEmpty(url))
                 {
                   InstanceInfo.Instance.Page = "http://" + url + "/inshop/admin/default.aspx";
