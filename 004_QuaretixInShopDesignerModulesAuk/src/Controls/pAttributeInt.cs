@@ -20,7 +20,7 @@ namespace Quaretix.InShop.Designer.Modules.Aukro.Controls
         private LabeledCurrencyEdit txValue;
         private AttributeColumn column = null;
         private Quaretix.InShop.Modules.Aukro.IAuctionEditedItem auction = null;
-        private EventHandler h = null;
+        private EventHandler changed = null;
         private bool disableEvents = false;
 
         public pAttributeInt()
@@ -73,8 +73,8 @@ namespace Quaretix.InShop.Designer.Modules.Aukro.Controls
 
         public event EventHandler Changed
         {
-            add { h += value; }
-            remove { h -= value; }
+            add { changed += value; }
+            remove { changed -= value; }
         }
         #endregion  IpAttribute Members
 
@@ -84,7 +84,7 @@ namespace Quaretix.InShop.Designer.Modules.Aukro.Controls
             // value. Nothing fires before an item is bound.
             if (this.disableEvents == false && this.auction != null)
             {
-                if (h != null) h(this, EventArgs.Empty);
+                if (changed != null) changed(this, EventArgs.Empty);
             }
         }
 
@@ -94,7 +94,7 @@ namespace Quaretix.InShop.Designer.Modules.Aukro.Controls
             {
                 // The value is stored as text formatted by XmlFormatter.
                 this.auction.SetPropertyValue(this.column.AuctionFID, Quaretix.InShop.Misc.Xml.XmlFormatter.Format(this.txValue.Value));
-                if (h != null) h(this, EventArgs.Empty);
+                if (changed != null) changed(this, EventArgs.Empty);
             }
         }
 
