@@ -697,7 +697,7 @@ namespace Quaretix.InShop.Modules.Aukro
         {
             // Only listings with Status 0 may be marked deleted. Any other status returns false
             // without calling the base.
-            if (Status == 0)
+            if (Status == STATUSPREPARING)
                 return base.SignedAsDeleted(ForceDelete);
             return false;
         }
@@ -734,7 +734,7 @@ namespace Quaretix.InShop.Modules.Aukro
             // same parameter id.
             if (_SaveState == EnumSaveState.INSERTED)
             {
-                this.Status = 0;
+                this.Status = STATUSPREPARING;
 
                 if(this.Product != null)
                 {
@@ -1119,7 +1119,7 @@ namespace Quaretix.InShop.Modules.Aukro
             // PriceAct is a double, so Int32.MinValue is stored here as -2147483648.0, not as a
             // missing value.
             newAuc.PriceAct = Int32.MinValue;
-            newAuc.Status = 0;
+            newAuc.Status = STATUSPREPARING;
 
             return newAuc;
         }
