@@ -731,7 +731,7 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
         {
             // Status 0 is taken to be the preparing state. Only such auctions may be deleted, and
             // any other status shows a warning and blocks deletion.
-            if ((obj as Auction).Status != 0) //pouze rozepsané aukce lze mazat
+            if ((obj as Auction).Status != Auction.STATUSPREPARING) //pouze rozepsané aukce lze mazat
             {
                 StandardHTMLDialog.Show(Application.ProductName, Infrastructure.LanguageManager.GetString(4188),
                 MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
