@@ -172,11 +172,11 @@ namespace Quaretix.InShop.Designer.Modules
             gpDepartments.Tag = false;
 
             // Defaults to 1, so a first start without a stored key opens the compact view.
-            int viewMode = 1;
+            int viewMode = (int)CategoryTreeViewMode.SimpleView;
             if (InstanceInfo.Infrastructure.SQLConfig.ValueExists(InstanceInfo.GetSQLConfigModuleSectionName(), CONFIG_VIEWMODE_KEY_NAME))
                 viewMode = InstanceInfo.Infrastructure.SQLConfig.ReadInteger(InstanceInfo.GetSQLConfigModuleSectionName(), CONFIG_VIEWMODE_KEY_NAME);
             
-            if (viewMode == 0)
+            if (viewMode == (int)CategoryTreeViewMode.FullView)
                 SetViewMode(CategoryTreeViewMode.FullView);
             else
                 SetViewMode(CategoryTreeViewMode.SimpleView);
@@ -250,7 +250,7 @@ namespace Quaretix.InShop.Designer.Modules
 
                 // Stored as 0 for FullView and 1 for SimpleView; CreateComponents reads it back
                 // and treats any value other than 0, or a missing key, as SimpleView.
-                int viewConfigValue = mode == CategoryTreeViewMode.FullView ? (int)0 : (int)1;
+                int viewConfigValue = mode == CategoryTreeViewMode.FullView ? (int)CategoryTreeViewMode.FullView : (int)CategoryTreeViewMode.SimpleView;
                 InstanceInfo.Infrastructure.SQLConfig.WriteValue(InstanceInfo.GetSQLConfigModuleSectionName(), CONFIG_VIEWMODE_KEY_NAME, viewConfigValue);
             }
             finally
