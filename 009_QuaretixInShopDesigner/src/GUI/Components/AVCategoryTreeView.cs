@@ -276,7 +276,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
                         // Level type 2 refuses product drops.
                         int nodeType = (targetNode.Tag as LevelTag).Level.Type;
 
-                        if (nodeType == 2)
+                        if (nodeType == (int)EnumLevelType.CATEGORIZATION)
                         {
                             effect = DragDropEffects.None;
                         }
