@@ -266,7 +266,7 @@ namespace Quaretix.InShop.Misc.General
 				case TypeCode.Int32: 
 					try {
 						if (propertyValue == System.DBNull.Value || propertyValue.ToString() == string.Empty)
-							rVal = (int) 0;
+							rVal = 0;
 						else
 							rVal = Convert.ToInt32(propertyValue);
 					}
