@@ -467,7 +467,7 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
 
         private void tsCloseAuctionStrip_Click(object sender, EventArgs e)
         {
-            Auction dummy;
+            Auction auction;
             AukroConnector connector = new AukroConnector(InstanceInfo.Infrastructure.BusinessCore, InstanceInfo.Instance.AuctionProvider);
             connector.url = GetShopDomain();
             connector.getLogin();
@@ -490,15 +490,15 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
                         for (int i = 0; i < DataGrid.SelectedRows.Count; i++)
                         {
                             formWait.SetProgressBarValue(i);
-                            dummy = DataCollection[DataGrid.SelectedRows[i].Index] as Auction;
+                            auction = DataCollection[DataGrid.SelectedRows[i].Index] as Auction;
                             // Only auctions past the preparing status are cancelled on the server
                             // and then marked finished. Preparing auctions in the selection are
                             // skipped silently.
-                            if (dummy.Status > Auction.STATUSPREPARING)
+                            if (auction.Status > Auction.STATUSPREPARING)
                             {
-                                CancelPublishedAuction(connector, dummy);
-                                dummy.Status = Auction.STATUSFINISHED;
-                                dummy.Save();
+                                CancelPublishedAuction(connector, auction);
+                                auction.Status = Auction.STATUSFINISHED;
+                                auction.Save();
                                 
                             }
 
@@ -676,9 +676,9 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
                         if ((tmpAuction.Status==Auction.STATUSPREPARING) && (Column.IDCategory > 0 && tmpAuction.AuctionCategory.AllAttributes.FindAttributeByID(Column.AuctionFID) != null)
                             || (Column.IDCategory <= 0))
                         {
-                            var dummy = DataCollection[DataGrid.SelectedRows[i].Index] as Auction;
-                            dummy.AuctionParameters.SetPropertyValue(Column.AuctionFID, dummy, newValue);
-                            dummy.Save();
+                            var auction = DataCollection[DataGrid.SelectedRows[i].Index] as Auction;
+                            auction.AuctionParameters.SetPropertyValue(Column.AuctionFID, auction, newValue);
+                            auction.Save();
                             
                         }
                     }
@@ -1161,7 +1161,7 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
             
             
             Cursor.Current = Cursors.WaitCursor;
-            Auction dummy;
+            Auction auction;
             AukroConnector connector = new AukroConnector(InstanceInfo.Infrastructure.BusinessCore, InstanceInfo.Instance.AuctionProvider);
             connector.url = GetShopDomain();
             WaitFormHelper w = new WaitFormHelper(Infrastructure, false);
@@ -1180,14 +1180,14 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
                 w.Show();
                 for (int i = 0; i < selectedCount; i++)
                 {
-                    dummy = DataCollection[DataGrid.SelectedRows[i].Index] as Auction;
-                    if (dummy.Status == Auction.STATUSPREPARING)
+                    auction = DataCollection[DataGrid.SelectedRows[i].Index] as Auction;
+                    if (auction.Status == Auction.STATUSPREPARING)
                     {
-                        VerifyAuction(connector, dummy);
+                        VerifyAuction(connector, auction);
                         checkedCount += 1;
-                        if (!(dummy.IsVerified ?? false))
+                        if (!(auction.IsVerified ?? false))
                         {
-                            aukceVysledky.Add(dummy);
+                            aukceVysledky.Add(auction);
                             unsuccessCount += 1;
                             // firstSelect is the grid row index of the first failed auction.
                             // ShowResultVerification uses it only when exactly one row is
@@ -1695,9 +1695,9 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
         /// Ověří nastavení Aukce
         /// </summary>
         /// <param name="connector">Connetor pro aukcni provider</param>
-        internal void VerifyAuction(AukroConnector connector, Auction dummy)
+        internal void VerifyAuction(AukroConnector connector, Auction auction)
         {
-            if (dummy.Status == Auction.STATUSPREPARING) // v průběhu přípravy
+            if (auction.Status == Auction.STATUSPREPARING) // v průběhu přípravy
             {
                 
                 // The connector logs in again before each verification.
@@ -1705,13 +1705,13 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
                 bool verified;
                 float priceChange;
                 string message;
-                verified = connector.verifikujAukci(dummy, out priceChange, out message);
+                verified = connector.verifikujAukci(auction, out priceChange, out message);
                 if (verified)
-                    dummy.IsVerified = true;
+                    auction.IsVerified = true;
                 else
                 {
-                    dummy.IsVerified = false;
-                    dummy.VerifyMessage = message;
+                    auction.IsVerified = false;
+                    auction.VerifyMessage = message;
                 }
             }
 
@@ -1738,7 +1738,7 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
 
             Cursor.Current = Cursors.WaitCursor;
 
-            Auction dummy;
+            Auction auction;
             int firstSelect =  - 1 ;
             int selectedCount = collection.Count;
             AuctionCollection errorCollection = new AuctionCollection(InstanceInfo.Infrastructure.BusinessCore, "errorCollection");
@@ -1757,14 +1757,14 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
 
                 for (int i = 0; i < collection.Count; i++)
                 {
-                    dummy = collection[i] as Auction;
-                    if (dummy.Status == Auction.STATUSPUBLISHED || dummy.Status == Auction.STATUSWATING)
+                    auction = collection[i] as Auction;
+                    if (auction.Status == Auction.STATUSPUBLISHED || auction.Status == Auction.STATUSWATING)
                     {
                         checkedCount += 1;
-                        CheckPublishedAuction(connector, dummy);
-                        if (!(dummy.IsVerified ?? false))
+                        CheckPublishedAuction(connector, auction);
+                        if (!(auction.IsVerified ?? false))
                         {
-                            errorCollection.Add(dummy);
+                            errorCollection.Add(auction);
                             unsuccessCount += 1;
                             if (firstSelect < 0 && select)
                                 firstSelect = DataGrid.SelectedRows[i].Index;
@@ -1791,7 +1791,7 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
             WaitFormHelper w = new WaitFormHelper(Infrastructure,false);
             Cursor.Current = Cursors.WaitCursor;
 
-            Auction dummy;
+            Auction auction;
             int firstSelect =  - 1 ;
             int selectedCount = collection.Count;
             AuctionCollection errorCollection = new AuctionCollection(InstanceInfo.Infrastructure.BusinessCore, "errorCollection");
@@ -1808,18 +1808,18 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
                 for (int i = 0; i < collection.Count; i++)
                 {
                     w.SetProgressBarValue(i);
-                    dummy = collection[i] as Auction;
-                    if (dummy.Status == Auction.STATUSPUBLISHED || dummy.Status == Auction.STATUSWATING)
+                    auction = collection[i] as Auction;
+                    if (auction.Status == Auction.STATUSPUBLISHED || auction.Status == Auction.STATUSWATING)
                     {
                         checkedCount += 1;
-                        CancelPublishedAuction(connector, dummy);
+                        CancelPublishedAuction(connector, auction);
                         // The auction is cancelled on the server first, then its state is
                         // refreshed on local and server. The result is judged only by IsCanceled,
                         // which the cancel step set.
-                        CheckPublishedAuction(connector, dummy);
-                        if (!(dummy.IsCanceled ?? false))
+                        CheckPublishedAuction(connector, auction);
+                        if (!(auction.IsCanceled ?? false))
                         {
-                            errorCollection.Add(dummy);
+                            errorCollection.Add(auction);
                             unsuccessCount += 1;
                             if (firstSelect < 0)
                                 firstSelect = DataGrid.SelectedRows[i].Index;
@@ -1837,34 +1837,34 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
             }
         }
 
-        private static void CheckPublishedAuction(AukroConnector connector, Auction dummy)
+        private static void CheckPublishedAuction(AukroConnector connector, Auction auction)
         {
             try
             {
                 // Any exception is turned into an unverified state that carries the error text, so
                 // one failure does not stop a batch.
-                dummy.IsVerified = connector.updateOnLocalAndServer(dummy);
+                auction.IsVerified = connector.updateOnLocalAndServer(auction);
             }
             catch (Exception ex)
             {
 
-                dummy.IsVerified = false;
-                dummy.VerifyMessage = ex.Message;
+                auction.IsVerified = false;
+                auction.VerifyMessage = ex.Message;
             }
         }
 
-        private static void CancelPublishedAuction(AukroConnector connector, Auction dummy)
+        private static void CancelPublishedAuction(AukroConnector connector, Auction auction)
         {
             try
             {
                 // A failed cancel is recorded on the auction, together with its message, instead
                 // of being thrown.
-                dummy.IsCanceled = connector.cancelAuction(dummy);
+                auction.IsCanceled = connector.cancelAuction(auction);
             }
             catch (Exception ex)
             {
-                dummy.IsCanceled = false;
-                dummy.CancelMessage = ex.Message;
+                auction.IsCanceled = false;
+                auction.CancelMessage = ex.Message;
             }
         }
 
