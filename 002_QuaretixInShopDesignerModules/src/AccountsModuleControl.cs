@@ -112,7 +112,7 @@ namespace Quaretix.InShop.Designer.Modules
 
         public override void DeleteItem(string message)
         {
-            if (StandardHTMLDialog.Show(Infrastructure.LanguageManager.GetString(StrId._70), message,
+            if (StandardHTMLDialog.Show(Infrastructure.LanguageManager.GetString(StrId.DeleteItemCaption), message,
                 MessageBoxButtons.YesNo, MessageBoxIcon.Question, Infrastructure.LanguageManager) != DialogResult.Yes)
                 return;
             
@@ -124,7 +124,7 @@ namespace Quaretix.InShop.Designer.Modules
 
             try
             {
-                wf.SetInfoLabel(Infrastructure.LanguageManager.GetString(StrId._526));
+                wf.SetInfoLabel(Infrastructure.LanguageManager.GetString(StrId.DeletingItems));
                 wf.SetProgressBarMaxValue(DataGrid.SelectedRows.Count);
                 wf.Show();
                 // The "same for all" choice from the orders dialog applies to one delete run only,
@@ -187,8 +187,8 @@ namespace Quaretix.InShop.Designer.Modules
                            (e.InnerException != null && e.InnerException.Message.Contains("ACCOUNTHASORDERS")))
                         {
                             StandardHTMLDialog.Show(
-                                InstanceInfo.Infrastructure.LanguageManager.GetString(StrId._2401),
-                                String.Format(InstanceInfo.Infrastructure.LanguageManager.GetString(StrId._2402),
+                                InstanceInfo.Infrastructure.LanguageManager.GetString(StrId.DeleteCustomerCaption),
+                                String.Format(InstanceInfo.Infrastructure.LanguageManager.GetString(StrId.CustomerHasOrdersCannotDelete),
                                               (DataCollection[i] as Account).Username),
                                 MessageBoxButtons.OK, MessageBoxIcon.Information);
                         }
@@ -197,7 +197,7 @@ namespace Quaretix.InShop.Designer.Modules
                     }
                 }
 
-                wf.SetInfoLabel(Infrastructure.LanguageManager.GetString(StrId._527));
+                wf.SetInfoLabel(Infrastructure.LanguageManager.GetString(StrId.LoadingData));
                 DoPrepareData();
                 DataGrid.Refresh();
                 DoGridSelectionChanged();
@@ -283,20 +283,20 @@ namespace Quaretix.InShop.Designer.Modules
                         }
 
                         RadioButton rdBan = new RadioButton();
-                        rdBan.Text = Infrastructure.LanguageManager.GetString(StrId._3663);
+                        rdBan.Text = Infrastructure.LanguageManager.GetString(StrId.BlockCustomerAccount);
                         rdBan.Name = "BanAccount";
 
                         RadioButton rdDel = new RadioButton();
-                        rdDel.Text = Infrastructure.LanguageManager.GetString(StrId._3664);
+                        rdDel.Text = Infrastructure.LanguageManager.GetString(StrId.DeleteCustomerWithOrders);
                         rdDel.Name = "DeleteWithOrders";
 
                         RadioButton rdNothing = new RadioButton();
-                        rdNothing.Text = Infrastructure.LanguageManager.GetString(StrId._3665);
+                        rdNothing.Text = Infrastructure.LanguageManager.GetString(StrId.DoNothing);
                         rdNothing.Name = "DoNothing";
                         
                         MSMultiChoice msg = new MSMultiChoice(Infrastructure,
-                            string.Format(Infrastructure.LanguageManager.GetString(StrId._3662), account.Username));
-                        msg.Text = Infrastructure.LanguageManager.GetString(StrId._1448) + " - "
+                            string.Format(Infrastructure.LanguageManager.GetString(StrId.CustomerHasOrdersQuestion), account.Username));
+                        msg.Text = Infrastructure.LanguageManager.GetString(StrId.Customer) + " - "
                             + account.ContactPersonFirstName + " " + account.ContactPersonSurname + " (" + account.Username + ")";
                         msg.AddControl(rdBan);
                         msg.AddControl(rdDel);
@@ -417,7 +417,7 @@ namespace Quaretix.InShop.Designer.Modules
         {
             base.PrepareGUI();
 
-            HeaderText = Infrastructure.LanguageManager.GetString(StrId._100);
+            HeaderText = Infrastructure.LanguageManager.GetString(StrId.CustomersHeader);
             ImageList.Images.Add(Resources.kostka);
             ImageList.Images.Add(Resources.user_red);
             ImageList.Images.Add(Resources.house);
@@ -436,13 +436,13 @@ namespace Quaretix.InShop.Designer.Modules
                     ContextMenuStrip.Items.Insert(2, new ToolStripSeparator());
                     printStrip = new ToolStripMenuItem();
                     printStrip.Image = Resources.clubcard_gift_16x16;
-                    printStrip.Text = this.Infrastructure.LanguageManager.GetString(StrId._3050);
+                    printStrip.Text = this.Infrastructure.LanguageManager.GetString(StrId.LoyaltyProgram);
                     (printStrip as ToolStripMenuItem).DropDownDirection = ToolStripDropDownDirection.Right;
                     // Inserting at index 2 after the separator puts the loyalty submenu before the
                     // separator.
                     ContextMenuStrip.Items.Insert(2, printStrip);
 
-                    ToolStripMenuItem item1 = new ToolStripMenuItem(this.Infrastructure.LanguageManager.GetString(StrId._3051));
+                    ToolStripMenuItem item1 = new ToolStripMenuItem(this.Infrastructure.LanguageManager.GetString(StrId.SuspendLoyaltyAccount));
                     item1.DisplayStyle = ToolStripItemDisplayStyle.ImageAndText;
                     // This top-level item is wired to SetAccountStateSuspended, the same handler
                     // as the "suspended" entry in the state submenu below.
@@ -450,47 +450,47 @@ namespace Quaretix.InShop.Designer.Modules
                     item1.TextImageRelation = TextImageRelation.ImageBeforeText;
                     (printStrip as ToolStripMenuItem).DropDownItems.Add(item1);
 
-                    item1 = new ToolStripMenuItem(this.Infrastructure.LanguageManager.GetString(StrId._3052));
+                    item1 = new ToolStripMenuItem(this.Infrastructure.LanguageManager.GetString(StrId.ActivateLoyaltyAccount));
                     item1.DisplayStyle = ToolStripItemDisplayStyle.ImageAndText;
                     item1.Click += LoyaltyActivate;
                     item1.TextImageRelation = TextImageRelation.ImageBeforeText;
                     (printStrip as ToolStripMenuItem).DropDownItems.Add(item1);
 
-                    item1 = new ToolStripMenuItem(this.Infrastructure.LanguageManager.GetString(StrId._3053));
+                    item1 = new ToolStripMenuItem(this.Infrastructure.LanguageManager.GetString(StrId.AddPoints));
                     item1.DisplayStyle = ToolStripItemDisplayStyle.ImageAndText;
                     item1.Click += LoyaltyMakeDeposits;
                     item1.TextImageRelation = TextImageRelation.ImageBeforeText;
                     (printStrip as ToolStripMenuItem).DropDownItems.Add(item1);
 
-                    item1 = new ToolStripMenuItem(this.Infrastructure.LanguageManager.GetString(StrId._3054));
+                    item1 = new ToolStripMenuItem(this.Infrastructure.LanguageManager.GetString(StrId.SetPoints));
                     item1.DisplayStyle = ToolStripItemDisplayStyle.ImageAndText;
                     item1.Click += LoyaltySetValues;
                     item1.TextImageRelation = TextImageRelation.ImageBeforeText;
                     (printStrip as ToolStripMenuItem).DropDownItems.Add(item1);
 
-                    ToolStripMenuItem menuItem = new ToolStripMenuItem(Infrastructure.LanguageManager.GetString(StrId._3055));
+                    ToolStripMenuItem menuItem = new ToolStripMenuItem(Infrastructure.LanguageManager.GetString(StrId.LoyaltyAccountState));
                     menuItem.DropDownDirection = ToolStripDropDownDirection.Right;
                     (printStrip as ToolStripMenuItem).DropDownItems.Add(menuItem);
 
-                    item1 = new ToolStripMenuItem(this.Infrastructure.LanguageManager.GetString(StrId._3056));
+                    item1 = new ToolStripMenuItem(this.Infrastructure.LanguageManager.GetString(StrId.StateDefault));
                     item1.DisplayStyle = ToolStripItemDisplayStyle.ImageAndText;
                     item1.Click += SetAccountStateDefault;
                     item1.TextImageRelation = TextImageRelation.ImageBeforeText;
                     menuItem.DropDownItems.Add(item1);
 
-                    item1 = new ToolStripMenuItem(this.Infrastructure.LanguageManager.GetString(StrId._3057));
+                    item1 = new ToolStripMenuItem(this.Infrastructure.LanguageManager.GetString(StrId.StateActive));
                     item1.DisplayStyle = ToolStripItemDisplayStyle.ImageAndText;
                     item1.Click += SetAccountStateActive;
                     item1.TextImageRelation = TextImageRelation.ImageBeforeText;
                     menuItem.DropDownItems.Add(item1);
 
-                    item1 = new ToolStripMenuItem(this.Infrastructure.LanguageManager.GetString(StrId._3058));
+                    item1 = new ToolStripMenuItem(this.Infrastructure.LanguageManager.GetString(StrId.StateBlocked));
                     item1.DisplayStyle = ToolStripItemDisplayStyle.ImageAndText;
                     item1.Click += SetAccountStateDisabled;
                     item1.TextImageRelation = TextImageRelation.ImageBeforeText;
                     menuItem.DropDownItems.Add(item1);
 
-                    item1 = new ToolStripMenuItem(this.Infrastructure.LanguageManager.GetString(StrId._3059));
+                    item1 = new ToolStripMenuItem(this.Infrastructure.LanguageManager.GetString(StrId.StateSuspended));
                     item1.DisplayStyle = ToolStripItemDisplayStyle.ImageAndText;
                     item1.Click += SetAccountStateSuspended;
                     item1.TextImageRelation = TextImageRelation.ImageBeforeText;
@@ -510,7 +510,7 @@ namespace Quaretix.InShop.Designer.Modules
         /// </summary>
         private void SetAccountStateDefault(object sender, EventArgs e)
         {
-            if (DataGrid.SelectedRows.Count > 0 && MessageBox.Show(Infrastructure.LanguageManager.GetString(StrId._3061), Infrastructure.LanguageManager.GetString(StrId._3060), 
+            if (DataGrid.SelectedRows.Count > 0 && MessageBox.Show(Infrastructure.LanguageManager.GetString(StrId.ConfirmSetDefaultState), Infrastructure.LanguageManager.GetString(StrId.LoyaltyProgramCaption), 
                 MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
                 List<string> uniqueIDs = new List<string>();
@@ -525,7 +525,7 @@ namespace Quaretix.InShop.Designer.Modules
         }
         private void SetAccountStateActive(object sender, EventArgs e)
         {
-            if (DataGrid.SelectedRows.Count > 0 && MessageBox.Show(Infrastructure.LanguageManager.GetString(StrId._3062), Infrastructure.LanguageManager.GetString(StrId._3060),
+            if (DataGrid.SelectedRows.Count > 0 && MessageBox.Show(Infrastructure.LanguageManager.GetString(StrId.ConfirmActivate), Infrastructure.LanguageManager.GetString(StrId.LoyaltyProgramCaption),
                 MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
                 List<string> uniqueIDs = new List<string>();
@@ -540,7 +540,7 @@ namespace Quaretix.InShop.Designer.Modules
         }
         private void SetAccountStateSuspended(object sender, EventArgs e)
         {
-            if (DataGrid.SelectedRows.Count > 0 && MessageBox.Show(Infrastructure.LanguageManager.GetString(StrId._3063), Infrastructure.LanguageManager.GetString(StrId._3060),
+            if (DataGrid.SelectedRows.Count > 0 && MessageBox.Show(Infrastructure.LanguageManager.GetString(StrId.ConfirmSuspend), Infrastructure.LanguageManager.GetString(StrId.LoyaltyProgramCaption),
                 MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
                 List<string> uniqueIDs = new List<string>();
@@ -554,7 +554,7 @@ namespace Quaretix.InShop.Designer.Modules
         }
         private void SetAccountStateDisabled(object sender, EventArgs e)
         {
-            if (DataGrid.SelectedRows.Count > 0 && MessageBox.Show(Infrastructure.LanguageManager.GetString(StrId._3064), Infrastructure.LanguageManager.GetString(StrId._3060),
+            if (DataGrid.SelectedRows.Count > 0 && MessageBox.Show(Infrastructure.LanguageManager.GetString(StrId.ConfirmBlock), Infrastructure.LanguageManager.GetString(StrId.LoyaltyProgramCaption),
                 MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
                 List<string> uniqueIDs = new List<string>();
@@ -665,12 +665,12 @@ namespace Quaretix.InShop.Designer.Modules
             {
 
                 ToolStripDropDownButton ddBtn = new ToolStripDropDownButton();
-                ddBtn.Text = Infrastructure.LanguageManager.GetString(StrId._228);
+                ddBtn.Text = Infrastructure.LanguageManager.GetString(StrId.NewCustomer);
                 ddBtn.Image = ToolStrip.Items[0].Image;
                 ddBtn.Name = "btnAddCombo";
 
                 ToolStripMenuItem mniFirm = new ToolStripMenuItem();
-                mniFirm.Text = Infrastructure.LanguageManager.GetString(StrId._229);
+                mniFirm.Text = Infrastructure.LanguageManager.GetString(StrId.Company);
                 // AddButtonClick reads the Tag as an int: 2 sets creatingNewFirm and any other
                 // value clears it.
                 mniFirm.Tag = 2;
@@ -678,7 +678,7 @@ namespace Quaretix.InShop.Designer.Modules
                 ddBtn.DropDownItems.Add(mniFirm);
 
                 ToolStripMenuItem mniPerson = new ToolStripMenuItem();
-                mniPerson.Text = Infrastructure.LanguageManager.GetString(StrId._230);
+                mniPerson.Text = Infrastructure.LanguageManager.GetString(StrId.Person);
                 mniPerson.Tag = 1;
                 mniPerson.Click += AddButtonClick;
                 ddBtn.DropDownItems.Add(mniPerson);
@@ -815,7 +815,7 @@ namespace Quaretix.InShop.Designer.Modules
 
         public override string ModalWindowCaption
         {
-            get { return Infrastructure != null ? Infrastructure.LanguageManager.GetString(StrId._2356) : string.Empty; }
+            get { return Infrastructure != null ? Infrastructure.LanguageManager.GetString(StrId.CustomersCaption) : string.Empty; }
         }
 
         public override void GridSelectionChanged()
@@ -910,8 +910,8 @@ namespace Quaretix.InShop.Designer.Modules
         public List<PrinterTemplate> GetPrintTemplates()
         {
             List<PrinterTemplate> templates = new List<PrinterTemplate>();
-            templates.Add(new PrinterTemplate("AccountList", InstanceInfo.Infrastructure.LanguageManager.GetString(StrId._1781), null, InstanceInfo.Infrastructure.LanguageManager.GetString(StrId._1782), InstanceInfo.Infrastructure.LanguageManager.GetString(StrId._1780)));
-            templates.Add(new PrinterTemplate("AccountListLabel", InstanceInfo.Infrastructure.LanguageManager.GetString(StrId._1796), null, InstanceInfo.Infrastructure.LanguageManager.GetString(StrId._1782), InstanceInfo.Infrastructure.LanguageManager.GetString(StrId._1797)));
+            templates.Add(new PrinterTemplate("AccountList", InstanceInfo.Infrastructure.LanguageManager.GetString(StrId.AccountListTemplate), null, InstanceInfo.Infrastructure.LanguageManager.GetString(StrId.PageNumberHeader), InstanceInfo.Infrastructure.LanguageManager.GetString(StrId.AccountListFooter)));
+            templates.Add(new PrinterTemplate("AccountListLabel", InstanceInfo.Infrastructure.LanguageManager.GetString(StrId.AccountLabelsTemplate), null, InstanceInfo.Infrastructure.LanguageManager.GetString(StrId.PageNumberHeader), InstanceInfo.Infrastructure.LanguageManager.GetString(StrId.AccountLabelsFooter)));
             return templates;
         }
 
