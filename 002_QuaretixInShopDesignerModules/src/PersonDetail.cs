@@ -26,11 +26,11 @@ namespace Quaretix.InShop.Designer.Modules {
 
       // Captions are taken from the language manager and replace the fixed designer texts, so they
       // follow the current UI language.
-      this.gpContactAddress.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.Account111_Label);
-      this.gpDeliveryAddress.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.Account112_Label);
+      this.gpContactAddress.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.ContactAddress_Label);
+      this.gpDeliveryAddress.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.DeliveryAddress_Label);
       this.gpInvoiceAddress.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.I_Invoice_Address);
-      this.gpProperties.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.Account114_Label);
-      this.gpNote.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.Account115_Label);
+      this.gpProperties.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.Properties_Label);
+      this.gpNote.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.Note_Label);
 
       this.lblContactAddressCellphone.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.I_Cell_Phone);
       this.lblContactAddressEmail.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.I_Email);
@@ -48,13 +48,13 @@ namespace Quaretix.InShop.Designer.Modules {
       this.lblInvoiceAddressPhone.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.I_Phone);
 
 
-      this.lblDefaultLanguage.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.Account218_Label);
-      this.lblDefaultCurrency.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.Account219_Label);
-      this.lblDefaultPriceList.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.Account220_Label);
-      this.lblDefaultPaymentMethod.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.Account221_Label);
-      this.lblDefaultDeliveryMethod.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.Account222_Label);
-      this.gpAccountGroups.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.Account224_Label);
-      this.lblDiscount.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.Account1421_Label);
+      this.lblDefaultLanguage.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.DefaultLanguage_Label);
+      this.lblDefaultCurrency.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.DefaultCurrency_Label);
+      this.lblDefaultPriceList.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.DefaultPriceList_Label);
+      this.lblDefaultPaymentMethod.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.DefaultPaymentMethod_Label);
+      this.lblDefaultDeliveryMethod.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.DefaultDeliveryMethod_Label);
+      this.gpAccountGroups.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.AccountGroups_Label);
+      this.lblDiscount.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.Discount_Label);
     }
 
     /// <summary>
@@ -203,7 +203,7 @@ namespace Quaretix.InShop.Designer.Modules {
     /// </summary>
     private void SetEditText(String text, Label lbl, TextBox tb) {
       if (text.Trim() == String.Empty) {
-        tb.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.Customer148_Message);
+        tb.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.NotEntered_Message);
         tb.ForeColor = SystemColors.GrayText;
         lbl.Enabled = false;
       } else {
