@@ -56,7 +56,7 @@ namespace Quaretix.InShop.Designer.Codebooks
                         if (realCount > maxCount)
                         {
                             string text = String.Format(Infrastructure.LanguageManager.GetString(3792), Infrastructure.LanguageManager.GetString(224), realCount, maxCount, MSRestrictions.Instance.Licence, item.Licence);
-                            StandardHTMLDialog.Show(Infrastructure.LanguageManager.GetString(0), text, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                            StandardHTMLDialog.Show(Infrastructure.LanguageManager.GetString(GettextConstants.ApplicationTitle), text, MessageBoxButtons.OK, MessageBoxIcon.Information);
                         }
                         break;
                     }

@@ -339,7 +339,7 @@ namespace Quaretix.InShop.Designer.Codebooks
                 if (DataCollection.Count > 0 && DataGrid.SelectedRows.Count > 1)
                     SimpleMassReplace(GetFirstRowInSelected(), 0, true);
                 else
-                    StandardHTMLDialog.Show(infrastructure.LanguageManager.GetString(0),
+                    StandardHTMLDialog.Show(infrastructure.LanguageManager.GetString(GettextConstants.ApplicationTitle),
                                             infrastructure.LanguageManager.GetString(3877), MessageBoxButtons.OK,
                                             MessageBoxIcon.Information);
             }

@@ -149,7 +149,7 @@ namespace Quaretix.InShop.Designer.Codebooks
 								// A warning only: every price list stays listed even when the
 								// count is over the limit. Equal counts pass.
 								if (realCount > maxCount) {
-									string caption = this.Infrastructure.LanguageManager.GetString(0);
+									string caption = this.Infrastructure.LanguageManager.GetString(GettextConstants.ApplicationTitle);
 									string text = this.Infrastructure.LanguageManager.GetString(3792);
 									text = String.Format(text, this.Infrastructure.LanguageManager.GetString(3795), realCount, maxCount, MSRestrictions.Instance.Licence, item.Licence);
 									StandardHTMLDialog.Show(caption, text, MessageBoxButtons.OK, MessageBoxIcon.Information);

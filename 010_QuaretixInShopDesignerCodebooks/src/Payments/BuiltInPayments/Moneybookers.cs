@@ -116,7 +116,7 @@ namespace Quaretix.InShop.Designer.Codebooks.Payments.BuiltInPayments
                 // marks the box.
                 if ((box.Text.Length == 2) && !list.Contains(box.Text.ToUpper()))
                 {
-                    StandardHTMLDialog.Show(this.infrastructure.LanguageManager.GetString(0), this.infrastructure.LanguageManager.GetString(0xe93), MessageBoxButtons.OK);
+                    StandardHTMLDialog.Show(this.infrastructure.LanguageManager.GetString(GettextConstants.ApplicationTitle), this.infrastructure.LanguageManager.GetString(0xe93), MessageBoxButtons.OK);
                     box.BackColor = Color.LightSalmon;
                 }
                 else
