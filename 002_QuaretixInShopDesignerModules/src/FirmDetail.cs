@@ -27,30 +27,30 @@ namespace Quaretix.InShop.Designer.Modules
 
             // Captions come from the language manager by number, and they replace the designer
             // placeholder texts at run time.
-            gpContactAddress.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(111);
-            gpDeliveryAddress.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(112);
-            gpInvoiceAddress.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(113);
-            gpProperties.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(114);
-            gpNote.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(115);
-            lblContactAddressCellphone.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(152);
-            lblContactAddressEmail.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(149);
-            lblContactAddressFax.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(151);
-            lblContactAddressPhone.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(150);
-            lblDeliveryAddressCellphone.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(152);
-            lblDeliveryAddressEmail.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(149);
-            lblDeliveryAddressFax.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(151);
-            lblDeliveryAddressPhone.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(150);
-            lblInvoiceAddressCellphone.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(152);
-            lblInvoiceAddressEmail.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(149);
-            lblInvoiceAddressFax.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(151);
-            lblInvoiceAddressPhone.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(150);
-            lblDefaultLanguage.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(218);
-            lblDefaultCurrency.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(219);
-            lblDefaultPriceList.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(220);
-            lblDefaultPaymentMethod.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(221);
-            lblDefaultDeliveryMethod.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(222);
-            lblDiscount.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(1421);
-            gpAccountGroups.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(224);
+            gpContactAddress.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.ContactAddress_Label);
+            gpDeliveryAddress.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.DeliveryAddress_Label);
+            gpInvoiceAddress.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.I_Invoice_Address);
+            gpProperties.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.Properties_Label);
+            gpNote.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.Note_Label);
+            lblContactAddressCellphone.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.I_Cell_Phone);
+            lblContactAddressEmail.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.I_Email);
+            lblContactAddressFax.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.I_Fax);
+            lblContactAddressPhone.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.I_Phone);
+            lblDeliveryAddressCellphone.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.I_Cell_Phone);
+            lblDeliveryAddressEmail.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.I_Email);
+            lblDeliveryAddressFax.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.I_Fax);
+            lblDeliveryAddressPhone.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.I_Phone);
+            lblInvoiceAddressCellphone.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.I_Cell_Phone);
+            lblInvoiceAddressEmail.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.I_Email);
+            lblInvoiceAddressFax.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.I_Fax);
+            lblInvoiceAddressPhone.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.I_Phone);
+            lblDefaultLanguage.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.DefaultLanguage_Label);
+            lblDefaultCurrency.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.DefaultCurrency_Label);
+            lblDefaultPriceList.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.DefaultPriceList_Label);
+            lblDefaultPaymentMethod.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.DefaultPaymentMethod_Label);
+            lblDefaultDeliveryMethod.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.DefaultDeliveryMethod_Label);
+            lblDiscount.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.Discount_Label);
+            gpAccountGroups.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.AccountGroups_Label);
         }
 
         /// <summary>
@@ -161,28 +161,28 @@ namespace Quaretix.InShop.Designer.Modules
             // Language, currency, price list, payment and delivery all fall back to text 223 when
             // unset, so a missing default never shows as an empty box.
             if (this.account.Language == null)
-                tbDefaultLanguage.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(223);
+                tbDefaultLanguage.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.Generic_MissingResource);
             else
                 tbDefaultLanguage.Text = String.Format("{0} ({1})", this.account.Language.Name,
                     this.account.Language.ISObject.ExternalID);
             if (this.account.Currency == null)
-                tbDefaultCurrency.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(223);
+                tbDefaultCurrency.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.Generic_MissingResource);
             else
                 tbDefaultCurrency.Text = String.Format("{0} ({1})", this.account.Currency.ISObject.TextID,
                     this.account.Currency.Code);
             if (this.account.PreSelectPriceList == null)
-                tbDefaultPriceList.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(223);
+                tbDefaultPriceList.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.Generic_MissingResource);
             else
                 tbDefaultPriceList.Text = this.account.PreSelectPriceList.ISObject.TextID +
                                              (this.account.PreSelectPriceList.Supplier != null
                                                   ? " (" + this.account.PreSelectPriceList.Supplier.Name + ')'
                                                   : string.Empty);
             if (this.account.PaymentMethod == null)
-                tbDefaultPaymentMethod.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(223);
+                tbDefaultPaymentMethod.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.Generic_MissingResource);
             else
                 tbDefaultPaymentMethod.Text = this.account.PaymentMethod.Name;
             if (this.account.DeliveryMethod == null)
-                tbDefaultDeliveryMethod.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(223);
+                tbDefaultDeliveryMethod.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.Generic_MissingResource);
             else
                 tbDefaultDeliveryMethod.Text = this.account.DeliveryMethod.Name;
 
@@ -246,7 +246,7 @@ namespace Quaretix.InShop.Designer.Modules
             // LinkLabel does not raise LinkClicked.
             if(text.Trim() == string.Empty)
             {
-                tb.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(148);
+                tb.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LangItems.NotEntered_Message);
                 tb.ForeColor = SystemColors.GrayText;
                 lbl.Enabled = false;
             }
