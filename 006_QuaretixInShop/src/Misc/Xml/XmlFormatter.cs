@@ -53,9 +53,7 @@ namespace Quaretix.InShop.Misc.Xml
       // string
       if (valueType == typeof(string))
       {
-        string val = ((String)Value).ToString(enUSCulture);
-
-        return val;
+        return ((String)Value).ToString(enUSCulture);
       }
 
       // int
@@ -142,9 +140,7 @@ namespace Quaretix.InShop.Misc.Xml
       // string
       if (valueType == typeof(string))
       {
-        string val = ( (String)Value).ToString(enUSCulture);
-
-        return val;
+        return ( (String)Value).ToString(enUSCulture);
       }
 
       // int
