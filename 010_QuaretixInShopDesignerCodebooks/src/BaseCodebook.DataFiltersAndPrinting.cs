@@ -580,24 +580,24 @@ namespace Quaretix.InShop.Designer.Codebooks
             level.LogicalOperator = EnumLogicalOperator.AND;
 
             // prvni podminka
-            SelectCondition cond1 = new SelectCondition();
-            cond1.Constraint = new Constraint();
-            cond1.Constraint.ConstraintName = "DateCreated";
-            cond1.Constraint.DataType = typeof(DateTime);
-            cond1.SearchOperator = EnumSearchOperator.HIGHEREQUAL;
-            cond1.Value = period.from;
+            SelectCondition fromCondition = new SelectCondition();
+            fromCondition.Constraint = new Constraint();
+            fromCondition.Constraint.ConstraintName = "DateCreated";
+            fromCondition.Constraint.DataType = typeof(DateTime);
+            fromCondition.SearchOperator = EnumSearchOperator.HIGHEREQUAL;
+            fromCondition.Value = period.from;
 
-            level.SelectConditions.Add(cond1);
+            level.SelectConditions.Add(fromCondition);
 
             // druha podminka
-            SelectCondition cond2 = new SelectCondition();
-            cond2.Constraint = new Constraint();
-            cond2.Constraint.ConstraintName = "DateCreated";
-            cond2.Constraint.DataType = typeof(DateTime);
-            cond2.SearchOperator = EnumSearchOperator.LESS;
-            cond2.Value = period.to;
+            SelectCondition toCondition = new SelectCondition();
+            toCondition.Constraint = new Constraint();
+            toCondition.Constraint.ConstraintName = "DateCreated";
+            toCondition.Constraint.DataType = typeof(DateTime);
+            toCondition.SearchOperator = EnumSearchOperator.LESS;
+            toCondition.Value = period.to;
 
-            level.SelectConditions.Add(cond2);
+            level.SelectConditions.Add(toCondition);
 
             flt.Levels.Add(level);
 
