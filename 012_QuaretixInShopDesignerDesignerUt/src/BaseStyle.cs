@@ -226,31 +226,31 @@ namespace Quaretix.InShop.Designer.DesignerUtilities {
                 processedElements.Add(be.Name, true);
                 if (CanHaveMoreValues(be))
                 {
-                    List<BaseElement> elements1 = this.GetElements(be.Name);
-                    List<BaseElement> elements2 = originalStyle.GetElements(be.Name);
+                    List<BaseElement> ownElements = this.GetElements(be.Name);
+                    List<BaseElement> originalElements = originalStyle.GetElements(be.Name);
                     // A different number of entries counts as a change, and then all entries of
                     // the property are reported.
-                    if (elements1.Count != elements2.Count)
+                    if (ownElements.Count != originalElements.Count)
                     {
-                        tmpList.AddRange(elements1);
+                        tmpList.AddRange(ownElements);
                     }
                     else
                     {
                         bool chgd = false;
                         List<BaseElement> pendingUrls = new List<BaseElement>();
-                        for (var j = 0; j < elements1.Count; j++)
+                        for (var j = 0; j < ownElements.Count; j++)
                         {
-                            if (!(elements1[j].EqualsValue(elements2[j]) && elements1[j].EqualsSource(elements2[j])))
+                            if (!(ownElements[j].EqualsValue(originalElements[j]) && ownElements[j].EqualsSource(originalElements[j])))
                             {
                                 chgd = true;
-                                tmpList.AddRange(elements1);
+                                tmpList.AddRange(ownElements);
                                 break;
                             }
                             else if (unchangedUrls != null)
                             {
                                 // The entry of the compared pair is collected, and kept only when
                                 // no entry of the property changed.
-                                if (elements1[j].RawValue.Contains("url(")) pendingUrls.Add(elements1[j]);
+                                if (ownElements[j].RawValue.Contains("url(")) pendingUrls.Add(ownElements[j]);
                             }
                         }
                         if (!chgd && unchangedUrls != null) unchangedUrls.AddRange(pendingUrls);
@@ -259,8 +259,8 @@ namespace Quaretix.InShop.Designer.DesignerUtilities {
                 else 
                 {
                     // Any other property is compared only by its first occurrence in each style.
-                    BaseElement be2 = originalStyle.GetElement(be.Name);
-                    if ((be2 == null) || !(be.EqualsValue(be2) && be.EqualsSource(be2)))
+                    BaseElement originalElement = originalStyle.GetElement(be.Name);
+                    if ((originalElement == null) || !(be.EqualsValue(originalElement) && be.EqualsSource(originalElement)))
                     {
                         tmpList.Add(be);
                     } 
