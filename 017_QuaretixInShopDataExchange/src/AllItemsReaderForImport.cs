@@ -77,7 +77,7 @@ namespace Quaretix.InShop.DataExchange
 
                 // A missing UniqueID reads as an empty string, and such records are skipped
                 // entirely, though nd has already counted them.
-                extID = (String)StaticFunctions.GetAttributeValue(r, "UniqueID", String.Empty);
+                extID = StaticFunctions.GetAttributeValue(r, "UniqueID", String.Empty);
 
                 if (extID != String.Empty)
                 {
@@ -130,7 +130,7 @@ namespace Quaretix.InShop.DataExchange
 
                 nd++;
 
-                extID = (string)StaticFunctions.GetAttributeValue(r, "UniqueID", string.Empty);
+                extID = StaticFunctions.GetAttributeValue(r, "UniqueID", string.Empty);
 
                 if (extID != string.Empty)
                 {

@@ -309,7 +309,7 @@ namespace Quaretix.InShop.DataExchange
             get
                 {
                 if (_referField == null)
-                    _referField = (string)StaticFunctions.GetAttributeValue(XmlNode, SELECTEDREFERFIELD_ATTR, string.Empty); 
+                    _referField = StaticFunctions.GetAttributeValue(XmlNode, SELECTEDREFERFIELD_ATTR, string.Empty); 
                 return _referField;
                 }
             set

@@ -20,9 +20,9 @@ namespace Quaretix.InShop.DataExchange
             MinimizeFileResult result = new MinimizeFileResult();
             result.OriginalFileName = sourceFileName;
 
-            if (File.Exists((string)sourceFileName))
+            if (File.Exists(sourceFileName))
             {
-                FileInfo sourceInfo = new FileInfo((string)sourceFileName);
+                FileInfo sourceInfo = new FileInfo(sourceFileName);
                 result.OriginalSize = sourceInfo.Length;
 
                 string dirName = Path.GetDirectoryName(sourceFileName);

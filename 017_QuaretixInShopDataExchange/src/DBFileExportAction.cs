@@ -465,7 +465,7 @@ namespace Quaretix.InShop.DataExchange
 
                         using (FileStream fs = _IO.FileFunctions.Create(filename, bufferSize, _UserData.AllowLongPathNames))
                         {
-                            Byte[] bytesBuffer = new Byte[(int)bufferSize];
+                            Byte[] bytesBuffer = new Byte[bufferSize];
                             long bytesRead = 0;
                             long size = 0;
                             // GetBytes returns 0 at the end of the blob; the returned size is the

@@ -161,15 +161,15 @@ namespace Quaretix.InShop.DataExchange.DataConnectors.Pohoda
             Setuper.ImportLocations.SourceFileCustomerData = Settings.DatFileImportCustomer;
             Setuper.ImportLocations.SourceFileOrderData = Settings.DatFileImportOrder;
             Setuper.ImportLocations.SourceFileProductData = Settings.DatFileImportProduct;
-            this.PrepareMapping((Setuper as PohodaSetuper).RateTypesMapping, Settings.VatRateMapping);
-            this.PrepareMapping((Setuper as PohodaSetuper).PricelistMapping, Settings.PriceListMapping);
-            this.PrepareMapping((Setuper as PohodaSetuper).CurrencyMapping, Settings.CurrencyMapping);
-            this.PrepareMapping((Setuper as PohodaSetuper).CountryMapping, Settings.CountryMapping);
-            this.PrepareMapping((Setuper as PohodaSetuper).PaymentTypesMapping, Settings.PaymentsMapping);
+            this.PrepareMapping(Setuper.RateTypesMapping, Settings.VatRateMapping);
+            this.PrepareMapping(Setuper.PricelistMapping, Settings.PriceListMapping);
+            this.PrepareMapping(Setuper.CurrencyMapping, Settings.CurrencyMapping);
+            this.PrepareMapping(Setuper.CountryMapping, Settings.CountryMapping);
+            this.PrepareMapping(Setuper.PaymentTypesMapping, Settings.PaymentsMapping);
 
             // Each transfer rule object is refreshed from the database before validation, so Valid
             // checks current schema values.
-            foreach (ObjectOfTransferPropertyRules ruleList in (Setuper as PohodaSetuper).TransferRulesSetting.Objects)
+            foreach (ObjectOfTransferPropertyRules ruleList in Setuper.TransferRulesSetting.Objects)
             {
                 ExportSchemaSetuper.LoadSchemaValuesFromDb(ruleList);
             }

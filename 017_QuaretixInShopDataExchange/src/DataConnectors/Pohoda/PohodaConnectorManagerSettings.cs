@@ -25,7 +25,7 @@ namespace Quaretix.InShop.DataExchange.DataConnectors.Pohoda
       // The indexer returns object; each getter casts to its declared type, so a stored value of
       // another type throws InvalidCastException when read.
       get { return (bool)this["OrderFullConnection"]; }
-      set { this["OrderFullConnection"] = (bool)value; }
+      set { this["OrderFullConnection"] = value; }
     }
 
     [UserScopedSetting]
@@ -94,7 +94,7 @@ namespace Quaretix.InShop.DataExchange.DataConnectors.Pohoda
     public bool UsePriceWithVat
     {
       get { return (bool)this["UsePriceWithVat"]; }
-      set { this["UsePriceWithVat"] = (bool)value; }
+      set { this["UsePriceWithVat"] = value; }
     }
 
     [UserScopedSetting]
@@ -102,7 +102,7 @@ namespace Quaretix.InShop.DataExchange.DataConnectors.Pohoda
     public bool UseChargesWithVat
     {
       get { return (bool)this["UseChargesWithVat"]; }
-      set { this["UseChargesWithVat"] = (bool)value; }
+      set { this["UseChargesWithVat"] = value; }
     }
 
     /// <summary>
@@ -114,7 +114,7 @@ namespace Quaretix.InShop.DataExchange.DataConnectors.Pohoda
     public DateTime OrderDateTimeIgnoreTo
     {
       get { return (DateTime)this["OrderDateTimeIgnoreTo"]; }
-      set { this["OrderDateTimeIgnoreTo"] = (DateTime)value; }
+      set { this["OrderDateTimeIgnoreTo"] = value; }
     }
 
     [UserScopedSetting]
@@ -130,7 +130,7 @@ namespace Quaretix.InShop.DataExchange.DataConnectors.Pohoda
     public bool WithOrdersWithoutAddress
     {
       get { return (bool)this["WithOrdersWithoutAddress"]; }
-      set { this["WithOrdersWithoutAddress"] = (bool)value; }
+      set { this["WithOrdersWithoutAddress"] = value; }
     }
 
     [UserScopedSetting]
@@ -138,7 +138,7 @@ namespace Quaretix.InShop.DataExchange.DataConnectors.Pohoda
     public bool WithOrdersWithoutItems
     {
       get { return (bool)this["WithOrdersWithoutItems"]; }
-      set { this["WithOrdersWithoutItems"] = (bool)value; }
+      set { this["WithOrdersWithoutItems"] = value; }
     }
 
     [UserScopedSetting]
@@ -146,7 +146,7 @@ namespace Quaretix.InShop.DataExchange.DataConnectors.Pohoda
     public bool ProductParameterAsSelectable
     {
       get { return (bool)this["ProductParameterAsSelectable"]; }
-      set { this["ProductParameterAsSelectable"] = (bool)value; }
+      set { this["ProductParameterAsSelectable"] = value; }
     }
 
     [UserScopedSetting]
@@ -154,7 +154,7 @@ namespace Quaretix.InShop.DataExchange.DataConnectors.Pohoda
     public string ImportSourceFileLocation
     {
       get { return (string)this["ImportSourceFileLocation"]; }
-      set { this["ImportSourceFileLocation"] = (string)value; }
+      set { this["ImportSourceFileLocation"] = value; }
     }
 
     [UserScopedSetting]
@@ -162,7 +162,7 @@ namespace Quaretix.InShop.DataExchange.DataConnectors.Pohoda
     public bool UseStorageTreeAsLevels
     {
       get { return (bool)this["UseStorageTreeAsLevels"]; }
-      set { this["UseStorageTreeAsLevels"] = (bool)value; }
+      set { this["UseStorageTreeAsLevels"] = value; }
     }
 
     [UserScopedSetting]
@@ -170,7 +170,7 @@ namespace Quaretix.InShop.DataExchange.DataConnectors.Pohoda
     public bool UseTreeAsDepartment
     {
       get { return (bool)this["UseTreeAsDepartment"]; }
-      set { this["UseTreeAsDepartment"] = (bool)value; }
+      set { this["UseTreeAsDepartment"] = value; }
     }
 
     [UserScopedSetting]
@@ -178,7 +178,7 @@ namespace Quaretix.InShop.DataExchange.DataConnectors.Pohoda
     public string MeasureUnitNameForSale
     {
       get { return (string)this["MeasureUnitNameForSale"]; }
-      set { this["MeasureUnitNameForSale"] = (string)value; }
+      set { this["MeasureUnitNameForSale"] = value; }
     }
 
     [UserScopedSetting]
@@ -186,7 +186,7 @@ namespace Quaretix.InShop.DataExchange.DataConnectors.Pohoda
     public string MeasureUnitNameForSalePrice
     {
       get { return (string)this["MeasureUnitNameForSalePrice"]; }
-      set { this["MeasureUnitNameForSalePrice"] = (string)value; }
+      set { this["MeasureUnitNameForSalePrice"] = value; }
     }
 
     [UserScopedSetting]
@@ -214,7 +214,7 @@ namespace Quaretix.InShop.DataExchange.DataConnectors.Pohoda
     public string ProductImportRequestValue
     {
       get { return (string)this["ProductImportRequestValue"]; }
-      set { this["ProductImportRequestValue"] = (string)value; }
+      set { this["ProductImportRequestValue"] = value; }
     }
 
     [UserScopedSetting]
@@ -265,7 +265,7 @@ namespace Quaretix.InShop.DataExchange.DataConnectors.Pohoda
     public string OrderComment
     {
       get { return (string)this["OrderComment"]; }
-      set { this["OrderComment"] = (string)value; }
+      set { this["OrderComment"] = value; }
     }
 
     [UserScopedSetting]
@@ -273,7 +273,7 @@ namespace Quaretix.InShop.DataExchange.DataConnectors.Pohoda
     public string OrderText
     {
       get { return (string)this["OrderText"]; }
-      set { this["OrderText"] = (string)value; }
+      set { this["OrderText"] = value; }
     }
 
     /// <summary>
