@@ -159,7 +159,7 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
                 foreach (var _key in tmpLangColumns.Keys)
                 {
                     column_name = (string)_key;
-                    table = column_name as string;
+                    table = column_name;
                     if (tmpDefLangConds.ContainsKey(table)) DefLangCondition = tmpDefLangConds[table];
                     else DefLangCondition = "ProductBaseLangAttrs.intIDProductBase is null";
                     sb.Append(" OR (");
@@ -192,7 +192,7 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
                     foreach (var _key in tmpLangColumns.Keys)
                     {
                         column_name = (string)_key;
-                        table = column_name as string;
+                        table = column_name;
                         if (tmpDefLangConds.ContainsKey(table)) DefLangCondition = tmpDefLangConds[table];
                         else DefLangCondition = "ProductBaseLangAttrs.intIDProductBase is null";
                         sb.Append(" OR (");
