@@ -647,13 +647,13 @@ namespace Quaretix.InShop.DataTransfer
                 byte[] buffer = new byte[1024*64];
                 try
                 {
-                    bytesRead = fs.Read(buffer, 0, (int)1024 * 64);
+                    bytesRead = fs.Read(buffer, 0, 1024 * 64);
                     totalBytesRead += bytesRead;
 
                     while (bytesRead > 0)
                     {
                         crc.Update(new ArraySegment<byte>(buffer, 0, bytesRead));
-                        bytesRead = fs.Read(buffer, 0, (int)1024 * 64);
+                        bytesRead = fs.Read(buffer, 0, 1024 * 64);
                         totalBytesRead += bytesRead;
                     }
                 }
@@ -687,12 +687,12 @@ namespace Quaretix.InShop.DataTransfer
                 byte[] buffer = new byte[1024*64];
                 try
                 {
-                    bytesRead = fs.Read(buffer, 0, (int)1024 * 64);
+                    bytesRead = fs.Read(buffer, 0, 1024 * 64);
                     totalBytesRead += bytesRead;
                     while (bytesRead > 0)
                     {
                         OutputStream.Write(buffer, 0, bytesRead);
-                        bytesRead = fs.Read(buffer, 0, (int)1024 * 64);
+                        bytesRead = fs.Read(buffer, 0, 1024 * 64);
                         totalBytesRead += bytesRead;
                     }
                 }
