@@ -575,8 +575,7 @@ namespace Quaretix.InShop.DataConnectors {
                             // A product counts as deployed only if relationDatabase holds a record
                             // for its shop ID under "Products". This uses the instance passed to
                             // the constructor, not the one returned by GetRelationDatabase.
-                            Boolean wasdeployeditem = relationDatabase.ExistsByInShopID(inshopid, "Products");
-                            return wasdeployeditem;
+                            return relationDatabase.ExistsByInShopID(inshopid, "Products");
                         }
                     default: {
                             //Pro ostatni mody nepovol smazani

@@ -857,8 +857,7 @@ namespace Quaretix.InShop.DataConnectors.DataExchangeLayer
             XPathNavigator navigator = doc.CreateNavigator();
             // The transformation receives one "mapping" node per entry, each with its parameters
             // as attributes and the shop code as its text.
-            XPathNodeIterator iterator = navigator.Select("/mappings/mapping");
-            return iterator;
+            return navigator.Select("/mappings/mapping");
         }
 
 
