@@ -13,8 +13,7 @@ namespace Quaretix.InShop.DataExchange
         {
             get
             {
-                string Str = "Export celého";
-                return Str;
+                return "Export celého";
             }
         }
 

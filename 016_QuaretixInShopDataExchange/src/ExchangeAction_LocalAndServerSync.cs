@@ -12,8 +12,7 @@ namespace Quaretix.InShop.DataExchange
         {
             get
             {
-                string Str = "Synchronizace změn";
-                return Str;
+                return "Synchronizace změn";
             }
         }
 
