@@ -125,8 +125,7 @@ namespace Quaretix.InShop.DataExchange
             // name. The subitem type is loaded from the assembly that entry names.
             BusinessCollectionConfig cc = (BusinessCollectionConfig)_Core.Config.Collections[type.Name.ToUpper()];
             Assembly asemb = Assembly.Load(cc.Assembly);
-            Type subType = asemb.GetType(cc.SubItem);
-            return subType;
+            return asemb.GetType(cc.SubItem);
         }
 
 
@@ -311,8 +310,7 @@ namespace Quaretix.InShop.DataExchange
             ISObjectType myObjType = StaticFuncs.GetIsObjectType(_Core, StaticFunctions.GetAttributeValue(node, "ISOBJECTTYPE", typeof(string), node.Name) as string, out list);
             BusinessObjectConfig boc = (BusinessObjectConfig)_Core.Config.BusinessObjects[myObjType.ConfigName.ToUpper()];
             Assembly asemb = Assembly.Load(boc.Assembly);
-            Type type = asemb.GetType(boc.ItemType);
-            return type;
+            return asemb.GetType(boc.ItemType);
         }
 
         private DictionaryEntry[] GetConfigFiles(string cfgDir, string name, out DictionaryEntry[] DependEntry)

@@ -194,8 +194,7 @@ namespace Quaretix.InShop.DataExchange
                 }
                 catch (Exception ex)
                 {
-                    Exception ex2 = PrepareException(_Files, i, ex);
-                    throw ex2;
+                    throw PrepareException(_Files, i, ex);
                 }
             }
             // Forces release of database connections held by finished readers before packing and

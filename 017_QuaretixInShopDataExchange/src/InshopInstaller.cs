@@ -222,8 +222,7 @@ namespace Quaretix.InShop.DataExchange
                 return EnumVersionStatus.CLEAN;
             else
             {
-                EnumVersionStatus status = this.CompareVersion(appver, dbver);
-                return status;
+                return this.CompareVersion(appver, dbver);
             }
         }       
 

@@ -27,8 +27,7 @@ namespace Quaretix.InShop.DataExchange
             if (this[index] == null)
                 return null;
             byte[] bytes = this[index];
-            string s = System.Text.UTF8Encoding.UTF8.GetString(bytes);
-            return s;
+            return System.Text.UTF8Encoding.UTF8.GetString(bytes);
         }
     }
 
@@ -80,8 +79,7 @@ namespace Quaretix.InShop.DataExchange
 
         private XmlNodeList getRecordNodes()
         {
-            System.Xml.XmlNodeList res=new MyXmlNodeList(this.OwnerDocument, _nodes);
-            return res;
+            return new MyXmlNodeList(this.OwnerDocument, _nodes);
         }
 
         private XmlElement createEmptyElement(string name, System.Collections.Generic.Dictionary<string, XmlAttribute> attrs)
@@ -134,8 +132,7 @@ namespace Quaretix.InShop.DataExchange
                 reader.MoveToContent();
                 string name = reader.Name;
                 System.Collections.Generic.Dictionary<string, XmlAttribute> attrs = getAttributes(reader);
-                XmlNode node = createEmptyElement(name, attrs);
-                return node;
+                return createEmptyElement(name, attrs);
             }
             finally
             {
@@ -234,8 +231,7 @@ namespace Quaretix.InShop.DataExchange
             string data = _nodes.getString(index);
             if (data != null)
             {
-                XmlNode node = XmlInshopElement.getNode(data, this);
-                return node;
+                return XmlInshopElement.getNode(data, this);
             }
             else
                 return null;

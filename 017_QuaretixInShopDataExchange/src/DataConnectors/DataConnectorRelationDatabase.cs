@@ -399,8 +399,7 @@ namespace Quaretix.InShop.DataExchange.DataConnectors
                     if (_tableByInshopID.ContainsKey(table + "$$" + InShopID))
                     {
                         _hitCount++;
-                        TableRecord ret = _tableByInshopID[table + "$$" + InShopID];
-                        return ret;
+                        return _tableByInshopID[table + "$$" + InShopID];
                     }
                 }
                 return null;
@@ -414,8 +413,7 @@ namespace Quaretix.InShop.DataExchange.DataConnectors
                     if (_tableByExternalID.ContainsKey(table + "$$" + ExternalID))
                     {
                         _hitCount++;
-                        TableRecord ret = _tableByExternalID[table + "$$" + ExternalID];
-                        return ret;
+                        return _tableByExternalID[table + "$$" + ExternalID];
                     }
                 }
                 return null;

@@ -562,8 +562,7 @@ namespace Quaretix.InShop.DataExchange.SearchEngines
 
         private static SqlViewCollection GetSqlViewData(BusinessCore core,SettingItem item)
         {            
-            SqlViewCollection col = new SqlViewCollection(core, item.SqlViewName);
-            return col;
+            return new SqlViewCollection(core, item.SqlViewName);
         }
         
         /// <summary>
