@@ -49,29 +49,25 @@ namespace Quaretix.InShop.DataTransfer
         internal LastDownloadRequest GetLastExport(string ExchangeType)
         {
             InitSoapObject();
-            LastDownloadRequest Result = exchRequest.GetLastExport(ExchangeType);
-            return Result;
+            return exchRequest.GetLastExport(ExchangeType);
         }
 
         internal RequestResult ShopLogin(string UserID, string Password, string NestID, int ExchangeMode, int ExchangeDirect, string ExchangeType, string ExchangeID, string ClientComputerName, string ClientUserName, string ManagerVersion)
         {
             InitSoapObject();
-            RequestResult Result = exchRequest.Login(UserID, Password, NestID, ExchangeMode, ExchangeDirect, ExchangeType, ExchangeID, ClientComputerName, ClientUserName, ManagerVersion);
-            return Result;
+            return exchRequest.Login(UserID, Password, NestID, ExchangeMode, ExchangeDirect, ExchangeType, ExchangeID, ClientComputerName, ClientUserName, ManagerVersion);
         }
 
         internal ImportStateResult GetImportStatus(string ExchangeID)
         {
             InitSoapObject();
-            ImportStateResult Result = exchRequest.GetImportStatus(ExchangeID);
-            return Result;
+            return exchRequest.GetImportStatus(ExchangeID);
         }
 
         internal RequestResult FinishUpload(string ExchangeID, int State)
         {
             InitSoapObject();
-            RequestResult Result = exchRequest.FinishExchange(ExchangeID, State);
-            return Result;
+            return exchRequest.FinishExchange(ExchangeID, State);
         }
 
         public delegate void RequestProcessing(XmlNode UserData);
