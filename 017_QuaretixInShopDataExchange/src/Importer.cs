@@ -1229,11 +1229,10 @@ namespace Quaretix.InShop.DataExchange
                         catch (Exception ex)
                         {
                             DebugLog("ERROR saving record " + tmpExternalID + ": ", ex);
-                            Exception ex1 = ex;
                             // These three error kinds depend on the order in which objects are
                             // saved. The object is kept and saved again after both phases, and the
                             // counters are updated then instead of here.
-                            if (StaticFunctions.ExceptionDeepSearch(ex1, "EDELETELASTDEPARTMENT", false, true, false, false, false, false, null))
+                            if (StaticFunctions.ExceptionDeepSearch(ex, "EDELETELASTDEPARTMENT", false, true, false, false, false, false, null))
                             {
                                 bool locked = false;
                                 try
@@ -1248,7 +1247,7 @@ namespace Quaretix.InShop.DataExchange
                                 }
                             }
                             else
-                                if (StaticFunctions.ExceptionDeepSearch(ex1, "EDELETELASTCATEGORIZATION", false, true, false, false, false, false, null))
+                                if (StaticFunctions.ExceptionDeepSearch(ex, "EDELETELASTCATEGORIZATION", false, true, false, false, false, false, null))
                                 {
                                     bool locked = false;
                                     try
@@ -1263,7 +1262,7 @@ namespace Quaretix.InShop.DataExchange
                                     }
                                 }
                                 else
-                                    if (StaticFunctions.ExceptionDeepSearch(ex1, "DUPLICATECATALOGUENUMBER", false, true, false, false, false, false, null))
+                                    if (StaticFunctions.ExceptionDeepSearch(ex, "DUPLICATECATALOGUENUMBER", false, true, false, false, false, false, null))
                                     {
                                         bool locked = false;
                                         try
