@@ -86,10 +86,10 @@ namespace Quaretix.InShop.DataExchange.DataConnectors.Pohoda
                                 outArgs.IsSuccess = true;
                             };
                         }
-                        catch (Exception ex2)
+                        catch (Exception ex)
                         {
                             outArgs.IsSuccess = false;
-                            outArgs.Exception = ex2;
+                            outArgs.Exception = ex;
                         };
 
                         OnLoadCompleted(outArgs);
@@ -98,9 +98,9 @@ namespace Quaretix.InShop.DataExchange.DataConnectors.Pohoda
 
                 conn.ExecuteImport();
             }
-            catch (Exception ex1)
+            catch (Exception ex)
             {
-                OnLoadCompleted(new ExecuteCompletedEventArgs(ex1));
+                OnLoadCompleted(new ExecuteCompletedEventArgs(ex));
             };
         }
 
