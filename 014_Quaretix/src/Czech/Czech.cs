@@ -85,8 +85,8 @@ namespace Czech
                 numOfDecimalPlaces = 0;
             // '#' placeholders print only significant digits, so 2.50 with 2 places gives "2,5".
             // Index 0 leaves "#,##0.", and a trailing point with no digits prints no decimals.
-            string[] strArray = new string[10] { "", "#", "##", "###", "####", "#####", "######", "#######", "########", "#########" };
-            return string.Format("{0} {1}", value.ToString("#,##0." + strArray[numOfDecimalPlaces]), unit);
+            string[] decimalPatterns = new string[10] { "", "#", "##", "###", "####", "#####", "######", "#######", "########", "#########" };
+            return string.Format("{0} {1}", value.ToString("#,##0." + decimalPatterns[numOfDecimalPlaces]), unit);
         }
 
         /// <summary>
@@ -102,11 +102,11 @@ namespace Czech
                 // Plain placeholders go first, so "{0}" in "{0} {0:soubor,soubory,souborů}"
                 // becomes the number and the plural block is left for the code below.
                 input = input.Replace("{" + index.ToString() + "}", parameters[index].ToString());
-                string str = "{" + index.ToString() + ":";
+                string blockStart = "{" + index.ToString() + ":";
                 // Only the first plural block per index is handled. A second "{n:...}" with the
                 // same n stays in the output.
-                int position = input.IndexOf(str);
-                int startIndex = position + str.Length;
+                int position = input.IndexOf(blockStart);
+                int startIndex = position + blockStart.Length;
                 if (position > -1)
                 {
                     // There is no check for a missing closing brace. If none follows, count is
@@ -114,38 +114,38 @@ namespace Czech
                     int count = input.IndexOf("}", startIndex) - startIndex;
                     // Empty entries are dropped, so "a,,b,c" counts as three forms and the 3-form
                     // rule applies.
-                    string[] strArray = input.Substring(startIndex, count).Split(new char[] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries);
+                    string[] forms = input.Substring(startIndex, count).Split(new char[] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries);
                     // The whole block, from "{" to "}", is removed before any form is chosen. If
                     // the value is not numeric, or the form count is not 3 or 4, the block simply
                     // disappears.
-                    input = input.Remove(startIndex - str.Length, count + 1 + str.Length);
+                    input = input.Remove(startIndex - blockStart.Length, count + 1 + blockStart.Length);
                     try
                     {
                         double num = Convert.ToDouble(parameters[index]);
                         // Four forms: zero, one, few (greater than 1 and less than 5), many. For
                         // example, with "nic;soubor;soubory;souborů" the value 3 gives "soubory"
                         // and 5 gives "souborů".
-                        if (strArray.Length == 4)
+                        if (forms.Length == 4)
                         {
                             if (num == 0.0)
-                                input = input.Insert(startIndex - str.Length, strArray[0]);
+                                input = input.Insert(startIndex - blockStart.Length, forms[0]);
                             else if (num == 1.0)
-                                input = input.Insert(startIndex - str.Length, strArray[1]);
+                                input = input.Insert(startIndex - blockStart.Length, forms[1]);
                             else if (num > 1.0 && num < 5.0)
-                                input = input.Insert(startIndex - str.Length, strArray[2]);
+                                input = input.Insert(startIndex - blockStart.Length, forms[2]);
                             else
-                                input = input.Insert(startIndex - str.Length, strArray[3]);
+                                input = input.Insert(startIndex - blockStart.Length, forms[3]);
                         }
-                        else if (strArray.Length == 3)
+                        else if (forms.Length == 3)
                         {
                             // Three forms: one, few, many. Here 0 falls to the "many" form, and so
                             // do fractions such as 0.5 and negative values.
                             if (num == 1.0)
-                                input = input.Insert(startIndex - str.Length, strArray[0]);
+                                input = input.Insert(startIndex - blockStart.Length, forms[0]);
                             else if (num > 1.0 && num < 5.0)
-                                input = input.Insert(startIndex - str.Length, strArray[1]);
+                                input = input.Insert(startIndex - blockStart.Length, forms[1]);
                             else
-                                input = input.Insert(startIndex - str.Length, strArray[2]);
+                                input = input.Insert(startIndex - blockStart.Length, forms[2]);
                         }
                     }
                     catch
@@ -389,8 +389,8 @@ namespace Czech
                 {
                     if (s.ToLower().StartsWith(prefixLower))
                     {
-                        String rs = removePrefix(s, prefix);
-                        result.Add(rs, resourceStrings[s]);
+                        String key = removePrefix(s, prefix);
+                        result.Add(key, resourceStrings[s]);
                     }
                 }
             }
@@ -400,8 +400,8 @@ namespace Czech
                 {
                     if (s.ToLower().StartsWith(prefixLower))
                     {
-                        String rs = removePrefix(s, prefix);
-                        result.Add(rs, dict[s]);
+                        String key = removePrefix(s, prefix);
+                        result.Add(key, dict[s]);
                     }
                 }
             }
@@ -433,8 +433,8 @@ namespace Czech
                 {
                     // Every underscore becomes a dot, including underscores that belong to the key
                     // itself, not just the separator.
-                    string rs2 = resId.Replace('_', '.');
-                    result.Add(rs2, de.Value.ToString());
+                    string key = resId.Replace('_', '.');
+                    result.Add(key, de.Value.ToString());
                 }
             }
             return result;
