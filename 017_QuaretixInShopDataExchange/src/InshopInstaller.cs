@@ -1246,31 +1246,31 @@ namespace Quaretix.InShop.DataExchange
 
         private int CreateFullTextObjects(string[] sqls, int MaxCount, int Value)
         {
-            int num = Value;
-            string strsql = string.Empty;
-            foreach(string strsql2 in sqls)
+            int position = Value;
+            string batch = string.Empty;
+            foreach(string line in sqls)
             {
-                num++;
+                position++;
                 // Same GO batching as InstallDBObjects, but there is no prompt for existing
                 // objects. Progress is reported after each batch.
-                if (strsql2.Trim().ToUpper().CompareTo("GO") == 0)
+                if (line.Trim().ToUpper().CompareTo("GO") == 0)
                 {                   
-                    this._BusinessCore.DBEngineMod.ExecuteNonQuery(CommandType.Text, strsql);
+                    this._BusinessCore.DBEngineMod.ExecuteNonQuery(CommandType.Text, batch);
                     if (this.OnProgressInstall != null)
-                        OnProgressInstall(num, MaxCount, INSTALLOBJECTS);
-                    strsql = string.Empty;
+                        OnProgressInstall(position, MaxCount, INSTALLOBJECTS);
+                    batch = string.Empty;
                 }
                 else
-                    strsql = strsql + strsql2 + "\n";
+                    batch = batch + line + "\n";
             }
             // Runs the last batch when the file does not end with GO.
-            if (strsql != string.Empty)
+            if (batch != string.Empty)
             {               
-                this._BusinessCore.DBEngineMod.ExecuteNonQuery(CommandType.Text, strsql);
+                this._BusinessCore.DBEngineMod.ExecuteNonQuery(CommandType.Text, batch);
                 if (this.OnProgressInstall != null)
-                    OnProgressInstall(num, MaxCount, INSTALLOBJECTS);
+                    OnProgressInstall(position, MaxCount, INSTALLOBJECTS);
             }
-            return num;
+            return position;
         }
 
         private void InsertData(string sql, string file)
@@ -1293,7 +1293,7 @@ namespace Quaretix.InShop.DataExchange
         {
             int Value = StartValue;
             int poc = 0;
-            string obj = string.Empty;            
+            string batch = string.Empty;            
             
             try
             {
@@ -1303,7 +1303,7 @@ namespace Quaretix.InShop.DataExchange
                     _BusinessCore.DBEngineMod.BeginTransaction();
                     trans = true;
                 }
-                foreach (string str in sqls)
+                foreach (string line in sqls)
                 {                    
                     // Progress counts source lines, not batches. That is why maxCount is the total
                     // line count of the scripts.
@@ -1311,13 +1311,13 @@ namespace Quaretix.InShop.DataExchange
                     // A line holding only GO, in any case and with any surrounding spaces, ends a
                     // batch, as in sqlcmd. GO is a client-side separator, not T-SQL, so each batch
                     // is sent on its own.
-                    if (str.Trim().ToUpper().CompareTo("GO") == 0)
+                    if (line.Trim().ToUpper().CompareTo("GO") == 0)
                     {
-                        if (obj.Trim() != string.Empty)
+                        if (batch.Trim() != string.Empty)
                         {
                             try
                             {
-                                this._BusinessCore.DBEngineMod.ExecuteNonQuery(CommandType.Text, obj);
+                                this._BusinessCore.DBEngineMod.ExecuteNonQuery(CommandType.Text, batch);
                             }
                             catch (SqlException e)
                             {
@@ -1340,21 +1340,21 @@ namespace Quaretix.InShop.DataExchange
                                 }
                             }
                         }
-                        obj = string.Empty;
+                        batch = string.Empty;
                         poc++;
                         // Reports only every tenth batch, to limit how often the form is updated.
                         if ((this.OnProgressInstall != null) && (poc%10 == 0))
                             OnProgressInstall(Value, MaxCount, INSTALLOBJECTS);
                     }
                     else
-                        obj = obj + str + "\n";
+                        batch = batch + line + "\n";
                 }
                 // A script that does not end with GO still has its last batch executed.
-                if (obj.Trim() != string.Empty)
+                if (batch.Trim() != string.Empty)
                 {
                     try
                     {
-                        this._BusinessCore.DBEngineMod.ExecuteNonQuery(CommandType.Text, obj);
+                        this._BusinessCore.DBEngineMod.ExecuteNonQuery(CommandType.Text, batch);
                     }
                     catch (SqlException e)
                     {
@@ -1384,9 +1384,9 @@ namespace Quaretix.InShop.DataExchange
                 // Rolls back even when the transaction belongs to the caller. The failing batch
                 // text is put into the message, and the original error is the inner exception.
                 this._BusinessCore.DBEngineMod.RollbackTransaction();
-                // obj holds the text of the batch that failed, which helps locate the statement in
+                // batch holds the text of the batch that failed, which helps locate the statement in
                 // the script.
-                throw new Exception("dotaz:'" + obj + "'", exc);
+                throw new Exception("dotaz:'" + batch + "'", exc);
             }
             return Value;
         }
