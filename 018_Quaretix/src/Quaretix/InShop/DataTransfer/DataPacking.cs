@@ -322,19 +322,19 @@ namespace Quaretix.InShop.DataTransfer
                         // Entries with no compressed data are left as empty files.
                         if (entry.CompressedSize != 0)
                         {
-                            int num;
+                            int bytesRead;
                             do
                             {
                                 byte[] buffer = new byte[1024*64];
 
-                                num = IZipStream.Read(buffer, 0, buffer.Length);
-                                if (num > 0) IFileStream.Write(buffer, 0, num);
-                                position = position + num;
+                                bytesRead = IZipStream.Read(buffer, 0, buffer.Length);
+                                if (bytesRead > 0) IFileStream.Write(buffer, 0, bytesRead);
+                                position = position + bytesRead;
                                 // Reported position is relative to read, the offset passed in by
                                 // the caller across several archives.
                                 if (OnOperation != null) OnOperation(read + position, count, entry.Name, out Cancel);
                                 if (Cancel) break;
-                            } while (num != 0);
+                            } while (bytesRead != 0);
                         }
                     }
                     finally

@@ -28,12 +28,12 @@ namespace System.IO.Win32 {
                 int rootLength = GetRootLength(path);
                 if (path.Length > rootLength)
                 {
-                    int num = path.Length;
-                    while ((((num > rootLength) && (path[--num] != Path.DirectorySeparatorChar)) && (path[num] != Path.AltDirectorySeparatorChar))) { }
+                    int end = path.Length;
+                    while ((((end > rootLength) && (path[--end] != Path.DirectorySeparatorChar)) && (path[end] != Path.AltDirectorySeparatorChar))) { }
  					if (!HadLongPathPrefix && Win32Directory.IsPrefixedLongPath(path))
-						return (path.Substring(Win32Directory.LongPathPrefix.Length, num - Win32Directory.LongPathPrefix.Length));
+						return (path.Substring(Win32Directory.LongPathPrefix.Length, end - Win32Directory.LongPathPrefix.Length));
 					else
-						return (path.Substring(0, num));
+						return (path.Substring(0, end));
                 }
             }
             return null;
@@ -169,12 +169,12 @@ namespace System.IO.Win32 {
                 return null;
             }
             // Only the last period starts the extension, so "a.tar.gz" gives "a.tar".
-            int num = path.LastIndexOf('.');
-            if (num == -1)
+            int lastDot = path.LastIndexOf('.');
+            if (lastDot == -1)
             {
                 return path;
             }
-            return path.Substring(0, num);
+            return path.Substring(0, lastDot);
         }
 
         public static string Combine(string path1, string path2)
