@@ -669,13 +669,13 @@ namespace Quaretix.InShop.DataExchange
                                         curLine[i] = "\"" + curLine[i].Replace("\"", "\\\"") + "\"";
                                     }
                                 }
-                                string str = string.Join(";", curLine);
+                                string currentRow = string.Join(";", curLine);
                                 // Rows under 100000 characters are kept whole; longer rows are cut
                                 // to their first 10000 characters.
-                                if (str.Length < 100000)
-                                    ex.Data.Add("CsvReader-CurrentRow", str);
+                                if (currentRow.Length < 100000)
+                                    ex.Data.Add("CsvReader-CurrentRow", currentRow);
                                 else
-                                    ex.Data.Add("CsvReader-CurrentRow", "Size of current row exceeded 10000:" + str.Substring(0, 10000));
+                                    ex.Data.Add("CsvReader-CurrentRow", "Size of current row exceeded 10000:" + currentRow.Substring(0, 10000));
                             }
                             catch { 
                             }

@@ -171,18 +171,18 @@ namespace Quaretix.InShop.DataExchange
                     {
                         try
                         {
-                            string str = reader.ReadOuterXml();
+                            string recordXml = reader.ReadOuterXml();
                             // Each record's outer XML is parsed inside a scratch wrapper element,
                             // so malformed record text throws here and stops the whole load.
                             XmlElement element = this.CreateElement("data");
-                            element.InnerXml = str;
+                            element.InnerXml = recordXml;
                             XmlNode node = element.ChildNodes[0];
                             // The record element name is taken from the first record only; later
                             // records with other names are still stored.
                             if (string.IsNullOrEmpty(recordElementName)) recordElementName = node.Name;
                             if (node != null)
                             {
-                                _nodes.Add(str);
+                                _nodes.Add(recordXml);
                             }
                         }
                         catch (Exception ex)
