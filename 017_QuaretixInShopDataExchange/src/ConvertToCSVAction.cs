@@ -96,8 +96,7 @@ namespace Quaretix.InShop.DataExchange
             sb.AppendLine("<" + node.Name.ToUpper() + ">");
             // The header carries the UniqueID of each enclosing object, so every collection row
             // can be linked back to its owner.
-            string str = WriteCollectionHeader(node);
-            sb.Append(str);
+            sb.Append(WriteCollectionHeader(node));
             foreach (XmlNode nde in node.ChildNodes)
             {
                 WriteNodes(sb, nde, subType, string.Empty, nodeObject);

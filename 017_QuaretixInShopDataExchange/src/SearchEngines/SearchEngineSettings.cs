@@ -113,8 +113,7 @@ namespace Quaretix.InShop.DataExchange.SearchEngines
 
         private bool readXmlCachingEnabled()
         {
-            object obj = System.Web.Configuration.WebConfigurationManager.AppSettings["XmlExport.Caching.Enabled"];
-            return Quaretix.InShop.Misc.General.StaticFunctions.ConvertToBool(obj, false);
+            return Quaretix.InShop.Misc.General.StaticFunctions.ConvertToBool(System.Web.Configuration.WebConfigurationManager.AppSettings["XmlExport.Caching.Enabled"], false);
         }
 
         private void GenerateShopData(XmlDocument data, BusinessCore core, DateTime Created, string Domain)
