@@ -258,17 +258,17 @@ namespace Quaretix.InShop.DataTransfer
                                 }
                                 catch (Exception e)
                                 {
-                                    Exception e1 = e;
+                                    Exception current = e;
                                     // Walks the inner exception chain; a Win32 error code 5
                                     // (access denied) anywhere in it is turned into
                                     // UnauthorizedAccessException so that it is retried.
                                     do
                                     {
-                                        Win32Exception we = e1 as Win32Exception;
+                                        Win32Exception we = current as Win32Exception;
                                         if (we != null && we.ErrorCode == 5) 
                                             throw new UnauthorizedAccessException("UnauthorizedAccessException", e);
-                                        e1 = e1.InnerException;
-                                    } while (e1 != null);
+                                        current = current.InnerException;
+                                    } while (current != null);
                                     throw;
                                 }
                             }
