@@ -41,9 +41,9 @@ namespace Quaretix.InShop.DataExchange
       }
       DirectoryFunctions.CreateDirectory(Dst,AllowLongPathNames);
       Files = DirectoryFunctions.GetFileSystemEntries(Src,AllowLongPathNames);
-      foreach(string tmpLoopVar0 in Files)
+      foreach(string entry in Files)
       {
-        WorkingSrc=tmpLoopVar0;
+        WorkingSrc=entry;
         // Pokud je prvek adresář, provést rekurzivní volání
         if (DirectoryFunctions.Exists(WorkingSrc,AllowLongPathNames))
         {
