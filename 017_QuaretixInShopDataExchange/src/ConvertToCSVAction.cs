@@ -35,7 +35,7 @@ namespace Quaretix.InShop.DataExchange
         private const string XML_SEPARATOR_VALUE = "SEP_VALUE";
         private const string XML_QUOTE_VALUE = "QUOTE_VALUE";
         private const string XML_LABELSENABLED_VALUE = "LE_VALUE";
-        private string tmpD;
+        private string stylesheetDir;
         private string prexlstfile;
 
         public ConvertToCSVAction(UserData UserData, ExchangeConfig ExchCfg, BusinessCore Core)
@@ -110,7 +110,7 @@ namespace Quaretix.InShop.DataExchange
             sbLoad.Append(File.ReadAllText(prexlstcollfile));
             sbLoad = sbLoad.Replace("<innertext/>", sb.ToString());
             sbLoad = sbLoad.Replace("<path/>", path);
-            string s = Path.Combine(tmpD, node.Name + ".xslt");
+            string s = Path.Combine(stylesheetDir, node.Name + ".xslt");
             // Delete first because AppendAllText would otherwise add to a leftover file from an
             // earlier run.
             File.Delete(s);
@@ -282,12 +282,12 @@ namespace Quaretix.InShop.DataExchange
             string result=string.Empty;
             // Generated stylesheets go into the protocol file's folder. WriteCollectionProperty
             // later writes into the same folder.
-            tmpD = Path.GetDirectoryName(_UserData.ProtocolPath);
+            stylesheetDir = Path.GetDirectoryName(_UserData.ProtocolPath);
             foreach (XmlNode node in _ExchCfg.Configuration)
             {
                 Type type = GetExportObject(node);
                 StringBuilder sb = new StringBuilder();
-                string s = Path.Combine(tmpD, node.Name + ".xslt");
+                string s = Path.Combine(stylesheetDir, node.Name + ".xslt");
                 // Building the object's template also writes the stylesheets for its collection
                 // properties.
                 WriteISObject(sb, node, string.Empty, type, node.Name);
