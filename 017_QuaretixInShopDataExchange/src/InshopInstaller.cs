@@ -560,21 +560,21 @@ namespace Quaretix.InShop.DataExchange
             // are ignored by the caller.
             if (parts.Length == 3)
             {
-                int a;
+                int number;
                 for(int i = 0;i < parts.Length;i++)
                 {
-                    if(int.TryParse(parts[i], out a))
+                    if(int.TryParse(parts[i], out number))
                     {
                         switch(i)
                         {
                             case 0:
-                                version.MajorVersion = a;   
+                                version.MajorVersion = number;   
                                 break;
                             case 1:
-                                version.MinorVersion = a;
+                                version.MinorVersion = number;
                                 break;
                             case 2:
-                                version.SubVersion = a;
+                                version.SubVersion = number;
                                 ret = true;
                                 break;
                         }
