@@ -288,16 +288,11 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
         this._s = d / (light < 0.5f ? maxc + minc : 2 - maxc - minc) * 100;
 
         // hue
-        float c1 = maxc;
-        float c2 = rr;
-        float c3 = gg;
-        float c4 = bb;
-        float c5 = d;
         // Each channel's distance from max as a fraction of chroma; the difference of two of them
         // gives the hue offset within the sector.
-        float rc = ((c1 - c2) / 6 + c5 / 2) / c5;
-        float gc = ((c1 - c3) / 6 + c5 / 2) / c5;
-        float bc = ((c1 - c4) / 6 + c5 / 2) / c5;
+        float rc = ((maxc - rr) / 6 + d / 2) / d;
+        float gc = ((maxc - gg) / 6 + d / 2) / d;
+        float bc = ((maxc - bb) / 6 + d / 2) / d;
 
         // Red as max puts hue near 0, green near 120, blue near 240 degrees.
         if (rr == maxc) this._h = (bc - gc) * 360;
