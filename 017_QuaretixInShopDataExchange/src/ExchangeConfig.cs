@@ -26,10 +26,10 @@ namespace Quaretix.InShop.DataExchange
       // loading.
       doc.XmlResolver = null;
       doc.Load(filename);
-      XmlNode tmp = StaticFunctions.GetNode(doc.DocumentElement, ExchangeType);
-      if (tmp == null)
+      XmlNode typeNode = StaticFunctions.GetNode(doc.DocumentElement, ExchangeType);
+      if (typeNode == null)
         throw new EExchangeTypeNotFound();
-      _ExportCfg = (string)StaticFunctions.GetAttributeValue(tmp, "Path", typeof(string), string.Empty);
+      _ExportCfg = (string)StaticFunctions.GetAttributeValue(typeNode, "Path", typeof(string), string.Empty);
       _ExportCfg = Path.Combine(DirName, _ExportCfg);
       LoadExchangeCfg();
     }
