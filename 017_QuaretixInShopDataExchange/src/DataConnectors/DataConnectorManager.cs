@@ -165,11 +165,11 @@ namespace Quaretix.InShop.DataExchange.DataConnectors
                 sb.AppendFormat("@");
                 // As in GetMappingValues, the flag becomes true after the first parameter, so
                 // every later one is preceded by #.
-                bool first = false;
+                bool afterFirst = false;
                 foreach (Parameter param in mapping.Parameters)
                 {
-                    sb.AppendFormat("{0}{1}:{2}", first ? "#" : "", param.Name, param.Value);
-                    first = true; //NE(!!!) je to spravne! viz. logika
+                    sb.AppendFormat("{0}{1}:{2}", afterFirst ? "#" : "", param.Name, param.Value);
+                    afterFirst = true; //NE(!!!) je to spravne! viz. logika
                 }
             }
             return sb.ToString();

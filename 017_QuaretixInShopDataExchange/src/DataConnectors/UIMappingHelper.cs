@@ -93,9 +93,9 @@ namespace Quaretix.InShop.DataExchange.DataConnectors
 
                 if (row.Cells.Count > 2)
                 {
-                    // Despite its name, this flag is true once the first parameter is written; it
+                    // This flag is true once the first parameter is written; it
                     // decides that every later pair gets a # separator, e.g. "Price:10#Unit:ks".
-                    bool first = false;
+                    bool afterFirst = false;
                     for (int i = 2; i < row.Cells.Count; i++)
                     {
                         DataGridViewCell cell = row.Cells[i];
@@ -107,8 +107,8 @@ namespace Quaretix.InShop.DataExchange.DataConnectors
                         // FormattedValue is used, so the stored text is what the grid displays
                         // rather than the raw cell value.
                         string parameteriseValue = cell.FormattedValue != null ? cell.FormattedValue.ToString() : string.Empty;
-                        sb.AppendFormat("{0}{1}:{2}", first ? "#" : "", parameterName, parameteriseValue);
-                        first = true;
+                        sb.AppendFormat("{0}{1}:{2}", afterFirst ? "#" : "", parameterName, parameteriseValue);
+                        afterFirst = true;
                     }
                 }
 
