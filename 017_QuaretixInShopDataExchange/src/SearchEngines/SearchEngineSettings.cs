@@ -568,7 +568,7 @@ namespace Quaretix.InShop.DataExchange.SearchEngines
         /// Hidden levels are left out; empty levels are left out, but a NULL value in that field
         /// still passes.
         /// </summary>
-        private static BasicCollection GetLevelCollection(BusinessCore core, Level root, bool WithRoot)
+        private static BasicCollection GetLevelCollection(BusinessCore core, Level root, bool skipRoot)
         {            
             LevelCollection col = root.ChildLevels;
 
@@ -586,9 +586,8 @@ namespace Quaretix.InShop.DataExchange.SearchEngines
             
             LevelCollection r = tree.Collection as LevelCollection;
 
-            // When WithRoot is true the root is removed from the tree, so despite the name it
-            // leaves the root out; it is given item.SkipRoot.
-            if (WithRoot)
+            // When skipRoot is true the root is removed from the tree; it is given item.SkipRoot.
+            if (skipRoot)
             {
                 int i = r.IndexOf(root.IDLevel);
                 if (i > -1) r.Remove(i);
