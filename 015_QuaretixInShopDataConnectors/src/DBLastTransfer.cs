@@ -38,8 +38,7 @@ namespace Quaretix.InShop.DataConnectors
                 }
             }
             else {
-                DateTime tmp = (DateTime) dt;
-                string val = tmp.ToString("yyyy-MM-ddTHH:mm:ss");
+                string val = ((DateTime)dt).ToString("yyyy-MM-ddTHH:mm:ss");
                 // IF NOT EXISTS keeps a concurrent seed from inserting a duplicate key.
                 string cmd2 = "IF NOT EXISTS (SELECT * FROM SVR_GARBAGE WHERE strKey = @key) INSERT INTO SVR_GARBAGE (strKey, strValue) VALUES (@key, @value)";
                 dbManager.ExecuteNonQuery (System.Data.CommandType.Text, cmd2, new SqlParameter[] { new SqlParameter("@key", key), new SqlParameter("@value", val) }); 
@@ -63,8 +62,7 @@ namespace Quaretix.InShop.DataConnectors
         public static void setLastTransfer (DatabaseLayer.DBEngine dbManager, string connectorName, string entityName, SqlDateTime dt)
         {
             // Seconds precision only, so milliseconds of dt are lost when stored.
-            DateTime tmp = (DateTime)dt;
-            string value = tmp.ToString("yyyy-MM-ddTHH:mm:ss");
+            string value = ((DateTime)dt).ToString("yyyy-MM-ddTHH:mm:ss");
             string key = string.Format("LAST_TRANSFER_{0}_{1}", connectorName, entityName);
             string cmd2 = "IF NOT EXISTS (SELECT * FROM SVR_GARBAGE WHERE strKey = @key) INSERT INTO SVR_GARBAGE (strKey, strValue) VALUES (@key, @value) ELSE UPDATE SVR_GARBAGE SET strValue = @value WHERE strKEY = @key";
             dbManager.ExecuteNonQuery(System.Data.CommandType.Text, cmd2, new SqlParameter[] { new SqlParameter("@key", key), new SqlParameter("@value", value) });
