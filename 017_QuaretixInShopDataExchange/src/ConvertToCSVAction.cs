@@ -370,8 +370,8 @@ namespace Quaretix.InShop.DataExchange
         {
             string dest = System.IO.Path.GetDirectoryName(_UserData.ProtocolPath);
 
-            string s = System.IO.Path.Combine(cfgDir, file);
-            StringBuilder sb = new StringBuilder(System.IO.File.ReadAllText(s));
+            string templatePath = System.IO.Path.Combine(cfgDir, file);
+            StringBuilder sb = new StringBuilder(System.IO.File.ReadAllText(templatePath));
             // These are plain text replacements across the whole template. Any other occurrence of
             // the placeholder text is replaced too, and the values are inserted without XML
             // escaping.
@@ -382,15 +382,15 @@ namespace Quaretix.InShop.DataExchange
                 sb.Replace(XML_LABELSENABLED_VALUE, "1");
             else
                 sb.Replace(XML_LABELSENABLED_VALUE, "0");
-            string se = System.IO.Path.Combine(dest, file);
-            StreamWriter srr = System.IO.File.CreateText(se);
+            string outputPath = System.IO.Path.Combine(dest, file);
+            StreamWriter writer = System.IO.File.CreateText(outputPath);
             try 
             {
-                srr.Write(sb.ToString());
+                writer.Write(sb.ToString());
             }
             finally
             {
-                srr.Close();
+                writer.Close();
             }
             
         }
@@ -402,23 +402,23 @@ namespace Quaretix.InShop.DataExchange
         /// </summary>
         private void SetTransformFile(string cfgDir, ref StringBuilder sb, string tmpDir, DictionaryEntry de)
         {
-            string s = System.IO.Path.Combine(cfgDir, de.Value.ToString());
-            sb = new StringBuilder(System.IO.File.ReadAllText(s));
+            string templatePath = System.IO.Path.Combine(cfgDir, de.Value.ToString());
+            sb = new StringBuilder(System.IO.File.ReadAllText(templatePath));
             sb.Replace(XML_SEPARATOR_VALUE, _UserData.TxtExportAttribs.ColumnSeparator);
             sb.Replace(XML_QUOTE_VALUE, _UserData.TxtExportAttribs.IdiomSeparator);
             if (_UserData.TxtExportAttribs.ColumnLabelsEnabled)
                 sb.Replace(XML_LABELSENABLED_VALUE, "1");
             else
                 sb.Replace(XML_LABELSENABLED_VALUE, "0");
-            string se = System.IO.Path.Combine(tmpDir, de.Value.ToString());
-            StreamWriter srr = System.IO.File.CreateText(se);
+            string outputPath = System.IO.Path.Combine(tmpDir, de.Value.ToString());
+            StreamWriter writer = System.IO.File.CreateText(outputPath);
             try
             {
-                srr.Write(sb.ToString());
+                writer.Write(sb.ToString());
             }
             finally
             {
-                srr.Close();
+                writer.Close();
             }
 
         }
