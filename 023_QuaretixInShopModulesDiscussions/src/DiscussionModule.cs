@@ -1192,8 +1192,8 @@ namespace Quaretix.InShop.Modules.Discussions
                     if ((_parentid != 0) && (_parentid != int.MinValue))
                     {
                         newDisc.ParentItem = _DiscussionCore.GetDiscussions(_parentid);
-                        Discussions tempDisc = _DiscussionCore.GetDiscussions(_parentid);
-                        newDisc.NodeLevel = tempDisc.NodeLevel + 1;
+                        Discussions parentDisc = _DiscussionCore.GetDiscussions(_parentid);
+                        newDisc.NodeLevel = parentDisc.NodeLevel + 1;
                         newDisc.CntChildren = (int)parameters.GetValue("CntChildren", typeof(int), 0);
 
                     }
@@ -1286,17 +1286,17 @@ namespace Quaretix.InShop.Modules.Discussions
                             drReader = _Infrastructure.BaseShopManager.BusinessCore.DBEngineMod.ExecuteReader(CommandType.StoredProcedure, @"[sp_get_DiscussEmails]", _sqlParams);
                             while (drReader.Read())
                             {
-                                string _email2 = null;
+                                string _recipientEmail = null;
                                 string _emailGuid = null;
 
                                 if (!drReader.IsDBNull(0))
-                                    _email2 = drReader.GetString(0);
+                                    _recipientEmail = drReader.GetString(0);
                                 if (!drReader.IsDBNull(1))
                                     _emailGuid = drReader.GetString(1);
 
-                                if (_email2 != null && _email2 != string.Empty && kontrolniCollection.IndexOf(_email2.ToLower()) < 0)
+                                if (_recipientEmail != null && _recipientEmail != string.Empty && kontrolniCollection.IndexOf(_recipientEmail.ToLower()) < 0)
                                 {
-                                    kontrolniCollection.Add(_email2.ToLower());
+                                    kontrolniCollection.Add(_recipientEmail.ToLower());
 
                                     
                                     parameters["MailConfig"] = "DiscussionEmailReport";
@@ -1307,7 +1307,7 @@ namespace Quaretix.InShop.Modules.Discussions
                                     parameters["RecFromParams"] = true;
                                     if (parameters.Contains("Recipients"))
                                         parameters.Remove("Recipients");
-                                    parameters.Add("Recipients", _email2);
+                                    parameters.Add("Recipients", _recipientEmail);
 
                                     parameters["EmailCode"] = _emailGuid;
 
