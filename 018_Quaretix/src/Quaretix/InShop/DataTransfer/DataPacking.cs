@@ -279,13 +279,13 @@ namespace Quaretix.InShop.DataTransfer
                                 attemptcounter++;
                                 if (attemptcounter > 5)
                                 {
-                                    Exception e1 = new Exception("Handling of UnauthorizedAccessException exceeded maximum retry count during file unpacking.");
-                                    e1.Data.Add("EntryFileName", EntryFileName);
-                                    e1.Data.Add("_AllowLongPathNames", this._AllowLongPathNames);
-                                    e1.Data.Add("RetryCounter", attemptcounter);
-                                    e1.Data.Add("MaxRetryCount", 5);
-                                    e1.Data.Add("FirstAttemptTime", firstAttempt.ToString());
-                                    throw e1;
+                                    Exception retryError = new Exception("Handling of UnauthorizedAccessException exceeded maximum retry count during file unpacking.");
+                                    retryError.Data.Add("EntryFileName", EntryFileName);
+                                    retryError.Data.Add("_AllowLongPathNames", this._AllowLongPathNames);
+                                    retryError.Data.Add("RetryCounter", attemptcounter);
+                                    retryError.Data.Add("MaxRetryCount", 5);
+                                    retryError.Data.Add("FirstAttemptTime", firstAttempt.ToString());
+                                    throw retryError;
                                 }
 
                                 Thread.Sleep(waitMSec);
@@ -301,19 +301,19 @@ namespace Quaretix.InShop.DataTransfer
                         // Wraps any open failure with the state of the target file, recording
                         // whether it existed, was deleted and exists now.
                         FileExists =FileFunctions.Exists(EntryFileName, _AllowLongPathNames);
-                        Exception e1 = new Exception("OpenWrite failed.", e);
-                        e1.Data.Add("EntryFileName", EntryFileName);
-                        e1.Data.Add("_Directory", _Directory);
-                        e1.Data.Add("entry.Name", entry.Name);
-                        e1.Data.Add("_AllowLongPathNames", _AllowLongPathNames.ToString());
-                        e1.Data.Add("EntryCounter", EntryCounter.ToString());
-                        e1.Data.Add("FileName", FileName);
-                        e1.Data.Add("totalcount", totalcount);
-                        e1.Data.Add("read", read);
-                        e1.Data.Add("FileExisted", FileExisted.ToString());
-                        e1.Data.Add("FileDeleted", FileDeleted.ToString());
-                        e1.Data.Add("FileExists", FileExists.ToString());
-                        throw e1;
+                        Exception wrapped = new Exception("OpenWrite failed.", e);
+                        wrapped.Data.Add("EntryFileName", EntryFileName);
+                        wrapped.Data.Add("_Directory", _Directory);
+                        wrapped.Data.Add("entry.Name", entry.Name);
+                        wrapped.Data.Add("_AllowLongPathNames", _AllowLongPathNames.ToString());
+                        wrapped.Data.Add("EntryCounter", EntryCounter.ToString());
+                        wrapped.Data.Add("FileName", FileName);
+                        wrapped.Data.Add("totalcount", totalcount);
+                        wrapped.Data.Add("read", read);
+                        wrapped.Data.Add("FileExisted", FileExisted.ToString());
+                        wrapped.Data.Add("FileDeleted", FileDeleted.ToString());
+                        wrapped.Data.Add("FileExists", FileExists.ToString());
+                        throw wrapped;
                     }
 
                     try
