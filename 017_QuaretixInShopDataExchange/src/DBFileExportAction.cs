@@ -187,8 +187,8 @@ namespace Quaretix.InShop.DataExchange
                 {
                     if (Protocol != null)
                     {
-                        Exception ex2 = PrepareException(_Files, i, ex);
-                        Protocol.WriteException(ex2);
+                        Exception detailed = PrepareException(_Files, i, ex);
+                        Protocol.WriteException(detailed);
                     }
                     withErrors = true;
                 }

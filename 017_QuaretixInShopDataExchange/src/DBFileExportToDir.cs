@@ -175,17 +175,17 @@ namespace Quaretix.InShop.DataExchange
                     }
                     catch (Exception e)
                     {
-                        System.Exception e3 = new System.Exception("Export picture failed.", e);
-                        e3.Data.Add("_Files.Count", _Files.Count.ToString());
-                        e3.Data.Add("i", i.ToString());
-                        e3.Data.Add("File.ExternalID", _Files[i].ExternalID);
-                        e3.Data.Add("File.ObjectDef", _Files[i].ObjectDef);
-                        e3.Data.Add("File.Path", _Files[i].Path);
-                        e3.Data.Add("File.PictureID", _Files[i].PictureID);
-                        e3.Data.Add("File.Property", _Files[i].Property);
-                        e3.Data.Add("File.PropertyInPath", _Files[i].PropertyInPath.ToString());
-                        e3.Data.Add("File.ThubsEnabled", _Files[i].ThubsEnabled.ToString());
-                        throw e3;
+                        System.Exception wrapped = new System.Exception("Export picture failed.", e);
+                        wrapped.Data.Add("_Files.Count", _Files.Count.ToString());
+                        wrapped.Data.Add("i", i.ToString());
+                        wrapped.Data.Add("File.ExternalID", _Files[i].ExternalID);
+                        wrapped.Data.Add("File.ObjectDef", _Files[i].ObjectDef);
+                        wrapped.Data.Add("File.Path", _Files[i].Path);
+                        wrapped.Data.Add("File.PictureID", _Files[i].PictureID);
+                        wrapped.Data.Add("File.Property", _Files[i].Property);
+                        wrapped.Data.Add("File.PropertyInPath", _Files[i].PropertyInPath.ToString());
+                        wrapped.Data.Add("File.ThubsEnabled", _Files[i].ThubsEnabled.ToString());
+                        throw wrapped;
                     }
                 }
 
