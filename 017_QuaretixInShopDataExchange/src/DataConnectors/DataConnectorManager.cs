@@ -183,8 +183,8 @@ namespace Quaretix.InShop.DataExchange.DataConnectors
         public static Mapping ParseMapping(string mapping)
         {
             Mapping retval = new Mapping();
-            bool code1 = false;// rozparsen kod z aplikace
-            bool code2 = false;// rozparesen kod z extern KS
+            bool inShopCodeSet = false;// rozparsen kod z aplikace
+            bool externalCodeSet = false;// rozparesen kod z extern KS
             foreach (string element in mapping.Split('@'))
             {
                 if (element.Contains(":"))
@@ -203,15 +203,15 @@ namespace Quaretix.InShop.DataExchange.DataConnectors
                 {
                     // Codes beyond the second are silently ignored, and a code containing a colon
                     // would be taken as a parameter.
-                    if (!code1)
+                    if (!inShopCodeSet)
                     {
                         retval.InShopCode = element;
-                        code1 = true;
+                        inShopCodeSet = true;
                     }
-                    else if (!code2)
+                    else if (!externalCodeSet)
                     {
                         retval.ExternalCode = element;
-                        code2 = true;
+                        externalCodeSet = true;
                     }
                 }
             }
