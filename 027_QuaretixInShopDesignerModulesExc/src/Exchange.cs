@@ -76,10 +76,10 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
     {
       // The import item is created per call, so each CreateMenuItems adds a new entry with its own
       // Click handler.
-      ToolStripMenuItem i3=new ToolStripMenuItem(InstanceInfo.Infrastructure.LanguageManager.GetString(2413));      
-      i3.Image=global::Quaretix.InShop.Designer.Modules.Exchange.Properties.Resources.import_dat_z_inshop3;
-      i3.Click += ImportFrom3_Click;
-      menuItems.Items.Add(new MenuItemInfo(InstanceInfo.ModuleInstance.ModuleUniqueID, 1000, 100, 1, i3, MenuItemVisibility.Permanent));
+      ToolStripMenuItem importItem=new ToolStripMenuItem(InstanceInfo.Infrastructure.LanguageManager.GetString(2413));      
+      importItem.Image=global::Quaretix.InShop.Designer.Modules.Exchange.Properties.Resources.import_dat_z_inshop3;
+      importItem.Click += ImportFrom3_Click;
+      menuItems.Items.Add(new MenuItemInfo(InstanceInfo.ModuleInstance.ModuleUniqueID, 1000, 100, 1, importItem, MenuItemVisibility.Permanent));
     }
 
     public void ImportFrom3_Click(object sender, EventArgs e)
@@ -87,11 +87,11 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
       // The import runs in the separate data-exchange program (DataExchange.exe beside the Designer)
       // driven by string arguments: a command name, then key=value pairs for the warehouse and the
       // current session. The Designer waits until it ends.
-      ProcessStartInfo g=new ProcessStartInfo(Path.Combine(Application.StartupPath, "DataExchange.exe"),
+      ProcessStartInfo startInfo=new ProcessStartInfo(Path.Combine(Application.StartupPath, "DataExchange.exe"),
                                               string.Format("ImportFromInshop3 \"StoreRoom={0}\" \"SessionID={1}\"",InstanceInfo.Infrastructure.WarehouseIndex,
                                                               InstanceInfo.Infrastructure.BusinessCore.UserSession.IDSession));
-      g.UseShellExecute=false;
-      using (Process p=Process.Start(g))
+      startInfo.UseShellExecute=false;
+      using (Process p=Process.Start(startInfo))
         p.WaitForExit();
       // Cached data may be stale after an import, so the cache is cleared whether or not the panel
       // exists.

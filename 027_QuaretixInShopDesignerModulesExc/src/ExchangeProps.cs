@@ -117,33 +117,33 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
 
         private void InitForm()
         {
-            string section2 = string.Format("Modules.{0}", "Settings");
+            string settingsSection = string.Format("Modules.{0}", "Settings");
             string section = "Shop.Connection." + InstanceInfo.Infrastructure.WarehouseIndex.ToString();
-            string emailAddress;
+            string wwwAddress;
 
             // The stored WWWAddress fills the header, the link and the server version check, which
             // starts only when the address is non-empty.
             if (InstanceInfo.Infrastructure.ConfigManager.SectionExists(section))
             {
-                emailAddress = InstanceInfo.Infrastructure.ConfigManager.ReadValue(section, WWW_ADDRESS);
-                this.tpHeader.Text = this.tpHeader.Text + " - " + emailAddress;
-                this.urlLink.Text = emailAddress;
-                if (!string.IsNullOrEmpty(emailAddress))
+                wwwAddress = InstanceInfo.Infrastructure.ConfigManager.ReadValue(section, WWW_ADDRESS);
+                this.tpHeader.Text = this.tpHeader.Text + " - " + wwwAddress;
+                this.urlLink.Text = wwwAddress;
+                if (!string.IsNullOrEmpty(wwwAddress))
                     this.backgroundWorker1.RunWorkerAsync();
             }
 
 
             // With no stored value the default 7 sets bits 1, 2 and 4: catalogue, customers and
             // web configuration.
-            int num2 = InstanceInfo.Infrastructure.SQLConfig.ValueExists(section2, "SynchAgends") ? InstanceInfo.Infrastructure.SQLConfig.ReadInteger(section2, "SynchAgends") : 7;
-            if ((num2 | 1) == num2) cblExchAgends.SetItemChecked(0, true);
-            if ((num2 | 2) == num2) cblExchAgends.SetItemChecked(1, true);
-            if ((num2 | 16) == num2) cblExchAgends.SetItemChecked(2, true);
-            if ((num2 | 8) == num2) cblExchAgends.SetItemChecked(3, true);
-            if ((num2 | 4) == num2) cblExchAgends.SetItemChecked(4, true);
+            int syncAgends = InstanceInfo.Infrastructure.SQLConfig.ValueExists(settingsSection, "SynchAgends") ? InstanceInfo.Infrastructure.SQLConfig.ReadInteger(settingsSection, "SynchAgends") : 7;
+            if ((syncAgends | 1) == syncAgends) cblExchAgends.SetItemChecked(0, true);
+            if ((syncAgends | 2) == syncAgends) cblExchAgends.SetItemChecked(1, true);
+            if ((syncAgends | 16) == syncAgends) cblExchAgends.SetItemChecked(2, true);
+            if ((syncAgends | 8) == syncAgends) cblExchAgends.SetItemChecked(3, true);
+            if ((syncAgends | 4) == syncAgends) cblExchAgends.SetItemChecked(4, true);
 
-            if (InstanceInfo.Infrastructure.SQLConfig.ValueExists(section2, "SynchCountOnStoreEnabled"))
-                this.chbExchCatCountStore.Checked = InstanceInfo.Infrastructure.SQLConfig.ReadBoolean(section2, "SynchCountOnStoreEnabled");
+            if (InstanceInfo.Infrastructure.SQLConfig.ValueExists(settingsSection, "SynchCountOnStoreEnabled"))
+                this.chbExchCatCountStore.Checked = InstanceInfo.Infrastructure.SQLConfig.ReadBoolean(settingsSection, "SynchCountOnStoreEnabled");
             else
                 this.chbExchCatCountStore.Checked = false;
 
@@ -151,8 +151,8 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
             // the web agenda has disabled it, it stays checked.
             if (this.chbExchFiles.Enabled)
             {
-                if (InstanceInfo.Infrastructure.SQLConfig.ValueExists(section2, "SynchFilesEnabled"))
-                    this.chbExchFiles.Checked = InstanceInfo.Infrastructure.SQLConfig.ReadBoolean(section2, "SynchFilesEnabled");
+                if (InstanceInfo.Infrastructure.SQLConfig.ValueExists(settingsSection, "SynchFilesEnabled"))
+                    this.chbExchFiles.Checked = InstanceInfo.Infrastructure.SQLConfig.ReadBoolean(settingsSection, "SynchFilesEnabled");
                 else
                     this.chbExchFiles.Checked = true;
             }
@@ -160,8 +160,8 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
 
             // The stored integer is used directly as an index into the three choices, so a value
             // outside 0..2 throws.
-            if (InstanceInfo.Infrastructure.SQLConfig.ValueExists(section2, "SynchCheckCustomers"))
-                this.cbExchCheckCusts.SelectedIndex = InstanceInfo.Infrastructure.SQLConfig.ReadInteger(section2, "SynchCheckCustomers");
+            if (InstanceInfo.Infrastructure.SQLConfig.ValueExists(settingsSection, "SynchCheckCustomers"))
+                this.cbExchCheckCusts.SelectedIndex = InstanceInfo.Infrastructure.SQLConfig.ReadInteger(settingsSection, "SynchCheckCustomers");
             else
                 this.cbExchCheckCusts.SelectedIndex = 0;
             // Called by hand to set control visibility for the current index. Setting

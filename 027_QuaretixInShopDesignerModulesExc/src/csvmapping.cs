@@ -31,10 +31,10 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
     private const string CONFIG_IMPORT_LOCATION_COMPUTER_USER = "ImportLocationKey.{0}.{1}";
     public const string XML_IMPORT_XML = "exchange_templates_xml.xml";
     public const string XML_IMPORT_CSV = "exchange_templates.xml";
-    string s = "Importovat do parametru...";
-    string s1 = "Zdrojové pole {0}";
-    string s2 = "Použít jako referenční pole pro objekt {0}...";
-    string s3 = "Porovnávat podle parametru {0}";
+    string importToParameterText = "Importovat do parametru...";
+    string sourceFieldFormat = "Zdrojové pole {0}";
+    string useAsReferenceFieldFormat = "Použít jako referenční pole pro objekt {0}...";
+    string compareByParameterFormat = "Porovnávat podle parametru {0}";
     ExchangeTemplates exchangeTemplates = new ExchangeTemplates();
 
     List<Bind> Binds = new List<Bind>();
@@ -922,7 +922,7 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
           item = new ToolStripMenuItem();
           item.CheckOnClick = true;
           item.CheckedChanged += new EventHandler(item_CheckStateChanged);
-          item.Text = string.Format(s2, Node.ParentNode.DisplayName);
+          item.Text = string.Format(useAsReferenceFieldFormat, Node.ParentNode.DisplayName);
           item.Tag = Node.ParentNode;
           cmsGrid.Items.Add(item);
           itms.Add(Node.ParentNode.XmlNode.Name.ToLower(), item);
@@ -1316,7 +1316,7 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
                   for (int i = 0; i < tmpItems.Count; i++)
                   {
                     ToolStripMenuItem item = new ToolStripMenuItem();
-                    item.Text = string.Format(s3,  tmpItems[i].DisplayName);
+                    item.Text = string.Format(compareByParameterFormat,  tmpItems[i].DisplayName);
                     item.Tag = tmpItems[i];
                     item.CheckOnClick = true;
                     (sender as ToolStripMenuItem).DropDownItems.Add(item);
@@ -1345,7 +1345,7 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
                   for (int i = 0; i < tmpItems.Count; i++)
                   {
                     ToolStripMenuItem item = new ToolStripMenuItem();
-                    item.Text = string.Format(s3,  tmpItems[i].DisplayName);
+                    item.Text = string.Format(compareByParameterFormat,  tmpItems[i].DisplayName);
                     item.Tag = tmpItems[i];
                     item.Checked = tmpItems[i].Bind.IsRefer;
                     item.CheckOnClick = true;
@@ -1613,10 +1613,10 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
           // The row index is stored in the Tag, and later handlers read it back as the CSV field
           // index.
           cmdGridFields.Tag = dgwCSVImport.CurrentCell.RowIndex;
-          cmdGridFields.Text = string.Format(s, CSVFields[dgwCSVImport.CurrentCell.RowIndex].DisplayName);
+          cmdGridFields.Text = string.Format(importToParameterText, CSVFields[dgwCSVImport.CurrentCell.RowIndex].DisplayName);
           AddNodeToList(_RootNode, cmdGridFields, false, CSVFields[dgwCSVImport.CurrentCell.RowIndex]);
           AddReferenced(CSVFields[dgwCSVImport.CurrentCell.RowIndex]);
-          cmsLabel.Text = string.Format(s1, CSVFields[dgwCSVImport.CurrentCell.RowIndex].DisplayName);
+          cmsLabel.Text = string.Format(sourceFieldFormat, CSVFields[dgwCSVImport.CurrentCell.RowIndex].DisplayName);
         }
         else
           e.Cancel = true;
