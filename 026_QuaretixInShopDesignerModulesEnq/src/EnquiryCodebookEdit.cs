@@ -542,9 +542,9 @@ namespace Quaretix.InShop.Designer.Modules.EnquiryModule
                   // If the text does not parse, which includes thousands separators or the null
                   // string, the period becomes 0. Exceptions are swallowed so that typing in the
                   // field never throws.
-                  int tmp = 0;
-                  int.TryParse(cePeriod.Text, out tmp);
-                  ActualItem.Period = tmp;
+                  int period = 0;
+                  int.TryParse(cePeriod.Text, out period);
+                  ActualItem.Period = period;
                   DataChanged();
               }
           }
