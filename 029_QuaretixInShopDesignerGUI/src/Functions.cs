@@ -897,32 +897,32 @@ namespace Quaretix.InShop.Designer.GUI
             // Finds the first '/' that is not inside a [...] predicate. For "item[@id='1']/name"
             // the first step is "item[@id='1']" and the rest, "name", is resolved recursively
             // against that node.
-            char[] c = { '/', '[' };
-            int pos = xpath.IndexOfAny(c);
+            char[] separators = { '/', '[' };
+            int pos = xpath.IndexOfAny(separators);
             if (pos != -1)
             {
                 if (xpath[pos] == '[')
                 {
-                    int poss = xpath.IndexOf(']', pos + 1);
-                    pos = xpath.IndexOfAny(c, poss + 1);
+                    int predicateEnd = xpath.IndexOf(']', pos + 1);
+                    pos = xpath.IndexOfAny(separators, predicateEnd + 1);
                 }
             }
             if (pos == -1)
             {
-                int pos1 = xpath.IndexOf('[');
+                int predicateStart = xpath.IndexOf('[');
                 // The uppercase variant uppercases only the element name and keeps the predicate
                 // as written, since predicate values are case-sensitive.
-                string xpath1 = xpath.ToUpper();
-                if (pos1 != -1)
+                string upperXpath = xpath.ToUpper();
+                if (predicateStart != -1)
                 {
-                    string right = xpath.Substring(pos1, xpath.Length - pos1);
-                    xpath1 = xpath.Substring(0, pos1).ToUpper() + right;
+                    string right = xpath.Substring(predicateStart, xpath.Length - predicateStart);
+                    upperXpath = xpath.Substring(0, predicateStart).ToUpper() + right;
                 }
                 // The order is exact match, then the uppercased name, then a scan for a child
                 // whose uppercased name equals the step exactly as given.
                 XmlNode result = rootNode.SelectSingleNode(xpath);
                 if (result == null)
-                    result = rootNode.SelectSingleNode(xpath1);
+                    result = rootNode.SelectSingleNode(upperXpath);
                 if (result == null)
                     if (rootNode.HasChildNodes)
                     {
@@ -938,12 +938,12 @@ namespace Quaretix.InShop.Designer.GUI
                 return result;
 
             }
-            string n1 = xpath.Substring(0, pos);
-            XmlNode tn = SelectSingleNode(rootNode, n1);
+            string firstStep = xpath.Substring(0, pos);
+            XmlNode firstNode = SelectSingleNode(rootNode, firstStep);
             // A missing step ends the walk with null.
-            if (tn == null) return null;
-            string npath = xpath.Substring(pos + 1);
-            return SelectSingleNode(tn, npath);
+            if (firstNode == null) return null;
+            string restPath = xpath.Substring(pos + 1);
+            return SelectSingleNode(firstNode, restPath);
         }
 
 

@@ -219,10 +219,10 @@ namespace Quaretix.InShop.Designer.GUI.ExchangeProtocol
 	{
 		public string shortText;
 		public string longText;
-		public ErrorTip(string s1, string s2)
+		public ErrorTip(string shortText, string longText)
 		{
-			shortText = s1;
-			longText = s2;
+			this.shortText = shortText;
+			this.longText = longText;
 		}
 	}
 	#endregion

@@ -225,21 +225,21 @@ namespace Quaretix.InShop.Designer.GUI.ExchangeProtocol {
 				}
 			}
 			string caption;
-			string text2;
+			string valueText;
 			if (protocol.WithErrorItems) {
 				// The action name is shown for error items only when an exception also exists,
 				// because FirstErrorActionName is the only action name the protocol exposes.
 				if (protocol.FirstException != null) {
 					caption = _captionActionWithErrorItems;
-					text2 = getActionTitle(protocol.FirstErrorActionName);
+					valueText = getActionTitle(protocol.FirstErrorActionName);
 					addHead(ProtocolItem.ResultEnum.WITHERRORS,
-						protocol.ErrorneousItems, caption, text2);
+						protocol.ErrorneousItems, caption, valueText);
 				}
 				if (protocol.ErrorneousItems!=null && protocol.ErrorneousItems.Count>0) {
 					caption = _captionCountOfItemsWithError;
-					text2 = protocol.ErrorneousItems.Count.ToString();
+					valueText = protocol.ErrorneousItems.Count.ToString();
 					addHead(ProtocolItem.ResultEnum.WITHERRORS,
-						protocol.ErrorneousItems, caption, text2);
+						protocol.ErrorneousItems, caption, valueText);
 				}
 			}
 			// The phase list is shown only when there is more than one section; a single phase is
@@ -249,7 +249,7 @@ namespace Quaretix.InShop.Designer.GUI.ExchangeProtocol {
 				addHead(caption);
 				for (int i = 0; i < protocol.sections.Count; i++) {
 					caption = "  " + getActionTitle(protocol.sections[i].Method);
-					text2 = getResString(protocol.sections[i]);
+					valueText = getResString(protocol.sections[i]);
 					object data = null;
 					if (protocol.sections[i].WithErrorItems) {
 						data = protocol.sections[i].ErrorneousItems;
@@ -257,7 +257,7 @@ namespace Quaretix.InShop.Designer.GUI.ExchangeProtocol {
 					result = ProtocolItem.ResultEnum.SUCCESS;
 					if (protocol.sections[i].firstException != null) result = ProtocolItem.ResultEnum.ABORT;
 					else if (protocol.sections[i].WithErrorItems) result = ProtocolItem.ResultEnum.WITHERRORS;
-					addHead(result, data, caption, text2);
+					addHead(result, data, caption, valueText);
 					if (protocol.sections[i].WithErrorItems) {
 						if (protocol.sections[i].ErrorneousItems != null && protocol.sections[i].ErrorneousItems.Count > 0) {
 							addHead("    "+_captionCountOfItemsWithError,
