@@ -363,8 +363,8 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
                     MainExchanger.ActionInfo item = ActionsHelper.findActionInfo(_ExchangerActions, e);
                     if (item != null)
                     {
-                        ActionInfo local = ActionsHelper.getActionInfo(_ExchangerActions, item);
-                        if (local != null) _lastPhase = local.Name;
+                        ActionInfo actionInfo = ActionsHelper.getActionInfo(_ExchangerActions, item);
+                        if (actionInfo != null) _lastPhase = actionInfo.Name;
                         int perc = e.ProgressPercentage;
                         // A value of -1 marks a maximum that is not yet known. It is filled from
                         // the first init or next-action arguments.
@@ -397,8 +397,8 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
                                 perc = (int)Math.Round(perc2);
                             }
                         }
-                        ProgressChangedEventArgs e2 = new ProgressChangedEventArgs(perc, local);
-                        OnProgress(this, e2);
+                        ProgressChangedEventArgs progressArgs = new ProgressChangedEventArgs(perc, actionInfo);
+                        OnProgress(this, progressArgs);
                         return;
                     }
                 }

@@ -120,38 +120,38 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
 		/// 
 		public TaskRunResultEnum Run(string taskName, TaskBase task, int RunID, ScheduledTask scheduledTask)
 		{
+			TaskRunResultEnum personalResult = default(TaskRunResultEnum);
 			TaskRunResultEnum result = default(TaskRunResultEnum);
-			TaskRunResultEnum result2 = default(TaskRunResultEnum);
 			string dataRoot = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), @"InShop4\Datové konektory");
 			int totalDeletedFiles = 0;
 			int clearedDirectories = 0;
 			int logDirs, logDeletedFiles, logCheckedDirs;
 			if (Directory.Exists(dataRoot))
 			{
-				result = deleteDataInRoot(taskName, task, RunID, scheduledTask, dataRoot, out logDeletedFiles, out logDirs, out logCheckedDirs);
+				personalResult = deleteDataInRoot(taskName, task, RunID, scheduledTask, dataRoot, out logDeletedFiles, out logDirs, out logCheckedDirs);
 				totalDeletedFiles += logDeletedFiles;
 				clearedDirectories += logDirs;
 			}
 			dataRoot = Path.Combine(getCommonDocumentsFolder(), @"InShop4\Datové konektory");
 			if (Directory.Exists(dataRoot))
 			{
-				result2 = deleteDataInRoot(taskName, task, RunID, scheduledTask, dataRoot, out logDeletedFiles, out logDirs, out logCheckedDirs);
+				result = deleteDataInRoot(taskName, task, RunID, scheduledTask, dataRoot, out logDeletedFiles, out logDirs, out logCheckedDirs);
 				totalDeletedFiles += logDeletedFiles;
 				clearedDirectories += logDirs;
 			}
 			else
-				result2 = result;
+				result = personalResult;
 
 			// Merges the two root results: Failed wins, then SuccessWithErrors. A Stopped result
 			// from the personal root alone is not carried over.
-			if (result == TaskRunResultEnum.FAILED)
-				result2 = TaskRunResultEnum.FAILED;
-			if (result2 != TaskRunResultEnum.FAILED && result == TaskRunResultEnum.FINISHEDWITHERROR)
-				result2 = TaskRunResultEnum.FINISHEDWITHERROR;
+			if (personalResult == TaskRunResultEnum.FAILED)
+				result = TaskRunResultEnum.FAILED;
+			if (result != TaskRunResultEnum.FAILED && personalResult == TaskRunResultEnum.FINISHEDWITHERROR)
+				result = TaskRunResultEnum.FINISHEDWITHERROR;
 
 			// This overwrites the message set in deleteDataInRoot, and any error message too.
 			_message = string.Format("Deleted {0} files in {1} directories", totalDeletedFiles, clearedDirectories);
-			return result2;
+			return result;
 
 		}
 
