@@ -143,7 +143,7 @@ namespace Quaretix.InShop.Designer.Modules.DiscussionModule
             this.tcSettings.Enabled = this.chbDiscEnabled.Checked;
             if (!this.disableEvents)
             {
-                int num;
+                int profileIndex;
                 // The profile list is changed only for the active profile. Enabling adds it only
                 // if it is not already defined, and disabling removes only its own entry. A
                 // negative index from FindForProfile removes nothing.
@@ -153,10 +153,10 @@ namespace Quaretix.InShop.Designer.Modules.DiscussionModule
                 }
                 else if (!this.chbDiscEnabled.Checked && this._Forum.ForumInProfileCollection.ForumIsDefinedForProfile(InstanceInfo.Infrastructure.BusinessCore.ActiveProfile.PrimaryKey))
                 {
-                    num = this._Forum.ForumInProfileCollection.FindForProfile(InstanceInfo.Infrastructure.BusinessCore.ActiveProfile.PrimaryKey);
-                    if (num >= 0)
+                    profileIndex = this._Forum.ForumInProfileCollection.FindForProfile(InstanceInfo.Infrastructure.BusinessCore.ActiveProfile.PrimaryKey);
+                    if (profileIndex >= 0)
                     {
-                        this._Forum.ForumInProfileCollection.Remove(num);
+                        this._Forum.ForumInProfileCollection.Remove(profileIndex);
                     }
                 }
                 this.DataChanged();
@@ -670,8 +670,8 @@ namespace Quaretix.InShop.Designer.Modules.DiscussionModule
                 // MailBasic supplies the shop-wide recipient and sender addresses, used only when
                 // the discussion email tag has empty ones.
                 Tag tag = layoutModule.GetTag("MailBasic");
-                string str2 = (string) tag.GetTagValue("RecipientAddress");
-                string str3 = (string) tag.GetTagValue("SenderAddress");
+                string basicRecipientAddress = (string) tag.GetTagValue("RecipientAddress");
+                string basicSenderAddress = (string) tag.GetTagValue("SenderAddress");
                 this.chbDiscEnabled.Checked = this._Forum.ForumInProfileCollection.ForumIsDefinedForProfile(InstanceInfo.Infrastructure.BusinessCore.ActiveProfile.PrimaryKey);
                 Tag tag2 = this.tagGroups.Tags.FindTag(this._TagRights);
                 // When a named tag is missing, its group of controls is disabled instead of
@@ -724,17 +724,17 @@ namespace Quaretix.InShop.Designer.Modules.DiscussionModule
                         // are suppressed here, the fallback reaches the tag only when the user
                         // edits this field. The admin address falls back to the recipient address
                         // as well, not the sender.
-                        this.leDiscRecEmail.Text = str2;
+                        this.leDiscRecEmail.Text = basicRecipientAddress;
                     }
                     this.leDiscAdminEmail.Text = (string) tag2.GetTagValue("AdminAddress");
                     if (string.IsNullOrEmpty(this.leDiscAdminEmail.Text))
                     {
-                        this.leDiscAdminEmail.Text = str2;
+                        this.leDiscAdminEmail.Text = basicRecipientAddress;
                     }
                     this.leDiscSenderEmail.Text = (string) tag2.GetTagValue("SenderAddress");
                     if (string.IsNullOrEmpty(this.leDiscSenderEmail.Text))
                     {
-                        this.leDiscSenderEmail.Text = str3;
+                        this.leDiscSenderEmail.Text = basicSenderAddress;
                     }
                     // Unlike AccessType, this comparison is case-sensitive. Anything other than
                     // "text" or "alternateview" selects index 0, html.
