@@ -483,19 +483,19 @@ namespace Quaretix.InShop.DataExchange
 
             if (!string.IsNullOrEmpty(StoreName))
             {
-                string sr2 = form.FindStoreRoomByName(ConfigPath, StoreName);
+                string storeRoomOfName = form.FindStoreRoomByName(ConfigPath, StoreName);
                 if (!string.IsNullOrEmpty(StoreRoom))
                 {
                     // StoreRoom and StoreName must point to the same data store. If only the name
                     // is given, the room is looked up from it.
-                    if (StoreRoom.Trim() != sr2.Trim())
+                    if (StoreRoom.Trim() != storeRoomOfName.Trim())
                     {
                         throw new UserMessageException("Parametry StoreRoom (" + StoreRoom + ") a StoreName (" + StoreName +
                                                        ") nepatří stejnému datovému skladu!");
                     }
                 }
                 else
-                    StoreRoom = sr2;
+                    StoreRoom = storeRoomOfName;
             }
 
             // Automatic credentials replace any user name and password that were passed in.
