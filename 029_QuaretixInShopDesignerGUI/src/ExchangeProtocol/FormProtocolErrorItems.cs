@@ -227,13 +227,13 @@ namespace Quaretix.InShop.Designer.GUI.ExchangeProtocol {
     private void dataGridView1_CurrentCellChanged(object sender, EventArgs e) {
       if(dataGridView1.CurrentRow != null) {
         int rowIdx = dataGridView1.CurrentRow.Index;
-        string ps1 = Convert.ToString(dataGridView1.Rows[rowIdx].Cells[3].Value);
-        string ps2 = Convert.ToString(dataGridView1.Rows[rowIdx].Cells[4].Value);
-        string ps3 = Convert.ToString(dataGridView1.Rows[rowIdx].Cells[5].Value);
+        string errorType = Convert.ToString(dataGridView1.Rows[rowIdx].Cells[3].Value);
+        string errorDescription = Convert.ToString(dataGridView1.Rows[rowIdx].Cells[4].Value);
+        string errorDetail = Convert.ToString(dataGridView1.Rows[rowIdx].Cells[5].Value);
         richTextBox1.Text = string.Empty;
-        richTextBox1.Text = richTextBox1.Text + ps1 + "\n";
-        if(!string.IsNullOrEmpty(ps2))
-          richTextBox1.Text = richTextBox1.Text + ps2 + "\n";
+        richTextBox1.Text = richTextBox1.Text + errorType + "\n";
+        if(!string.IsNullOrEmpty(errorDescription))
+          richTextBox1.Text = richTextBox1.Text + errorDescription + "\n";
         richTextBox1.Text += "\n";
 
         // Completing tip info if is available:
@@ -255,7 +255,7 @@ namespace Quaretix.InShop.Designer.GUI.ExchangeProtocol {
 
         // An empty tipCommand hides the tip panel.
         showTip(tipCommand);
-        richTextBox1.Text += ps3;
+        richTextBox1.Text += errorDetail;
       }
     }
 
