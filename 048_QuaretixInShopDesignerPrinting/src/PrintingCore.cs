@@ -567,16 +567,16 @@ namespace Quaretix.InShop.Designer.Printing {
 		private string Tag_CollectionItemInfo(Hashtable parameters) {
 			InShopCollection colection = GetCollection(parameters);
 			if (colection == null) return string.Empty;
-			int colCount2;
+			int columnCount;
 			
 			// The column count comes from a value stored by setvalue; if it is missing or not an
 			// integer, nothing is printed.
-			if (int.TryParse(GetValue(parameters["colcountname"].ToString()), out colCount2)) {
+			if (int.TryParse(GetValue(parameters["colcountname"].ToString()), out columnCount)) {
 				if (colection.RecNo == 0)
 					return "F";
-				else if ((colection.RecNo + 1) % colCount2 == 0)
+				else if ((colection.RecNo + 1) % columnCount == 0)
 					return "LIIR";
-				else if (colection.RecNo % colCount2 == 0)
+				else if (colection.RecNo % columnCount == 0)
 					return "FIIR";
 				else if (colection.RecNo == colection.Count - 1)
 					return "L";
