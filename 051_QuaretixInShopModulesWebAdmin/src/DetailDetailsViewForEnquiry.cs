@@ -30,16 +30,16 @@ namespace Quaretix.InShop.Modules.WebAdmin
                 }
             }
             keys = keys.Substring(0, keys.Length - 1);
-            string values2 = string.Empty;
+            string values = string.Empty;
             for (int j = 1; j < cnt; j++)
             {
-                    values2 += myDT.Rows[0]["Count" + j.ToString()].ToString() + ",";
+                    values += myDT.Rows[0]["Count" + j.ToString()].ToString() + ",";
             }
-            values2 = values2.Substring(0, values2.Length - 1);
+            values = values.Substring(0, values.Length - 1);
 
             GlobalWebAdminStorage storage = new GlobalWebAdminStorage();
             storage.SaveToStorageViaPageCache("strGoogleChartKeys", keys);
-            storage.SaveToStorageViaPageCache("strGoogleChartValues", values2);
+            storage.SaveToStorageViaPageCache("strGoogleChartValues", values);
 
             AutoGenerateRows = false;
                 DataSource = myDT;
