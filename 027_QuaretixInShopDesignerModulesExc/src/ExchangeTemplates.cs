@@ -78,7 +78,7 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
     {
       // Reloads only when the flag changes or Force is set; with a null field the comparison is
       // false, so the first call always reloads.
-      if (!(bool)(this._OnlyForOneLang == OnlyForOneLang) || Force)
+      if (!(this._OnlyForOneLang == OnlyForOneLang) || Force)
       {
         this._OnlyForOneLang = OnlyForOneLang;
         if (File.Exists(this.BuiltSchemaPath))
