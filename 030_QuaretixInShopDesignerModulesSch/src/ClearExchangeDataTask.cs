@@ -406,7 +406,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
 				double percent = 100d * position / maxCount;
 
 				int rounded = (int)Math.Round( percent);
-				ProgressChangedEventArgs args = new ProgressChangedEventArgs((int)rounded, null);
+				ProgressChangedEventArgs args = new ProgressChangedEventArgs(rounded, null);
 				OnProgress(this, args);
 			}
 		}
@@ -419,7 +419,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
 				double percent = 100d * position / maxCount;
 
 				int rounded = (int)Math.Round(percent);
-				ProgressChangedEventArgs args = new ProgressChangedEventArgs((int)rounded, null);
+				ProgressChangedEventArgs args = new ProgressChangedEventArgs(rounded, null);
 				OnProgress(this, args);
 			}
 		}
