@@ -46,7 +46,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
         DesignerInfrastructure infrastructure = Templates.InstanceInfo.Infrastructure;
         string section = Templates.InstanceInfo.GetSQLConfigModuleSectionName();
         if (infrastructure.SQLConfig.ValueExists(section, "PathWidth"))
-          chPath.Width = (int)infrastructure.SQLConfig.ReadInteger(section, "PathWidth");
+          chPath.Width = infrastructure.SQLConfig.ReadInteger(section, "PathWidth");
 
         lvTemplates.BeginUpdate();
         try
