@@ -288,7 +288,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
             // Assumes a ScheduledTask is selected; with no selection the cast yields null and this
             // throws. Only the changed row is repainted, not the whole grid.
             int index = (codebook.GetSelectedObject() as ScheduledTask).CollectionIndex;
-            codebook.DataGrid.InvalidateRow((int)index);
+            codebook.DataGrid.InvalidateRow(index);
         }
     }
 }
