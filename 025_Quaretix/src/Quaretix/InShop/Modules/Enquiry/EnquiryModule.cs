@@ -46,8 +46,7 @@ namespace Quaretix.InShop.Modules.Enquiry
 
         List<InshopModulePageIdentifierInfo> IInShopModuleActionProcessor.GetSupportedPageIdentifiers()
         {
-            List<InshopModulePageIdentifierInfo> result = new List<InshopModulePageIdentifierInfo>();
-            return result;
+            return new List<InshopModulePageIdentifierInfo>();
         }
 
         List<InShopModuleActionInfo> IInShopModuleActionProcessor.GetSupportedActions()
