@@ -416,9 +416,7 @@ namespace Quaretix.InShop.Designer.Modules.EnquiryModule
         // Member: CreateNewItem
         BaseBusinessObject IMasterEditControl.CreateNewItem()
         {
-            BaseBusinessObject bo = new Quaretix.InShop.Modules.Enquiry.Enquiry(InstanceInfo.Infrastructure.BusinessCore);
-            
-            return bo;
+            return new Quaretix.InShop.Modules.Enquiry.Enquiry(InstanceInfo.Infrastructure.BusinessCore);
         }
 
 
