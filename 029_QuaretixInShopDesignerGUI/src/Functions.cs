@@ -748,8 +748,7 @@ namespace Quaretix.InShop.Designer.GUI
             System.Security.Cryptography.MD5 hash = System.Security.Cryptography.MD5.Create();
             byte[] inputBytes = System.Text.Encoding.UTF8.GetBytes(value);
             byte[] hashBytes = hash.ComputeHash(inputBytes);
-            string retsvalue = System.BitConverter.ToString(hashBytes).Replace("-", "");
-            return retsvalue;
+            return System.BitConverter.ToString(hashBytes).Replace("-", "");
         }
         /// <summary>
         /// metoda vytváří hash tabulku ke každému prvku podle klíče
@@ -859,9 +858,7 @@ namespace Quaretix.InShop.Designer.GUI
 
             char[] asciiChars = new char[ascii_enc.GetCharCount(asciiBytes, 0, asciiBytes.Length)];
             ascii_enc.GetChars(asciiBytes, 0, asciiBytes.Length, asciiChars, 0);
-            string asciiString = new string(asciiChars);
-
-            return asciiString;
+            return new string(asciiChars);
         }
 
         public static string toAscii(string value)
@@ -1218,8 +1215,7 @@ namespace Quaretix.InShop.Designer.GUI
                 int epos = tagSource.IndexOf('\"', eqpos);
                 if (epos > 0)
                 {
-                    string eqval = tagSource.Substring(eqpos, epos - eqpos);
-                    return eqval;
+                    return tagSource.Substring(eqpos, epos - eqpos);
                 }
 
             }
@@ -1310,8 +1306,7 @@ namespace Quaretix.InShop.Designer.GUI
             // doc's context, and only the first child node is returned.
             XmlNode newnode = doc.CreateElement("NODE");
             newnode.InnerXml = nodeStr;
-            XmlNode result = newnode.ChildNodes[0];
-            return result;
+            return newnode.ChildNodes[0];
         }
 
         /// <summary>
@@ -1452,8 +1447,7 @@ namespace Quaretix.InShop.Designer.GUI
         /// </summary>
         internal static List<String[]> permutateArray(String[] arr)
         {
-            var result = permutateArray(arr, 0);
-            return result;
+            return permutateArray(arr, 0);
         }
         private static List<String[]> permutateArray(String[] arr, int startIndex)
         {

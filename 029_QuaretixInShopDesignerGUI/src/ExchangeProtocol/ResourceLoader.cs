@@ -27,8 +27,7 @@ namespace Quaretix.InShop.Designer.GUI.ExchangeProtocol
                 // absent instead of scanning.
                 if (!string.IsNullOrEmpty(namespaceName))
                 {
-                    Stream stream = assembly.GetManifestResourceStream(namespaceName + "." + fileName);
-                    return stream;
+                    return assembly.GetManifestResourceStream(namespaceName + "." + fileName);
                 }
                 // retrieve the manifest which has all the resources
                 String[] manifests = assembly.GetManifestResourceNames();
@@ -42,8 +41,7 @@ namespace Quaretix.InShop.Designer.GUI.ExchangeProtocol
                     if (rscName.ToLower() == fileName.ToLower() || rscName.ToLower().EndsWith("." + fileName.ToLower()))
                     {
                         // get a stream to the embedded file
-                        Stream stream = assembly.GetManifestResourceStream(rscName);
-                        return stream;
+                        return assembly.GetManifestResourceStream(rscName);
                     }
                 }
                 return null;
