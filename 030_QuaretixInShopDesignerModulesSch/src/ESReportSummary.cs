@@ -224,8 +224,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
 					evaluateData();
 
 				isHtml = true;
-				string result = parseTemplate(templateFile);
-				return result;
+				return parseTemplate(templateFile);
 			}
 		}
 		private string parseTemplate(string templateFile)
@@ -272,9 +271,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
 			core.Collections.Add(sum);
 			core.Collections.Add(tasks);
 
-			string body = core.ParseTemplate(templateFile, true);
-
-			return body;
+			return core.ParseTemplate(templateFile, true);
 		}
 		/// <summary>
 		/// Returns null if evaluation is stopped. The failed count adds failed, misconfigured and

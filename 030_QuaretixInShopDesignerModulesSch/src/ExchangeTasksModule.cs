@@ -354,8 +354,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
 			string month = loadMonth.ToString();
 			if (month.Length == 1)
 				month = "0" + month;
-			string result = month + "-" + loadYear.ToString();
-			return result;
+			return month + "-" + loadYear.ToString();
 		}
 
 		/// <summary>
