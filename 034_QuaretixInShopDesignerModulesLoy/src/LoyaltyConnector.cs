@@ -110,38 +110,32 @@ namespace Quaretix.InShop.Designer.Modules.Loyalty
 
         public LoyaltyAccountRequestResult[] setValues(string[] uniqueIDs, double value, bool cancelWaiting, string remark)
         {
-            LoyaltyAccountRequestResult[] results = this._LoyaltyService.setAccountsPointsValues(
+            return this._LoyaltyService.setAccountsPointsValues(
                 uniqueIDs,
                 value,
                 remark,
                 cancelWaiting,
                 this.getTransactionsFilterSetting());
-
-            return results;
         }
 
         public LoyaltyAccountRequestResult[] makeTransactions(string[] uniqueIDs, double value, string remark)
         {
-            LoyaltyAccountRequestResult[] results = this._LoyaltyService.makeDeposits(
+            return this._LoyaltyService.makeDeposits(
                 uniqueIDs,
                 value, 
                 remark,
                 string.Empty,
                 this.getTransactionsFilterSetting());
-
-            return results;
         }
 
         public LoyaltyRequestResult[] suspendAccounts(string[] uniqueIDs, string remark)
         {
-            LoyaltyRequestResult[] results = this._LoyaltyService.SuspendAccounts(uniqueIDs, remark);
-            return results;
+            return this._LoyaltyService.SuspendAccounts(uniqueIDs, remark);
         }
 
         public LoyaltyRequestResult[] resumeAccounts(string[] uniqueIDs, string remark)
         {
-            LoyaltyRequestResult[] results = this._LoyaltyService.ResumeAccounts(uniqueIDs, remark);
-            return results;
+            return this._LoyaltyService.ResumeAccounts(uniqueIDs, remark);
         }
 
         public LoyaltyOrderRequestResult getOrderTransactions(Order order)
