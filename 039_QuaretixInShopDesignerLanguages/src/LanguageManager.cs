@@ -793,8 +793,7 @@ namespace Quaretix.InShop.Designer.Languages
             PropertyInfo pi = t.GetProperty(property, BindingFlags.IgnoreCase | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.GetProperty);
             if (pi != null)
             {
-                Object o = pi.GetValue(mainControl, null);
-                return o;
+                return pi.GetValue(mainControl, null);
             }
             else
             {
@@ -808,8 +807,7 @@ namespace Quaretix.InShop.Designer.Languages
                 }
                 if (fi != null)
                 {
-                    Object o = fi.GetValue(mainControl);
-                    return o;
+                    return fi.GetValue(mainControl);
                 }
                 else
                     return null;
