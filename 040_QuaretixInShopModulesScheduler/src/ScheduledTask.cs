@@ -487,8 +487,7 @@ namespace Quaretix.InShop.Modules.Scheduler
 				//vracej TaskTiming.BaseDateTime, tj. puvodne nastavene, pokud se dosud nikdy nespustila uloha a zaroven TaskTiming je pozdeji
 				if(LastRunTime.CompareTo(this.TaskTiming.BaseDateTime) < 0)
 					return this.TaskTiming.BaseDateTime;
-				DateTime dtNext = nextRun();	
-				return dtNext; 
+				return nextRun(); 
 			}
 		}
 		
@@ -497,8 +496,7 @@ namespace Quaretix.InShop.Modules.Scheduler
 			get
 			{
                 if (LastRun == null) return DateTime.MinValue;
-				DateTime result = LastRun.Run;
-				return result;
+				return LastRun.Run;
 			}
 		}
 

@@ -124,8 +124,7 @@ namespace Quaretix.InShop.Modules.Scheduler
 		    ITaskModule modObj = getModuleObject();
 		    if(modObj != null)
 		    {
-		    	string txt = modObj.getTaskDescription(task);
-		    	return txt;
+		    	return modObj.getTaskDescription(task);
 		    }
 			return string.Empty;
 		}
@@ -135,8 +134,7 @@ namespace Quaretix.InShop.Modules.Scheduler
             ITaskModule modObj = getModuleObject();
             if (modObj != null)
             {
-                string txt = modObj.translateTaskAction(task, action);
-                return txt;
+                return modObj.translateTaskAction(task, action);
             }
             return string.Empty;
         }
@@ -146,8 +144,7 @@ namespace Quaretix.InShop.Modules.Scheduler
             ITaskModule modObj = getModuleObject();
             if (modObj != null)
             {
-                string txt = modObj.translateTaskAction(taskIdent, action);
-                return txt;
+                return modObj.translateTaskAction(taskIdent, action);
             }
             return string.Empty;
         }
@@ -215,8 +212,7 @@ namespace Quaretix.InShop.Modules.Scheduler
 			if(implementingClass != null)
 			{
 	            object instance = AssemblyInstance.CreateInstance(implementingClass.FullName);
-	            ITask inst = instance as ITask;	
-				return inst;
+	            return instance as ITask;
 			}
 			return null;
 		}
