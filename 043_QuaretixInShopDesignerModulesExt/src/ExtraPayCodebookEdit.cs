@@ -64,10 +64,9 @@ namespace Quaretix.InShop.Designer.Modules.ExtraPay
       {
         // The window title depends on whether a new surcharge is being created or an existing one
         // edited.
-        string result = (editorMode == EditorModes.Add) ? 
+        return (editorMode == EditorModes.Add) ? 
           infrastructure.LanguageManager.GetString(2461) :
           infrastructure.LanguageManager.GetString(2462);
-        return result;
       }
     }
 
@@ -80,10 +79,9 @@ namespace Quaretix.InShop.Designer.Modules.ExtraPay
     {
       // Percent mode needs a non-zero entered percentage. Absolute mode needs at least one of the
       // two amounts, e.g. 100 without VAT with the VAT field left empty passes.
-      bool result = (rbProcent.Checked && (ceProcentValue.Value != 0) && (ceProcentValue.Value != NullCurrencyValue))
+      return (rbProcent.Checked && (ceProcentValue.Value != 0) && (ceProcentValue.Value != NullCurrencyValue))
                  || (rbAbsolute.Checked && (ceWithoutVat.Value != 0) && (ceWithoutVat.Value != NullCurrencyValue)) 
                  || (rbAbsolute.Checked && (ceWithVat.Value != 0) && (ceWithVat.Value != NullCurrencyValue));
-      return result;
     }
 
     public void MasterFormClosing()
