@@ -512,9 +512,7 @@ public class EVBENIAAntiBot
 
     private Color getRndColor(int from, int to)
     {
-        Color rndColor = Color.FromArgb(rnd.Next(from, to), rnd.Next(from, to), rnd.Next(from, to));
-
-        return rndColor;
+        return Color.FromArgb(rnd.Next(from, to), rnd.Next(from, to), rnd.Next(from, to));
     }
 
 
