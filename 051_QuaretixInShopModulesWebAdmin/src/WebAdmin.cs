@@ -34,8 +34,7 @@ namespace Quaretix.InShop.Modules.WebAdmin
         /// </summary>
 		List<InshopModulePageIdentifierInfo> IInShopModuleActionProcessor.GetSupportedPageIdentifiers()
 		{
-			List<InshopModulePageIdentifierInfo> pageIdentifiers = new List<InshopModulePageIdentifierInfo>();
-			return pageIdentifiers;
+			return new List<InshopModulePageIdentifierInfo>();
 		}
         /// <summary>
         /// Gets list of supported actions
