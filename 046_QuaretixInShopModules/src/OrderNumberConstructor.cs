@@ -85,9 +85,9 @@ namespace Quaretix.InShop.Modules
             // after construction.
             if (elements.Count == 0)
             {
-                OrderNumberOrderNumber o = new OrderNumberOrderNumber();
-                o.OrderNumberType = OrderNumberType.GlobalOrderNumber;
-                elements.Add(o);
+                OrderNumberOrderNumber globalOrderNumber = new OrderNumberOrderNumber();
+                globalOrderNumber.OrderNumberType = OrderNumberType.GlobalOrderNumber;
+                elements.Add(globalOrderNumber);
             }
         }
 
@@ -103,20 +103,20 @@ namespace Quaretix.InShop.Modules
         public void WriteElements()
         {
             // Produces the same tab-separated format ReadElements parses, with no trailing tab.
-            StringBuilder n = new StringBuilder();
+            StringBuilder mask = new StringBuilder();
 
             for (int i = 0; i <= elements.Count - 1; i++)
             {
-                n.Append((int) elements[i].ElementType);
-                n.Append(':');
-                n.Append(elements[i].SaveConfig());
+                mask.Append((int) elements[i].ElementType);
+                mask.Append(':');
+                mask.Append(elements[i].SaveConfig());
 
                 if (i != (elements.Count - 1))
-                    n.Append("\t");
+                    mask.Append("\t");
             }
 
             // The value is set, prepared and saved in this order so the change is persisted.
-            orderSettings.SetNewValue("GENERAL", "DOCUMENTNUMBERMASK", n.ToString());
+            orderSettings.SetNewValue("GENERAL", "DOCUMENTNUMBERMASK", mask.ToString());
             orderSettings.PrepareForUpdate();
 		    orderSettings.Save();
         }
