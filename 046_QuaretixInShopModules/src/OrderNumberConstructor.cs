@@ -30,18 +30,18 @@ namespace Quaretix.InShop.Modules
         {
             // The stored mask is tab-separated "type:config" entries, e.g.
             // "1:OBJ\t2:yyyyMMdd\t4:d5|1|3|31|12".
-            object s = orderSettings.FindValue("GENERAL", "DOCUMENTNUMBERMASK");
+            object storedMask = orderSettings.FindValue("GENERAL", "DOCUMENTNUMBERMASK");
 
             if (elements == null)
                 elements = new List<IOrderNumberElement>();
 
-            if (s != null)
+            if (storedMask != null)
             {
-                string[] vs = s.ToString().Split(new char[] {'\t'}, StringSplitOptions.RemoveEmptyEntries);
+                string[] entries = storedMask.ToString().Split(new char[] {'\t'}, StringSplitOptions.RemoveEmptyEntries);
 
-                foreach (string v in vs)
+                foreach (string entry in entries)
                 {
-                    int pos = v.IndexOf(':');
+                    int pos = entry.IndexOf(':');
 
                     // Entries without a colon are skipped silently.
                     if (pos == -1)
@@ -49,7 +49,7 @@ namespace Quaretix.InShop.Modules
 
                     // A non-numeric type prefix throws here; an unknown number falls to default
                     // and the entry is dropped.
-                    OrderNumberElementType type = (OrderNumberElementType) int.Parse(v.Substring(0, pos));
+                    OrderNumberElementType type = (OrderNumberElementType) int.Parse(entry.Substring(0, pos));
                     IOrderNumberElement e = null;
 
                     switch (type)
@@ -73,7 +73,7 @@ namespace Quaretix.InShop.Modules
                     if (e != null)
                     {
                         // Only the first colon splits, so config text may itself contain colons.
-                        if (!e.ReadConfig(v.Substring(pos + 1)))
+                        if (!e.ReadConfig(entry.Substring(pos + 1)))
                             throw new Exception("Could't read config for element!");
 
                         elements.Add(e);
