@@ -192,8 +192,8 @@ namespace Quaretix.InShop.Modules.Scheduler
                 if (LastRun == null)
                     return TaskStateEnum.WAITING;
 				DateTime Finish = LastRun.Finish;
-				bool b = Finish == DBEngine.DATETIME_NULL_VALUE;
-				if(b)
+				bool unfinished = Finish == DBEngine.DATETIME_NULL_VALUE;
+				if(unfinished)
 					return TaskStateEnum.EXECUTING;
 				
 				
