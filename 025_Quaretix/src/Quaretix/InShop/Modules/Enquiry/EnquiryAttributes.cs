@@ -472,16 +472,16 @@ namespace Quaretix.InShop.Modules.Enquiry
             BusinessLayer.BusinessConfig.SimpleProcedure Procedure = GetProcedure("VALIDENQUIRY");
             string[] parsNames = new string[] { "intIDActiveLanguage", "intIDDefaultLanguage"  };
             object[] parsValues = new object[] { _BusinessCore.ActiveLanguage.IDLanguage, _BusinessCore.GetDefaultLanguageID() };
-            BaseData T = null;
-            RESULT_STATE res = mod.ReadObjectRequest(parsNames, parsValues, ref T, Procedure.SqlName);
+            BaseData baseData = null;
+            RESULT_STATE res = mod.ReadObjectRequest(parsNames, parsValues, ref baseData, Procedure.SqlName);
             if (res != RESULT_STATE.FINISHED) { throw _BusinessCore.GetExceptionByResult(res); }
             else
             {
                 // Table mapping must be assigned before the prefix and primary key are read from
                 // the data.
-                T.Data.Tables = Procedure.MappedTables;
-                _Prefix = GetDataPrefix(T);
-                SetPrimaryKey(T.Data);
+                baseData.Data.Tables = Procedure.MappedTables;
+                _Prefix = GetDataPrefix(baseData);
+                SetPrimaryKey(baseData.Data);
                 SaveDataToCache(this._ObjectData);
             }
         }
