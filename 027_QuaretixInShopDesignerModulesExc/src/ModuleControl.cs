@@ -1407,7 +1407,7 @@ namespace Quaretix.InShop.Designer.Modules.Exchange {
                 ExportData exprtData = new ExportData();
                 exprtData.ExportName = "ORDER";
                 exprtData.ExportXmlSchema = new XmlDocument();
-                XmlNode exprtNode = (XmlNode)exprtData.ExportXmlSchema.CreateElement("EXPORT");
+                XmlNode exprtNode = exprtData.ExportXmlSchema.CreateElement("EXPORT");
                 exprtData.ExportXmlSchema.AppendChild(exprtNode);
 
                 FormList lstForm = new FormList(exprtData);
