@@ -177,8 +177,7 @@ namespace Quaretix.InShop.Modules.Scheduler
 					if(implementingClass != null)
 					{
 		                object instance = AssemblyInstance.CreateInstance(implementingClass.FullName);
-		                ITaskModule inst = instance as ITaskModule;	
-		                _moduleObject = inst;
+		                _moduleObject = instance as ITaskModule;
 					}
 				}
 				catch(Exception)
