@@ -207,7 +207,7 @@ namespace Quaretix.InShop.Modules.Enquiry
             myParams[0] = new SqlParameter("@intIDEnquiry", intIDEnquiry);
             myParams[1] = new SqlParameter("@strIPAddress", IPAddress);
             object command = _Core.DBEngineMod.ExecuteScalar(CommandType.StoredProcedure, "sp_read_ENQ_EnquiryVoted_TESTALL", myParams);
-            returnValue = (Convert.ToInt32(command) == Convert.ToInt32(1));
+            returnValue = (Convert.ToInt32(command) == 1);
             // A new voting row is written only after a positive test and only when requested.
             // Callers that only display state pass false.
             if (returnValue && CreateNew)
