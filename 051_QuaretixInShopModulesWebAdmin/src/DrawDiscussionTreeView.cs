@@ -27,7 +27,7 @@ namespace Quaretix.InShop.Modules.WebAdmin
             
             DataRowCollection oRows = mytable.Rows;
             // Casting explicit
-            oRows.Add(new object[] { Convert.ToInt32(0), Convert.ToInt32(-1), "Root tree node", string.Empty});
+            oRows.Add(new object[] { 0, -1, "Root tree node", string.Empty});
             
             for (int i = 0; i < myDS.Tables[0].Rows.Count; i++)
             {
