@@ -460,15 +460,15 @@ namespace Quaretix.InShop.Modules
             string hashCode = getCacheHashCode(coll);
 
             Type type1 = typeof(CachedCollectionTag);
-            string key1 = type1.ToString().ToUpper();
-            key1 = string.Format("$$__{0}_&_", key1);
+            string objectType = type1.ToString().ToUpper();
+            objectType = string.Format("$$__{0}_&_", objectType);
 
             int accountId = SM.BusinessCore.UserSession.IDAccount;
             int languageId = SM.ActualLanguageID;
 
             // The entry is scoped per account and language, so different users and languages never
             // share rendered HTML.
-            object objOut = SM.CacheManager.Get(key1, hashCode, accountId, languageId, 0, 0, 0);
+            object objOut = SM.CacheManager.Get(objectType, hashCode, accountId, languageId, 0, 0, 0);
             if (objOut != null && objOut is CachedCollectionTag)
             {
                 CachedCollectionTag outputData = objOut as CachedCollectionTag;
@@ -537,23 +537,23 @@ namespace Quaretix.InShop.Modules
         /// </summary>
         private string getCacheHashCode(BasicCollection coll)
         {
-            string string1 = coll.getHash();
+            string hashCode = coll.getHash();
             if (PageSize > 0)
-                string1 += "$Page=" + PageIdx.ToString() + "-" + PageSize.ToString();
+                hashCode += "$Page=" + PageIdx.ToString() + "-" + PageSize.ToString();
 
             string currentTemplatePath = getCurrentTemplate();
             if (!string.IsNullOrEmpty(currentTemplatePath))
-                string1 += "$Template=" + currentTemplatePath;
-            string1 += "$$" + this.UniqueID;
-            return string1;
+                hashCode += "$Template=" + currentTemplatePath;
+            hashCode += "$$" + this.UniqueID;
+            return hashCode;
         }
         private string getCurrentTemplate()
         {
-            string s1 = getParentTemplatePath();
-            if (string.IsNullOrEmpty(s1))
-                s1 = SM.CurrentTemplate;
+            string templatePath = getParentTemplatePath();
+            if (string.IsNullOrEmpty(templatePath))
+                templatePath = SM.CurrentTemplate;
 
-            return s1;
+            return templatePath;
         }
         /// <summary>
         /// Walks up the parents and returns the first template path found from an include tag with
@@ -609,8 +609,8 @@ namespace Quaretix.InShop.Modules
         private bool SaveToCache(string hashCode, CachedCollectionTag saveData)
         {
             Type type1 = typeof(CachedCollectionTag);
-            string key1 = type1.ToString().ToUpper();
-            key1 = string.Format("$$__{0}_&_", key1);
+            string objectType = type1.ToString().ToUpper();
+            objectType = string.Format("$$__{0}_&_", objectType);
 
             int accountId = SM.BusinessCore.UserSession.IDAccount;
             int languageId = SM.ActualLanguageID;
@@ -622,11 +622,11 @@ namespace Quaretix.InShop.Modules
                 havekeepIntervalMin = 12 * 60;
 
             // Renders that took over one second get priority 1 instead of 2.
-            int priority1 = 2;
+            int priority = 2;
             if (saveData.CreationDuration.TotalMilliseconds > 1000)
-                priority1 = 1;
+                priority = 1;
 
-            return SM.CacheManager.Add(key1,
+            return SM.CacheManager.Add(objectType,
                                        hashCode,
                                        saveData,
                                        accountId,
@@ -634,7 +634,7 @@ namespace Quaretix.InShop.Modules
                                        0,
                                        0,
                                        0,
-                                       priority1, DateTime.Now.AddMinutes(havekeepIntervalMin),
+                                       priority, DateTime.Now.AddMinutes(havekeepIntervalMin),
                                        Quaretix.InShop.Misc.Cache.CacheType.Memory);
         }
 
@@ -805,10 +805,10 @@ namespace Quaretix.InShop.Modules
                     // #4828: Přetížení serverů - tabulka selektů narůstá, je potřeba provést zamezení zapisování vybraných tabulek
                     if (datasource is BasicCollection)
                     {
-                        BasicCollection xx = datasource as BasicCollection;
-                        if (xx.AttributesCachingEnabled && xx.CanBeCached() && xx.CachingType == BasicCollection.EnumCollectionCachingType.ObjectDataList && !xx.IsRandom)
+                        BasicCollection collection = datasource as BasicCollection;
+                        if (collection.AttributesCachingEnabled && collection.CanBeCached() && collection.CachingType == BasicCollection.EnumCollectionCachingType.ObjectDataList && !collection.IsRandom)
                         {
-                            xx.SaveCollectionToCache(BasicCollection.EnumCollectionCachingType.ObjectDataList);
+                            collection.SaveCollectionToCache(BasicCollection.EnumCollectionCachingType.ObjectDataList);
                         }
                     }
 
