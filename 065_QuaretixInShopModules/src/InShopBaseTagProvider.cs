@@ -229,7 +229,6 @@ namespace Quaretix.InShop.Modules
         /// </summary>
         protected System.Web.UI.Control FindControlRecursiveUp(System.Web.UI.Control ctrl, string id)
         {
-            System.Web.UI.Control result = null;
             if (ctrl == null)
             {
                 return null;
@@ -240,8 +239,7 @@ namespace Quaretix.InShop.Modules
             }
             else
             {
-                result = FindControlRecursiveUp(ctrl.Parent, id);
-                return result;
+                return FindControlRecursiveUp(ctrl.Parent, id);
             }
         }
 
@@ -251,7 +249,6 @@ namespace Quaretix.InShop.Modules
         /// </summary>
         protected System.Web.UI.Control FindControlRecursiveUp(System.Web.UI.Control ctrl, Type RequestedBaseType)
         {
-            System.Web.UI.Control result = null;
             if (ctrl == null)
             {
                 return null;
@@ -262,8 +259,7 @@ namespace Quaretix.InShop.Modules
             }
             else
             {
-                result = FindControlRecursiveUp(ctrl.Parent, RequestedBaseType);
-                return result;
+                return FindControlRecursiveUp(ctrl.Parent, RequestedBaseType);
             }
         }
 

@@ -459,8 +459,7 @@ namespace Quaretix.InShop.Modules
             BasicCollection coll = DataSource as BasicCollection;
             string hashCode = getCacheHashCode(coll);
 
-            Type type1 = typeof(CachedCollectionTag);
-            string objectType = type1.ToString().ToUpper();
+            string objectType = typeof(CachedCollectionTag).ToString().ToUpper();
             objectType = string.Format("$$__{0}_&_", objectType);
 
             int accountId = SM.BusinessCore.UserSession.IDAccount;
@@ -525,9 +524,7 @@ namespace Quaretix.InShop.Modules
         protected virtual bool getIsRefreshRequired(CachedCollectionTag cachedData, out bool updateCache)
         {
             updateCache = false;
-            bool isRefresh = getIsTemplatesModified(cachedData.CreationTime, cachedData.UsedTemplates);
-
-            return isRefresh;
+            return getIsTemplatesModified(cachedData.CreationTime, cachedData.UsedTemplates);
         }
 
         /// <summary>
@@ -608,8 +605,7 @@ namespace Quaretix.InShop.Modules
         }
         private bool SaveToCache(string hashCode, CachedCollectionTag saveData)
         {
-            Type type1 = typeof(CachedCollectionTag);
-            string objectType = type1.ToString().ToUpper();
+            string objectType = typeof(CachedCollectionTag).ToString().ToUpper();
             objectType = string.Format("$$__{0}_&_", objectType);
 
             int accountId = SM.BusinessCore.UserSession.IDAccount;
@@ -1024,27 +1020,23 @@ namespace Quaretix.InShop.Modules
 
         protected Control FindControlRecursiveUp(Control ctrl, string id)
         {
-            Control ctrl1 = null;
             if (ctrl == null)
                 return null;
             if (ctrl.ID == id)
                 return ctrl;
 
-            ctrl1 = FindControlRecursiveUp(ctrl.Parent, id);
-            return ctrl1;
+            return FindControlRecursiveUp(ctrl.Parent, id);
         }
 
         protected Control FindControlRecursiveUp(Control ctrl, Type RequestedBaseType)
         {
-            Control ctrl1 = null;
             if (ctrl == null)
                 return null;
             // Only strict subclasses match; a control of exactly RequestedBaseType is skipped.
             if (ctrl.GetType().IsSubclassOf(RequestedBaseType))
                 return ctrl;
 
-            ctrl1 = FindControlRecursiveUp(ctrl.Parent, RequestedBaseType);
-            return ctrl1;
+            return FindControlRecursiveUp(ctrl.Parent, RequestedBaseType);
         }
 
         /// <summary>
