@@ -30,8 +30,7 @@ namespace Quaretix.InShop.Designer.Modules {
         public static string GetSQLConfigModuleSectionName() {
             // ModuleInstance must be set first. A module named "Codebooks" gives
             // "Modules.Codebooks".
-            var result = string.Format("Modules.{0}", ModuleInstance.ModuleName);
-            return result;
+            return string.Format("Modules.{0}", ModuleInstance.ModuleName);
         }
     }
 }
