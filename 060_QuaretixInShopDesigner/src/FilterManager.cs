@@ -252,8 +252,7 @@ namespace Quaretix.InShop.Designer
         }
 
         public static string GetSearchOperatorShortFriendlyName(EnumSearchOperator actualOperator, DesignerInfrastructure infrastructure) {
-            string friendlyName = infrastructure.LanguageManager.GetString("SimpleFilterConstructor.ShortSearchOperator." + actualOperator.ToString());
-            return friendlyName;
+            return infrastructure.LanguageManager.GetString("SimpleFilterConstructor.ShortSearchOperator." + actualOperator.ToString());
         }
         /// <summary>
         /// Without a ConstraintDef, a string field is never treated as ntext.

@@ -294,8 +294,7 @@ namespace Quaretix.InShop.Designer.SettingControls
             {
                 // Keys are prefixed with the class name, so "Constraints.ToolTip" is looked up as
                 // "FilterConditionGrid.Constraints.ToolTip".
-                string hints = this.infrastructure.LanguageManager.GetString("FilterConditionGrid." + key);
-                return hints;
+                return this.infrastructure.LanguageManager.GetString("FilterConditionGrid." + key);
             }
 
             // Without a language manager, the bare key without the prefix becomes the tooltip
