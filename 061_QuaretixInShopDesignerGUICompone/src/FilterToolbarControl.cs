@@ -817,8 +817,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
             if (!tsFastFilter.Checked)
                 return null;
             
-            FastFilter ff = menu.Tag as FastFilter;
-            return ff;
+            return menu.Tag as FastFilter;
         }
         
         private FastFilter getSelectedFastFilter()
@@ -827,8 +826,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
             if (menu == null)
                 return null;
 
-            FastFilter ff = menu.Tag as FastFilter;
-            return ff;
+            return menu.Tag as FastFilter;
         }
 
         /// <summary>

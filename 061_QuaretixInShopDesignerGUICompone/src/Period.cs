@@ -350,8 +350,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
         public static int GetWeekNumber(DateTime dtPassed)
         {
             System.Globalization.CultureInfo ciCurr = System.Globalization.CultureInfo.CurrentCulture;
-            int weekNum = ciCurr.Calendar.GetWeekOfYear(dtPassed, System.Globalization.CalendarWeekRule.FirstDay, DayOfWeek.Monday);
-            return weekNum;
+            return ciCurr.Calendar.GetWeekOfYear(dtPassed, System.Globalization.CalendarWeekRule.FirstDay, DayOfWeek.Monday);
         }
 
         public int DaysCount

@@ -97,8 +97,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
             int take = Math.Min(count, Count);
             string[] source = new string[Math.Min(count, Count)];
             CopyTo(0, source, 0, take);
-            List<string> ret = new List<string>(source);
-            return ret;
+            return new List<string>(source);
         }
     }
 }
