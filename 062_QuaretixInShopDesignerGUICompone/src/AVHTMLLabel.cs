@@ -365,8 +365,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
             format.SetMeasurableCharacterRanges( ranges );
             Size size = TextRenderer.MeasureText( graphics, text, font, new Size( 10000, 100 ), TextFormatFlags.NoPadding );
 
-            RectangleF result = new RectangleF( 0, 0, (float) size.Width, (float) size.Height );
-            return result;
+            return new RectangleF( 0, 0, (float) size.Width, (float) size.Height );
 
         }
 
@@ -2258,8 +2257,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
                     ypos = token.Y;
             }
             SizeF size = new SizeF( width, height );
-            RectangleF rect = new RectangleF( new PointF( xpos, ypos ), size );
-            return rect;
+            return new RectangleF( new PointF( xpos, ypos ), size );
         }
 
         private List<TokenInfo> getTokensOfLine( int lineNo )
@@ -3069,8 +3067,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
 
                 if( bitmapStream != null )
                 {
-                    Image img = new Bitmap( bitmapStream );
-                    return img;
+                    return new Bitmap( bitmapStream );
                 }
                 return null;
             }

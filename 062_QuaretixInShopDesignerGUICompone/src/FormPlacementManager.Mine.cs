@@ -401,8 +401,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
             string userKey = String.Format(PROPERTY_NAME_COMPUTER_USER_KEY, propName, Environment.MachineName, Environment.UserName);
             if (SQLConfig.ValueExists(sectionName, userKey))
             {
-                object value = SQLConfig.ReadValue(sectionName, userKey);
-                return value;
+                return SQLConfig.ReadValue(sectionName, userKey);
             }
             return null;
         }
@@ -653,14 +652,12 @@ namespace Quaretix.InShop.Designer.GUI.Components
                             if (val is ListBox.ObjectCollection)
                             {
                                 ListBox.ObjectCollection collection = val as ListBox.ObjectCollection;
-                                string text = getItemText(collection, childPropertyName);
-                                return text;
+                                return getItemText(collection, childPropertyName);
                             }
                             if (val is ComboBox.ObjectCollection)
                             {
                                 ComboBox.ObjectCollection collection = val as ComboBox.ObjectCollection;
-                                string text = getItemText(collection, childPropertyName);
-                                return text;
+                                return getItemText(collection, childPropertyName);
                             }
                             if (val is Control)
                             {
@@ -670,8 +667,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
                         }
                         else
                         {
-                            object value = propertyInfo.GetValue(control, null);
-                            return value;
+                            return propertyInfo.GetValue(control, null);
                         }
                     }
                     else if (fieldInfo != null)
@@ -687,8 +683,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
                         }
                         else
                         {
-                            object value = fieldInfo.GetValue(control);
-                            return value;
+                            return fieldInfo.GetValue(control);
                         }
                     }
                     else
@@ -724,16 +719,14 @@ namespace Quaretix.InShop.Designer.GUI.Components
             System.Reflection.PropertyInfo propertyInfo = controlType.GetProperty(property, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.IgnoreCase | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.GetProperty);
             if (propertyInfo != null)
             {
-                object val = propertyInfo.GetValue(mainControl, null);
-                return val;
+                return propertyInfo.GetValue(mainControl, null);
             }
             else
             {
                 System.Reflection.FieldInfo fieldInfo = controlType.GetField(property, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.IgnoreCase | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.GetField | System.Reflection.BindingFlags.DeclaredOnly);
                 if (fieldInfo != null)
                 {
-                    object val = fieldInfo.GetValue(mainControl);
-                    return val;
+                    return fieldInfo.GetValue(mainControl);
                 }
                 else
                 {

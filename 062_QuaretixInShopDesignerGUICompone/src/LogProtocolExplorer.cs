@@ -412,8 +412,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
             // Example: 4 and 2015 give "04-2015".
             String month = loadMonth.ToString();
             if (month.Length == 1) month = "0" + month;
-            string ret = month + "-" + loadYear.ToString();
-            return ret;
+            return month + "-" + loadYear.ToString();
         }
 
         private static DateTime splitLogDirName(string logDirName)

@@ -1284,8 +1284,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
             }
             if (changed)
             {
-                string tmp = doc.getSource(true);
-                return tmp;
+                return doc.getSource(true);
             }
             else return htmlCode;
         }
@@ -1371,9 +1370,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
         {
             string str = urlToLocalPath(url);
 
-            string result = Path.Combine(LocalImagesRoot, str);
-
-            return result;
+            return Path.Combine(LocalImagesRoot, str);
         }
         private string removeLocalImageRoot(string url)
         {
