@@ -600,8 +600,7 @@ namespace Quaretix.InShop.Modules.HtmlParser
             System.Security.Cryptography.MD5 md5 = System.Security.Cryptography.MD5.Create();
             Byte[] byt = System.Text.Encoding.UTF8.GetBytes(value);
             byte[] hash = md5.ComputeHash(byt);
-            String text = System.BitConverter.ToString(hash).Replace("-", "");
-            return text;
+            return System.BitConverter.ToString(hash).Replace("-", "");
             
         }
 
@@ -689,8 +688,7 @@ namespace Quaretix.InShop.Modules.HtmlParser
 
             // Convert the new byte[] into a char[] and then into a string.
             char[] asciiChars = ascii.GetChars(asciiBytes);
-            string strValue = new string(asciiChars);
-            return strValue;
+            return new string(asciiChars);
         }
 
         /// <summary>

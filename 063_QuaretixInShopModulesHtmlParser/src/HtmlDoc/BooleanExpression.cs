@@ -139,8 +139,7 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc
                     }
                 }
                 // nemam operator, jsem na konci zavorky, vratim zavorku jako celek
-                string part = value.Substring(startPos);
-                return part;
+                return value.Substring(startPos);
             }
             else // Beginning of expression is meaning string value or number value or identificator value. 
                  // it ends with operator after white space  or  with operator directly or end of string
@@ -220,8 +219,7 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc
                             operatorLen = operatorLen - 1; // preskocim zavorku
                         }
 
-                        BooleanOperator operatorFound = strToOperator(subString.Trim());
-                        return operatorFound;
+                        return strToOperator(subString.Trim());
                     }
                 }
             }
@@ -253,8 +251,7 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc
                             operatorLen = operatorLen - 1; // preskocim zavorku
                         }
 
-                        BooleanOperator operatorFound = strToOperator(subString.Trim());
-                        return operatorFound;
+                        return strToOperator(subString.Trim());
                     }
                 }
             }

@@ -265,18 +265,14 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc
 
         internal string getXPath(HtmlNode htmlNode)
         {
-            string xpath = rootNode.getXPath(htmlNode, string.Empty);
-
-            return xpath;
+            return rootNode.getXPath(htmlNode, string.Empty);
         }
 
         internal HtmlNode getTagById(string id)
         {
             if (_tagsById != null && _tagsById.ContainsKey(id))
             {
-                HtmlNode node = _tagsById[id] as HtmlNode;
-
-                return node;
+                return _tagsById[id] as HtmlNode;
             }
 
             return null;
@@ -320,9 +316,7 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc
 
         public HtmlNodeList SelectTags(string tagName)
         {
-            HtmlNodeList l = (rootNode as HtmlTag).SelectTags(tagName );
-
-            return l;
+            return (rootNode as HtmlTag).SelectTags(tagName );
         }
     }
 }

@@ -313,8 +313,7 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc
 
     protected virtual HtmlNode getNew()
     {
-      HtmlNode v = new HtmlNode();
-      return v;
+      return new HtmlNode();
     }
 
     /// <summary>

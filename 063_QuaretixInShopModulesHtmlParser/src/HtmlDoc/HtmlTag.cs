@@ -86,8 +86,7 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc
 
         protected override HtmlNode getNew()
         {
-            HtmlTag t = new HtmlTag();
-            return t;
+            return new HtmlTag();
         }
 
         private void RemoveBaseDomainFromLink(HtmlTag tag, XhtmlOptions options)
@@ -214,8 +213,7 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc
 
         private string encodeAttribute(string value)
         {
-            string s = encodeEntities(value, true);
-            return s;
+            return encodeEntities(value, true);
         }
 
         private string ReplaceEncodingInContentType(string contentType, Encoding encoding)

@@ -88,8 +88,7 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc
             }
             else
             {
-              XPathValueXPath xpathValue = new XPathValueXPath(value);
-              return xpathValue;
+              return new XPathValueXPath(value);
             }
           }
         }

@@ -906,8 +906,7 @@ namespace Quaretix.InShop.Modules.HtmlParser.Parser
         }
         private String decodeText(String value)
         {
-            String decoded = decodeEntities(value);
-            return decoded;
+            return decodeEntities(value);
         }
         private String decodeTextByEncoding(String value)
         {
