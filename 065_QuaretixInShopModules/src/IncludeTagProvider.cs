@@ -284,9 +284,7 @@ namespace Quaretix.InShop.Modules {
 
         private int getRandom(int max) {
             Random x = new Random();
-            int li = x.Next(max);
-
-            return li;
+            return x.Next(max);
         }
         private string getCurrentDomain() {
             if (HttpContext.Current != null)
