@@ -686,8 +686,7 @@ namespace Quaretix.InShop.Modules
                     AttributeCollection attrs = this["Attributes"] as AttributeCollection;
                     if (attrs != null)
                     {
-                        string attrValue = attrs[name];
-                        return attrValue;
+                        return attrs[name];
                     }
                 }
                 catch
