@@ -27,8 +27,7 @@ namespace Quaretix.InShop.Modules.Scheduler.Installer.Designer.WizardPages
         {
             get
             {
-                PageType[] pageTypes = new PageType[1];
-                return pageTypes;
+                return new PageType[1];
             }
         }
 
