@@ -845,8 +845,7 @@ namespace Quaretix.InShop.Modules.Scheduler.Service
         private double GetCurrentProcessMemoryUsage()
         {
             Process process = Process.GetCurrentProcess();
-            double result = longToMB(process.PrivateMemorySize64);
-            return result;
+            return longToMB(process.PrivateMemorySize64);
         }
 
         private void LogMemory()
