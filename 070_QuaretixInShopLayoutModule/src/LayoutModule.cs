@@ -353,8 +353,7 @@ namespace Quaretix.InShop.LayoutModule
 
             if (parameterList != null && parameterName != null)
             {
-                string value = parameterList[parameterName.ToLower()];
-                return value;
+                return parameterList[parameterName.ToLower()];
             }
 
             return null;

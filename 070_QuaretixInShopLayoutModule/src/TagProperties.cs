@@ -777,9 +777,7 @@ namespace Quaretix.InShop.LayoutModule
             if (charMaterial.Count > 0)
                 retVal.Add(ArrayListToString(charMaterial));
 
-            string[] oret = (string[])retVal.ToArray(typeof(string));
-
-            return oret;
+            return (string[])retVal.ToArray(typeof(string));
         }
         private string ArrayListToString(ArrayList arrObj)
         {
