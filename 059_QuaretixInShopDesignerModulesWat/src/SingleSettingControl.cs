@@ -725,9 +725,9 @@ namespace Quaretix.InShop.Designer.Modules.Watermarking
             pnlTextRelSize.Visible = (cbTextSizeType.SelectedIndex == 0);
 
             if (eventsLocked) return;
-            bool tmp = _setting.TextAutoSize;
+            bool oldValue = _setting.TextAutoSize;
             _setting.TextAutoSize = acceptTextAutoSize();
-            valueChanged("TextAutoSize", tmp, _setting.TextAutoSize);
+            valueChanged("TextAutoSize", oldValue, _setting.TextAutoSize);
             showChanged(lblTextSizeType, "TextAutoSize");
         }
 
@@ -802,9 +802,9 @@ namespace Quaretix.InShop.Designer.Modules.Watermarking
             tbText.Visible = (cbTextType.SelectedIndex == 1);
 
             if (eventsLocked) return;
-            bool tmp = _setting.UseDomainNameAsText;
+            bool oldValue = _setting.UseDomainNameAsText;
             _setting.UseDomainNameAsText = acceptUseDomainNameAsText();
-            valueChanged("UseDomainNameAsText", tmp, _setting.UseDomainNameAsText);
+            valueChanged("UseDomainNameAsText", oldValue, _setting.UseDomainNameAsText);
             showChanged(lblTextType, "UseDomainNameAsText,Text");
             // This re-checks text validity, because switching to the own-text choice with an empty
             // text has to turn the box red.
@@ -834,27 +834,27 @@ namespace Quaretix.InShop.Designer.Modules.Watermarking
             // Turning the whole watermark on or off enables or disables the text section.
             gbText.Enabled = chkEnabled.Checked;
             if (eventsLocked) return;
-            bool tmp = _setting.Enabled;
+            bool oldValue = _setting.Enabled;
             _setting.Enabled = chkEnabled.Checked;
-            valueChanged("Enabled", tmp, _setting.Enabled);
+            valueChanged("Enabled", oldValue, _setting.Enabled);
             showChanged(chkEnabled, "Enabled");
         }
 
         private void chkUseText_CheckedChanged(object sender, EventArgs e)
         {
             if (eventsLocked) return;
-            bool tmp = _setting.UseText;
+            bool oldValue = _setting.UseText;
             _setting.UseText = chkUseText.Checked;
-            valueChanged("UseText", tmp, _setting.UseText);
+            valueChanged("UseText", oldValue, _setting.UseText);
             showChanged(chkUseText, "UseText");
         }
 
         private void tbText_TextChanged(object sender, System.EventArgs e)
         {
             if (eventsLocked) return;
-            string tmp = _setting.Text;
+            string oldValue = _setting.Text;
             _setting.Text = tbText.Text;
-            valueChanged("Text", tmp, _setting.Text);
+            valueChanged("Text", oldValue, _setting.Text);
             showChanged(lblTextType, "Text");
             validateText();
         }
@@ -862,58 +862,58 @@ namespace Quaretix.InShop.Designer.Modules.Watermarking
         private void numTextRotation_ValueChanged(object sender, EventArgs e)
         {
             if (eventsLocked) return;
-            var tmp = _setting.TextRotation;
+            var oldValue = _setting.TextRotation;
             _setting.TextRotation = (int)numTextRotation.Value;
-            valueChanged("TextRotation", tmp, _setting.TextRotation);
+            valueChanged("TextRotation", oldValue, _setting.TextRotation);
             showChanged(lblTextRotation, "TextRotation");
         }
 
         private void numTextRelSize_ValueChanged(object sender, EventArgs e)
         {
             if (eventsLocked) return;
-            var tmp = _setting.TextWidthRel;
+            var oldValue = _setting.TextWidthRel;
             _setting.TextWidthRel = (int)numTextRelSize.Value;
-            valueChanged("TextWidthRel", tmp, _setting.TextWidthRel);
+            valueChanged("TextWidthRel", oldValue, _setting.TextWidthRel);
             showChanged(numTextRelSize, "TextWidthRel");
         }
 
         private void numTextAbsSize_ValueChanged(object sender, EventArgs e)
         {
             if (eventsLocked) return;
-            var tmp = _setting.TextSize;
+            var oldValue = _setting.TextSize;
             _setting.TextSize = (float)numTextAbsSize.Value;
-            valueChanged("TextSize", tmp, _setting.TextSize);
+            valueChanged("TextSize", oldValue, _setting.TextSize);
             showChanged(lblTextSize, "TextSize");
         }
 
         private void cbFontFamily_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (eventsLocked) return;
-            string tmp = _setting.FontFamily;
+            string oldValue = _setting.FontFamily;
             // With no selection, the family falls back to "Arial".
             if (cbFontFamily.SelectedItem != null)
                 _setting.FontFamily = cbFontFamily.SelectedItem.ToString();
             else
                 _setting.FontFamily = "Arial";
-            valueChanged("FontFamily", tmp, _setting.FontFamily);
+            valueChanged("FontFamily", oldValue, _setting.FontFamily);
             showChanged(lblFontFamily, "FontFamily");
         }
 
         private void chkBold_CheckedChanged(object sender, EventArgs e)
         {
             if (eventsLocked) return;
-            bool tmp = _setting.Bold;
+            bool oldValue = _setting.Bold;
             _setting.Bold = chkBold.Checked;
-            valueChanged("Bold", tmp, _setting.Bold);
+            valueChanged("Bold", oldValue, _setting.Bold);
             showChanged(chkBold, "Bold");
         }
 
         private void chkItalic_CheckedChanged(object sender, EventArgs e)
         {
             if (eventsLocked) return;
-            bool tmp = _setting.Italic;
+            bool oldValue = _setting.Italic;
             _setting.Italic = chkItalic.Checked;
-            valueChanged("Italic", tmp, _setting.Italic);
+            valueChanged("Italic", oldValue, _setting.Italic);
             showChanged(chkItalic, "Italic");
         }
 
@@ -960,18 +960,18 @@ namespace Quaretix.InShop.Designer.Modules.Watermarking
 
             btnShowShadow.Visible = chkDropShadow.Checked;
             if (eventsLocked) return;
-            var tmp = _setting.DropShadow;
+            var oldValue = _setting.DropShadow;
             _setting.DropShadow = chkDropShadow.Checked;
-            valueChanged("DropShadow", tmp, _setting.DropShadow);
+            valueChanged("DropShadow", oldValue, _setting.DropShadow);
             showChanged(chkDropShadow, "DropShadow");
         }
 
         private void chkAdjustColor_CheckedChanged(object sender, EventArgs e)
         {
             if (eventsLocked) return;
-            bool tmp = _setting.AdjustColorToBackground;
+            bool oldValue = _setting.AdjustColorToBackground;
             _setting.AdjustColorToBackground = chkAdjustColor.Checked;
-            valueChanged("AdjustColorToBackground", tmp, _setting.AdjustColorToBackground);
+            valueChanged("AdjustColorToBackground", oldValue, _setting.AdjustColorToBackground);
             showChanged(chkAdjustColor, "AdjustColorToBackground");
         }
 
@@ -1182,9 +1182,9 @@ namespace Quaretix.InShop.Designer.Modules.Watermarking
         {
             btnShowOutline.Visible = chkOutline.Checked;
             if (eventsLocked) return;
-            var tmp = _setting.TextOutlineEnabled;
+            var oldValue = _setting.TextOutlineEnabled;
             _setting.TextOutlineEnabled = chkOutline.Checked;
-            valueChanged("TextOutlineEnabled", tmp, _setting.TextOutlineEnabled);
+            valueChanged("TextOutlineEnabled", oldValue, _setting.TextOutlineEnabled);
             showChanged(chkOutline, "TextOutlineEnabled");
         }
 
@@ -1197,47 +1197,47 @@ namespace Quaretix.InShop.Designer.Modules.Watermarking
         private void cbTextOutlineStrength_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (eventsLocked) return;
-            var tmp = _setting.TextOutlineStrength;
+            var oldValue = _setting.TextOutlineStrength;
             // The combo index is cast straight to the enum, so item order must match the enum
             // values.
             _setting.TextOutlineStrength = (OutlineStrength)cbTextOutlineStrength.SelectedIndex;
-            valueChanged("TextOutlineStrength", tmp, _setting.TextOutlineStrength);
+            valueChanged("TextOutlineStrength", oldValue, _setting.TextOutlineStrength);
             showChanged(cbTextOutlineStrength, "TextOutlineStrength");
         }
 
         private void cbTextOutlineTransparency_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (eventsLocked) return;
-            var tmp = _setting.TextOutlineTransparency;
+            var oldValue = _setting.TextOutlineTransparency;
             _setting.TextOutlineTransparency = (OutlineTransparency)cbTextOutlineTransparency.SelectedIndex;
-            valueChanged("TextOutlineTransparency", tmp, _setting.TextOutlineTransparency);
+            valueChanged("TextOutlineTransparency", oldValue, _setting.TextOutlineTransparency);
             showChanged(cbTextOutlineTransparency, "TextOutlineTransparency");
         }
 
         private void selectShadowColor_OnDataChanged(object sender, EventArgs e)
         {
             if (eventsLocked) return;
-            Color tmp = _setting.ShadowColor;
+            Color oldValue = _setting.ShadowColor;
             _setting.ShadowColor = selectShadowColor.ColorValue;
-            valueChanged("ShadowColor", tmp, _setting.ShadowColor);
+            valueChanged("ShadowColor", oldValue, _setting.ShadowColor);
             showChanged(selectShadowColor, "ShadowColor");
         }
 
         private void selectOutlineColor_OnDataChanged(object sender, EventArgs e)
         {
             if (eventsLocked) return;
-            Color tmp = _setting.TextOutlineColor;
+            Color oldValue = _setting.TextOutlineColor;
             _setting.TextOutlineColor = selectOutlineColor.ColorValue;
-            valueChanged("TextOutlineColor", tmp, _setting.TextOutlineColor);
+            valueChanged("TextOutlineColor", oldValue, _setting.TextOutlineColor);
             showChanged(selectOutlineColor, "TextOutlineColor");
         }
 
         private void cbShadowStrength_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (eventsLocked) return;
-            var tmp = _setting.DropShadowStrength;
+            var oldValue = _setting.DropShadowStrength;
             _setting.DropShadowStrength = (ShadowStrength)cbShadowStrength.SelectedIndex;
-            valueChanged("DropShadowStrength", tmp, _setting.DropShadowStrength);
+            valueChanged("DropShadowStrength", oldValue, _setting.DropShadowStrength);
             showChanged(cbShadowStrength, "DropShadowStrength");
         }
 
@@ -1267,11 +1267,11 @@ namespace Quaretix.InShop.Designer.Modules.Watermarking
         private void cbTextEmbossStrength_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (eventsLocked) return;
-            var tmp = _setting.TextEmbossStrength;
+            var oldValue = _setting.TextEmbossStrength;
             // The emboss strength uses the ShadowStrength enum, with three items to match its
             // three values.
             _setting.TextEmbossStrength = (ShadowStrength)cbTextEmbossStrength.SelectedIndex;
-            valueChanged("TextEmbossStrength", tmp, _setting.TextEmbossStrength);
+            valueChanged("TextEmbossStrength", oldValue, _setting.TextEmbossStrength);
             showChanged(cbTextEmbossStrength, "TextEmbossStrength");
         }
 
@@ -1407,7 +1407,7 @@ namespace Quaretix.InShop.Designer.Modules.Watermarking
             pnlLogoRelSize.Visible = (cbLogoSizeType.SelectedIndex == 0);
 
             if (eventsLocked) return;
-            bool tmp = _setting.LogoAutoSize;
+            bool oldValue = _setting.LogoAutoSize;
             _setting.LogoAutoSize = acceptLogoAutoSize();
             // Index 2 stores the -1 width sentinel. The fixed choice copies the numeric value in,
             // and auto size leaves LogoWidth unchanged.
@@ -1418,7 +1418,7 @@ namespace Quaretix.InShop.Designer.Modules.Watermarking
                     _setting.LogoWidth = (int)numLogoAbsSize.Value;
 
             // Only LogoAutoSize is reported, even when LogoWidth was changed along with it.
-            valueChanged("LogoAutoSize", tmp, _setting.LogoAutoSize);
+            valueChanged("LogoAutoSize", oldValue, _setting.LogoAutoSize);
             showChanged(lblLogoSizeType, "LogoAutoSize");
         }
 
@@ -1430,27 +1430,27 @@ namespace Quaretix.InShop.Designer.Modules.Watermarking
         private void pkNumericUpDown1_ValueChanged(object sender, EventArgs e)
         {
             if (eventsLocked) return;
-            var tmp = _setting.LogoRotation;
+            var oldValue = _setting.LogoRotation;
             _setting.LogoRotation = (int)numLogoRotation.Value;
-            valueChanged("LogoRotation", tmp, _setting.LogoRotation);
+            valueChanged("LogoRotation", oldValue, _setting.LogoRotation);
             showChanged(lblLogoRotation, "LogoRotation");
         }
 
         private void numLogoAbsSize_ValueChanged(object sender, EventArgs e)
         {
             if (eventsLocked) return;
-            float tmp = _setting.LogoWidth;
+            float oldValue = _setting.LogoWidth;
             _setting.LogoWidth = (int)numLogoAbsSize.Value;
-            valueChanged("LogoWidth", tmp, _setting.LogoWidth);
+            valueChanged("LogoWidth", oldValue, _setting.LogoWidth);
             showChanged(lblLogoAbsSize, "LogoWidth");
         }
 
         private void numLogoRelSize_ValueChanged(object sender, EventArgs e)
         {
             if (eventsLocked) return;
-            var tmp = _setting.LogoWidthRel;
+            var oldValue = _setting.LogoWidthRel;
             _setting.LogoWidthRel = (int)numLogoRelSize.Value;
-            valueChanged("LogoWidthRel", tmp, _setting.LogoWidthRel);
+            valueChanged("LogoWidthRel", oldValue, _setting.LogoWidthRel);
             showChanged(numLogoRelSize, "LogoWidthRel");
         }
 
@@ -1469,36 +1469,36 @@ namespace Quaretix.InShop.Designer.Modules.Watermarking
         private void cbLogoEmbossStrength_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (eventsLocked) return;
-            var tmp = _setting.LogoEmbossStrength;
+            var oldValue = _setting.LogoEmbossStrength;
             _setting.LogoEmbossStrength = (ShadowStrength)cbLogoEmbossStrength.SelectedIndex;
-            valueChanged("LogoEmbossStrength", tmp, _setting.LogoEmbossStrength);
+            valueChanged("LogoEmbossStrength", oldValue, _setting.LogoEmbossStrength);
             showChanged(cbLogoEmbossStrength, "LogoEmbossStrength");
         }
 
         private void chkAdjustLogo_CheckedChanged(object sender, EventArgs e)
         {
             if (eventsLocked) return;
-            bool tmp = _setting.AdjustLogoColorToBackground;
+            bool oldValue = _setting.AdjustLogoColorToBackground;
             _setting.AdjustLogoColorToBackground = chkAdjustLogo.Checked;
-            valueChanged("AdjustLogoColorToBackground", tmp, _setting.AdjustLogoColorToBackground);
+            valueChanged("AdjustLogoColorToBackground", oldValue, _setting.AdjustLogoColorToBackground);
             showChanged(chkAdjustLogo, "AdjustLogoColorToBackground");
         }
 
         private void chkUseLogo_CheckedChanged(object sender, EventArgs e)
         {
             if (eventsLocked) return;
-            bool tmp = _setting.UseLogo;
+            bool oldValue = _setting.UseLogo;
             _setting.UseLogo = chkUseLogo.Checked;
-            valueChanged("UseLogo", tmp, _setting.UseLogo);
+            valueChanged("UseLogo", oldValue, _setting.UseLogo);
             showChanged(chkUseLogo, "UseLogo");
         }
 
         private void numLogoTransparency_ValueChanged(object sender, EventArgs e)
         {
             if (eventsLocked) return;
-            var tmp = _setting.LogoTransparency;
+            var oldValue = _setting.LogoTransparency;
             _setting.LogoTransparency = (int)numLogoTransparency.Value;
-            valueChanged("LogoTransparency", tmp, _setting.LogoTransparency);
+            valueChanged("LogoTransparency", oldValue, _setting.LogoTransparency);
             showChanged(lblLogoTransparency, "LogoTransparency");
         }
         #endregion
