@@ -150,7 +150,7 @@ namespace Quaretix.InShop.Modules
             //Has not been properties has been initialized => create them
             Dictionary<String, System.Reflection.PropertyInfo> table = new Dictionary<string, System.Reflection.PropertyInfo>();
             List<System.Reflection.PropertyInfo> list = new List<System.Reflection.PropertyInfo>();
-            System.Reflection.PropertyInfo[] temp = null;
+            System.Reflection.PropertyInfo[] declaredProperties = null;
 
             Type type = this.GetType();
             Type previousType = type;
@@ -158,8 +158,8 @@ namespace Quaretix.InShop.Modules
             // never collected.
             while (true)
             {
-                temp = type.GetProperties(System.Reflection.BindingFlags.DeclaredOnly | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public);
-                appendProperties(table, list, temp);
+                declaredProperties = type.GetProperties(System.Reflection.BindingFlags.DeclaredOnly | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public);
+                appendProperties(table, list, declaredProperties);
                 if (type == typeof(EvaluateTagProvider))
                 {
                     break;

@@ -666,23 +666,23 @@ namespace Quaretix.InShop.Modules {
 
             PropertyInfo[] arrControl = null;
 
-            Type b = GetType();
-            Type initBaseType = b;
+            Type type = GetType();
+            Type initBaseType = type;
             // Walk from the runtime type up the base chain and collect only properties declared at
             // each level. The derived levels come first, so when a derived type redeclares a name,
             // its version is the one kept.
             do {
-                arrControl = b.GetProperties(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public);
+                arrControl = type.GetProperties(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public);
 
                 appendProperties(ctrlPropDictionary, properties, arrControl);
 
                 // Stop once IncludeTagProvider itself has been added, so properties inherited from
                 // Control and its bases never appear in the list.
-                if (b == typeof(IncludeTagProvider))
+                if (type == typeof(IncludeTagProvider))
                     break;
                 else
-                    b = b.BaseType;
-            } while (b != null);
+                    type = type.BaseType;
+            } while (type != null);
 
             PropertyInfo[] ret = properties.ToArray();
             // The property table is static and shared by every instance, so writes to it are

@@ -341,13 +341,13 @@ namespace Quaretix.InShop.Modules
             //tvorba vlastniho obsahu
             Dictionary<string, PropertyInfo> table = new Dictionary<string, PropertyInfo>();
             List<PropertyInfo> list = new List<PropertyInfo>();
-            PropertyInfo[] tmp = null;
+            PropertyInfo[] declaredProperties = null;
             Type current = GetType();
             Type origin = current;
             do
             {
-                tmp = current.GetProperties(BindingFlags.Public | BindingFlags.DeclaredOnly | BindingFlags.Instance);
-                appendProperties(table, list, tmp);
+                declaredProperties = current.GetProperties(BindingFlags.Public | BindingFlags.DeclaredOnly | BindingFlags.Instance);
+                appendProperties(table, list, declaredProperties);
 
                 if (current == typeof(InShopBaseCollectionTagProvider))
                     break;
