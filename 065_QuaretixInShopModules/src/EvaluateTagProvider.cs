@@ -164,8 +164,7 @@ namespace Quaretix.InShop.Modules
                 {
                     break;
                 }
-                Type tempType = type.BaseType;
-                type = tempType;
+                type = type.BaseType;
             }
             arr = list.ToArray();
 
