@@ -128,12 +128,12 @@ namespace Quaretix.InShop.Modules
 		/// <returns>Error structure or null.</returns>
 		public Error GetFirstError()
 		{
-			Error tmp = null;
+			Error error = null;
 			// Returns null both when the list is missing and when it is empty.
 			if (this.BaseShopManager.ErrorList != null)
-				tmp = this.BaseShopManager.ErrorList.GetFirstError();
+				error = this.BaseShopManager.ErrorList.GetFirstError();
 
-			return tmp;
+			return error;
 		}
 
 		/// <summary>
@@ -142,11 +142,11 @@ namespace Quaretix.InShop.Modules
 		/// <returns>Error structure or null.</returns>
 		public Error GetLastError()
 		{
-			Error tmp = null;
+			Error error = null;
 			if (this.BaseShopManager.ErrorList != null) 
-				tmp = this.BaseShopManager.ErrorList.GetLastError();
+				error = this.BaseShopManager.ErrorList.GetLastError();
 				
-			return tmp;
+			return error;
 		}
 
 		/// <summary>
