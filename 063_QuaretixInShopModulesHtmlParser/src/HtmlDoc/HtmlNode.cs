@@ -103,8 +103,8 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc
           HtmlTag thisTag = this as HtmlTag;
           for (int i = 0; i < thisTag.ChildNodes.Count; i++)
           {
-            string guid1 = thisTag.ChildNodes[i].getGuid();
-            string resChild = thisTag.ChildNodes[i].getXPath(htmlNode, guid1);
+            string childGuid = thisTag.ChildNodes[i].getGuid();
+            string resChild = thisTag.ChildNodes[i].getXPath(htmlNode, childGuid);
             if (!string.IsNullOrEmpty(resChild))
             {
               if (string.IsNullOrEmpty(thisTag.ChildNodes[i].getId()))
@@ -115,10 +115,10 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc
                 {
                   // getNameIndex counts earlier siblings from 0, so a node with one matching
                   // sibling before it, at index 1, becomes [2]. A node at index 0 gets no index.
-                  resChild = resChild.Replace("[" + guid1 + "]", "[" + (index + 1) + "]");
+                  resChild = resChild.Replace("[" + childGuid + "]", "[" + (index + 1) + "]");
                 }
                 else
-                  resChild = resChild.Replace("[" + guid1 + "]", "");
+                  resChild = resChild.Replace("[" + childGuid + "]", "");
               }
               return result + resChild;
             }

@@ -112,14 +112,14 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc
                 while (pos >= 0)
                 {
                     int end = text.IndexOf("*/", pos + 2);
-                    int pos2 = pos + 2;
+                    int searchFrom = pos + 2;
                     if (end > pos)
                     {
                         txt += text.Substring(normalTextPosStart, pos - normalTextPosStart);
                         normalTextPosStart = end + 2;
-                        pos2 = normalTextPosStart;
+                        searchFrom = normalTextPosStart;
                     }
-                    pos = text.IndexOf("/*", pos2);
+                    pos = text.IndexOf("/*", searchFrom);
                 }
                 if (normalTextPosStart < text.Length)
                     txt += text.Substring(normalTextPosStart);

@@ -847,14 +847,14 @@ namespace Quaretix.InShop.Modules.HtmlParser.Parser
                     thisNode = remark;
                     break;
                 case HtmlNodeTypeEnum.CDATA:
-                    int length3 = position.innerEnd - position.innerStart + 1;
-                    String stringValue = _source.Substring(position.innerStart, length3);
+                    int cdataLength = position.innerEnd - position.innerStart + 1;
+                    String stringValue = _source.Substring(position.innerStart, cdataLength);
                     HtmlText cdata = new HtmlText(stringValue);
                     thisNode = cdata;
                     break;
                 case HtmlNodeTypeEnum.TEXT:
-                    int length2 = position.innerEnd - position.innerStart + 1;
-                    String text = _source.Substring(position.innerStart, length2);
+                    int textLength = position.innerEnd - position.innerStart + 1;
+                    String text = _source.Substring(position.innerStart, textLength);
                     // Whitespace-only text becomes a node only when whitespace is preserved.
                     // Otherwise it yields null and is skipped.
                     String valueTrim = Functions.clearWhiteSpace(text, inTag);
