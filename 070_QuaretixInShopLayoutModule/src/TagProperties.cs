@@ -807,9 +807,9 @@ namespace Quaretix.InShop.LayoutModule
             else
                 if (this.DefaultValue != null)
                 {
-                    string pom = this.TagValue.Value.ToString();
-                    string pom2 = this.DefaultValue.ToString();
-                    vysledek = pom.Equals(pom2);
+                    string valueText = this.TagValue.Value.ToString();
+                    string defaultText = this.DefaultValue.ToString();
+                    vysledek = valueText.Equals(defaultText);
                     return vysledek;
                 }
 
