@@ -798,7 +798,7 @@ namespace Quaretix.InShop.Modules
 
                     SM.CurrentProductItem = parentProduct;
 
-                    // #4828: Přetížení serverů - tabulka selektů narůstá, je potřeba provést zamezení zapisování vybraných tabulek
+                    // Přetížení serverů - tabulka selektů narůstá, je potřeba provést zamezení zapisování vybraných tabulek
                     if (datasource is BasicCollection)
                     {
                         BasicCollection collection = datasource as BasicCollection;
