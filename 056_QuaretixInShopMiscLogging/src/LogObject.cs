@@ -179,10 +179,10 @@ namespace Quaretix.InShop.Misc.Logging
             {
                 // Clamps the value, for example 0 becomes 1, 15 becomes 10 and 7 stays 7. This is
                 // the same rule as PriorityBoundariesChecker.CheckBoundary.
-                if (value < 1) this.minimalMessagePriority = 1;
+                if (value < PriorityBoundariesChecker.minBoundaryValue) this.minimalMessagePriority = PriorityBoundariesChecker.minBoundaryValue;
                 else
                 {
-                    if (value > 10) this.minimalMessagePriority = 10;
+                    if (value > PriorityBoundariesChecker.maxBoundaryValue) this.minimalMessagePriority = PriorityBoundariesChecker.maxBoundaryValue;
                     else this.minimalMessagePriority = value;
                 }
             }
@@ -229,10 +229,10 @@ namespace Quaretix.InShop.Misc.Logging
         {
             set
             {
-                if (value < 1) this.minimalSQLMessagePriority = 1;
+                if (value < PriorityBoundariesChecker.minBoundaryValue) this.minimalSQLMessagePriority = PriorityBoundariesChecker.minBoundaryValue;
                 else
                 {
-                    if (value > 10) this.minimalSQLMessagePriority = 10;
+                    if (value > PriorityBoundariesChecker.maxBoundaryValue) this.minimalSQLMessagePriority = PriorityBoundariesChecker.maxBoundaryValue;
                     else this.minimalSQLMessagePriority = value;
                 }
             }
@@ -249,10 +249,10 @@ namespace Quaretix.InShop.Misc.Logging
         {
             set
             {
-                if (value < 1) this.minimalWMIMessagePriority = 1;
+                if (value < PriorityBoundariesChecker.minBoundaryValue) this.minimalWMIMessagePriority = PriorityBoundariesChecker.minBoundaryValue;
                 else
                 {
-                    if (value > 10) this.minimalWMIMessagePriority = 10;
+                    if (value > PriorityBoundariesChecker.maxBoundaryValue) this.minimalWMIMessagePriority = PriorityBoundariesChecker.maxBoundaryValue;
                     else this.minimalWMIMessagePriority = value;
                 }
             }
