@@ -456,17 +456,17 @@ namespace Quaretix.InShop.Misc.FileLog
 				if (LogF.Exists)
 				{
 					string BackupF = _FileName + ".old";
-					string BackupF2 = _FileName + ".old.old";
+					string OldBackupF = _FileName + ".old.old";
 
 
-					FileInfo F2 = new FileInfo(BackupF);
+					FileInfo BackupInfo = new FileInfo(BackupF);
 					// FileInfo.MoveTo throws when the target exists. So .old.old is deleted before
 					// .old moves onto it, and .old is moved away before the log takes that name.
-					if (F2.Exists)
+					if (BackupInfo.Exists)
 					{
-						FileInfo F3 = new FileInfo(BackupF2);
-						if (F3.Exists) F3.Delete();
-						F2.MoveTo(BackupF2);
+						FileInfo OldBackupInfo = new FileInfo(OldBackupF);
+						if (OldBackupInfo.Exists) OldBackupInfo.Delete();
+						BackupInfo.MoveTo(OldBackupF);
 					}
 					LogF.MoveTo(BackupF);
 				} //if LogF.Exists
