@@ -1584,12 +1584,12 @@ namespace Quaretix.InShop.Designer.GUI.Components
             int result = 0;
             if( value.Length == 2 )
             {
-                String val1 = value[ 0 ] + "";
-                String val2 = value[ 1 ] + "";
-                int arg1 = HexaToInt( val1 );
-                int arg2 = HexaToInt( val2 );
-                if( arg1 != -1 && arg2 != -1 )
-                    return arg1 * 16 + arg2;
+                String highDigit = value[ 0 ] + "";
+                String lowDigit = value[ 1 ] + "";
+                int highValue = HexaToInt( highDigit );
+                int lowValue = HexaToInt( lowDigit );
+                if( highValue != -1 && lowValue != -1 )
+                    return highValue * 16 + lowValue;
                 return -1;
             }
             else if( value.Length == 1 )
