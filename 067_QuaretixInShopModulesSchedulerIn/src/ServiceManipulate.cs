@@ -107,15 +107,15 @@ namespace Quaretix.InShop.Modules.Scheduler.Installer
 
             try
             {
-                int millisec1 = Environment.TickCount;
+                int ticksBeforeStop = Environment.TickCount;
                 TimeSpan timeout = TimeSpan.FromMilliseconds(timeoutMilliseconds);
 
                 sc.Stop();
                 sc.WaitForStatus(ServiceControllerStatus.Stopped, timeout);
 
                 // count the rest of the timeout
-                int millisec2 = Environment.TickCount;
-                timeout = TimeSpan.FromMilliseconds(timeoutMilliseconds - (millisec2 - millisec1));
+                int ticksAfterStop = Environment.TickCount;
+                timeout = TimeSpan.FromMilliseconds(timeoutMilliseconds - (ticksAfterStop - ticksBeforeStop));
 
                 sc.Start();
                 sc.WaitForStatus(ServiceControllerStatus.Running, timeout);
