@@ -82,7 +82,7 @@ namespace Quaretix.InShop.LayoutModule
 
         #region Properties
         // additional
-        private SelectConditionNodeAttributes _Attributes = (SelectConditionNodeAttributes)new SelectConditionNodeAttributes();
+        private SelectConditionNodeAttributes _Attributes = new SelectConditionNodeAttributes();
 
         public Int32 IDSelectConditionNode
         {
