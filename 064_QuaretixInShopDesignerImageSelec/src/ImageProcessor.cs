@@ -348,7 +348,7 @@ namespace Quaretix.InShop.Designer.ImageSelector
 
 				using (MyBackgroundWorker bw = new MyBackgroundWorker())
 				{
-					bw.DoWork += new System.ComponentModel.DoWorkEventHandler(bw_DoWork2);
+					bw.DoWork += new System.ComponentModel.DoWorkEventHandler(bw_DoWorkThumbnailFromFile);
 					// The file name travels in the Url field.
 					bwa.Url = fileName;
 					bwa.Thumbnail = thumbnail;
@@ -393,7 +393,7 @@ namespace Quaretix.InShop.Designer.ImageSelector
 				{
 					bwa.Url = Url;
 					bwa.Infrastructure = infrastructure;
-					bw.DoWork += new System.ComponentModel.DoWorkEventHandler(bw_DoWork3);
+					bw.DoWork += new System.ComponentModel.DoWorkEventHandler(bw_DoWorkImageFromURL);
 					bw.Tag = wf;
 					bw.RunWorkerAsync(bwa);
 
@@ -444,11 +444,11 @@ namespace Quaretix.InShop.Designer.ImageSelector
 
 				using (MyBackgroundWorker bw = new MyBackgroundWorker())
 				{
-					bw.DoWork += new System.ComponentModel.DoWorkEventHandler(bw_DoWork);
+					bw.DoWork += new System.ComponentModel.DoWorkEventHandler(bw_DoWorkThumbnailFromURL);
 					bwa.Url = url;
 					bwa.Thumbnail = thumbnail;
 					bwa.Infrastructure = infrastructure;
-					// bw_DoWork also maps any value <= 0 to 1, so negative factors end up as 1
+					// bw_DoWorkThumbnailFromURL also maps any value <= 0 to 1, so negative factors end up as 1
 					// too.
 					if (scaleFactor == 0)
 					{
@@ -491,7 +491,7 @@ namespace Quaretix.InShop.Designer.ImageSelector
 			String url, Stream thumbnail, DesignerInfrastructure infrastructure,
 			out Int32 imageWidth, out Int32 imageHeight, out Int32 imageSize, out byte[] originalImage)
 		{
-			// ScaleFactor is left at its default 0, which bw_DoWork turns into 1.
+			// ScaleFactor is left at its default 0, which bw_DoWorkThumbnailFromURL turns into 1.
 			originalImage = null;
 			BackgroundWorkerArgument bwa = new BackgroundWorkerArgument();
 			bwa.Result = 2;
@@ -502,7 +502,7 @@ namespace Quaretix.InShop.Designer.ImageSelector
 
 				using (MyBackgroundWorker bw = new MyBackgroundWorker())
 				{
-					bw.DoWork += new System.ComponentModel.DoWorkEventHandler(bw_DoWork);
+					bw.DoWork += new System.ComponentModel.DoWorkEventHandler(bw_DoWorkThumbnailFromURL);
 					bwa.Url = url;
 					bwa.Thumbnail = thumbnail;
 					bwa.Infrastructure = infrastructure;
@@ -534,7 +534,7 @@ namespace Quaretix.InShop.Designer.ImageSelector
 			(((MyBackgroundWorker)sender).Tag as WaitFormHelper).SetInfoLabel((String)e.UserState);
 		}
 
-		private static void bw_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
+		private static void bw_DoWorkThumbnailFromURL(object sender, System.ComponentModel.DoWorkEventArgs e)
 		{
 			BackgroundWorkerArgument bwa = (BackgroundWorkerArgument)e.Argument;
 			if (bwa.ScaleFactor <= 0) bwa.ScaleFactor = 1F;
@@ -555,7 +555,7 @@ namespace Quaretix.InShop.Designer.ImageSelector
 		/// Maps true to 1 and false to 0, so here 0 means failure, unlike the URL codes where 0 is
 		/// success.
 		/// </summary>
-		private static void bw_DoWork2(object sender, System.ComponentModel.DoWorkEventArgs e)
+		private static void bw_DoWorkThumbnailFromFile(object sender, System.ComponentModel.DoWorkEventArgs e)
 		{
 			BackgroundWorkerArgument bwa = (BackgroundWorkerArgument)e.Argument;
 			Int32 width;
@@ -569,7 +569,7 @@ namespace Quaretix.InShop.Designer.ImageSelector
 			bwa.ImageHeight = height;
 		}
 
-		private static void bw_DoWork3(object sender, System.ComponentModel.DoWorkEventArgs e)
+		private static void bw_DoWorkImageFromURL(object sender, System.ComponentModel.DoWorkEventArgs e)
 		{
 			BackgroundWorkerArgument bwa = (BackgroundWorkerArgument)e.Argument;
 			System.Drawing.Image image;
