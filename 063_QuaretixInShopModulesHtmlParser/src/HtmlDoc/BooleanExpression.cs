@@ -113,7 +113,7 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc
                 int operatorLen;
                 // endPos is the index just past ')'. This lookup expects the operator with no
                 // leading ')', for example "and " or " or(".
-                BooleanOperator? operatorAfter = getOperatorOnPosition1(value, endPos, out operatorLen);
+                BooleanOperator? operatorAfter = getOperatorAfterBracket(value, endPos, out operatorLen);
                 if (operatorAfter != null)
                 {
                     // mam operator
@@ -227,7 +227,7 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc
         }
 
         // bez zavorek nahore a dole
-        private BooleanOperator? getOperatorOnPosition1(string value, int startPos, out int operatorLen)
+        private BooleanOperator? getOperatorAfterBracket(string value, int startPos, out int operatorLen)
         {
             operatorLen = 0;
 
