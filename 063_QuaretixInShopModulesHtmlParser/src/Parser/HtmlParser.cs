@@ -80,17 +80,17 @@ namespace Quaretix.InShop.Modules.HtmlParser.Parser
         /// </summary>
         public Quaretix.InShop.Modules.HtmlParser.HtmlDoc.HtmlDocument parse(Byte[] source)
         {
-            Byte[] source1 = System.Text.Encoding.Convert(System.Text.Encoding.ASCII,
+            Byte[] unicodeBytes = System.Text.Encoding.Convert(System.Text.Encoding.ASCII,
                 System.Text.Encoding.Unicode, source);
-            this._source = System.Text.Encoding.Unicode.GetString(source1);
+            this._source = System.Text.Encoding.Unicode.GetString(unicodeBytes);
             this._openedTags = new HtmlNodeList();
             // The position list is cleared so that getEncoding rebuilds it from the ASCII text.
             // parse(string) then rebuilds it once more from the re-decoded text.
             this._tagPositionList = null;
             this._encoding = getEncoding();
-            source1 = System.Text.Encoding.Convert(this._encoding,
+            unicodeBytes = System.Text.Encoding.Convert(this._encoding,
                 System.Text.Encoding.Unicode, source);
-            this._source = System.Text.Encoding.Unicode.GetString(source1);
+            this._source = System.Text.Encoding.Unicode.GetString(unicodeBytes);
             return parse(this._source);
         }
 
@@ -128,8 +128,8 @@ namespace Quaretix.InShop.Modules.HtmlParser.Parser
             }
             else
             {
-                Quaretix.InShop.Modules.HtmlParser.HtmlDoc.HtmlDocument doc2 = doc.Clone(true);
-                _source = doc2.getOuterHtml(wasInSource);
+                Quaretix.InShop.Modules.HtmlParser.HtmlDoc.HtmlDocument docCopy = doc.Clone(true);
+                _source = docCopy.getOuterHtml(wasInSource);
             }
 
             return _source;
@@ -919,8 +919,8 @@ namespace Quaretix.InShop.Modules.HtmlParser.Parser
             String res = value;
             String newValue;
             Byte[] bytes = this._encoding.GetBytes(res);
-            Byte[] bytes2 = System.Text.Encoding.Convert(this._encoding, System.Text.Encoding.Unicode, bytes);
-            newValue = System.Text.Encoding.Unicode.GetString(bytes2);
+            Byte[] unicodeBytes = System.Text.Encoding.Convert(this._encoding, System.Text.Encoding.Unicode, bytes);
+            newValue = System.Text.Encoding.Unicode.GetString(unicodeBytes);
             return newValue;
         }
         /// <summary>
