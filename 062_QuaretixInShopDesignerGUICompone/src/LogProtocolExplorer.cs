@@ -216,7 +216,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
                 _onlyForCurrentDataStore = onlyCurrentDataStore;
                 string[] dirs = new string[] { logFolderRoot, altLogFolderRoot };
                 DateTime lastFolderTime = DateTime.MinValue,
-                        lastFolderTime1 = DateTime.MinValue;
+                        newestFolderTime = DateTime.MinValue;
                 TreeNode lastFolderNode = null;
                 DateTime startTime = DateTime.Now;
                 TimeSpan protocolDuration = new TimeSpan(0);
@@ -250,15 +250,15 @@ namespace Quaretix.InShop.Designer.GUI.Components
                         {
                             if (di.Name == currentMonthYearFolderName)
                             {
-                                DirectoryInfo[] arr1 = di.GetDirectories();
-                                List<DirectoryInfo> lst1 = new List<DirectoryInfo>(arr1);
-                                lst1.Sort(CompareDirectoriesByDate);
-                                if (lst1.Count > 100) immediateState = false;
-                                foreach (DirectoryInfo di2 in lst1)
+                                DirectoryInfo[] runDirs = di.GetDirectories();
+                                List<DirectoryInfo> runDirList = new List<DirectoryInfo>(runDirs);
+                                runDirList.Sort(CompareDirectoriesByDate);
+                                if (runDirList.Count > 100) immediateState = false;
+                                foreach (DirectoryInfo runDir in runDirList)
                                 {
-                                    loadLogDirectory(onlyCurrentDataStore, year, month, ref monthLoaded, ref lastFolderTime, ref lastFolderTime1,
+                                    loadLogDirectory(onlyCurrentDataStore, year, month, ref monthLoaded, ref lastFolderTime, ref newestFolderTime,
                                         ref lastFolderNode, startTime, ref protocolDuration, ref lastProtocolHeader,
-                                        ref lastFolderName, immediateState, di2);
+                                        ref lastFolderName, immediateState, runDir);
                                     counter++;
                                 }
                             }
@@ -320,7 +320,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
                                         }
                                         // Remembers the newest month seen, so ShowLast can fall
                                         // back to it when the target month has no entries.
-                                        if (folderDate > lastFolderTime1) lastFolderTime1 = folderDate;
+                                        if (folderDate > newestFolderTime) newestFolderTime = folderDate;
                                         if (folderDate > lastFolderTime) lastFolderTime = folderDate;
                                     }
                                 }
@@ -344,7 +344,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
                                 Directory.Move(di.FullName, moveToPath);
                                 DirectoryInfo moved = new DirectoryInfo(moveToPath);
                                 loadLogDirectory(onlyCurrentDataStore, year, month, ref monthLoaded, ref lastFolderTime,
-                                    ref lastFolderTime1, ref lastFolderNode, startTime, ref protocolDuration,
+                                    ref newestFolderTime, ref lastFolderNode, startTime, ref protocolDuration,
                                     ref lastProtocolHeader, ref lastFolderName, immediateState, moved);
                                 counter++;
                             }
@@ -353,15 +353,15 @@ namespace Quaretix.InShop.Designer.GUI.Components
                             }
                         }
                         else
-                            loadLogDirectory(onlyCurrentDataStore, year, month, ref monthLoaded, ref lastFolderTime, ref lastFolderTime1,
+                            loadLogDirectory(onlyCurrentDataStore, year, month, ref monthLoaded, ref lastFolderTime, ref newestFolderTime,
                                 ref lastFolderNode, startTime, ref protocolDuration, ref lastProtocolHeader,
                                 ref lastFolderName, immediateState, di);
                     }
                 }
                 //nezobrazeny zadny zaznam, nacti ten, ktery je nesoucasnejsi
-                if (ShowLast && !monthLoaded && lastFolderTime1 > DateTime.MinValue)
+                if (ShowLast && !monthLoaded && newestFolderTime > DateTime.MinValue)
                 {
-                    DataRefresh(_onlyForCurrentDataStore, lastFolderTime1.Year, lastFolderTime1.Month);
+                    DataRefresh(_onlyForCurrentDataStore, newestFolderTime.Year, newestFolderTime.Month);
                     return;
                 }
                 if (ShowLast && lastFolderNode != null)
@@ -428,7 +428,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
         /// only when the folder lies in the requested month and passed the data-store filter.
         /// </summary>
         private bool loadLogDirectory(bool onlyCurrentDataStore, int year, int month, ref bool monthLoaded,
-            ref DateTime lastFolderTime, ref DateTime lastFolderTime1,
+            ref DateTime lastFolderTime, ref DateTime newestFolderTime,
             ref TreeNode lastFolderNode, DateTime startTime, ref TimeSpan protocolDuration,
             ref Quaretix.InShop.DataConnectors.Log.File.Header lastProtocolHeader,
             ref string lastFolderName, bool immediateState, DirectoryInfo di)
@@ -489,9 +489,9 @@ namespace Quaretix.InShop.Designer.GUI.Components
                 }
                 parentNode = parentNode.Nodes[di.CreationTime.Day.ToString()];
 
-                if (DateTime.Compare(di.CreationTime, lastFolderTime1) > 0)
+                if (DateTime.Compare(di.CreationTime, newestFolderTime) > 0)
                 {
-                    lastFolderTime1 = di.CreationTime;
+                    newestFolderTime = di.CreationTime;
                 }
 
                 // Only entries of the requested year and month get time nodes. On a full reload
@@ -633,12 +633,12 @@ namespace Quaretix.InShop.Designer.GUI.Components
                     string currentMonthYearFolderName = getMonthYearDirName(fromDate.Year, fromDate.Month);
                     if (di.Name == currentMonthYearFolderName)
                     {
-                        DirectoryInfo[] arr1 = di.GetDirectories();
-                        List<DirectoryInfo> lst1 = new List<DirectoryInfo>(arr1);
-                        lst1.Sort(CompareDirectoriesByDate);
-                        foreach (DirectoryInfo di2 in lst1)
+                        DirectoryInfo[] runDirs = di.GetDirectories();
+                        List<DirectoryInfo> runDirList = new List<DirectoryInfo>(runDirs);
+                        runDirList.Sort(CompareDirectoriesByDate);
+                        foreach (DirectoryInfo runDir in runDirList)
                         {
-                            bool emptyDir = getIsLogDirEmpty(di2);
+                            bool emptyDir = getIsLogDirEmpty(runDir);
                             if (emptyDir) continue;
 
                             Quaretix.InShop.DataConnectors.Log.File.Header protocolHdr =
