@@ -422,9 +422,9 @@ namespace Quaretix.InShop.Modules.HtmlParser.Parser
                 if (node != null)
                 {
                     HtmlNodeList list = (node as HtmlTag).SelectNodesByName("meta");
-                    foreach (HtmlNode node2 in list)
+                    foreach (HtmlNode metaNode in list)
                     {
-                        HtmlTag t = node2 as HtmlTag;
+                        HtmlTag t = metaNode as HtmlTag;
                         if (t.getAttribute("http-equiv").ToLower() == "content-type")
                         {
                             String content = t.getAttribute("content").ToLower();
