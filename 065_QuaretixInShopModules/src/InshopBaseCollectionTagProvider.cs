@@ -291,21 +291,21 @@ namespace Quaretix.InShop.Modules
 
 		private static void appendProperties(Dictionary<string, PropertyInfo> table, List<PropertyInfo> list, PropertyInfo[] arr)
 		{
-			foreach (PropertyInfo p1 in arr)
+			foreach (PropertyInfo property in arr)
 			{
-				if (!table.ContainsKey(p1.Name))
+				if (!table.ContainsKey(property.Name))
 				{
 					bool bUse = true;
-					object[] attrs = p1.GetCustomAttributes(typeof(BrowsableAttribute), true);
+					object[] attrs = property.GetCustomAttributes(typeof(BrowsableAttribute), true);
 					if (attrs != null && attrs.Length > 0)
 					{
 						BrowsableAttribute battr = attrs[0] as BrowsableAttribute;
 						bUse = battr.Browsable;
 					}
-					if (bUse && p1.Name != "Controls" && p1.Name != "SM")
+					if (bUse && property.Name != "Controls" && property.Name != "SM")
 					{
-						table.Add(p1.Name, p1);
-						list.Add(p1);
+						table.Add(property.Name, property);
+						list.Add(property);
 					}
 				}
 			}
@@ -509,9 +509,9 @@ namespace Quaretix.InShop.Modules
             if (Page == null)
                 return false;
 
-            foreach (string path1 in usedTemplates)
+            foreach (string templatePath in usedTemplates)
             {
-                string fileName = Page.MapPath(path1);
+                string fileName = Page.MapPath(templatePath);
                 if (File.Exists(fileName))
                 {
                     DateTime lastWrite = File.GetLastWriteTime(fileName);
@@ -1054,10 +1054,10 @@ namespace Quaretix.InShop.Modules
                     return c;
                 if (c.HasControls())
                 {
-                    Control c1 = FindControlRecursiveDown(c, id);
+                    Control found = FindControlRecursiveDown(c, id);
 
-                    if (c1 != null && c1.ID == id)
-                        return c1;
+                    if (found != null && found.ID == id)
+                        return found;
                 }
             }
             return null;
