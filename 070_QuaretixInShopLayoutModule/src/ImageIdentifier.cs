@@ -162,12 +162,12 @@ namespace Quaretix.InShop.LayoutModule
             
             //Create usage for new image
 
-            ImageUsageCondition iuc2 = new ImageUsageCondition(_BusinessCore);
-            iuc2.ImageIdentifier = this;
-            iuc2.Language = this._BusinessCore.ActiveLanguage;
-            iuc2.Schema = ((Skin)_BusinessCore.ActiveSkin).Schema;
-            iuc2.Image = newImage;
-            newImage.ImageUsages.Add(iuc2);
+            ImageUsageCondition newImageUsage = new ImageUsageCondition(_BusinessCore);
+            newImageUsage.ImageIdentifier = this;
+            newImageUsage.Language = this._BusinessCore.ActiveLanguage;
+            newImageUsage.Schema = ((Skin)_BusinessCore.ActiveSkin).Schema;
+            newImageUsage.Image = newImage;
+            newImage.ImageUsages.Add(newImageUsage);
 
             // When SelectedImage is null, null is passed to Remove.
             AllImages.Remove(SelectedImage);
