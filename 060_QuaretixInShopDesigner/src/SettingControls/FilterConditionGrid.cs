@@ -394,9 +394,9 @@ namespace Quaretix.InShop.Designer.SettingControls
 
                 // The row's position in Rows is taken as its panel row; only the old value control
                 // is swapped, without rebuilding the grid.
-                Control tmp = this.tableLayoutPanel.GetControlFromPosition(2, rowIndex);
+                Control oldValueControl = this.tableLayoutPanel.GetControlFromPosition(2, rowIndex);
 
-                this.tableLayoutPanel.Controls.Remove(tmp);
+                this.tableLayoutPanel.Controls.Remove(oldValueControl);
                 this.tableLayoutPanel.Controls.Add(row.ValueComponent.Control as Control, 2, rowIndex);
 
                 if (row.ValueComponent.Control.Control != null)
