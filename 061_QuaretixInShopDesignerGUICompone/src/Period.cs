@@ -99,9 +99,9 @@ namespace Quaretix.InShop.Designer.GUI.Components
             // rather than the one counted from source.from.
             if (source.Contains(DateTime.Today))
             {
-                Period tmp = getCurrentPeriod(periodType);
-                this.from = tmp.from;
-                this.to = tmp.to;
+                Period currentPeriod = getCurrentPeriod(periodType);
+                this.from = currentPeriod.from;
+                this.to = currentPeriod.to;
             }
             else
             {

@@ -65,9 +65,9 @@ namespace Quaretix.InShop.Designer.GUI.Components
             string[] ret = line.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
             for (int i = 0; i < ret.Length; i++)
             {
-                string tmp = ret[i].Replace("<sep>", ";");
-                if (tmp != ret[i])
-                    ret[i] = tmp;
+                string unescaped = ret[i].Replace("<sep>", ";");
+                if (unescaped != ret[i])
+                    ret[i] = unescaped;
             }
             return ret;
         }
