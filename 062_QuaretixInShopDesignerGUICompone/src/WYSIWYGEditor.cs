@@ -1343,9 +1343,9 @@ namespace Quaretix.InShop.Designer.GUI.Components
         {
             if (LocalImages != null)
             {
-                string str = urlToLocalPath(url);
+                string localPath = urlToLocalPath(url);
                 // The match is exact and case-sensitive (List.IndexOf).
-                return LocalImages.IndexOf(str) >= 0;
+                return LocalImages.IndexOf(localPath) >= 0;
             }
             else return false;
         }
@@ -1358,32 +1358,32 @@ namespace Quaretix.InShop.Designer.GUI.Components
                 // leading backslash, is listed in LocalImages.
                 if (path.StartsWith(LocalImagesRoot))
                 {
-                    string tmp = path.Substring(LocalImagesRoot.Length);
-                    if (tmp.StartsWith("\\"))
-                        tmp = tmp.Substring(1);
-                    return LocalImages.IndexOf(tmp) >= 0;
+                    string relativePath = path.Substring(LocalImagesRoot.Length);
+                    if (relativePath.StartsWith("\\"))
+                        relativePath = relativePath.Substring(1);
+                    return LocalImages.IndexOf(relativePath) >= 0;
                 }
             }
             return false;
         }
         private string appendLocalImageRoot(string url)
         {
-            string str = urlToLocalPath(url);
+            string localPath = urlToLocalPath(url);
 
-            return Path.Combine(LocalImagesRoot, str);
+            return Path.Combine(LocalImagesRoot, localPath);
         }
         private string removeLocalImageRoot(string url)
         {
-            string str = urlToLocalPath(url);
+            string localPath = urlToLocalPath(url);
 
-            if (str.StartsWith(LocalImagesRoot))
+            if (localPath.StartsWith(LocalImagesRoot))
             {
-                string tmp = str.Substring(LocalImagesRoot.Length);
-                if (tmp.StartsWith("\\"))
-                    tmp = tmp.Substring(1);
+                string relativePath = localPath.Substring(LocalImagesRoot.Length);
+                if (relativePath.StartsWith("\\"))
+                    relativePath = relativePath.Substring(1);
                 // The result uses forward slashes for HTML. Paths outside the root are returned as
                 // the original URL.
-                return tmp.Replace("\\", "/");
+                return relativePath.Replace("\\", "/");
             }
             return url;
 
