@@ -284,42 +284,42 @@ namespace Quaretix.InShop.Modules.Scheduler.Installer {
                 } catch { }
             }
 
-            string[] AT;
-            AT = new string[] { "servicestaterequired", "ServiceStateRequired" };
+            string[] argNames;
+            argNames = new string[] { "servicestaterequired", "ServiceStateRequired" };
             // A bare /servicestaterequired means true. A value that is not a bool leaves it true.
-            if (arg.Exist(AT)) {
+            if (arg.Exist(argNames)) {
                 _serviceStateRequired = true;
                 try {
-                    string tmp = arg[AT];
-                    _serviceStateRequired = System.Convert.ToBoolean(tmp);
+                    string argValue = arg[argNames];
+                    _serviceStateRequired = System.Convert.ToBoolean(argValue);
                 } catch { }
             }
 
 
-            AT = new string[] { "servicename", "serviceName", "Servicename", "ServiceName" };
-            if (arg.Exist(AT)) _serviceName = arg[AT];
-            AT = new string[] { "accountname", "accountName", "Accountname", "AccountName" };
-            if (arg.Exist(AT)) _accountName = arg[AT];
-            AT = new string[] { "accountpassword", "accountPassword", "Accountpassword", "AccountPassword" };
-            if (arg.Exist(AT)) _accountPassword = arg[AT];
-            AT = new string[] { "doaction", "doAction", "Doaction", "DoAction" };
+            argNames = new string[] { "servicename", "serviceName", "Servicename", "ServiceName" };
+            if (arg.Exist(argNames)) _serviceName = arg[argNames];
+            argNames = new string[] { "accountname", "accountName", "Accountname", "AccountName" };
+            if (arg.Exist(argNames)) _accountName = arg[argNames];
+            argNames = new string[] { "accountpassword", "accountPassword", "Accountpassword", "AccountPassword" };
+            if (arg.Exist(argNames)) _accountPassword = arg[argNames];
+            argNames = new string[] { "doaction", "doAction", "Doaction", "DoAction" };
             // This goes through the DoAction setter, so unknown actions fall back to "None".
-            if (arg.Exist(AT)) DoAction = arg[AT];
+            if (arg.Exist(argNames)) DoAction = arg[argNames];
 
-            AT = new string[] { "servicestarttype", "servicestartType", "Servicestarttype", "ServicestartType", "serviceStarttype", "serviceStartType", "ServiceStarttype", "ServiceStartType" };
+            argNames = new string[] { "servicestarttype", "servicestartType", "Servicestarttype", "ServicestartType", "serviceStarttype", "serviceStartType", "ServiceStarttype", "ServiceStartType" };
             // This goes through the setter, so unknown start types fall back to AutomaticDelayed.
-            if (arg.Exist(AT)) ServiceStartType = arg[AT];
+            if (arg.Exist(argNames)) ServiceStartType = arg[argNames];
 
-            AT = new string[] { "servicepath", "servicePath", "Servicepath", "ServicePath" };
-            if (arg.Exist(AT)) _servicePath = arg[AT];
+            argNames = new string[] { "servicepath", "servicePath", "Servicepath", "ServicePath" };
+            if (arg.Exist(argNames)) _servicePath = arg[argNames];
 
-            AT = new string[] { "servicetimeout", "serviceTimeout", "Servicetimeout", "ServiceTimeout", "timeout", "Timeout" };
+            argNames = new string[] { "servicetimeout", "serviceTimeout", "Servicetimeout", "ServiceTimeout", "timeout", "Timeout" };
             // A value that is not a number or overflows Int32 keeps the previous timeout (120000
             // by default).
-            if (arg.Exist(AT)) {
-                string tmp = arg[AT];
+            if (arg.Exist(argNames)) {
+                string argValue = arg[argNames];
                 try {
-                    _serviceTimeout = System.Convert.ToInt32(tmp);
+                    _serviceTimeout = System.Convert.ToInt32(argValue);
                 } catch { }
             }
         }
