@@ -522,11 +522,11 @@ namespace Quaretix.InShop.Modules {
                                 // When parsing yields a Container, it is tagged with the path so
                                 // recursion checks can find it. Any other result is added
                                 // untagged.
-                                Control temp = Page.ParseControl(html);
-                                if (temp is Container) {
-                                    IncludeContainer(temp as Container, fileName);
+                                Control parsedControl = Page.ParseControl(html);
+                                if (parsedControl is Container) {
+                                    IncludeContainer(parsedControl as Container, fileName);
                                 } else {
-                                    Controls.Add(temp);
+                                    Controls.Add(parsedControl);
                                 }                                                                
                                 break;
                             case ".gif":
