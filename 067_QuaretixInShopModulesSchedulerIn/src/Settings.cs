@@ -355,8 +355,7 @@ namespace Quaretix.InShop.Modules.Scheduler.Installer {
                 Object[] attributes = info[i].GetCustomAttributes(true);
                 for (int j = 0; j < attributes.Length; j++) {
                     if (attributes[j] is MyArgsAtribute) {
-                        string tmp = string.Format("/{0}=\"{1}\"", (attributes[j] as MyArgsAtribute).Name, info[i].GetValue(this, null).ToString());
-                        ret.Add(tmp);
+                        ret.Add(string.Format("/{0}=\"{1}\"", (attributes[j] as MyArgsAtribute).Name, info[i].GetValue(this, null).ToString()));
                     }
                 }
             }
