@@ -28,13 +28,13 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
 
             public int Compare(Color c1, Color c2)
             {
-                int the_same_a = c1.A - c2.A;
-                float the_same_h = c1.GetHue() - c2.GetHue();
-                float the_same_s = c1.GetSaturation() - c2.GetSaturation();
-                float the_same_b = c1.GetBrightness() - c2.GetBrightness();
+                int alphaDiff = c1.A - c2.A;
+                float hueDiff = c1.GetHue() - c2.GetHue();
+                float saturationDiff = c1.GetSaturation() - c2.GetSaturation();
+                float brightnessDiff = c1.GetBrightness() - c2.GetBrightness();
                 // Example: equal alpha and hue, saturation 0.5 against 0.4 gives 0.1*255*255,
                 // about 6502, a positive result.
-                return (int)((((((the_same_a * 360) + the_same_h) + the_same_s) * 255) + the_same_b) * 255);
+                return (int)((((((alphaDiff * 360) + hueDiff) + saturationDiff) * 255) + brightnessDiff) * 255);
             }
 
             #endregion

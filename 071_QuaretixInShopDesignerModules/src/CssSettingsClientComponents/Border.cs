@@ -693,11 +693,11 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
 
       public int Compare(Color c1, Color c2)
       {
-        int akf = c1.A - c2.A;
-        float hk = c1.GetHue() - c2.GetHue();
-        float sk = c1.GetSaturation() - c2.GetSaturation();
-        float bk = c1.GetBrightness() - c2.GetBrightness();
-        return (int)(((((akf * 360 + hk + sk) * 255) + bk) * 255));
+        int alphaDiff = c1.A - c2.A;
+        float hueDiff = c1.GetHue() - c2.GetHue();
+        float saturationDiff = c1.GetSaturation() - c2.GetSaturation();
+        float brightnessDiff = c1.GetBrightness() - c2.GetBrightness();
+        return (int)(((((alphaDiff * 360 + hueDiff + saturationDiff) * 255) + brightnessDiff) * 255));
       }
       #endregion
     }

@@ -1032,16 +1032,16 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
             e.DrawBackground();
 // ReSharper disable SuggestUseVarKeywordEvident
             ComboBox combo = sender as ComboBox;
-            string item30 = string.Empty;
-            string item24 = string.Empty;
+            string familyTitle = string.Empty;
+            string familyDescription = string.Empty;
             // Index 0 and -1 (nothing to draw) have no family, so their texts stay empty.
             if (e.Index > 0)
             {
                 WebFontFamilyList family = combo.Items[e.Index] as WebFontFamilyList;
                 if (family != null)
                 {
-                    item30 = family.Title;
-                    item24 = family.ShortDescription;
+                    familyTitle = family.Title;
+                    familyDescription = family.ShortDescription;
                 }
             }
             if ((e.State & DrawItemState.ComboBoxEdit) == DrawItemState.ComboBoxEdit)
@@ -1052,7 +1052,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                     sf.LineAlignment = StringAlignment.Center;
                     sf.Trimming = StringTrimming.EllipsisCharacter;
                     sf.FormatFlags = StringFormatFlags.NoWrap;
-                    e.Graphics.DrawString(combo.SelectedIndex == 0 ? StrFontNotSelected : item30, combo.Font, ((DrawItemState.Selected & e.State) == DrawItemState.Selected) ? SystemBrushes.HighlightText : SystemBrushes.ControlText, e.Bounds, sf);
+                    e.Graphics.DrawString(combo.SelectedIndex == 0 ? StrFontNotSelected : familyTitle, combo.Font, ((DrawItemState.Selected & e.State) == DrawItemState.Selected) ? SystemBrushes.HighlightText : SystemBrushes.ControlText, e.Bounds, sf);
                 }
             }
             else
@@ -1091,7 +1091,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                     // The font is created from the title, so the description column shows a sample
                     // of that font. GDI+ substitutes a default font when no installed font has
                     // that name.
-                    using (Font font = new Font(item30, this.Font.Size))
+                    using (Font font = new Font(familyTitle, this.Font.Size))
                     {
                         using (StringFormat sf = new StringFormat())
                         {
@@ -1107,9 +1107,9 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                                     e.Graphics.FillRectangle(brush, rectTwoColumn_FontName);
                                 }
                             }
-                            e.Graphics.DrawString(item30, combo.Font, ((DrawItemState.Selected & e.State) == DrawItemState.Selected) ? SystemBrushes.HighlightText : SystemBrushes.ControlText, rectTextPositionWhenNotSelected, sf);
-                            if (!string.IsNullOrEmpty(item24))
-                                e.Graphics.DrawString(item24, font, ((DrawItemState.Selected & e.State) == DrawItemState.Selected) ? SystemBrushes.HighlightText : SystemBrushes.ControlText, rectTwoColumn_DescriptionName, sf);
+                            e.Graphics.DrawString(familyTitle, combo.Font, ((DrawItemState.Selected & e.State) == DrawItemState.Selected) ? SystemBrushes.HighlightText : SystemBrushes.ControlText, rectTextPositionWhenNotSelected, sf);
+                            if (!string.IsNullOrEmpty(familyDescription))
+                                e.Graphics.DrawString(familyDescription, font, ((DrawItemState.Selected & e.State) == DrawItemState.Selected) ? SystemBrushes.HighlightText : SystemBrushes.ControlText, rectTwoColumn_DescriptionName, sf);
                         }
                     }
                 }

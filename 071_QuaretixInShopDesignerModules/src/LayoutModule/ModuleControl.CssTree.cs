@@ -558,18 +558,18 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
 
 					if (show)
 					{
-                        TreeNode node1 = new TreeNode(element.Name);
-                        node1.Tag = element;
+                        TreeNode elementTreeNode = new TreeNode(element.Name);
+                        elementTreeNode.Tag = element;
                         // One regular font is shared by all element nodes of this call and is
                         // created lazily.
                         if (normalFont == null)
                             normalFont = new Font(tvLevels.Font, FontStyle.Regular);
 
-                        node1.NodeFont = normalFont;
-                        node1.SelectedImageIndex = node1.ImageIndex = 4;
-                        levelTreeNode.Nodes.Add(node1);
+                        elementTreeNode.NodeFont = normalFont;
+                        elementTreeNode.SelectedImageIndex = elementTreeNode.ImageIndex = 4;
+                        levelTreeNode.Nodes.Add(elementTreeNode);
 
-						ElementStateEnum nodeState = getNodeSaveState(node1);
+						ElementStateEnum nodeState = getNodeSaveState(elementTreeNode);
                         if ((CanEditActualSchema()) && (nodeState != ElementStateEnum.Unchanged))
                         {
                             change = true;
@@ -578,7 +578,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
 
                         if (CanEditActualSchema())
 						{
-							showNodeIsSaved(node1);
+							showNodeIsSaved(elementTreeNode);
 						}
 					}
 				}
