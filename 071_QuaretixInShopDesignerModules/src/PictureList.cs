@@ -224,13 +224,13 @@ namespace Quaretix.InShop.Designer.Modules
       tsPictureSel.BeginUpdate();
       tsPictureSel.Items.Clear();
       bool[] visities = getGroupsVisibility();
-      if (visities[1]) tsPictureSel.Items.Add((int)1);
-      if (visities[3]) tsPictureSel.Items.Add((int)3);
-      if (visities[2]) tsPictureSel.Items.Add((int)2);
-      if (visities[4]) tsPictureSel.Items.Add((int)4);
-      if (visities[5]) tsPictureSel.Items.Add((int)5);
-      if (visities[6]) tsPictureSel.Items.Add((int)6);
-      tsPictureSel.Items.Add((int)int.MinValue);
+      if (visities[1]) tsPictureSel.Items.Add(1);
+      if (visities[3]) tsPictureSel.Items.Add(3);
+      if (visities[2]) tsPictureSel.Items.Add(2);
+      if (visities[4]) tsPictureSel.Items.Add(4);
+      if (visities[5]) tsPictureSel.Items.Add(5);
+      if (visities[6]) tsPictureSel.Items.Add(6);
+      tsPictureSel.Items.Add(int.MinValue);
       tsPictureSel.EndUpdate();
     }
 
@@ -341,8 +341,8 @@ namespace Quaretix.InShop.Designer.Modules
         loadLock++;
         try
         {
-          if (tsPictureSel.Items.IndexOf((int)6) != -1) tsPictureSel.SelectedItem = (int)6;
-          else if (tsPictureSel.Items.IndexOf((int)4) != -1) tsPictureSel.SelectedItem = (int)4;
+          if (tsPictureSel.Items.IndexOf(6) != -1) tsPictureSel.SelectedItem = 6;
+          else if (tsPictureSel.Items.IndexOf(4) != -1) tsPictureSel.SelectedItem = 4;
           else tsPictureSel.SelectedItem = int.MinValue;
         }
         finally
