@@ -501,13 +501,13 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
               // je viditelna jen pokud je pouzita v nektere ze sablon pouzivanych nektery nastavenym layoutem
               if (isTextVisible(ut))
               {
-                TreeNode tn1 = new TreeNode();
-                tn1.Tag = ut;
-                tn1.NodeFont = this.Font;
-                tn1.Text = ut.ISObject.TextID;
-                tn1.ImageIndex = 0;
-                tn1.SelectedImageIndex = 0;
-                tn.Nodes.Add(tn1);
+                TreeNode userTextNode = new TreeNode();
+                userTextNode.Tag = ut;
+                userTextNode.NodeFont = this.Font;
+                userTextNode.Text = ut.ISObject.TextID;
+                userTextNode.ImageIndex = 0;
+                userTextNode.SelectedImageIndex = 0;
+                tn.Nodes.Add(userTextNode);
               }
             }
 
@@ -1394,10 +1394,10 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
 
     private string parseImagesInHtml(string htmlCode)
     {
-      URLReference.EnumUrlReferenceType majinMestsky = URLReference.EnumUrlReferenceType.DESCRIPTIONFILES;
+      URLReference.EnumUrlReferenceType refType = URLReference.EnumUrlReferenceType.DESCRIPTIONFILES;
       HtmlImageHelper imgHelper = new HtmlImageHelper(CurrentUserText, InstanceInfo.Infrastructure, GetSelectedLanguage());
       // Inserted images are added to _insertedFiles, which removeInsertedFiles can delete again.
-      string retVal = imgHelper.ParseAndSaveImages(majinMestsky, htmlCode, true, ref _insertedFiles, false);
+      string retVal = imgHelper.ParseAndSaveImages(refType, htmlCode, true, ref _insertedFiles, false);
 
       return retVal;
     }
