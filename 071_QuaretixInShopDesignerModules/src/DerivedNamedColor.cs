@@ -182,8 +182,7 @@ namespace Quaretix.InShop.Designer.Modules
                 // them.
                 if (!string.IsNullOrEmpty(uid) && !string.IsNullOrEmpty(cssValue))
                 {
-                    DerivedNamedColor tmpColor = new DerivedNamedColor( uid, name, cssValue, otherColors );
-                    return tmpColor;
+                    return new DerivedNamedColor( uid, name, cssValue, otherColors );
 
                 }
             }
@@ -322,9 +321,7 @@ namespace Quaretix.InShop.Designer.Modules
             {
                 // Transparency is the inverse of alpha on a 0..100 scale, e.g. A = 128 gives 100 -
                 // round(50.2) = 50; A = 0 gives 100.
-                int transparency = 100 - (int)Math.Round( 100 * (double)color.A / 255 );
-
-                return transparency;
+                return 100 - (int)Math.Round( 100 * (double)color.A / 255 );
             }
 
         }
@@ -376,8 +373,7 @@ namespace Quaretix.InShop.Designer.Modules
             // keep valid CSS, e.g. 0.5 becomes "0.50".
             string sOpacity = string.Format( "{0:f2}", opacity ).Replace( ",", "." );
 
-            string tmpValue = string.Format( "rgba({0},{1},{2},{3})", c.R, c.G, c.B, sOpacity );
-            return tmpValue;
+            return string.Format( "rgba({0},{1},{2},{3})", c.R, c.G, c.B, sOpacity );
         }
 
         private string ColorToHexString( Color c )

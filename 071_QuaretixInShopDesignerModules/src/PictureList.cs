@@ -438,8 +438,7 @@ namespace Quaretix.InShop.Designer.Modules
     /// </summary>
     private static string getImageVisibilityXmlFileName() {
       string configPath = System.IO.Path.Combine(InstanceInfo.Infrastructure.DesignerPaths.Bin, @"..\config");
-      string templateOptionsXml = System.IO.Path.Combine(configPath, "TemplateOptions_cfg.xml");
-      return templateOptionsXml;
+      return System.IO.Path.Combine(configPath, "TemplateOptions_cfg.xml");
     }
 
     /// <summary>
@@ -913,9 +912,7 @@ namespace Quaretix.InShop.Designer.Modules
       Rectangle itemRect = lbImages.GetItemRectangle(index);
       // 'horni push row'
       int pushRowHeight = 22;
-      Rectangle r = new Rectangle(itemRect.Right - btnWidth - margin, itemRect.Top + pushRowHeight, btnWidth, btnHeight);
-
-      return r;
+      return new Rectangle(itemRect.Right - btnWidth - margin, itemRect.Top + pushRowHeight, btnWidth, btnHeight);
     }
 
     /// <summary>
@@ -1389,8 +1386,7 @@ namespace Quaretix.InShop.Designer.Modules
       [System.Security.Permissions.SecurityPermission(System.Security.Permissions.SecurityAction.LinkDemand, Flags = System.Security.Permissions.SecurityPermissionFlag.UnmanagedCode)]
       get
       {
-        CreateParams cp = base.CreateParams;
-        return cp;
+        return base.CreateParams;
       }
     }
     [System.Security.Permissions.SecurityPermission(System.Security.Permissions.SecurityAction.LinkDemand, Flags = System.Security.Permissions.SecurityPermissionFlag.UnmanagedCode)]

@@ -453,8 +453,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
             if (!string.IsNullOrEmpty(gradient))
             {
                 string funcName = getFunctionName(compatibility);
-                string result = funcName + "(" + gradient + ")";
-                return result;
+                return funcName + "(" + gradient + ")";
             }
             else
             {
@@ -582,8 +581,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
 
         private static int getIndexInArray(string value, string[] array)
         {
-            int index = Array.IndexOf(array, value);
-            return index;
+            return Array.IndexOf(array, value);
         }
 
         /// <summary>
@@ -799,8 +797,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
             switch (element.ToLower())
             {
                 case "filter":
-                    string result = acceptGradient(BrowserCompatibilityEnum.IE8, forPreview);
-                    return result;
+                    return acceptGradient(BrowserCompatibilityEnum.IE8, forPreview);
                 case "background-repeat":
                     BackgroundElement.RepeatEnum repeat = acceptRepeatValue();
                     return string.Empty;
@@ -978,8 +975,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
 
             if (infrastructure != null)
             {
-                string result = Path.Combine(infrastructure.DesignerPaths.Temp, fileName);
-                return result;
+                return Path.Combine(infrastructure.DesignerPaths.Temp, fileName);
             }
             else
                 return fileName;
@@ -1295,8 +1291,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                 return 0;
             else
             {
-                int transparency = 100 - (int)Math.Round(((double)100 * (double)color.A / 255));
-                return transparency;
+                return 100 - (int)Math.Round(((double)100 * (double)color.A / 255));
             }
         }
 
@@ -1396,8 +1391,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
         {
             double opacity = getOpacity(transparency);
             string opacityStr = String.Format("{0:f2}", opacity).Replace(",", ".");
-            string value = String.Format("rgba({0},{1},{2},{3})", c.R, c.G, c.B, opacityStr);
-            return value;
+            return String.Format("rgba({0},{1},{2},{3})", c.R, c.G, c.B, opacityStr);
         }
 
         private int GetColorIndex(System.Drawing.Color c, ComboBox cbColors)
@@ -1648,8 +1642,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
 
                 int transparency = getTransparency(selectedColor);
                 int alpha = getAlpha(transparency);
-                Color result = Color.FromArgb(alpha, selectedColor);
-                return result;
+                return Color.FromArgb(alpha, selectedColor);
             }
             else
                 return selectedColor;
@@ -1673,8 +1666,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
 
                 int transparency = getTransparency(selectedColor);
                 int alpha = getAlpha(transparency);
-                Color result = Color.FromArgb(alpha, selectedColor);
-                return result;
+                return Color.FromArgb(alpha, selectedColor);
             }
             else
                 return selectedColor;
@@ -1942,8 +1934,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
             float distToStop = dist * position / 100;
             Line line = new Line(pt1, pt2);
             PointF[] pts = line.getPointsOnLine(new PointF(pt1.X, pt1.Y), distToStop);
-            PointF pointF = Line.getNearestPoint(new PointF(pt2.X, pt2.Y), pts);
-            return pointF;
+            return Line.getNearestPoint(new PointF(pt2.X, pt2.Y), pts);
         }
 
         #region Gradient
@@ -2613,9 +2604,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
 
             Line line = new Line(linePoint, angle);
             Line normalLine = line.getNormalLine(point);
-            PointF intersection = line.getIntersection(normalLine);
-
-            return intersection;
+            return line.getIntersection(normalLine);
         }
 
         /// <summary>
@@ -2997,8 +2986,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
             double br = hsbRes.RGB.GetBrightness();
             double hue = hsbRes.RGB.GetHue();
             double sat = hsbRes.RGB.GetSaturation();
-            Color result = Color.FromArgb(alpha, hsbRes.RGB);
-            return result;
+            return Color.FromArgb(alpha, hsbRes.RGB);
         }
 
         private int getMiddlePosition(int pos1, int pos2)

@@ -436,8 +436,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
 
         private static int getIndexInArray(string value, string[] array)
         {
-            int idx = Array.IndexOf(array, value);
-            return idx;
+            return Array.IndexOf(array, value);
         }
 
         /// <summary>
@@ -935,8 +934,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                         BackgroundElement.RepeatEnum repeat = acceptRepeatValue();
                         return BackgroundElement.repeatToString(repeat);
                     case "background-position":
-                        string position = acceptPosition();
-                        return position;
+                        return acceptPosition();
                     case "background-attachment":
                         BackgroundElement.AttachmentEnum attachment = acceptAttachment();
                         return BackgroundElement.attachmentToString(attachment);

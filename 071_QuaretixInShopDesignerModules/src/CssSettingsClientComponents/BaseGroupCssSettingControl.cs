@@ -652,8 +652,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents {
             if (bodyStyle != null)
                 style.Add(bodyStyle);
             if (style.Count > 0) {
-                string css = CssParser.GetInnerText(CssParser.getImportRules(), style, false);
-                return css;
+                return CssParser.GetInnerText(CssParser.getImportRules(), style, false);
             } else
                 return string.Empty;
         }
@@ -663,8 +662,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents {
             List<string> fullSelectors = getAllParentSelectors(selectors, true);
 
             List<BaseStyle> style = CssParser.GetStyles(fullSelectors);
-            string css = CssParser.GetInnerText(CssParser.getImportRules(), style, false);
-            return css;
+            return CssParser.GetInnerText(CssParser.getImportRules(), style, false);
         }
 
         private List<string> getAllSelectors() {

@@ -342,8 +342,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
         {
             if (!SelectedIsDerived)
             {
-                Color sel = getSelectedColor(withTransparency);
-                return sel;
+                return getSelectedColor(withTransparency);
             } else
             {
                 // Without evaluation, a derived colour has no colour value and returns
@@ -645,8 +644,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
             {
                 // Turns alpha into a transparency percentage from 0 to 100. For example, A=128
                 // gives 100 - round(50.2) = 50, and A=0 gives 100.
-                int transparency = 100 - (int)Math.Round(100.0 * (double)color.A / 255.0);
-                return transparency;
+                return 100 - (int)Math.Round(100.0 * (double)color.A / 255.0);
             }
         }
         private static double getOpacity(int transparency)
@@ -663,8 +661,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
             // becomes "0.70".
             string alphaSt = string.Format("{0:f2}", alpha).Replace(",",".");
             string cs = "rgba({0},{1},{2},{3})";
-            string s = string.Format(cs, c.R, c.G, c.B, alphaSt);
-            return s;
+            return string.Format(cs, c.R, c.G, c.B, alphaSt);
         }
 
         #endregion

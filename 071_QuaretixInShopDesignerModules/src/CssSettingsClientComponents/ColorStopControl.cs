@@ -345,8 +345,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                 s = cbColors.CssValue;
             else
                 s = cbColors.CssValueForPreview;
-            ColorCssValue c = new ColorCssValue(s);
-            return c;
+            return new ColorCssValue(s);
         }
 
         private Color getColor()
@@ -361,8 +360,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                 if (color == Color.Transparent)
                     return color;
                 int alpha = getAlpha(transparency); 
-                Color recolor = Color.FromArgb(alpha, color);
-                return recolor;
+                return Color.FromArgb(alpha, color);
             }
             else
                 return color;        
@@ -389,8 +387,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
 
         private static int getIndexInArray(string value, string[] array)
         {
-            int idx = Array.IndexOf<string>(array, value);
-            return idx;
+            return Array.IndexOf<string>(array, value);
         }
 
         /// <summary>

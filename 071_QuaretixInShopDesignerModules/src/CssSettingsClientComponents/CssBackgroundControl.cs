@@ -708,8 +708,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
 
         private static int getIndexInArray(String value, String[] array)
         {
-            int ret = Array.IndexOf(array, value);
-            return ret;
+            return Array.IndexOf(array, value);
         }
 
         /// <summary>
@@ -1238,8 +1237,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                         BackgroundElement.RepeatEnum repeat = acceptRepeatValue();
                         return BackgroundElement.repeatToString(repeat);
                     case "background-position":
-                        string pos = acceptPosition();
-                        return pos;
+                        return acceptPosition();
                     case "background-attachment":
                         BackgroundElement.AttachmentEnum att = acceptAttachment();
                         return BackgroundElement.attachmentToString(att);
@@ -1307,9 +1305,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
         {
             if (fileName.Contains(@"/")) fileName = Path.GetFileName(fileName.Replace('/', '\\'));
 
-            string newFileName = Path.Combine(Infrastructure.DesignerPaths.Temp, fileName);
-
-            return newFileName;
+            return Path.Combine(Infrastructure.DesignerPaths.Temp, fileName);
         }
 
         static void SaveTextFile(string fileName, string text)

@@ -224,8 +224,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
 
                 // Translate comes before scale and the two are joined by a space; with both boxes
                 // unchecked the result is empty.
-                String value = appendValue(valTranslate, valScale);
-                return value;
+                return appendValue(valTranslate, valScale);
             }
             set
             {

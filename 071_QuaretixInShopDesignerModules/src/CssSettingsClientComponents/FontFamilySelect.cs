@@ -551,8 +551,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
 
         private WebFontFamilyList getSelectedFamilyList()
         {
-            WebFontFamilyList selectedItem = cbFontFamilies.SelectedItem as WebFontFamilyList;
-            return selectedItem;
+            return cbFontFamilies.SelectedItem as WebFontFamilyList;
         }
 
         /// <summary>

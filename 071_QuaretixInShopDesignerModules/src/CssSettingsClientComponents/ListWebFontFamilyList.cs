@@ -104,8 +104,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                 if (predefinedFonts.ContainsKey(familyName.ToLower())) return predefinedFonts[familyName.ToLower()];
             }
 
-            WebFontFamily heap = new WebFontFamily(familyName);
-            return heap;
+            return new WebFontFamily(familyName);
         }
 
         /// <summary>

@@ -461,12 +461,10 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
       string format = "{0} {1} {2} {3}";
       // Sides are written in CSS shorthand order: top, right, bottom, left. The top side comes
       // from the main field ceValue.
-      string result = string.Format(format, getValueAsString(ceValue, cbUnits),
+      return string.Format(format, getValueAsString(ceValue, cbUnits),
         getValueAsString(ceRightValue, cbRightUnits),
         getValueAsString(ceBottomValue, cbBottomUnits),
         getValueAsString(ceLeftValue, cbLeftUnits));
-
-      return result;
     }
 
     public string Value

@@ -178,8 +178,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
         /// <returns></returns>
         private string getText(string key)
         {
-            var res = infrastructure.LanguageManager.GetString("Normal", "CssPositionSettingComponent." + key);
-            return res;
+            return infrastructure.LanguageManager.GetString("Normal", "CssPositionSettingComponent." + key);
         }
 
         /// <summary>

@@ -846,8 +846,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
             // calling the replacer.
             if (variables == null || variables.Count == 0 || string.IsNullOrEmpty(value) || value.IndexOf('@') == -1)
                 return value;
-            string newValue = BaseElement.ReplaceVariables(value, variables);
-            return newValue;
+            return BaseElement.ReplaceVariables(value, variables);
 
         }
 
@@ -924,8 +923,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
             // returned.
             if (importStyles.Count > 0)
             {
-                string result = CurrentCssParser.GetInnerText(CurrentCssParser.getImportRules(), importStyles, evaluate);
-                return result;
+                return CurrentCssParser.GetInnerText(CurrentCssParser.getImportRules(), importStyles, evaluate);
             }
             return string.Empty;
         }

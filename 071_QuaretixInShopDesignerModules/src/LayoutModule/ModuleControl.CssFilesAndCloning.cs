@@ -34,8 +34,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
             List<string> selectors = getAllSelectors(cssXmlElement.Parent == null ? cssXmlElement : cssXmlElement.Parent);
             List<string> selectorsWithParents = getAllParentSelectors(selectors, true);
             List<BaseStyle> styles = CurrentCssParser.GetStyles(selectorsWithParents);
-            string mainCss = CurrentCssParser.GetInnerText(CurrentCssParser.getImportRules(), styles, false);
-            return mainCss;
+            return CurrentCssParser.GetInnerText(CurrentCssParser.getImportRules(), styles, false);
         }
 
 
@@ -326,8 +325,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
             if (cssSQLFileSystem.Files.Count == 0)
                 return string.Empty;
             SQLFile cssSQLFile = cssSQLFileSystem.Files[0];
-            string cssInnerText = UTF8Encoding.UTF8.GetString(cssSQLFile.Data, 0, cssSQLFile.Data.Length);
-            return cssInnerText;
+            return UTF8Encoding.UTF8.GetString(cssSQLFile.Data, 0, cssSQLFile.Data.Length);
 
         }
 

@@ -323,8 +323,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule {
     {
       // The options file sits in a config folder next to the Bin folder, one level up from it.
       string configDir = Path.Combine(InstanceInfo.Infrastructure.DesignerPaths.Bin, "..\\config");
-      string configFile = Path.Combine(configDir, "TemplateOptions_cfg.xml");
-      return configFile;
+      return Path.Combine(configDir, "TemplateOptions_cfg.xml");
     }
     private void EnsureTemplateOptionsXmlLoaded(bool force)
     {
