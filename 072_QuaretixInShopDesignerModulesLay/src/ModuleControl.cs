@@ -1329,8 +1329,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties
         {
             string folder = Path.Combine(InstanceInfo.Infrastructure.DesignerPaths.Languages, "Templates");
             folder = Path.Combine(folder, InstanceInfo.Infrastructure.LanguageManager.SelectedLanguage.LanguageCode);
-            string filename = Path.Combine(folder, "PropertyTagHints.xml");
-            return filename;
+            return Path.Combine(folder, "PropertyTagHints.xml");
         }
 
 
@@ -1339,8 +1338,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties
             // The config folder is resolved relative to the Bin folder, one level up.
             string folder = Path.Combine(InstanceInfo.Infrastructure.DesignerPaths.Bin, @"..\config");
 
-            string filename = Path.Combine(folder, "TemplateOptions_cfg.xml");
-            return filename;
+            return Path.Combine(folder, "TemplateOptions_cfg.xml");
         }
 
         private static string getHintFileName(string name)
@@ -1348,8 +1346,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties
             string folder = Path.Combine(InstanceInfo.Infrastructure.DesignerPaths.Languages, "Templates");
             folder = Path.Combine(folder, InstanceInfo.Infrastructure.LanguageManager.SelectedLanguage.LanguageCode);
             folder = Path.Combine(folder, "PropertyTagHints");
-            string filename = Path.Combine(folder, name);
-            return filename;
+            return Path.Combine(folder, name);
         }
 
         private void txbSearch_KeyDown(object sender, KeyEventArgs e)
@@ -1443,8 +1440,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties
             {
                 using (StreamReader sr = new System.IO.StreamReader(htmlTextFile))
                 {
-                    string result = sr.ReadToEnd();
-                    return result;
+                    return sr.ReadToEnd();
                 }
             }
             else
@@ -1481,8 +1477,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties
             {
                 using (StreamReader sr = new System.IO.StreamReader(htmlTextFile))
                 {
-                    string result = sr.ReadToEnd();
-                    return result;
+                    return sr.ReadToEnd();
                 }
             }
             else
@@ -1515,8 +1510,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties
             {
                 using (StreamReader sr = new System.IO.StreamReader(htmlTextFile))
                 {
-                    string result = sr.ReadToEnd();
-                    return result;
+                    return sr.ReadToEnd();
                 }
             }
             else
@@ -1613,8 +1607,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties
         {
             if (tvTags.SelectedNode == null) return null;
 
-            Tag tag = tvTags.SelectedNode.Tag as Tag;
-            return tag;
+            return tvTags.SelectedNode.Tag as Tag;
         }
 
         private TagGroups getCurrentGroup()

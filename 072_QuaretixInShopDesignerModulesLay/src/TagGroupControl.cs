@@ -422,8 +422,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties
             {
                 using (StreamReader sr = new StreamReader(sHintFile))
                 {
-                    string info = sr.ReadToEnd();
-                    return info;
+                    return sr.ReadToEnd();
                 }
             }
             else
@@ -456,8 +455,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties
             {
                 using (StreamReader sr = new StreamReader(sHintFile))
                 {
-                    string info = sr.ReadToEnd();
-                    return info;
+                    return sr.ReadToEnd();
                 }
             }     
             else
@@ -489,8 +487,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties
             {
                 using (StreamReader sr = new StreamReader(sHintFile))
                 {
-                    string info = sr.ReadToEnd();
-                    return info;
+                    return sr.ReadToEnd();
                 }
             }   
             else
@@ -510,8 +507,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties
             // next forced reload.
             string sLanguagesDir = Path.Combine(InstanceInfo.Infrastructure.DesignerPaths.Languages, "Templates");
             sLanguagesDir = Path.Combine(sLanguagesDir, InstanceInfo.Infrastructure.LanguageManager.SelectedLanguage.LanguageCode);
-            string sFileName = Path.Combine(sLanguagesDir, "PropertyTagHints.xml");
-            return sFileName;
+            return Path.Combine(sLanguagesDir, "PropertyTagHints.xml");
         }
         private static string getHintFileName(string name)
         {
@@ -521,8 +517,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties
             sLanguagesDir = Path.Combine(sLanguagesDir, InstanceInfo.Infrastructure.LanguageManager.SelectedLanguage.LanguageCode);
             sLanguagesDir = Path.Combine(sLanguagesDir, "PropertyTagHints");
 
-            string sFileName = Path.Combine(sLanguagesDir, name);
-            return sFileName;
+            return Path.Combine(sLanguagesDir, name);
         }
 
         private void dgProps_RowEnter(object sender, DataGridViewCellEventArgs e)
@@ -537,8 +532,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties
         {
             if (tvTags.SelectedNode == null)
                 return null;
-            Tag tag = tvTags.SelectedNode.Tag as Tag;
-            return tag;
+            return tvTags.SelectedNode.Tag as Tag;
         }
 
         /// <summary>
