@@ -383,8 +383,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
     {
       // The config folder is a sibling of the designer's Bin folder.
       string templateOptCfgDir = Path.Combine(InstanceInfo.Infrastructure.DesignerPaths.Bin, @"..\config");
-      string xmlFileName = Path.Combine(templateOptCfgDir, "TemplateOptions_cfg.xml");
-      return xmlFileName;
+      return Path.Combine(templateOptCfgDir, "TemplateOptions_cfg.xml");
     }
 
 
@@ -1198,8 +1197,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
       // made on day 40 of a year resets on day 41 of that year. A choice made on day 360 of one
       // year resets on day 5 of the next, because the year comparison covers the wrap. An unset
       // AutoSaveAskedTime is DateTime.MinValue, so it always counts as expired.
-      bool retVal = AutoSaveAskedTime.DayOfYear < DateTime.Now.DayOfYear || AutoSaveAskedTime.Year < DateTime.Now.Year;
-      return retVal;
+      return AutoSaveAskedTime.DayOfYear < DateTime.Now.DayOfYear || AutoSaveAskedTime.Year < DateTime.Now.Year;
     }
 
     /// <summary>
@@ -1339,8 +1337,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
       {
         if (tvTexts.SelectedNode != null && tvTexts.SelectedNode.Tag is UserText)
         {
-          UserText userText = (UserText)tvTexts.SelectedNode.Tag;
-          return userText;
+          return (UserText)tvTexts.SelectedNode.Tag;
         }
         return null;
       }
@@ -1397,9 +1394,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
       URLReference.EnumUrlReferenceType refType = URLReference.EnumUrlReferenceType.DESCRIPTIONFILES;
       HtmlImageHelper imgHelper = new HtmlImageHelper(CurrentUserText, InstanceInfo.Infrastructure, GetSelectedLanguage());
       // Inserted images are added to _insertedFiles, which removeInsertedFiles can delete again.
-      string retVal = imgHelper.ParseAndSaveImages(refType, htmlCode, true, ref _insertedFiles, false);
-
-      return retVal;
+      return imgHelper.ParseAndSaveImages(refType, htmlCode, true, ref _insertedFiles, false);
     }
     /// <summary>
     /// Porovna seznam obrazku pred a po, a smaze ty, ktere nejsou referencovane
