@@ -542,8 +542,7 @@ namespace Quaretix.InShop.Designer.Modules.Loyalty {
         /// simply delegates to the settings object.
         /// </summary>
         public static double getGainForPrice(GainForOrderSetting GainForOrderSetting, double price, double customerCoeff) {
-            double pts = GainForOrderSetting.getGainForPrice(price, customerCoeff);
-            return pts;
+            return GainForOrderSetting.getGainForPrice(price, customerCoeff);
         }
 
         private void lockEvents() {
