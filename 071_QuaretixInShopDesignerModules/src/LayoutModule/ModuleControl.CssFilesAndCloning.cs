@@ -820,7 +820,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
             {
 
                 Schema newSchema = schema.Clone(schemaID);
-                ((Schema)newSchema).TextID = stringID;
+                newSchema.TextID = stringID;
                 for (int i = 0; i < schema.PossibleSchemata.Count; i++)
                 {
                     string oldcssid = schema.Directory + "/" + schema.PossibleSchemata[i];
@@ -877,7 +877,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
                 newSkin.Schema = cbSchemata.SelectedItem as Schema;
                 newSkin.TemplateSet = cbTemplateSets.SelectedItem as TemplateSet;
 
-                ((Skin)newSkin).TextID = newName;
+                newSkin.TextID = newName;
                 newSkin.Name = newName;
                 newSkin.DefaultTemplateSet = cbTemplateSets.SelectedItem as TemplateSet;
 
