@@ -167,7 +167,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule {
         bool isVisible = getIsImageVisible(ii.Name, templateName);
         // Priority 5 is the slider group. Its images count only while a slider is active, and only
         // up to the active slider count.
-        if (isVisible && ii.Priority == 5)  //ImageIdentifierCollection.SLIDER_PRIORITY
+        if (isVisible && ii.Priority == (int)Quaretix.InShop.LayoutModule.Image.ImagePriorities.Slideshow)
         {
           if (!hasSlider)
             isVisible = false;

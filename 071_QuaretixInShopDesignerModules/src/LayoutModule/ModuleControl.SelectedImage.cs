@@ -34,7 +34,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
 					tpImageName.Text = " " + holder.ImageIdentifier.Description;
 					// ImageType 0 with a thumbnail is a stored file, and the full data is decoded
 					// for the preview when present.
-					if( holder.SqlFile != null && holder.SqlFile.ImageType == 0 && holder.SqlFile.IsThumbnailAssigned( ) )
+					if( holder.SqlFile != null && holder.SqlFile.ImageType == (int)SQLFileImageType.ImageFile && holder.SqlFile.IsThumbnailAssigned( ) )
 					{
 						if( holder.SqlFile.IsDataAssigned( ) )
 						{
@@ -66,7 +66,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
 					{
 						// URL images show their thumbnail or a globe icon and have no local path,
 						// so the path label is hidden.
-						if( holder.SqlFile != null && holder.SqlFile.ImageType == 1 )
+						if( holder.SqlFile != null && holder.SqlFile.ImageType == (int)SQLFileImageType.Url )
 						{
 							if( holder.SqlFile.IsThumbnailAssigned( ) )
 								pbImage.Image = holder.SqlFile.GetThumbnailAsImage( );
@@ -124,7 +124,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
             // for null.
             ImageListBoxImageHolder holder = (ImageListBoxImageHolder)lbImages.SelectedItem;
 
-            if( holder.SqlFile != null && holder.SqlFile.IsThumbnailAssigned( ) && holder.SqlFile.ImageType == 0 )
+            if( holder.SqlFile != null && holder.SqlFile.IsThumbnailAssigned( ) && holder.SqlFile.ImageType == (int)SQLFileImageType.ImageFile )
             {
                 // For file images the preview box is sized to the effective width and height,
                 // either the custom size or the data size.
@@ -141,7 +141,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
                 pnlImageWarning.Visible = false;
 
             }
-            else if( holder.SqlFile != null && holder.SqlFile.ImageType == 1 )
+            else if( holder.SqlFile != null && holder.SqlFile.ImageType == (int)SQLFileImageType.Url )
             {
                 int iWidth = this.GetSelectedImageWidth();
                 // A URL image may have no known size. Then the sentinel comes back and the box is
@@ -284,7 +284,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
                             sqlPicfile.AssignDataFromFile( returnValue );
                             sqlPicfile.DataWidth = width;
                             sqlPicfile.DataHeight = height;
-                            sqlPicfile.ImageType = 0;
+                            sqlPicfile.ImageType = (int)SQLFileImageType.ImageFile;
 
                             // The previous image is released before CreateImage. That call
                             // replaces SelectedImage, so after it the old Guid could no longer be
@@ -340,7 +340,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
                                 sqlPicfile.DataHeight = height;
                                 sqlPicfile.Size = filesize;
                                 sqlFileSystem.SetFileDescription( sqlPicfile, sqlPicfile.OriginalExtension );
-                                sqlPicfile.ImageType = 1;
+                                sqlPicfile.ImageType = (int)SQLFileImageType.Url;
 
                                 sqlPicfile.AssignThumbnailFromStream( thumbStream );
 
@@ -389,7 +389,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
                             sqlPicfile.OriginalExtension = ".url";
                             sqlPicfile.DataAssigned = true;
                             sqlFileSystem.SetFileDescription( sqlPicfile, sqlPicfile.OriginalExtension );
-                            sqlPicfile.ImageType = 1;
+                            sqlPicfile.ImageType = (int)SQLFileImageType.Url;
 
                             CheckAndDeleteSelectedImage( holder );
 
