@@ -922,22 +922,22 @@ namespace Quaretix.InShop.Designer
               break;
             case MENUITEM_CHANGE_WAREHOURSE_ID:
 
-              Warehouses.WarehouseHelper wh2 = new Warehouses.WarehouseHelper(Designer.Infrastructure);
+              Warehouses.WarehouseHelper warehouseHelper = new Warehouses.WarehouseHelper(Designer.Infrastructure);
 
-              wh2.FormShown += new Warehouses.WarehouseHelper.OnFormShown(wh_FormShown);
+              warehouseHelper.FormShown += new Warehouses.WarehouseHelper.OnFormShown(wh_FormShown);
 
               FullWarehouseInfo currFInfo = null;
               
-              if (Designer.Infrastructure.WarehouseIndex < wh2.Warehouses.Count)
+              if (Designer.Infrastructure.WarehouseIndex < warehouseHelper.Warehouses.Count)
               {
-                currFInfo = wh2.Warehouses[Designer.Infrastructure.WarehouseIndex];
+                currFInfo = warehouseHelper.Warehouses[Designer.Infrastructure.WarehouseIndex];
               }
 
               FullWarehouseInfo selectedFInfo;
               
               int selectedWhIndex;
 
-              if (wh2.SelectWarehouse(out selectedFInfo, out selectedWhIndex, false))
+              if (warehouseHelper.SelectWarehouse(out selectedFInfo, out selectedWhIndex, false))
                 if (currFInfo == null || !currFInfo.Equals(selectedFInfo) || !Designer.Infrastructure.DbEngine.ConnectionString.Contains(currFInfo.DatabaseName))
                   if (GUI.Dialogs.StandardHTMLDialog.Show(Designer.Infrastructure.LanguageManager.GetString(1998), Designer.Infrastructure.LanguageManager.GetString(1999),
                       MessageBoxButtons.OKCancel, MessageBoxIcon.Question, Designer.Infrastructure.LanguageManager) == DialogResult.OK)
