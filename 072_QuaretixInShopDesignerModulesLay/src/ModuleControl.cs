@@ -903,7 +903,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties
             {
                 return;
             }
-            TagGroups pr = tvTags.SelectedNode.Parent.Tag as TagGroups;
+            TagGroups parentGroup = tvTags.SelectedNode.Parent.Tag as TagGroups;
 
             TagValueEdit dlg = new TagValueEdit(tagProperty);
             try
@@ -913,7 +913,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties
                 {
                     // The group is prepared before the property changes, and then the whole group
                     // is saved.
-                    pr.PrepareForUpdate();
+                    parentGroup.PrepareForUpdate();
                     if (dlg.IsDefault)
                     {
                         // Choosing the default removes this property's value for the active
@@ -923,10 +923,10 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties
                     else
                     {
                         if (tagProperty.TagValue == null) tagProperty.CreateTagPropertiesValue();
-                        pr.PrepareForUpdate();
+                        parentGroup.PrepareForUpdate();
                         tagProperty.TagValue.Value = dlg.TagValue;
                     }
-                    pr.Save(false);
+                    parentGroup.Save(false);
 
                     // The user text column is refreshed only when the dialog has user text. The
                     // value column and the row colours are always refreshed.
@@ -1842,12 +1842,12 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties
             {
                 // The selected tag's parent node holds its group, and that group is what gets
                 // saved.
-                TagGroups pr = tvTags.SelectedNode.Parent.Tag as TagGroups;
-                pr.PrepareForUpdate();
+                TagGroups parentGroup = tvTags.SelectedNode.Parent.Tag as TagGroups;
+                parentGroup.PrepareForUpdate();
 
                 if (tagProperty.TagValue == null) tagProperty.CreateTagPropertiesValue();
                 tagProperty.TagValue.Value = value;
-                pr.Save();
+                parentGroup.Save();
 
                 // The row to refresh is taken from the current cell. CellMouseDown moves that cell
                 // to the right-clicked row before the menu opens.
