@@ -475,9 +475,9 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                     }
 
                 if (CustomColors != null)
-                    foreach (NamedColor nc1 in CustomColors)
+                    foreach (NamedColor customColor in CustomColors)
                     {
-                        nc = nc1;
+                        nc = customColor;
                         Items.Add(nc);
                     }
 
@@ -486,8 +486,8 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                     Items.Add(Color.Transparent);
                     isTransparentInList = true;
                 }
-                foreach (Color c1 in preDefItems)
-                    Items.Add(c1);
+                foreach (Color systemColor in preDefItems)
+                    Items.Add(systemColor);
 
             } finally
             {

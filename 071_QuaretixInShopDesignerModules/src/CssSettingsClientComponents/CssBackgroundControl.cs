@@ -1142,9 +1142,9 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                     {
                         string name, value;
                         // Companions with no stored default are reset to an empty string.
-                        foreach (string oei in OtherElements)
+                        foreach (string otherElement in OtherElements)
                         {
-                            name = oei; value = string.Empty;
+                            name = otherElement; value = string.Empty;
                             if (otherDefaultValues.ContainsKey(name))
                             {
                                 value = otherDefaultValues[name];

@@ -289,12 +289,12 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
                             // The level node tn is detached, so the element is placed under the
                             // same-named level already in the view. If there is none, the level
                             // path is grafted in first.
-                            TreeNode tnd2 = FindParentNode(tn, view);
-                            if (tnd2 != null) tnd2.Nodes.Add(tnd);
+                            TreeNode viewLevelNode = FindParentNode(tn, view);
+                            if (viewLevelNode != null) viewLevelNode.Nodes.Add(tnd);
                             else
                             {
-                                tnd2 = FindLevelNode(tn, view);
-                                tnd2.Nodes.Add(tnd);
+                                viewLevelNode = FindLevelNode(tn, view);
+                                viewLevelNode.Nodes.Add(tnd);
                             }
                         }
 
