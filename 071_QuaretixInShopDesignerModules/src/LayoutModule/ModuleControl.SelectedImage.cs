@@ -822,7 +822,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
         private void cbSchemata_SelectedIndexChanged( object sender, EventArgs e )
         {
             // Read before the skin's schema is replaced below, so this tells whether the slideshow
-            // was active and had pictures under the previous schema. Line 767 checks again once
+            // was active and had pictures under the previous schema. A check below runs again once
             // the new schema's images are loaded.
             bool sliderIsActive = getIsSliderActive() && getAreSliderPictures();
     
