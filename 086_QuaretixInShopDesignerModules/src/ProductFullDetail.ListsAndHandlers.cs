@@ -430,9 +430,9 @@ namespace Quaretix.InShop.Designer.Modules {
             try {
 
                 if (product != null) {
-                    // The edit click is forwarded through the k handler only when a product is
-                    // loaded and a handler is attached.
-                    if (k != null) k(sender, e);
+                    // The edit click is forwarded through the editProductProperty handler only when a
+                    // product is loaded and a handler is attached.
+                    if (editProductProperty != null) editProductProperty(sender, e);
                 }
             }
             catch (Exception ex) {

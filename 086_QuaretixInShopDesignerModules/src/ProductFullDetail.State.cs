@@ -19,8 +19,8 @@ namespace Quaretix.InShop.Designer.Modules {
         private Product oldProduct;
         private Quaretix.InShop.Designer.SQLFS.SQLFileSystem sqlFileSystem;
         private ToolTip toolTip;
-        private EventHandler k;
-        private Quaretix.InShop.Modules.Aukro.AuctionProvider l;
+        private EventHandler editProductProperty;
+        private Quaretix.InShop.Modules.Aukro.AuctionProvider auctionProvider;
 
         /// <summary>
         /// Vazby produktu podle typu vybraneho v cbRelations

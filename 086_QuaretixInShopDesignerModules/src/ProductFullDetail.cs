@@ -15,8 +15,8 @@ namespace Quaretix.InShop.Designer.Modules {
 		#region Events
 		
 		public event EventHandler EditProductProperty {
-			add { k += value; }
-			remove { k -= value; }
+			add { editProductProperty += value; }
+			remove { editProductProperty -= value; }
 		}
 		#endregion
 		//--------------------------------------------------------------------------
@@ -119,8 +119,8 @@ namespace Quaretix.InShop.Designer.Modules {
 
 		#region properties
 		public Quaretix.InShop.Modules.Aukro.AuctionProvider aukroProvider {
-			get { return l; }
-			set { l = value; }
+			get { return auctionProvider; }
+			set { auctionProvider = value; }
 		}
 		#endregion
 		//--------------------------------------------------------------------------

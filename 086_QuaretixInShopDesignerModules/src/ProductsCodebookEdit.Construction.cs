@@ -63,8 +63,8 @@ namespace Quaretix.InShop.Designer.Modules
     // Udalost volana pri zmene dat - interni pro IMasterEditControl interface
     public event EventHandler OnItemChanged
     {
-      add { t += value; }
-      remove { t -= value; }
+      add { itemChanged += value; }
+      remove { itemChanged -= value; }
     }
 
     internal bool PictureRead = false;

@@ -31,7 +31,7 @@ namespace Quaretix.InShop.Designer.Modules
 		private IMasterEditForm masterEditForm;
 		private Level sourceLevel;
 		private InterModuleMethodInvoker invoker;
-		private EventHandler t;
+		private EventHandler itemChanged;
 
 		private LangAttributesToolbar tbLangAttrs;
 		private AVCategoryTreeView categoryTreeView;
