@@ -392,11 +392,7 @@ namespace Quaretix.InShop.Designer.Modules.PropertiesSettings
                     {
                         this.cbUseDefault.Checked = true;
                         this.rbUseDefault.Checked = true;
-                        DateTimePicker local1 = this.dtpDateFrom;
-                        DateTimePicker picker1 = this.dtpDateTo;
-                        bool flag1 = true;
-                        picker1.Enabled = flag1;
-                        local1.Enabled = flag1;
+                        this.dtpDateFrom.Enabled = this.dtpDateTo.Enabled = true;
                         this.dtpDateFrom.Value = this.codebookEdit.ActualObjectProperty.DateFrom;
                         this.dtpDateTo.Value = this.codebookEdit.ActualObjectProperty.DateTo;
                     }
@@ -404,11 +400,7 @@ namespace Quaretix.InShop.Designer.Modules.PropertiesSettings
                     {
                         this.cbUseDefault.Checked = false;
                         this.rbUseOwn.Checked = true;
-                        DateTimePicker local2 = this.dtpDateFrom;
-                        DateTimePicker picker2 = this.dtpDateTo;
-                        bool flag2 = true;
-                        picker2.Enabled = flag2;
-                        local2.Enabled = flag2;
+                        this.dtpDateFrom.Enabled = this.dtpDateTo.Enabled = true;
                         this.dtpDateFrom.Value = this.codebookEdit.ActualObjectProperty.DB_DateFrom;
                         this.dtpDateTo.Value = this.codebookEdit.ActualObjectProperty.DB_DateTo;
                     }
