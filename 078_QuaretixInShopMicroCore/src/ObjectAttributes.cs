@@ -104,7 +104,7 @@ namespace Quaretix.InShop.MicroCore
             // A payload that is not BaseAttributes leaves _thisAttrs null without an error.
             _thisAttrs = BinFormatter.Deserialize(stream) as BaseAttributes;
 
-            int childCount = (int)reader.ReadInt32();
+            int childCount = reader.ReadInt32();
             for (int i = 0; i < childCount; i++)
             {
                 string key = reader.ReadString();
@@ -284,11 +284,11 @@ namespace Quaretix.InShop.MicroCore
         /// </summary>
         public override void LoadFromStream(BinaryReader reader, Stream stream)
         {
-            int count = (int)reader.ReadInt32();
+            int count = reader.ReadInt32();
             ReadAll = reader.ReadBoolean();
             for (int i = 0; i < count; i++)
             {
-                bool notNull = (bool)reader.ReadBoolean();
+                bool notNull = reader.ReadBoolean();
                 if (notNull)
                 {
                     ObjectAttributes attr = new ObjectAttributes();
