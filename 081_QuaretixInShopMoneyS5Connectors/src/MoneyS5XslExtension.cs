@@ -569,18 +569,18 @@ namespace Quaretix.InShop.MoneyS5Connectors
             //0123456789012345678901234567890123456789
             //AC5F39B2-73B3-4961-A1DB-80325C2FB0FE
             string mask = "????????-????-????-????-????????????";
-            char c1 = '?';
-            char c2 = '0';
+            char placeholder = '?';
+            char padding = '0';
             StringBuilder sb = new StringBuilder();
             int r = 0;
             for (int x = 0; x < mask.Length; x++)
             {
-                if (mask[x] == c1)
+                if (mask[x] == placeholder)
                 { //najdi ?
                     if (sourceString.Length > r)
                         sb.Append(sourceString[r++]); //vloz misto ? znak
                     else
-                        sb.Append(c2);  //je konec zdrojoveho vyrazu - vloz znak 0
+                        sb.Append(padding);  //je konec zdrojoveho vyrazu - vloz znak 0
                 }
                 else
                     sb.Append(mask[x]); //vloz znak z masky
@@ -623,20 +623,20 @@ namespace Quaretix.InShop.MoneyS5Connectors
             decimal sumProducts = 0;
 
             XPathNodeIterator products = orderNode.Current.Select("ORDEREDPRODUCTS/ORDEREDPRODUCT/ALLPIECESPRICE" + params_specificator);
-            string str;
+            string priceText;
             decimal number;
             foreach (XPathNavigator product in products)
             {
-                str = product.InnerXml.Trim();
+                priceText = product.InnerXml.Trim();
                 // Item prices get the same two-step parse, but an item that fails both throws,
                 // unlike the header price.
-                if (decimal.TryParse(str, out number) || decimal.TryParse(str.Replace('.', ','), out number))
+                if (decimal.TryParse(priceText, out number) || decimal.TryParse(priceText.Replace('.', ','), out number))
                 {
                     sumProducts += number;
                 }
                 else
                 {
-                    ThrowDataTransformException(string.Format("Nelze spočítat cenu položek objednávky {1}, hodnotu {0} se nepodařilo převést na číslo", str, documentNumber));
+                    ThrowDataTransformException(string.Format("Nelze spočítat cenu položek objednávky {1}, hodnotu {0} se nepodařilo převést na číslo", priceText, documentNumber));
                 }
             }
 

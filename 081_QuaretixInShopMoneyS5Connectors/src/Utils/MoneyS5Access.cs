@@ -251,9 +251,9 @@ namespace Quaretix.InShop.MoneyS5Connectors.Utils
                     return (int)value;
                 else
                 {
-                    string str = value.ToString();
+                    string valueText = value.ToString();
                     int result;
-                    if(int.TryParse(str, out result))
+                    if(int.TryParse(valueText, out result))
                         return result;
                     else
                         return 0;
