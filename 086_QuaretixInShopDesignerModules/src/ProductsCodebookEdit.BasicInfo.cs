@@ -278,51 +278,51 @@ namespace Quaretix.InShop.Designer.Modules
         switch((ProductFlag)e.ListItem)
         {
           case ProductFlag.Action:
-            e.Value = infrastructure.LanguageManager.GetString(670);
+            e.Value = infrastructure.LanguageManager.GetString(SystemStringID.lblProducts_Flags_Action);
             break;
           case ProductFlag.Hidden:
-            e.Value = infrastructure.LanguageManager.GetString(672);
+            e.Value = infrastructure.LanguageManager.GetString(SystemStringID.lblProducts_Flags_Hidden);
             break;
           case ProductFlag.New:
-            e.Value = infrastructure.LanguageManager.GetString(671);
+            e.Value = infrastructure.LanguageManager.GetString(SystemStringID.lblProducts_Flags_New);
             break;
           case ProductFlag.NotInStore:
-            e.Value = infrastructure.LanguageManager.GetString(673);
+            e.Value = infrastructure.LanguageManager.GetString(SystemStringID.lblProducts_Flags_NotInStore);
             break;
           case ProductFlag.Preparing:
-            e.Value = infrastructure.LanguageManager.GetString(674);
+            e.Value = infrastructure.LanguageManager.GetString(SystemStringID.lblProducts_Flags_Preparing);
             break;
           case ProductFlag.PriceHidden:
-            e.Value = infrastructure.LanguageManager.GetString(675);
+            e.Value = infrastructure.LanguageManager.GetString(SystemStringID.lblProducts_Flags_PriceHidden);
             break;
           case ProductFlag.Sale:
-            e.Value = infrastructure.LanguageManager.GetString(676);
+            e.Value = infrastructure.LanguageManager.GetString(SystemStringID.lblProducts_Flags_Sale);
             break;
           case ProductFlag.SaleForbidden:
-            e.Value = infrastructure.LanguageManager.GetString(677);
+            e.Value = infrastructure.LanguageManager.GetString(SystemStringID.lblProducts_Flags_SaleForbidden);
             break;
           case ProductFlag.Sign1:
             // Sign captions come from the OWNFIELD configuration section when a value exists
             // there. Otherwise a built-in string is used.
             if(infrastructure.SQLConfig.ValueExists("OWNFIELD","nproductsigns_1")) e.Value=infrastructure.SQLConfig.ReadString("OWNFIELD","nproductsigns_1");
-            else e.Value = infrastructure.LanguageManager.GetString(734);
+            else e.Value = infrastructure.LanguageManager.GetString(SystemStringID.lblProducts_Flags_Sign1);
             break;
           case ProductFlag.Sign2:
             if(infrastructure.SQLConfig.ValueExists("OWNFIELD","nproductsigns_2")) e.Value=infrastructure.SQLConfig.ReadString("OWNFIELD","nproductsigns_2");
-            else e.Value = infrastructure.LanguageManager.GetString(735);
+            else e.Value = infrastructure.LanguageManager.GetString(SystemStringID.lblProducts_Flags_Sign2);
             break;
           case ProductFlag.Sign3:
             if(infrastructure.SQLConfig.ValueExists("OWNFIELD","nproductsigns_3")) e.Value=infrastructure.SQLConfig.ReadString("OWNFIELD","nproductsigns_3");
-            else e.Value = infrastructure.LanguageManager.GetString(736);
+            else e.Value = infrastructure.LanguageManager.GetString(SystemStringID.lblProducts_Flags_Sign3);
             break;
           case ProductFlag.Tip:
-            e.Value = infrastructure.LanguageManager.GetString(930);
+            e.Value = infrastructure.LanguageManager.GetString(SystemStringID.lblProducts_Flags_Tip);
             break;
           case ProductFlag.FreeShipping:
-            e.Value = infrastructure.LanguageManager.GetString(3761);
+            e.Value = infrastructure.LanguageManager.GetString(SystemStringID.lblProducts_Flags_FreeShipping);
             break;
           case ProductFlag.FreeShippingForOrder:
-            e.Value = infrastructure.LanguageManager.GetString(3896);
+            e.Value = infrastructure.LanguageManager.GetString(SystemStringID.lblProducts_Flags_FreeShippingForOrder);
             break;
           case ProductFlag.Forbidden:
             e.Value = infrastructure.LanguageManager.GetString(3897);

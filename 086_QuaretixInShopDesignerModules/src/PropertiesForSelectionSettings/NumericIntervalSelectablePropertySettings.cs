@@ -31,11 +31,11 @@ namespace Quaretix.InShop.Designer.Modules.PropertiesForSelectionSettings
             // The label text takes the range start and end as its two format arguments.
             lblValue.Text = string.Format(m_codebookEdit.Infrastructure.LanguageManager.GetString(869),
                 m_codebookEdit.ActualObjectSelectableProperty.NumberFrom, m_codebookEdit.ActualObjectSelectableProperty.NumberTo);
-            gbCharges.Text = m_codebookEdit.Infrastructure.LanguageManager.GetString(874);
-            cbUseCharges.Text = m_codebookEdit.Infrastructure.LanguageManager.GetString(870);
-            leCharge.LabelText = m_codebookEdit.Infrastructure.LanguageManager.GetString(871);
-            lblChargeStep.Text = m_codebookEdit.Infrastructure.LanguageManager.GetString(872);
-            lblChargeUnit.Text = m_codebookEdit.Infrastructure.LanguageManager.GetString(873);
+            gbCharges.Text = m_codebookEdit.Infrastructure.LanguageManager.GetString(MultiLanguageString.id_Charges);
+            cbUseCharges.Text = m_codebookEdit.Infrastructure.LanguageManager.GetString(MultiLanguageString.id_Use_Charges_For_Each_Unit);
+            leCharge.LabelText = m_codebookEdit.Infrastructure.LanguageManager.GetString(MultiLanguageString.id_Charge);
+            lblChargeStep.Text = m_codebookEdit.Infrastructure.LanguageManager.GetString(MultiLanguageString.id_Each);
+            lblChargeUnit.Text = m_codebookEdit.Infrastructure.LanguageManager.GetString(MultiLanguageString.id_Units);
             // Trim drops the trailing space when the currency symbol is empty.
             leCharge.CurrencyFormat = ("{0} " + m_codebookEdit.Infrastructure.DefaultCurrency.Symbol).Trim();
         }

@@ -27,7 +27,7 @@ namespace Quaretix.InShop.Designer.Modules.PropertiesForSelectionSettings {
 
 
 		private void UpdateGUI() {
-			lblValue.Text = codebookEdit.Infrastructure.LanguageManager.GetString(847);
+			lblValue.Text = codebookEdit.Infrastructure.LanguageManager.GetString(MultiLanguageString.id_Value);
 			// With CheckOnClick off, the first click only selects an item and a further click
 			// toggles its check, so an item can be selected for btnSetDefault without changing its
 			// check.
