@@ -378,12 +378,12 @@ namespace Quaretix.InShop.MicroCore
 				atrMemberInfo = SType.GetField(columns[i].Property, BindingFlags.IgnoreCase | BindingFlags.Instance | BindingFlags.Public); 
 				if (atrMemberInfo != null)
 				{
-					object obj = atrMemberInfo.GetValue(inpObjectData.Attributes);
-					obj = SetSqlValue(obj,ref dataType);
-					Parameters[i] = new SqlParameter("@" + columns[i].Name, obj); 
+					object fieldValue = atrMemberInfo.GetValue(inpObjectData.Attributes);
+					fieldValue = SetSqlValue(fieldValue,ref dataType);
+					Parameters[i] = new SqlParameter("@" + columns[i].Name, fieldValue); 
 					// A parameter built from DBNull has no inferred type, so the type chosen by
 					// SetSqlValue is applied here.
-					if (obj == DBNull.Value)
+					if (fieldValue == DBNull.Value)
 						Parameters[i].DbType = dataType;
 					// NText is forced after the value is set, so it overrides any type inferred
 					// from the value.

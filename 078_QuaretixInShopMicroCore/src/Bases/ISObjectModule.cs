@@ -59,7 +59,7 @@ namespace Quaretix.InShop.MicroCore.Bases
 
             try
             {
-                object obj = _MicroCore.DBEngineMod.ExecuteNonQuery(ISObjectModule.STOREPROC_CHECKISOBJECTVERSION, parameters);
+                _MicroCore.DBEngineMod.ExecuteNonQuery(ISObjectModule.STOREPROC_CHECKISOBJECTVERSION, parameters);
                 returnState = RESULT_STATE.FINISHED;
             }
             catch (Exception e)
@@ -127,10 +127,10 @@ namespace Quaretix.InShop.MicroCore.Bases
 
             try
             {
-                object obj = _MicroCore.DBEngineMod.ExecuteScalar(ISObjectModule.STOREPROC_GETISOBJECTVERSION, parameters);
-                if (obj != null)
+                object version = _MicroCore.DBEngineMod.ExecuteScalar(ISObjectModule.STOREPROC_GETISOBJECTVERSION, parameters);
+                if (version != null)
                 {
-                    outVersionID = Convert.ToInt32(obj);
+                    outVersionID = Convert.ToInt32(version);
                     returnState = RESULT_STATE.FINISHED;
                 }
                 else
