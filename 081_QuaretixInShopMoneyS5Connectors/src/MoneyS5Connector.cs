@@ -830,8 +830,7 @@ namespace Quaretix.InShop.MoneyS5Connectors
 
         public DBEngine GetDbEngine()
         {
-            object obj = GetRelationDatabase().GetDBEngine();
-            return obj as DBEngine;
+            return GetRelationDatabase().GetDBEngine() as DBEngine;
         }
 
         public MoneyS5SQLDataProvider getSqlDataProvider()
