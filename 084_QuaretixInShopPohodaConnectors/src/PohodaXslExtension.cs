@@ -1086,11 +1086,11 @@ namespace Quaretix.InShop.PohodaConnectors
             // value is null, an empty string is returned.
             if (DBTransferEngine != null && DBTransferLangueID != 0)
             {
-                object obj = ReadProductLanguagePropertyByCatalogueNumberFromDB(DBTransferEngine, CatalogueNumber, property, DBTransferLangueID);
+                object propertyValue = ReadProductLanguagePropertyByCatalogueNumberFromDB(DBTransferEngine, CatalogueNumber, property, DBTransferLangueID);
                 try
                 {
-                    if (obj != null)
-                        return obj.ToString();
+                    if (propertyValue != null)
+                        return propertyValue.ToString();
                 }
                 catch
                 {
