@@ -841,18 +841,18 @@ namespace Quaretix.InShop.MicroCore
 		//-------------------------------------------------------------------
 		protected void CreateColumnMapping(SqlDataReader inReader, ref Hashtable colMapping, string ProcedureLabel)
 		{
-			bool victory = false;
+			bool cachedMappingFound = false;
 			if (_MicroCore.ColumnMapping.ContainsKey(ProcedureLabel.ToLower() + inReader.FieldCount.ToString()))
 			{
 				colMapping = (Hashtable)_MicroCore.ColumnMapping[ProcedureLabel.ToLower() + inReader.FieldCount.ToString()];
 				// An empty or null cached map is dropped and rebuilt instead of being handed back.
 				if ((colMapping != null) && (colMapping.Count > 0))
-					victory = true;
+					cachedMappingFound = true;
 				else _MicroCore.ColumnMapping.Remove(ProcedureLabel.ToLower() + inReader.FieldCount.ToString());
 			}
 
 
-			if (!victory)
+			if (!cachedMappingFound)
 			{
 				for (int i = 0; i < inReader.FieldCount; ++i)
 				{
