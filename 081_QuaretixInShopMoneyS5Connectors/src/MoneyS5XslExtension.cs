@@ -747,7 +747,7 @@ namespace Quaretix.InShop.MoneyS5Connectors
 
         public bool ImportProductImgFromDB(string sNonDBName)
         {
-            bool bNoUse = false;
+            bool useDbImage = false;
             // Returns true when the database image should be used: DB import on and file import
             // off, or both on with DB priority, or both on and no file name given.
             if (preferenceWraper.ImportProductImgDB)
@@ -755,17 +755,17 @@ namespace Quaretix.InShop.MoneyS5Connectors
                 if (preferenceWraper.ImportProductImg)
                 {
                     if (preferenceWraper.PrioritizeImageFromDB)
-                        bNoUse = true;
+                        useDbImage = true;
                     else
                         if (string.IsNullOrEmpty(sNonDBName))
-                        bNoUse = true;
+                        useDbImage = true;
                 }
                 else
                 {
-                    bNoUse = true;
+                    useDbImage = true;
                 }
             }
-            return bNoUse;
+            return useDbImage;
         }
 
         private bool SaveData(string FileNamePath, byte[] Data)
