@@ -270,13 +270,13 @@ namespace Quaretix.InShop.MoneyConnectors
 
         public string GetProductIDES(int cardNumber, int stockNumber)
         {
-            string base0 = "00000000";
+            string zeroPadding = "00000000";
             string hexCardNumber = cardNumber.ToString("x");
             string hexStockNumber = stockNumber.ToString("x");
 
             // Each number is written as lowercase hex padded to 8 digits, so card 255 with stock 1
             // gives "$000000ff$00000001". A negative int gives 8 hex digits with no padding.
-            return string.Format("${0}${1}", (base0.Substring(0, base0.Length - hexCardNumber.Length) + hexCardNumber), (base0.Substring(0, base0.Length - hexStockNumber.Length) + hexStockNumber));
+            return string.Format("${0}${1}", (zeroPadding.Substring(0, zeroPadding.Length - hexCardNumber.Length) + hexCardNumber), (zeroPadding.Substring(0, zeroPadding.Length - hexStockNumber.Length) + hexStockNumber));
         }
 
         public string GetThumb(string file, string uniqueNumber)
