@@ -1142,14 +1142,14 @@ namespace Quaretix.InShop.Designer.Modules
         {
             // IndexOfKey lookups make this safe to call repeatedly; the item is added at most
             // once.
-            int it = this.ToolStrip.Items.IndexOfKey("menuSettings");
-            if (it != -1)
+            int settingsIndex = this.ToolStrip.Items.IndexOfKey("menuSettings");
+            if (settingsIndex != -1)
             {
-                ToolStripDropDownButton menuSettings = this.ToolStrip.Items[it] as ToolStripDropDownButton;
+                ToolStripDropDownButton menuSettings = this.ToolStrip.Items[settingsIndex] as ToolStripDropDownButton;
                 if (menuSettings != null)
                 {
-                    int it2 = menuSettings.DropDownItems.IndexOfKey("menuWatermarkingSetting");
-                    if (it2 == -1)
+                    int watermarkingIndex = menuSettings.DropDownItems.IndexOfKey("menuWatermarkingSetting");
+                    if (watermarkingIndex == -1)
                     {
                         ToolStripMenuItem menuPrintItem = new ToolStripMenuItem(Infrastructure.LanguageManager.GetString("ProductsCodebook.menuWatermarkingSetting"));
                         menuPrintItem.Name = "menuWatermarkingSetting";
