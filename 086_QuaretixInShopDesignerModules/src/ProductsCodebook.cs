@@ -1970,8 +1970,8 @@ namespace Quaretix.InShop.Designer.Modules
             }
         }
 
-        private int lastth = 0;
-        private int lastpc = 0;
+        private int lastThumbnailTipKey = 0;
+        private int lastPictureTipKey = 0;
 
         protected override void CellToolTipTextNeeded(object sender, DataGridViewCellMouseEventArgs e)
         {
@@ -1991,11 +1991,11 @@ namespace Quaretix.InShop.Designer.Modules
                     // Tooltip text is reset only when the product changes, so hovering over the
                     // same cell does not reset the tooltip. Resetting the other key makes a switch
                     // between columns refresh it.
-                    if (lastpc != (DataCollection[e.RowIndex] as Product).PrimaryKey)
+                    if (lastPictureTipKey != (DataCollection[e.RowIndex] as Product).PrimaryKey)
                     {
                         Tip.SetToolTip(DataGrid, (DataCollection[e.RowIndex] as Product).Picture);
-                        lastpc = (DataCollection[e.RowIndex] as Product).PrimaryKey;
-                        lastth = 0;
+                        lastPictureTipKey = (DataCollection[e.RowIndex] as Product).PrimaryKey;
+                        lastThumbnailTipKey = 0;
 
                     }
                 }
@@ -2004,11 +2004,11 @@ namespace Quaretix.InShop.Designer.Modules
                     Tip.OwnerDraw = true;
                     Tip.Image = ShowPicture(true, DataCollection[e.RowIndex] as Product);
 
-                    if (lastth != (DataCollection[e.RowIndex] as Product).PrimaryKey)
+                    if (lastThumbnailTipKey != (DataCollection[e.RowIndex] as Product).PrimaryKey)
                     {
                         Tip.SetToolTip(DataGrid, (DataCollection[e.RowIndex] as Product).Thumbnail);
-                        lastth = (DataCollection[e.RowIndex] as Product).PrimaryKey;
-                        lastpc = 0;
+                        lastThumbnailTipKey = (DataCollection[e.RowIndex] as Product).PrimaryKey;
+                        lastPictureTipKey = 0;
                     }
                 }
             }
@@ -2034,8 +2034,8 @@ namespace Quaretix.InShop.Designer.Modules
                 Tip.OwnerDraw = true;
                 Tip.Image = ShowPicture(false, DataCollection[e.RowIndex] as Product);
                 Tip.SetToolTip(DataGrid, (DataCollection[e.RowIndex] as Product).Picture);
-                lastpc = (DataCollection[e.RowIndex] as Product).PrimaryKey;
-                lastth = 0;
+                lastPictureTipKey = (DataCollection[e.RowIndex] as Product).PrimaryKey;
+                lastThumbnailTipKey = 0;
               }
               else if (colName == "thumbnail")
               {
@@ -2043,8 +2043,8 @@ namespace Quaretix.InShop.Designer.Modules
                 Tip.Image = ShowPicture(true, DataCollection[e.RowIndex] as Product);
 
                 Tip.SetToolTip(DataGrid, (DataCollection[e.RowIndex] as Product).Thumbnail);
-                lastth = (DataCollection[e.RowIndex] as Product).PrimaryKey;
-                lastpc = 0;
+                lastThumbnailTipKey = (DataCollection[e.RowIndex] as Product).PrimaryKey;
+                lastPictureTipKey = 0;
               }
             }
           }
