@@ -48,8 +48,8 @@ namespace Quaretix.InShop.Designer.Modules.PropertiesSettings
                 do
                 {
                     handler = onDataChangedHandler;
-                    EventHandler value2 = (EventHandler) Delegate.Combine(handler, value);
-                    onDataChangedHandler = Interlocked.CompareExchange<EventHandler>(ref this.OnDataChangedHandler, value2, handler);
+                    EventHandler newHandler = (EventHandler) Delegate.Combine(handler, value);
+                    onDataChangedHandler = Interlocked.CompareExchange<EventHandler>(ref this.OnDataChangedHandler, newHandler, handler);
                 }
                 while (onDataChangedHandler != handler);
             }
@@ -60,8 +60,8 @@ namespace Quaretix.InShop.Designer.Modules.PropertiesSettings
                 do
                 {
                     handler = onDataChangedHandler;
-                    EventHandler value2 = (EventHandler) Delegate.Remove(handler, value);
-                    onDataChangedHandler = Interlocked.CompareExchange<EventHandler>(ref this.OnDataChangedHandler, value2, handler);
+                    EventHandler newHandler = (EventHandler) Delegate.Remove(handler, value);
+                    onDataChangedHandler = Interlocked.CompareExchange<EventHandler>(ref this.OnDataChangedHandler, newHandler, handler);
                 }
                 while (onDataChangedHandler != handler);
             }
