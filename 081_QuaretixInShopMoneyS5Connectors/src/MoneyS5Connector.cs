@@ -732,8 +732,7 @@ namespace Quaretix.InShop.MoneyS5Connectors
                         || importMode == Quaretix.InShop.DataConnectors.Mode.AllWithFiles)
                     {
                         string uniqueId = (item as ISObjectBase).UniqueID;
-                        bool exists = relationDatabase.ExistsByInShopID(uniqueId, "Products");
-                        return exists;
+                        return relationDatabase.ExistsByInShopID(uniqueId, "Products");
                     }
                     return false;
                 }

@@ -415,8 +415,7 @@ namespace Quaretix.InShop.MoneyS5Connectors
         {
             string MS5PaymentID = this.TranslateInShopPaymentType(InshopPaymentID);
             string MS5DeliveryID = this.TranslateInShopDeliveryMethod(InshopDeliveryID);
-            string MS5_DeliveryPaymentID = LookupMS5DeliveryPayment(MS5DeliveryID, MS5PaymentID);
-            return MS5_DeliveryPaymentID;
+            return LookupMS5DeliveryPayment(MS5DeliveryID, MS5PaymentID);
         }
 
         private string LookupMS5DeliveryPayment(string MS5DeliveryID, string MS5PaymentID)
@@ -449,8 +448,7 @@ namespace Quaretix.InShop.MoneyS5Connectors
             else
             {
                 MoneyS5Access data = new MoneyS5Access(this._sqlProvider.DBEngine.ConnectionString);
-                MoneyS5ShopSetting MS5_shopSetting = data.GetShopSetting(eShopGUID);
-                return MS5_shopSetting;
+                return data.GetShopSetting(eShopGUID);
             }
         }
 

@@ -208,22 +208,19 @@ namespace Quaretix.InShop.MoneyS5Connectors.Utils
         {
             // DISTINCT is used because the view pairs delivery with payment, so each payment
             // method repeats once per delivery method.
-            List<DatabaseRow> paymentList = loadDBRows("Select DISTINCT ZpusobPlatby_ID, sPaymentName from [S5JET_SCS5_ViewDopravaPlatba] where GUIeShop=@GUIeShop", new SqlParameter("@GUIeShop", (object)SelectedEShop ?? string.Empty));
-            return paymentList;
+            return loadDBRows("Select DISTINCT ZpusobPlatby_ID, sPaymentName from [S5JET_SCS5_ViewDopravaPlatba] where GUIeShop=@GUIeShop", new SqlParameter("@GUIeShop", (object)SelectedEShop ?? string.Empty));
         }
 
         public virtual List<DatabaseRow> GetDeliveryMethods()
         {
-            List<DatabaseRow> deliveryList = loadDBRows("Select DISTINCT ZpusobDopravy_ID, sDeliveryName from [S5JET_SCS5_ViewDopravaPlatba] where GUIeShop=@GUIeShop"
+            return loadDBRows("Select DISTINCT ZpusobDopravy_ID, sDeliveryName from [S5JET_SCS5_ViewDopravaPlatba] where GUIeShop=@GUIeShop"
                                                                     , new SqlParameter("@GUIeShop", (object)SelectedEShop ?? string.Empty));
-            return deliveryList;
         }
 
         public virtual List<DatabaseRow> GetLanguages()
         {
-            List<DatabaseRow> languageList = loadDBRows("Select Kod, Nazev from [S5JET_SCS5_ViewObchodyJazyky] where GUIeShop=@GUIeShop"
+            return loadDBRows("Select Kod, Nazev from [S5JET_SCS5_ViewObchodyJazyky] where GUIeShop=@GUIeShop"
                                                                     , new SqlParameter("@GUIeShop", (object)SelectedEShop ?? string.Empty));
-            return languageList;
 
         }
 
