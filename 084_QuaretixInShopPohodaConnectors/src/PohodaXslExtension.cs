@@ -970,8 +970,7 @@ namespace Quaretix.InShop.PohodaConnectors
             DBLastTransfer.setLastTransfer(dbEngine, "PohodaConnector", entityName + "Temp", DateTime.Now);
             SqlDateTime sqlDateTime = DBLastTransfer.getLastTransfer(dbEngine, "PohodaConnector", entityName);
             DateTime dateTime = (DateTime)sqlDateTime;
-            string result = dateTime.ToString("yyyy-MM-ddTHH:mm:ss");
-            return result;
+            return dateTime.ToString("yyyy-MM-ddTHH:mm:ss");
         }
 
         public string GetDefaultIntMinValue()
