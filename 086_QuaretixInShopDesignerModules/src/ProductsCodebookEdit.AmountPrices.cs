@@ -600,8 +600,7 @@ namespace Quaretix.InShop.Designer.Modules
 				HtmlImageHelper imgHelper = new HtmlImageHelper(ActualItemObject, this.infrastructure, this.tbLangAttrs.GetSelectedLanguage());
 				// Embedded images are saved and the returned body refers to the stored files. The
 				// new file ids are added to _insertedFiles so removeInsertedFiles can delete them.
-				String body = imgHelper.ParseAndSaveImages(refType, xhtml, true, ref _insertedFiles, false);
-				return body;
+				return imgHelper.ParseAndSaveImages(refType, xhtml, true, ref _insertedFiles, false);
 			}
 			else
 				return xhtml;
