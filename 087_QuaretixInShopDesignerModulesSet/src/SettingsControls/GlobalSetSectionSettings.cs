@@ -417,7 +417,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
             if (cbAplyDiscountOnAmountPrices.SelectedItem != null)
                 gsValue = priceSettings.SetValue("AMOUNTPRICES", "DISCOUNTAPPLY", (int)(cbAplyDiscountOnAmountPrices.SelectedItem as ComboItem).Value);
             else
-                gsValue = priceSettings.SetValue("AMOUNTPRICES", "DISCOUNTAPPLY", (int)0);
+                gsValue = priceSettings.SetValue("AMOUNTPRICES", "DISCOUNTAPPLY", 0);
 
             // With nothing selected, true is stored, which is the value of the first item.
             if (cbAmountLimit.SelectedItem != null)
