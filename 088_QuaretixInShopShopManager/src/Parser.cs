@@ -60,7 +60,7 @@ namespace Quaretix.InShop.ShopManager
         public Parser(InShopModuleInfrastructure infrastructure)
         {
             this.infrastructure = infrastructure;
-            this.shopManager = (IBaseShopManager)infrastructure.BaseShopManager;
+            this.shopManager = infrastructure.BaseShopManager;
             Context = new ParserContext();
         }
 

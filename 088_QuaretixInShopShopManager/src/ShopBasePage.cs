@@ -196,7 +196,7 @@ namespace Quaretix.InShop.ShopManager
         else
         {
           LosFormatter viewstateFormatter = new LosFormatter(true, String.Empty);
-          String viewStateString = (String) Request ["__VIEWSTATE"];
+          String viewStateString = Request ["__VIEWSTATE"];
           return viewstateFormatter.Deserialize (viewStateString);
         }
       }
@@ -611,7 +611,7 @@ namespace Quaretix.InShop.ShopManager
               {
                 if (this.Controls[0] is System.Web.UI.MasterPage)
                 {
-                  PageContainer = StaticFunctions.FindControlRecursive ((Control)this, "Container");
+                  PageContainer = StaticFunctions.FindControlRecursive (this, "Container");
                 }
               }
 

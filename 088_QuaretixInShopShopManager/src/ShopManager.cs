@@ -1280,7 +1280,7 @@ namespace Quaretix.InShop.ShopManager
             // Filter conditions are attached under the parent of the collection's filter root
             // operator.
             if (FullTimeFilters.HasConstraints)
-                SetViewFilter(collection, ((FilterBindOperator)collection.ViewFilter.FilterRoot).Parent, FullTimeFilters.Constraints.Root);
+                SetViewFilter(collection, collection.ViewFilter.FilterRoot.Parent, FullTimeFilters.Constraints.Root);
         }
 
         public void SetAppliedFilters(InshopSearchTable searchTable, ArrayList orderingList)
@@ -1301,7 +1301,7 @@ namespace Quaretix.InShop.ShopManager
         public void ApplyAppliedFilters(BasicCollection collection)
         {
             if (AppliedFilters.HasConstraints)
-                SetViewFilter(collection, ((FilterBindOperator)collection.ViewFilter.FilterRoot).Parent, AppliedFilters.Constraints.Root);
+                SetViewFilter(collection, collection.ViewFilter.FilterRoot.Parent, AppliedFilters.Constraints.Root);
         }
 
         public string ActualOrdering
@@ -1415,13 +1415,13 @@ namespace Quaretix.InShop.ShopManager
         public void ApplyParamSearch(BasicCollection collection)
         {
             if (SearchFilters.HasParamsConstraints)
-                SetViewFilter(collection, collection.ViewFilter.ParamFilterRoot, ((FilterBindOperator)collection.ViewFilter.ParamFilterRoot).Parent, SearchFilters.ParamsConstraints.Root);
+                SetViewFilter(collection, collection.ViewFilter.ParamFilterRoot, collection.ViewFilter.ParamFilterRoot.Parent, SearchFilters.ParamsConstraints.Root);
         }
 
         public void ApplyParamSearch(BasicCollection collection, Property exceptProperty)
         {
             if (SearchFilters.HasParamsConstraints)
-                SetViewFilter(collection, collection.ViewFilter.ParamFilterRoot, ((FilterBindOperator)collection.ViewFilter.ParamFilterRoot).Parent, SearchFilters.ParamsConstraints.Root, exceptProperty);
+                SetViewFilter(collection, collection.ViewFilter.ParamFilterRoot, collection.ViewFilter.ParamFilterRoot.Parent, SearchFilters.ParamsConstraints.Root, exceptProperty);
         }
 
         public void ApplySearchFilters(BasicCollection collection)
@@ -1429,9 +1429,9 @@ namespace Quaretix.InShop.ShopManager
             if (SearchFilters.HasConstraints || SearchFilters.HasParamsConstraints)
             {
                 if (SearchFilters.HasConstraints)
-                    SetViewFilter(collection, ((FilterBindOperator)collection.ViewFilter.FilterRoot).Parent, SearchFilters.Constraints.Root);
+                    SetViewFilter(collection, collection.ViewFilter.FilterRoot.Parent, SearchFilters.Constraints.Root);
                 if (SearchFilters.HasParamsConstraints)
-                    SetViewFilter(collection, collection.ViewFilter.ParamFilterRoot, ((FilterBindOperator)collection.ViewFilter.ParamFilterRoot).Parent, SearchFilters.ParamsConstraints.Root);
+                    SetViewFilter(collection, collection.ViewFilter.ParamFilterRoot, collection.ViewFilter.ParamFilterRoot.Parent, SearchFilters.ParamsConstraints.Root);
             }
         }
 
@@ -1830,7 +1830,7 @@ namespace Quaretix.InShop.ShopManager
                     EnumBindOperator bindOperator = (EnumBindOperator)Enum.ToObject(typeof(EnumBindOperator), conditionNode.Operator);
                     FilterBindOperator newBind;
                     // Without a parent bind the new operator is attached to the given filter root.
-                    if (parentBind == null) newBind = ((FilterBindOperator)filterRoot).AddFilterOperator(bindOperator);
+                    if (parentBind == null) newBind = filterRoot.AddFilterOperator(bindOperator);
                     else newBind = parentBind.AddFilterOperator(bindOperator);
                     parentBind = newBind;
                 }
@@ -1840,7 +1840,7 @@ namespace Quaretix.InShop.ShopManager
 
         public EnumLanguageTerm GetLanguageTerm()
         {
-            string languageID = ((ISObjectBase)Infrastructure.BusinessCore.ActiveLanguage).UniqueID;
+            string languageID = Infrastructure.BusinessCore.ActiveLanguage.UniqueID;
             if (languageID != null)
             {
                 // Only Czech, Slovak and German have their own terms; English and every other
@@ -1879,7 +1879,7 @@ namespace Quaretix.InShop.ShopManager
                     }
                     // A leaf at the top level gets an AND operator on the filter root to hang
                     // from.
-                    if (parentBind == null) parentBind = ((FilterBindOperator)collection.ViewFilter.FilterRoot).AddFilterOperator(EnumBindOperator.AND);
+                    if (parentBind == null) parentBind = collection.ViewFilter.FilterRoot.AddFilterOperator(EnumBindOperator.AND);
                     WhereFilterValue filterValue = parentBind.AddFilterValue(constraintDef);
                     filterValue.CompareOperator = (EnumCompareOperator)Enum.ToObject(typeof(EnumCompareOperator), condition.SearchOperator);
                     if (condition.PossibleValues != null) filterValue.Value = condition.PossibleValues;
@@ -1889,7 +1889,7 @@ namespace Quaretix.InShop.ShopManager
                     SelectConditionNode conditionNode = (SelectConditionNode)parentNode.Data;
                     EnumBindOperator bindOperator = (EnumBindOperator)Enum.ToObject(typeof(EnumBindOperator), conditionNode.Operator);
                     FilterBindOperator newBind;
-                    if (parentBind == null) newBind = ((FilterBindOperator)collection.ViewFilter.FilterRoot).AddFilterOperator(bindOperator);
+                    if (parentBind == null) newBind = collection.ViewFilter.FilterRoot.AddFilterOperator(bindOperator);
                     else newBind = parentBind.AddFilterOperator(bindOperator);
                     parentBind = newBind;
                 }
@@ -2477,7 +2477,7 @@ namespace Quaretix.InShop.ShopManager
                     message = obj.ToString();
                 }
                 // Logged with priority 1 along with the active profile and the account.
-                MessageLogRequest request = new MessageLogRequest(LogFileIdentifier.PresentationLayer, 1, ((BaseBusinessObject)businessCore.ActiveProfile).PrimaryKey, businessCore.UserSession.IDAccount, message, description);
+                MessageLogRequest request = new MessageLogRequest(LogFileIdentifier.PresentationLayer, 1, businessCore.ActiveProfile.PrimaryKey, businessCore.UserSession.IDAccount, message, description);
                 logObject.WriteMessage(request);
             }
             catch { }
