@@ -130,8 +130,8 @@ namespace Quaretix.InShop.Designer.SQLFS
                     file.Size = Convert.ToInt32(dr["intSize"]);
                     // A null width or height is kept as Int32.MinValue and is written back as that
                     // number, not as null, on the next save.
-                    file.DataWidth = dr["intDataWidth"] == DBNull.Value ? (int)Int32.MinValue : Convert.ToInt32(dr["intDataWidth"]);
-                    file.DataHeight= dr["intDataHeight"] == DBNull.Value ? (int)Int32.MinValue : Convert.ToInt32(dr["intDataHeight"]);
+                    file.DataWidth = dr["intDataWidth"] == DBNull.Value ? Int32.MinValue : Convert.ToInt32(dr["intDataWidth"]);
+                    file.DataHeight= dr["intDataHeight"] == DBNull.Value ? Int32.MinValue : Convert.ToInt32(dr["intDataHeight"]);
                     file.ImageType = Convert.ToInt32(dr["intType"]);
 
                     SHFILEINFO shinfo = new SHFILEINFO();
@@ -172,7 +172,7 @@ namespace Quaretix.InShop.Designer.SQLFS
                         // the clamp in ApplyChanges, so unset dates round-trip.
                         if ((SqlDateTime)file.ChangedOn == SqlDateTime.MinValue) file.ChangedOn = DateTime.MinValue;
                         
-                        file.DataHashCode = dr["intDataHashCode"] == DBNull.Value ? (long)Int64.MinValue : Convert.ToInt64(dr["intDataHashCode"]);
+                        file.DataHashCode = dr["intDataHashCode"] == DBNull.Value ? Int64.MinValue : Convert.ToInt64(dr["intDataHashCode"]);
                     }
                     catch { }
                 }
