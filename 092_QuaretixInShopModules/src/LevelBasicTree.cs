@@ -479,7 +479,7 @@ namespace Quaretix.InShop.Modules
         int actualLevel = SM.ActualLevelID;
         SelectedLevel = SM.BusinessCore.GetLevel(actualLevel, false);
         // The cast result is not checked for null, so an unknown ActualLevelID throws here.
-        if (((Level)(SelectedLevel)).Type == 1)
+        if (SelectedLevel.Type == 1)
           this._selectedFirstLevelID = SelectedLevel.FirstLevel.IDLevel;
 
         string itemName;
@@ -491,12 +491,12 @@ namespace Quaretix.InShop.Modules
           url = this.getLevelUrl(tree);
           TreeNode = this.AddNode(itemName, url);
           TreeNode.LinkDisabled = TopItemLinkDisable;
-          TreeNode.IDLevel = ((TreeItem)(tree)).Dataobject.PrimaryKey;
+          TreeNode.IDLevel = tree.Dataobject.PrimaryKey;
           // Pokud je vybrana radeji uroven, zobrazime pocet urovni (proto se zde opakuje soucast kodu)
-          Level level = (Level)((TreeItem)tree).Dataobject;
+          Level level = (Level)tree.Dataobject;
           if (this.TreeOutputStyle == TreeOutputStyle.Number)
           {
-            TreeNode.ChildLevelsCount = ((Level)(level)).ChildLevels.Count;
+            TreeNode.ChildLevelsCount = level.ChildLevels.Count;
           }
           if (ShowClasses)
           {
@@ -516,16 +516,16 @@ namespace Quaretix.InShop.Modules
         else
         {
           TreeItem item;
-          for (int ix = 0; ix < ((TreeItem)(tree)).Count; ix++)
+          for (int ix = 0; ix < tree.Count; ix++)
           {
-            item = ((TreeItem)(tree)).GetSubItem(ix);
+            item = tree.GetSubItem(ix);
 
             itemName = this.GetTreeNodeName(item);
             url = string.Empty;
             Level level = (Level)item.Dataobject;
             // Entering a type-1 level from a parent of higher type starts a new first-level
             // branch. This decides whether the parent-of-selected mark below applies.
-            if (((Level)(((TreeItem)(tree)).Dataobject)).Type > 1 && ((Level)(level)).Type == 1)
+            if (((Level)(tree.Dataobject)).Type > 1 && level.Type == 1)
             {
               this._currentFirstLevelID = level.IDLevel;
             }
@@ -542,7 +542,7 @@ namespace Quaretix.InShop.Modules
               // Pokud je vybrana radeji uroven, zobrazime pocet urovni (proto se zde opakuje soucast kodu)
               if (this.TreeOutputStyle == TreeOutputStyle.Number)
               {
-                TreeNode.ChildLevelsCount = ((Level)((TreeItem)item).Dataobject).ChildLevels.Count;
+                TreeNode.ChildLevelsCount = ((Level)item.Dataobject).ChildLevels.Count;
               }
               if (ShowClasses)
               {
@@ -692,7 +692,7 @@ namespace Quaretix.InShop.Modules
           item = treeItem.GetSubItem(ix);
 
           Level level = (Level)item.Dataobject;
-          if (((Level)(treeItem.Dataobject)).Type > 1 && ((Level)(level)).Type == 1)
+          if (((Level)(treeItem.Dataobject)).Type > 1 && level.Type == 1)
             this._currentFirstLevelID = level.IDLevel;
 
           bool visible = this.getIsNodeVisible(level);
@@ -707,7 +707,7 @@ namespace Quaretix.InShop.Modules
             // A type-2 level is skipped when categorizations are hidden, or when it is the only
             // child and ShowOneCategorization is off. Its children are then attached directly to
             // the current node.
-            if (((Level)(level)).Type == 2 && ((!this.ShowOneCategorization && treeItem.Count == 1) || (!this.ShowCategorizations)))
+            if (level.Type == 2 && ((!this.ShowOneCategorization && treeItem.Count == 1) || (!this.ShowCategorizations)))
             {
               addInd = false;
             }

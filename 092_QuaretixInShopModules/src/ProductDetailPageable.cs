@@ -90,7 +90,7 @@ namespace Quaretix.InShop.Modules {
 					|| DataSource == null 
 					|| DataSource.Count == 0 
 					|| (SM.ActualSelectedProduct != null 
-						&& ((SelectedProductPart)SM.ActualSelectedProduct).IDProduct != ((SelectedProductPart)(SelectedProduct)DataSource.CurrentItem()).IDProduct)
+						&& SM.ActualSelectedProduct.IDProduct != ((SelectedProduct)DataSource.CurrentItem()).IDProduct)
 				)
 			{
 				// The unused collection is removed so a stale list is not reused later in the

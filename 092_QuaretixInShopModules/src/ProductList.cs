@@ -377,7 +377,7 @@ namespace Quaretix.InShop.Modules
 
                     if (LastDiscussionTime > cachedData.CreationTime)
                     {
-                        DateTime lastWrite = getLastDiscussionWriteForProducts((List<int>)cachedData.IDList);
+                        DateTime lastWrite = getLastDiscussionWriteForProducts(cachedData.IDList);
                         // change - return true, need to re-run collection writes
                         if (lastWrite > cachedData.CreationTime)
                             return true;
@@ -393,7 +393,7 @@ namespace Quaretix.InShop.Modules
                         cachedData.CreationTime);
                     if (lastDateChange > cachedData.CreationTime)
                     {
-                        DateTime updated = getLastDateChangeForProducts((List<int>)cachedData.IDList);
+                        DateTime updated = getLastDateChangeForProducts(cachedData.IDList);
                         // change - return true, need to re-run collection writes
                         if (updated > cachedData.CreationTime)
                             return true;
@@ -408,7 +408,7 @@ namespace Quaretix.InShop.Modules
                         cachedData.CreationTime);
                     if (LastBallotTime > cachedData.CreationTime)
                     {
-                        DateTime lastWrite = getLastBallotTimeForProducts((List<int>)cachedData.IDList);
+                        DateTime lastWrite = getLastBallotTimeForProducts(cachedData.IDList);
                         // change - return true, need to re-run collection writes
                         if (lastWrite > cachedData.CreationTime)
                             return true;

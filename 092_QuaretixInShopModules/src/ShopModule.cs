@@ -770,7 +770,7 @@ namespace Quaretix.InShop.Modules {
                     Hidden hid = new Hidden();
                     hid.Name = "ProductID";
                     hid.Value = 
-                        ((BusinessLayer.SelectedProductPart)this._SM.Infrastructure.BaseShopManager.ActualSelectedProduct).IDProduct.ToString();
+                        this._SM.Infrastructure.BaseShopManager.ActualSelectedProduct.IDProduct.ToString();
                     this.Controls.Add(hid);
                     hid.RenderControl(writer);
                 }

@@ -125,7 +125,7 @@ namespace Quaretix.InShop.Modules
                 if (EnableViewState && SM.TryLoadViewState(this.ID+"_Value", typeof(string), out oTextAreaValue))
                     this.Value = (string)oTextAreaValue;
                 else
-                   this.Value = (string)(!string.IsNullOrEmpty(DefaultText) ? DefaultText : string.Empty);
+                   this.Value = !string.IsNullOrEmpty(DefaultText) ? DefaultText : string.Empty;
             }
             catch { }
         }

@@ -147,7 +147,7 @@ namespace Quaretix.InShop.Modules {
                 if (string.IsNullOrEmpty(_Type))
                     _Type = (string)GetConfigValue("Mark", typeof(string), "new");
                 if (_MaxCount == null)
-                    _MaxCount = (object)GetConfigValue("ItemsCount", typeof(int), 10);
+                    _MaxCount = GetConfigValue("ItemsCount", typeof(int), 10);
                 int v;
                 // Runs again because MaxCount may have come from Config and not from the setter.
                 if (int.TryParse(MaxCount, out v))
@@ -176,10 +176,10 @@ namespace Quaretix.InShop.Modules {
                 if (_Descending == null)
                     _Descending = (bool)GetConfigValue("Descending", typeof(bool), false);
                 if (_MaxOld == null)
-                    _MaxOld = (object)GetConfigValue("MaxOld", typeof(int), 0);
+                    _MaxOld = GetConfigValue("MaxOld", typeof(int), 0);
                 // Defaults: MaxOld 0 and SaleRange 100 when the config lacks an int value.
                 if (_SaleRange == null)
-                    _SaleRange = (object)GetConfigValue("SaleRange", typeof(int), 100);
+                    _SaleRange = GetConfigValue("SaleRange", typeof(int), 100);
             }
         }
 
