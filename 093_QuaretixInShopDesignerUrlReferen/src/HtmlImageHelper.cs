@@ -88,7 +88,7 @@ namespace Quaretix.InShop.Designer.UrlReferences
                         SQLFile file = sqlFileSystem.GetFileBySubLevel(sublevel);
                         if (file == null)
                         {
-                            file = (SQLFile)sqlFileSystem.CreateFile(fileName, Path.GetExtension(imgFileInfo.fileName), imgFileInfo.localPath, SQLLevels.UrlReferences, sublevel);
+                            file = sqlFileSystem.CreateFile(fileName, Path.GetExtension(imgFileInfo.fileName), imgFileInfo.localPath, SQLLevels.UrlReferences, sublevel);
                             insertedFiles.Add(file.ID);
                         }
                         // This runs for reused files too, so their content is overwritten from
