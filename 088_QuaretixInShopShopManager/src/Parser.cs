@@ -1530,13 +1530,13 @@ namespace Quaretix.InShop.ShopManager
                             // appended to the result.
                             while (stkParams.Count != 0)
                             {
-                                string text1 = stkParams.Pop().ToString();
+                                string stackText = stkParams.Pop().ToString();
                                 
-                                if (text1.CompareTo(":") == 0) // "|shop:...:shop"
+                                if (stackText.CompareTo(":") == 0) // "|shop:...:shop"
                                 {
                                     break;
                                 }
-                                if (text1.CompareTo("=") == 0) // parametr funkce
+                                if (stackText.CompareTo("=") == 0) // parametr funkce
                                 {
                                     op2 = ToOperand(stkParams.Pop());
                                     op1 = ToOperand(stkParams.Pop());
@@ -1553,7 +1553,7 @@ namespace Quaretix.InShop.ShopManager
                                     if(previousOperatorInStack != null)
                                         stackOperator = previousOperatorInStack;
                                     
-                                    previousOperatorInStack = text1;
+                                    previousOperatorInStack = stackText;
                                 }
                             }
 
@@ -1607,12 +1607,12 @@ namespace Quaretix.InShop.ShopManager
                                 if (stkParams.Count > 1) {
                                     op2 = (Operand)(stkParams.Pop());
 
-                                    object obj1 = stkParams.Pop();
+                                    object leftItem = stkParams.Pop();
 
                                     // A binary operator found where an operand should be means the
                                     // expression could not be reduced; the exception reports the
                                     // expression, the remaining stack and both operands.
-                                    if (obj1 is BinaryOperator) {
+                                    if (leftItem is BinaryOperator) {
                                         // [text] = [parameter] unparsed
                                         object[] stack = stkParams.ToArray();
 
@@ -1634,10 +1634,10 @@ namespace Quaretix.InShop.ShopManager
                                         StringBuilder expr = getExpressionAsString(arrExpr);
 
                                         throw new Exception(string.Format
-                                            ("expr:{0}, stack:{1}, op1:{2},op2:{3}", expr.ToString(), sb.ToString(), ((BinaryOperator)obj1).Value, op2.Value));
+                                            ("expr:{0}, stack:{1}, op1:{2},op2:{3}", expr.ToString(), sb.ToString(), ((BinaryOperator)leftItem).Value, op2.Value));
                                     }
                                     else {
-                                        op1 = (Operand)obj1;
+                                        op1 = (Operand)leftItem;
                                         optor = (BinaryOperator)obj;
                                         objResult = (Operand)optor.Eval(op1, op2);
                                     }
