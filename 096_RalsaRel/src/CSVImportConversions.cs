@@ -109,18 +109,18 @@ namespace RalsaRel
                             StringBuilder sb = new StringBuilder(s.Length);
                             bool first = true;
 
-                            for (int i2 = 0; i2 < paths.Length; i2++)
+                            for (int pathIndex = 0; pathIndex < paths.Length; pathIndex++)
                             {
-                                paths[i2] = paths[i2].Trim(LevelPathTrimChars);
+                                paths[pathIndex] = paths[pathIndex].Trim(LevelPathTrimChars);
 
-                                if (!String.IsNullOrEmpty(paths[i2]))
+                                if (!String.IsNullOrEmpty(paths[pathIndex]))
                                 {
                                     if (first)
                                         first = false;
                                     else
                                         sb.Append('/');
 
-                                    sb.Append(paths[i2]);
+                                    sb.Append(paths[pathIndex]);
                                 }
                             }
 
@@ -183,10 +183,10 @@ namespace RalsaRel
                                     // gives 1234.5.
                                     if (s.Contains(".") && s.Contains(","))
                                     {
-                                        var i1 = s.IndexOf('.');
-                                        var i2 = s.IndexOf(',');
+                                        var dotIndex = s.IndexOf('.');
+                                        var commaIndex = s.IndexOf(',');
 
-                                        if (i1 > i2)
+                                        if (dotIndex > commaIndex)
                                         {
                                             res = Convert.ToDecimal(s, new CultureInfo("en-US", false));
                                             return res;
@@ -229,12 +229,12 @@ namespace RalsaRel
 
                                         if (s.Contains(".") && s.Contains(","))
                                         {
-                                            var i1 = s.IndexOf('.');
-                                            var i2 = s.IndexOf(',');
+                                            var dotIndex = s.IndexOf('.');
+                                            var commaIndex = s.IndexOf(',');
 
                                             // This mixed-separator branch returns a double, like
                                             // the target type.
-                                            if (i1 > i2)
+                                            if (dotIndex > commaIndex)
                                             {
                                                 res = Convert.ToDouble(s, new CultureInfo("en-US"));
                                                 return res;
