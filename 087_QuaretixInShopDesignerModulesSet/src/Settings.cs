@@ -178,8 +178,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings
                 // entries without a leading space; other spaces are kept, and an empty string or
                 // null yields null rather than an empty array.
                 keywords = keywords.Replace(", ", ";").Replace(',', ';');
-                string[] strKeywords = keywords.Split(';');
-                return strKeywords;
+                return keywords.Split(';');
             }
             return null;
         }
