@@ -170,8 +170,7 @@ namespace Quaretix.InShop.ShopManager
 			if(!(rs is DigitOperand)) throw new Exception("Argument invalid in DigitOperand.Plus : rs");
 			DigitOperand ren=rs as DigitOperand ;
 
-			DigitOperand res=new DigitOperand(this.DoubleValue+ren.DoubleValue) ;
-			return res;
+			return new DigitOperand(this.DoubleValue+ren.DoubleValue);
 		}
 		//----------------
 		public Operand Minus(Operand rs){
@@ -179,16 +178,14 @@ namespace Quaretix.InShop.ShopManager
 
 			// Minus reads the right side through OperandProvider.ConvertToType, while the other
 			// operations use DoubleValue.
-			DigitOperand res=new DigitOperand(this.DoubleValue-((double)OperandProvider.ConvertToType(rs.Value,typeof( double)))) ;
-			return res;
+			return new DigitOperand(this.DoubleValue-((double)OperandProvider.ConvertToType(rs.Value,typeof( double))));
 		}
 		//----------------
 		public Operand Multiply(Operand rs){
 			if(!(rs is DigitOperand)) throw new Exception("Argument invalid in DigitOperand.Multiply : rs");
 
 			DigitOperand ren=rs as DigitOperand ;
-			DigitOperand res=new DigitOperand(this.DoubleValue*ren.DoubleValue) ;
-			return res;
+			return new DigitOperand(this.DoubleValue*ren.DoubleValue);
 		}
 		//----------------
 		public Operand Divide(Operand rs){
@@ -197,16 +194,14 @@ namespace Quaretix.InShop.ShopManager
 			DigitOperand ren=rs as DigitOperand ;
 			// This is double division, so dividing by zero gives Infinity or NaN and no exception
 			// is thrown.
-			DigitOperand res=new DigitOperand(this.DoubleValue/ren.DoubleValue) ;
-			return res;
+			return new DigitOperand(this.DoubleValue/ren.DoubleValue);
 		}
 		//----------------
 		public Operand Modulo(Operand rs){
 			if(!(rs is DigitOperand)) throw new Exception("Argument invalid in DigitOperand.Modulo : rs");
 
 			DigitOperand ren=rs as DigitOperand ;
-			DigitOperand res=new DigitOperand(this.DoubleValue%ren.DoubleValue) ;
-			return res;
+			return new DigitOperand(this.DoubleValue%ren.DoubleValue);
 		}
 
 		//----------------
@@ -214,47 +209,41 @@ namespace Quaretix.InShop.ShopManager
 			if(!(rs is DigitOperand)) throw new Exception("Argument invalid in DigitOperand.== : rs");
 
 			DigitOperand ren=rs as DigitOperand ;
-			BoolOperand res=new BoolOperand(this.DoubleValue==ren.DoubleValue) ;
-			return res;
+			return new BoolOperand(this.DoubleValue==ren.DoubleValue);
 		}
 		//----------------
 		public Object NotEqualTo(Operand rs){
 			if(!(rs is DigitOperand)) throw new Exception("Argument invalid in DigitOperand.!= : rs");
 
 			DigitOperand ren=rs as DigitOperand ;
-			BoolOperand res=new BoolOperand(!(this.DoubleValue==ren.DoubleValue)) ;
-			return res;
+			return new BoolOperand(!(this.DoubleValue==ren.DoubleValue));
 		}
 		//----------------
 		public Object LessThan(Operand rs){
 			if(!(rs is DigitOperand)) throw new Exception("Argument invalid in DigitOperand.< : rs");
 
 			DigitOperand ren=rs as DigitOperand ;
-			BoolOperand res=new BoolOperand(this.DoubleValue<ren.DoubleValue) ;
-			return res;
+			return new BoolOperand(this.DoubleValue<ren.DoubleValue);
 		}
 		//----------------
 		public Object LessThanOrEqualTo(Operand rs){
 			if(!(rs is DigitOperand)) throw new Exception("Argument invalid in DigitOperand.<= : rs");
 
 			DigitOperand ren=rs as DigitOperand ;
-			BoolOperand res=new BoolOperand(this.DoubleValue<=ren.DoubleValue) ;
-			return res;
+			return new BoolOperand(this.DoubleValue<=ren.DoubleValue);
 		}
 		//----------------
 		public Object GreaterThan(Operand rs){
 			if(!(rs is DigitOperand)) throw new Exception("Argument invalid in DigitOperand.> : rs");
 
 			DigitOperand ren=rs as DigitOperand ;
-			BoolOperand res=new BoolOperand(this.DoubleValue>ren.DoubleValue) ;
-			return res;
+			return new BoolOperand(this.DoubleValue>ren.DoubleValue);
 		}
 		//----------------
 		public Object GreaterThanOrEqualTo(Operand rs){
 			if(!(rs is DigitOperand)) throw new Exception("Argument invalid in DigitOperand.>= : rs");
 			DigitOperand ren=rs as DigitOperand ;
-			BoolOperand res=new BoolOperand(this.DoubleValue>=ren.DoubleValue) ;
-			return res;
+			return new BoolOperand(this.DoubleValue>=ren.DoubleValue);
 		}
 
         protected override void resetValue() {
@@ -385,8 +374,7 @@ namespace Quaretix.InShop.ShopManager
 
 			BoolOperand ren=rs as BoolOperand ;
 			bool b= this.BoolValue && ren.BoolValue;
-			BoolOperand res=new BoolOperand(b);
-			return res;
+			return new BoolOperand(b);
 		}
 		//----------------
 		public Operand OR(Operand rs){
@@ -394,8 +382,7 @@ namespace Quaretix.InShop.ShopManager
 
 			BoolOperand ren=rs as BoolOperand ;
 			bool b=this.BoolValue ||ren.BoolValue ;
-			BoolOperand res=new BoolOperand(b);
-			return res;
+			return new BoolOperand(b);
 		}
 		//----------------
 		public Operand EqualTo(Operand rs){

@@ -1432,8 +1432,7 @@ namespace Quaretix.InShop.ShopManager
             Token nextToken = tokenizer.GetToken(index + 1);
             if (nextToken == null)
                 return false;  
-            bool nextIsDigit = isDigit(nextToken.Value.Trim(), shopManager);
-            return nextIsDigit;
+            return isDigit(nextToken.Value.Trim(), shopManager);
         }
 
         private static Operand ToOperand(object value)

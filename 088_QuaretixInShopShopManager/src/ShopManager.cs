@@ -4018,8 +4018,7 @@ namespace Quaretix.InShop.ShopManager
             // Cache keys are grouped by the upper-case type name, for example
             // "$$__SYSTEM.STRING_&_".
             TypeName = String.Format(@"$$__{0}_&_", TypeName);
-            object myObject = CacheManager.Get(TypeName, HashCode.ToString(), IDUser, 0, 0, 0, 0);
-            return myObject;
+            return CacheManager.Get(TypeName, HashCode.ToString(), IDUser, 0, 0, 0, 0);
         }
 
         /// <summary>
@@ -4033,8 +4032,7 @@ namespace Quaretix.InShop.ShopManager
         {
             string TypeName = DataType.ToString().ToUpper();
             TypeName = String.Format(@"$$__{0}_&_", TypeName);
-            object myObject = CacheManager.Get(TypeName, HashCode.ToString(), IDUser, IDLanguage, 0, 0, 0);
-            return myObject;
+            return CacheManager.Get(TypeName, HashCode.ToString(), IDUser, IDLanguage, 0, 0, 0);
         }
 
         /// <summary>
