@@ -406,8 +406,7 @@ namespace Quaretix.InShop.Designer.SQLFS
                 return getMD5Hash(aData);
             long lng1 = getMD5Hash(aData, 0, 100000); 
             long lng2 = getMD5Hash(aData, aData.Length - (1024), 1024);
-            long lngRet = lng1 ^ lng2;
-            return lngRet;
+            return lng1 ^ lng2;
         }
 
         public void AssignDataFromArray(byte[] arr)
