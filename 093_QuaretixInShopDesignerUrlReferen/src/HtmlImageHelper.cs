@@ -126,8 +126,7 @@ namespace Quaretix.InShop.Designer.UrlReferences
             if (imgList.Count == 0)
                 return htmlSource;
             doc.XhtmlStrict = true;
-            string source = doc.getSource(onlyBody);
-            return source;
+            return doc.getSource(onlyBody);
         }
         /// <summary>
         /// Exports the active language's images for both description types.
