@@ -114,8 +114,7 @@ namespace Quaretix.InShop.Designer.Modules.WizardModule {
         /// <returns>Stav validace a pripadna chybova hlaska.</returns>
         public ValidationResult Validate() {
             // A new ValidationResult is returned without looking at any control.
-            var result = new ValidationResult();
-            return result;
+            return new ValidationResult();
         }
 
         /// <summary>
