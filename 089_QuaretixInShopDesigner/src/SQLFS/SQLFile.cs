@@ -356,15 +356,15 @@ namespace Quaretix.InShop.Designer.SQLFS
                 Int32 intRet = BitConverter.ToInt32(byteRet, 0); 
                 return (long)intRet;
             }
-            long lng1 = BitConverter.ToInt64(byteRet, 0);
+            long firstPart = BitConverter.ToInt64(byteRet, 0);
             if(byteRet.Length < 16)
-                return lng1;
-            long lng2 = BitConverter.ToInt64(byteRet, 8);
-            long retResult = lng1 ^ lng2;
+                return firstPart;
+            long secondPart = BitConverter.ToInt64(byteRet, 8);
+            long retResult = firstPart ^ secondPart;
             if(byteRet.Length >= 24)
             {
-                long lng3 = BitConverter.ToInt64(byteRet, 16);
-                retResult = retResult ^ lng3;
+                long thirdPart = BitConverter.ToInt64(byteRet, 16);
+                retResult = retResult ^ thirdPart;
             }
             return retResult;
         }
@@ -380,15 +380,15 @@ namespace Quaretix.InShop.Designer.SQLFS
                 Int32 intRet = BitConverter.ToInt32(byteRet, 0); 
                 return (long)intRet;
             }
-            long lng1 = BitConverter.ToInt64(byteRet, 0);
+            long firstPart = BitConverter.ToInt64(byteRet, 0);
             if(byteRet.Length < 16)
-                return lng1;
-            long lng2 = BitConverter.ToInt64(byteRet, 8);
-            long retResult = lng1 ^ lng2;
+                return firstPart;
+            long secondPart = BitConverter.ToInt64(byteRet, 8);
+            long retResult = firstPart ^ secondPart;
             if(byteRet.Length >= 24)
             {
-                long lng3 = BitConverter.ToInt64(byteRet, 16);
-                retResult = retResult ^ lng3;
+                long thirdPart = BitConverter.ToInt64(byteRet, 16);
+                retResult = retResult ^ thirdPart;
             }
             return retResult;
         }
@@ -404,9 +404,9 @@ namespace Quaretix.InShop.Designer.SQLFS
                 return long.MinValue;
             if (aData.Length <= 100000)
                 return getMD5Hash(aData);
-            long lng1 = getMD5Hash(aData, 0, 100000); 
-            long lng2 = getMD5Hash(aData, aData.Length - (1024), 1024);
-            return lng1 ^ lng2;
+            long headHash = getMD5Hash(aData, 0, 100000); 
+            long tailHash = getMD5Hash(aData, aData.Length - (1024), 1024);
+            return headHash ^ tailHash;
         }
 
         public void AssignDataFromArray(byte[] arr)
