@@ -64,18 +64,18 @@ namespace Quaretix.InShop.Designer.WizardPages {
                 Application.DoEvents();
                 string[] parts = Quaretix.Utils.SystemInfo.IEVersion.Split(new char[] { '.' }, StringSplitOptions.RemoveEmptyEntries);
                 if (parts.Length == 4) {
-                    int v1 = int.Parse(parts[0]);
-                    int v2 = int.Parse(parts[1]);
-                    int v3 = int.Parse(parts[2]);
-                    int v4 = int.Parse(parts[3]);
+                    int major = int.Parse(parts[0]);
+                    int minor = int.Parse(parts[1]);
+                    int build = int.Parse(parts[2]);
+                    int revision = int.Parse(parts[3]);
 
 
                     bool sqlIEVersionOk = false;
-                    if (v1 > 6) sqlIEVersionOk = true;
-                    else if (v1 == 6)
-                        if (v2 >= 0)
-                            if (v3 >= 2800)
-                                if (v4 >= 1106)
+                    if (major > 6) sqlIEVersionOk = true;
+                    else if (major == 6)
+                        if (minor >= 0)
+                            if (build >= 2800)
+                                if (revision >= 1106)
                                     sqlIEVersionOk = true;
 
                     if (!sqlIEVersionOk) {
