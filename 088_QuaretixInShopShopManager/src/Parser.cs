@@ -1010,8 +1010,8 @@ namespace Quaretix.InShop.ShopManager
                         result.Add(leftStr);
 
                     // prava prestava rekurentne pokracuje ve volani
-                    string right2 = line.Substring(index + 1, line.Length - index - 1);
-                    List<string> splittedList = splitWordsByComma(right2.Trim());
+                    string rightStr = line.Substring(index + 1, line.Length - index - 1);
+                    List<string> splittedList = splitWordsByComma(rightStr.Trim());
                     if (splittedList.Count > 0)
                         result.AddRange(splittedList);
                 }
