@@ -667,17 +667,17 @@ namespace Quaretix.InShop.Modules {
                                 ? "Action=" + this._Action
                                 : "Action=" + this._Action + ";" + this._ActionParams;
 
-                        string strScript1 =
+                        string postBackScript =
                             this.Page.ClientScript.GetPostBackEventReference(
                                 this.button,
                                 this._ActionParams);
                         // "return false" stops the browser's own submit after the postback script
                         // has run. Any OnClick script runs before it.
-                        strScript1 += "; return false";
+                        postBackScript += "; return false";
                             
                         if(!String.IsNullOrEmpty(this.OnClick))
-                            strScript1 = this.OnClick + ";" + strScript1;
-                        button.Attributes.Add("onclick", strScript1);
+                            postBackScript = this.OnClick + ";" + postBackScript;
+                        button.Attributes.Add("onclick", postBackScript);
                     }
                 } else {
                     //проверяем к какому браузеру обращается пользователь
@@ -717,15 +717,15 @@ namespace Quaretix.InShop.Modules {
                             ? "Action=" + this._Action
                             : "Action=" + this._Action + ";" + this._ActionParams;
 
-                    string strScript1 =
+                    string postBackScript =
                         this.Page.ClientScript.GetPostBackEventReference(
                             this.buttonImage,
                             this._ActionParams);
-                    strScript1 += "; return false";
+                    postBackScript += "; return false";
 
                     if (!String.IsNullOrEmpty(this.OnClick))
-                        strScript1 = this.OnClick + ";" + strScript1;
-                    this.buttonImage.Attributes.Add("onclick", strScript1);
+                        postBackScript = this.OnClick + ";" + postBackScript;
+                    this.buttonImage.Attributes.Add("onclick", postBackScript);
                 }
 
 
