@@ -1603,7 +1603,7 @@ namespace Quaretix.InShop.Designer
           failcount--;
         }
 
-        //#79313 : Prihlasenim je kontrolovano i omezeni pro maxautorizovany pocet manageru
+        //Prihlasenim je kontrolovano i omezeni pro maxautorizovany pocet manageru
         if (checkconnection)
         {
           if (!CheckRestrictionCurrentManagerCount())

@@ -408,7 +408,6 @@ namespace Quaretix.InShop.ShopManager
 
             string[] split = null;
 
-            //see bug - #3216
             if (text.IndexOf("||") > -1 || text.IndexOf("&&") > -1)
             {
                 split = new string[] { text };
