@@ -199,7 +199,7 @@ namespace InShop.Tests.AukroModule
 			Assert.Equal("ID: " + order.IDAuctionTransaction, AukroDesigner.All<LinkLabel>(detail).Single(c => c.Name == "lbAuctionTransaction").Text);
 		}
 
-		/// <summary>The deals of two buyers are not made into one order: the deals item says so and opens no order (issue 70).</summary>
+		/// <summary>The deals of two buyers are not made into one order: the deals item says so and opens no order.</summary>
 		[Fact]
 		public void DealsOfTwoBuyersAreNotMadeIntoOneOrder()
 		{

@@ -75,7 +75,7 @@ namespace InShop.Tests.LayoutConfig
 			}
 		}
 
-		/// <summary>A backup the page does not support cannot be chosen: Next stays off (issue 70).</summary>
+		/// <summary>A backup the page does not support cannot be chosen: Next stays off.</summary>
 		[Fact]
 		public void AnUnsupportedBackupIsNotReturned()
 		{
