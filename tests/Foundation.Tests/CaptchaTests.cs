@@ -75,7 +75,7 @@ namespace InShop.Tests.Foundation
 			// The handlers' .ashx files as the shop's site holds them under Scripts/.
 			string scripts = Path.Combine(siteDir, "Scripts");
 			Directory.CreateDirectory(scripts);
-			foreach (string ashx in Directory.GetFiles(Path.Combine(TreeRoot, "047_CaptchaGenerator", "Scripts"), "*.ashx"))
+			foreach (string ashx in Directory.GetFiles(Path.Combine(TreeRoot, "CaptchaGenerator", "Scripts"), "*.ashx"))
 				File.Copy(ashx, Path.Combine(scripts, Path.GetFileName(ashx)));
 			site = (CaptchaSite)ApplicationHost.CreateApplicationHost(typeof(CaptchaSite), "/", siteDir);
 		}
