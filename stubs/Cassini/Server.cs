@@ -1,5 +1,5 @@
 // Stand-in for the UltiDev Cassini Web Server for ASP.NET 2.0 (UltiDevCassinWebServer2.exe), the Windows service the
-// preview module (038) installs and registers the local shop with; the module then opens
+// preview module (PreviewModul) installs and registers the local shop with; the module then opens
 // http://localhost:7756/GoToApplication.aspx?AppID=<id>. Here each registered application runs on xsp4
 // (stubs/Xsp4, xsp4.exe beside this exe; the application's folder needs bin/xsp4.exe, as xsp4 does).
 //   UltiDevCassinWebServer2.exe /register "<folder>" <AppID> <default document>

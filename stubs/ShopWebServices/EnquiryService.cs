@@ -1,11 +1,11 @@
 // Stand-in for the shop's poll web service (inshop/webservices/enquiryservice.asmx), the server side of the Designer's
-// client EnquiryService (026, the results of its polls):
+// client EnquiryService (Quaretix.InShop.Designer.Modules.EnquiryModule, the results of its polls):
 //   GetEnquiryResult(UserName, Password, EnquiryUniqueID) -> EnquiryResult { Result, Error, Count1 .. Count10 }: the
 //        votes the shop counted for its poll of that unique ID
 //   ResetCount(UserName, Password, EnquiryUniqueID) -> EnquirySimpleResult { Result, Error }: empties them
 // It works on the shop's own poll data, in the shop database that the web shop's settings name (settings.json
 // ShopConfig: the web shop's config.xml, Shop.DatabaseLayer SqlConnectionString), with the shop's procedures as its
-// polls module (025) runs them: the poll of the unique ID (its external ID) in the shop's nest 1, not deleted
+// polls module (Enquiry) runs them: the poll of the unique ID (its external ID) in the shop's nest 1, not deleted
 // (sp_read_ENQ_Enquiry_ByExternalID), its reset by its ID (sp_update_ENQ_ResetCount). The login is checked against the
 // accounts of settings.json, as the exchange's; a wrong one is answered Error LOGINFAILED, a poll the shop does not
 // have ITEMNOTEXISTS, as the Designer reads them.

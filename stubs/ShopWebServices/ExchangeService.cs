@@ -1,5 +1,5 @@
 // Stand-in for the shop's exchange web service (inshop/webservices/Exchange.asmx), the server side
-// of the client proxy ExchangeLogin (018). What it does with the data:
+// of the client proxy ExchangeLogin (Quaretix.InShop.DataTransfer). What it does with the data:
 //  - upload: the client puts zip parts by FTP into Inshop_Data\in\<exchange>\zip; UnPackingData
 //    unpacks them into Inshop_Data\in\<exchange>; each import (ImportDataAsynchronously) reads one
 //    table file there and merges it into the shop's data of that table (Inshop_Data\store\<table>.xml):

@@ -1,6 +1,6 @@
 // Stand-in for the FTP access of the shop's hosting: a small FTP server (RFC 959, passive and active
 // data connections, binary transfers) over the hosting folder, on 127.0.0.1. The exchange client
-// (018's FtpClient over FtpWebRequest) uploads the packed data and downloads packages through it.
+// (Quaretix.InShop.DataTransfer's FtpClient over FtpWebRequest) uploads the packed data and downloads packages through it.
 using System;
 using System.IO;
 using System.Linq;

@@ -1,5 +1,5 @@
 // Stand-in for the shop's web service inshop/webservices/MoneyConnectorConvertor.asmx, the server
-// side of 018's MoneyConnectorConvertor proxy. An agenda of the accounting program needs its
+// side of Quaretix.InShop.DataTransfer's MoneyConnectorConvertor proxy. An agenda of the accounting program needs its
 // server-side conversion once: the client uploads the agenda's data by FTP to
 // Inshop_Data\in\MoneyConnectorConvertorAction\ and calls ServerConvert with the file's name;
 // the file holds the agenda's conversion records (<record type="product|customer" externalID=...>,

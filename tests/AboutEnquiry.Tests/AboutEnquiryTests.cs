@@ -14,9 +14,9 @@ using Xunit;
 namespace InShop.Tests.AboutEnquiry
 {
 	/// <summary>
-	/// AboutBox (001): the About window from its Help menu item, the new-version check against the update server, the
+	/// AboutBox (Quaretix.InShop.Designer.Modules.AboutBox): the About window from its Help menu item, the new-version check against the update server, the
 	/// demo data, licence and shop items of its menus, the pages of its group tree items.
-	/// Enquiry (026): the shop's polls in a codebook under the Marketing tree item, edited in their edit window, their
+	/// Enquiry (Quaretix.InShop.Designer.Modules.EnquiryModule): the shop's polls in a codebook under the Marketing tree item, edited in their edit window, their
 	/// results from the shop's server.
 	/// </summary>
 	[Collection("Designer")]

@@ -19,7 +19,7 @@ namespace InShop.Tests.Catalogue
 	/// <summary>
 	/// The Designer over the shop's database, started as frmMain starts it (CreateInfrastructure with the web root's
 	/// business config, DoLogin with the demo administrator, the default language, the root currency, LoadModules) with
-	/// the modules CodebookContainer (057) and Accounts (002) in its Modules folder; an agenda is opened as the content
+	/// the modules CodebookContainer (Quaretix.InShop.Designer.Modules.CodebookContainer) and Accounts (Quaretix.InShop.Designer.Modules.Accounts) in its Modules folder; an agenda is opened as the content
 	/// tree's click opens it (ShowModule with the tree item).
 	/// </summary>
 	public class CatalogueDesigner : IDisposable

@@ -11,7 +11,7 @@ using Xunit;
 namespace InShop.Tests.CodebookModules
 {
 	/// <summary>
-	/// Accounts (002): the shop's customers, persons and firms, in the module's codebook; a new one is
+	/// Accounts (Quaretix.InShop.Designer.Modules.Accounts): the shop's customers, persons and firms, in the module's codebook; a new one is
 	/// added from the Add drop-down (firm or person) and edited in its edit window.
 	/// </summary>
 	[Collection("Designer")]

@@ -11,7 +11,7 @@ using Xunit;
 namespace InShop.Tests.CodebookModules
 {
 	/// <summary>
-	/// CodebookContainer (057): the catalogue's codebooks (manufacturers, suppliers, properties, property
+	/// CodebookContainer (Quaretix.InShop.Designer.Modules.CodebookContainer): the catalogue's codebooks (manufacturers, suppliers, properties, property
 	/// groups, component groups) and every other codebook of its tree, each with its grid; an item added in
 	/// its edit window with OK, renamed and deleted as a user does it.
 	/// </summary>

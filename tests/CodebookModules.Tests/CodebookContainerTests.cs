@@ -12,7 +12,7 @@ using Xunit;
 namespace InShop.Tests.CodebookModules
 {
 	/// <summary>
-	/// CodebookContainer (057): the shop's codebooks opened from the module's content tree items, one
+	/// CodebookContainer (Quaretix.InShop.Designer.Modules.CodebookContainer): the shop's codebooks opened from the module's content tree items, one
 	/// codebook shown at a time in the module's window, items edited in their edit window.
 	/// </summary>
 	[Collection("Designer")]

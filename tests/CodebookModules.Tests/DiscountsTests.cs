@@ -8,7 +8,7 @@ using Xunit;
 namespace InShop.Tests.CodebookModules
 {
 	/// <summary>
-	/// Discounts (022): the shop's volume discount tiers (from a price, up to a price, percent) in a grid,
+	/// Discounts (Quaretix.InShop.Designer.Modules.Discounts): the shop's volume discount tiers (from a price, up to a price, percent) in a grid,
 	/// edited in place and saved together.
 	/// </summary>
 	[Collection("Designer")]

@@ -7,7 +7,7 @@ using Xunit;
 namespace InShop.Tests.CoreModules
 {
 	/// <summary>
-	/// ContentPanel (011): the left dock panel with the agenda tree the modules give, its search, the favourites,
+	/// ContentPanel (Quaretix.InShop.Designer.Modules.ContentPanel): the left dock panel with the agenda tree the modules give, its search, the favourites,
 	/// and the Window menu, in the Designer as its start sets it up.
 	/// </summary>
 	[Collection("Designer")]

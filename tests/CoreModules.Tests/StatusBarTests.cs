@@ -7,7 +7,7 @@ using Xunit;
 namespace InShop.Tests.CoreModules
 {
 	/// <summary>
-	/// StatusBar (036): the Designer's status strip, filled at the start and by the calls the main window and
+	/// StatusBar (Quaretix.InShop.Designer.Modules.StatusBar): the Designer's status strip, filled at the start and by the calls the main window and
 	/// the agendas make, and its language switch.
 	/// </summary>
 	[Collection("Designer")]

@@ -8,7 +8,7 @@ using Xunit;
 namespace InShop.Tests.FeedsModule
 {
 	/// <summary>
-	/// The XML feeds agenda (055): its tree item, the shop's feed settings it shows and saves (XmlFeedSettings,
+	/// The XML feeds agenda (Quaretix.InShop.Designer.Modules.XMLFeedsModule): its tree item, the shop's feed settings it shows and saves (XmlFeedSettings,
 	/// read by whatever generates the feeds).
 	/// </summary>
 	[Collection("Designer")]

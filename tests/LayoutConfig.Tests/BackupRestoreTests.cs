@@ -9,7 +9,7 @@ using Xunit;
 namespace InShop.Tests.LayoutConfig
 {
 	/// <summary>
-	/// The backup restore module (005): its wizard lists the backups of a folder with their state, and returns the one
+	/// The backup restore module (Quaretix.InShop.Designer.Modules.BackupRestore): its wizard lists the backups of a folder with their state, and returns the one
 	/// chosen.
 	/// </summary>
 	[Collection("Designer")]

@@ -11,7 +11,7 @@ using Xunit;
 namespace InShop.Tests.LayoutConfig
 {
 	/// <summary>
-	/// The first-run wizard (095) opened from its tree item: its pages one after another with the Next button, the
+	/// The first-run wizard (Quaretix.InShop.Designer.Modules.WizardModule) opened from its tree item: its pages one after another with the Next button, the
 	/// basic settings and the server connection saved when the last page closes it; the Settings module's page of
 	/// the same connection.
 	/// </summary>
@@ -73,7 +73,7 @@ namespace InShop.Tests.LayoutConfig
 		}
 
 		/// <summary>
-		/// Settings (087) "Komunikace se serverem": the same fields as the wizard's page under the same captions; a
+		/// Settings (Quaretix.InShop.Designer.Modules.Settings) "Komunikace se serverem": the same fields as the wizard's page under the same captions; a
 		/// connection saved there switches the FTP transfer on, which the exchange (MainExchanger) needs to upload.
 		/// </summary>
 		[Fact]
@@ -101,7 +101,7 @@ namespace InShop.Tests.LayoutConfig
 		}
 
 		/// <summary>
-		/// Settings (087) price rules under a comma-decimal culture: a margin with a fraction, shown again and
+		/// Settings (Quaretix.InShop.Designer.Modules.Settings) price rules under a comma-decimal culture: a margin with a fraction, shown again and
 		/// saved with another change, keeps its value.
 		/// </summary>
 		[Fact]

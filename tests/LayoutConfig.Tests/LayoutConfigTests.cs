@@ -16,8 +16,8 @@ using Xunit;
 namespace InShop.Tests.LayoutConfig
 {
 	/// <summary>
-	/// The configuration parameters (072), the shop texts (073), the discussion settings (054) and the customer
-	/// communication (013) opened from their agenda tree items, an edit saved and read back as the shop reads it.
+	/// The configuration parameters (LayoutModuleConfigTagProperties), the shop texts (LayoutModuleConfigTexts), the discussion settings (Quaretix.InShop.Designer.Modules.DiscussionModule) and the customer
+	/// communication (Quaretix.InShop.Designer.Modules.CustomerCommunication) opened from their agenda tree items, an edit saved and read back as the shop reads it.
 	/// </summary>
 	[Collection("Designer")]
 	public class LayoutConfigTests

@@ -17,7 +17,7 @@ using Xunit;
 namespace InShop.Tests.Mailing
 {
 	/// <summary>
-	/// The mailing agenda (076): its tree item, the state of the last mailing, the settings of the news-taking
+	/// The mailing agenda (Quaretix.InShop.Designer.Modules.Mailing): its tree item, the state of the last mailing, the settings of the news-taking
 	/// form it saves, the subscribers it fetches from the shop's news service, the newsletter it has the shop send.
 	/// </summary>
 	[Collection("Designer")]

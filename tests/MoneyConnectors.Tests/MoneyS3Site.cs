@@ -13,7 +13,7 @@ namespace InShop.Tests.MoneyConnectors
 	/// <summary>
 	/// A Money S3 installation in a temporary folder (the stand-in program with its MonS3.ini, the data
 	/// root with agendas from Data/&lt;installation&gt;) and the connector deployed and set up beside it the way
-	/// 017's DataConnectorDeployer.Deploy and MoneyConnectorManager.GenerateConfig do it: the shipped
+	/// Quaretix.InShop.DataExchange's DataConnectorDeployer.Deploy and MoneyConnectorManager.GenerateConfig do it: the shipped
 	/// MoneyConnector.config.xml and MoneyConnectorTemplates copied from the program folder, every
 	/// location a folder, then the Money settings saved through MoneySetuper.
 	/// </summary>

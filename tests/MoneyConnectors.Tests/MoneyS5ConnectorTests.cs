@@ -33,7 +33,7 @@ namespace InShop.Tests.MoneyConnectors
 			return new MoneyS5Connector(config, MoneyS3Site.Relations(), null);
 		}
 
-		/// <summary>One import file as 017's Importer reads it through the connector's reader.</summary>
+		/// <summary>One import file as Quaretix.InShop.DataExchange's Importer reads it through the connector's reader.</summary>
 		static List<XmlNode> Read(MoneyS5Connector connector, string file, out XmlElement root)
 		{
 			IXmlInshopDocumentReader reader = connector.GetXmlReader();
@@ -56,7 +56,7 @@ namespace InShop.Tests.MoneyConnectors
 			return records;
 		}
 
-		/// <summary>One export entity as 017's Exporter writes it through the connector's writer.</summary>
+		/// <summary>One export entity as Quaretix.InShop.DataExchange's Exporter writes it through the connector's writer.</summary>
 		static bool[] Write(MoneyS5Connector connector, string objectType, string shopFile)
 		{
 			XmlDocument schema = new XmlDocument();
@@ -125,7 +125,7 @@ namespace InShop.Tests.MoneyConnectors
 		{
 			MoneyS5Setuper setuper = site.Deploy();
 			Configuration config = ConfigurationManager.Load(setuper.ConfigurationPath);
-			// as 017's MoneyS5ConnectorConvertor: a relation database of its own, the import channel
+			// as Quaretix.InShop.DataExchange's MoneyS5ConnectorConvertor: a relation database of its own, the import channel
 			MoneyS5Connector connector = new MoneyS5Connector(config, new Quaretix.InShop.DataConnectors.Relations.XmlRelationDatabase(), null);
 			connector.CurrentChannel = config.Channels.Import;
 

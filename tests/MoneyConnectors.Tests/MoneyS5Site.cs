@@ -14,7 +14,7 @@ namespace InShop.Tests.MoneyConnectors
 	/// <summary>
 	/// A Money S5 database made by stubs/MoneyS5Db on the SQL Server stand-in that .ci/run starts
 	/// (address from INSHOP_SQLSERVER, default 127.0.0.1,14330) and filled from Data/MoneyS5Data.sql,
-	/// and the connector deployed and set up for its e-shop the way 017's DataConnectorDeployer.Deploy
+	/// and the connector deployed and set up for its e-shop the way Quaretix.InShop.DataExchange's DataConnectorDeployer.Deploy
 	/// and MoneyS5ConnectorManager.GenerateConfig do it.
 	/// </summary>
 	public class MoneyS5Site : IDisposable

@@ -9,8 +9,8 @@ using Xunit;
 namespace InShop.Tests.OrdersSettings
 {
 	/// <summary>
-	/// Settings (087): the order numbering page under the content tree's Orders item saves the order settings
-	/// and the order number mask the next order's number is made by (046).
+	/// Settings (Quaretix.InShop.Designer.Modules.Settings): the order numbering page under the content tree's Orders item saves the order settings
+	/// and the order number mask the next order's number is made by (Quaretix.InShop.Modules.OrderNumber).
 	/// </summary>
 	[Collection("Designer")]
 	public class OrdersSettingsTests

@@ -13,7 +13,7 @@ using Xunit;
 namespace InShop.Tests.OrdersSettings
 {
 	/// <summary>
-	/// Orders (083): the content tree's Orders item shows the orders with the selected order's detail (its
+	/// Orders (Quaretix.InShop.Designer.Modules.Orders): the content tree's Orders item shows the orders with the selected order's detail (its
 	/// delivery address and its payment and delivery methods); the toolbar's state menu changes the selected
 	/// order's state.
 	/// </summary>
@@ -183,7 +183,7 @@ namespace InShop.Tests.OrdersSettings
 
 		/// <summary>
 		/// The selected order printed from the toolbar's print menu with the order template (the print dialog: the
-		/// selected rows): 048 fills the template with the order and its items, writes the document it previews to
+		/// selected rows): Quaretix.InShop.Designer.Printing fills the template with the order and its items, writes the document it previews to
 		/// the user's PrintHelper.txt.
 		/// </summary>
 		[Fact]

@@ -13,7 +13,7 @@ using Xunit;
 namespace InShop.Tests.PohodaModule
 {
 	/// <summary>
-	/// The Pohoda connector agenda (085): its tree item, the connector settings it shows and saves (read by the
+	/// The Pohoda connector agenda (Quaretix.InShop.Designer.Modules.PohodaConnectorModule): its tree item, the connector settings it shows and saves (read by the
 	/// connector manager the exchange and the scheduled tasks use), the accounting units it reads from the
 	/// accounting program (the stand-in, installed with its PhDir.ini and one accounting unit), a run refused
 	/// while the settings are incomplete, and the imports and exports its toolbar runs with what the user ticks
@@ -354,7 +354,7 @@ namespace InShop.Tests.PohodaModule
 		{
 			using (Designer designer = new Designer())
 			{
-				// a customer registered in the shop, as the customers' agenda (002) makes one
+				// a customer registered in the shop, as the customers' agenda (Quaretix.InShop.Designer.Modules.Accounts) makes one
 				Quaretix.InShop.BusinessLayer.Account account = designer.Infrastructure.BusinessCore.CreateAccount();
 				account.AccountRole = designer.Infrastructure.BusinessCore.GetRole(Quaretix.InShop.BusinessLayer.EnumRole.CUSTOMER);
 				account.RegistrationDate = DateTime.Now;

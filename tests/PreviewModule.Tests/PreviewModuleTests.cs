@@ -22,7 +22,7 @@ using Xunit;
 namespace InShop.Tests.PreviewModule
 {
 	/// <summary>
-	/// The shop preview (038) in the Designer as its start sets it up (shipped Config/config.xml, Czech texts,
+	/// The shop preview (PreviewModul) in the Designer as its start sets it up (shipped Config/config.xml, Czech texts,
 	/// ModuleManager loading the module from a Modules folder), opened from its agenda tree item. A watcher
 	/// answers the dialogs the module shows (never Yes: that would restart the program elevated) and notes their texts.
 	/// </summary>

@@ -21,8 +21,8 @@ using Xunit;
 namespace InShop.Tests.ProfileLoyalty
 {
 	/// <summary>
-	/// The shop profile (074) and the loyalty settings (075) opened from their agenda tree items, an edit
-	/// saved and read back as the business layer reads it; a seeded customer's loyalty points (002).
+	/// The shop profile (LayoutModuleConfigProfile) and the loyalty settings (Quaretix.InShop.Designer.Modules.Loyalty) opened from their agenda tree items, an edit
+	/// saved and read back as the business layer reads it; a seeded customer's loyalty points (Quaretix.InShop.Designer.Modules.Accounts).
 	/// </summary>
 	[Collection("Designer")]
 	public class ProfileLoyaltyTests
@@ -126,7 +126,7 @@ namespace InShop.Tests.ProfileLoyalty
 		}
 
 		/// <summary>
-		/// "Zákazníci" (002) on the seeded customer novak, its menu "Věrnostní program" → "Připsat body": the points go to
+		/// "Zákazníci" (Quaretix.InShop.Designer.Modules.Accounts) on the seeded customer novak, its menu "Věrnostní program" → "Připsat body": the points go to
 		/// the loyalty service at the shop's address of the shipped connection (over HTTPS, the shop's certificate trusted as
 		/// the README has the user trust it) on novak's external ID, where the module's connector reads them back.
 		/// </summary>

@@ -12,7 +12,7 @@ using Xunit;
 namespace InShop.Tests.SchedulerModule
 {
 	/// <summary>
-	/// The scheduled tasks agenda (045): its tree item, the list of the shop's tasks, a task added through its edit
+	/// The scheduled tasks agenda (Quaretix.InShop.Designer.Modules.Scheduler): its tree item, the list of the shop's tasks, a task added through its edit
 	/// form, and the licence gate (the shop's module scheduletasks_enabled, asked through MSServiceStatusPanel).
 	/// </summary>
 	[Collection("Designer")]

@@ -26,7 +26,7 @@ using Xunit;
 namespace InShop.Tests.SchedulerModule
 {
 	/// <summary>
-	/// Tasks of the plug-in (030, ExchangeTasks.dll) run by the scheduler service as installed: mono-service over a
+	/// Tasks of the plug-in (ExchangeTasks.dll) run by the scheduler service as installed: mono-service over a
 	/// folder with bin\ (a copy of the build's bin), Modules\ and Languages\ (the build's), Config\config.xml naming
 	/// the test database; the service's home folder is the test's own.
 	/// </summary>
@@ -90,7 +90,7 @@ namespace InShop.Tests.SchedulerModule
 			start.WorkingDirectory = bin;
 			start.EnvironmentVariables["MONO_IOMAP"] = "all";
 			// MONO_IOMAP finds ..\Modules\ExchangeTasks.dll (TaskModulesManager) but Mono keeps the backslashes in its
-			// location, so the plug-in's neighbours in Modules (045, 027) are not found beside it: named here.
+			// location, so the plug-in's neighbours in Modules (Quaretix.InShop.Designer.Modules.Scheduler, Quaretix.InShop.Designer.Modules.Exchange) are not found beside it: named here.
 			start.EnvironmentVariables["MONO_PATH"] = Path.Combine(root, "Modules");
 			start.EnvironmentVariables["HOME"] = Path.Combine(root, "home");
 			return Process.Start(start);

@@ -10,7 +10,7 @@ namespace InShop.Tests.ShopModulesWeb
 {
 	/// <summary>
 	/// The shop modules in the running shop as a browser uses them: the poll box on a page and its vote action
-	/// (025), the discussion item action with its reCAPTCHA check (023), the web administration (051).
+	/// (Enquiry), the discussion item action with its reCAPTCHA check (Quaretix.InShop.Modules.Discussions), the web administration (Quaretix.InShop.Modules.WebAdmin).
 	/// </summary>
 	public class ShopModulesTests : IClassFixture<ShopModulesSite>
 	{

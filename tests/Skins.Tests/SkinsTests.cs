@@ -16,7 +16,7 @@ using Xunit;
 namespace InShop.Tests.Skins
 {
 	/// <summary>
-	/// The skins module (071) opened from its agenda tree item: the skins of the shop, a skin cloned and deleted from
+	/// The skins module (LayoutModuleConfigSkins) opened from its agenda tree item: the skins of the shop, a skin cloned and deleted from
 	/// the toolbar, a CSS value saved and read back, the CSS exported to a file.
 	/// </summary>
 	[Collection("Designer")]

@@ -53,11 +53,11 @@ namespace InShop.Tests.Texts
 		{
 			LanguageManager lm = Czech();
 
-			// the File menu item of the exchange module (027) starts the import from the older version 3
+			// the File menu item of the exchange module (Quaretix.InShop.Designer.Modules.Exchange) starts the import from the older version 3
 			Assert.Equal("Import dat z verze 3", lm.GetString(2413));
-			// the preview module (038) asks while its preparation runs long: Yes waits on, No stops it
+			// the preview module (PreviewModul) asks while its preparation runs long: Yes waits on, No stops it
 			Assert.Equal("Příprava náhledu obchodu trvá déle než obvykle. Chcete dál čekat?", lm.GetString(3642));
-			// the new-version check (001) asks when the update server does not answer: Yes asks again
+			// the new-version check (Quaretix.InShop.Designer.Modules.AboutBox) asks when the update server does not answer: Yes asks again
 			Assert.Equal("Server s aktualizacemi neodpovídá. Chcete to zkusit znovu?", lm.GetString(3848));
 		}
 

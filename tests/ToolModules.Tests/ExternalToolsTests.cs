@@ -6,7 +6,7 @@ using Xunit;
 namespace InShop.Tests.ToolModules
 {
 	/// <summary>
-	/// External tools (031): the OpenSearch page opened from its agenda tree item, a value saved into the tag
+	/// External tools (Quaretix.InShop.Designer.Modules.ExternalToolsSupport): the OpenSearch page opened from its agenda tree item, a value saved into the tag
 	/// EXTERNALTOOLS/OpenSearch and the shop name into its user text, read back; the RSS and social-network pages
 	/// open from theirs.
 	/// </summary>

@@ -13,7 +13,7 @@ using Xunit;
 namespace InShop.Tests.ToolModules
 {
 	/// <summary>
-	/// Extra pays (043): the surcharge codebook opened from its agenda tree item lists the surcharge groups; a
+	/// Extra pays (Quaretix.InShop.Designer.Modules.ExtraPay): the surcharge codebook opened from its agenda tree item lists the surcharge groups; a
 	/// surcharge without an amount is refused, with one it is saved into the selected group and read back.
 	/// </summary>
 	[Collection("Designer")]

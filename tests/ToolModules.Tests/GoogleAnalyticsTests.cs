@@ -11,7 +11,7 @@ using Xunit;
 namespace InShop.Tests.ToolModules
 {
 	/// <summary>
-	/// Google Analytics (033): the settings opened from the agenda tree item, the tag GoogleAnalytics the page makes
+	/// Google Analytics (Quaretix.InShop.Designer.Modules.GoogleAnalytics): the settings opened from the agenda tree item, the tag GoogleAnalytics the page makes
 	/// on its first start; tracking enabled without a code is refused, with a code saved and read back.
 	/// </summary>
 	[Collection("Designer")]

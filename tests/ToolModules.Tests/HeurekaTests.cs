@@ -9,7 +9,7 @@ using Xunit;
 namespace InShop.Tests.ToolModules
 {
 	/// <summary>
-	/// Heureka (037): the shop-wide conversion and cart settings edited in the module's agenda and saved into the
+	/// Heureka (Quaretix.InShop.Designer.Modules.Heureka): the shop-wide conversion and cart settings edited in the module's agenda and saved into the
 	/// Heureka tag, read back by the cart reader; an enabled delivery without a Heureka type is refused.
 	/// </summary>
 	[Collection("Designer")]

@@ -7,7 +7,7 @@ using Xunit;
 namespace InShop.Tests.ToolModules
 {
 	/// <summary>
-	/// Watermarking (059): the settings window the products codebook opens by name, its settings saved into the
+	/// Watermarking (Quaretix.InShop.Designer.Modules.Watermarking): the settings window the products codebook opens by name, its settings saved into the
 	/// section WATERMARKING (a change of the first tab carried to the next), read back and applied to a picture.
 	/// </summary>
 	[Collection("Designer")]

@@ -12,7 +12,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
         public ServerComunicationSettings()
         {
             Name = "ServerComunicationSettings";
-            // Popisky jako na strance pruvodce "Nastaveni komunikace se serverem" (095).
+            // Popisky jako na strance pruvodce "Nastaveni komunikace se serverem" (Quaretix.InShop.Designer.Modules.WizardModule).
             AddRow("WWWAddress", InstanceInfo.Infrastructure.LanguageManager.GetString(1173), false);
             AddRow("FtpAddress", InstanceInfo.Infrastructure.LanguageManager.GetString(1170), false);
             AddRow("FtpUser", InstanceInfo.Infrastructure.LanguageManager.GetString(1171), false);
@@ -23,7 +23,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
 
         /// <summary>
         /// Vymena prenasi data jen pres FTP (bez FtpIsEnabled skonci "Http method not supported now!"),
-        /// proto ulozene spojeni FTP prenos zapina, jako to dela pruvodce (095).
+        /// proto ulozene spojeni FTP prenos zapina, jako to dela pruvodce (Quaretix.InShop.Designer.Modules.WizardModule).
         /// </summary>
         protected override void WriteOtherValues()
         {

@@ -1,6 +1,6 @@
 #pragma warning disable 1591
 
-// The event delegates of the MoneyConnectorConvertor proxy (they stood apart, in 017's
+// The event delegates of the MoneyConnectorConvertor proxy (they stood apart, in Quaretix.InShop.DataExchange's
 // WebServices/Reference.cs, under the namespace Quaretix.InShop.DataExchange.WebServices).
 namespace DataTransfer.DataConnectorConvertors {
     using System.Web.Services;
