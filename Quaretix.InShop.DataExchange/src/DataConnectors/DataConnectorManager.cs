@@ -169,7 +169,7 @@ namespace Quaretix.InShop.DataExchange.DataConnectors
                 foreach (Parameter param in mapping.Parameters)
                 {
                     sb.AppendFormat("{0}{1}:{2}", afterFirst ? "#" : "", param.Name, param.Value);
-                    afterFirst = true; //NE(!!!) je to spravne! viz. logika
+                    afterFirst = true;
                 }
             }
             return sb.ToString();
