@@ -250,7 +250,7 @@ namespace Quaretix.InShop.Designer.Modules
 
                 // Stored as 0 for FullView and 1 for SimpleView; CreateComponents reads it back
                 // and treats any value other than 0, or a missing key, as SimpleView.
-                int viewConfigValue = mode == CategoryTreeViewMode.FullView ? (int)CategoryTreeViewMode.FullView : (int)CategoryTreeViewMode.SimpleView;
+                int viewConfigValue = (int)mode;
                 InstanceInfo.Infrastructure.SQLConfig.WriteValue(InstanceInfo.GetSQLConfigModuleSectionName(), CONFIG_VIEWMODE_KEY_NAME, viewConfigValue);
             }
             finally
