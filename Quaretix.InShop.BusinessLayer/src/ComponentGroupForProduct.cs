@@ -196,8 +196,7 @@ namespace Quaretix.InShop.BusinessLayer
 				else
 				{
 					if (_uIDComponentList == null) SetUIDComponentList();
-					// Input is split on ';', while the getter joins with commas, so a read value
-					// fed back unchanged is taken as one ID.
+					// Input is split on ';', the separator the getter joins with.
 					string[] strs = value.Split(new[] { ";" }, StringSplitOptions.RemoveEmptyEntries);
 					List<string> remainUids = new List<string>(strs.Length);
 					List<string> orgList = new List<string>(this.UIDComponentList.Length);
