@@ -492,13 +492,16 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
                             formWait.SetProgressBarValue(i);
                             auction = DataCollection[DataGrid.SelectedRows[i].Index] as Auction;
                             // Only auctions past the preparing status are cancelled on the server
-                            // and then marked finished. Preparing auctions in the selection are
-                            // skipped silently.
+                            // and, once the server has cancelled them, marked finished. Preparing
+                            // auctions in the selection are skipped silently.
                             if (auction.Status > Auction.STATUSPREPARING)
                             {
                                 CancelPublishedAuction(connector, auction);
-                                auction.Status = Auction.STATUSFINISHED;
-                                auction.Save();
+                                if (auction.IsCanceled ?? false)
+                                {
+                                    auction.Status = Auction.STATUSFINISHED;
+                                    auction.Save();
+                                }
                                 
                             }
 

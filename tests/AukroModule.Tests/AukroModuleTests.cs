@@ -307,6 +307,46 @@ namespace InShop.Tests.AukroModule
 				Assert.Contains(new[] { title, "Název aukce je delší než 50 znaků." }, rows);
 		}
 
+		/// <summary>"Uzavřít aukce" of an auction the site did not cancel (it refused the account's login): the auction stays published.</summary>
+		[Fact]
+		public void ClosingAnAuctionTheSiteDidNotCancelLeavesItPublished()
+		{
+			UserControl module = OpenAuctions();
+			AuctionProvider provider = (AuctionProvider)Get(module, "AuctionProvider");
+			AukroConnector connector = new AukroConnector(designer.Core, provider);
+			connector.url = designer.Infrastructure.ConfigManager.ReadValue("Shop.Connection.0", "WWWAddress");
+			Auction auction = Category(provider, 30).CreateNewAuction(SeededProduct(1));
+			auction.Title = "Slovník";
+			auction.StartAmmount = 1;
+			auction.BuyNowPrice = 80;
+			auction.Save();
+			string message;
+			Assert.True(connector.getLogin(), connector.LastError);
+			Assert.True(connector.vystavAukci(auction, out message), message);
+
+			Quaretix.InShop.Designer.Codebooks.BaseCodebook codebook = (Quaretix.InShop.Designer.Codebooks.BaseCodebook)Get(module, "Codebook");
+			codebook.RefreshGrid();
+			codebook.DataGrid.ClearSelection();
+			codebook.DataGrid.Rows[Listed(codebook).Select((a, i) => ((Auction)a).IDAuction == auction.IDAuction ? i : -1).Single(i => i >= 0)].Selected = true;
+			List<string> dialogs = designer.OnDialogs(delegate(Form dialog)
+			{
+				dialog.DialogResult = DialogResult.Yes;
+				return true;
+			});
+			provider.UserPassword = "Jine-Heslo-2";
+			try
+			{
+				codebook.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == designer.Infrastructure.LanguageManager.GetString(4092)).PerformClick();
+			}
+			finally
+			{
+				provider.UserPassword = "Aukce-Test-1";
+			}
+
+			Assert.Equal(new[] { designer.Infrastructure.LanguageManager.GetString(4341), designer.Infrastructure.LanguageManager.GetString(4465) }, dialogs);
+			Assert.Equal(Auction.STATUSPUBLISHED, new Auction(designer.Core, auction.IDAuction).Status);
+		}
+
 		[Fact]
 		public void DownloadingFromTheAuctionsMenuRunsTheExchange()
 		{
