@@ -30,8 +30,8 @@ namespace Quaretix.InShop.MicroCore.Orders
 		}
 
 		/// <summary>
-		/// Unlike the product requests, CheckRights is not called here; tmpRefused stays 0, so the
-		/// attributes are not added, and outRefusalReason is passed on unchanged.
+		/// As in the product requests, the attributes are added only when CheckRights sets
+		/// tmpRefused to 1.
 		/// </summary>
 		public int AddMerchantAttrsToPaymentMethodReq(int inpPaymentMethodID, 
 			PaymentMethodMerchantAttrsAttributes inpPaymentMethodMerchantAttrs, int inpSessionID, 
@@ -45,6 +45,8 @@ namespace Quaretix.InShop.MicroCore.Orders
 			
 			AddMerchantAttrsToPayMethodSupplyFCID(ref tmpOperationFunctionClassID);
 			AddMerchantAttrsToPayMethodSupplyRT(ref tmpOperationRightType);
+			_MicroCore.Users.Rights.RightsChecking.CheckRights (tmpOperationFunctionClassID, 0, tmpOperationRightType, inpSessionID,
+				ref outRefusalReason, ref tmpRefused);
 
 			//provadi se operace
 			if (tmpRefused == 1)
