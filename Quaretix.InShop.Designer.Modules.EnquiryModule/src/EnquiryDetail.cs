@@ -130,7 +130,7 @@ namespace Quaretix.InShop.Designer.Modules.EnquiryModule
                 string server = GetWWW(out username, out password);
                 if (!string.IsNullOrEmpty(server))
                 {
-                    proxy.Url = string.Format("http://{0}/inshop/webservices/enquiryservice.asmx", server);
+                    proxy.Url = string.Format("https://{0}/inshop/webservices/enquiryservice.asmx", server);
 
                     try
                     {
@@ -237,7 +237,7 @@ namespace Quaretix.InShop.Designer.Modules.EnquiryModule
                     string server = GetWWW(out username, out password);
                     if (!string.IsNullOrEmpty(server))
                     {
-                        proxy.Url = string.Format("http://{0}/inshop/webservices/enquiryservice.asmx", server);
+                        proxy.Url = string.Format("https://{0}/inshop/webservices/enquiryservice.asmx", server);
 
                         try
                         {

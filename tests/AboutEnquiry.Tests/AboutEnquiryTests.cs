@@ -3,6 +3,8 @@ using System.Data.SqlClient;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Security;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Anoop.Graph;
@@ -304,6 +306,9 @@ namespace InShop.Tests.AboutEnquiry
 			ShopDatabase.Scalar("UPDATE ENQ_Enquiry SET intCount1 = @first, intCount2 = @second, intCount3 = @third WHERE intIDEnquiry = @poll",
 				new SqlParameter("@first", 3), new SqlParameter("@second", 1), new SqlParameter("@third", 0), new SqlParameter("@poll", poll));
 			string[] answers = { "Z vyhledávače", "Od známých", "Z reklamy" };
+			// the shop's certificate trusted as the README has the user trust it
+			byte[] certificate = Convert.FromBase64String(string.Concat(File.ReadAllLines(Path.Combine(ShopDatabase.OutDir, "stubs", "ShopWebServices", "ShopWebServices.crt")).Where(l => !l.StartsWith("-----"))));
+			ServicePointManager.ServerCertificateValidationCallback = (sender, cert, chain, errors) => errors == SslPolicyErrors.None || cert.GetRawCertData().SequenceEqual(certificate);
 			using (Designer designer = new Designer(database))
 			{
 				// the shop's address and its server login, entered as README says
