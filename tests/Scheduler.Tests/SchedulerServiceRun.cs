@@ -18,7 +18,8 @@ namespace InShop.Tests.Scheduler
 	/// The scheduler service as installed beside the Designer, run with the copy of mono-service.exe: a folder with bin\ (from this
 	/// test's output: the service, its libraries, SchedulerClient.config, bin\config), Modules\ (the sample task
 	/// plug-in), Languages\ and Config\config.xml naming one warehouse, the test database, whose remembered login is
-	/// the demo administrator and whose shop address is the mail stand-in's; its memory limit (1 MB) makes the service
+	/// the demo administrator and whose shop address is the shop's server stand-in's, which hands its mail service to the mail stand-in
+	/// (the service trusts the stand-in's certificate, as the README has the user trust it); its memory limit (1 MB) makes the service
 	/// restart its workers after every task run. This process is a remoting client as
 	/// the Designer and the monitor are (SchedulerClient.config).
 	/// </summary>
@@ -30,7 +31,7 @@ namespace InShop.Tests.Scheduler
 		public readonly string Root = Path.Combine(Path.GetTempPath(), "InShopSchedulerRun-" + Guid.NewGuid().ToString("N"));
 		public readonly string MailFolder;
 		public readonly ISchedulerServiceServer Server;
-		readonly Process mail, service;
+		readonly Process mail, shop, service;
 		static bool remotingConfigured;
 
 		public SchedulerServiceRun()
@@ -47,7 +48,15 @@ namespace InShop.Tests.Scheduler
 			MailFolder = Path.Combine(Root, "mail");
 			mail = Process.Start(new ProcessStartInfo("dotnet", "\"" + Path.GetFullPath(Path.Combine(testDir, "..", "..", "stubs", "MailService", "MailService.dll"))
 				+ "\" --port " + mailPort + " --mail \"" + MailFolder + "\"") { UseShellExecute = false });
-			File.WriteAllText(Path.Combine(Root, "Config", "config.xml"), Config(mailPort));
+			int shopPort = FreePort();
+			shop = Process.Start(new ProcessStartInfo("dotnet", "\"" + Path.GetFullPath(Path.Combine(testDir, "..", "..", "stubs", "ShopWebServices", "ShopWebServices.dll")) + "\" --http-port " + shopPort
+				+ " --ftp-port " + FreePort() + " --root \"" + Path.Combine(Root, "shop") + "\" --service /inshop/webservices/mailservice.asmx=http://127.0.0.1:" + mailPort)
+			{ UseShellExecute = false, RedirectStandardOutput = true });
+			shop.StandardOutput.ReadLine();
+			ProcessStartInfo trust = new ProcessStartInfo("cert-sync", "--quiet --user \"" + Path.GetFullPath(Path.Combine(testDir, "..", "..", "stubs", "ShopWebServices", "ShopWebServices.crt")) + "\"") { UseShellExecute = false };
+			trust.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(Root, "user");
+			Process.Start(trust).WaitForExit();
+			File.WriteAllText(Path.Combine(Root, "Config", "config.xml"), Config(shopPort));
 
 			// The addresses the error mail uses (ScheduledTaskSettings), stored for the administrator in the database
 			// as the Designer stores its settings (SQLConfig.ApplyChanges).
@@ -69,6 +78,7 @@ namespace InShop.Tests.Scheduler
 			start.UseShellExecute = false;
 			start.WorkingDirectory = Path.Combine(Root, "bin");
 			start.EnvironmentVariables["MONO_IOMAP"] = "all";
+			start.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(Root, "user");
 			service = Process.Start(start);
 
 			lock (typeof(SchedulerServiceRun))
@@ -101,7 +111,7 @@ namespace InShop.Tests.Scheduler
 			return File.Exists(log) ? File.ReadAllText(log) : "(none)";
 		}
 
-		string Config(int mailPort)
+		string Config(int shopPort)
 		{
 			return @"<?xml version=""1.0"" encoding=""utf-8""?>
 <configuration>
@@ -123,7 +133,7 @@ namespace InShop.Tests.Scheduler
     <key name=""BusinessLayerUID"" value=""admin"" /><key name=""BusinessLayerPWD"" value=""demo"" />
   </section>
   <section name=""Shop.Connection.0"">
-    <key name=""WWWAddress"" value=""127.0.0.1:" + mailPort + @""" /><key name=""ServerUser"" value=""exchange"" /><key name=""ServerPassword"" value=""Exchange-Test-1"" />
+    <key name=""WWWAddress"" value=""127.0.0.1:" + shopPort + @""" /><key name=""ServerUser"" value=""exchange"" /><key name=""ServerPassword"" value=""Exchange-Test-1"" />
   </section>
   <section name=""Shop.Application""><key name=""Language"" value=""cs-CZ"" /></section>
   <section name=""SchedulerService""><key name=""CheckingInterval"" value=""1"" /><key name=""MaxProcessMemoryUsage"" value=""1"" /></section>
@@ -179,6 +189,7 @@ namespace InShop.Tests.Scheduler
 			if (!service.WaitForExit(30000))
 				service.Kill();
 			mail.Kill();
+			shop.Kill();
 			// rm: the links to this test's folders are removed, not followed.
 			Process.Start(new ProcessStartInfo("rm", "-rf \"" + Root + "\"") { UseShellExecute = false }).WaitForExit();
 		}

@@ -612,7 +612,7 @@ namespace Quaretix.InShop.Modules.Scheduler.Service
                 string subject = String.Format(getText( "ErrorMail.Subject","Chyba v plánované úloze {0}"),scheduledTask.Name);
 
                 Modules.Scheduler.Service.mailService.MailService mailService=new Modules.Scheduler.Service.mailService.MailService();
-                mailService.Url = String.Format("http://{0}/inshop/WebServices/MailService.asmx", MailserverAddress);
+                mailService.Url = String.Format("https://{0}/inshop/WebServices/MailService.asmx", MailserverAddress);
                 Modules.Scheduler.Service.mailService.RequestResult result = mailService.SendMail(MailserverUser, MailserverPassword, mailFrom, mailTo, subject, body, true);
                 if (!result.Result) LogMessage("Error sending email to: "+mailTo+", message: "+result.Error);
                 else LogMessage("Email message sent successfully to: "+mailTo);
