@@ -12,7 +12,7 @@ namespace InShop.Tests.ShopModulesWeb
 	/// The shop modules in the running shop as a browser uses them: the poll box on a page and its vote action
 	/// (Enquiry), the discussion item action with its reCAPTCHA check (Quaretix.InShop.Modules.Discussions), the web administration (Quaretix.InShop.Modules.WebAdmin).
 	/// </summary>
-	public class ShopModulesTests : IClassFixture<ShopModulesSite>
+	public partial class ShopModulesTests : IClassFixture<ShopModulesSite>
 	{
 		readonly ShopModulesSite site;
 

@@ -248,6 +248,7 @@ namespace Quaretix.InShop.Modules.Enquiry
             public string sessionCode;
             public string validCode;
             public string prefix;
+            public ArrayList issuedChallenges;
 
             public Hashtable toTable()
             {
@@ -293,12 +294,14 @@ namespace Quaretix.InShop.Modules.Enquiry
             string challenge = (string)parameters.GetValue(captchaProtectionPrefix + "challenge", typeof(string), string.Empty);
             result.challenge = challenge;
             // A non-empty challenge means a version 2 captcha: the expected code is recovered by
-            // decrypting the hidden field. Otherwise the version 1 code is read from the session.
+            // decrypting the hidden field, if this session was given that challenge and has not
+            // solved it yet. Otherwise the version 1 code is read from the session.
             if (!string.IsNullOrEmpty(result.challenge))
             {
                 // Captcha2 - overeni
                 EVBENIAAntiBot myAntiBot = new EVBENIAAntiBot();
-                result.validCode = myAntiBot.Decrypt(challenge);
+                result.issuedChallenges = System.Web.HttpContext.Current.Session[captchaProtectionPrefix + "challenge"] as ArrayList;
+                if (result.issuedChallenges != null && result.issuedChallenges.Contains(challenge)) result.validCode = myAntiBot.Decrypt(challenge);
             }
             else
             {
@@ -311,6 +314,7 @@ namespace Quaretix.InShop.Modules.Enquiry
         /// <summary>
         /// An empty entered code always fails. The comparison is ordinal and case-sensitive,
         /// against the decrypted challenge when one was posted, otherwise against the session code.
+        /// A solved challenge is taken from the session, so it passes once.
         /// </summary>
         private static bool validateCaptchaCode(CaptchaParameters parameters)
         {
@@ -320,6 +324,7 @@ namespace Quaretix.InShop.Modules.Enquiry
                 if (!string.IsNullOrEmpty(parameters.challenge))
                 {
                     returnvalue = (parameters.validCode == parameters.enteredCode);
+                    if (returnvalue) parameters.issuedChallenges.Remove(parameters.challenge);
                 }
                 else returnvalue = (parameters.enteredCode == parameters.sessionCode);
             }
@@ -974,6 +979,10 @@ namespace Quaretix.InShop.Modules.Enquiry
             string sourceFormFieldName = prefix + "captcha";
             string uniqueID = (string)parameters.GetValue("UniqueID", typeof(string), sourceFormFieldName);
             string challengeFieldName = prefix + "challenge";
+            // the challenges this session was given, kept under the hidden field's name
+            ArrayList issuedChallenges = System.Web.HttpContext.Current.Session[challengeFieldName] as ArrayList;
+            if (issuedChallenges == null) System.Web.HttpContext.Current.Session[challengeFieldName] = issuedChallenges = new ArrayList();
+            issuedChallenges.Add(challenge);
             result = string.Format(result, challenge, System.Web.HttpUtility.HtmlAttributeEncode(challengeFieldName), System.Web.HttpUtility.UrlEncode(challenge));
             // A '$' in ASP.NET unique IDs would break the jQuery "#id" selector used by the
             // refresh call, so it is replaced with '_'.
