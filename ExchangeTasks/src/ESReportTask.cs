@@ -87,7 +87,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
 					subject = "Report o plánovaných úlohách inShop";
 
 				MailService mailService = new MailService();
-				mailService.Url = string.Format("http://{0}/inshop/WebServices/MailService.asmx", webAddress.Replace("http://", ""));
+				mailService.Url = string.Format("https://{0}/inshop/WebServices/MailService.asmx", webAddress.Replace("http://", ""));
 				RequestResult result = mailService.SendMail(_infrastructure.ConfigManager.ReadValue(sectionName, "ServerUser"),
 					_infrastructure.ConfigManager.ReadValue(sectionName, "ServerPassword"), mailFrom, mailTo, subject, body, isHtml);
 				if (!result.Result)

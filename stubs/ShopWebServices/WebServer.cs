@@ -1,6 +1,6 @@
 // Stand-in for the shop's web server at the shop's address (WWWAddress of the programs' connection): one port of
-// 127.0.0.1 that answers both HTTP and HTTPS, as the programs call the shop's services there (the loyalty service
-// over HTTPS, the others over HTTP), and hands each request to the server of its path: the shop's services that
+// 127.0.0.1 that answers both HTTP and HTTPS, as the programs call the shop's services there (the loyalty, mail
+// and polls' results services over HTTPS, the others over HTTP), and hands each request to the server of its path: the shop's services that
 // have a stand-in of their own (settings.json: Services, path -> address), every other path to the exchange's
 // services of this process. The HTTPS certificate is made for 127.0.0.1 on the first start and kept beside
 // settings.json (settings.json: Certificate; its public part beside it, .crt, is what a client trusts).

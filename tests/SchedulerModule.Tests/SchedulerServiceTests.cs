@@ -382,20 +382,35 @@ namespace InShop.Tests.SchedulerModule
 		}
 
 		/// <summary>
-		/// The daily report of all tasks (ESReport) mailed by the service through the shop's mail service (its
-		/// stand-in, at the shop's address) to the report's recipient set on the error-handling tab.
+		/// The daily report of all tasks (ESReport) mailed by the service through the shop's mail service (the shop's
+		/// server stand-in at the shop's address, over HTTPS, handing it to the mail stand-in; the service's user trusts the
+		/// stand-in's certificate, as the README has the user trust it) to the report's recipient set on the error-handling tab.
 		/// </summary>
 		[Fact]
 		public void AnESReportTaskRunByTheServiceMailsTheDaysRunsOfTheTasks()
 		{
-			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+			TcpListener listener = new TcpListener(IPAddress.Loopback, 0), ftpListener = new TcpListener(IPAddress.Loopback, 0),
+				mailListener = new TcpListener(IPAddress.Loopback, 0);
 			listener.Start();
-			int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+			ftpListener.Start();
+			mailListener.Start();
+			int port = ((IPEndPoint)listener.LocalEndpoint).Port, ftpPort = ((IPEndPoint)ftpListener.LocalEndpoint).Port,
+				mailPort = ((IPEndPoint)mailListener.LocalEndpoint).Port;
 			listener.Stop();
+			ftpListener.Stop();
+			mailListener.Stop();
 			string root = programs(ShopDatabase.Config("127.0.0.1:" + port));
 			string mailFolder = Path.Combine(root, "mail");
 			Process mail = Process.Start(new ProcessStartInfo("dotnet", "\"" + Path.Combine(ShopDatabase.OutDir, "stubs", "MailService", "MailService.dll")
-				+ "\" --port " + port + " --mail \"" + mailFolder + "\"") { UseShellExecute = false });
+				+ "\" --port " + mailPort + " --mail \"" + mailFolder + "\"") { UseShellExecute = false });
+			string shopDir = Path.Combine(ShopDatabase.OutDir, "stubs", "ShopWebServices");
+			Process shop = Process.Start(new ProcessStartInfo("dotnet", "\"" + Path.Combine(shopDir, "ShopWebServices.dll") + "\" --http-port " + port
+				+ " --ftp-port " + ftpPort + " --root \"" + Path.Combine(root, "shop") + "\" --service /inshop/webservices/mailservice.asmx=http://127.0.0.1:" + mailPort)
+			{ UseShellExecute = false, RedirectStandardOutput = true });
+			shop.StandardOutput.ReadLine();
+			ProcessStartInfo trust = new ProcessStartInfo("cert-sync", "--quiet --user \"" + Path.Combine(shopDir, "ShopWebServices.crt") + "\"") { UseShellExecute = false };
+			trust.EnvironmentVariables["HOME"] = Path.Combine(root, "home");
+			Process.Start(trust).WaitForExit();
 			try
 			{
 				// the addresses typed on the settings' tab "Správa chyb" and saved
@@ -442,6 +457,7 @@ namespace InShop.Tests.SchedulerModule
 			finally
 			{
 				mail.Kill();
+				shop.Kill();
 				run("rm", "-rf \"" + root + "\"");
 			}
 		}
