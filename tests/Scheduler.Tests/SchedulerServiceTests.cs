@@ -53,8 +53,14 @@ namespace InShop.Tests.Scheduler
 			// Hourly: the next run is an hour after the planned start, and the warehouse lock is released.
 			Assert.Equal(start.AddHours(1).ToString("yyyy-MM-dd HH:mm:ss"), done.NextPlannedTime.ToString("yyyy-MM-dd HH:mm:ss"));
 			Assert.False(done.isTimeToRun());
+			// the lock is released once the worker has written the run's result and told its clients
 			using (DBEngine db = new DBEngine(SchedulerDatabase.ConnectionString(SchedulerDatabase.DatabaseName)))
+			{
+				for (DateTime until = DateTime.Now.AddSeconds(10); DateTime.Now < until && Convert.ToInt32(db.ExecuteScalar(CommandType.Text, "SELECT COUNT(*) FROM [dbo].[TaskLock]")) != 0; Thread.Sleep(200))
+				{
+				}
 				Assert.Equal(0, Convert.ToInt32(db.ExecuteScalar(CommandType.Text, "SELECT COUNT(*) FROM [dbo].[TaskLock]")));
+			}
 		}
 
 		/// <summary>The task's runs are listed in full, as the task's detail lists its history, after a loop stopped at the first.</summary>
