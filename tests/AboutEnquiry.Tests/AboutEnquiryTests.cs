@@ -306,9 +306,14 @@ namespace InShop.Tests.AboutEnquiry
 			ShopDatabase.Scalar("UPDATE ENQ_Enquiry SET intCount1 = @first, intCount2 = @second, intCount3 = @third WHERE intIDEnquiry = @poll",
 				new SqlParameter("@first", 3), new SqlParameter("@second", 1), new SqlParameter("@third", 0), new SqlParameter("@poll", poll));
 			string[] answers = { "Z vyhledávače", "Od známých", "Z reklamy" };
-			// the shop's certificate trusted as the README has the user trust it
+			// the shop's certificate trusted as the README has the user trust it; the address it was first shown for
 			byte[] certificate = Convert.FromBase64String(string.Concat(File.ReadAllLines(Path.Combine(ShopDatabase.OutDir, "stubs", "ShopWebServices", "ShopWebServices.crt")).Where(l => !l.StartsWith("-----"))));
-			ServicePointManager.ServerCertificateValidationCallback = (sender, cert, chain, errors) => errors == SslPolicyErrors.None || cert.GetRawCertData().SequenceEqual(certificate);
+			string asked = null;
+			ServicePointManager.ServerCertificateValidationCallback = (sender, cert, chain, errors) =>
+			{
+				asked = asked ?? ((HttpWebRequest)sender).RequestUri.ToString();
+				return errors == SslPolicyErrors.None || cert.GetRawCertData().SequenceEqual(certificate);
+			};
 			using (Designer designer = new Designer(database))
 			{
 				// the shop's address and its server login, entered as README says
@@ -337,6 +342,8 @@ namespace InShop.Tests.AboutEnquiry
 				Assert.Equal(0, Convert.ToInt32(ShopDatabase.Scalar("SELECT intCount1 + intCount2 + intCount3 FROM ENQ_Enquiry WHERE intIDEnquiry = @poll", new SqlParameter("@poll", poll))));
 				Assert.True(SameImage(Chart(answers, new float[] { 0, 0, 0 }), chart.Image));
 			}
+			// the shop's server login went over HTTPS
+			Assert.Equal("https://127.0.0.1:" + database.ShopPort + "/inshop/webservices/enquiryservice.asmx", asked);
 		}
 
 		[Fact]
