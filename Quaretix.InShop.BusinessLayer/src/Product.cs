@@ -3782,7 +3782,7 @@ namespace Quaretix.InShop.BusinessLayer
 
             CloneItemTo(dummy, new CloneProductOptions(true, WithOtherFiles));
 
-			this.AddedOn = DateTime.Now;
+			dummy.AddedOn = DateTime.Now;
 			return dummy;
 		}
 

@@ -351,5 +351,22 @@ namespace InShop.Tests.Products
 				Assert.Empty(designer.StrayDialogs);
 			}
 		}
+
+		/// <summary>
+		/// "Kopírovat výrobek" on Hrábě: the copy is stamped with the time it is made, and the source keeps its own date.
+		/// </summary>
+		[Fact]
+		public void CopiedProductIsStampedWithItsOwnDate()
+		{
+			using (Designer designer = new Designer())
+			{
+				Product rake = designer.Infrastructure.BusinessCore.GetProduct("HRA-01");
+				DateTime added = rake.AddedOn;
+				DateTime before = DateTime.Now;
+				Product copy = rake.CloneItem(true);
+				Assert.Equal(added, rake.AddedOn);
+				Assert.True(copy.AddedOn >= before);
+			}
+		}
 	}
 }
