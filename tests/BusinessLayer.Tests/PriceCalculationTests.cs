@@ -169,5 +169,19 @@ namespace InShop.Tests.BusinessLayer
 				+ "Quaretix.InShop.Modules.InshopPaymentPluginInterface.PayPluginExample[Quaretix.InShop.Modules.InshopPaymentPluginInterface]";
 			Assert.True(level.IsDefinedExternalModule());
 		}
+
+		[Fact]
+		public void GrossOnlyPriceMovedToAnotherVatRateKeepsTheNetPrice()
+		{
+			CountryVATRate vat21 = CoreFixture.VatRate(_Core, 1, 21);
+			CountryVATRate vat15 = CoreFixture.VatRate(_Core, 2, 15);
+			CalcPrice gross = new CalcPrice(_Core, (Currency)null, vat21);
+			gross.Value = int.MinValue;
+			gross.ValueWithVat = 1210;
+
+			gross.CalculatePricesForVat(vat15);
+			Assert.Equal(1150, gross.ValueWithVat, 6);
+			Assert.Equal(1000, gross.Value, 1);
+		}
 	}
 }

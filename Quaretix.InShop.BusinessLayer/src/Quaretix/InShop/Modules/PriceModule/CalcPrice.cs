@@ -259,9 +259,9 @@ namespace Quaretix.InShop.Modules.PriceModule
                         else
                         {
                             // Here gross is first moved to the new rate, then net is derived using
-                            // the factor of the old rate rounded to 4 decimals.
+                            // the factor of the new rate rounded to 4 decimals.
                             ValueWithVat = ValueWithVat * (1 + inCountryVatRate.Rate * 0.01) / (1 + (CountryVatRate == null ? 0 : (CountryVatRate.Rate * 0.01)));
-                            Value = ValueWithVat * System.Math.Round(1 / (1 + (CountryVatRate == null ? 0 : (CountryVatRate.Rate)) * 0.01), 4);
+                            Value = ValueWithVat * System.Math.Round(1 / (1 + inCountryVatRate.Rate * 0.01), 4);
                         }
                     }
                 }
