@@ -46,8 +46,8 @@ namespace Quaretix.InShop.LayoutModule
         }
 
         /// <summary>
-        /// The base state is kept only when the select condition node reports WITHOBJ. Any other
-        /// answer for the node makes the whole filter report NOTHING.
+        /// The base state is kept while the select condition node is unchanged or not loaded; any
+        /// change of the node makes the whole filter report UPDATED.
         /// </summary>
         protected override EnumSaveState GetPropertiesState()
         {
