@@ -460,9 +460,7 @@ namespace Quaretix.InShop.DataExchange
             }
             else if (Arguments is MainExchanger.FinishActionArgs)
             {
-                // The result is written to ProtocolWriter while everything else in this branch
-                // goes to protocol (ProtocolWriterSec).
-                ProtocolWriter.WriteResult(action.FinishState.ToString());
+                protocol.WriteResult(action.FinishState.ToString());
 
                 switch (action.FinishState)
                 {
