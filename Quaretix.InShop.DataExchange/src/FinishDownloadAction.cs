@@ -43,12 +43,11 @@ namespace Quaretix.InShop.DataExchange
 
     protected override void Load()
     {
-      // The step count is 2 when not file-only and 3 when file-only, the reverse of how many steps
-      // ProcessAction runs in each mode.
+      // Three steps when the status is reported to the shop, two when only importing from file.
       if (!OnlyFromFile)
-        _Count = MAX_STEPS_FILE;
-      else
         _Count = MAX_STEPS;
+      else
+        _Count = MAX_STEPS_FILE;
 
       base.Load();
     }
