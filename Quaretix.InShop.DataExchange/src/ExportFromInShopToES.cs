@@ -114,9 +114,6 @@ namespace Quaretix.InShop.DataExchange
                     }
                 }
 
-                // Set before the state is chosen, so the polling thread may briefly return the
-                // previous state value.
-                Completed = true;
                 switch (e.State) {
                     case Quaretix.InShop.DataConnectors.States.Success: state = EnumFinishState.SUCCESS;
                         break;
@@ -128,6 +125,8 @@ namespace Quaretix.InShop.DataExchange
                     default: state = EnumFinishState.UNDEFINED;
                         break;
                 }
+                // Set after the state, so the polling thread never returns before the result.
+                Completed = true;
 
                 DataConnectorLogerClient.LogRecord(_DataConnector, _Data.ConfigTable.WWWAddress, "Export", e);
                 
@@ -138,10 +137,10 @@ namespace Quaretix.InShop.DataExchange
 
         private void DataConnector_ExecuteFailed(object sender, ExecutedFailEventArgs e)
         {
-            Completed = true;
             // A storno exception counts as a user abort; any other exception aborts as well.
             state = e.Exception is global::Quaretix.InShop.DataConnectors.Exceptions.ExecutedStornoException ? EnumFinishState.ABORT : EnumFinishState.ABORT;
             RunFinishSubAction(state);
+            Completed = true;
         }
 
         private void WriteExportForObject(string key, DateTime value) 
