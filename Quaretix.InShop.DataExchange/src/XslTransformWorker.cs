@@ -65,7 +65,6 @@ namespace Quaretix.InShop.DataExchange
         /// <param name="TransformationData">Zadana transformace</param>
         private EnumFinishState TransformFile(XslTransformationData TransformationData)
         {
-            Messages.Clear();
             Error = null;
 
             if (TransformationData == null)
@@ -176,6 +175,7 @@ namespace Quaretix.InShop.DataExchange
         public EnumFinishState ProcessTransformations(XslTransformationList XslTransformations)
         {
             EnumFinishState State = EnumFinishState.UNDEFINED;
+            Messages.Clear();
 
             foreach (XslTransformationData Transformation in XslTransformations)
             {
