@@ -157,15 +157,15 @@ namespace Quaretix.InShop.DataExchange
             bool DataWritten = false;
             try
             {
-                // Writes always go under LocalMachine, whatever root key was passed for reading.
+                // Writes go under the same root key the value is read from.
                 RegistryKey Key = 
-                    Registry.LocalMachine.OpenSubKey(
+                    RootKey.OpenSubKey(
                       RegistryKeyName, true);
                 if (Key == null)
                 {
-                    Registry.LocalMachine.CreateSubKey(RegistryKeyName);
+                    RootKey.CreateSubKey(RegistryKeyName);
                     Key = 
-                        Registry.LocalMachine.OpenSubKey(
+                        RootKey.OpenSubKey(
                           RegistryKeyName, true);
                 }
                 SetValue(

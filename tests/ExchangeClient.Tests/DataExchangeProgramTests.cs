@@ -116,6 +116,21 @@ namespace ExchangeClient.Tests
 		}
 
 		[Fact]
+		public void RegistryString_OfTheCurrentUser_IsWrittenWhereItIsRead()
+		{
+			string key = @"Software\ExchangeClient.Tests." + Guid.NewGuid().ToString("N");
+			try
+			{
+				new RegistryString(Microsoft.Win32.Registry.CurrentUser, key, "LastWorkspace", "", false, false).Value = "shop2";
+				Assert.Equal("shop2", new RegistryString(Microsoft.Win32.Registry.CurrentUser, key, "LastWorkspace", "", false, false).Value);
+			}
+			finally
+			{
+				Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(key, false);
+			}
+		}
+
+		[Fact]
 		public void MissingBatch_EndsWithTheErrorExitCode()
 		{
 			string output;
