@@ -527,7 +527,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
                     {
                         matchFail = protocolHdr != null && protocolHdr.DataStore != null
                             && !String.IsNullOrEmpty(protocolHdr.DataStore.DBServerName) && !String.IsNullOrEmpty(protocolHdr.DataStore.DBName)
-                            && (!CompareComputers(SqlServer, protocolHdr.DataStore.DBServerName) || protocolHdr.DataStore.DBName.ToLower() != DBName.ToLower());
+                            && (!CompareComputers(SqlServer, protocolHdr.DataStore.DBServerName) || (!String.IsNullOrEmpty(DBName) && protocolHdr.DataStore.DBName.ToLower() != DBName.ToLower()));
                     }
 
                     if (isMatch)
@@ -659,7 +659,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
                             {
                                 matchFail = protocolHdr != null && protocolHdr.DataStore != null
                                     && !String.IsNullOrEmpty(protocolHdr.DataStore.DBServerName) && !String.IsNullOrEmpty(protocolHdr.DataStore.DBName)
-                                    && (!CompareComputers(SqlServer, protocolHdr.DataStore.DBServerName) || protocolHdr.DataStore.DBName.ToLower() != DBName.ToLower());
+                                    && (!CompareComputers(SqlServer, protocolHdr.DataStore.DBServerName) || (!String.IsNullOrEmpty(DBName) && protocolHdr.DataStore.DBName.ToLower() != DBName.ToLower()));
                             }
                             if (!isMatch) continue;
 

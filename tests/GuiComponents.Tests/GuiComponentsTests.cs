@@ -317,6 +317,41 @@ namespace InShop.Tests.GuiComponents
 		}
 
 		[Fact]
+		public void LogExplorerWithoutDatabaseNameListsARunOfItsServer()
+		{
+			// A month folder of today with one run of the server's shop, as LogManager leaves it.
+			string root = Path.Combine(Path.GetTempPath(), "GuiComponentsLogs" + Guid.NewGuid().ToString("N"));
+			string run = Path.Combine(root, DateTime.Today.ToString("MM-yyyy"), "run1");
+			Directory.CreateDirectory(Path.Combine(run, BackupFolder.Miscellaneously.ToString()));
+			LogProtocol protocol = new LogProtocol();
+			protocol.Header.DataStore = new DataStoreInfo("sqlsrv", "shop", "Obchod");
+			using (FileStream fs = new FileStream(Path.Combine(run, "LogProtocol.xml"), FileMode.Create))
+				new XmlSerializer(typeof(LogProtocol)).Serialize(fs, protocol);
+
+			try
+			{
+				using (Form form = new Form())
+				{
+					LogProtocolExplorer explorer = new LogProtocolExplorer();
+					form.Controls.Add(explorer);
+					form.Show();
+					explorer.LogFolderRoot = root;
+					// No database name: the runs of any database on the server.
+					explorer.SqlServer = "sqlsrv";
+					explorer.DataRefresh();
+
+					TreeNode[] found = ((TreeView)explorer.Controls.Find("trvDateFolder", true)[0]).Nodes.Find("run1", true);
+					Assert.Single(found);
+					Assert.DoesNotContain("Obchod", found[0].Text);
+				}
+			}
+			finally
+			{
+				Directory.Delete(root, true);
+			}
+		}
+
+		[Fact]
 		public void ProgressGridKeepsTheProgressGivenWithItsMaximum()
 		{
 			using (Quaretix.InShop.ProgressGrid grid = new Quaretix.InShop.ProgressGrid(null))
