@@ -28,7 +28,7 @@ namespace Quaretix.InShop.DataExchange
             _result.WithFiles = this._DataType.Catalogue;
          else
             _result.WithFiles = this._Params.LOCAL_TO_SERVER_WithFiles.Value;
-         _result.ImportFileInfoPath = this._FileNames.ImportCatalogueDir(this._Params, this._ExecutorsManager.InitParams, this._Settings);
+         _result.ImportFileInfoPath = this._FileNames.FileInfosXml(this._Params, this._ExecutorsManager.InitParams, this._Settings);
          _result.ImportFileRootDir = this._FileNames.FileDir(this._Params, this._ExecutorsManager.InitParams, this._Settings);
          _result.InputDir = this._FileNames.ImportCatalogueDir(this._Params, this._ExecutorsManager.InitParams, this._Settings);
          if (this._Params.LOCAL_TO_SERVER_UploadStore)
