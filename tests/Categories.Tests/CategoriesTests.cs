@@ -169,6 +169,30 @@ namespace InShop.Tests.Categories
 		}
 
 		[Fact]
+		public void CategoryDraggedOverTheRootInTheCompleteViewIsRefused()
+		{
+			using (Designer designer = new Designer())
+			{
+				UserControl module = designer.OpenCategories();
+				AVCategoryTreeView tree = Designer.All<AVCategoryTreeView>(module).Single();
+				Designer.Find<ToolStrip>(module, "tsCategoryToolStrip").Items.OfType<ToolStripDropDownButton>().Single(b => b.Name == "tsbView")
+					.DropDownItems["tsbiComplete"].PerformClick();
+				Designer.Pump();
+				TreeNode root = tree.Nodes[0];
+
+				// a category the user started to drag (OnItemDrag keeps it), then held over the root without modifier keys
+				TreeNode plants = Node(tree, "Rostliny");
+				typeof(AVCategoryTreeView).GetField("draggedItem", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(tree, plants);
+				System.Drawing.Point over = tree.PointToScreen(new System.Drawing.Point(root.Bounds.X + 2, root.Bounds.Y + root.Bounds.Height / 2));
+				DragEventArgs e = new DragEventArgs(new DataObject(plants), 0, over.X, over.Y, DragDropEffects.All, DragDropEffects.Move);
+				typeof(AVCategoryTreeView).GetMethod("OnDragOver", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree, new object[] { e });
+
+				Assert.Same(root, tree.SelectedNode);
+				Assert.Equal(DragDropEffects.None, e.Effect);
+			}
+		}
+
+		[Fact]
 		public void CategorySelectorReturnsTheChosenLevel()
 		{
 			using (Designer designer = new Designer())

@@ -341,7 +341,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
                                 parentNode = parentNode.Parent;
 
                                 //Adding deeper
-                                if (parentNode == rootNode)
+                                if (parentNode == rootNode || parentNode == null)
                                     break;
 
                                 // The walk stops at the first ancestor that is not a Subcategory,
