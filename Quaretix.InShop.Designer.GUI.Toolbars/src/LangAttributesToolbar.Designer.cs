@@ -116,6 +116,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
      this.tsDisableLang.Name = "tsDisableLang";
      this.tsDisableLang.Size = new System.Drawing.Size(23, 22);
      this.tsDisableLang.Text = "toolStripButton1";
+     this.tsDisableLang.Click += new System.EventHandler(this.tsDisableLang_Click);
      // 
      // LangAttributesToolbar
      // 

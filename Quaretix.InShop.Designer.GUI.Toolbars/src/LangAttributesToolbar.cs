@@ -309,5 +309,13 @@ namespace Quaretix.InShop.Designer.GUI.Components
         OnCopyDefaultLangAttrs(sender, e);
       }
     }
+
+    private void tsDisableLang_Click(object sender, EventArgs e)
+    {
+      if (OnDisableLangAttrs != null)
+      {
+        OnDisableLangAttrs(sender, e);
+      }
+    }
   }
 }

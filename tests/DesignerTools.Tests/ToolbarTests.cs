@@ -113,6 +113,24 @@ namespace InShop.Tests.DesignerTools
 		}
 
 		[Fact]
+		public void TheDisableLanguageButtonTellsItsListener()
+		{
+			using (Form form = new Form())
+			{
+				LangAttributesToolbar toolbar = new LangAttributesToolbar();
+				form.Controls.Add(toolbar);
+				int told = 0;
+				toolbar.OnDisableLangAttrs += delegate { told++; };
+				toolbar.Infrastructure = designer.Infrastructure;
+				ToolStripItem disable = toolbar.Controls.OfType<ToolStrip>().Single().Items["tsDisableLang"];
+				Assert.True(disable.Enabled);
+
+				disable.PerformClick();
+				Assert.Equal(1, told);
+			}
+		}
+
+		[Fact]
 		public void ThisMonthChosenInWeekModeTellsTheListenersOfTheNewPeriod()
 		{
 			using (Form form = new Form())
