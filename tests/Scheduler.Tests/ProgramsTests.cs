@@ -110,6 +110,43 @@ namespace InShop.Tests.Scheduler
 		}
 
 		/// <summary>
+		/// The service file page first shown with a service path saved in the settings (the relaunched installer's
+		/// /ServicePath) while the service also lies beside the installer: the saved path is kept and chosen. The
+		/// page's default is the service beside the program, and this test host's program is not the installer: the
+		/// service in the test folder is handed in as the default.
+		/// </summary>
+		[Fact]
+		public void ServiceFilePageKeepsTheSavedServicePath()
+		{
+			LanguageManager languages = new LanguageManager();
+			languages.LanguageDirectory = Path.GetFullPath(Path.Combine(SchedulerDatabase.TestDir, "..", "..", "Languages"));
+			languages.LoadLanguages();
+			languages.SelectLanguage("cs-CZ");
+			Settings settings = new Settings();
+			settings.InitFromCommandLine(new Arguments(new string[0]));
+			string saved = Path.Combine(Temp, "service", "InshopSchedulerService.exe");
+			settings.ServicePath = saved;
+			Wizard wizard = (Wizard)FormatterServices.GetUninitializedObject(typeof(Wizard));
+			typeof(Wizard).GetField("_languageManager", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(wizard, languages);
+			typeof(Wizard).GetConstructor(new[] { typeof(Settings), typeof(PageType[]) }).Invoke(wizard, new object[] { settings, new[] { PageType.All } });
+			using (wizard)
+			{
+				wizard.CloseConfirmation = false;
+				WizardPageFileName page = wizard.Controls.Find("pnlClientPanel", true)[0].Controls.OfType<WizardPageFileName>().Single();
+				typeof(WizardPageFileName).GetField("_serviceDefaultPath", BindingFlags.NonPublic | BindingFlags.Instance)
+					.SetValue(page, Path.Combine(SchedulerDatabase.TestDir, "InshopSchedulerService.exe"));
+				wizard.Show();
+				Application.DoEvents();
+
+				wizard.ShowPage("FileName");
+				Assert.Equal("FileName", VisiblePage(wizard));
+				Assert.True(((RadioButton)page.Controls.Find("rbFileDefined", true)[0]).Checked);
+				Assert.Equal(saved, page.Controls.Find("leFile", true)[0].Text);
+				Assert.True(page.Controls.Find("leFile", true)[0].Enabled);
+			}
+		}
+
+		/// <summary>
 		/// The installer relaunches itself as administrator with its settings written out as options, silent mode
 		/// among them with its value: the relaunched copy shows the wizard as the first one would have.
 		/// </summary>

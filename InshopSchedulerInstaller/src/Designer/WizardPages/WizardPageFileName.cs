@@ -144,6 +144,8 @@ namespace Quaretix.InShop.Modules.Scheduler.Installer.Designer.WizardPages
         /// </summary>
         private void rbFileDefault_CheckedChanged(object sender, EventArgs e)
         {
+            if (!rbFileDefault.Checked)
+                return;
             lblErr.Visible = false;
             lblErrDescription.Visible = false;
             leFile.Text = _serviceDefaultPath;
