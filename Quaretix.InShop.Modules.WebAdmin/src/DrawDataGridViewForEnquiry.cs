@@ -61,14 +61,18 @@ namespace Quaretix.InShop.Modules.WebAdmin
                     break; }
                 case "Delete": {
                     //Delete current enquiry in table
-                    index = index * (this.PageIndex);
+                    // The poll is the one of the row's position in the polls' table, as for ResetCount.
+                    int RecIndex = Convert.ToInt32(this.PageIndex) * 7 + index;
+                    DataTable polls = new DataTable();
+                    new DataMining().PrepareData(polls, 6010, "IDEnquiry", "");
+                    index = Convert.ToInt32(polls.Rows[RecIndex]["IDEnquiry"]);
                     SqlParameter[] storage_params = { 
                         new SqlParameter("@intIDEnquiry", index), 
                         new SqlParameter("@bitForceDelete", true) 
                     };
                     sm.DBEngine.ExecuteNonQuery(CommandType.StoredProcedure, "sp_delete_ENQ_Enquiry", storage_params);
 				    sm.CacheManager.ClearCache();
-                    this.PageIndex = index;
+                    this.PageIndex = RecIndex / 7;
                     this.DataBind();
                     break; }
             }
@@ -85,7 +89,7 @@ namespace Quaretix.InShop.Modules.WebAdmin
             dMining.PrepareData(myDataTable, 6010, Showfield, "");
             this.AutoGenerateColumns = false;
             this.AllowPaging = true;
-            // Must stay equal to the multiplier used for ResetCount.
+            // Must stay equal to the multiplier used for ResetCount and Delete.
             this.PageSize = 7;
             this.DataSource = myDataTable;
             this.DataBind();

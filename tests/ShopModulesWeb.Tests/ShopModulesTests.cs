@@ -270,5 +270,32 @@ namespace InShop.Tests.ShopModulesWeb
 				Assert.Contains("ide=" + second + "\">Do you like it?</a>", Get(browser, Link(html, "Polls")));
 			}
 		}
+
+		[Fact]
+		public void DeletingARowOfThePollsGridDeletesThatRowsPoll()
+		{
+			int deleted = NewPoll(false), kept = NewPoll(false);
+			using (HttpClient browser = Browser())
+			{
+				// the grid's page that lists the poll, by its pager; the grid's form follows the layout's forms
+				Func<string, string> grid = page => Regex.Match(page, "<base href=\"[^\"]*\"/>").Value + page.Substring(page.IndexOf("<form method=\"post\"", StringComparison.Ordinal));
+				string html = grid(Get(browser, "scripts/tests/enquirygrid.aspx"));
+				Match delete;
+				for (int page = 2; !(delete = Regex.Match(html, "<td>" + deleted + "</td>(?:(?!</tr>).)*__doPostBack\\(&#39;([^&]*)&#39;,&#39;(Delete\\$[0-9]+)&#39;\\)", RegexOptions.Singleline)).Success; page++)
+				{
+					Assert.True(page < 10, html);
+					html = grid(Post(browser, html, new Dictionary<string, string> { { "__EVENTTARGET", "enquiries" }, { "__EVENTARGUMENT", "Page$" + page } }));
+				}
+				// the form posted back with the row's command; the answer is not read: after the grid's delete, GridView's own
+				// Delete command looks for the row among the rows the grid's rebinding left empty (they are bound at render)
+				Dictionary<string, string> fields = new Dictionary<string, string> { { "__EVENTTARGET", delete.Groups[1].Value }, { "__EVENTARGUMENT", delete.Groups[2].Value } };
+				foreach (Match input in Regex.Matches(html, "<input type=\"hidden\" name=\"([^\"]*)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
+					if (!fields.ContainsKey(input.Groups[1].Value))
+						fields[input.Groups[1].Value] = WebUtility.HtmlDecode(input.Groups[2].Value);
+				browser.PostAsync(Resolve(html, Regex.Match(html, "<form method=\"post\" id=\"[^\"]*\" action=\"([^\"]*)\"").Groups[1].Value), new FormUrlEncodedContent(fields)).Result.Dispose();
+				Assert.Equal(0, Convert.ToInt32(site.Scalar("SELECT COUNT(*) FROM ENQ_Enquiry WHERE intIDEnquiry = @poll", new SqlParameter("@poll", deleted))));
+				Assert.Equal(1, Convert.ToInt32(site.Scalar("SELECT COUNT(*) FROM ENQ_Enquiry WHERE intIDEnquiry = @poll", new SqlParameter("@poll", kept))));
+			}
+		}
 	}
 }
