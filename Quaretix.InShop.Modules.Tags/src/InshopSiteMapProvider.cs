@@ -84,9 +84,9 @@ namespace Quaretix.InShop.Modules
             if (dynamicCrumbs == null) 
               dynamicCrumbs = this.CreateDynamicCrumbLinks(SM);
 
-            this._rootNode = CreateRootNode(dynamicCrumbs);
-
             this._rebuildSiteMap = false;
+
+            this._rootNode = CreateRootNode(dynamicCrumbs);
           }
         }
       }
@@ -512,7 +512,7 @@ namespace Quaretix.InShop.Modules
     {
       get
       {
-        return FindCurrentNode(_rootNode);
+        return FindCurrentNode(BuildSiteMap());
       }
     }
 
