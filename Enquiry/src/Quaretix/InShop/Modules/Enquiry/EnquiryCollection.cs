@@ -45,8 +45,7 @@ namespace Quaretix.InShop.Modules.Enquiry
             }
             // Turning the flag on adds the IsValid constraint with value 1 to both the view filter
             // and the dynamic SQL filter. An existing constraint is reused so it is not added
-            // twice. In the view filter it is then compared with Equal, in the dynamic SQL with
-            // Is.
+            // twice. Both filters compare it with ISEQUAL.
             set
             {
                 if(value) 
@@ -65,7 +64,7 @@ namespace Quaretix.InShop.Modules.Enquiry
                 }
                 else
                 {
-                    // Turning the flag off removes the IsValid constraints found with the Is
+                    // Turning the flag off removes the IsValid constraints found with the ISEQUAL
                     // operator from both filters.
                     DynSql.WhereFilterValue valid;
                     if ((valid = ViewFilter.FilterRoot.IsAppliedConstr("IsValid", DynSql.EnumCompareOperator.ISEQUAL)) != null)
