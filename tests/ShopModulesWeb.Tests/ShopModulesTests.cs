@@ -37,6 +37,15 @@ namespace InShop.Tests.ShopModulesWeb
 		/// <summary>The page's form sent with its hidden fields and the given ones, to its address against the page's base: the page that follows.</summary>
 		string Post(HttpClient browser, string page, Dictionary<string, string> fields)
 		{
+			HttpResponseMessage response = Send(browser, page, fields);
+			string html = response.Content.ReadAsStringAsync().Result;
+			Assert.True(response.StatusCode == HttpStatusCode.OK, html);
+			return html;
+		}
+
+		/// <summary>The page's first form posted with the fields given and its hidden fields: the answer.</summary>
+		static HttpResponseMessage Send(HttpClient browser, string page, Dictionary<string, string> fields)
+		{
 			Match form = Regex.Match(page, "<form [^>]*action=\"([^\"]*)\"[^>]*>((?:(?!</form>).)*)</form>", RegexOptions.Singleline);
 			Assert.True(form.Success, "no form\n" + page);
 			foreach (Match input in Regex.Matches(form.Groups[2].Value, "<input (?=[^>]*type=\"hidden\")[^>]*>"))
@@ -45,10 +54,7 @@ namespace InShop.Tests.ShopModulesWeb
 				if (!fields.ContainsKey(name))
 					fields[name] = WebUtility.HtmlDecode(Regex.Match(input.Value, "value=\"([^\"]*)\"").Groups[1].Value);
 			}
-			HttpResponseMessage response = browser.PostAsync(Resolve(page, form.Groups[1].Value), new FormUrlEncodedContent(fields)).Result;
-			string html = response.Content.ReadAsStringAsync().Result;
-			Assert.True(response.StatusCode == HttpStatusCode.OK, html);
-			return html;
+			return browser.PostAsync(Resolve(page, form.Groups[1].Value), new FormUrlEncodedContent(fields)).Result;
 		}
 
 		/// <summary>A link of the page (its href) against the page's base, as a browser follows it.</summary>
@@ -288,11 +294,7 @@ namespace InShop.Tests.ShopModulesWeb
 				}
 				// the form posted back with the row's command; the answer is not read: after the grid's delete, GridView's own
 				// Delete command looks for the row among the rows the grid's rebinding left empty (they are bound at render)
-				Dictionary<string, string> fields = new Dictionary<string, string> { { "__EVENTTARGET", delete.Groups[1].Value }, { "__EVENTARGUMENT", delete.Groups[2].Value } };
-				foreach (Match input in Regex.Matches(html, "<input type=\"hidden\" name=\"([^\"]*)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
-					if (!fields.ContainsKey(input.Groups[1].Value))
-						fields[input.Groups[1].Value] = WebUtility.HtmlDecode(input.Groups[2].Value);
-				browser.PostAsync(Resolve(html, Regex.Match(html, "<form method=\"post\" id=\"[^\"]*\" action=\"([^\"]*)\"").Groups[1].Value), new FormUrlEncodedContent(fields)).Result.Dispose();
+				Send(browser, html, new Dictionary<string, string> { { "__EVENTTARGET", delete.Groups[1].Value }, { "__EVENTARGUMENT", delete.Groups[2].Value } }).Dispose();
 				Assert.Equal(0, Convert.ToInt32(site.Scalar("SELECT COUNT(*) FROM ENQ_Enquiry WHERE intIDEnquiry = @poll", new SqlParameter("@poll", deleted))));
 				Assert.Equal(1, Convert.ToInt32(site.Scalar("SELECT COUNT(*) FROM ENQ_Enquiry WHERE intIDEnquiry = @poll", new SqlParameter("@poll", kept))));
 			}
