@@ -129,8 +129,8 @@ namespace Quaretix.InShop.LayoutModule
         protected override EnumSaveState GetPropertiesState ()
         {
             EnumSaveState ExisState=base.GetPropertiesState();
-            // For each collection, only a Modified result keeps the current state. Any other
-            // result gives ModifiedIO. The second line applies the same rule to the result of the
+            // For each collection, only an UNCHANGED result keeps the current state. Any other
+            // result gives UPDATED. The second line applies the same rule to the result of the
             // first.
             ExisState=((WriteCollectionToSaveInfos(_UserTextInTextGroups,"UserTextInTextGroups")==EnumSaveState.UNCHANGED))?ExisState:EnumSaveState.UPDATED;
             ExisState=((WriteCollectionToSaveInfos(_BuiltUserTextInTextGroups,"BuiltUserTextInTextGroups")==EnumSaveState.UNCHANGED))?ExisState:EnumSaveState.UPDATED;

@@ -84,8 +84,8 @@ namespace Quaretix.InShop.LayoutModule
         {
             EnumSaveState _res = base.GetPropertiesState();
 
-            // The state is kept only when the collection reports WasChanged; any other result
-            // turns it into DependentWasChanged.
+            // The state is kept only when the collection reports UNCHANGED; any other result
+            // turns it into UPDATED.
             _res = WriteCollectionToSaveInfos(_AllUserLanguageTexts, "AllUserLanguageTexts") == EnumSaveState.UNCHANGED ? _res : EnumSaveState.UPDATED;
 
             return _res; ;

@@ -87,8 +87,8 @@ namespace Quaretix.InShop.LayoutModule
 
         /// <summary>
         /// Only UserTextInTextGroup objects are handled; null and other types are ignored. A link
-        /// whose UserText is not built in is not added here; its UserText is marked built in and
-        /// saved instead. Only links whose UserText is already built in reach the base Add.
+        /// whose UserText is not built in first has its UserText marked built in and saved; then
+        /// every link reaches the base Add.
         /// </summary>
         public override void Add(BaseBusinessObject businessObject)
         {
@@ -99,8 +99,7 @@ namespace Quaretix.InShop.LayoutModule
                 {
                     utitg.UserText.ISObject.AssignAsBultInAndSave();
                 }
-                else
-                    base.Add(businessObject);
+                base.Add(businessObject);
             }
         }
     }

@@ -335,6 +335,33 @@ namespace InShop.Tests.LayoutConfig
 			}
 		}
 
+		/// <summary>A new text linked to a group's built-in texts is made built in, and its link is stored with the group.</summary>
+		[Fact]
+		public void ANewTextLinkedToAGroupsBuiltInTextsIsStored()
+		{
+			using (Designer designer = new Designer())
+			{
+				TextGroup group = (TextGroup)Designer.Find<TreeView>(DiscussionTexts(designer), "tvTexts").SelectedNode.Tag;
+				UserText text = designer.Layout().CreateUserText();
+				text.PrepareForUpdate();
+				text.ISObject.TextID = "Odkaz";
+				text.UserTextIdentifier = "Disc_BuiltInLink";
+				text.Save(false);
+
+				UserTextInTextGroup link = new UserTextInTextGroup(designer.Infrastructure.BusinessCore);
+				link.UserText = text;
+				link.TextGroup = group;
+				group.PrepareForUpdate();
+				group.BuiltUserTextInTextGroups.Add(link);
+				group.Save();
+
+				Assert.True(text.ISObject.BuiltIn);
+				using (DBEngine db = new DBEngine(ShopDatabase.ConnectionString(ShopDatabase.DatabaseName)))
+					Assert.Equal(1, Convert.ToInt32(db.ExecuteScalar(CommandType.Text, "SELECT COUNT(*) FROM [dbo].[LAY_UserTextInTextGroup] WHERE [intIDUserText] = @id",
+						new SqlParameter("@id", text.IDUserText))));
+			}
+		}
+
 		[Fact]
 		public void ACustomerFormsMailTextIsSaved()
 		{
