@@ -728,21 +728,20 @@ namespace Quaretix.InShop.Designer.Modules.Orders
             else if (propertyName.CompareTo("contactaddressname") == 0)
             {
                 // The contact columns prefer the account's contact address and otherwise use the
-                // order's delivery address; OrderingAccount is dereferenced here without a null
-                // check.
-                if (order.OrderingAccount.Subject != null && order.OrderingAccount.Subject.ContactAddress != null)
+                // order's delivery address; with neither, e.Value is left unset.
+                if (order.OrderingAccount != null && order.OrderingAccount.Subject != null && order.OrderingAccount.Subject.ContactAddress != null)
                     e.Value = order.OrderingAccount.Subject.ContactAddress.GetFormatAddress(Address.FormatAddressType.FULLADDRESS);
-                else
+                else if (order.DeliveryAddress != null)
                     e.Value = order.DeliveryAddress.GetFormatAddress(Address.FormatAddressType.FULLADDRESS);
             }
             else if (propertyName.CompareTo("contactaddress") == 0)
             {
-                if (order.OrderingAccount.Subject != null && order.OrderingAccount.Subject.ContactAddress != null)
+                if (order.OrderingAccount != null && order.OrderingAccount.Subject != null && order.OrderingAccount.Subject.ContactAddress != null)
                 {
                     addressText = order.OrderingAccount.Subject.ContactAddress.GetFormatAddress(Address.FormatAddressType.NAME).Trim();
                     e.Value = addressText + ((addressText != String.Empty) ? ", " : "") + order.OrderingAccount.Subject.ContactAddress.GetFormatAddress(Address.FormatAddressType.ADDRESS);
                 }
-                else
+                else if (order.DeliveryAddress != null)
                 {
                     addressText = order.DeliveryAddress.GetFormatAddress(Address.FormatAddressType.NAME).Trim();
                     e.Value = addressText + ((addressText != String.Empty) ? ", " : "") + order.DeliveryAddress.GetFormatAddress(Address.FormatAddressType.ADDRESS);
@@ -750,30 +749,30 @@ namespace Quaretix.InShop.Designer.Modules.Orders
             }
             else if (propertyName.CompareTo("contactphone") == 0)
             {
-                if (order.OrderingAccount.Subject != null && order.OrderingAccount.Subject.ContactAddress != null)
+                if (order.OrderingAccount != null && order.OrderingAccount.Subject != null && order.OrderingAccount.Subject.ContactAddress != null)
                     e.Value = order.OrderingAccount.Subject.ContactAddress.Phone;
-                else
+                else if (order.DeliveryAddress != null)
                     e.Value = order.DeliveryAddress.Phone;
             }
             else if (propertyName.CompareTo("contactemail") == 0)
             {
-                if (order.OrderingAccount.Subject != null && order.OrderingAccount.Subject.ContactAddress != null)
+                if (order.OrderingAccount != null && order.OrderingAccount.Subject != null && order.OrderingAccount.Subject.ContactAddress != null)
                     e.Value = order.OrderingAccount.Subject.ContactAddress.Email;
-                else
+                else if (order.DeliveryAddress != null)
                     e.Value = order.DeliveryAddress.Email;
             }
             else if (propertyName.CompareTo("contactfax") == 0)
             {
-                if (order.OrderingAccount.Subject != null && order.OrderingAccount.Subject.ContactAddress != null)
+                if (order.OrderingAccount != null && order.OrderingAccount.Subject != null && order.OrderingAccount.Subject.ContactAddress != null)
                     e.Value = order.OrderingAccount.Subject.ContactAddress.Fax;
-                else
+                else if (order.DeliveryAddress != null)
                     e.Value = order.DeliveryAddress.Fax;
             }
             else if (propertyName.CompareTo("firm") == 0)
             {
-                if (order.OrderingAccount.Subject != null && order.OrderingAccount.Subject.Firm != null)
+                if (order.OrderingAccount != null && order.OrderingAccount.Subject != null && order.OrderingAccount.Subject.Firm != null)
                     e.Value = order.OrderingAccount.Subject.Firm.CompanyName;
-                else
+                else if (order.DeliveryAddress != null)
                     e.Value = order.DeliveryAddress.FirmName;
             }
             else if (propertyName.CompareTo("selectedpaymentmethodstate") == 0)

@@ -1528,7 +1528,7 @@ namespace Quaretix.InShop.Designer.Modules.Orders
                 if (this.ActualItemObject.SelectedPaymentMethod != null)
                 {
                     EnumPaymentState state;
-                    this.cbPaymentState.Enabled = true;
+                    this.cbPaymentState.Enabled = this.btnResetPayment.Enabled = true;
                     EnumPaymentState[] states = this.ActualItemObject.SelectedPaymentMethod.AvalaiblePaymentStates();
                     for (int i = 0; i < states.Length; i++)
                     {
@@ -1545,7 +1545,7 @@ namespace Quaretix.InShop.Designer.Modules.Orders
                 }
                 else
                 {
-                    this.cbPaymentState.Enabled = false;
+                    this.cbPaymentState.Enabled = this.btnResetPayment.Enabled = false;
                 }
             }
             finally
@@ -1557,12 +1557,12 @@ namespace Quaretix.InShop.Designer.Modules.Orders
             try
             {
                 this.cbDeliveryMethodStatus.Items.Clear();
-                // Without a delivery method the combo box stays empty and disabled. The reset and
-                // change handlers for delivery use SelectedDeliveryMethod without a null check, so
-                // they rely on this.
+                // Without a delivery method the combo box stays empty and disabled, and so does the
+                // reset button. The reset and change handlers for delivery use SelectedDeliveryMethod
+                // without a null check, so they rely on this.
                 if (this.ActualItemObject.SelectedDeliveryMethod != null)
                 {
-                    this.cbDeliveryMethodStatus.Enabled = true;
+                    this.cbDeliveryMethodStatus.Enabled = this.btnResetDelivery.Enabled = true;
                     EnumDeliveryState[] states = this.ActualItemObject.SelectedDeliveryMethod.AvalaibleDeliveryStates();
                     EnumDeliveryState state;
                     for (int i = 0; i < states.Length; i++)
@@ -1578,7 +1578,7 @@ namespace Quaretix.InShop.Designer.Modules.Orders
                 }
                 else
                 {
-                    this.cbDeliveryMethodStatus.Enabled = false;
+                    this.cbDeliveryMethodStatus.Enabled = this.btnResetDelivery.Enabled = false;
                 }
             }
             finally
@@ -2636,7 +2636,7 @@ namespace Quaretix.InShop.Designer.Modules.Orders
 
         private void btnResetPayment_Click(object sender, EventArgs e)
         {
-            // Assumes a payment method exists.
+            // Assumes a payment method exists; the button is disabled without one.
             ActualItemObject.SelectedPaymentMethod.PaymentState = (short)EnumPaymentState.NOTISSUEDYET;
             this.DataChanged();
             if (!disableEvents)
@@ -2645,8 +2645,8 @@ namespace Quaretix.InShop.Designer.Modules.Orders
 
         private void btnResetDelivery_Click(object sender, EventArgs e)
         {
-            // Assumes a delivery method exists; the delivery combo box is disabled without one,
-            // but this button is not.
+            // Assumes a delivery method exists; the delivery combo box and this button are
+            // disabled without one.
             ActualItemObject.SelectedDeliveryMethod.DeliveryState = (short)EnumDeliveryState.NoTDEFINED;
             this.DataChanged();
             if (!disableEvents)

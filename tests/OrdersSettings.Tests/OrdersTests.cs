@@ -126,6 +126,36 @@ namespace InShop.Tests.OrdersSettings
 		}
 
 		/// <summary>
+		/// An order with no payment or delivery method (as the auction connector makes one) in its edit window: the
+		/// delivery state's reset button is off, as its state list is.
+		/// </summary>
+		[Fact]
+		public void OrderWithoutDeliveryMethodHasItsDeliveryResetOff()
+		{
+			using (Designer designer = new Designer(database))
+			{
+				Order order = designer.Infrastructure.BusinessCore.CreateNewOrder();
+				order.PrefillValues();
+				order.Currency = designer.Infrastructure.DefaultCurrency;
+				order.Save();
+				Control module = designer.Open(TREEITEM_ORDERS);
+				BaseCodebook codebook = (BaseCodebook)module.GetType().GetProperty("OrdersCodebook").GetValue(module, null);
+				codebook.DataGrid.ClearSelection();
+				codebook.DataGrid.Rows[Enumerable.Range(0, codebook.DataCollection.Count).Single(r => ((Order)codebook.DataCollection[r]).IDOrder == order.IDOrder)].Selected = true;
+				Designer.Pump();
+				codebook.ToolStrip.Items["btnEdit"].PerformClick();
+				Designer.Pump();
+				MasterEditForm form = Application.OpenForms.OfType<MasterEditForm>().Single();
+				using (form)
+				{
+					Button reset = Descendants(form.ClientUserControl).OfType<Button>().Single(b => b.Name == "btnResetDelivery");
+					reset.PerformClick();
+					Assert.False(reset.Enabled);
+				}
+			}
+		}
+
+		/// <summary>
 		/// The toolbar's state menu names each of the nine states differently; an order set to Odeslaná (SHIPPED) shows
 		/// that text in the list's Stav cell and in its detail.
 		/// </summary>
