@@ -15,6 +15,7 @@ namespace InShop.Tests.MicroCore
 	/// The rights checks the business core makes through MicroCore, after the administrator's login, over the shop
 	/// database as the Designer's first login installs it (DesignerInstall) on the SQL Server stand-in.
 	/// </summary>
+	[Collection("DesignerInstall")]
 	public class RightsCheckingTests
 	{
 		const string DatabaseName = "InShopMicroCoreTests";

@@ -16,25 +16,39 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Prices
 		#region StorePrice Methods
 
 		/// <summary>
-		/// Only the price value is sent to the procedure, so the currency, price list, product and
-		/// outPriceID arguments have no effect here. Returns 4 on success and 1 on a logged
-		/// database error.
+		/// Stores the price for the given currency, price list and product; the new price ID comes
+		/// back in outPriceID. Returns 4 on success and 1 on a logged database error.
 		/// </summary>
 		public int StorePrice(int inpCurrencyID, PriceAttributes inpPrice, int inpPriceListID, int inpProductID, ref int outPriceID)
 		{
 			int returnValue = 0;
 
-			// The array has one slot, so a new procedure argument means enlarging it first.
-			SqlParameter[] parameters = new SqlParameter[1];
+			// The values are matched to the procedure's arguments by position, in its order.
+			SqlParameter[] parameters = new SqlParameter[6];
 
-			parameters[0] = new SqlParameter("@value", DbType.Double);
+			parameters[0] = new SqlParameter("@numValue", DbType.Double);
 			parameters[0].Value = inpPrice.Value;
+
+			parameters[1] = new SqlParameter("@numValueWithVat", DbType.Double);
+			parameters[1].Value = inpPrice.ValueWithVat;
+
+			parameters[2] = new SqlParameter("@intIDCurrency", DbType.Int32);
+			parameters[2].Value = inpCurrencyID;
+
+			parameters[3] = new SqlParameter("@intIDProduct", DbType.Int32);
+			parameters[3].Value = inpProductID;
+
+			parameters[4] = new SqlParameter("@intIDPriceList", DbType.Int32);
+			parameters[4].Value = inpPriceListID;
+
+			parameters[5] = new SqlParameter("@numMinAmount", DbType.Double);
+			parameters[5].Value = inpPrice.MinAmount;
 
 			try
 			{
 				// Exceptions are caught below and become a return code, so callers must check the
 				// result.
-				_MicroCore.DBEngineMod.ExecuteNonQuery("sp_create_Price", parameters);
+				outPriceID = Convert.ToInt32(_MicroCore.DBEngineMod.ExecuteScalar("sp_create_Price", parameters));
 				returnValue = 4;
 			}
 			catch (Exception e)
@@ -68,31 +82,36 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Prices
 		}
 
 		/// <summary>
-		/// The first column of the first row is read into outPriceValue; if no row is returned,
+		/// The value of the first row is read into outPriceValue; if no row is returned,
 		/// outPriceValue keeps whatever the caller passed in.
 		/// </summary>
 		private int GetPrice(int inpCurrencyID, int inpPriceListID, int inpProductID, ref double outPriceValue)
 		{
 			int returnState = 0;
 
-			SqlParameter[] parameters = new SqlParameter[3];
+			// The values are matched to the procedure's arguments by position, in its order.
+			SqlParameter[] parameters = new SqlParameter[4];
 
-			parameters[0] = new SqlParameter("@ID_currency", DbType.Int32);
-			parameters[0].Value = inpCurrencyID;
+			parameters[0] = new SqlParameter("@intIDProduct", DbType.Int32);
+			parameters[0].Value = inpProductID;
 
-			parameters[1] = new SqlParameter("@ID_product", DbType.Int32);
-			parameters[1].Value = inpProductID;
+			parameters[1] = new SqlParameter("@intIDCurrency", DbType.Int32);
+			parameters[1].Value = inpCurrencyID;
 
-			parameters[2] = new SqlParameter("@ID_price_list", DbType.Int32);
+			parameters[2] = new SqlParameter("@intIDPriceList", DbType.Int32);
 			parameters[2].Value = inpPriceListID;
+
+			// The price from the first piece on, the procedure's default amount.
+			parameters[3] = new SqlParameter("@numMinAmount", DbType.Double);
+			parameters[3].Value = 0.0;
 
 			try
 			{
 				// If the call throws, the reader stays null and nothing is left open to close.
-				SqlDataReader reader = _MicroCore.DBEngineMod.ExecuteReader("sp_read_Price", parameters);
+				SqlDataReader reader = _MicroCore.DBEngineMod.ExecuteReader("sp_read_Price_ByForeignKeys", parameters);
 				if (reader.Read())
 				{
-					outPriceValue = Convert.ToDouble(reader[0]);
+					outPriceValue = Convert.ToDouble(reader["numValue"]);
 				}
 				reader.Close();
 

@@ -28,17 +28,22 @@ namespace Quaretix.InShop.MicroCore.Catalogue.Properties
 		}
 
 		/// <summary>
-		/// An empty parameter array is passed, so inpPropertyGroupID does not reach
-		/// sp_read_PropertyGroup. Returns 4 on success and 1 after a logged exception.
+		/// Reads the group's row through sp_read_PropertyGroup; if no row is returned,
+		/// outLangDependantID keeps the value passed in. Returns 4 on success and 1 after a logged
+		/// exception.
 		/// </summary>
 		private int GetPropertyGroupLangDependantID(int inpPropertyGroupID, ref int outLangDependantID) {
 			int outCall = 0;
 
-			SqlParameter[] inParams = new SqlParameter[0];
+			SqlParameter[] inParams = new SqlParameter[1];
+			inParams[0] = new SqlParameter("@intIDPropertyGroup", System.Data.DbType.Int32);
+			inParams[0].Value = inpPropertyGroupID;
 			try {
 				SqlDataReader reader = _MicroCore.DBEngineMod.ExecuteReader("sp_read_PropertyGroup",inParams);
 
-				
+				if (reader.Read()) {
+					outLangDependantID = Convert.ToInt32(reader["intIDLanguageDependant"]);
+				}
 				// Closing releases the reader and its connection before the status is set.
 				reader.Close();
 
