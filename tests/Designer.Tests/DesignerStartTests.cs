@@ -379,5 +379,20 @@ namespace InShop.Tests.Designer
 			Assert.Equal(DesignerLayout.DatabaseName, config.ReadValue("Shop.DatabaseLayer.ConnectionString.0", "DATABASENAME"));
 			Assert.Equal("Testovací sklad", config.ReadValue("Shop.DatabaseLayer.ConnectionString.0", "ShopName"));
 		}
+
+		[Fact]
+		public void WizardReturnsToTheDataStorePageWhenTheDatabaseIsMissing()
+		{
+			DesignerLayout.WriteConfig(false);
+			ILookup<string, string> seen = DesignerLayout.Run("wizard", DesignerLayout.Server, DesignerLayout.DatabaseName, "NoSuchDatabase");
+
+			// the error, then the same page again, where the right database is chosen and saved
+			Assert.Single(seen["error box"]);
+			Assert.Equal(new[] { "WizardPage00", "WizzardPage8", "WizzardPage8" }, seen["wizard page"]);
+			Assert.Equal(new[] { "Testovací sklad (" + DesignerLayout.Server + ")" }, seen["login"]);
+			ConfigManager config = new ConfigManager();
+			config.LoadConfig(DesignerLayout.ConfigFile);
+			Assert.Equal(DesignerLayout.DatabaseName, config.ReadValue("Shop.DatabaseLayer.ConnectionString.0", "DATABASENAME"));
+		}
 	}
 }

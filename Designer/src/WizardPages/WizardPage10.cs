@@ -56,6 +56,8 @@ namespace Quaretix.InShop.Designer.WizardPages
 					if (wizard.DBIsInshopStore(dbName, serverName, wa, pwd, uid))
 					{
                         wizard.SaveWarehouse(serverName, dbName, storeName, wa, uid, pwd);
+						wizard.UpdateWizardButtons(true, false, false);
+						wizard.DialogResult = DialogResult.OK;
 					}
 					else
 					{
@@ -68,9 +70,6 @@ namespace Quaretix.InShop.Designer.WizardPages
 					MessageBox.Show(infrastructure.LanguageManager.GetString(2286), infrastructure.LanguageManager.GetString(2287), MessageBoxButtons.OK, MessageBoxIcon.Error);
 					wizard.ShowPage(9);
 				}
-				
-				wizard.UpdateWizardButtons(true, false, false);
-				wizard.DialogResult = DialogResult.OK;
 			}
 		}
 

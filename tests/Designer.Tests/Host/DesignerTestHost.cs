@@ -40,7 +40,7 @@ namespace InShop.Tests.Designer.Host
 					case "logout": return Logout();
 					case "refused": return Refused();
 					case "mistyped": return Mistyped();
-					case "wizard": return Wizard(args[1], args[2]);
+					case "wizard": return Wizard(args[1], args[2], args.Length > 3 ? args[3] : null);
 					case "newstore": return NewStore(args[1], args[2]);
 					case "gridlayout": return GridLayout();
 					case "hold": return Hold();
@@ -145,15 +145,7 @@ namespace InShop.Tests.Designer.Host
 		static int Mistyped()
 		{
 			answers.Add(Login("admni", "demo"));
-			answers.Add(delegate(Form form)
-			{
-				System.Reflection.FieldInfo boxText = form.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-				if (boxText == null)
-					return false;
-				Report("error box", form.Text + ": " + boxText.GetValue(form).ToString().Replace("\n", " | "));
-				Flatten(form).OfType<Button>().First().PerformClick();
-				return true;
-			});
+			answers.Add(ErrorBox());
 			answers.Add(delegate(Form form)
 			{
 				if (form.GetType().Name != "WarehouseSelection")
@@ -178,9 +170,12 @@ namespace InShop.Tests.Designer.Host
 		}
 
 		/// <summary>No warehouse in config.xml: the first-run Wizard, its path for an existing data store
-		/// (WizzardPage8, WizardPage10), then the login (cancelled).</summary>
-		static int Wizard(string server, string database)
+		/// (WizzardPage8, WizardPage10; first with the missing database if one is given, its error box answered), then
+		/// the login (cancelled).</summary>
+		static int Wizard(string server, string database, string missing)
 		{
+			if (missing != null)
+				answers.Add(ErrorBox());
 			answers.Add(delegate(Form form)
 			{
 				if (form.GetType().Name != "Wizard")
@@ -214,7 +209,8 @@ namespace InShop.Tests.Designer.Host
 					((RadioButton)page.Controls.Find("rbSQL", true).Single()).Checked = true;
 					page.Controls.Find("leLogin", true).Single().Text = "inshop";
 					page.Controls.Find("lePassword", true).Single().Text = "InShop-Test-1";
-					page.Controls.Find("cbDatabases", true).Single().Text = database;
+					page.Controls.Find("cbDatabases", true).Single().Text = missing ?? database;
+					missing = null;
 					page.Controls.Find("leWarehouse", true).Single().Text = "Testovací sklad";
 					next.PerformClick();
 				}
@@ -415,6 +411,20 @@ namespace InShop.Tests.Designer.Host
 				answered.Add(form);
 				waiting.Remove(form);
 			}
+		}
+
+		/// <summary>Mono's MessageBox (its text in a field of its own): reports caption and text, presses its button.</summary>
+		static Func<Form, bool> ErrorBox()
+		{
+			return delegate(Form form)
+			{
+				System.Reflection.FieldInfo boxText = form.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+				if (boxText == null)
+					return false;
+				Report("error box", form.Text + ": " + boxText.GetValue(form).ToString().Replace("\n", " | "));
+				Flatten(form).OfType<Button>().First().PerformClick();
+				return true;
+			};
 		}
 
 		static Func<Form, bool> Login(string username, string password)
