@@ -735,7 +735,7 @@ namespace Quaretix.InShop.Designer.Modules
                 // files that refer to it are stored.
                 actualItem.Save(checkVersion);
 
-                SaveDisounts();
+                if (!SaveDisounts()) return false;
 
                 if (editorMode == EditorModes.Add)
                 {
@@ -1793,10 +1793,10 @@ namespace Quaretix.InShop.Designer.Modules
             DataChanged();
         }
 
-        private void SaveDisounts()
+        private bool SaveDisounts()
         {
             // All discount changes are written in one transaction. Any failure rolls back all of
-            // them and shows the exception, and the caller is not told.
+            // them, shows the exception and returns false.
             customerRole.PrepareForUpdate();
 
             infrastructure.DbEngine.BeginTransaction();
@@ -1875,12 +1875,14 @@ namespace Quaretix.InShop.Designer.Modules
                 }
 
                 infrastructure.DbEngine.CommitTransaction();
+                return true;
             }
 
             catch (Exception exc)
             {
                 infrastructure.DbEngine.RollbackTransaction();
                 MessageBox.Show(exc.ToString());
+                return false;
             }
         }
 
