@@ -137,7 +137,7 @@ namespace Quaretix.InShop.MicroCore
         //.................... create database record ...............................
             try
             {
-                _MicroCore.DBEngineMod.ExecuteNonQuery("sp_create_LanguageDependant", paramsField);
+                outLangDependantID = Convert.ToInt32(_MicroCore.DBEngineMod.ExecuteScalar("sp_create_LanguageDependant", paramsField));
                 outResult = (int)RESULT_STATE.FINISHED;
             }
             catch (Exception e)
@@ -240,12 +240,13 @@ namespace Quaretix.InShop.MicroCore
 		}
 
         /// <summary>
-        /// Sends only Name and Description. inpLangDependantID and inpLanguageID are not bound.
+        /// Sends Name, Description and Disabled with inpLanguageID and inpLangDependantID, in the
+        /// procedure's order.
         /// </summary>
         private int StoreLanguageAttrs(int inpLangDependantID, LanguageAttrsAttributes inpLanguageAttrs, int inpLanguageID)
         {
             int outResult = (int)RESULT_STATE.FAILED; 
-            SqlParameter [] paramsField = new SqlParameter[2];
+            SqlParameter [] paramsField = new SqlParameter[5];
 
             // Both texts go as fixed-length ANSI strings.
             paramsField[0] = new SqlParameter("@name", DbType.AnsiStringFixedLength);
@@ -253,6 +254,15 @@ namespace Quaretix.InShop.MicroCore
 
             paramsField[1] = new SqlParameter("@description", DbType.AnsiStringFixedLength);
             paramsField[1].Value = inpLanguageAttrs.Description;
+
+            paramsField[2] = new SqlParameter("@intIDLanguage", DbType.Int32);
+            paramsField[2].Value = inpLanguageID;
+
+            paramsField[3] = new SqlParameter("@intIDLanguageDependant", DbType.Int32);
+            paramsField[3].Value = inpLangDependantID;
+
+            paramsField[4] = new SqlParameter("@bitDisabled", DbType.Boolean);
+            paramsField[4].Value = inpLanguageAttrs.Disabled;
 
             //.................... create database record ...............................
             try

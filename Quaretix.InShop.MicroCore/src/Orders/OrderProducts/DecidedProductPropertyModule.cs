@@ -37,20 +37,42 @@ namespace Quaretix.InShop.MicroCore.Orders.OrderProducts
         {
             Int32 intRESULT_STATE = (Int32)RESULT_STATE.INITIALIZED;
             
-            // Only the four chosen values are sent; the ordered product and property IDs passed in
-            // are not bound to any parameter.
-            SqlParameter[] logParams = new SqlParameter[4];
+            // All the procedure's values are sent in its order; the ordered product and property
+            // IDs come from the arguments.
+            SqlParameter[] logParams = new SqlParameter[14];
             //DecidedProductProperty params
-            logParams[0] = new SqlParameter("@chosen_date_value", DbType.DateTime);
-            logParams[0].Value = inpDecidedProductProperty.ChosenDateValue;
-            logParams[1] = new SqlParameter("@chosen_float_value", DbType.Double);
-            logParams[1].Value = inpDecidedProductProperty.ChosenFloatValue;
+            logParams[0] = new SqlParameter("@ID_IS_object", DbType.Int32);
+            logParams[0].Value = inpDecidedProductProperty.IDISObject;
+            logParams[1] = new SqlParameter("@chosen_date_value", DbType.DateTime);
+            // No chosen date (DBEngine.DATETIME_NULL_VALUE) goes as NULL, as the datetime column
+            // cannot hold that value.
+            logParams[1].Value = (inpDecidedProductProperty.ChosenDateValue != DBEngine.DATETIME_NULL_VALUE) ? (object)inpDecidedProductProperty.ChosenDateValue : DBNull.Value;
+            logParams[2] = new SqlParameter("@chosen_float_value", DbType.Double);
+            logParams[2].Value = inpDecidedProductProperty.ChosenFloatValue;
             // The bool value is bound with an Int16 type, so the procedure receives it as a small
             // integer.
-            logParams[2] = new SqlParameter("@chosen_bool_value", DbType.Int16);
-            logParams[2].Value = inpDecidedProductProperty.ChosenBoolValue;
-            logParams[3] = new SqlParameter("@charge", DbType.Double);
-            logParams[3].Value = inpDecidedProductProperty.Charge;
+            logParams[3] = new SqlParameter("@chosen_bool_value", DbType.Int16);
+            logParams[3].Value = inpDecidedProductProperty.ChosenBoolValue;
+            logParams[4] = new SqlParameter("@charge", DbType.Double);
+            logParams[4].Value = inpDecidedProductProperty.Charge;
+            logParams[5] = new SqlParameter("@charge_with_VAT", DbType.Double);
+            logParams[5].Value = inpDecidedProductProperty.ChargeWithVat;
+            logParams[6] = new SqlParameter("@ID_ordered_product_base", DbType.Int32);
+            logParams[6].Value = inpOrderedProductBaseID;
+            logParams[7] = new SqlParameter("@ID_property", DbType.Int32);
+            logParams[7].Value = inpPropertyID;
+            logParams[8] = new SqlParameter("@type", DbType.Int16);
+            logParams[8].Value = inpDecidedProductProperty.Type;
+            logParams[9] = new SqlParameter("@chosen_string_value_for_merch", DbType.String);
+            logParams[9].Value = inpDecidedProductProperty.ChosenStringValueForMerch;
+            logParams[10] = new SqlParameter("@chosen_string_value_for_cust", DbType.String);
+            logParams[10].Value = inpDecidedProductProperty.ChosenStringValueForCust;
+            logParams[11] = new SqlParameter("@property_name_for_merch", DbType.String);
+            logParams[11].Value = inpDecidedProductProperty.PropertyNameForMerch;
+            logParams[12] = new SqlParameter("@property_name_for_cust", DbType.String);
+            logParams[12].Value = inpDecidedProductProperty.PropertyNameForCust;
+            logParams[13] = new SqlParameter("@ID_chosen_text_value", DbType.Int32);
+            logParams[13].Value = inpDecidedProductProperty.IDChosenTextValue;
 
             try
             {

@@ -65,7 +65,11 @@ namespace Quaretix.InShop.MicroCore.Users.Subjects
 			try {
 				SqlDataReader reader = _MicroCore.DBEngineMod.ExecuteReader("sp_read_Country",inParams);
 
-				// No row is read before closing, so outLangDependantID keeps the value passed in.
+				// Only the first row is read; without one outLangDependantID keeps the value passed in.
+				if (reader.Read()) {
+					int column = reader.GetOrdinal("intIDLanguageDependant");
+					outLangDependantID = reader.IsDBNull(column) ? DBEngine.INT_NULL_VALUE : reader.GetInt32(column);
+				}
 				reader.Close();
 
 				outCall = 4;
