@@ -194,19 +194,22 @@ namespace Quaretix.InShop.MicroCore
         }
 
         /// <summary>
-        /// inpLangDependantID is not passed to the procedure, because the parameter array is empty.
+        /// Deletes the record through sp_delete_LanguageDependant, not forced.
         /// </summary>
         private int DeleteLanguageDependant(int inpLangDependantID)
         {
             int outResult = (int)RESULT_STATE.FAILED; 
 
-            SqlParameter [] paramsField = new SqlParameter[0];
-
+            SqlParameter [] paramsField = new SqlParameter[2];
+            paramsField[0] = new SqlParameter("@intIDLanguageDependant", DbType.Int32);
+            paramsField[0].Value = inpLangDependantID;
+            paramsField[1] = new SqlParameter("@bitforceDelete", DbType.Boolean);
+            paramsField[1].Value = false;
 
         //.................... delete database record ...............................
             try
             {
-                _MicroCore.DBEngineMod.ExecuteNonQuery("sp_delete_", paramsField);
+                _MicroCore.DBEngineMod.ExecuteNonQuery("sp_delete_LanguageDependant", paramsField);
                 outResult = (int)RESULT_STATE.FINISHED;
             }
             catch (Exception e)

@@ -74,6 +74,17 @@ namespace InShop.Tests.MicroCore
 		}
 
 		[Fact]
+		public void ADeletedLanguageDependantRecordIsGone()
+		{
+			int id = Int32.MinValue;
+			_Shop.Core.MicroCore.LangDependant.StoreLanguageDependantData(new LangDependantData(), ref id);
+
+			Assert.Equal((int)RESULT_STATE.FINISHED, _Shop.Core.MicroCore.LangDependant.DeleteLanguageDependantData(id));
+
+			Assert.Equal(0, _Shop.Count("SELECT COUNT(*) FROM LanguageDependant WHERE intIDLanguageDependant = @id", id));
+		}
+
+		[Fact]
 		public void ATextAddedToALanguageDependantRecordIsReadBackByItsLanguage()
 		{
 			int id = Int32.MinValue, language = _Shop.Core.GetDefaultLanguageID();

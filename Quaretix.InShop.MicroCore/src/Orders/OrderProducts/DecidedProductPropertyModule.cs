@@ -115,13 +115,16 @@ namespace Quaretix.InShop.MicroCore.Orders.OrderProducts
         {
             Int32 intRESULT_STATE = (Int32)RESULT_STATE.INITIALIZED;
 
-            // An empty parameter array: the ID passed in is not sent to the procedure.
-            SqlParameter[] logParams = new SqlParameter[0];
-            
+            // The ID passed in, not forced: the property is marked deleted.
+            SqlParameter[] logParams = new SqlParameter[2];
+            logParams[0] = new SqlParameter("@ID_decided_product_property", DbType.Int32);
+            logParams[0].Value = inpDecidedProductPropertyID;
+            logParams[1] = new SqlParameter("@force_delete", DbType.Boolean);
+            logParams[1].Value = false;
 
             try
             {
-                _MicroCore.DBEngineMod.ExecuteNonQuery("sp_delete_", logParams);
+                _MicroCore.DBEngineMod.ExecuteNonQuery("sp_delete_DecidedProductProperty", logParams);
                 intRESULT_STATE = (Int32)RESULT_STATE.FINISHED;
 
             }
