@@ -49,8 +49,8 @@ namespace Quaretix.InShop.Modules
 			set { _defaultValue = value; }
 		}
 		/// <summary>
-		/// Only the DefaultValue branch renders; when a page-cache value exists the items are
-		/// marked but nothing is written out.
+		/// The items are marked by the page-cache value, else by DefaultValue; the select is written
+		/// out in every case.
 		/// </summary>
 		protected override void Render(HtmlTextWriter writer)
 		{
@@ -77,10 +77,10 @@ namespace Quaretix.InShop.Modules
 						else
 							Items[i].Selected = false;
 					}
-
-					this.ID = Name;
-					base.Render(writer);
 				}
+
+			this.ID = Name;
+			base.Render(writer);
 		}
 	}
 }

@@ -136,6 +136,13 @@ namespace InShop.Tests.ShopTags
 		}
 
 		[Fact]
+		public void ASelectWithoutADefaultValueIsWritten()
+		{
+			using (HttpClient browser = TagSite.Browser())
+				Assert.Contains("<option value=\"a\">A</option>", Element(site.Get(browser, "scripts/tests/select.aspx"), "p", "select"));
+		}
+
+		[Fact]
 		public void ALinkedImagesOtherQueryParamsJoinItsLinkAndNeedNone()
 		{
 			using (HttpClient browser = TagSite.Browser())

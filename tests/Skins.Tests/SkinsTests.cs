@@ -296,5 +296,37 @@ namespace InShop.Tests.Skins
 				Assert.Equal("12px 5px 20px 5px", Css(module).GetElementData("body", "margin"));
 			}
 		}
+
+		[Fact]
+		public void APaddingOfOneSideNotYetSetIsSavedWhenAValueIsEntered()
+		{
+			// a style sheet whose settings tree offers the body's left padding, which it does not set yet
+			string file = Path.Combine(Path.GetTempPath(), "InShopSkinsTests-padding.css");
+			File.WriteAllText(file, "/*<?xml version=\"1.0\" encoding=\"UTF-8\"?><css><levels><level name=\"Odsazeni\"><elements>"
+				+ "<element name=\"Vlevo\" mode=\"1\" stylename=\"body\" elementname=\"-padding-left\" /></elements></level></levels></css>*/\r\n"
+				+ "body { color: #222222; }\r\n");
+			using (Designer designer = new Designer())
+			{
+				Control module = Open(designer);
+				designer.OnModal(Answer(DialogResult.Yes), Enter("Odsazeni"));
+				Designer.Find<Button>(module, "tsCloneSchema").PerformClick();
+				designer.OnModal(form =>
+				{
+					All(form).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+					All(form).OfType<Button>().First(b => b.Text.Replace("&", "") == "Open").PerformClick();
+					return true;
+				});
+				Click(module, "toolStrip1", "btnImportCss");
+				Click(module, "toolStrip1", "btnSave");
+				TreeView levels = Designer.Find<TreeView>(module, "tvLevels");
+				levels.SelectedNode = Nodes(levels.Nodes).Single(n => n.Text == "Vlevo");
+
+				TextBox left = Designer.Find<TextBox>(Designer.Find<Control>(module, "Padding"), "ceValue");
+				left.GetType().GetProperty("Value").SetValue(left, 4d, null);
+				Click(module, "toolStrip1", "btnSave");
+				Assert.Empty(designer.Dialogs);
+				Assert.Equal("4px", Css(module).GetElementData("body", "-padding-left"));
+			}
+		}
 	}
 }

@@ -474,9 +474,9 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
         CultureInfo invCulture = CultureInfo.GetCultureInfo("en-US");
 
         // An element name containing '-' stands for one side, so only the main field is read. In
-        // that path a zero keeps its unit, and a missing unit selection throws.
+        // that path a zero keeps its unit, and a missing unit selection is written as "px".
         if (elementName.IndexOf('-') > -1)
-          return ceValue.Value.ToString(invCulture) + cbUnits.SelectedItem.ToString();
+          return ceValue.Value.ToString(invCulture) + (cbUnits.SelectedItem == null ? "px" : cbUnits.SelectedItem.ToString());
         else
           return acceptAllValues(); 
       }
