@@ -1,14 +1,8 @@
 using System;
-using System.Collections;
 using System.Data;
 using System.Data.SqlClient;
-using System.IO;
 using Quaretix.InShop.BusinessLayer;
-using Quaretix.InShop.DatabaseLayer;
 using Quaretix.InShop.MicroCore.Catalogue.Prices;
-using Quaretix.InShop.Misc.Cache;
-using Quaretix.InShop.Misc.Logging;
-using InShop.Tests.WebShop;
 using Xunit;
 
 namespace InShop.Tests.MicroCore
@@ -16,41 +10,13 @@ namespace InShop.Tests.MicroCore
 	/// <summary>
 	/// The catalogue's prices and property groups as MicroCore stores and reads them, after the administrator's login,
 	/// over the shop database as the Designer's first login installs it (DesignerInstall) on the SQL Server stand-in.
-	/// The installs run one at a time: they share the installer's protocol file.
 	/// </summary>
 	[Collection("DesignerInstall")]
-	public class CatalogueModuleTests : IClassFixture<CatalogueModuleTests.Shop>
+	public class CatalogueModuleTests
 	{
-		public class Shop
-		{
-			const string DatabaseName = "InShopCatalogueModuleTests";
-			static readonly string Server = Environment.GetEnvironmentVariable("INSHOP_SQLSERVER") ?? "127.0.0.1,14330";
-			static readonly string TestDir = Path.GetDirectoryName(new Uri(typeof(Shop).Assembly.CodeBase).LocalPath);
-			static readonly string OutDir = Path.GetFullPath(Path.Combine(TestDir, "..", ".."));
-			public readonly DBEngine Dbe;
-			public readonly BusinessCore Core;
+		readonly InstalledShop _Shop;
 
-			public Shop()
-			{
-				string work = Path.Combine(Path.GetTempPath(), DatabaseName);
-				DesignerInstall.Run(OutDir, Server, DatabaseName, Path.Combine(work, "install"));
-				Directory.CreateDirectory(Path.Combine(work, "Log"));
-				LogObject log = new LogObject(true, Path.Combine(work, "Log"));
-				CacheManager cache = new CacheManager(Path.Combine(work, "Cache", Guid.NewGuid().ToString("N")), null);
-				Dbe = new DBEngine("Data Source=" + Server + ";Initial Catalog=" + DatabaseName
-					+ ";User ID=inshop;Password=InShop-Test-1", log, null);
-				Hashtable businessConfig = new Hashtable();
-				businessConfig.Add("ConfigPath", Path.Combine(OutDir, "bin", "config"));
-				Core = new BusinessCore(Dbe, log, cache, businessConfig);
-				Core.Login("admin", "demo");
-				// the Designer's start, after the login
-				Core.UserSession.UserNest = Core.GetNest("Server");
-			}
-		}
-
-		readonly Shop _Shop;
-
-		public CatalogueModuleTests(Shop shop)
+		public CatalogueModuleTests(InstalledShop shop)
 		{
 			_Shop = shop;
 		}
@@ -66,7 +32,7 @@ namespace InShop.Tests.MicroCore
 
 			Assert.Equal(4, _Shop.Core.MicroCore.Catalogue.Prices.Price.StorePrice(2, price, 1, 3, ref priceID));
 
-			using (SqlDataReader row = _Shop.Dbe.ExecuteReader(CommandType.Text, "SELECT [intIDProduct], [intIDPriceList], "
+			using (SqlDataReader row = _Shop.Database.ExecuteReader(CommandType.Text, "SELECT [intIDProduct], [intIDPriceList], "
 				+ "[intIDCurrency], [numValue] FROM [Price] WHERE [intIDPrice] = @id", new SqlParameter("@id", priceID)))
 			{
 				Assert.True(row.Read());
@@ -81,7 +47,7 @@ namespace InShop.Tests.MicroCore
 		public void APriceIsReadForItsCurrencyPriceListAndProduct()
 		{
 			// sp_create_Price: value, value with VAT, currency, product, price list, minimal amount
-			_Shop.Dbe.ExecuteScalar("sp_create_Price", 80.0, 96.8, 2, 2, 1, 0.0);
+			_Shop.Database.ExecuteScalar("sp_create_Price", 80.0, 96.8, 2, 2, 1, 0.0);
 			double value = 0;
 
 			Assert.Equal(4, _Shop.Core.MicroCore.Catalogue.Prices.Price.ReadPrice(2, 1, 2, ref value));

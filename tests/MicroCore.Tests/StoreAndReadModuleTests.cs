@@ -16,19 +16,19 @@ namespace InShop.Tests.MicroCore
 {
 	/// <summary>
 	/// The administrator's business core over the shop database as the Designer's first login installs it
-	/// (DesignerInstall) on the SQL Server stand-in, made once for the store and read cases below.
+	/// (DesignerInstall) on the SQL Server stand-in, made once for the test classes of the DesignerInstall collection.
 	/// </summary>
-	public class StoreAndReadCore
+	public class InstalledShop
 	{
 		const string DatabaseName = "InShopMicroCoreStoreTests";
 		static readonly string Server = Environment.GetEnvironmentVariable("INSHOP_SQLSERVER") ?? "127.0.0.1,14330";
 		static readonly string OutDir = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(
-			new Uri(typeof(StoreAndReadCore).Assembly.CodeBase).LocalPath), "..", ".."));
+			new Uri(typeof(InstalledShop).Assembly.CodeBase).LocalPath), "..", ".."));
 
 		public readonly DBEngine Database;
 		public readonly BusinessCore Core;
 
-		public StoreAndReadCore()
+		public InstalledShop()
 		{
 			string work = Path.Combine(Path.GetTempPath(), DatabaseName);
 			DesignerInstall.Run(OutDir, Server, DatabaseName, Path.Combine(work, "install"));
@@ -52,14 +52,23 @@ namespace InShop.Tests.MicroCore
 	}
 
 	/// <summary>
+	/// The test classes that install a shop database run one at a time, as the installs share the installer's
+	/// protocol file; those that need the business core share one installed shop.
+	/// </summary>
+	[CollectionDefinition("DesignerInstall")]
+	public class DesignerInstallCollection : ICollectionFixture<InstalledShop>
+	{
+	}
+
+	/// <summary>
 	/// MicroCore's stores and reads by stored procedure, through the business core's MicroCore.
 	/// </summary>
 	[Collection("DesignerInstall")]
-	public class StoreAndReadModuleTests : IClassFixture<StoreAndReadCore>
+	public class StoreAndReadModuleTests
 	{
-		private readonly StoreAndReadCore _Shop;
+		private readonly InstalledShop _Shop;
 
-		public StoreAndReadModuleTests(StoreAndReadCore shop)
+		public StoreAndReadModuleTests(InstalledShop shop)
 		{
 			_Shop = shop;
 		}
