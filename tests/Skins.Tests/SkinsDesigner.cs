@@ -200,6 +200,12 @@ namespace InShop.Tests.Skins
 			Manager.CreatePermanentModules();
 			Manager.CreateMenuItems();
 
+			// Mono's file dialogs start in the folder they last closed in (~/.mono/mwf_config); when that folder is gone they
+			// start in a desktop folder that a test machine may lack, and refuse every file: they start in the temporary folder
+			Type mwfConfig = typeof(Form).Assembly.GetType("System.Windows.Forms.MWFConfig");
+			if (mwfConfig != null)
+				mwfConfig.GetMethod("SetValue").Invoke(null, new object[] { "FileDialog", "LastFolder", Path.GetTempPath() });
+
 			ClientPanel.Dock = DockStyle.Fill;
 			Form.Controls.Add(ClientPanel);
 			Form.Size = new System.Drawing.Size(1000, 800);
