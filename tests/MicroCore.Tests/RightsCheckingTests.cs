@@ -1,12 +1,5 @@
-using System;
-using System.Collections;
-using System.IO;
 using Quaretix.InShop.BusinessLayer;
-using Quaretix.InShop.DatabaseLayer;
 using Quaretix.InShop.MicroCore;
-using Quaretix.InShop.Misc.Cache;
-using Quaretix.InShop.Misc.Logging;
-using InShop.Tests.WebShop;
 using Xunit;
 
 namespace InShop.Tests.MicroCore
@@ -18,11 +11,12 @@ namespace InShop.Tests.MicroCore
 	[Collection("DesignerInstall")]
 	public class RightsCheckingTests
 	{
-		const string DatabaseName = "InShopMicroCoreTests";
-		static readonly string Server = Environment.GetEnvironmentVariable("INSHOP_SQLSERVER") ?? "127.0.0.1,14330";
-		static readonly string TestDir = Path.GetDirectoryName(new Uri(typeof(RightsCheckingTests).Assembly.CodeBase).LocalPath);
-		// out/tests/MicroCore.Tests/ next to out/UpgradeDB, out/Config and out/bin/config
-		static readonly string OutDir = Path.GetFullPath(Path.Combine(TestDir, "..", ".."));
+		readonly InstalledShop _Shop;
+
+		public RightsCheckingTests(InstalledShop shop)
+		{
+			_Shop = shop;
+		}
 
 		/// <summary>
 		/// The right to an object asked twice, as BusinessCore.CheckRights asks it each time the object is opened:
@@ -31,17 +25,7 @@ namespace InShop.Tests.MicroCore
 		[Fact]
 		public void AnObjectRightAskedAgainGivesTheSameAnswer()
 		{
-			string work = Path.Combine(Path.GetTempPath(), DatabaseName);
-			DesignerInstall.Run(OutDir, Server, DatabaseName, Path.Combine(work, "install"));
-			Directory.CreateDirectory(Path.Combine(work, "Log"));
-			LogObject log = new LogObject(true, Path.Combine(work, "Log"));
-			CacheManager cache = new CacheManager(Path.Combine(work, "Cache", Guid.NewGuid().ToString("N")), null);
-			DBEngine dbe = new DBEngine("Data Source=" + Server + ";Initial Catalog=" + DatabaseName
-				+ ";User ID=inshop;Password=InShop-Test-1", log, null);
-			Hashtable businessConfig = new Hashtable();
-			businessConfig.Add("ConfigPath", Path.Combine(OutDir, "bin", "config"));
-			BusinessCore core = new BusinessCore(dbe, log, cache, businessConfig);
-			core.Login("admin", "demo");
+			BusinessCore core = _Shop.Core;
 			int account = core.UserSession.IDAccount;
 			int accountObject = core.UserSession.UserAccount.IDISObject;
 

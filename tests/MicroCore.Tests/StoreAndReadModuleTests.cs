@@ -52,8 +52,7 @@ namespace InShop.Tests.MicroCore
 	}
 
 	/// <summary>
-	/// The test classes that install a shop database run one at a time, as the installs share the installer's
-	/// protocol file; those that need the business core share one installed shop.
+	/// The test classes that need the administrator's business core share one installed shop, and run one at a time.
 	/// </summary>
 	[CollectionDefinition("DesignerInstall")]
 	public class DesignerInstallCollection : ICollectionFixture<InstalledShop>
