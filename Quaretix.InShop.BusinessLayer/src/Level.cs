@@ -1079,11 +1079,11 @@ namespace Quaretix.InShop.BusinessLayer
 					{
 						if(!String.IsNullOrEmpty(_BusinessCore.WebAppDomain))
 						{
-							_Url = "http://" + _BusinessCore.WebAppDomain+"/scripts/shop.aspx?action=doviewproductdetail&productid="+PrimaryKey;
+							_Url = "http://" + _BusinessCore.WebAppDomain+"/scripts/shop.aspx?action=dochangelevel&level="+PrimaryKey;
 						}
 						else
 						{
-							_Url = "http://" + _BusinessCore.DomainForSEO + "/scripts/shop.aspx?action=doviewproductdetail&productid=" + PrimaryKey;
+							_Url = "http://" + _BusinessCore.DomainForSEO + "/scripts/shop.aspx?action=dochangelevel&level=" + PrimaryKey;
 						}
 					}
 			    }
