@@ -115,13 +115,13 @@ namespace Quaretix.InShop.BusinessLayer {
         if (_DisableLevelWithoutLangAttrs != value) {
           WhereFilterValue wfv;
           if (value) {
-            wfv = ViewFilter.FilterRoot.IsAppliedConstr("IDLevelLangAttrs", EnumCompareOperator.ISNOTNULL);
+            wfv = ViewFilter.FilterRoot.IsAppliedConstr("Hidden", EnumCompareOperator.ISNOTNULL);
             // This reuses the "Hidden" constraint definition and changes only its operator to
             // IsNotNull.
             if (wfv == null) wfv = ViewFilter.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("Hidden"));
             wfv.CompareOperator = EnumCompareOperator.ISNOTNULL;
           } else {
-            wfv = ViewFilter.FilterRoot.IsAppliedConstr("IDLevelLangAttrs", EnumCompareOperator.ISNOTNULL);
+            wfv = ViewFilter.FilterRoot.IsAppliedConstr("Hidden", EnumCompareOperator.ISNOTNULL);
             if (wfv != null) ViewFilter.FilterRoot.RemoveFilterValue(wfv);
           }
           _DisableLevelWithoutLangAttrs = value;
