@@ -16,7 +16,7 @@ namespace Quaretix.InShop.BusinessLayer
             : base(inpBussinessCore, inpName) { }
         internal override Quaretix.InShop.MicroCore.BaseModule Get_Module()
         {
-            return _BusinessCore.MicroCore.Catalogue.Prices.Currency;
+            return _BusinessCore.MicroCore.Users.Subjects.Address;
         }
         /// <summary>
         /// Casts the base item, so an item of another type throws InvalidCastException.
@@ -52,7 +52,7 @@ namespace Quaretix.InShop.BusinessLayer
             : base(inpBussinessCore, inpName) { }
         internal override Quaretix.InShop.MicroCore.BaseModule Get_Module()
         {
-            return _BusinessCore.MicroCore.Catalogue.Prices.Currency;
+            return _BusinessCore.MicroCore.Users.Subjects.Subject;
         }
         /// <summary>
         /// Casts the base item, so an item of another type throws InvalidCastException.

@@ -179,7 +179,7 @@ namespace Quaretix.InShop.BusinessLayer
         }			//Vraci soucasne attributy tridy
         protected override BaseModule Get_Module()
         {
-            return _BusinessCore.MicroCore.Catalogue.Prices.PriceList;
+            return _BusinessCore.MicroCore.Users.Subjects.CountryVATRate;
         }		//Vraci modul
         protected override void SaveAttrs(bool CheckVersion)
         {
