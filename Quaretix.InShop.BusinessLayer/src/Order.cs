@@ -1219,21 +1219,17 @@ namespace Quaretix.InShop.BusinessLayer
       }
     }
 
-    /// <summary>
-    /// This reads and writes the VolumeDiscountValue attribute, so it shares its value with
-    /// VolumeDiscountValue.
-    /// </summary>
     [ExchangeAttrs(true)]
     public double OtherDiscountsValue
     {
       get
       {
-        this.CheckAttributes("VolumeDiscountValue");
-        return _Attributes.VolumeDiscountValue;
+        this.CheckAttributes("OtherDiscountsValue");
+        return _Attributes.OtherDiscountsValue;
       }
       set
       {
-        _Attributes.VolumeDiscountValue = this.SetAttrribute(_Attributes.VolumeDiscountValue, value);
+        _Attributes.OtherDiscountsValue = this.SetAttrribute(_Attributes.OtherDiscountsValue, value);
       }
     }
 

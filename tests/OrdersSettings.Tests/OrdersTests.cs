@@ -156,6 +156,27 @@ namespace InShop.Tests.OrdersSettings
 		}
 
 		/// <summary>
+		/// An order with a volume discount of 100 and other discounts of 30 (as an order taken over from the shop brings
+		/// them) is saved with both, each in its own column.
+		/// </summary>
+		[Fact]
+		public void OrderIsSavedWithItsVolumeDiscountAndItsOtherDiscounts()
+		{
+			using (Designer designer = new Designer(database))
+			{
+				Order order = designer.Infrastructure.BusinessCore.CreateNewOrder();
+				order.PrefillValues();
+				order.Currency = designer.Infrastructure.DefaultCurrency;
+				order.VolumeDiscountValue = 100;
+				order.OtherDiscountsValue = 30;
+				order.Save();
+
+				Assert.Equal(100.0, Convert.ToDouble(ShopDatabase.Scalar("SELECT [numVolumeDiscountValue] FROM [dbo].[Order] WHERE [intIDOrder] = @id", new SqlParameter("@id", order.IDOrder))));
+				Assert.Equal(30.0, Convert.ToDouble(ShopDatabase.Scalar("SELECT [numOtherDiscountsValue] FROM [dbo].[Order] WHERE [intIDOrder] = @id", new SqlParameter("@id", order.IDOrder))));
+			}
+		}
+
+		/// <summary>
 		/// The toolbar's state menu names each of the nine states differently; an order set to Odeslaná (SHIPPED) shows
 		/// that text in the list's Stav cell and in its detail.
 		/// </summary>
