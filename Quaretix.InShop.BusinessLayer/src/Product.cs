@@ -5336,9 +5336,9 @@ namespace Quaretix.InShop.BusinessLayer
 					{
 						if (this[i].IsEmpty)
 						{
-							// The stored price is removed only when a later stored price exists.
-							// The slot is cleared in both cases, so the write pass skips it.
-							if (i < endPrices.Count - 1)
+							// The stored price of the emptied tier is removed and the slot is
+							// cleared, so the write pass skips it.
+							if (i < endPrices.Count)
 								endPrices.Remove(i);
 							this[i] = null;
 						}

@@ -202,6 +202,33 @@ namespace InShop.Tests.Products
 		}
 
 		/// <summary>
+		/// An import gives Růže its first quantity price (50 Kč from 10 pieces), a later import empties that price: the
+		/// emptied tier is gone from the product's stored prices.
+		/// </summary>
+		[Fact]
+		public void ImportEmptyingTheLastAmountPriceRemovesIt()
+		{
+			using (Designer designer = new Designer())
+			{
+				BusinessCore core = designer.Infrastructure.BusinessCore;
+				core.ActiveProfile = new Quaretix.InShop.LayoutModule.LayoutModule(designer.Infrastructure.DbEngine, core.LogModule, core.Cache, core).GetDefaultProfile();
+				Product rose = core.GetProduct("ROZ-01");
+				rose.MinAmount1 = 10;
+				rose.AmountPrice1 = 50;
+				rose.Save();
+				Func<int> tiers = () => Convert.ToInt32(ShopDatabase.Scalar("SELECT COUNT(*) FROM Price R WHERE R.intIDProduct = @product AND R.numMinAmount = @amount",
+					new SqlParameter("@product", rose.PrimaryKey), new SqlParameter("@amount", 10)));
+				Assert.Equal(1, tiers());
+
+				Product again = core.GetProduct("ROZ-01");
+				again.AmountPrice1 = Quaretix.InShop.DatabaseLayer.DBEngine.NUMBER_NULL_VALUE;
+				again.AmountPrice1WithVat = Quaretix.InShop.DatabaseLayer.DBEngine.NUMBER_NULL_VALUE;
+				again.Save();
+				Assert.Equal(0, tiers());
+			}
+		}
+
+		/// <summary>
 		/// "Vyplnit sloupec s přepsáním" on the price with VAT of Levandule (99 Kč without VAT only) over both plants: Růže
 		/// gets Levandule's price with 21 % VAT, not an unset one.
 		/// </summary>
