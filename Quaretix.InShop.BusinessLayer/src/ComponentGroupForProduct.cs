@@ -221,8 +221,9 @@ namespace Quaretix.InShop.BusinessLayer
 						}
 					}
 				}
-				// The cache is dropped because the part list may have changed.
+				// The caches are dropped because the part list and its default part may have changed.
 				_uIDComponentList = null;
+				_uIDDefaultComponent = null;
 			}
 		}
 
