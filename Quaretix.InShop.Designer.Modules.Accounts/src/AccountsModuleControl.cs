@@ -444,9 +444,9 @@ namespace Quaretix.InShop.Designer.Modules
 
                     ToolStripMenuItem item1 = new ToolStripMenuItem(this.Infrastructure.LanguageManager.GetString(StrId.SuspendLoyaltyAccount));
                     item1.DisplayStyle = ToolStripItemDisplayStyle.ImageAndText;
-                    // This top-level item is wired to SetAccountStateSuspended, the same handler
-                    // as the "suspended" entry in the state submenu below.
-                    item1.Click += SetAccountStateSuspended;
+                    // This top-level item suspends the accounts on the loyalty service, as the
+                    // next one resumes them there.
+                    item1.Click += LoyaltySuspend;
                     item1.TextImageRelation = TextImageRelation.ImageBeforeText;
                     (printStrip as ToolStripMenuItem).DropDownItems.Add(item1);
 
@@ -590,8 +590,7 @@ namespace Quaretix.InShop.Designer.Modules
             }
         }
         /// <summary>
-        /// Same as LoyaltyActivate, but it suspends the accounts. This handler is not attached to
-        /// any menu item in this class.
+        /// Same as LoyaltyActivate, but it suspends the accounts.
         /// </summary>
         private void LoyaltySuspend(object sender, EventArgs e)
         {

@@ -169,6 +169,38 @@ namespace InShop.Tests.ProfileLoyalty
 		}
 
 		/// <summary>
+		/// "Zákazníci" on the seeded customer firma, its menu "Věrnostní program" → "Pozastavit účet" (the submenu's first item):
+		/// the account is suspended on the shop's loyalty service, which then refuses a change of its points and resumes it.
+		/// </summary>
+		[Fact]
+		public void TheLoyaltySuspendItemSuspendsTheCustomersAccountOnTheShopsLoyaltyService()
+		{
+			byte[] certificate = Convert.FromBase64String(string.Concat(File.ReadAllLines(Path.Combine(ShopDatabase.OutDir, "stubs", "ShopWebServices", "ShopWebServices.crt")).Where(l => !l.StartsWith("-----"))));
+			ServicePointManager.ServerCertificateValidationCallback = (sender, cert, chain, errors) => errors == SslPolicyErrors.None || cert.GetRawCertData().SequenceEqual(certificate);
+			using (Designer designer = new Designer())
+			{
+				designer.ShowTreeItem(AccountsID, 1002);
+				BaseCodebook accounts = (BaseCodebook)designer.Module(AccountsID).ClientInstance;
+				int row = Enumerable.Range(0, accounts.DataCollection.Count).Single(i => ((Account)accounts.DataCollection[i]).Username == "firma");
+				accounts.DataGrid.ClearSelection();
+				accounts.DataGrid.Rows[row].Selected = true;
+				ToolStripMenuItem loyalty = accounts.ContextMenuStrip.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == "Věrnostní program");
+				loyalty.DropDownItems[0].PerformClick();
+
+				string externalID = (string)designer.Infrastructure.DbEngine.ExecuteScalar(CommandType.Text, "SELECT I.strExternalID FROM Account A " +
+					"INNER JOIN ISObject I ON I.intIDISObject = A.intIDISObject WHERE A.strUsername = N'firma'");
+				Quaretix.InShop.Misc.Configuration.ConfigManager config = designer.Infrastructure.ConfigManager;
+				LoyaltyConnector connector = new LoyaltyConnector(config.GetShopDomain(0), config.ReadValue("Shop.Connection.0", "ServerUser"),
+					config.ReadValue("Shop.Connection.0", "ServerPassword"));
+				// a suspended account takes no change of its points, and only a suspended one is resumed (which leaves it active again)
+				LoyaltyAccountRequestResult account = connector.makeTransactions(new[] { externalID }, 0, string.Empty)[0];
+				LoyaltyRequestResult resumed = connector.resumeAccounts(new[] { externalID }, string.Empty)[0];
+				Assert.False(account.Result);
+				Assert.True(resumed.Result, resumed.Error);
+			}
+		}
+
+		/// <summary>
 		/// The product editor's tabs from the modules, as ModulesIntegrator asks for and sets them up: the
 		/// loyalty tab shows the product's points settings and writes a change into the product.
 		/// </summary>
