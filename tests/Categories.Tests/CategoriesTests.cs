@@ -193,6 +193,28 @@ namespace InShop.Tests.Categories
 		}
 
 		[Fact]
+		public void CategoryDraggedOverAnotherCategoryIsMovedUnderIt()
+		{
+			using (Designer designer = new Designer())
+			{
+				UserControl module = designer.OpenCategories();
+				AVCategoryTreeView tree = Designer.All<AVCategoryTreeView>(module).Single();
+
+				// in the compact view of the first start, a category the user started to drag, then held over the other
+				// category of the categorization without modifier keys
+				TreeNode plants = Node(tree, "Rostliny");
+				TreeNode tools = plants.PrevNode;
+				typeof(AVCategoryTreeView).GetField("draggedItem", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(tree, plants);
+				System.Drawing.Point over = tree.PointToScreen(new System.Drawing.Point(tools.Bounds.X + 2, tools.Bounds.Y + tools.Bounds.Height / 2));
+				DragEventArgs e = new DragEventArgs(new DataObject(plants), 0, over.X, over.Y, DragDropEffects.All, DragDropEffects.Move);
+				typeof(AVCategoryTreeView).GetMethod("OnDragOver", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree, new object[] { e });
+
+				Assert.Same(tools, tree.SelectedNode);
+				Assert.Equal(DragDropEffects.Move, e.Effect);
+			}
+		}
+
+		[Fact]
 		public void CategorySelectorReturnsTheChosenLevel()
 		{
 			using (Designer designer = new Designer())

@@ -366,11 +366,11 @@ namespace Quaretix.InShop.Designer.GUI.Components
                                     switch ((draggedItem.Tag as LevelTag).Level.Type)
                                     {
                                         case (int)EnumLevelType.CATEGORY:
-                                            // A subcategory may only be dropped on a level that is
-                                            // neither a categorization nor another subcategory. A
+                                            // A subcategory may only be dropped on a categorization
+                                            // or on another subcategory that is not below it. A
                                             // categorization may only be dropped on a department.
-                                            if ((targetNode.Tag as LevelTag).Level.Type != (int)EnumLevelType.CATEGORIZATION &&
-                                                (targetNode.Tag as LevelTag).Level.Type != (int)EnumLevelType.CATEGORY)
+                                            if ((targetNode.Tag as LevelTag).Level.Type == (int)EnumLevelType.CATEGORIZATION ||
+                                                (targetNode.Tag as LevelTag).Level.Type == (int)EnumLevelType.CATEGORY)
                                             {
                                                 if ((e.KeyState & 8) == 8)
                                                     effect = DragDropEffects.Copy;
