@@ -1224,9 +1224,9 @@ namespace Quaretix.InShop.Designer.Modules
 
                     if (dialog.ShowDialog() == DialogResult.OK)
                     {
-                        // The name is checked again against the proposal. The name typed by the
-                        // user is not what gets passed on.
-                        return GetImageFileName(newFile, imageType, out result);
+                        // The name the user typed is checked again, so the dialog comes back
+                        // until a free name is chosen or the user cancels.
+                        return GetImageFileName(dialog.LabeledEdit.Text, imageType, out result);
                     }
 
                     // A cancelled dialog sets result to false, and the caller then aborts adding
