@@ -104,7 +104,9 @@ namespace Quaretix.InShop.Designer.Printing
             Form mainForm = (Form)this.infrastructure.InterModuleMethodInvoker.InvokeModuleMethod("core", "GetMainForm", new object[0]);
 
             //show preview to use IE's preview
-            using (WebBrowser webBrowser = new WebBrowser())
+            // The preview runs on this browser, which stays until the watcher finds the preview
+            // closed and disposes it then.
+            WebBrowser webBrowser = new WebBrowser();
             {
                 webBrowser.Parent = mainForm;
                 // DocumentText loads asynchronously. The loop pumps messages until the document is
@@ -130,6 +132,7 @@ namespace Quaretix.InShop.Designer.Printing
                 this.ieCloseHandler = new AVBackgroundWorker();
                 this.ieCloseHandler.DoWork += new System.ComponentModel.DoWorkEventHandler(ieCloseHandler_DoWork);
                 this.ieCloseHandler.RunWorkerCompleted +=new System.ComponentModel.RunWorkerCompletedEventHandler(ieCloseHandler_RunWorkerCompleted);
+                this.ieCloseHandler.RunWorkerCompleted += delegate { webBrowser.Dispose(); };
                 webBrowser.ShowPrintPreviewDialog();
                 // The watcher is started only after the preview has been opened, so its first
                 // check can find the preview window.
