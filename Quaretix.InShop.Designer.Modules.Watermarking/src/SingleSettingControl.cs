@@ -597,6 +597,8 @@ namespace Quaretix.InShop.Designer.Modules.Watermarking
                 showChanged(cbLogoEmbossStrength, "LogoEmbossStrength");
                 numLogoTransparency.Value = _setting.LogoTransparency;
                 showChanged(lblLogoTransparency, "LogoTransparency");
+                chkAdjustLogo.Checked = _setting.AdjustLogoColorToBackground;
+                showChanged(chkAdjustLogo, "AdjustLogoColorToBackground");
 
 
                 if (PreviewVisible)

@@ -81,5 +81,32 @@ namespace InShop.Tests.ToolModules
 				}
 			}
 		}
+
+		[Fact]
+		public void TheLogosAdjustmentToTheBackgroundIsShownAsSaved()
+		{
+			using (Designer designer = new Designer())
+			{
+				designer.OnModal(form =>
+				{
+					Designer.Find<CheckBox>(Designer.Find<Control>(form, "settingControl1"), "chkAdjustLogo").Checked = true;
+					Designer.Find<Button>(form, "btnOK").PerformClick();
+					return true;
+				});
+				Assert.Equal(true, ShowWindow(designer));
+				Assert.Equal(true, designer.Infrastructure.BusinessCore.GetGlobalSettSection("WATERMARKING").FindValue("FULL", "AdjustLogoColorToBackground"));
+
+				bool shown = false;
+				designer.OnModal(form =>
+				{
+					shown = Designer.Find<CheckBox>(Designer.Find<Control>(form, "settingControl1"), "chkAdjustLogo").Checked;
+					form.DialogResult = DialogResult.Cancel;
+					return true;
+				});
+				Assert.Equal(false, ShowWindow(designer));
+				Assert.Empty(designer.Dialogs);
+				Assert.True(shown);
+			}
+		}
 	}
 }
