@@ -98,11 +98,13 @@ namespace Quaretix.InShop.Modules.Scheduler.Installer
 
         /// <summary>
         /// Stop and start share one timeout budget, measured with TickCount. With 30000 ms and a
-        /// stop that takes 12000 ms, start gets 18000 ms. Any failure is swallowed and nothing is
-        /// reported.
+        /// stop that takes 12000 ms, start gets 18000 ms. A service that is already stopped is only
+        /// started. Same contract as Start: any failure returns false with the exception text in err.
         /// </summary>
-        public static void Restart(String serviceName, int timeoutMilliseconds)
+        public static Boolean Restart(String serviceName, int timeoutMilliseconds, out String err)
         {
+            err = String.Empty;
+
             ServiceController sc = new ServiceController(serviceName);
 
             try
@@ -110,8 +112,11 @@ namespace Quaretix.InShop.Modules.Scheduler.Installer
                 int ticksBeforeStop = Environment.TickCount;
                 TimeSpan timeout = TimeSpan.FromMilliseconds(timeoutMilliseconds);
 
-                sc.Stop();
-                sc.WaitForStatus(ServiceControllerStatus.Stopped, timeout);
+                if (sc.Status != ServiceControllerStatus.Stopped)
+                {
+                    sc.Stop();
+                    sc.WaitForStatus(ServiceControllerStatus.Stopped, timeout);
+                }
 
                 // count the rest of the timeout
                 int ticksAfterStop = Environment.TickCount;
@@ -119,9 +124,13 @@ namespace Quaretix.InShop.Modules.Scheduler.Installer
 
                 sc.Start();
                 sc.WaitForStatus(ServiceControllerStatus.Running, timeout);
+                return true;
             }
-            catch
-            { }
+            catch (Exception ex)
+            {
+                err = ex.ToString();
+                return false;
+            }
         }
 
         public static Boolean Install(String serviceFileName, String[] arguments, out String err)
