@@ -656,9 +656,9 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
                     {
                         string search = command.GetSParam("search");
                         string replaceWith = command.GetSParam("replaceWith");
-                        // The single-value form calls Replace on imageUrl directly, so it expects
-                        // imageUrl to be set.
-                        this.ImageUrl = this.imageUrl.Replace(search, replaceWith);
+                        // A layer without an image URL (only a colour or gradient) stays unchanged.
+                        if (!string.IsNullOrEmpty(this.imageUrl))
+                            this.ImageUrl = this.imageUrl.Replace(search, replaceWith);
                     }
                     return(true);
                 case "addprefixtourl":
@@ -686,7 +686,9 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
         private static string Replace(string text, string[] searches, string[] replaceWiths)
         {
             // Search and replace texts are paired by index, and any extra items in the longer
-            // array are ignored.
+            // array are ignored. A layer without an image URL is returned unchanged.
+            if (string.IsNullOrEmpty(text))
+                return (text);
             for (int i = 0; i < Math.Min(searches.Length, replaceWiths.Length); i++)
             {
                 string search = searches[i];
