@@ -82,7 +82,6 @@ namespace Quaretix.InShop.Modules.WebAdmin
             ExtendedGridView WebGrid = new ExtendedGridView();
             WebGrid.RenderControl(writer);
             this.CreateChildControls();
-            this.RenderChildren(writer);
             base.Render(writer);
         }
     }

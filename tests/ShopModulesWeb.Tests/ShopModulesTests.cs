@@ -299,5 +299,17 @@ namespace InShop.Tests.ShopModulesWeb
 				Assert.Equal(1, Convert.ToInt32(site.Scalar("SELECT COUNT(*) FROM ENQ_Enquiry WHERE intIDEnquiry = @poll", new SqlParameter("@poll", kept))));
 			}
 		}
+
+		/// <summary>The web administration's panel with a paragraph inside: the paragraph once, within the panel's tag.</summary>
+		[Fact]
+		public void APanelShowsItsContentOnceInsideThePanel()
+		{
+			using (HttpClient browser = Browser())
+			{
+				string html = Get(browser, "scripts/tests/panel.aspx");
+				Assert.Equal(1, Regex.Matches(html, "Panel content").Count);
+				Assert.Matches(new Regex("<div id=\"[^\"]*box\">\\s*<p>Panel content</p>\\s*</div>"), html);
+			}
+		}
 	}
 }
