@@ -187,12 +187,14 @@ namespace Quaretix.InShop.LayoutModule
 		#endregion
 
 		/// <summary>
-		/// The profile argument is not read; the result is true whenever any usage condition exists
-		/// at all.
+		/// True when a usage condition of the given profile points at this skin.
 		/// </summary>
 		public bool IsInProfile(Profile profile)
 		{
-			return (this.AllSkinUsageConditions.Count>0?true:false);
+			foreach (SkinUsageCondition condition in profile.AllSkinUsageConditions)
+				if (condition.IDSkin == this.IDSkin)
+					return true;
+			return false;
 		}
 	}
 }

@@ -123,6 +123,21 @@ namespace InShop.Tests.Skins
 		}
 
 		[Fact]
+		public void AClonedSkinWithoutAUsageConditionIsNotInTheProfile()
+		{
+			using (Designer designer = new Designer())
+			{
+				Control module = Open(designer);
+				designer.OnModal(Answer(DialogResult.Yes), Enter("Jarni skin"));
+				Click(module, "toolStrip2", "tsCloneSkin");
+				Assert.Empty(designer.Dialogs);
+				Profile profile = (Profile)designer.Infrastructure.BusinessCore.ActiveProfile;
+				Assert.True(designer.Layout().GetDefaultSkin(profile).IsInProfile(profile));
+				Assert.False(designer.Layout().GetAllSkins().Cast<Skin>().Single(s => s.ISObject.TextID == "Jarni_skin").IsInProfile(profile));
+			}
+		}
+
+		[Fact]
 		public void ACssValueOfAClonedSchemaIsSavedAndReadBack()
 		{
 			using (Designer designer = new Designer())
