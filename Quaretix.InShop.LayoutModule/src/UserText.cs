@@ -759,8 +759,8 @@ namespace Quaretix.InShop.LayoutModule
         public void ResetTextValue(Language Language)
         {
 
-            // When there is no default text, the whole translation is removed; otherwise only the
-            // user text is cleared, and UseUserText is left as it is.
+            // When there is no default text, the whole translation is removed; otherwise the
+            // user text is cleared and the translation switched back to the default text.
             UserLanguageText _usertext=AllUserLanguageTexts.GetByProfileAndLang(_BusinessCore.ActiveProfile as Profile, Language);
             if (_usertext != null)
             {
@@ -771,6 +771,7 @@ namespace Quaretix.InShop.LayoutModule
                 else
                 {
                     _usertext.Text = string.Empty;
+                    _usertext.UseUserText = false;
                 }
             }
 

@@ -223,6 +223,24 @@ namespace InShop.Tests.LayoutConfig
 		/// Each text the shop's pages write (templates' GetText, the poll's, discussion's and login's messages) is listed
 		/// under a text group with its Czech default shown, and has its English default.
 		/// </summary>
+		/// <summary>A shop text given its own wording and then reset to its default for the language: the default is shown again.</summary>
+		[Fact]
+		public void AShopTextResetForTheLanguageShowsItsDefaultAgain()
+		{
+			using (Designer designer = new Designer())
+			{
+				Quaretix.InShop.BusinessLayer.Language language = designer.Infrastructure.BusinessCore.ActiveLanguage;
+				UserText text = new UserText(designer.Infrastructure.BusinessCore, "Disc_InvalidWWW");
+				text.SetTextValue("Neplatná adresa stránek.", language);
+				Assert.Equal("Neplatná adresa stránek.", text.GetTextValue());
+				string defaultText = text.GetUserLanguageText(language.IDLanguage).DefaultText;
+				Assert.False(string.IsNullOrEmpty(defaultText));
+
+				text.ResetTextValue(language);
+				Assert.Equal(defaultText, text.GetTextValue());
+			}
+		}
+
 		[Fact]
 		public void EveryTextOfTheShopsPagesIsListedWithItsDefaults()
 		{
