@@ -555,7 +555,9 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
                         foreach (BackgroundCssLayerValue layer in layerValues)
                         {
                             BackgroundCssLayerValue l = layer;
-                            l.ImageUrl = l.ImageUrl.Replace(search, replaceWith);
+                            // A layer without an image URL (only a colour or gradient) stays unchanged.
+                            if (!String.IsNullOrEmpty(l.ImageUrl))
+                                l.ImageUrl = l.ImageUrl.Replace(search, replaceWith);
                         }
                     }
                     return true;

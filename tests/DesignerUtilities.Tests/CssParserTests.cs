@@ -129,6 +129,21 @@ namespace InShop.Tests.DesignerUtilities
 		}
 
 		[Fact]
+		public void BatchReplaceUrlPassesOverALayerWithoutAnImage()
+		{
+			CSSParser parser = new CSSParser();
+			parser.SplitMoreSelectors = false;
+			parser.OneRowStyle = true;
+			parser.InnerText = ".a { background: linear-gradient(#000000, #ffffff), url(img/a.png) no-repeat; }\n";
+			XmlDocument file = new XmlDocument();
+			file.LoadXml("<commands><command name='replaceurl' element='background'><params><search>img/</search><replaceWith>obr/</replaceWith></params></command></commands>");
+			CssUpdateCommand command = new CssUpdateCommand();
+			command.LoadFromXml(file.SelectSingleNode("/commands/command"));
+			parser.ProcessCssUpdatesByList(new List<CssUpdateCommand> { command });
+			Assert.Contains("obr/a.png", parser.GetElement(".a", "background").RawValue);
+		}
+
+		[Fact]
 		public void FadeGivesATranslucentColour()
 		{
 			Assert.Equal("rgba(51,102,153,0.50)", new ColorCssValue("fade(#336699, 50%)").Evaluate(new Dictionary<string, CssVariable>()));
