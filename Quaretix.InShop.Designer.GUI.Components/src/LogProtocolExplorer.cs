@@ -894,7 +894,9 @@ namespace Quaretix.InShop.Designer.GUI.Components
         List<ExchangeProtocol.ExchangeProtocol> loadExchangeProtocols(String dir)
         {
             List<ExchangeProtocol.ExchangeProtocol> exchangeProtocols = new List<ExchangeProtocol.ExchangeProtocol>();
-            String[] files = Directory.GetFiles(Path.Combine(dir, BackupFolder.Miscellaneously.ToString()), "Protocol*.xml");
+            String backupDir = Path.Combine(dir, BackupFolder.Miscellaneously.ToString());
+            // A run logged with the backup switched off has no backup folders.
+            String[] files = Directory.Exists(backupDir) ? Directory.GetFiles(backupDir, "Protocol*.xml") : new String[0];
             foreach (String fileName in files)
             {
                 ExchangeProtocol.ExchangeProtocol exchange = new ExchangeProtocol.ExchangeProtocol(fileName, _LanguageManager);

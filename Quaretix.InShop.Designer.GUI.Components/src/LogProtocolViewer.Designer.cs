@@ -772,8 +772,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
                     }
 
                     // Runs even when LogProtocol.xml is missing, so exchange protocol tabs can
-                    // appear on their own. The ExchangeProtocol subfolder must exist, because
-                    // Directory.GetFiles throws when it does not.
+                    // appear on their own. A run without the backup subfolder has no tabs.
                     System.Collections.Generic.List<Quaretix.InShop.Designer.GUI.ExchangeProtocol.ExchangeProtocolControl> protocols = showExchangeProtocols();
                     // Exchange protocol files can only worsen a success-like state; Failed,
                     // WithErrors, Undefine and the rest are kept as read. Undefine stays when
@@ -867,7 +866,8 @@ namespace Quaretix.InShop.Designer.GUI.Components
             // Old protocol tabs are removed first so repeated loads never pile up tabs from
             // earlier folders.
             removeExchangeProtocolTabs();
-            string[] exchangeProtocolFiles = System.IO.Directory.GetFiles(System.IO.Path.Combine(logServiceFolder, Quaretix.InShop.DataConnectors.Log.BackupFolder.Miscellaneously.ToString()), "Protocol*.xml");
+            string backupFolder = System.IO.Path.Combine(logServiceFolder, Quaretix.InShop.DataConnectors.Log.BackupFolder.Miscellaneously.ToString());
+            string[] exchangeProtocolFiles = System.IO.Directory.Exists(backupFolder) ? System.IO.Directory.GetFiles(backupFolder, "Protocol*.xml") : new string[0];
             foreach (string fileName in exchangeProtocolFiles)
             {
                 System.Windows.Forms.TabPage newPage = new System.Windows.Forms.TabPage();

@@ -352,6 +352,39 @@ namespace InShop.Tests.GuiComponents
 		}
 
 		[Fact]
+		public void LogExplorerListsARunLoggedWithTheBackupSwitchedOff()
+		{
+			// A month folder of today with one run as LogManager leaves it when its backup is off:
+			// LogProtocol.xml and no backup folders.
+			string root = Path.Combine(Path.GetTempPath(), "GuiComponentsLogs" + Guid.NewGuid().ToString("N"));
+			string run = Path.Combine(root, DateTime.Today.ToString("MM-yyyy"), "run1");
+			Directory.CreateDirectory(run);
+			LogProtocol protocol = new LogProtocol();
+			protocol.Header.Action = Quaretix.InShop.DataConnectors.Log.Action.Import;
+			protocol.Header.ResultState = States.Success;
+			using (FileStream fs = new FileStream(Path.Combine(run, "LogProtocol.xml"), FileMode.Create))
+				new XmlSerializer(typeof(LogProtocol)).Serialize(fs, protocol);
+
+			try
+			{
+				using (Form form = new Form())
+				{
+					LogProtocolExplorer explorer = new LogProtocolExplorer();
+					form.Controls.Add(explorer);
+					form.Show();
+					explorer.LogFolderRoot = root;
+					explorer.DataRefresh();
+
+					Assert.Single(((TreeView)explorer.Controls.Find("trvDateFolder", true)[0]).Nodes.Find("run1", true));
+				}
+			}
+			finally
+			{
+				Directory.Delete(root, true);
+			}
+		}
+
+		[Fact]
 		public void ProgressGridKeepsTheProgressGivenWithItsMaximum()
 		{
 			using (Quaretix.InShop.ProgressGrid grid = new Quaretix.InShop.ProgressGrid(null))
