@@ -653,14 +653,14 @@ namespace Quaretix.InShop.DataExchange
         bool unPackingInit = false;
 
         /// <summary>
-        /// Each Next must be matched by one RunFinishSubAction. The login and remote packing Next
-        /// calls open two sub-steps but only one is closed before the download, so the closes are
-        /// shifted by one against the opens.
+        /// Each Next must be matched by one RunFinishSubAction: the login, remote packing, download
+        /// and unpacking sub-steps are each closed before the next one opens.
         /// </summary>
         protected override EnumFinishState ProcessAction() 
         {
             Next( EnumAction.LOGIN.ToString(), 1, out _Cancel, EnumFinishState.UNDEFINED );
             _Transfer.SendWWWRequest( DataTransfer.DataTransporter.EnumWWWAction.SIMPLELOGIN, null );
+            RunFinishSubAction(EnumFinishState.SUCCESS);
 
             Next( EnumAction.REMOTEPACKING.ToString(), 1, out _Cancel, EnumFinishState.UNDEFINED );
             // The server reads the folder to pack from ActionParams during the PACKING request, so
