@@ -47,11 +47,15 @@ namespace Quaretix.InShop.DataExchange
 					//Check continue
 					if (!form.Result)
 						return EnumFinishState.CANCELLED;
+					RunFinishSubAction(EnumFinishState.SUCCESS);
 					}
 
 				Next(EnumAction.LOGIN.ToString(), 2, out _Cancel, EnumFinishState.SUCCESS);
+				if (_Cancel) return EnumFinishState.CANCELLED;
 				_Transfer.SendWWWRequest(DataTransporter.EnumWWWAction.SHOPLOGIN, null);
+				RunFinishSubAction(EnumFinishState.SUCCESS);
 				Next(EnumAction.SENDMAILING.ToString(), 3, out _Cancel, EnumFinishState.SUCCESS);
+				if (_Cancel) return EnumFinishState.CANCELLED;
 				_Transfer.SendWWWRequest(DataTransporter.EnumWWWAction.SENDMAILING, null);
 
 				RunFinishSubAction(EnumFinishState.SUCCESS);
@@ -60,6 +64,7 @@ namespace Quaretix.InShop.DataExchange
 			else
 				{
 				Next(EnumAction.COMPLETEMAILING.ToString(), 2, out _Cancel, EnumFinishState.UNDEFINED);
+				if (_Cancel) return EnumFinishState.CANCELLED;
 				_Transfer.SendWWWRequest(DataTransporter.EnumWWWAction.COMPLETEMAILING, null);
 				RunFinishSubAction(EnumFinishState.SUCCESS);
 				return EnumFinishState.SUCCESS;

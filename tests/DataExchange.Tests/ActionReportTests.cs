@@ -1,10 +1,14 @@
 using System;
 using System.ComponentModel;
+using System.Diagnostics;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using System.Xml;
 using Quaretix.InShop.DataExchange;
 using Quaretix.InShop.DataTransfer;
+using Quaretix.InShop.Misc.Configuration;
 using Xunit;
 
 namespace DataExchange.Tests
@@ -88,6 +92,113 @@ namespace DataExchange.Tests
 			XmlDocument protocol = new XmlDocument();
 			protocol.Load(worker.ProtocolWriterSec.FileName);
 			Assert.Equal("SUCCESS", protocol.SelectSingleNode("/PROTOCOL/ACTION[@Name='FinishLocalExportAction']/RESULT")?.InnerText);
+		}
+
+		/// <summary>
+		/// The Designer's page download from a shop whose layout has a page (the shop's server stand-in on ports of its
+		/// own with that hosting folder): each step of the action is closed in the protocol before the next one opens,
+		/// and the action's result is the action's own.
+		/// </summary>
+		[Fact]
+		public void ThePageDownload_WritesItsStepsAndItsResultIntoItsActionInTheProtocol()
+		{
+			string root = Path.Combine(shop.Work, Guid.NewGuid().ToString("N"));
+			string layout = Path.Combine(root, "shop", "inshop", "layout", "pages");
+			Directory.CreateDirectory(layout);
+			File.WriteAllText(Path.Combine(layout, "index.xml"), "<PAGE />");
+			int port = FreePort(), ftpPort = FreePort();
+			string stub = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "stubs", "ShopWebServices", "ShopWebServices.dll"));
+			Process server = Process.Start(new ProcessStartInfo("dotnet", "\"" + stub + "\" --http-port " + port + " --ftp-port " + ftpPort
+				+ " --root \"" + Path.Combine(root, "shop") + "\"") { UseShellExecute = false });
+			try
+			{
+				WaitForPort(port);
+				WaitForPort(ftpPort);
+				ConfigManager config = new ConfigManager();
+				config.LoadConfig(shop.ConfigPath);
+				config.WriteValue("Shop.Connection.0", "WWWAddress", "127.0.0.1:" + port);
+				config.WriteValue("Shop.Connection.0", "FtpAddress", "127.0.0.1:" + ftpPort);
+				string configPath = Path.Combine(root, "config.xml");
+				config.SaveConfig(configPath);
+
+				MainExchanger exchanger = new MainExchanger(configPath, "0", "admin", "demo");
+				string pages = Path.Combine(root, "pages");
+				ResultData result = ShopInstallation.Run(exchanger, () => exchanger.DownloadPages(pages));
+				Assert.True(result.Result == EnumFinishState.SUCCESS, result.Error?.ToString());
+				Assert.True(File.Exists(Path.Combine(pages, "index.xml")));
+
+				XmlDocument protocol = new XmlDocument();
+				protocol.Load(exchanger.UserData.ProtocolPath);
+				XmlNode action = protocol.SelectSingleNode("/PROTOCOL/ACTION[@Name='PageDownloadAction']");
+				Assert.Equal("SUCCESS", action.SelectSingleNode("RESULT")?.InnerText);
+				string steps = string.Empty;
+				foreach (XmlNode step in action.SelectNodes("SUBACTION"))
+					steps += step.Attributes["Name"].Value + ":" + step.SelectSingleNode("RESULT")?.InnerText + " ";
+				Assert.Equal("LOGIN:SUCCESS REMOTEPACKING:SUCCESS DOWNLOAD:SUCCESS UNPACKING:SUCCESS ", steps);
+			}
+			finally
+			{
+				server.Kill();
+				server.WaitForExit();
+			}
+		}
+
+		/// <summary>A newsletter sent after the upload, cancelled by the user as its step starts, is not sent and the run ends cancelled.</summary>
+		[Fact]
+		public void ANewsletterCancelledAsItsStepStarts_EndsTheRunCancelled()
+		{
+			MainExchanger upload = shop.CreateExchanger();
+			upload.UserData.ExportXmlDocument = ShopInstallation.Folder(Path.Combine("Data", "vatrates_cfg.xml"));
+			upload.UserData.ExportType = "VATRATES";
+			upload.UserData.ExchangeMode = EnumExchangeMode.ALL;
+			upload.UserData.SendNewsLetter = true;
+			Guid mailing = Guid.Empty;
+			upload.OnBeforeAction += (string[] actions, out Guid[] guids) =>
+			{
+				guids = new Guid[actions.Length];
+				for (int i = 0; i < actions.Length; i++)
+				{
+					guids[i] = Guid.NewGuid();
+					if (actions[i] == "MailingAction")
+						mailing = guids[i];
+				}
+			};
+			upload.OnInitAction += args =>
+			{
+				// the user's Cancel while the newsletter's step starts
+				if (args.GuidAction == mailing)
+					upload.CancelAsyncOperation();
+				args.InitFinishedSignal.Set();
+			};
+			ResultData result = ShopInstallation.Run(upload, () => upload.UploadToServer(false));
+
+			Assert.NotEqual(Guid.Empty, mailing);
+			Assert.True(result.Result == EnumFinishState.CANCELLED, result.Result + " " + result.Error);
+		}
+
+		static int FreePort()
+		{
+			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+			listener.Start();
+			int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+			listener.Stop();
+			return port;
+		}
+
+		static void WaitForPort(int port)
+		{
+			for (int i = 0; i < 100; i++)
+			{
+				try
+				{
+					using (TcpClient client = new TcpClient("127.0.0.1", port))
+						return;
+				}
+				catch (SocketException)
+				{
+					Thread.Sleep(100);
+				}
+			}
 		}
 	}
 }
