@@ -642,7 +642,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
                             if (emptyDir) continue;
 
                             Quaretix.InShop.DataConnectors.Log.File.Header protocolHdr =
-                                getProtocolHeader(di.FullName);
+                                getProtocolHeader(runDir.FullName);
                             protocolDuration += (DateTime.Now - startTime);
 
                             bool isMatch = true;
@@ -664,31 +664,31 @@ namespace Quaretix.InShop.Designer.GUI.Components
                             if (!isMatch) continue;
 
 
-                            if (trvDateFolder.Nodes[di.CreationTime.Year.ToString()] == null)
+                            if (trvDateFolder.Nodes[runDir.CreationTime.Year.ToString()] == null)
                             {
-                                String text = String.Format(_yearLabel, di.CreationTime.Year.ToString());
-                                trvDateFolder.Nodes.Insert(0, di.CreationTime.Year.ToString(),
+                                String text = String.Format(_yearLabel, runDir.CreationTime.Year.ToString());
+                                trvDateFolder.Nodes.Insert(0, runDir.CreationTime.Year.ToString(),
                                     text);
                             }
-                            TreeNode parentNode = trvDateFolder.Nodes[di.CreationTime.Year.ToString()];
+                            TreeNode parentNode = trvDateFolder.Nodes[runDir.CreationTime.Year.ToString()];
                             TreeNode yearNodeOpen = parentNode;
                             // Only existing year, month, day and time nodes are updated. The
                             // background pass never creates nodes.
-                            if (parentNode.Nodes[di.CreationTime.Month.ToString()] == null) continue;
+                            if (parentNode.Nodes[runDir.CreationTime.Month.ToString()] == null) continue;
 
-                            parentNode = parentNode.Nodes[di.CreationTime.Month.ToString()];
+                            parentNode = parentNode.Nodes[runDir.CreationTime.Month.ToString()];
                             TreeNode monthNodeOpen = parentNode;
-                            if (parentNode.Nodes[di.CreationTime.Day.ToString()] == null) continue;
+                            if (parentNode.Nodes[runDir.CreationTime.Day.ToString()] == null) continue;
 
-                            parentNode = parentNode.Nodes[di.CreationTime.Day.ToString()];
+                            parentNode = parentNode.Nodes[runDir.CreationTime.Day.ToString()];
 
                             TreeNode content = parentNode;
-                            TreeNode newNode = content.Nodes[di.Name];
+                            TreeNode newNode = content.Nodes[runDir.Name];
                             if (newNode == null) continue;
 
 
-                            bool includeDir = immediateState || (di.CreationTime.Date == DateTime.Today);
-                            int newState = getProtocolStateIndex(protocolHdr, di.FullName, includeDir);
+                            bool includeDir = immediateState || (runDir.CreationTime.Date == DateTime.Today);
+                            int newState = getProtocolStateIndex(protocolHdr, runDir.FullName, includeDir);
                             updateStateIndex(newNode, newState);
                         }
                     }
