@@ -219,10 +219,6 @@ namespace InShop.Tests.LayoutConfig
 			}
 		}
 
-		/// <summary>
-		/// Each text the shop's pages write (templates' GetText, the poll's, discussion's and login's messages) is listed
-		/// under a text group with its Czech default shown, and has its English default.
-		/// </summary>
 		/// <summary>A shop text given its own wording and then reset to its default for the language: the default is shown again.</summary>
 		[Fact]
 		public void AShopTextResetForTheLanguageShowsItsDefaultAgain()
@@ -241,6 +237,10 @@ namespace InShop.Tests.LayoutConfig
 			}
 		}
 
+		/// <summary>
+		/// Each text the shop's pages write (templates' GetText, the poll's, discussion's and login's messages) is listed
+		/// under a text group with its Czech default shown, and has its English default.
+		/// </summary>
 		[Fact]
 		public void EveryTextOfTheShopsPagesIsListedWithItsDefaults()
 		{
